@@ -1,0 +1,10 @@
+namespace Activator 
+{
+    public enum GridMsgType
+    {
+        Info = 0,
+        Error = 1,
+        Waring = 2,
+        None = 3
+    }
+}
