@@ -1,0 +1,1 @@
+-- DBVer16Empty

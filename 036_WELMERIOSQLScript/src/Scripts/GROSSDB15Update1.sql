@@ -1,0 +1,1 @@
+-- GROSSDB15Update1

@@ -1,0 +1,1 @@
+-- UpgradeGROSSDB15To16
