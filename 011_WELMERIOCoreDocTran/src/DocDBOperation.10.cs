@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using WELMERIO.Core.RUtil;
 using System.Text;
 using WELMERIO.Data.Structure;
-using WELMERIO.ExpEvaluator;
 
 namespace WELMERIO.Core.DocTran
 {
@@ -15,7 +14,7 @@ namespace WELMERIO.Core.DocTran
     /// a connection and transaction. Nothing here commits or rolls back, so the caller decides
     /// whether the writes persist when one of these methods throws.
     /// </summary>
-    public class DocDBOperation
+    public partial class DocDBOperation
     {
         #region JOURNAL VOUCHER
         /// <summary>

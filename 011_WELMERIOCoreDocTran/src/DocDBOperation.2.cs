@@ -209,7 +209,7 @@ namespace WELMERIO.Core.DocTran
             if (CachedCompanySetting.Default.BatchDateFormatMMYY)
                 sqlTranEnabledCmd.Parameters.Add("@dteDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateFromMMYYDate(batchRow.BatchDate);
             else
-                sqlTranEnabledCmd.Parameters.Add("@dteDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(batchRow.BatchDate, TimeUpdate.SetCurrentTimeStrictly);
+                sqlTranEnabledCmd.Parameters.Add("@dteDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(batchRow.BatchDate, TimeUpdate.UpdateToCurrent);
 
             // Rates are stored in both units. When the batch rate is entered in the primary unit,
             // the secondary rate is the rate times the conversion factor: 12.50 with factor 10
@@ -290,12 +290,12 @@ namespace WELMERIO.Core.DocTran
             {
                 case DocumentType.Purchase:
                 case DocumentType.PurchaseReturn:
-                case DocumentType.Production:
-                case DocumentType.ProductionConsumption:
+                case DocumentType.OrderReceive:
+                case DocumentType.OrderProcess:
                     bolPurchaseRateSpecified = true;
                     break;
-                case DocumentType.Sales:
-                case DocumentType.SalesReturn:
+                case DocumentType.Sale:
+                case DocumentType.SaleReturn:
                     bolPurchaseRateSpecified = false;
                     break;
                 default:
@@ -565,7 +565,7 @@ namespace WELMERIO.Core.DocTran
             // When editing a saved order, all its batch quantity rows are deleted and written
             // again below, while the item rows themselves are kept and updated so their row IDs
             // stay stable.
-            if (ndsp.iActualDocID > 0 && ndsp.fmFormMode == FormMode.Edit)
+            if (ndsp.iActualDocID > 0 && ndsp.fmFormMode == FormMode.UpdateRecord)
             {
                 sbuilder.Length = 0;
                 sbuilder.AppendFormat("DELETE FROM {0}Batch \r\n", ndsp.DocTableName);

@@ -312,7 +312,7 @@ namespace WELMERIO.Core.DocTran
         private static void DeleteLedgerAccountValues(SqlCommand sqlCmdTranEnabled, long iDocNo, DocumentType docType, string sUserID)
         {
             bool isAuditEnabled = false;
-            if (docType == DocumentType.Cash)
+            if (docType == DocumentType.CashBook)
             {
                 isAuditEnabled = CachedCompanySetting.Default.CashBookAuditEnabled;
             }
@@ -473,7 +473,7 @@ namespace WELMERIO.Core.DocTran
         public static void DeleteItemTransactionValues(SqlCommand sqlCmdTranEnabled, long iDocNo, DocumentType docType, string sUserID)
         {
             bool isAuditEnabled = false;
-            if (docType == DocumentType.Cash)
+            if (docType == DocumentType.CashBook)
             {
                 isAuditEnabled = CachedCompanySetting.Default.CashBookAuditEnabled;
             }

@@ -190,7 +190,7 @@ namespace WELMERIO.Core.DocTran
                         tRefNoValue = string.Format(CachedCompanySetting.Default.PurchaseDocRefNoFormat, ndsp.iShowDocID.ToString("000000"));
                     }
 
-                    Command.Parameters.Add("@dteRefDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(ndsp.oDBNullableRefDate, TimeUpdate.DayBegin);
+                    Command.Parameters.Add("@dteRefDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(ndsp.oDBNullableRefDate, TimeUpdate.UpdateToZero);
                     Command.Parameters.Add("@bolRCMApplicable", SqlDbType.Bit).Value = ndsp.RCMApplicable;
                     Command.Parameters.Add("@bolCompositeParty", SqlDbType.Bit).Value = ndsp.GSTCompositeParty;
 

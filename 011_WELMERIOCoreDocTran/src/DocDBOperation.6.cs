@@ -57,9 +57,9 @@ namespace WELMERIO.Core.DocTran
                 // outside that range fails when the command runs, not here.
                 sqlCMD.Parameters.Add("@dteStartDate", SqlDbType.SmallDateTime).Value = dteConditionDate;
 
-                // Suppliers skip the six party-based tiers, so only product-based rules and the
+                // Cash and bank parties skip the six party-based tiers, so only product-based rules and the
                 // overall default can apply to them. Every other party type runs all eleven steps.
-                if (ptPartyType != PartyType.Supplier)
+                if (ptPartyType != PartyType.CashBank)
                 {
                     //Step 1: find PartyProductBased        (Overall + Party Category + Party + Product)
                     sbSQLCommand.Length = 0;

@@ -17,7 +17,7 @@ namespace WELMERIO.Core.DocTran
 	/// - Tool to interact with DB from ML.
 	/// </summary>
 	/// ****************************************************************
-	public class DocDBOperation
+	public partial class DocDBOperation
     {
 		/// <summary>
 		/// Fills liDC with the sale discount rows for one product and party, trying tiers from the
@@ -50,9 +50,9 @@ namespace WELMERIO.Core.DocTran
                 cmmd.Parameters.Add("@dteDocDate", SqlDbType.Date).Value = dteDocDate;
                 cmmd.Parameters.Add("@dQtyPU", SqlDbType.Float).Value = dQtyPU;
                 cmmd.Parameters.Add("@dRatePU", SqlDbType.Float).Value = dRatePU;
-                // Employees skip every party-based tier and go straight to the product tiers and
+                // Cash and bank parties skip every party-based tier and go straight to the product tiers and
                 // Overall.
-                if (ptPartyType != PartyType.Employee)
+                if (ptPartyType != PartyType.CashBank)
                 {
                     ///// Based On Party & Product:
                     sbSQL.Length = 0;
@@ -549,11 +549,11 @@ namespace WELMERIO.Core.DocTran
             liDC.TotalAmount = 0;
             string strSQLCommand;
             StringBuilder sbSQL = new StringBuilder();
-            // Starts as true, so employees, who skip the province check, always get the CGST/SGST
+            // Starts as true, so cash and bank parties, who skip the province check, always get the CGST/SGST
             // split.
             bool bolIsReverseGSTApplicable = true;
             SqlCommand cmmd = new SqlCommand();
-            if (ptPartyType != PartyType.Employee)
+            if (ptPartyType != PartyType.CashBank)
             {
                 sbSQL.Length = 0;
                 sbSQL.AppendLine("SELECT *");

@@ -7,7 +7,7 @@ using System.Text;
 
 namespace WELMERIO.Core.DocTran
 {
-    public class DocDBOperation
+    public partial class DocDBOperation
     {
         /// <summary>
         /// Save Cash Receive against Sale with Party Adjustment
@@ -199,7 +199,7 @@ namespace WELMERIO.Core.DocTran
             // Both postings use the same document type, ids, number, date and amount. Only the
             // ledger, the opposite ledger, the description and the Dr/Cr side change between the
             // two executions below.
-            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.DbReceipt.ToString() as object;
+            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CashBook.ToString() as object;
             sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID as object;
             sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iNextPossibleNo as object;
             sqlTranEnabledCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = vDocNo;
@@ -238,7 +238,7 @@ namespace WELMERIO.Core.DocTran
             // The receipt is recorded as a credit adjustable entry on the party ledger for the
             // full amount. The returned id is the entry that will be matched against the sale
             // below.
-            DocumentType enmPartyAdjDocType = DocumentType.DbReceipt;
+            DocumentType enmPartyAdjDocType = DocumentType.CashBook;
             long iPartyAdjDocID = iDocID;
             DateTime dtePartyAdjDocDate = dteDocDate;
             string sPartyAdjDocRefNo = string.Empty;
@@ -500,8 +500,8 @@ namespace WELMERIO.Core.DocTran
             sqlCmd = sb.ToString();
             sqlTranEnabledCmd.Parameters.Clear();
             sqlTranEnabledCmd.CommandText = sqlCmd;
-            // The document type is DbReceipt for both receipts and payments on this path.
-            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.DbReceipt.ToString() as object;
+            // The document type is CashBook for both receipts and payments on this path.
+            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CashBook.ToString() as object;
             sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID1 as object;
             sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iNextPossibleNo as object;
             sqlTranEnabledCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = vDocNo;
@@ -572,7 +572,7 @@ namespace WELMERIO.Core.DocTran
                 #region Party Adjustment
                 sqlTranEnabledCmd.Parameters.Clear();
                 long iPartyLedgerID = iTranLedgerID;
-                DocumentType enmPartyAdjDocType = DocumentType.DbReceipt;
+                DocumentType enmPartyAdjDocType = DocumentType.CashBook;
                 long iPartyAdjDocID = iDocID1;
                 DateTime dtePartyAdjDocDate = dteDocDate;
                 string sPartyAdjDocRefNo = string.Empty;

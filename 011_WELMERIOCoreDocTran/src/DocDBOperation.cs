@@ -226,7 +226,7 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Add("@vBasedOn", SqlDbType.NVarChar, 20);
 
             double bRowSignFactor;
-            LIData lidcDiscount;
+            LIDataCollection lidcDiscount;
             foreach (ProductGridRowData row in ndsp.lstProductGridData)
             {
                 lidcDiscount = row.lidcDicount;
@@ -297,7 +297,7 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Add("@vBasedOn", SqlDbType.NVarChar, 20);
             sqlTranEnabledCmd.Parameters.Add("@bolInclusiveTax", SqlDbType.Bit);
 
-            LIData lidcTax;
+            LIDataCollection lidcTax;
             foreach (ProductGridRowData row in ndsp.lstProductGridData)
             {
                 lidcTax = row.lidcTax;
@@ -606,12 +606,12 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Add("@iLocationID", SqlDbType.BigInt);
             sqlTranEnabledCmd.Parameters.Add("@dQtyPU", SqlDbType.Float);
 
-            // Every document type other than Sales and Pos, including purchases and any returns,
+            // Every document type other than Sale and Restobar, including purchases and any returns,
             // adds to stock.
             int iStockFlowFactor = 1; // + for non-sales types...
             
             // for sales types stock will reduce...
-            if (ndsp.docType == DocumentType.Sales || ndsp.docType == DocumentType.Pos)
+            if (ndsp.docType == DocumentType.Sale || ndsp.docType == DocumentType.Restobar)
             {
                 iStockFlowFactor = -1;
             }

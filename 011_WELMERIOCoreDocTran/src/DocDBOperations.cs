@@ -128,8 +128,8 @@ namespace WELMERIO.Core.DocTran
 
                     // Only purchase and sale set @dteDueDate. The return statements do not
                     // reference it.
-                    cm.Parameters.Add("@dteRefDate", System.Data.SqlDbType.SmallDateTime).Value = ndsp.oDBNullableRefDate.GetDBNullOrDateTime(TimeUpdate.CurrentTime);
-                    cm.Parameters.Add("@dteDueDate", SqlDbType.SmallDateTime).Value = ndsp.dteDueDate.GetUpdatedCurrentTime();
+                    cm.Parameters.Add("@dteRefDate", System.Data.SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(ndsp.oDBNullableRefDate, TimeUpdate.UpdateToCurrent);
+                    cm.Parameters.Add("@dteDueDate", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(ndsp.dteDueDate);
                     cm.Parameters.Add("@bolRCMApplicable", System.Data.SqlDbType.Bit).Value = ndsp.RCMApplicable;
                     cm.Parameters.Add("@bolCompositeParty", System.Data.SqlDbType.Bit).Value = ndsp.GSTCompositeParty;
                 }
@@ -227,7 +227,7 @@ namespace WELMERIO.Core.DocTran
                     cm.Parameters.Add("@vName", System.Data.SqlDbType.NVarChar, 50).Value = ndsp.oDBNullableAdditionalPartyName;
                     cm.Parameters.Add("@vPhone", System.Data.SqlDbType.NVarChar, 50).Value = ndsp.oDBNullableAdditionalPartyPhone;
                     cm.Parameters.Add("@vAddress", System.Data.SqlDbType.NVarChar, 255).Value = ndsp.oDBNullableAdditionalPartyAddress;
-                    cm.Parameters.Add("@dteDueDate", SqlDbType.SmallDateTime).Value = ndsp.dteDueDate.GetUpdatedCurrentTime();
+                    cm.Parameters.Add("@dteDueDate", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(ndsp.dteDueDate);
                     cm.Parameters.Add("@dCashReceivedOnTender", SqlDbType.Float).Value = ndsp.CashReceiveOnTender;
                     cm.Parameters.Add("@dCashRefundOnTender", SqlDbType.Float).Value = ndsp.CashRefundOnTender;
                 }
@@ -282,7 +282,7 @@ namespace WELMERIO.Core.DocTran
                 // branch-specific ones. The order does not matter because SQL Server binds them by
                 // name.
                 cm.Parameters.Add("@iDocNo", System.Data.SqlDbType.BigInt).Value = ndsp.iActualDocID;
-                cm.Parameters.Add("@dteDocDate", SqlDbType.SmallDateTime).Value = ndsp.dteDocDate.GetUpdatedCurrentTime();
+                cm.Parameters.Add("@dteDocDate", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(ndsp.dteDocDate);
                 cm.Parameters.Add("@iDocLedgerID", System.Data.SqlDbType.BigInt).Value = ndsp.iDocMainLedgerID;
                 cm.Parameters.Add("@iPartyID", System.Data.SqlDbType.BigInt).Value = ndsp.oDBNullablePartyTagID;
                 cm.Parameters.Add("@iDocPartyLedgerID", System.Data.SqlDbType.BigInt).Value = ndsp.iPartyLedgerID;
@@ -352,7 +352,7 @@ namespace WELMERIO.Core.DocTran
                     // dropped on every sale edit while the settlement or tender dialog is enabled.
                     // Example: 800 already adjusted against a new net of 600 cannot be kept, so it
                     // is deleted.
-                    if (lPartyLedID != dtbl.Rows[0]["iPartyLedgerID"].GetLong() || ndsp.dteDocDate.GetUpdatedZeroTime() != Convert.ToDateTime(dtbl.Rows[0]["dteDocDate"]) || dNetBalAmount < dtbl.Rows[0]["dAdjustedAmount"].GetDouble() ||
+                    if (lPartyLedID != MyCore.GetLong(dtbl.Rows[0]["iPartyLedgerID"]) || RUtility.GetUpdatedZeroTime(ndsp.dteDocDate) != Convert.ToDateTime(dtbl.Rows[0]["dteDocDate"]) || dNetBalAmount < MyCore.GetDouble(dtbl.Rows[0]["dAdjustedAmount"]) ||
                         (ndsp.docType == DocumentType.Sale && (CachedCompanySetting.Default.SaleShowSettlementDialog || CachedCompanySetting.Default.SaleShowTenderDialog)))
                     {
                         cm.CommandText = "DeleteWithAdjustmentPartyAdjustable";
@@ -367,14 +367,14 @@ namespace WELMERIO.Core.DocTran
                     else
                     {
                         //updating the PartyAdjustable, if no changes in the values
-                        long partyTranID = dtbl.Rows[0]["iPartyTranID"].GetLong();
+                        long partyTranID = MyCore.GetLong(dtbl.Rows[0]["iPartyTranID"]);
                         // Keeps the existing adjustments and shrinks the open balance. Example:
                         // net 1000 with 400 already adjusted gives 600 unadjusted, rounded to 2
                         // decimals like dAdjustedAmount in the query.
-                        double partyUnAdjAmt = Math.Round(dNetBalAmount - dtbl.Rows[0]["dAdjustedAmount"].GetDouble(), 2);
+                        double partyUnAdjAmt = Math.Round(dNetBalAmount - MyCore.GetDouble(dtbl.Rows[0]["dAdjustedAmount"]), 2);
                         PartyAdjustment.UpdatePartyAdjustable(cm, partyTranID, dNetBalAmount, partyUnAdjAmt, sRefNo);
                         if (partyUnAdjAmt > 0)
-                            ndsp.PartyAdjustableTranID = dtbl.Rows[0]["iPartyTranID"].GetLong();
+                            ndsp.PartyAdjustableTranID = MyCore.GetLong(dtbl.Rows[0]["iPartyTranID"]);
                         // Despite its name, this flag marks that the existing row was kept and
                         // updated, which suppresses the insert below.
                         bolPartyAdjInsertingNewRecord = true;

@@ -28,7 +28,7 @@ namespace WELMERIO.Core.DocTran
             // The sequence number comes first, and random digits fill the remaining length. For
             // example, sequence 42 with minimum 6 gives "42" followed by 4 random digits. If the
             // sequence number is already at least the minimum length, it is returned unchanged.
-            if (bptBarcodePattern == BarcodePatternType.Random)
+            if (bptBarcodePattern == BarcodePatternType.RandNumber)
             {
                 s.Append(iSequenceNo.ToString());
                 iBarCodeLength = iMinimumBarcodeLength - s.Length;
@@ -37,7 +37,7 @@ namespace WELMERIO.Core.DocTran
                     s.Append(RUtility.GetRandomNumberString(iBarCodeLength));
                 }
             }
-            else if (bptBarcodePattern == BarcodePatternType.Increment)
+            else if (bptBarcodePattern == BarcodePatternType.SequencialNumber)
             {
                 // The number is left-padded with zeros to the minimum length. For example, 42 with
                 // minimum 6 gives "000042". A longer number is not truncated.
@@ -49,7 +49,7 @@ namespace WELMERIO.Core.DocTran
                 }
                 s.Append(iSequenceNo.ToString());
             }
-            else if (bptBarcodePattern == BarcodePatternType.Alphanumeric)
+            else if (bptBarcodePattern == BarcodePatternType.RandAlphaNumeric)
             {
                 // Random characters come before the sequence number. With at least 3 free places,
                 // the first 3 are letters and the rest are digits. For example, 42 with minimum 8

@@ -75,7 +75,7 @@ namespace WELMERIO.Core.DocTran
             else sBatchDate = br.BatchDate.ToString();
             // In MM/YY mode a date that fails to format becomes blank, and that row then merges
             // with undated rows of the same batch.
-            if (bolBatchDateMMYY && sBatchDate.Length > 0) sBatchDate = RUtility.GetMMYYFormattedDate(sBatchDate) ?? "";
+            if (bolBatchDateMMYY && sBatchDate.Length > 0) sBatchDate = (string)RUtility.GetMMYYFormattedDate(sBatchDate) ?? "";
 
             // The key joins name and date with no separator, so "A1"+"2" and "A"+"12" collide and
             // their quantities are summed together.

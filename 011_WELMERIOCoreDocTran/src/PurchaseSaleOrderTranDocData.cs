@@ -61,11 +61,11 @@ namespace WELMERIO.Core.DocTran
 
          // Only the two order types are accepted; any other type throws, so DocTableName is never
          // left null.
-         if (docType == DocumentType.PURCHASE_ORDER)
+         if (docType == DocumentType.PurchaseOrder)
          {
             sDocTableName = "PurchaseOrder"; sDocItemsTableName = "PurchaseOrderItems";
          }
-         else if (docType == DocumentType.SALE_ORDER)
+         else if (docType == DocumentType.SaleOrder)
          {
             sDocTableName = "SaleOrder"; sDocItemsTableName = "SaleOrderItems";
          }

@@ -109,7 +109,7 @@ namespace WELMERIO.Core.DocTran
          // Each branch swaps debit and credit: the bill's own ledger takes the side opposite the
          // party. A purchase debits the bill ledger and credits the party, while a sale credits
          // the bill ledger and debits the party.
-         if (docType == DocumentType.PURCHASE)
+         if (docType == DocumentType.Purchase)
          {
             sDocTableName = "PurchaseBill";
             sDocLedgerFieldName = "iDRLedgerID";
@@ -123,7 +123,7 @@ namespace WELMERIO.Core.DocTran
             // units sold become -5.
             iStockIncreaseDecreaseFactor = 1;
          }
-         else if (docType == DocumentType.PURCHASE_RETURN)
+         else if (docType == DocumentType.PurchaseReturn)
          {
             sDocTableName = "PurchaseReturnBill";
             sDocLedgerFieldName = "iCRLedgerID";
@@ -134,7 +134,7 @@ namespace WELMERIO.Core.DocTran
             sDocTermTableName = "PurchaseReturnTerms";
             iStockIncreaseDecreaseFactor = -1;
          }
-         else if (docType == DocumentType.SALE)
+         else if (docType == DocumentType.Sale)
          {
             sDocTableName = "SaleBill";
             sDocLedgerFieldName = "iCRLedgerID";
@@ -145,7 +145,7 @@ namespace WELMERIO.Core.DocTran
             sDocTermTableName = "SaleTerms";
             iStockIncreaseDecreaseFactor = -1;
          }
-         else if (docType == DocumentType.SALE_RETURN)
+         else if (docType == DocumentType.SaleReturn)
          {
             sDocTableName = "SaleReturnBill";
             sDocLedgerFieldName = "iDRLedgerID";

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.InvUtil;
 using WELMERIO.Data.Structure;
-using RUtil;
-using WELMERIO.Core.Common.Document;
 using WELMERIO.JsEvaluator;
 
 namespace WELMERIO.Core.DocTran
@@ -169,7 +166,7 @@ namespace WELMERIO.Core.DocTran
 
                 // Party-specific and party-category plans are looked up only for non-cash parties.
                 // Cash sales go straight to the product-level tiers.
-                if (ptPartyType != PartyType.Cash)
+                if (ptPartyType != PartyType.CashBank)
                 {
                     strb.Length = 0;
 

@@ -293,10 +293,10 @@ namespace WELMERIO.Core.SettingProvider
             // Display mode 2 is the default for every document. The cast does not check that 2, or
             // the stored value, is a defined LedgerBalanceDisplayMode.
             _lbdmPurchaseDocLedgerDisplayMode = (LedgerBalanceDisplayMode)Convert.ToInt32(RawCompanySetting.Setting.GetSetting("PURCHASE_BILL_LEDGER_BALANCE_DISPLAY_MODE", "2"));
-            // The default is PurchaseBill's numeric value turned into a string, so it follows the
+            // The default is Purchase's numeric value turned into a string, so it follows the
             // enum if its members are renumbered. A stored number is only as stable as the enum's
             // numbering.
-            _doctypePurchaseDocCreditBillSource = (DocumentType)Convert.ToInt32(RawCompanySetting.Setting.GetSetting("PURCHASE_DOC_CREDIT_BILL_SOURCE", ((int)DocumentType.PurchaseBill).ToString()));
+            _doctypePurchaseDocCreditBillSource = (DocumentType)Convert.ToInt32(RawCompanySetting.Setting.GetSetting("PURCHASE_DOC_CREDIT_BILL_SOURCE", ((int)DocumentType.Purchase).ToString()));
             // Purchase and sale reference formats default to empty. Returns, notes and similar
             // documents default to a "{0}" pattern. If such a pattern is passed to string.Format
             // with 15, "PR-{0}" gives "PR-15". A stored format with unmatched braces would make
@@ -354,14 +354,14 @@ namespace WELMERIO.Core.SettingProvider
             _bolSaleDocOverallCashDiscountEnabled = Convert.ToBoolean(RawCompanySetting.Setting.GetSetting("SALE_DOC_OVERALL_CASH_DISCOUNT_ENABLED", "False"));
             _lbdmSaleDocLedgerDisplayMode = (LedgerBalanceDisplayMode)Convert.ToInt32(RawCompanySetting.Setting.GetSetting("SALE_BILL_LEDGER_BALANCE_DISPLAY_MODE", "2"));
             // Same rule as the purchase credit-bill source: the default is the numeric value of
-            // DocumentType.SaleBill.
-            _doctypeSaleDocCreditBillSource = (DocumentType)Convert.ToInt32(RawCompanySetting.Setting.GetSetting("SALE_DOC_CREDIT_BILL_SOURCE", ((int)DocumentType.SaleBill).ToString()));
+            // DocumentType.Sale.
+            _doctypeSaleDocCreditBillSource = (DocumentType)Convert.ToInt32(RawCompanySetting.Setting.GetSetting("SALE_DOC_CREDIT_BILL_SOURCE", ((int)DocumentType.Sale).ToString()));
             _bolSaleDocSMSEnabled = Convert.ToBoolean(RawCompanySetting.Setting.GetSetting("SALE_DOC_SEND_SMS_ADD_BILL", "False"));
             // string.Format fills only {0} with the company name. The @BILLNO, @BILLDATE and
             // @AMOUNT tokens stay literal for replacement when the message is sent. A company name
             // containing braces is safe here, because it is an argument and not part of the
             // format.
-            string sDfltSaleDocSMS= string.Format("Greetings from {0}, thank you for shopping with us. Your bill number @BILLNO dated @BILLDATE of Rs. @AMOUNT has been raised.", this._sCompanyName);
+            string sDfltSaleDocSMS= string.Format("Greetings from {0}, thank you for shopping with us. Your bill number @BILLNO dated @BILLDATE of Rs. @AMOUNT has been raised.", _sCompanyName);
             // A stored message replaces the whole default. It is not run through string.Format, so
             // it never picks up the company name automatically.
             _sSaleDocSMSMessage = RawCompanySetting.Setting.GetSetting("SALE_DOC_SMS_MESSAGE", sDfltSaleDocSMS).ToString();

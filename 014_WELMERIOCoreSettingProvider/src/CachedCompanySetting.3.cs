@@ -78,7 +78,7 @@ namespace WELMERIO.Core.SettingProvider {
         /// </summary>
         public bool IsDocDateInLockPeriod(DateTime dteDocDate) {
             DateTime dteLockDate;
-            if (_tpltTranPeriodLockType == TranPeriodLockType.RollingPeriod) {
+            if (_tpltTranPeriodLockType == TranPeriodLockType.Day) {
                 // Rolling lock: the locked day is the given number of days before today. With
                 // today as 10 March and 5 days, the locked day is 5 March.
                 dteLockDate = DateTime.Today.AddDays(_iTranPeriodLockDays * -1);

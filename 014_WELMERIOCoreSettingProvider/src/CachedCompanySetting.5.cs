@@ -1,4 +1,3 @@
-using WELMERIO.Common.Setting;
 using System;
 using WELMERIO.Data.Structure;
 namespace WELMERIO.Core.SettingProvider

@@ -120,15 +120,15 @@ namespace WELMERIO.Core.SettingProvider
         private static bool _bolPurchaseDocAutoTaxComposite = false;
         private static bool _bolPurchaseDocUpdateRateOnAddDoc = false;
         private static bool _bolPurchaseDocUpdateRateOnEditDoc = false;
-        private static LedgerBalanceDisplayMode _lbdmPurchaseDocLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmPurchaseDocLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
         private static string _sPurchaseVoucherTemplateFile = null;
         private static int _iPurchaseVoucherPrintCopy = 0;
         private static bool _bolPurchaseVoucherPromptPrintCopy = false;
         /// <summary>
-        /// Purchase credit bills take PURCHASE_ORDER as their default source, and sale credit bills
-        /// further down take SALE_ORDER. Each side points to its own order type.
+        /// Purchase credit bills take PurchaseOrder as their default source, and sale credit bills
+        /// further down take SaleOrder. Each side points to its own order type.
         /// </summary>
-        private static DocumentType _doctypePurchaseDocCreditBillSource = DocumentType.PURCHASE_ORDER;
+        private static DocumentType _doctypePurchaseDocCreditBillSource = DocumentType.PurchaseOrder;
         private static bool _bolDocLevelPurchaseReturnLedger = false;
         private static bool _bolDocLevelPurchaseReturnLocation = false;
         private static bool _bolDocLevelPurchaseReturnAgent = false;
@@ -141,14 +141,14 @@ namespace WELMERIO.Core.SettingProvider
         private static string _sPurchaseReturnVoucherTemplateFile = null;
         private static int _iPurchaseReturnVoucherPrintCopy = 0;
         private static bool _bolPurchaseReturnVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmPurchaseReturnDocLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmPurchaseReturnDocLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
         private static bool _bolPurchaseOrderDocShowQtyTotal = false;
         private static bool _bolPurchaseOrderDocShowProductBalance = false;
         private static long _iPurchaseOrderDocAdditionalDataTemplateID = BusinessConstants.UNKNOWN_ID;
         private static string _sPurchaseOrderVoucherTemplateFile = null;
         private static int _iPurchaseOrderVoucherPrintCopy = 0;
         private static bool _bolPurchaseOrderVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmPurchaseOrderDocLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmPurchaseOrderDocLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
 
         private static bool _bolSaleOrderDocShowQtyTotal = false;
         private static bool _bolSaleOrderDocShowProductBalance = false;
@@ -156,7 +156,7 @@ namespace WELMERIO.Core.SettingProvider
         private static string _sSaleOrderVoucherTemplateFile = null;
         private static int _iSaleOrderVoucherPrintCopy = 0;
         private static bool _bolSaleOrderVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmSaleOrderDocLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmSaleOrderDocLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
 
         private static bool _bolDocLevelSaleLedger = false;
         private static bool _bolDocLevelSaleLocation = false;
@@ -170,13 +170,13 @@ namespace WELMERIO.Core.SettingProvider
         private static bool _bolSaleShowTenderDialog = false;
         private static bool _bolSaleShowSettlementDialog = false;
         private static bool _bolSaleListPositiveStockables = false;
-        private static DocumentType _doctypeSaleDocCreditBillSource = DocumentType.SALE_ORDER;
+        private static DocumentType _doctypeSaleDocCreditBillSource = DocumentType.SaleOrder;
         private static bool _bolSaleDocShowQtyTotal = false;
         private static bool _bolSaleDocShowProductBalance = false;
         private static bool _bolSaleDocShowInfoPanel = false;
         private static bool _bolSaleDocRoundOffEnabled = false;
         private static bool _bolSaleDocOverallCashDiscountEnabled = false;
-        private static LedgerBalanceDisplayMode _lbdmSaleDocLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmSaleDocLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
 
         private static bool _bolDocLevelSaleReturnLedger = false;
         private static bool _bolDocLevelSaleReturnLocation = false;
@@ -187,7 +187,7 @@ namespace WELMERIO.Core.SettingProvider
         private static bool _bolSaleReturnDocShowProductBalance = false;
         private static bool _bolSaleReturnDocShowInfoPanel = false;
         private static bool _bolSaleReturnDocRoundOffEnabled = false;
-        private static LedgerBalanceDisplayMode _lbdmSaleReturnDocLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmSaleReturnDocLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
         private static string _sSaleReturnMemoTemplateFile = null;
         private static int _iSaleReturnMemoPrintCopy = 0;
         private static bool _bolSaleReturnMemoPromptPrintCopy = false;
@@ -195,10 +195,9 @@ namespace WELMERIO.Core.SettingProvider
         private static bool _bolCashBookAllowZeroOrNegativeValues = false;
         private static bool _bolCashBookEnableAgent = false;
         /// <summary>
-        /// The cash book is the only document set here whose default ledger display is
-        /// BOTH_BALANCE_FIELDS. All the others start at BALANCE_AMOUNT_ALONE.
+        /// The cash book's ledger display starts at Display, like every other document here.
         /// </summary>
-        private static LedgerBalanceDisplayMode _lbdmCashBookLedgerDisplayMode = LedgerBalanceDisplayMode.BOTH_BALANCE_FIELDS;
+        private static LedgerBalanceDisplayMode _lbdmCashBookLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
         private static string _sCashBookReceiptTemplateFile = null;
         private static string _sCashBookPaymentTemplateFile = null;
         private static int _iCashBookMemoPrintCopy = 0;
@@ -208,27 +207,27 @@ namespace WELMERIO.Core.SettingProvider
         private static string _sJournalVoucherTemplateFile = null;
         private static int _iJournalVoucherPrintCopy = 0;
         private static bool _bolJournalVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmJournalVoucherLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmJournalVoucherLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
 
         private static bool _bolDebitNoteVoucherAllowZeroOrNegativeValues = false;
         private static bool _bolDebitNoteVoucherDocLevelAgent = false;
         private static string _sDebitNoteVoucherTemplateFile = null;
         private static int _iDebitNoteVoucherPrintCopy = 0;
         private static bool _bolDebitNoteVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmDebitNoteVoucherLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmDebitNoteVoucherLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
 
         private static bool _bolCreditNoteVoucherAllowZeroOrNegativeValues = false;
         private static bool _bolCreditNoteVoucherDocLevelAgent = false;
         private static string _sCreditNoteVoucherTemplateFile = null;
         private static int _iCreditNoteVoucherPrintCopy = 0;
         private static bool _bolCreditNoteVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmCreditNoteVoucherLedgerDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmCreditNoteVoucherLedgerDisplayMode = LedgerBalanceDisplayMode.Display;
 
         private static bool _bolIssueVoucherAllowZeroOrNegativeValues = false;
         private static string _sIssueVoucherTemplateFile = null;
         private static int _iIssueVoucherPrintCopy = 0;
         private static bool _bolIssueVoucherPromptPrintCopy = false;
-        private static LedgerBalanceDisplayMode _lbdmIssueVoucherLedgerBalanceDisplayMode = LedgerBalanceDisplayMode.BALANCE_AMOUNT_ALONE;
+        private static LedgerBalanceDisplayMode _lbdmIssueVoucherLedgerBalanceDisplayMode = LedgerBalanceDisplayMode.Display;
 
         /// <summary>
         /// Audit is off by default for every document type listed here.
@@ -275,21 +274,21 @@ namespace WELMERIO.Core.SettingProvider
         private static bool _bolSaleVoucherPromptTemplateSelection = false;
         private static string _sProductBarcodeTempleteFile = null;
         /// <summary>
-        /// Barcode printing starts in LINE_PRINTER mode and the minimum barcode length starts at 0.
+        /// Barcode printing starts in SUPPORTED_PRINTERS_DRAFT_MODE and the minimum barcode length starts at 0.
         /// </summary>
-        private static BarcodePrinterMode _bpmBarcodePrinterMode = BarcodePrinterMode.LINE_PRINTER;
+        private static BarcodePrinterMode _bpmBarcodePrinterMode = BarcodePrinterMode.SUPPORTED_PRINTERS_DRAFT_MODE;
         private static int _iMinimumBarcodeLength = 0;
         private static string _sBarcodePrintBatchFile = null;
         private static string _sDBVersion = null;
  
         /// <summary>
         /// This field and the next one are instance fields, unlike the static ones around them.
-        /// Each new object from Default starts again at BarcodeLabelColumn.One and
-        /// BarcodePatternType.Type2, so after UnloadSetting these two go back to their defaults
+        /// Each new object from Default starts again at BarcodeLabelColumn.Col1 and
+        /// BarcodePatternType.SequencialNumber, so after UnloadSetting these two go back to their defaults
         /// while the static fields do not.
         /// </summary>
-        private BarcodeLabelColumn _blblColBarcodeLabelColumn = BarcodeLabelColumn.One;
-        private BarcodePatternType _bptBarcodePatternType = BarcodePatternType.Type2;
+        private BarcodeLabelColumn _blblColBarcodeLabelColumn = BarcodeLabelColumn.Col1;
+        private BarcodePatternType _bptBarcodePatternType = BarcodePatternType.SequencialNumber;
         /// <summary>
         /// The first two barcode data fields have preset key strings and the remaining four start
         /// as empty strings, not null. Code that checks these fields for null will treat fields 3
@@ -325,9 +324,9 @@ namespace WELMERIO.Core.SettingProvider
         private static long _iDefaultSaleLedgerID;
         private static long _iRCMPayableLedgerID;
 
-        private static TranPeriodLockType _tpltTranPeriodLockType = TranPeriodLockType.DAYS_LOCK;
+        private static TranPeriodLockType _tpltTranPeriodLockType = TranPeriodLockType.Day;
         /// <summary>
-        /// A DateTime field with no initializer holds DateTime.MinValue. With the default DAYS_LOCK
+        /// A DateTime field with no initializer holds DateTime.MinValue. With the default Day
         /// type, the day count below is the value set at start, not this date.
         /// </summary>
         private static DateTime _dteTranPeriodLockDate;

@@ -195,7 +195,7 @@ namespace WELMERIO.Core.SettingProvider
                     }
                     else
                     {
-                        _bmPrimaryScreenBackgroundMode = BackgroundMode.Gradient;
+                        _bmPrimaryScreenBackgroundMode = BackgroundMode.GradientColor;
                     }
                 }
 

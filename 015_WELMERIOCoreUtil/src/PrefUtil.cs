@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using WELMERIO.Core.SettingProvider.UserSetting;
+using static WELMERIO.Core.SettingProvider.UserSetting;
 
 
 namespace WELMERIO.Core.Util

@@ -1,12 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using WELMERIO.Core.Util.Data;
-using WELMERIO.Core.Util.Imaging;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.Util;
 using System.Windows.Forms;
-using WELMERIO.Core.Util.Controls;
 
 namespace WELMERIO.Core.Util.Forms
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Core.Util.Controls;
 
 namespace WELMERIO.Core.Util.Forms
 {
