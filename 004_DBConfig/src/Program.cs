@@ -45,7 +45,7 @@ namespace DBConfig
                 else
                 {
                     // The first argument must match this string exactly, including case.
-                    if (args[0] != "caller@mail.example")
+                    if (args[0] != "support@vendor.example")
                     {
                         Utility.ShowWaringMsg("Invalid first parameter in the application call\n\nCall the utility from the main program");
                         return 1;

@@ -584,7 +584,7 @@ namespace WELMERIO.Controls.Custom
             // Resumes from the row after the previous hit and wraps to row 0 past the end; with 5
             // rows and a last hit at row 4 the search starts at (4 + 1) % 5 = 0. The seeds are
             // static, so every SearchGridView instance shares the same resume position.
-            _iPatternSearchSeed1 = Utility.DataGridViewSearch(ref dgvList, sSearch, _iAutoSearchColIndex, Utility.SearchMatchType.ContainsIn, (_iPatternSearchSeed1 + 1) % dgvList.Rows.Count);
+            _iPatternSearchSeed1 = Utility.DataGridViewSearch(dgvList, sSearch, _iAutoSearchColIndex, Utility.SearchMatchType.ContainsIn, (_iPatternSearchSeed1 + 1) % dgvList.Rows.Count);
             SelectGridRow(_iPatternSearchSeed1);
             #endregion
         }
@@ -678,7 +678,7 @@ namespace WELMERIO.Controls.Custom
             }
             // Text-changed search always restarts from row 0 and matches cell starts, while the
             // find button continues from the last hit and matches anywhere in the cell.
-            int i = Utility.DataGridViewSearch(ref dgvList, sSearch, _iAutoSearchColIndex, Utility.SearchMatchType.StartsWith, 0);
+            int i = Utility.DataGridViewSearch(dgvList, sSearch, _iAutoSearchColIndex, Utility.SearchMatchType.StartsWith, 0);
             SelectGridRow(i);
             #endregion
         }
@@ -705,7 +705,7 @@ namespace WELMERIO.Controls.Custom
                 // All controls on the same form share one "PopupWindow" key under the form name,
                 // so they share one saved search column, even though column widths are stored per
                 // control.
-                RegHandler.SaveAppSetting(_sRegistrySettingRoot + @"\PopupWindow", "LastSearchColIndex", _iAutoSearchColIndex, Microsoft.Win32.RegistryHive.CurrentUser);
+                WELMERIO.Core.RUtil.RegHandler.SaveAppSetting(_sRegistrySettingRoot + @"\PopupWindow", "LastSearchColIndex", _iAutoSearchColIndex, Microsoft.Win32.RegistryHive.CurrentUser);
                 _bolAutoSearchColIndexChanged = false;
             }
             catch
@@ -725,7 +725,7 @@ namespace WELMERIO.Controls.Custom
                     return;
                 }
                 int i = 0;
-                i = Convert.ToInt32(RegHandler.GetAppSetting(_sRegistrySettingRoot + @"\PopupWindow", "LastSearchColIndex", 0, Microsoft.Win32.RegistryHive.CurrentUser));
+                i = Convert.ToInt32(WELMERIO.Core.RUtil.RegHandler.GetAppSetting(_sRegistrySettingRoot + @"\PopupWindow", "LastSearchColIndex", 0, Microsoft.Win32.RegistryHive.CurrentUser));
                 // A saved index from a grid that had more columns is ignored, and the current
                 // index is kept.
                 if (i >= dgvList.ColumnCount)
@@ -830,8 +830,8 @@ namespace WELMERIO.Controls.Custom
                 {
                     // Each column gets its own key under the control path, holding its width and
                     // visibility; InitPersistedColumnStates reads these back by the same index.
-                    RegHandler.SaveAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Width", dgv.Columns[i].Width, Microsoft.Win32.RegistryHive.CurrentUser);
-                    RegHandler.SaveAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Visible", dgv.Columns[i].Visible, Microsoft.Win32.RegistryHive.CurrentUser);
+                    WELMERIO.Core.RUtil.RegHandler.SaveAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Width", dgv.Columns[i].Width, Microsoft.Win32.RegistryHive.CurrentUser);
+                    WELMERIO.Core.RUtil.RegHandler.SaveAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Visible", dgv.Columns[i].Visible, Microsoft.Win32.RegistryHive.CurrentUser);
                 }
                 _bolSavableAttributeChanged = false;
                 return true;
@@ -865,10 +865,10 @@ namespace WELMERIO.Controls.Custom
                     // The column's current width and visibility serve as defaults, so a column
                     // never saved keeps its designer state, unless it is on the default-hidden
                     // list.
-                    o = RegHandler.GetAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Width", dgvList.Columns[i].Width, Microsoft.Win32.RegistryHive.CurrentUser);
+                    o = WELMERIO.Core.RUtil.RegHandler.GetAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Width", dgvList.Columns[i].Width, Microsoft.Win32.RegistryHive.CurrentUser);
                     _dicWidth.Add(i, Convert.ToInt32(o));
                     l = !(_lstDefaultInvisibleCols.Contains(i)) && dgvList.Columns[i].Visible;
-                    o = RegHandler.GetAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Visible", l, Microsoft.Win32.RegistryHive.CurrentUser);
+                    o = WELMERIO.Core.RUtil.RegHandler.GetAppSetting(_sRegistrySettingRoot + @"\Col-" + i.ToString(), "Visible", l, Microsoft.Win32.RegistryHive.CurrentUser);
                     _dicVisibility.Add(i, Convert.ToBoolean(o));
                 }
 

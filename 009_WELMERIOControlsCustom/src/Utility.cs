@@ -41,7 +41,7 @@ namespace WELMERIO.Controls.Custom
         /// Returnsn -1 if string not found, -2 if exception handled, -3 if invalid conditions,
         /// 
         /// </returns>
-        internal static int DataGridViewSearch(ref DataGridView dgv, string searchStr, int ColumeNo, SearchMatchType MatchType, int StartWithRowIndex)
+        internal static int DataGridViewSearch(DataGridView dgv, string searchStr, int ColumeNo, SearchMatchType MatchType, int StartWithRowIndex)
         {
             // Stays -1 when every row from StartWithRowIndex onward is checked without a match.
             int foundRowIndex = -1;

@@ -72,7 +72,7 @@ namespace WELMERIO.Core.Util
                     sb.AppendLine(ex.InnerException.Message);
                 }
                 logHandler.LogEvent(sb.ToString(),
-                        REventType.LogDBError,
+                        REventType.iTError,
                         MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);                
             }

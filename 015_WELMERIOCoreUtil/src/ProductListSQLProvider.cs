@@ -41,7 +41,7 @@ namespace WELMERIO.Core.Util
 
             switch (DocType)
             {
-                case DocumentType.SaleBill:
+                case DocumentType.Sale:
                     //If 'true', only positive stockables OR non-stockables are considered
                     sWhereClause = CachedCompanySetting.Default.SaleListPositiveStockables
                         ? "(PG.bolSale = 1) AND ((I.bolStockable = 0) OR (I.bolStockable = 1 AND I.dBalanceQty > 0))"

@@ -120,7 +120,7 @@ namespace WELMERIO.Core.Util
                     sbbMsg.AppendLine(ex.InnerException.Message);
                 }
                 logHandler.LogEvent(sbbMsg.ToString(),
-                     REventType.ERROR,
+                     REventType.iTError,
                      System.Reflection.MethodBase.GetCurrentMethod().Name,
                      System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

@@ -2,13 +2,11 @@
 
 using System;
 using System.ComponentModel;
-using WELMERIO.Controls.GUI.BDTabGrid;
 using System.Drawing;
 using System.Windows.Forms;
 
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Data.Structure;
 using WELMERIO.Core.DocTran;
 
 #endregion

@@ -42,7 +42,7 @@ namespace WELMERIO.Module.POS
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.Logger.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.Logger.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -102,7 +102,7 @@ namespace WELMERIO.Module.POS
             sb.AppendFormat("Source: {0}\r\n", MyCore.Trim(source));
             sb.AppendFormat("Exception: {0}\r\n", MyCore.Trim(e.Exception.Message));
             sb.AppendFormat("Inner Exception: {0}", (e.Exception.InnerException == null ? "" : e.Exception.InnerException.Message));
-            Program.Logger.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+            Program.Logger.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
         }
 
         private void crystalRptViewer_BindingContextChanged(object sender, EventArgs e)

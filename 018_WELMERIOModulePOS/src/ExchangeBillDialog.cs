@@ -6,9 +6,9 @@ namespace WELMERIO.Module.POS {
     internal class ExchangeBillDialog : WELMERIO.Core.Util.Forms.FormExtended {
         #region FormDesigner
         private System.ComponentModel.IContainer components;
-        private Controls.Extended.NumberBox numBillNo;
-        private Controls.Extended.GradientPan gpanBase;
-        private Controls.Extended.LabelButton lbOK;
+        private WELMERIO.Controls.Extended.NumberBox numBillNo;
+        private WELMERIO.Controls.Extended.GradientPan gpanBase;
+        private WELMERIO.Controls.Extended.LabelButton lbOK;
         private Label lblCaptionField2;
         private RadioButton rdoManual;
         private RadioButton rdoBill;

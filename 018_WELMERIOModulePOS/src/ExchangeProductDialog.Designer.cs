@@ -468,17 +468,17 @@ namespace WELMERIO.Module.POS
 
         private System.Windows.Forms.Label lblCaptionField3;
         private System.Windows.Forms.DataGridView dgvExchange;
-        private Controls.Extended.TableLayoutPanelExtended tlpTop;
-        private Controls.Extended.GradientTLP gtlpBase;
+        private WELMERIO.Controls.Extended.TableLayoutPanelExtended tlpTop;
+        private WELMERIO.Controls.Extended.GradientTLP gtlpBase;
         private System.Windows.Forms.Label lblCaptionField1;
         private System.Windows.Forms.Label lblPartyLedger;
         private System.Windows.Forms.Label lblBillNo;
         private System.Windows.Forms.Label lblCaptionField2;
         private System.Windows.Forms.Label lblBillDate;
         private System.ComponentModel.BackgroundWorker bgwLoadBill;
-        private Controls.Extended.TableLayoutPanelExtended tlpBottom;
-        private Controls.Extended.LabelButton lbCancel;
-        private Controls.Extended.LabelButton lbOK;
+        private WELMERIO.Controls.Extended.TableLayoutPanelExtended tlpBottom;
+        private WELMERIO.Controls.Extended.LabelButton lbCancel;
+        private WELMERIO.Controls.Extended.LabelButton lbOK;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.DataGridViewCheckBoxColumn colSelect;
         private System.Windows.Forms.DataGridViewTextBoxColumn colSL;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using System.Reflection;
 
 namespace WELMERIO.Module.POS

@@ -9,12 +9,10 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.Extended.Messages;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.Util.StructProvider;
-using WELMERIO.Display;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Module.POS.Classes;
 using WELMERIO.Shared.SQLClient;
 
@@ -537,7 +535,7 @@ namespace WELMERIO.Module.POS
 				}
 				// Errors are only logged here. A message box raised on every cell request would
 				// repeat for each visible cell.
-				Program.Logger.LogEvent(sbError.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.Logger.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace WELMERIO.Module.POS
 
             // The party type passed to the GST rule lookup depends on whether the sale document is
             // in cash or bank.
-            PartyType pt = (ndsp.IsSaleDocInCashBank ? PartyType.POSRetailCustomer : PartyType.POSExchangeCustomer);
+            PartyType pt = (ndsp.IsSaleDocInCashBank ? PartyType.CashBank : PartyType.DebtorsCredits);
 
             int iRowCount = lstProductGridData.Count;
             if (iRowCount == 0)
@@ -322,7 +322,7 @@ namespace WELMERIO.Module.POS
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.Logger.LogEvent(sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.Logger.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
             return false;

@@ -12,9 +12,6 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.SQLClient;
-using WELMERIO.Core.Util.Utilities;
-using WELMERIO.Custom;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 
@@ -24,34 +21,6 @@ namespace WELMERIO.Module.POS
 	{
 		#region Generated Partial and Display
 
-		private Label lblPartyLedgerName;
-		private Label lblDispProduct;
-
-		private Label lblDispGroup;
-		private Label lblDispCategory;
-		private Label lblDispAgent;
-		private Label lblDispMRP;
-		private Label lblDispPartyLedger;
-		private Label lblDispPartyName;
-		private Label lblDispPartyPhone;
-		private Label lblDispPartyEmail;
-		private Label lblDispPartyBalance;
-		private Label lblDispPID;
-		private Label lblDispDescription;
-		private Label lblDispPartyLimitAmount;
-		private Label lblDispPartyCity;
-		private Label lblDispPartyLimitDay;
-		private DataGridView dgvExchange;
-		private Label lblNetTotalFigure;
-		private DataGridView dgvPreview;
-		private Label lblPreviewProdVal;
-		private Label lblPreviewDisc;
-		private Label lblPreviewTax;
-		private Label lblPreviewTerm;
-		private Label lblDispPartyInvoiceType;
-		private Label lblDispPartyGSTIN;
-		private Label lblDispPartyPoS;
-		private NumberBox numApplyCashDiscount;
 
 		/// <summary>
 		/// Resets every preview figure and the grid. It also clears the net total's Tag and locks
@@ -460,7 +429,7 @@ namespace WELMERIO.Module.POS
 
 				Program.Logger.LogEvent(
 					sb1.ToString(),
-					REventType.Error,
+					REventType.iTError,
 					System.Reflection.MethodBase.GetCurrentMethod().Name,
 					System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name
 					);
@@ -558,7 +527,7 @@ namespace WELMERIO.Module.POS
 
 				Program.Logger.LogEvent(
 					sb1.ToString(),
-					REventType.Error,
+					REventType.iTError,
 					System.Reflection.MethodBase.GetCurrentMethod().Name,
 					System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name
 					);

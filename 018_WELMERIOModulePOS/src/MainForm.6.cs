@@ -4,22 +4,11 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using WELMERIO.Core.AppConfiguration;
-using WELMERIO.Core.POS;
-using WELMERIO.Core.POS.Base;
-using WELMERIO.Core.POS.Management;
-using WELMERIO.Core.POS.Management.Base;
-using WELMERIO.Core.POS.Repository;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.SysPerm;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Reporting.CR;
 using WELMERIO.Module.POS.Controls;
-using WELMERIO.Module.POS.Controls.GridDataDS;
-using WELMERIO.Module.POS.Controls.GridDataDS.ItemGridDataTableAdapters;
-using WELMERIO.Module.POS.Misc;
-using WELMERIO.Module.POS.Reports;
+using static WELMERIO.Module.POS.Controls.GridDataDS;
 
 
 
@@ -27,8 +16,6 @@ namespace WELMERIO.Module.POS
 {
     internal partial class MainForm : FormExtended 
     {
-        private IContainer components;
-
         /// <summary>
         /// Splits each unpromoted line of a scheme's product into a zero-rate free line plus a
         /// charged line. Lines already flagged by any scheme are skipped, so each line is promoted

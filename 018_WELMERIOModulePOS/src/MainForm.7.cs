@@ -10,11 +10,10 @@ using WELMERIO.Data.Structure;
 
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.SettingProvider.Interfaces;
 
 using WELMERIO.Shared.SQLClient;
 
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.Util;
 
 

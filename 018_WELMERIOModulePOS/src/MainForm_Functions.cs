@@ -13,18 +13,11 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Windows.Native;
-using WELMERIO.Module.POS.ModuleSetting;
 using WELMERIO.Module.POS.Controls;
-using WELMERIO.Module.POS.Printing;
-using WELMERIO.Module.POS.Factory;
 using WELMERIO.Module.POS.Classes;
-using WELMERIO.Module.POS.Printing.POSBillDesign;
-using WELMERIO.Module.POS.ProductCatalogue;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Runtime;
-using WELMERIO.Module.POS.Billing.ModeOfPayment;
-using WELMERIO.Module.POS.Classes.POSSaleDocItems;
 using WELMERIO.Data.Structure;
 
 
@@ -865,7 +858,7 @@ namespace WELMERIO.Module.POS
 			catch (Exception exCalc)
 			{
 				Msg.ShowError(exCalc.Message);
-				Program.Logger.LogEvent(exCalc.Message + "\r\nApplication: Calculator (calc)", REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.Logger.LogEvent(exCalc.Message + "\r\nApplication: Calculator (calc)", REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 

@@ -369,7 +369,7 @@ namespace WELMERIO.Module.POS
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.Logger.LogEvent(sb.ToString(), REventType.Error,
+                Program.Logger.LogEvent(sb.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -438,7 +438,7 @@ namespace WELMERIO.Module.POS
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.Logger.LogEvent(sb.ToString(), REventType.Error,
+                Program.Logger.LogEvent(sb.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

@@ -337,7 +337,7 @@ namespace WELMERIO.Module.POS
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.Logger.LogEvent(sb.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.Logger.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpValueSplit.Enabled = false;
                 tlpTender.Enabled = false;
                 lbOK.Enabled = false;

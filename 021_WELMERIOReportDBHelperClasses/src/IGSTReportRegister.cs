@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.Dapper;
-using WELMERIO.Report.Dapper.DBHelpers;
-using WELMERIO.Report.ReportingBase.Classes.Common.CustomAttributes;
-using WELMERIO.Report.CodeEngine.Application;
 
 namespace WELMERIO.Report.DBHelper.Classes
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.CodeEngine;
-using WELMERIO.Shared.SQLClient.Interfaces;
-using WELMERIO.Report.CodeEngine.Interfaces;
 using WELMERIO.Report.CodeEngine.Enums;
 using WELMERIO.Report.Dapper;
 

@@ -4,7 +4,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
-using WELMERIO.SharedADO.Classes;
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Shared;
 using Dapper;

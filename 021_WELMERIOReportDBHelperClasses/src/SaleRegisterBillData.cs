@@ -1,9 +1,7 @@
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.CodeEngine.Enums;
-using WELMERIO.Report.CodeEngine.Extensions;
 using WELMERIO.Report.DBHelper.Classes;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.ReportingBase.Classes.RegisterView;
 using WELMERIO.Shared.SQLClient;
 using System;
 using System.Collections.Generic;

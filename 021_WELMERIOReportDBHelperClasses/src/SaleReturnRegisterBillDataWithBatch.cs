@@ -4,8 +4,6 @@ using WELMERIO.Report.CodeEngine.Enums;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.Dapper;
 using System.Text;
-using WELMERIO.Shared.SQLClient.Interfaces;
-using WELMERIO.Report.CodeEngine.Interfaces;
 using System.Linq;
 
 

@@ -9,6 +9,7 @@ namespace SqlServerStandIn
     {
         public static NpgsqlDataSource Source;
         static readonly Dictionary<string, string> _names = new(StringComparer.Ordinal);
+        static readonly Dictionary<string, string> _saved = new(StringComparer.Ordinal);
 
         const string Setup = @"
 CREATE EXTENSION IF NOT EXISTS citext WITH SCHEMA public;
@@ -33,6 +34,24 @@ DO $$ BEGIN
   CREATE OPERATOR + (LEFTARG = timestamp, RIGHTARG = numeric, FUNCTION = _tsql.tsadd);
   CREATE OPERATOR - (LEFTARG = timestamp, RIGHTARG = numeric, FUNCTION = _tsql.tssub);
 EXCEPTION WHEN duplicate_function OR duplicate_object THEN NULL; END $$;
+
+CREATE OR REPLACE FUNCTION _tsql.trunc_num(numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)';
+CREATE OR REPLACE FUNCTION _tsql.trunc_num(double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)';
+CREATE OR REPLACE FUNCTION _tsql.trunc_num(text) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT trunc(CAST(btrim($1) AS numeric))';
+CREATE OR REPLACE FUNCTION _tsql.trunc_num(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT $1::date - date ''1900-01-01''';
+CREATE OR REPLACE FUNCTION _tsql.tochar(timestamp, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, $2)';
+CREATE OR REPLACE FUNCTION _tsql.tochar(text, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1';
+CREATE OR REPLACE FUNCTION _tsql.tochar(numeric, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CAST($1 AS text)';
+CREATE OR REPLACE FUNCTION _tsql.todt(timestamp, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1';
+CREATE OR REPLACE FUNCTION _tsql.todt(text, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT to_timestamp(btrim($1), $2)::timestamp';
+CREATE OR REPLACE FUNCTION _tsql.likepat(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1';
+CREATE OR REPLACE FUNCTION _tsql.isdate(text) RETURNS integer LANGUAGE plpgsql IMMUTABLE AS $f$
+BEGIN PERFORM CAST($1 AS timestamp); RETURN 1; EXCEPTION WHEN others THEN RETURN 0; END $f$;
+CREATE OR REPLACE FUNCTION _tsql.patindex(pat text, s text) RETURNS integer LANGUAGE sql IMMUTABLE AS $f$
+SELECT coalesce((SELECT min(i) FROM generate_series(1, greatest(length(s), 1)) i WHERE substr(s, i) ILIKE ltrim(pat, '%')), 0) $f$;
+CREATE OR REPLACE FUNCTION _tsql.format(v numeric, f text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CAST($1 AS text)';
+CREATE OR REPLACE FUNCTION _tsql.format(v timestamp, f text) RETURNS text LANGUAGE sql IMMUTABLE AS $f$
+SELECT to_char(v, replace(replace(replace(replace(f, 'yyyy', 'YYYY'), 'dd', 'DD'), 'HH', 'HH24'), 'MMM', 'Mon')) $f$;
 
 CREATE OR REPLACE FUNCTION _tsql.oname(text) RETURNS text LANGUAGE sql STABLE AS
   'SELECT coalesce((SELECT oname FROM _tsql.names WHERE lname = $1), $1)';
@@ -164,15 +183,15 @@ CREATE OR REPLACE VIEW _tsql.is_routines AS
 
         public static void Init(string cs)
         {
-            var b = new NpgsqlDataSourceBuilder(cs);
-            Source = b.Build();
+            cs = new NpgsqlConnectionStringBuilder(cs) { IncludeErrorDetail = true, Pooling = false }.ConnectionString;
+            Source = new NpgsqlDataSourceBuilder(cs).Build();
             using (var c = Source.OpenConnection())
             {
                 using (var lk = new NpgsqlCommand("SELECT pg_advisory_lock(7714)", c)) lk.ExecuteNonQuery();
                 using (var cmd = new NpgsqlCommand(Setup, c)) cmd.ExecuteNonQuery();
                 using (var cmd = new NpgsqlCommand("SELECT lname, oname FROM _tsql.names", c))
                 using (var r = cmd.ExecuteReader())
-                    while (r.Read()) _names[r.GetString(0)] = r.GetString(1);
+                    while (r.Read()) _saved[r.GetString(0)] = _names[r.GetString(0)] = r.GetString(1);
             }
             // a new connection sees the types made above
             Source.Dispose();
@@ -189,8 +208,8 @@ CREATE OR REPLACE VIEW _tsql.is_routines AS
             string l = name.ToLowerInvariant();
             lock (_names)
             {
-                if (_names.TryGetValue(l, out var o) && o == name) return;
-                _names[l] = name;
+                if (_saved.TryGetValue(l, out var o) && o == name) return;
+                _saved[l] = _names[l] = name;
             }
             using var cmd = new NpgsqlCommand("INSERT INTO _tsql.names VALUES ($1, $2) ON CONFLICT (lname) DO UPDATE SET oname = excluded.oname", c);
             cmd.Parameters.AddWithValue(l); cmd.Parameters.AddWithValue(name);

@@ -141,7 +141,7 @@ namespace SqlServerStandIn
         public static SqlType OfValue(object v) => v switch
         {
             short => SmallInt, int => Int, long => BigInt, bool => Bit, float => Real, double => Float, decimal => Dec(38, 10),
-            DateTime => DateTime, TimeSpan => Time, Guid => Guid, byte[] => Binary, _ => NVarChar
+            System.DateTime => DateTime, System.TimeSpan => Time, System.Guid => Guid, byte[] => Binary, _ => NVarChar
         };
     }
 }

@@ -125,7 +125,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 sb.AppendFormat("WHERE  T.iBatchID = {0}\r\n", iBatchID); ;
                 // Batch opening rows are left out here because the month view lists only
                 // movements. They are shown only when iMonth is 0.
-                sb.AppendFormat("   AND T.vDocType <> N'{0}'\r\n", DocumentType.ItemBatchOpening.ToString());
+                sb.AppendFormat("   AND T.vDocType <> N'{0}'\r\n", DocumentType.ProductBatchOpen.ToString());
                 sb.AppendFormat("   AND YEAR(T.dteTranDate) = {0}\r\n", iYear);
                 sb.AppendFormat("   AND MONTH(T.dteTranDate) = {0}\r\n", iMonth);
                 if (iLocationID == 0)
@@ -138,7 +138,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 }
                 else
                 {
-                    sb.AppendFormat("   AND T.vDocType <> N'{0}'\r\n", DocumentType.StockJournal.ToString());
+                    sb.AppendFormat("   AND T.vDocType <> N'{0}'\r\n", DocumentType.InterStockTransfer.ToString());
                 }
 
                 if (bolSupressZeroBalance)
@@ -226,7 +226,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 }
                 else
                 {
-                    sb.AppendFormat("   AND T.vDocType <> N'{0}'\r\n", DocumentType.StockJournal.ToString());
+                    sb.AppendFormat("   AND T.vDocType <> N'{0}'\r\n", DocumentType.InterStockTransfer.ToString());
                 }
                 
                 if (bolSupressZeroBalance)
@@ -303,7 +303,7 @@ namespace WELMERIO.Core.Util.CacheProviders
             {
                 sb.Length = 0;
                 sb.AppendFormat("WHERE  T.iBatchID = {0}\r\n", iBatchID);
-                sb.AppendFormat("   AND T.vDocType = N'{0}'\r\n", DocumentType.ItemBatchOpening.ToString());
+                sb.AppendFormat("   AND T.vDocType = N'{0}'\r\n", DocumentType.ProductBatchOpen.ToString());
                 
                 strGroupBy = "";
                 if (iLocationID == 0)

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace WELMERIO.Core.Util.Forms
 {
-    public partial class FieldSelectionDialog : WELMERIO.Controls.Extended.FormExtended
+    public partial class FieldSelectionDialog : WELMERIO.Core.Util.Forms.FormExtended
     {
         public class FieldData:DataTable
         {

@@ -86,9 +86,9 @@ namespace WELMERIO.Core.Util.Forms
 			// A request for the state already recorded returns early, so the window style is not
 			// read and rewritten for nothing.
 			if(bolEnable == _bolFormNativeEnabled) { return; }
-			// Clears WS_DISABLED, then sets it again only when disabling, so every other style bit
-			// of the window is kept.
-			SetWindowLong(this.Handle, GWL_STYLE, (GetWindowLong(this.Handle, GWL_STYLE) & (~WS_DISABLED)) | (bolEnable ? 0 : WS_DISABLED));
+			// Mono has no SetWindowLong for the native WS_DISABLED style, so the form's own Enabled
+			// state stands in for it.
+			this.Enabled = bolEnable;
 			_bolFormNativeEnabled = bolEnable;
 		}
 

@@ -10,8 +10,6 @@ using Microsoft.Win32;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.Util;
-using WELMERIO.Data.Select;
-using WELMERIO.Data.Manage;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 
@@ -21,7 +19,7 @@ namespace WELMERIO.Core.Util.Forms
     /// Modal editor that returns the edited text through DocumentText. The result is OK only when
     /// the user typed something and pressed OK.
     /// </summary>
-    public class TextEditorDialog : WELMERIO.Controls.Extended.FormExtended
+    public class TextEditorDialog : WELMERIO.Core.Util.Forms.FormExtended
     {
         #region " Private Variables "
         private bool _bolTextChanged;
@@ -183,7 +181,7 @@ namespace WELMERIO.Core.Util.Forms
     /// Report preview with its own Print, Excel and PDF buttons. Zoom is kept in the registry only
     /// for wide reports.
     /// </summary>
-    public class CrystalReportViewerForm : WELMERIO.Controls.Extended.FormExtended
+    public class CrystalReportViewerForm : WELMERIO.Core.Util.Forms.FormExtended
     {
         #region " Private Variables "
         private int _iRegZoomFactor;

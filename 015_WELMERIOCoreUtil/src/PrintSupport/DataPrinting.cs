@@ -88,7 +88,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                 if (aiBillFormat == null)
                     throw new Exception("Unable to load bill format assembly");
 
-                BillMaster cBillMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), dbh, iBillID);
+                BillGenarationProcess cBillMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), dbh, iBillID);
 
                 //no copy will be processed in get processed file
                 string sPrintingTemplateFile = cBillMaster.GetProcessedBillFilePath(iNoOfCopy);
@@ -145,7 +145,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                 if (aiBillFormat == null)
                     throw new Exception("Unable to load bill format assembly");
 
-                BillMaster cBillMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), dbh, iBillID);
+                BillGenarationProcess cBillMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), dbh, iBillID);
 
                 //no copy will be processed in get processed file
                 string sPrintingTemplateFile = cBillMaster.GetProcessedBillFilePath(iNoOfCopy);
@@ -194,7 +194,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                 if (aiBillFormat == null)
                     throw new Exception("Unable to load KOT/BOT format assembly");
 
-                BillMaster cKOTMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), vdbh, iKOTID);
+                BillGenarationProcess cKOTMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), vdbh, iKOTID);
 
                 //no copy will be processed in get processed file
                 string sPrintingTemplateFile = cKOTMaster.GetProcessedBillFilePath(iNoOfCopy);
@@ -202,7 +202,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                 sPrintingTemplateFile = "\"" + sPrintingTemplateFile + "\"";
 
                 // Any mode other than KOT goes to the BOT command file.
-                if (restbarMode == RestobarMode.KOT)
+                if (restbarMode == RestobarMode.Restaurant)
                 {
                     OSUtil.ExecuteFile(RestobarSetting.Default.KOTDraftPrintCmdFile, sPrintingTemplateFile,
                                         true, AppPath(), true, ProcessWindowStyle.Hidden);
@@ -255,7 +255,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                 if (aiBillFormat == null)
                     throw new Exception("Unable to load KOT/BOT format assembly");
 
-                BillMaster cKOTMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), vdbh, iKOTID);
+                BillGenarationProcess cKOTMaster = aiBillFormat.GetCustomBillObj(new BillSettingProvider(), vdbh, iKOTID);
 
                 //no copy will be processed in get processed file
                 string sPrintingTemplateFile = cKOTMaster.GetProcessedBillFilePath(iNoOfCopy);
@@ -618,7 +618,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                                 string[] saBarcodeParamData, string sBarCode, int iCopy,
                                 BarcodeLabelColumn blblCol)
         {
-            if (blblCol == BarcodeLabelColumn.Single)
+            if (blblCol == BarcodeLabelColumn.Col1)
             {
                 //barcode parameter
                 sTemplateDataBuffer = Regex.Replace(sTemplateDataBuffer, "{@BARCODE}", sBarCode);
@@ -634,7 +634,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                     sTemplateDataBuffer = Regex.Replace(sTemplateDataBuffer, sParam, saBarcodeParamData[iDataID]);
                 }
             }
-            else if (blblCol == BarcodeLabelColumn.Double)
+            else if (blblCol == BarcodeLabelColumn.Col2)
             {
                 //barcode parameter
                 sTemplateDataBuffer = Regex.Replace(sTemplateDataBuffer, "{@BARCODE_UP1}", sBarCode);
@@ -655,7 +655,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                     sTemplateDataBuffer = Regex.Replace(sTemplateDataBuffer, sParam, saBarcodeParamData[iDataID]);
                 }
             }
-            else if (blblCol == BarcodeLabelColumn.Triple)
+            else if (blblCol == BarcodeLabelColumn.Col3)
             {
                 //barcode parameter
                 sTemplateDataBuffer = Regex.Replace(sTemplateDataBuffer, "{@BARCODE_UP1}", sBarCode);
@@ -1182,7 +1182,7 @@ namespace WELMERIO.Core.Util.PrintSupport
             String sKOTBOTTitle = "";
 
             // Any mode other than BOT is titled and routed as a KOT.
-            if (restbarMode == RestobarMode.BOT)
+            if (restbarMode == RestobarMode.Bar)
                 sKOTBOTTitle = "BOT";
             else
                 sKOTBOTTitle = "KOT";
@@ -1240,7 +1240,7 @@ namespace WELMERIO.Core.Util.PrintSupport
                 ReportCaller.CrystalReportDBLoginSetting(rptDoc);
 
                 //select the printer based on KOT/BOT
-                String sPrinterName = (restbarMode == RestobarMode.BOT) ? PrinterSetting.HKCU.BOTPrinterName :
+                String sPrinterName = (restbarMode == RestobarMode.Bar) ? PrinterSetting.HKCU.BOTPrinterName :
                                                 PrinterSetting.HKCU.KOTPrinterName;
 
                 PrintOrDisplayCrystalReport(rptDoc, bolPreviewOnly, sPrinterName, iNoOfCopy);

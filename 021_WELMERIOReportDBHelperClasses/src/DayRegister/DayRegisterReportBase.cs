@@ -2,10 +2,8 @@ using System;
 
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.CodeEngine;
-using WELMERIO.Report.DBHelper.Classes.CommonTask;
 
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.Db;
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister
 {

@@ -6,7 +6,6 @@ using System.Linq.Expressions;
 using System.Text;
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.CodeEngine.Enums;
-using WELMERIO.Report.DBHelper.Classes.Shared;
 using WELMERIO.Report.Dapper;
 using WELMERIO.Shared.SQLClient;
 

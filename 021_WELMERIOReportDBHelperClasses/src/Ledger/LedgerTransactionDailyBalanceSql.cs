@@ -4,11 +4,9 @@ using System.Linq;
 
 using WELMERIO.Report.ReportingBase;
 using WELMERIO.Report.CodeEngine;
-using WELMERIO.Report.ReportingBase.Interfaces.ResultCls;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.CodeEngine.Enums;
-using WELMERIO.Report.ReportingBase.Result;
 
 namespace WELMERIO.Report.DBHelper.Classes.Ledger
 {

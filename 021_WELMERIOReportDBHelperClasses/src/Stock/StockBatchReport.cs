@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CodeEngine.Framework.QueryBuilder;
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.DBHelper.Classes.Stock;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Report.ReportingBase.Interfaces.DataAccess;
 using WELMERIO.Report.CodeEngine.Enums;
 
 namespace WELMERIO.Report.DBHelper.Classes.Stock

@@ -2,13 +2,11 @@ using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.CodeEngine.Enums;
 using WELMERIO.Report.Dapper;
 using WELMERIO.Report.ReportingBase.Interfaces;
-using WELMERIO.Report.ReportingBase.Interfaces.DataAccess;
 using WELMERIO.Shared.SQLClient;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using CodeEngine.Framework.QueryBuilder;
 
 namespace WELMERIO.Report.DBHelper.Classes.Stock
 {

@@ -5,7 +5,6 @@ using System.Text;
 
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.DBHelper.Classes.Stock;
-using WELMERIO.Report.ReportingBase.Interfaces.ResultCls;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.CodeEngine.Enums;
 

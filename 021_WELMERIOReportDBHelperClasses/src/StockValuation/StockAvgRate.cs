@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WELMERIO.Report.DBHelper.Classes.StockAdjustment;
 using WELMERIO.Report.DBHelper.Classes.StockTransferData;
-using WELMERIO.Report.DBHelper.Extention;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Interfaces;

@@ -1,4 +1,3 @@
-using WELMERIO.Report.DBHelper.Classes.Item;
 using WELMERIO.Report.DBHelper.Classes.ItemOpening;
 using WELMERIO.Report.DBHelper.Classes.Stock;
 using WELMERIO.Report.DBHelper.Classes.StockAdjustment;

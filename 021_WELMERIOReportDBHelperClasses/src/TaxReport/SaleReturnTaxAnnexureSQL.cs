@@ -1,8 +1,6 @@
 using WELMERIO.Report.CodeEngine.Enums;
-using WELMERIO.Report.CodeEngine.Extensions;
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.ReportingBase.Classes.BaseReport;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -5,7 +5,6 @@ using System.Text;
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.CodeEngine.Enums;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Report.DBHelper.Base;
 
 namespace WELMERIO.Report.DBHelper.Classes.TaxReport
 {

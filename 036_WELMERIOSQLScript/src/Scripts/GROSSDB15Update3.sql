@@ -1,1 +1,4 @@
--- GROSSDB15Update3
+-- GROSSDB15Update3: minor update 3 of a version-15 company database (DBUtil.MinorDatabaseUpgradeDB15).
+-- Database version 16 is the only schema written here (DBVer16Structure); no version-15 company database
+-- is ever created, so there is nothing to change. DBUtil runs this text batch by batch like any upgrade
+-- script; this comment-only text is one empty batch.

@@ -1,1 +1,4 @@
--- UpgradeGROSSDB15To16
+-- UpgradeGROSSDB15To16: upgrade of a version-15 company database to version 16 (DBUtil.Upgrade_DB_VER_15to16, which then sets DB_VER to 16 and DB_UPDATE to 0).
+-- Database version 16 is the only schema written here (DBVer16Structure); no version-15 company database
+-- is ever created, so there is nothing to change. DBUtil runs this text batch by batch like any upgrade
+-- script; this comment-only text is one empty batch.

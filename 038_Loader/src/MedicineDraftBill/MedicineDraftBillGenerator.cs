@@ -401,37 +401,37 @@ namespace MedicineDraftBill
             _arrayReportField[(int)BillItemField.Qty]._iFieldLength = _i1StItemColWidth;
             _arrayReportField[(int)BillItemField.Qty]._TableFieldName = "QTY";//Note **
             _arrayReportField[(int)BillItemField.Qty]._iCondensedModeFieldLength = _i1StItemCondensedColWidth;
-            _arrayReportField[(int)BillItemField.Qty]._DataType = ReportField.DataType.DTInt32;
+            _arrayReportField[(int)BillItemField.Qty]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[(int)BillItemField.Pack]._FieldName = "PACK";//Note *
             _arrayReportField[(int)BillItemField.Pack]._iFieldAlign = CBAlign.Center;
             _arrayReportField[(int)BillItemField.Pack]._iFieldLength = _i2StItemColWidth;
             _arrayReportField[(int)BillItemField.Pack]._TableFieldName = "dPack";///Note **
             _arrayReportField[(int)BillItemField.Pack]._iCondensedModeFieldLength = _i2StItemCondensedColWidth;
-            _arrayReportField[(int)BillItemField.Pack]._DataType = ReportField.DataType.DTInt32;
+            _arrayReportField[(int)BillItemField.Pack]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[(int)BillItemField.ItemName]._FieldName = "PARTICULARS";//Note *
             _arrayReportField[(int)BillItemField.ItemName]._iFieldAlign = CBAlign.Left;
             _arrayReportField[(int)BillItemField.ItemName]._iFieldLength = _i3StItemColWidth;
             _arrayReportField[(int)BillItemField.ItemName]._iCondensedModeFieldLength = _i3StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.ItemName]._TableFieldName = "vItemFullName";///Note **
-            // DTInt32 sends text columns down the branch that passes the raw value to getAligned
+            // TEXT sends text columns down the branch that passes the raw value to getAligned
             // with no number formatting. Only the quantity column is handled specially there.
-            _arrayReportField[(int)BillItemField.ItemName]._DataType = ReportField.DataType.DTInt32;
+            _arrayReportField[(int)BillItemField.ItemName]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[(int)BillItemField.Manufacturer]._FieldName = "MFG";//Note *
             _arrayReportField[(int)BillItemField.Manufacturer]._iFieldAlign = CBAlign.Left;
             _arrayReportField[(int)BillItemField.Manufacturer]._iFieldLength = _i4StItemColWidth;
             _arrayReportField[(int)BillItemField.Manufacturer]._iCondensedModeFieldLength = _i4StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.Manufacturer]._TableFieldName = "vPGroupName";///Note **
-            _arrayReportField[(int)BillItemField.Manufacturer]._DataType = ReportField.DataType.DTInt32;
+            _arrayReportField[(int)BillItemField.Manufacturer]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[(int)BillItemField.BatchName]._FieldName = "BATCH";//Note *
             _arrayReportField[(int)BillItemField.BatchName]._iFieldAlign = CBAlign.Left;
             _arrayReportField[(int)BillItemField.BatchName]._iFieldLength = _i5StItemColWidth;
             _arrayReportField[(int)BillItemField.BatchName]._iCondensedModeFieldLength = _i5StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.BatchName]._TableFieldName = "vBatchName";///Note **
-            _arrayReportField[(int)BillItemField.BatchName]._DataType = ReportField.DataType.DTInt32;
+            _arrayReportField[(int)BillItemField.BatchName]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[(int)BillItemField.ExpiryDate]._FieldName = "EXP";//Note *
             _arrayReportField[(int)BillItemField.ExpiryDate]._iFieldAlign = CBAlign.Left;
@@ -440,49 +440,49 @@ namespace MedicineDraftBill
             _arrayReportField[(int)BillItemField.ExpiryDate]._TableFieldName = "dteExpDate";///Note **
             // EXP prints as MM/yy, 5 characters. That fits the 6-wide condensed column the item
             // rows use, but not the 3-wide normal length.
-            _arrayReportField[(int)BillItemField.ExpiryDate]._DataType = ReportField.DataType.DTDate;
+            _arrayReportField[(int)BillItemField.ExpiryDate]._DataType = ReportField.DataType.DATE;
 
             _arrayReportField[(int)BillItemField.ED]._FieldName = "ED";//Note *
             _arrayReportField[(int)BillItemField.ED]._iFieldAlign = CBAlign.Right;
             _arrayReportField[(int)BillItemField.ED]._iFieldLength = _i7StItemColWidth;
             _arrayReportField[(int)BillItemField.ED]._iCondensedModeFieldLength = _i7StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.ED]._TableFieldName = "dDutyTotal";///Note **
-            _arrayReportField[(int)BillItemField.ED]._DataType = ReportField.DataType.DTDouble;
+            _arrayReportField[(int)BillItemField.ED]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[(int)BillItemField.MRP]._FieldName = "MRP";//Note *
             _arrayReportField[(int)BillItemField.MRP]._iFieldAlign = CBAlign.Right;
             _arrayReportField[(int)BillItemField.MRP]._iFieldLength = _i8StItemColWidth;
             _arrayReportField[(int)BillItemField.MRP]._iCondensedModeFieldLength = _i8StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.MRP]._TableFieldName = "dMRP";///Note **
-            _arrayReportField[(int)BillItemField.MRP]._DataType = ReportField.DataType.DTDouble;
+            _arrayReportField[(int)BillItemField.MRP]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[(int)BillItemField.Rate]._FieldName = "RATE";//Note *
             _arrayReportField[(int)BillItemField.Rate]._iFieldAlign = CBAlign.Right;
             _arrayReportField[(int)BillItemField.Rate]._iCondensedModeFieldLength = _i9StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.Rate]._iFieldLength = _i9StItemColWidth;
             _arrayReportField[(int)BillItemField.Rate]._TableFieldName = "dRate";///Note **
-            _arrayReportField[(int)BillItemField.Rate]._DataType = ReportField.DataType.DTDouble;
+            _arrayReportField[(int)BillItemField.Rate]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[(int)BillItemField.DiscountRate]._FieldName = "DIS%";//Note *
             _arrayReportField[(int)BillItemField.DiscountRate]._iFieldAlign = CBAlign.Right;
             _arrayReportField[(int)BillItemField.DiscountRate]._iFieldLength = _i10StItemColWidth;
             _arrayReportField[(int)BillItemField.DiscountRate]._iCondensedModeFieldLength = _i10StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.DiscountRate]._TableFieldName = "dDiscountRate";///Note **
-            _arrayReportField[(int)BillItemField.DiscountRate]._DataType = ReportField.DataType.DTDouble;
+            _arrayReportField[(int)BillItemField.DiscountRate]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[(int)BillItemField.TaxRate]._FieldName = "TAX%";//Note *
             _arrayReportField[(int)BillItemField.TaxRate]._iFieldAlign = CBAlign.Right;
             _arrayReportField[(int)BillItemField.TaxRate]._iFieldLength = _i11StItemColWidth;
             _arrayReportField[(int)BillItemField.TaxRate]._iCondensedModeFieldLength = _i11StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.TaxRate]._TableFieldName = "dTaxRate";///Note **
-            _arrayReportField[(int)BillItemField.TaxRate]._DataType = ReportField.DataType.DTDouble;
+            _arrayReportField[(int)BillItemField.TaxRate]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[(int)BillItemField.Amount]._FieldName = "AMOUNT";//Note *
             _arrayReportField[(int)BillItemField.Amount]._iFieldAlign =  CBAlign.Right;
             _arrayReportField[(int)BillItemField.Amount]._iFieldLength = _i12StItemColWidth;
             _arrayReportField[(int)BillItemField.Amount]._iCondensedModeFieldLength = _i12StItemCondensedColWidth;
             _arrayReportField[(int)BillItemField.Amount]._TableFieldName = "dAmount";///Note **
-            _arrayReportField[(int)BillItemField.Amount]._DataType = ReportField.DataType.DTDouble;
+            _arrayReportField[(int)BillItemField.Amount]._DataType = ReportField.DataType.NUMBER;
 
             return _arrayReportField;
         }
@@ -543,7 +543,7 @@ namespace MedicineDraftBill
                 sLine = _startCondensedCode.ToString();
                 for (Int32 iCtrCol = 0; iCtrCol < _arrayReportField.Length; iCtrCol++)//Taking coloum by coloum.
                 {
-                    if (_arrayReportField[iCtrCol]._DataType == ReportField.DataType.DTDouble) //If field is double
+                    if (_arrayReportField[iCtrCol]._DataType == ReportField.DataType.NUMBER) //If field is double
                     {
                         ValueInspectorObject = _dtItemInformation.Rows[iCtrRows][_arrayReportField[iCtrCol]._TableFieldName];//this method will return either string/double value.
                         if (ValueInspectorObject == DBNull.Value || ValueInspectorObject == null)
@@ -552,7 +552,7 @@ namespace MedicineDraftBill
                         }
                         sLine = sLine + CustomBillUtil.getAligned(Convert.ToDouble(ValueInspectorObject).ToString("0.00"), _arrayReportField[iCtrCol]._iCondensedModeFieldLength, _arrayReportField[iCtrCol]._iFieldAlign);
                     }
-                    else if (_arrayReportField[iCtrCol]._DataType == ReportField.DataType.DTInt32)//If field is Integer
+                    else if (_arrayReportField[iCtrCol]._DataType == ReportField.DataType.TEXT)//If field is Integer
                     {
                         //check if the field is Qty
                         if (_arrayReportField[iCtrCol]._FieldName == "Q+F")
@@ -573,7 +573,7 @@ namespace MedicineDraftBill
                             sLine = sLine + CustomBillUtil.getAligned(ValueInspectorObject, _arrayReportField[iCtrCol]._iCondensedModeFieldLength, _arrayReportField[iCtrCol]._iFieldAlign);//ValueInspectorObject will holde string data
                         }
                     }
-                    else if (_arrayReportField[iCtrCol]._DataType == ReportField.DataType.DTDate)//if field is date
+                    else if (_arrayReportField[iCtrCol]._DataType == ReportField.DataType.DATE)//if field is date
                     {
                         ValueInspectorObject = _dtItemInformation.Rows[iCtrRows][_arrayReportField[iCtrCol]._TableFieldName];//this method will return either string/double value.
                         if (ValueInspectorObject == DBNull.Value)

@@ -275,7 +275,7 @@ namespace MedicineRetailDraft
             _arrayReportField[0]._iFieldAlign = CBAlign.Center;
             _arrayReportField[0]._iFieldLength = _i1StItemColWidth;
             _arrayReportField[0]._TableFieldName = "dQuantity";
-            _arrayReportField[0]._DataType = ReportField.DataType._String;
+            _arrayReportField[0]._DataType = ReportField.DataType.TEXT;
 
             // "+" and "SCH" have no table column. "+" prints blanks, and "SCH" is skipped when
             // rows are built.
@@ -283,63 +283,63 @@ namespace MedicineRetailDraft
             _arrayReportField[1]._iFieldAlign = CBAlign.Right;
             _arrayReportField[1]._iFieldLength = _i2StItemColWidth;
             _arrayReportField[1]._TableFieldName = "";
-            _arrayReportField[1]._DataType = ReportField.DataType._String;
+            _arrayReportField[1]._DataType = ReportField.DataType.TEXT;
 
 
             _arrayReportField[2]._FieldName = "L";
             _arrayReportField[2]._iFieldAlign = CBAlign.Center;
             _arrayReportField[2]._iFieldLength = _i3StItemColWidth;
             _arrayReportField[2]._TableFieldName = "dLooseQty";
-            _arrayReportField[2]._DataType = ReportField.DataType._String;
+            _arrayReportField[2]._DataType = ReportField.DataType.TEXT;
 
 
             _arrayReportField[3]._FieldName = "Pac";
             _arrayReportField[3]._iFieldAlign = CBAlign.Center;
             _arrayReportField[3]._iFieldLength = _i4StItemColWidth;
             _arrayReportField[3]._TableFieldName = "dPackQty";
-            _arrayReportField[3]._DataType = ReportField.DataType._Number;
+            _arrayReportField[3]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[4]._FieldName = "Particulars";
             _arrayReportField[4]._iFieldAlign = CBAlign.Left;
             _arrayReportField[4]._iFieldLength = _i5StItemColWidth;
             _arrayReportField[4]._TableFieldName = "vItemFullName";
-            _arrayReportField[4]._DataType = ReportField.DataType._String;
+            _arrayReportField[4]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[5]._FieldName = "SCH";
             _arrayReportField[5]._iFieldAlign = CBAlign.Left;
             _arrayReportField[5]._iFieldLength = _i6StItemColWidth;
             _arrayReportField[5]._TableFieldName = "";
-            _arrayReportField[5]._DataType = ReportField.DataType._String;
+            _arrayReportField[5]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[6]._FieldName = "MFG";
             _arrayReportField[6]._iFieldAlign = CBAlign.Left;
             _arrayReportField[6]._iFieldLength = _i7StItemColWidth;
             _arrayReportField[6]._TableFieldName = "vMFG";
-            _arrayReportField[6]._DataType = ReportField.DataType._String;
+            _arrayReportField[6]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[7]._FieldName = "Batch";
             _arrayReportField[7]._iFieldAlign = CBAlign.Left;
             _arrayReportField[7]._iFieldLength = _i8StItemColWidth;
             _arrayReportField[7]._TableFieldName = "vBatchName";
-            _arrayReportField[7]._DataType = ReportField.DataType._String;
+            _arrayReportField[7]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[8]._FieldName = "Exp";
             _arrayReportField[8]._iFieldAlign = CBAlign.Left;
             _arrayReportField[8]._iFieldLength = _i9StItemColWidth;
             _arrayReportField[8]._TableFieldName = "dteExpDate";
-            _arrayReportField[8]._DataType = ReportField.DataType._Date;
+            _arrayReportField[8]._DataType = ReportField.DataType.DATE;
 
             _arrayReportField[9]._FieldName = "Rate";
             _arrayReportField[9]._iFieldAlign = CBAlign.Center;
             _arrayReportField[9]._iFieldLength = _i10StItemColWidth;
             _arrayReportField[9]._TableFieldName = "dRate";
-            _arrayReportField[9]._DataType = ReportField.DataType._Number;
+            _arrayReportField[9]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[10]._FieldName = "Amount";
             _arrayReportField[10]._iFieldAlign = CBAlign.Center;
             _arrayReportField[10]._iFieldLength = _i11StItemColWidth;
             _arrayReportField[10]._TableFieldName = "dAmount";
-            _arrayReportField[10]._DataType = ReportField.DataType._Number;
+            _arrayReportField[10]._DataType = ReportField.DataType.NUMBER;
 
             return _arrayReportField;
         }
@@ -413,7 +413,7 @@ namespace MedicineRetailDraft
 
                     // Among number fields, only "Pac" gets the whole-number format. Rate and
                     // Amount get two decimals, and nulls print as zero.
-                    if (_arrayReportField[j]._DataType == ReportField.DataType._Number)
+                    if (_arrayReportField[j]._DataType == ReportField.DataType.NUMBER)
                     {
                         objTemp = _dtItemInformation.Rows[i][_arrayReportField[j]._TableFieldName];
                         if ((objTemp == System.DBNull.Value) || (objTemp == null))
@@ -436,7 +436,7 @@ namespace MedicineRetailDraft
                                 _arrayReportField[j]._iFieldAlign);
                         }
                     }
-                    else if (_arrayReportField[j]._DataType == ReportField.DataType._String)
+                    else if (_arrayReportField[j]._DataType == ReportField.DataType.TEXT)
                     {
                         if (_arrayReportField[j]._FieldName == "+")
                         {
@@ -463,7 +463,7 @@ namespace MedicineRetailDraft
                                 _arrayReportField[j]._iFieldAlign);
                         }
                     }
-                    else if (_arrayReportField[j]._DataType == ReportField.DataType._Date)
+                    else if (_arrayReportField[j]._DataType == ReportField.DataType.DATE)
                     {
                         objTemp = _dtItemInformation.Rows[i][_arrayReportField[j]._TableFieldName];
                         // A null expiry prints blanks. Otherwise only the month and two-digit year

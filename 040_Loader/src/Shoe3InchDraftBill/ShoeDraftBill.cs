@@ -482,8 +482,8 @@ namespace Shoe3InchDraftBill
         /// </summary>
         protected override ReportField[] GetBillFields()
         {
-            // Fields marked DataType.Number are printed as raw column values. Fields marked
-            // DataType.Null are formatted as numbers in GenerateItemsPerPage, with a null treated
+            // Fields marked DataType.TEXT are printed as raw column values. Fields marked
+            // DataType.NUMBER are formatted as numbers in GenerateItemsPerPage, with a null treated
             // as 0.
             _arrayReportField = new ReportField[6];
 
@@ -497,7 +497,7 @@ namespace Shoe3InchDraftBill
             _arrayReportField[0]._iFieldLength = _i1StItemColWidth;
             _arrayReportField[0]._TableFieldName = "iSL";
             _arrayReportField[0]._iCondensedModeFieldLength = _i1StItemColWidth;
-            _arrayReportField[0]._DataType = ReportField.DataType.Number;
+            _arrayReportField[0]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[1]._FieldName = "Description";
             _arrayReportField[1]._iFieldAlign = CBAlign.Left;
@@ -505,31 +505,31 @@ namespace Shoe3InchDraftBill
             // The Description column prints vNote. The group name (vDescription) goes on its own
             // indented line below the item.
             _arrayReportField[1]._TableFieldName = "vNote";
-            _arrayReportField[1]._DataType = ReportField.DataType.Number;
+            _arrayReportField[1]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[2]._FieldName = "Sz";
             _arrayReportField[2]._iFieldAlign = CBAlign.Center;
             _arrayReportField[2]._iFieldLength = _i3StItemColWidth;
             _arrayReportField[2]._TableFieldName = "vSize";
-            _arrayReportField[2]._DataType = ReportField.DataType.Number;
+            _arrayReportField[2]._DataType = ReportField.DataType.TEXT;
 
             _arrayReportField[3]._FieldName = "Pair";
             _arrayReportField[3]._iFieldAlign = CBAlign.Center;
             _arrayReportField[3]._iFieldLength = _i4StItemColWidth;
             _arrayReportField[3]._TableFieldName = "dMainQty";
-            _arrayReportField[3]._DataType = ReportField.DataType.Null;
+            _arrayReportField[3]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[4]._FieldName = "Rate";
             _arrayReportField[4]._iFieldAlign = CBAlign.Center;
             _arrayReportField[4]._iFieldLength = _i5StItemColWidth;
             _arrayReportField[4]._TableFieldName = "dRate";
-            _arrayReportField[4]._DataType = ReportField.DataType.Null;
+            _arrayReportField[4]._DataType = ReportField.DataType.NUMBER;
 
             _arrayReportField[5]._FieldName = "Amount";
             _arrayReportField[5]._iFieldAlign = CBAlign.Center;
             _arrayReportField[5]._iFieldLength = _i6StItemColWidth;
             _arrayReportField[5]._TableFieldName = "dNetTotal";
-            _arrayReportField[5]._DataType = ReportField.DataType.Null;
+            _arrayReportField[5]._DataType = ReportField.DataType.NUMBER;
 
             return _arrayReportField;
         }
@@ -583,7 +583,7 @@ namespace Shoe3InchDraftBill
                 sTempItem = "";
                 for (int j = 0; j < _arrayReportField.Length; j++)
                 {
-                    if (_arrayReportField[j]._DataType == ReportField.DataType.Null)
+                    if (_arrayReportField[j]._DataType == ReportField.DataType.NUMBER)
                     {
                         TempBillField = _dtItemInformation.Rows[i][_arrayReportField[j]._TableFieldName];
                         if (TempBillField == DBNull.Value ||TempBillField == null)
@@ -616,7 +616,7 @@ namespace Shoe3InchDraftBill
                         }
 
                     }
-                    else if (_arrayReportField[j]._DataType == ReportField.DataType.Number)
+                    else if (_arrayReportField[j]._DataType == ReportField.DataType.TEXT)
                     {
                         sTempItem += CustomBillUtil.getAligned( _dtItemInformation.Rows[i][_arrayReportField[j]._TableFieldName], _arrayReportField[j]._iFieldLength, _arrayReportField[j]._iFieldAlign);
                     }

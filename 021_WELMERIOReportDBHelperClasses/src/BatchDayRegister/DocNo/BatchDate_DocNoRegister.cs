@@ -4,9 +4,6 @@ using System.Linq;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.Dapper;
-using WELMERIO.Report.Dapper.DBHelpers;
-using WELMERIO.Report.ReportingBase.Classes.Common.CustomAttributes;
-using WELMERIO.Report.ReportingBase.Classes.Representation.SummaryWise;
 
 namespace WELMERIO.Report.DBHelper.Classes.BatchDayRegister.DocNo
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Report.CodeEngine.Classes;
 using WELMERIO.Report.ReportingBase.Classes;
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Agent

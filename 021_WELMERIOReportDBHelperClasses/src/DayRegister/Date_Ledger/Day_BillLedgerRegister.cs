@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Data;
 
-using WELMERIO.Report.DBHelper.Classes.ReportingExtensions.DTO;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Classes;
 

@@ -2,10 +2,6 @@ using System;
 using System.Linq;
 
 using System.Collections.Generic;
-using WELMERIO.Report.DBHelper.Classes.Report;
-using DTO_DOCs.MyDiscounts.Finals;
-using DTO_DOCs.MyTaxes.Finals;
-using DTO_DOCs.CustomizedDTOs.Reports;
 
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.ReportingBase.Classes.Reports.Product_Group.Day;
-using WELMERIO.Report.ReportingBase.Classes.Interface_DataService;
-using WELMERIO.Report.ReportingBase.ViewModels;
-using WELMERIO.Report.ReportingBase.Repositories;
 using WELMERIO.Shared.SQLClient;
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Group

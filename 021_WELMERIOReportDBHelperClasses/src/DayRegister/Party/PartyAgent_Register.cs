@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System;
 using WELMERIO.Shared.SQLClient;
 using System.Linq;
-using CrystalRegisterDTO;
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Party
 {

@@ -1,19 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RenbeVo.ReportProcessor;
-using WELMERIO.Report.ReportingBase.Classes.ProcessedReport;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.Dapper.Models;
-using WELMERIO.Report.DBHelper.HelpingMethods;
 using WELMERIO.Report.Dapper;
-using WELMERIO.Report.Dapper.Models.FullJoins;
-using WELMERIO.Report.Dapper.Models.Repositories;
-using WELMERIO.Report.Dapper.Queries;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Report.ReportingBase.Classes.Library;
-using WELMERIO.Shared.SQLClient.ConstantStrings;
-using WELMERIO.Report.ReportingBase.Classes.FormattedReport;
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Party
 {

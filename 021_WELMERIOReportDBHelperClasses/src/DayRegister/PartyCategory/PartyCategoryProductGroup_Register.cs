@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Shared.SQLClient.DBHHelpers;
 
 namespace WELMERIO.Report.DBHelper.Classes.DayRegister.PartyCategory
 {

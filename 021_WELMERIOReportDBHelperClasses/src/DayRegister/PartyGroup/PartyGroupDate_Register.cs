@@ -1,4 +1,3 @@
-using WELMERIO.Report.DBHelper.Classes.Summery;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Shared.SQLClient;
 using System;

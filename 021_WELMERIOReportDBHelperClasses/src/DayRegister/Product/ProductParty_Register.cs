@@ -2,7 +2,6 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Product
 {
     using WELMERIO.Report.ReportingBase.Classes;
     using WELMERIO.Shared.SQLClient;
-    using WELMERIO.Shared.SQLClient.Classes;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using WELMERIO.Report.DBHelper.Classes.DB_Helper;
-using WELMERIO.Report.DTOClasses.DTOObjects;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Shared.SQLClient;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.ReportingBase.Structures;
 using WELMERIO.Shared.SQLClient;
 using Dapper;
 using System.Data.SqlClient;

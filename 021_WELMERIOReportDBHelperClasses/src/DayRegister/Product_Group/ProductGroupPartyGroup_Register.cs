@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using WELMERIO.Report.ReportingBase.DTO;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Shared.SQLClient;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using WELMERIO.Report.DBHelper.Classes.DayRegister.GST;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Vista.Report.Model.DTO;
 using System;
 using System.Collections.Generic;
 using System.Linq;

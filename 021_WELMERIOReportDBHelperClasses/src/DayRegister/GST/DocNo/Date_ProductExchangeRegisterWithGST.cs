@@ -1,6 +1,4 @@
-using WELMERIO.Report.DBHelper.Dtos.DayRegister;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Shared.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;

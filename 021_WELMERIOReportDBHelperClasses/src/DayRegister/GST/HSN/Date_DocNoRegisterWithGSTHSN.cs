@@ -1,9 +1,3 @@
-using DBHelper;
-using GSTReport;
-using GSTReport.DayRegister;
-using GSTReport.Helpers;
-using GSTReport.IRefactor.DayRegister.HSN;
-using GSTReport.Refactor.DayRegister.HSN;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,0 +1,10 @@
+namespace WELMERIO.Controls.Extended
+{
+    using System.Diagnostics;
+    using System.Windows.Forms;
+
+    [DebuggerNonUserCode]
+    public class PanelExtended : Panel
+    {
+    }
+}

@@ -1,0 +1,210 @@
+namespace WELMERIO.Controls.Extended
+{
+    using System;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Drawing;
+    using System.Security.Permissions;
+    using System.Windows.Forms;
+    using WELMERIO.Core.RUtil;
+
+    /// <summary>
+    /// Data grid with type-to-search, Return taken as Tab, a hidden current-cell highlight while
+    /// the grid has no focus, and the grid helpers of DGVUtil as members.
+    /// </summary>
+    [DebuggerNonUserCode, ToolboxBitmap(typeof(DataGridView))]
+    public class RDataGridView : DataGridView
+    {
+        private bool _bolConvertReturnToTabKey = true;
+        private bool _bolSearchEnabled = true;
+        private bool _bolShowHideCurrentCellFocusByRecolorOnEnterOrLeave = true;
+        private string _sSearchText = string.Empty;
+
+        [DefaultValue(true), Description("Return key moves to the next cell as Tab does")]
+        public bool ConvertReturnToTabKey
+        {
+            get { return this._bolConvertReturnToTabKey; }
+            set { this._bolConvertReturnToTabKey = value; }
+        }
+
+        [DefaultValue(true), Description("Typing in a read-only cell moves to the first row whose text in that column starts with the typed text")]
+        public bool SearchEnabled
+        {
+            get { return this._bolSearchEnabled; }
+            set { this._bolSearchEnabled = value; this._sSearchText = string.Empty; }
+        }
+
+        [DefaultValue(true), Description("Hide the current cell highlight while the grid has no focus")]
+        public bool ShowHideCurrentCellFocusByRecolorOnEnterOrLeave
+        {
+            get { return this._bolShowHideCurrentCellFocusByRecolorOnEnterOrLeave; }
+            set { this._bolShowHideCurrentCellFocusByRecolorOnEnterOrLeave = value; }
+        }
+
+        #region Grid helpers
+        public void AlignFormatNumericColumn()
+        {
+            DGVUtil.AlignFormatNumericColumn(this);
+        }
+
+        public void ExportGridData()
+        {
+            DGVUtil.ExportGridData(this);
+        }
+
+        public double GetDGVColumnSum(int iColIndex)
+        {
+            return DGVUtil.GetDGVColumnSum(this, iColIndex);
+        }
+
+        public void ResetSLNoColumeValue(int iColIndex)
+        {
+            DGVUtil.ResetSLNoColumeValue(this, iColIndex);
+        }
+
+        public void SetAllColumnShortMode(DataGridViewColumnSortMode dgvcsm)
+        {
+            DGVUtil.SetAllColumnShortMode(this, dgvcsm);
+        }
+
+        public void SetDataGridViewLastRowStyle(Color clrRowColor)
+        {
+            DGVUtil.SetDataGridViewLastRowStyle(this, clrRowColor);
+        }
+
+        public void SetSelectedDGVCell(string sCellValue, int iColIndex)
+        {
+            DGVUtil.SetSelectedDGVCell(this, sCellValue, iColIndex);
+        }
+
+        public void SetSelectedDGVRow(string sColValue, int iColIndex)
+        {
+            DGVUtil.SetSelectedDGVRow(this, sColValue, iColIndex);
+        }
+
+        /// <summary>
+        /// Makes current the first visible, editable cell of the row after column iColIndex, in
+        /// display order. Returns false, leaving the current cell as it is, when there is none.
+        /// </summary>
+        public bool MoveFocusNextValidCell(int iColIndex, int iRowIndex)
+        {
+            if (iRowIndex < 0 || iRowIndex >= this.Rows.Count || iColIndex < 0 || iColIndex >= this.Columns.Count)
+            {
+                return false;
+            }
+
+            DataGridViewColumn dgvc = this.Columns.GetNextColumn(this.Columns[iColIndex], DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+            while (dgvc != null)
+            {
+                if (!this[dgvc.Index, iRowIndex].ReadOnly)
+                {
+                    this.CurrentCell = this[dgvc.Index, iRowIndex];
+                    return true;
+                }
+                dgvc = this.Columns.GetNextColumn(dgvc, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+            }
+            return false;
+        }
+        #endregion Grid helpers
+
+        #region Search
+        /// <summary>
+        /// Each printable key adds to the search text and moves to the first row whose cell in the
+        /// current column starts with it; when no row matches, the search starts over with the key
+        /// alone. Backspace takes the last character off and Escape clears the text. Only while the
+        /// current cell is not being edited.
+        /// </summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (this._bolSearchEnabled && this.CurrentCell != null && !this.IsCurrentCellInEditMode)
+            {
+                if (e.KeyChar == '\b')
+                {
+                    if (this._sSearchText.Length > 0)
+                    {
+                        this._sSearchText = this._sSearchText.Substring(0, this._sSearchText.Length - 1);
+                        this.SearchAndSelect(this._sSearchText);
+                    }
+                    e.Handled = true;
+                }
+                else if (e.KeyChar == (char)Keys.Escape)
+                {
+                    this._sSearchText = string.Empty;
+                }
+                else if (!char.IsControl(e.KeyChar) && (this.ReadOnly || this.CurrentCell.ReadOnly))
+                {
+                    if (!this.SearchAndSelect(this._sSearchText + e.KeyChar))
+                    {
+                        this.SearchAndSelect(e.KeyChar.ToString());
+                    }
+                    e.Handled = true;
+                }
+            }
+            base.OnKeyPress(e);
+        }
+
+        private bool SearchAndSelect(string sSearch)
+        {
+            if (sSearch.Length == 0)
+            {
+                this._sSearchText = sSearch;
+                return true;
+            }
+
+            int iCol = this.CurrentCell.ColumnIndex;
+            int iRow = DGVUtil.DataGridViewSearch(this, sSearch, iCol, SearchMatchType.StartsWith, 0);
+            if (iRow < 0)
+            {
+                return false;
+            }
+
+            this._sSearchText = sSearch;
+            this.CurrentCell = this[iCol, iRow];
+            return true;
+        }
+        #endregion Search
+
+        #region Keys & Focus
+        [SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (this._bolConvertReturnToTabKey && e.KeyData == Keys.Return)
+            {
+                return this.ProcessTabKey(Keys.Tab);
+            }
+            return base.ProcessDataGridViewKey(e);
+        }
+
+        [UIPermission(SecurityAction.LinkDemand, Window = UIPermissionWindow.AllWindows)]
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (this._bolConvertReturnToTabKey && keyData == Keys.Return)
+            {
+                keyData = Keys.Tab;
+            }
+            return base.ProcessDialogKey(keyData);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            if (this._bolShowHideCurrentCellFocusByRecolorOnEnterOrLeave)
+            {
+                this.DefaultCellStyle.SelectionBackColor = SystemColors.Highlight;
+                this.DefaultCellStyle.SelectionForeColor = SystemColors.HighlightText;
+            }
+            base.OnEnter(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            this._sSearchText = string.Empty;
+            if (this._bolShowHideCurrentCellFocusByRecolorOnEnterOrLeave)
+            {
+                this.DefaultCellStyle.SelectionBackColor = this.DefaultCellStyle.BackColor.IsEmpty ? SystemColors.Window : this.DefaultCellStyle.BackColor;
+                this.DefaultCellStyle.SelectionForeColor = this.DefaultCellStyle.ForeColor.IsEmpty ? SystemColors.ControlText : this.DefaultCellStyle.ForeColor;
+            }
+            base.OnLeave(e);
+        }
+        #endregion Keys & Focus
+    }
+}

@@ -1,0 +1,6 @@
+namespace WELMERIO.Report.DBHelper.Classes
+{
+    public class GenericReportBase : FastQueryBase
+    {
+    }
+}

@@ -1,1 +1,0 @@
--- DBVer16Default

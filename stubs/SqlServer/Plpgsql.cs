@@ -1,0 +1,100 @@
+// SQL Server stand-in: T-SQL user functions made into PostgreSQL functions, so that queries can call them.
+// Scalar functions become PL/pgSQL (DECLARE, SET, SELECT @v = ..., IF, WHILE, RETURN); inline table-valued
+// functions become SQL functions returning the query's columns. Functions whose body uses anything else stay
+// stored as T-SQL only (OBJECT_ID finds them, calls fail).
+using System.Text;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+using Npgsql;
+
+namespace SqlServerStandIn
+{
+    public static class Plpgsql
+    {
+        static string VarName(string n) => Translator.Q("_" + n.TrimStart('@').ToLowerInvariant());
+
+        public static void CreateFunction(Session s, FunctionStatementBody fb)
+        {
+            string db = fb.Name.DatabaseIdentifier != null ? Session.SchemaOf(fb.Name.DatabaseIdentifier.Value) : Session.SchemaOf(s.Database);
+            string name = Translator.Q(db) + "." + Translator.Q(fb.Name.BaseIdentifier.Value.ToLowerInvariant());
+            string prms = string.Join(", ", fb.Parameters.Select(p => VarName(p.VariableName.Value) + " " + SqlType.From(p.DataType).PgType()));
+            string sql;
+            var tr = new Translator(s) { VarName = VarName };
+            switch (fb.ReturnType)
+            {
+                case ScalarFunctionReturnType sr:
+                    {
+                        var decl = new StringBuilder();
+                        var body = new StringBuilder();
+                        foreach (var st in fb.StatementList.Statements) Stmt(st, tr, decl, body);
+                        sql = "CREATE OR REPLACE FUNCTION " + name + "(" + prms + ") RETURNS " + SqlType.From(sr.DataType).PgType()
+                            + " LANGUAGE plpgsql AS $body$ DECLARE " + decl + " BEGIN " + body + " RETURN NULL; END $body$";
+                        break;
+                    }
+                case SelectFunctionReturnType sel:
+                    {
+                        string q = tr.Query(sel.SelectStatement.QueryExpression, null, sel.SelectStatement.WithCtesAndXmlNamespaces);
+                        var probe = new Translator(s) { VarName = n => "CAST(NULL AS " + SqlType.From(fb.Parameters.First(p => p.VariableName.Value.Equals(n, StringComparison.OrdinalIgnoreCase)).DataType).PgType() + ")" };
+                        string pq = probe.Query(sel.SelectStatement.QueryExpression, null, sel.SelectStatement.WithCtesAndXmlNamespaces);
+                        var cols = new List<string>();
+                        using (var cmd = new NpgsqlCommand("SELECT * FROM (" + pq + ") q LIMIT 0", s.Pg))
+                        using (var r = cmd.ExecuteReader())
+                            for (int i = 0; i < r.FieldCount; i++) cols.Add(Translator.Q(r.GetName(i)) + " " + PgName(r.GetDataTypeName(i)));
+                        sql = "CREATE OR REPLACE FUNCTION " + name + "(" + prms + ") RETURNS TABLE(" + string.Join(", ", cols) + ") LANGUAGE sql AS $body$ " + q + " $body$";
+                        break;
+                    }
+                default: return;
+            }
+            if (tr.Params.Count > 0) return;
+            using (var cmd = new NpgsqlCommand(sql, s.Pg)) cmd.ExecuteNonQuery();
+        }
+
+        static string PgName(string t) => t == "citext" ? "public.citext" : t;
+
+        static void Stmt(TSqlStatement st, Translator tr, StringBuilder decl, StringBuilder body)
+        {
+            switch (st)
+            {
+                case DeclareVariableStatement dv:
+                    foreach (var d in dv.Declarations)
+                    {
+                        decl.Append(VarName(d.VariableName.Value)).Append(' ').Append(SqlType.From(d.DataType).PgType()).Append("; ");
+                        if (d.Value != null) body.Append(VarName(d.VariableName.Value)).Append(" := (").Append(tr.Expr(d.Value)).Append("); ");
+                    }
+                    return;
+                case SetVariableStatement sv when sv.AssignmentKind == AssignmentKind.Equals:
+                    body.Append(VarName(sv.Variable.Name)).Append(" := (").Append(tr.Expr(sv.Expression)).Append("); ");
+                    return;
+                case SelectStatement sel when sel.QueryExpression is QuerySpecification qs:
+                    {
+                        var assign = new List<string>();
+                        string q = tr.Spec(qs, null, assign);
+                        if (assign.Count == 0) throw Translator.Unsupported(st);
+                        int from = q.IndexOf(" FROM ", StringComparison.Ordinal);
+                        string into = " INTO " + string.Join(", ", assign.Select(VarName));
+                        body.Append(from < 0 ? q + into : q.Insert(from, into)).Append("; ");
+                        return;
+                    }
+                case IfStatement ifs:
+                    body.Append("IF ").Append(tr.Bool(ifs.Predicate)).Append(" THEN ");
+                    Stmt(ifs.ThenStatement, tr, decl, body);
+                    if (ifs.ElseStatement != null) { body.Append(" ELSE "); Stmt(ifs.ElseStatement, tr, decl, body); }
+                    body.Append(" END IF; ");
+                    return;
+                case WhileStatement ws:
+                    body.Append("WHILE ").Append(tr.Bool(ws.Predicate)).Append(" LOOP ");
+                    Stmt(ws.Statement, tr, decl, body);
+                    body.Append(" END LOOP; ");
+                    return;
+                case BeginEndBlockStatement be:
+                    foreach (var s in be.StatementList.Statements) Stmt(s, tr, decl, body);
+                    return;
+                case ReturnStatement rs:
+                    body.Append("RETURN ").Append(rs.Expression == null ? "NULL" : "(" + tr.Expr(rs.Expression) + ")").Append("; ");
+                    return;
+                case BreakStatement: body.Append("EXIT; "); return;
+                case ContinueStatement: body.Append("CONTINUE; "); return;
+            }
+            throw Translator.Unsupported(st);
+        }
+    }
+}
