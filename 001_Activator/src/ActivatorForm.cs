@@ -538,7 +538,7 @@ namespace Activator{
 					eMessage.AppendLine();
 					eMessage.AppendLine(e.Error.InnerException.Message);
 				}
-				Program.Logger.LogEvent(eMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.Logger.LogEvent(eMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				lblServerName.Text = _dbh == null || String.IsNullOrEmpty(_dbh.Host) ? "Unknown" : _dbh.Host + " (Invalid)";
 				cmdNext.Enabled = false;
 				tlpCustomerInfo.Enabled = false;
@@ -597,7 +597,7 @@ namespace Activator{
 					eMessage.AppendLine();
 					eMessage.AppendLine(e.Error.InnerException.Message);
 				}
-				Program.Logger.LogEvent(eMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.Logger.LogEvent(eMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				Utility.ShowWaringMsg(e.Error.Message);
 				txtLicenseKey.Focus();
 				return;
@@ -836,7 +836,7 @@ namespace Activator{
 					eMessage.AppendLine();
 					eMessage.AppendLine(e.Error.InnerException.Message);
 				}
-				Program.Logger.LogEvent(eMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.Logger.LogEvent(eMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				Utility.ShowToResultGrid("Operation over with error on " + DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss tt"), GridMsgType.Waring, dgvResult);
 				Utility.ShowWaringMsg(e.Error.Message);
 				return;

@@ -345,7 +345,7 @@ namespace Activator
                 }
                 // Logs the inner exception message as well as the outer one. The dialog shows only
                 // the outer message.
-                Program.Logger.LogEvent(sbErrMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.Logger.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 // _dbh is null when the DBH constructor itself threw.
                 lblServerName.Text = (_dbh == null || string.IsNullOrEmpty(_dbh.Host)) ? "Unknown" : _dbh.Host + " (Invalid)";
@@ -470,7 +470,7 @@ namespace Activator
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(e.Error.InnerException.Message);
                 }
-                Program.Logger.LogEvent(sbErrMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.Logger.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 Utility.ShowToResultGrid("Operation over with error on " + DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss tt"), GridMsgType.Waring, dgvResult);
                 Utility.ShowWaringMsg(e.Error.Message);

@@ -44,7 +44,7 @@ namespace Activator{
 					txtSystemUserName.Text=Environment.UserName;
 					txtNodeName.Text=Environment.MachineName;
 				}catch(Exception exp){
-					Program.Logger.LogEvent(exp.Message,REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.Logger.LogEvent(exp.Message,REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				}
 			}
 			private void Form_Shown(object sender, EventArgs e){
@@ -90,7 +90,7 @@ namespace Activator{
 						sbErr.AppendLine();
 						sbErr.AppendLine(exp.InnerException.Message);
 					}
-					Program.Logger.LogEvent(sbErr.ToString(),REventType.Warning, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.Logger.LogEvent(sbErr.ToString(),REventType.iTWarning, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 				}
 			}
 			private void cmdCancel_Click(object sender, EventArgs e){
@@ -160,7 +160,7 @@ namespace Activator{
 						sbErr.AppendLine();
 						sbErr.AppendLine(e.Error.InnerException.Message);
 					}
-					Program.Logger.LogEvent(sbErr.ToString(),REventType.Warning, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.Logger.LogEvent(sbErr.ToString(),REventType.iTWarning, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 					// If the constructor threw, _dbh is still null. Disabling Request and the
 					// inputs keeps the request worker from ever using it.
 					lblServerName.Text=(_dbh==null ||string.IsNullOrEmpty(_dbh.Host))?"Unknown":_dbh.Host+" (Invalid)";
@@ -297,7 +297,7 @@ namespace Activator{
 						sbErr.AppendLine();
 						sbErr.AppendLine(e.Error.InnerException.Message);
 					}
-					Program.Logger.LogEvent(sbErr.ToString(),REventType.Warning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.Logger.LogEvent(sbErr.ToString(),REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 					Utility.ShowToResultGrid("Operation over with error",GridMsgType.Waring,dgvResult);
 					Utility.ShowWaringMsg(e.Error.Message);
 					return;

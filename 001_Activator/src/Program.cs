@@ -99,7 +99,7 @@ namespace Activator
                 {
                     Utility.ShowWaringMsg("Critical error encountered, you should note the error\r\n" +
                         "details and notify " + Application.CompanyName + " support cell about it\r\n\r\n" + ex.Message);
-                    if (_logHandler != null) { _logHandler.LogEvent(ex.Message + "\r\n\r\n" + ex.StackTrace, REventType.Error, "Main", "Program"); }
+                    if (_logHandler != null) { _logHandler.LogEvent(ex.Message + "\r\n\r\n" + ex.StackTrace, REventType.iTError, "Main", "Program"); }
                 }
                 catch
                 {

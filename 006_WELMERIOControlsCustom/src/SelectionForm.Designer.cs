@@ -670,6 +670,18 @@ namespace WELMERIO.Controls.Custom
 			grpbCommands.ForeColor = MessageColor;
 		}
 
+		/// <summary>
+		/// Find opens the search box for a typed search (not a grey search) and tells the host.
+		/// </summary>
+		private void cmdFind_Click(object sender, EventArgs e)
+		{
+			txtSearch.Visible = true;
+			_bolGreySearch = false;
+			txtSearch.BackColor = _colorTxtSearchDefaultBack;
+			txtSearch.Focus();
+			infcSel.cmdFind_infc_Selection_Click(sender, e);
+		}
+
 		private void cmdDetails_Click(object sender, EventArgs e)
 		{
 			infcSel.cmdDetails_infc_Selection_Click(sender, e);

@@ -93,15 +93,20 @@ namespace WELMERIO.Controls.Extended
                 return false;
             }
 
-            DataGridViewColumn dgvc = this.Columns.GetNextColumn(this.Columns[iColIndex], DataGridViewElementStates.Visible, DataGridViewElementStates.None);
-            while (dgvc != null)
+            int iDisplayIndex = this.Columns[iColIndex].DisplayIndex;
+            DataGridViewColumn dgvcNext = null;
+            foreach (DataGridViewColumn dgvc in this.Columns)
             {
-                if (!this[dgvc.Index, iRowIndex].ReadOnly)
+                if (dgvc.Visible && dgvc.DisplayIndex > iDisplayIndex && !this[dgvc.Index, iRowIndex].ReadOnly
+                    && (dgvcNext == null || dgvc.DisplayIndex < dgvcNext.DisplayIndex))
                 {
-                    this.CurrentCell = this[dgvc.Index, iRowIndex];
-                    return true;
+                    dgvcNext = dgvc;
                 }
-                dgvc = this.Columns.GetNextColumn(dgvc, DataGridViewElementStates.Visible, DataGridViewElementStates.None);
+            }
+            if (dgvcNext != null)
+            {
+                this.CurrentCell = this[dgvcNext.Index, iRowIndex];
+                return true;
             }
             return false;
         }

@@ -14,29 +14,16 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Windows.Native;
 
 using MyCore = WELMERIO.Core.RUtil.MyCore;
-using MyDB = WELMERIO.Core.RUtil.MyDB;
 using REventType = WELMERIO.Core.RUtil.REventType;
 using RLogHandler = WELMERIO.Core.RUtil.RLogHandler; 
-using RColumnType = WELMERIO.Core.RUtil.RColumnType;
-using MyStr = WELMERIO.Core.RUtil.MyStr;
-using RNumParse = WELMERIO.Core.RUtil.RNumParse;
-using PreferenceHandler = WELMERIO.Core.RUtil.PreferenceHandler;
 using RegHandler = WELMERIO.Core.RUtil.RegHandler;
 
-using GenInstr = WELMERIO.Core.RUtil.GenInstr;
-using GenInstrParam = WELMERIO.Core.RUtil.GenInstrParam;
-using GenInstrCollection = WELMERIO.Core.RUtil.GenInstrCollection;
-using GenInstrCollection2 = WELMERIO.Core.Util.GenInstrCollection2;
-using GenInstrCollection4 = WELMERIO.Core.Util.GenInstrCollection4;
 
-using Hyphenation = WELMERIO.Core.Util.Text.Hyphenation;
 
 using WELMERIO.Data.Structure;
-using WELMERIO.Core.Util.Text;
 
 using UserPrivilege = WELMERIO.Core.SettingProvider.UserPrivilege;
 
-using UDT = WELMERIO.Data.Structure.UserDefinedTypes;
 
 namespace WELMERIO.Module.FrontDesk
 {

@@ -380,7 +380,7 @@ namespace WELMERIO.Module.FrontDesk
                 // The date comes back from the text written in "dd-MM-yyyy" form in
                 // SetCalendarCellDataToReservation.
                 DateTime dteData = RUtility.GetValidDate(txtDate.Text);
-                using (DBH dbh = new DBH(isCompanyDB: true, dbNameOverride: CachedCompanySetting.Default.FrontDeskDatabaseName))
+                using (DBH dbh = new DBH(true, CachedCompanySetting.Default.FrontDeskDatabaseName))
                 {
                     SqlCommand cmd = new SqlCommand();
                     StringBuilder sbCommand = new StringBuilder();
@@ -419,7 +419,7 @@ namespace WELMERIO.Module.FrontDesk
                     cmd.CommandText = strCommand;
                     // The Date type drops any time part, matching the CONVERT(DATE, ...) bounds.
                     cmd.Parameters.Add("@dteData", SqlDbType.Date).Value = dteData;
-                    DataTable dt = dbh.GetInitedDataTableObject(cmd,isLogException: true);
+                    DataTable dt = dbh.GetInitedDataTableObject(cmd, true);
                     if (dt.Rows.Count > 0)
                     {
                         txtRoomNo.Text = dt.Rows[0]["iRoomNo"].ToString();
@@ -456,7 +456,7 @@ namespace WELMERIO.Module.FrontDesk
         private void bgwLoad_DoWork(object sender, DoWorkEventArgs e)
         {
             List<DateTime> list = new List<DateTime>();
-            using (DBH dbh = new DBH(isCompanyDB: true, dbNameOverride: CachedCompanySetting.Default.FrontDeskDatabaseName))
+            using (DBH dbh = new DBH(true, CachedCompanySetting.Default.FrontDeskDatabaseName))
             {
                 SqlCommand cmd = new SqlCommand();
                 if (_bolResvByRoomName)
@@ -497,7 +497,7 @@ namespace WELMERIO.Module.FrontDesk
                     cmd.Parameters.Add("@iRoomNo", SqlDbType.BigInt).Value = e.Argument;
                 }
                 cmd.Parameters.Add("@dteStart", SqlDbType.Date).Value = _dteStartDate;
-                DataTable dt = dbh.GetInitedDataTableObject(cmd, isLogException: true);
+                DataTable dt = dbh.GetInitedDataTableObject(cmd, true);
                 foreach (DataRow drOne in dt.Rows)
                 {
                     DateTime dte = (DateTime) drOne[0];

@@ -13,7 +13,7 @@ using static WELMERIO.Core.Util.StructProvider;
 namespace WELMERIO.Module.POS
 {
     /// <summary>
-    /// Picks the bill's party ledger from the active debtor, creditor and cash ledgers, or asks
+    /// Picks the bill's party ledger from the active debtor, creditor, cash and bank ledgers, or asks
     /// the host to create a new debtor. An OK result means PartyDetailsDT holds the chosen
     /// ledger's details, in the columns DisplayPartyDetails reads.
     /// </summary>
@@ -46,7 +46,7 @@ namespace WELMERIO.Module.POS
             sb.AppendLine("FROM GLedger AS GL");
             sb.AppendLine("INNER JOIN LedgerType AS LT ON GL.iLedgerTypeID = LT.iLedgerTypeID");
             sb.AppendLine("WHERE GL.bolSuspend = 0");
-            sb.AppendLine("  AND LT.vLedgerNature IN (N'Sundry Debtors', N'Sundry Creditors', N'Cash in Hand')");
+            sb.AppendLine("  AND LT.vLedgerNature IN (N'Sundry Debtors', N'Sundry Creditors', N'Cash in Hand', N'Cash at Bank')");
             sb.AppendLine("ORDER BY GL.vLedgerName");
             using (DBH dbh = new DBH("Party List", true))
             {

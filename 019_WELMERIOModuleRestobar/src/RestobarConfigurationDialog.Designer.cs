@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using WELMERIO.Core.Util.Mthd;
 using WELMERIO.Core.RUtil;
 using System.ComponentModel;
 using WELMERIO.Core.Util.Forms;

@@ -9,8 +9,7 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Mthd;
-using WELMERIO.Core.Util.StructUtil;
+using static WELMERIO.Core.Util.StructUtil;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 
@@ -69,7 +68,7 @@ namespace WELMERIO.Module.Restobar
                         sbMsg.AppendLine(ex.InnerException.Message);
                     }
 
-                    _logHandler.LogEvent(sbMsg.ToString(), REventType.Error,
+                    _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError,
                         MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -83,7 +82,7 @@ namespace WELMERIO.Module.Restobar
                 // FieldValue holds the enum name so SelectLedgerDisplayMode and
                 // GetSelectedLedgerDisplayMode can map items back to LedgerBalanceDisplayMode.
                 // Adding "Do Not Display" first makes it the index-0 fallback.
-                FieldAlise fldAliseDoNotDisplay = new FieldAlise(LedgerBalanceDisplayMode.DoNotDisplay.ToString(),
+                FieldAlise fldAliseDoNotDisplay = new FieldAlise(LedgerBalanceDisplayMode.NoDisplay.ToString(),
                     @"Do Not Display");
 
                 FieldAlise fldAliseExceptCashBank = new FieldAlise(LedgerBalanceDisplayMode.ExceptCashBank.ToString(),
@@ -192,7 +191,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                                                          MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -255,6 +254,103 @@ namespace WELMERIO.Module.Restobar
             }
             catch
             {
+            }
+        }
+
+        /// <summary>
+        /// Writes every control back to RestobarSetting in the order Form_Load read them, saves,
+        /// and closes the dialog with OK so the caller re-applies its menu settings.
+        /// </summary>
+        private void cmdOK_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!ValidateForm())
+                {
+                    return;
+                }
+
+                Cursor.Current = Cursors.WaitCursor;
+
+                RestobarSetting.Default.ModeEnabledRestaurant = chkModeRestaurant.Checked;
+                RestobarSetting.Default.ModeEnabledBar = chkModeBar.Checked;
+
+                RestobarSetting.Default.KOTPrintModeDraft = (cmbKOTPrintMode.SelectedIndex == 1);
+                RestobarSetting.Default.KOTTemplateFile = txtKOTSlipTemplate.Text;
+                RestobarSetting.Default.KOTDraftPrintCmdFile = txtKOTDraftPrintBatchFile.Text;
+                RestobarSetting.Default.KOTDraftTemplateFile = (cmbKOTDraftBillDLLFormat.SelectedIndex < 0) ? ""
+                    : ((FieldAlise) cmbKOTDraftBillDLLFormat.SelectedItem).FieldValue;
+                RestobarSetting.Default.KOTPrintCopy = (int) numudKOTPrintCopy.Value;
+
+                RestobarSetting.Default.BOTPrintModeDraft = (cmbBOTPrintMode.SelectedIndex == 1);
+                RestobarSetting.Default.BOTTemplateFile = txtBOTSlipTemplate.Text;
+                RestobarSetting.Default.BOTDraftPrintCmdFile = txtBOTDraftPrintBatchFile.Text;
+                RestobarSetting.Default.BOTDraftTemplateFile = (cmbBOTDraftBillDLLFormat.SelectedIndex < 0) ? ""
+                    : ((FieldAlise) cmbBOTDraftBillDLLFormat.SelectedItem).FieldValue;
+                RestobarSetting.Default.BOTPrintCopy = (int) numudBOTPrintCopy.Value;
+
+                RestobarSetting.Default.EstimateTemplateFile = txtEstimateSlipTemplate.Text;
+                RestobarSetting.Default.EstimatePrintCopy = (int) numudEstimatePrintCopy.Value;
+                RestobarSetting.Default.RestobarAdditionalPartyData = chkRestobarEnableAdditionalPartyData.Checked;
+                RestobarSetting.Default.RestobarAllowZeroValues = chkRestobarAllowZeroValues.Checked;
+                RestobarSetting.Default.RestobarRemarks = chkRestobarEnableRemarks.Checked;
+                RestobarSetting.Default.RestobarDiscountMasterEnabled = chkRestobarEnableMasterSaleDiscount.Checked;
+                RestobarSetting.Default.RestobarRateMasterEnabled = chkRestobarEnableMasterRate.Checked;
+                RestobarSetting.Default.RestobarEnableProductionFormula = chkRestobarEnableProductionFormula.Checked;
+                RestobarSetting.Default.RestobarEnableAudit = chkRestobarEnableAudit.Checked;
+                RestobarSetting.Default.RestobarShowTenderDialogBilling = chkRestobarEnableBillingTender.Checked;
+                RestobarSetting.Default.RestobarShowTenderDialogFinalSettlement = chkRestobarEnableFinalSettlementTender.Checked;
+                RestobarSetting.Default.RestobarPopupProductSelection = chkRestobarEnableProductPopup.Checked;
+                RestobarSetting.Default.RestobarPopupToggleSearchBehavior = chkToggleSearchBehavior.Checked;
+                RestobarSetting.Default.PromptSlipSelection = chkRestobarPromptSlipSelection.Checked;
+                RestobarSetting.Default.DeductStockOnOrder = chkRestobarDeductStockOnOrder.Checked;
+                RestobarSetting.Default.ShowSettlementTab = chkRestobarShowSettlementTab.Checked;
+                RestobarSetting.Default.CashDiscountInputEnable = chkRestobarEnableCashDiscountInput.Checked;
+                RestobarSetting.Default.TermInputEnable = chkRestobarEnableTermInput.Checked;
+
+                RestobarSetting.Default.SaleLedgerIDModeRestaurant = ((MyItem) cmbDefaultSaleLedgerRestaurant.SelectedItem).MyLong;
+                RestobarSetting.Default.SaleLedgerIDModeBar = ((MyItem) cmbDefaultSaleLedgerBar.SelectedItem).MyLong;
+                RestobarSetting.Default.CashLedgerIDModeRestaurant = ((MyItem) cmbDefaultCashLedgerRestaurant.SelectedItem).MyLong;
+                RestobarSetting.Default.CashLedgerIDModeBar = ((MyItem) cmbDefaultCashLedgerBar.SelectedItem).MyLong;
+                RestobarSetting.Default.BankLedgerIDModeRestaurant = ((MyItem) cmbDefaultBankLedgerRestaurant.SelectedItem).MyLong;
+                RestobarSetting.Default.BankLedgerIDModeBar = ((MyItem) cmbDefaultBankLedgerBar.SelectedItem).MyLong;
+                RestobarSetting.Default.GiftCardLedgerIDModeRestaurant = ((MyItem) cmbDefaultGiftCardLedgerRestaurant.SelectedItem).MyLong;
+                RestobarSetting.Default.GiftCardLedgerIDModeBar = ((MyItem) cmbDefaultGiftCardLedgerBar.SelectedItem).MyLong;
+                RestobarSetting.Default.LocationIDModeRestaurant = ((MyItem) cmbDefaultLocationRestaurant.SelectedItem).MyLong;
+                RestobarSetting.Default.LocationIDModeBar = ((MyItem) cmbDefaultLocationBar.SelectedItem).MyLong;
+
+                RestobarSetting.Default.DefaultServicePlaceID = ((MyItem) cmbDefaultServicePlace.SelectedItem).MyLong;
+                RestobarSetting.Default.DefaultPartyLedgerID = ((MyItem) cmbDefaultRestobarParty.SelectedItem).MyLong;
+                RestobarSetting.Default.DefaultTermLedgerID = ((MyItem) cmbDefaultRestobarTermLedger.SelectedItem).MyLong;
+                RestobarSetting.Default.DefaultTermSign = cmbRestobarDefaultTermSign.Text;
+                RestobarSetting.Default.LastBillDisplayCount = Convert.ToInt32(cmbRestoLastBillCount.Text);
+                RestobarSetting.Default.LastBillDisplayType = cmbRestoLastBillType.Text;
+                RestobarSetting.Default.RestobarShowProductBalance = chkRestobarShowProductBalance.Checked;
+                RestobarSetting.Default.RestoBarLedgerDisplayMode = GetSelectedLedgerDisplayMode(cmbRestobarLedgerBalance);
+
+                RestobarSetting.Default.Save();
+
+                _bolSettingChanged = false;
+                DialogResult = DialogResult.OK;
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+
+                StringBuilder sbMsg = new StringBuilder(ex.Message);
+
+                if (ex.InnerException != null)
+                {
+                    sbMsg.AppendLine();
+                    sbMsg.AppendLine(ex.InnerException.Message);
+                }
+
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                                                                         MethodBase.GetCurrentMethod().DeclaringType.Name);
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
             }
         }
 
@@ -399,7 +495,7 @@ namespace WELMERIO.Module.Restobar
             // No selection reads as DoNotDisplay.
             if (cmbDocLedgerBalance.SelectedIndex < 0)
             {
-                return LedgerBalanceDisplayMode.DoNotDisplay;
+                return LedgerBalanceDisplayMode.NoDisplay;
             }
 
             FieldAlise fldAlise = (FieldAlise) cmbDocLedgerBalance.SelectedItem;
@@ -852,7 +948,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                                                          MethodBase.GetCurrentMethod().DeclaringType.Name);
                 // A failure is logged and reported as false rather than thrown.
                 return false;

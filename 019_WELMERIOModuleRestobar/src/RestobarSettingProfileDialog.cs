@@ -5,7 +5,7 @@ namespace WELMERIO.Module.Restobar
     using WELMERIO.Core.SettingProvider;
     using WELMERIO.Core.Util;
     using WELMERIO.Core.Util.Forms;
-    using WELMERIO.Core.Util.StructUtil;
+    using static WELMERIO.Core.Util.StructUtil;
     using WELMERIO.Data.Structure;
     using WELMERIO.Module.Restobar.Properties;
     using WELMERIO.Shared.SQLClient;
@@ -95,7 +95,7 @@ namespace WELMERIO.Module.Restobar
                         builder.AppendLine();
                         builder.AppendLine(ex.InnerException.Message);
                     }
-                    this._logHandler.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    this._logHandler.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                     // With no connection the parameter panel stays disabled. The finally block
                     // still runs and applies defaults to whatever lists exist.
                     this.tlpProfileParam.Enabled = false;
@@ -116,9 +116,9 @@ namespace WELMERIO.Module.Restobar
                     // These items must be added before the finally block calls
                     // SelectLedgerDisplayMode. FieldValue holds the enum name, which
                     // GetSelectedLedgerDisplayMode parses back into the enum.
-                    this.cmbRestobarLedgerBalance.Items.Add(new FieldAlise(LedgerBalanceDisplayMode.DoNotDisplay.ToString(), "Do Not Display"));
+                    this.cmbRestobarLedgerBalance.Items.Add(new FieldAlise(LedgerBalanceDisplayMode.NoDisplay.ToString(), "Do Not Display"));
                     this.cmbRestobarLedgerBalance.Items.Add(new FieldAlise(LedgerBalanceDisplayMode.ExceptCashBank.ToString(), "Except Cash-Bank"));
-                    this.cmbRestobarLedgerBalance.Items.Add(new FieldAlise(LedgerBalanceDisplayMode.DisplayAll.ToString(), "Display All"));
+                    this.cmbRestobarLedgerBalance.Items.Add(new FieldAlise(LedgerBalanceDisplayMode.Display.ToString(), "Display All"));
                     this.InitSaleLedgerListsFromDBForRestobar();
                     this.InitCashLedgerListsFromDBForRestobar();
                     this.InitLocationListsFromDBForRestobar();
@@ -137,7 +137,7 @@ namespace WELMERIO.Module.Restobar
                     builder2.AppendLine();
                     builder2.AppendLine(exception2.InnerException.Message);
                 }
-                this._logHandler.LogEvent(builder2.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                this._logHandler.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -397,7 +397,7 @@ namespace WELMERIO.Module.Restobar
         {
             if (cmbDocLedgerBalance.SelectedIndex < 0)
             {
-                return LedgerBalanceDisplayMode.DoNotDisplay;
+                return LedgerBalanceDisplayMode.NoDisplay;
             }
             FieldAlise selectedItem = (FieldAlise)cmbDocLedgerBalance.SelectedItem;
             return (LedgerBalanceDisplayMode)Enum.Parse(typeof(LedgerBalanceDisplayMode), selectedItem.FieldValue);
@@ -562,7 +562,7 @@ namespace WELMERIO.Module.Restobar
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                this._logHandler.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                this._logHandler.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -629,7 +629,7 @@ namespace WELMERIO.Module.Restobar
                         builder.AppendLine();
                         builder.AppendLine(exception.InnerException.Message);
                     }
-                    this._logHandler.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    this._logHandler.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 finally
                 {

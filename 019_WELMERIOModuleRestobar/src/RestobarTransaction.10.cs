@@ -20,8 +20,6 @@ using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
 
-using RRD = WELMERIO.Core.RUtil.RDictionary<long, WELMERIO.Core.RUtil.MyDictionary<string, decimal>>;
-using RCID = WELMERIO.Controls.Custom.RComboBoxItemData;
 
 #endregion
 
@@ -64,7 +62,7 @@ namespace WELMERIO.Module.Restobar
                 {
                     sbErr.AppendLine().AppendLine(SysEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.CriticalError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -164,7 +162,7 @@ namespace WELMERIO.Module.Restobar
                 {
                     sbErr.AppendLine().AppendLine(SysEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.CriticalError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -282,7 +280,7 @@ namespace WELMERIO.Module.Restobar
                 {
                     sbErr.AppendLine().AppendLine(SysEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.CriticalError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -387,7 +385,7 @@ namespace WELMERIO.Module.Restobar
                 {
                     sbErr.AppendLine().AppendLine(SysEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.CriticalError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -611,7 +609,7 @@ namespace WELMERIO.Module.Restobar
                 {
                     sbErr.AppendLine().AppendLine(SysEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.CriticalError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
         
@@ -751,7 +749,7 @@ namespace WELMERIO.Module.Restobar
                 {
                     sbErr.AppendLine().AppendLine(SysEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.CriticalError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -790,7 +788,7 @@ namespace WELMERIO.Module.Restobar
         {
             // Discounts can depend on the date, so existing bill rows are recalculated only when
             // the date really changed.
-            if (_bolDiscountEnabled && dtpBillGenDate.Tag.ToDateTime() != dtpBillGenDate.Value && dgvBillGenData.Rows.Count > 0)
+            if (_bolDiscountEnabled && RUtility.ToDateTime(dtpBillGenDate.Tag) != dtpBillGenDate.Value && dgvBillGenData.Rows.Count > 0)
             {
                 LoadBillGenerationData();
             }

@@ -9,7 +9,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Extended;
@@ -195,7 +195,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(ex.Message);
             }
@@ -234,7 +234,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(ex.Message);
             }
@@ -528,7 +528,7 @@ namespace WELMERIO.Module.Restobar
                         sMsg += "\r\nRe-connection to database also failed";
                     }
                 }
-                _logHandler.LogEvent(sqlEx.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sqlEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(sMsg);
             }
@@ -542,7 +542,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -688,7 +688,7 @@ namespace WELMERIO.Module.Restobar
                         sMsg += "\r\nRe-connection to database also failed";
                     }
                 }
-                _logHandler.LogEvent(sqlEx.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sqlEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(sMsg);
             }
@@ -714,7 +714,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -753,7 +753,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -795,7 +795,7 @@ namespace WELMERIO.Module.Restobar
             {
                 long iSaleDocID = Convert.ToInt64(dgvRecentSaleBills[colRecentBillID.Index, dgvRecentSaleBills.
                     SelectedRows[0].Index].Value);
-                DocumentLoadRequestedEventArgs reqEventArgs = new DocumentLoadRequestedEventArgs(DocumentType.SALES,
+                DocumentLoadRequestedEventArgs reqEventArgs = new DocumentLoadRequestedEventArgs(DocumentType.Sale,
                     iSaleDocID);
                 OnDocumentLoadRequested(reqEventArgs);
                 // Recent bills are reloaded only when they are being shown, no reload is running,
@@ -820,7 +820,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -848,7 +848,7 @@ namespace WELMERIO.Module.Restobar
                     sbMegentExceptionMsg.AppendLine();
                     sbMegentExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbMegentExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -8,11 +8,10 @@ using System.Windows.Forms;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.RUtil.DataGridViewMyExtender;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 
@@ -201,7 +200,7 @@ namespace WELMERIO.Module.Restobar
                             sbQuery.AppendFormat("      dTranAmount = {0}, \r\n", numSMAmountCash.Value.ToString("0.00"));
                             sbQuery.AppendLine("        vTranDescription = @Desc");
                             sbQuery.AppendFormat("WHERE iDocIDRef = {0} \r\n", iBillID);
-                            sbQuery.AppendFormat("  AND vDocType = N'{0}' \r\n", DocumentType.SaleInvoice);
+                            sbQuery.AppendFormat("  AND vDocType = N'{0}' \r\n", DocumentType.Sale);
                             sbQuery.AppendFormat("  AND iLedgerID = {0} \r\n",_iDefaultCashLedgerID);
                             sbQuery.AppendLine("    AND vDrCr = N'Dr';");
 
@@ -246,7 +245,7 @@ namespace WELMERIO.Module.Restobar
                                 sbQuery.AppendLine("              iCostCenterID");
                                 sbQuery.AppendLine("       FROM LedgerTransaction");
                                 sbQuery.AppendFormat("       WHERE iDocIDRef = {0} \r\n", iBillID);
-                                sbQuery.AppendFormat("             AND vDocType = N'{0}' \r\n", DocumentType.SaleInvoice);
+                                sbQuery.AppendFormat("             AND vDocType = N'{0}' \r\n", DocumentType.Sale);
                                 sbQuery.AppendFormat("             AND iLedgerID = {0} \r\n", _iDefaultCashLedgerID);
                                 sbQuery.AppendLine("             AND vDrCr = N'Dr';");
 
@@ -284,7 +283,7 @@ namespace WELMERIO.Module.Restobar
                                 sbQuery.AppendLine("              iCostCenterID");
                                 sbQuery.AppendLine("       FROM LedgerTransaction");
                                 sbQuery.AppendFormat("       WHERE iDocIDRef = {0} \r\n", iBillID);
-                                sbQuery.AppendFormat("             AND vDocType = N'{0}' \r\n", DocumentType.SaleInvoice);
+                                sbQuery.AppendFormat("             AND vDocType = N'{0}' \r\n", DocumentType.Sale);
                                 sbQuery.AppendFormat("             AND iLedgerID = {0} \r\n", _iDefaultCashLedgerID);
                                 sbQuery.AppendLine("             AND vDrCr = N'Dr';");
 
@@ -312,7 +311,7 @@ namespace WELMERIO.Module.Restobar
                             sbQuery.AppendFormat("      dTranAmount = {0}, \r\n", numSMAmountBank.Value.ToString("0.00"));
                             sbQuery.AppendLine("        vTranDescription = @Desc");
                             sbQuery.AppendFormat("WHERE iDocIDRef = {0} \r\n", iBillID);
-                            sbQuery.AppendFormat("  AND vDocType = N'{0}' \r\n", DocumentType.SaleInvoice);
+                            sbQuery.AppendFormat("  AND vDocType = N'{0}' \r\n", DocumentType.Sale);
                             sbQuery.AppendFormat("  AND iLedgerID = {0} \r\n", _iDefaultBankCardLedgerID);
                             sbQuery.AppendLine("    AND vDrCr = N'Dr';");
 
@@ -350,7 +349,7 @@ namespace WELMERIO.Module.Restobar
                             sbQuery.AppendLine("              iCostCenterID");
                             sbQuery.AppendLine("       FROM LedgerTransaction");
                             sbQuery.AppendFormat("       WHERE iDocIDRef = {0} \r\n", iBillID);
-                            sbQuery.AppendFormat("             AND vDocType = N'{0}' \r\n", DocumentType.SaleInvoice);
+                            sbQuery.AppendFormat("             AND vDocType = N'{0}' \r\n", DocumentType.Sale);
                             sbQuery.AppendFormat("             AND iLedgerID = {0} \r\n", _iDefaultBankCardLedgerID);
                             sbQuery.AppendLine("             AND vDrCr = N'Dr';");
 
@@ -413,7 +412,7 @@ namespace WELMERIO.Module.Restobar
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbError.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -7,14 +7,11 @@ using System.Data.Common;
 
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Structure;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Module.Restobar.Properties;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Core.Util.FormComponents;
-using WELMERIO.Core.Util.Framework;
 using WELMERIO.Windows.Native;
 
 

@@ -6,20 +6,9 @@ using System.Net.Mail;
 using System.Windows.Forms;
 using System.Resources;
 using System.Reflection;
-using WELMERIO.Shared.ShortcutAndMessageHandler;
-using WELMERIO.Core.RUtil.Global;
-using WELMERIO.Core.RUtil.StringUtil;
-using WELMERIO.Core.Util.DocTran.TransactionFieldTemplate;
-using WELMERIO.Core.Util.DocTran.DataValueValidation;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Global;
-using WELMERIO.Core.Util.View;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Shared.Assets;
-using WELMERIO.Shared.Assets.Master.Nature.Voucher;
-using WELMERIO.Shared.Assets.Global;
-using WELMERIO.Shared.Assets.Actions;
-using WELMERIO.Shared.Assets.SQLStatements;
 using WELMERIO.Module.Restobar.Properties;
 namespace WELMERIO.Module.Restobar
 {

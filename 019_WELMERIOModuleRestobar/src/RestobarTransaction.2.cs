@@ -97,19 +97,19 @@ namespace WELMERIO.Module.Restobar
             if (_restobarMode == RestobarMode.Bar)
             {
                 this.Icon = Images.Bar_Icon;
-                bolHasPrivilege = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeToAddBar);
-                _bolDateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeForDateChangeOnOrderModeBar);
-                _bolKBOTEditOrCancelPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeForEditOrCancelBOTOnOrderModeBar);
+                bolHasPrivilege = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.BarTransaction);
+                _bolDateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.BarTransactionDateChange);
+                _bolKBOTEditOrCancelPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.BarTransactionCancelBOT);
             }
             else
             {
                 this.Icon = Images.Restaurant_Icon;
-                bolHasPrivilege = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeToAddRestaurant);
-                _bolDateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeForDateChangeOnOrderModeRestaurant);
-                _bolKBOTEditOrCancelPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeForEditOrCancelKOTOnOrderModeRestaurant);
+                bolHasPrivilege = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RestaurantTransaction);
+                _bolDateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RestaurantTransactionDteChange);
+                _bolKBOTEditOrCancelPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RestaurantTransactionCancelKOT);
             }
 
-            _bolShowSaleDocPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeToViewSaleBill);
+            _bolShowSaleDocPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc);
             this.tsmiRSBShowSaleDoc.Enabled = _bolShowSaleDocPrivilegeAvailable;
             this.tsmiRSBPrintSaleBill.Enabled = _bolShowSaleDocPrivilegeAvailable;
             // Items are removed as well as disabled so the context menu shows no greyed-out
@@ -121,7 +121,7 @@ namespace WELMERIO.Module.Restobar
                 ctxmnuRecentSaleBills.Items.Remove(tssRSBSaleBill);
             }
 
-            _bolSaleAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeToAddSales);
+            _bolSaleAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocAdd);
             this.tsmiTSEstimatePrint.Enabled = _bolSaleAddPrivilegeAvailable;
             this.tsmiTSEstimatePrint.Visible = _bolSaleAddPrivilegeAvailable;
             this.tsmiTSBillGen.Enabled = _bolSaleAddPrivilegeAvailable;
@@ -139,7 +139,7 @@ namespace WELMERIO.Module.Restobar
                 tabControl.TabPages.Remove(tbpBillGen);
             }
 
-            _bolCashDocAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.HasPrivilegeToAddCashDocument);
+            _bolCashDocAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDocAdd);
             this.tsmiRSBReceivePaymentAgainstBill.Enabled = _bolCashDocAddPrivilegeAvailable;
             // Settlement needs all three: the tab must be shown by setting, and the user must be
             // able to add both a sale and a cash document.

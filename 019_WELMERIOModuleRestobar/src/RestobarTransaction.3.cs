@@ -11,14 +11,14 @@ using WELMERIO.Shared.Assets;
 using WELMERIO.Shared.SQLClient;
 
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.Custom.RComboBox;
+using static WELMERIO.Controls.Custom.RComboBox;
 using WELMERIO.Controls.Extended;
 
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Data.Structure;
 
@@ -125,13 +125,13 @@ namespace WELMERIO.Module.Restobar
                 this.lblTaxNatureIndicatorKBOTEntry.Text = this.lblTaxNatureIndicatorBillGenerate.Text = 
                     DocDBOperation.GetTaxInclusiveExclusiveIndicatorString(this._bolInclusiveTaxDocument.ToString());
 
-                bool bolAllowAddUpdateByUser = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ModifyLedger);
+                bool bolAllowAddUpdateByUser = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster);
                 rcmbWaiter.DefaultInvisibleColumns.Add(1);
                 rcmbWaiter.TextBox1.ReadOnly = false;
                 rcmbWaiter.TextBox2.TextAlign = HorizontalAlignment.Left;
                 rcmbWaiter.TextBox2.BackColor = SystemColors.Control;
                 rcmbPartyLedger.ShowInsertButton = bolAllowAddUpdateByUser;
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.ClosingBoth)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                 {
                     rcmbPartyLedger.DefaultInvisibleColumns.Add(2);
                 }
@@ -159,7 +159,7 @@ namespace WELMERIO.Module.Restobar
                     rcmbProducts.DefaultInvisibleColumns.Add(10);
                 }
 
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.ClosingBoth)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                 {
                     rcmbTDLedger.DefaultInvisibleColumns.Add(2);
                 }
@@ -531,7 +531,7 @@ namespace WELMERIO.Module.Restobar
                     sbLogEvent.AppendLine();
                     sbLogEvent.AppendLine(eX.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbLogEvent.ToString(), REventType.Error,
+                _logHandler.LogEvent(sbLogEvent.ToString(), REventType.iTError,
                                      MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

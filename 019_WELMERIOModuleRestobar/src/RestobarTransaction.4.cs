@@ -238,7 +238,7 @@ namespace WELMERIO.Module.Restobar
                     sbMess.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(sbMess.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMess.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -451,7 +451,7 @@ namespace WELMERIO.Module.Restobar
                     sbMess.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(sbMess.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMess.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -591,7 +591,7 @@ namespace WELMERIO.Module.Restobar
                 Msg.ShowError(ex.Message);
 
                 if (ex.InnerException != null)
-                    _logHandler.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -699,7 +699,7 @@ namespace WELMERIO.Module.Restobar
                     sbMess.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(sbMess.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMess.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -757,7 +757,7 @@ namespace WELMERIO.Module.Restobar
                     sbMess.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(sbMess.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMess.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }

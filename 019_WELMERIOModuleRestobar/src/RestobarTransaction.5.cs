@@ -13,7 +13,7 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.Util.PrintSupport;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Data.Structure;
 using WELMERIO.Core.DocTran;
@@ -24,68 +24,6 @@ namespace WELMERIO.Module.Restobar
 {
     public partial class RestobarTransaction : FormExtended
     {
-        private bool _bolInclusiveTaxDocument = false;
-        private bool _bolMasterDiscountEnabled = false;
-        private bool _bolDiscountEnabled = false;
-        private bool _bolRoundOffControlEnabled = false;
-                
-        private bool _bolLoadGSTRule = false;
-                
-        TermGridColIndex _TDC = new TermGridColIndex(); //For term use
-        #region "Local variables to hold the property values of the Restobar Order"
-
-        private RestobarMode _restobarMode;
-        RLogHandler _logHandler = null;
-        private Version _verAssemblyVersion = null;
-        #endregion
-        
-        private DataGridView dgvSelectedKBOTItems;
-        private NumberBox numAmount;
-        private NumberBox numRate;
-        private ComboBoxExtended cmbUnit;
-        private NumberBox numQty;
-        private NumberBox txtSL;
-        private CheckBoxExtended chkComplementaryKBOT;
-        private RComboBox rcmbProducts;
-        private DateTimePickerExtended dtpBillGenDate;
-        private RComboBox rcmbPartyLedger;
-        private ComboBoxExtended cmbTableRefBilling;
-        private NumberBox numRoundOffAmount;
-        private DataGridView dgvBillGenData;
-        private DataGridViewTextBoxColumn colSLBillGenerate;
-        private DataGridViewTextBoxColumn colQtyBillGenerate;
-        private DataGridViewTextBoxColumn colUnitBillGenerate;
-        private DataGridViewTextBoxColumn colProductBillGenerate;
-        private DataGridViewTextBoxColumn colRateBillGenerate;
-        private DataGridViewTextBoxColumn colMRPBillGenerate;
-        private DataGridViewTextBoxColumn colProdValBillGenerate;
-        private DataGridViewTextBoxColumn colDiscBillGenerate;
-        private DataGridViewTextBoxColumn colTaxableBillGenerate;
-        private DataGridViewTextBoxColumn colTaxBillGenerate;
-        private DataGridViewTextBoxColumn colNetAmountBillGenerate;
-        private DataGridViewTextBoxColumn colWaiterIDBillGenerate;
-        private Label lblKBOTListCaption;
-        private Label lblKBOTList;
-        private Label lblNetTotalAmount;
-        private Label lblTaxTotalAmount;
-        private Label lblTermTotalAmount;
-        private Label lblDiscountTotalAmount;
-        
-        
-        private RDataGridView dgvTermDetails;
-        
-        private Label lblTermsSectionHeader;
-        
-        private Label lblProdValueTotal;
-        
-        private DataGridViewTextBoxColumn colKBOTSL;
-        private DataGridViewTextBoxColumn colKBOTPID;
-        private DataGridViewTextBoxColumn colKBOTProduct;
-        private DataGridViewTextBoxColumn colKBOTQty;
-        private DataGridViewTextBoxColumn colKBOTUnit;
-        private DataGridViewTextBoxColumn colKBOTRate;
-        private DataGridViewTextBoxColumn colKBOTAmount;
-
         /// <summary>
         /// Rebuilds the bill draft for the selected table. Every total is reset to 0.00 before any
         /// check, so each early return leaves a cleared, zero-valued screen rather than the
@@ -185,15 +123,15 @@ namespace WELMERIO.Module.Restobar
                     return;
                 }
                 PartyType eDocLedgerPositionType;
-                // Debtor and Creditor ledgers map to Debit and every other type maps to Credit.
+                // Debtor and Creditor ledgers map to DebtorsCredits and every other type maps to CashBank.
                 // This position is passed to both the discount lookup and the tax lookup.
                 if (rcmbPartyLedger.Text2 == "Debtor" || rcmbPartyLedger.Text2 == "Creditor")
                 {
-                    eDocLedgerPositionType = PartyType.Debit;
+                    eDocLedgerPositionType = PartyType.DebtorsCredits;
                 }
                 else
                 {
-                    eDocLedgerPositionType = PartyType.Credit;
+                    eDocLedgerPositionType = PartyType.CashBank;
                 }
                 // The discount and tax values are declared outside the row loop. Because the
                 // enabling flags do not change during the loop, each row either recomputes them or
@@ -496,7 +434,7 @@ namespace WELMERIO.Module.Restobar
                     strWidthStack.AppendLine();
                     strWidthStack.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(strWidthStack.ToString(), REventType.Fatal,
+                _logHandler.LogEvent(strWidthStack.ToString(), REventType.iTError,
                                     MethodBase.GetCurrentMethod().Name,
                                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -647,7 +585,7 @@ namespace WELMERIO.Module.Restobar
             if (RestobarSetting.Default.PromptSlipSelection)
             {
                 List<string> list = new List<string>(2);
-                if (_restobarMode == RestobarMode.BOT)
+                if (_restobarMode == RestobarMode.Bar)
                 {
                     list.Add("BOT Slip");
                     list.Add("KOT Slip");
@@ -659,11 +597,11 @@ namespace WELMERIO.Module.Restobar
                 }
                 OptionSelectionDialog dlg = new OptionSelectionDialog("Please select the Slip type to Print", list);
                 if (dlg.ShowDialog() != DialogResult.OK) return;
-                if (dlg.RetultOption == "BOT Slip") eRestobarMode = RestobarMode.BOT;
-                else if (dlg.RetultOption == "KOT Slip") eRestobarMode = RestobarMode.KOT;
+                if (dlg.RetultOption == "BOT Slip") eRestobarMode = RestobarMode.Bar;
+                else if (dlg.RetultOption == "KOT Slip") eRestobarMode = RestobarMode.Restaurant;
             }
 
-            if (eRestobarMode == RestobarMode.BOT)
+            if (eRestobarMode == RestobarMode.Bar)
             {
                 sKBOTRptPath = RestobarSetting.Default.BOTTemplateFile;
                 iCopy = RestobarSetting.Default.BOTPrintCopy;
@@ -682,7 +620,7 @@ namespace WELMERIO.Module.Restobar
             if (RestobarSetting.Default.KOTPrintModeDraft)//Draft Mode CSV FORMAT
             {
                 String sDraftTemplateFile;
-                if (eRestobarMode == RestobarMode.KOT)
+                if (eRestobarMode == RestobarMode.Restaurant)
                 {
                     sDraftTemplateFile = string.Format(@"{0}\DraftKOTBOTFormat\{1}", Application.StartupPath,
                                                        RestobarSetting.Default.KOTDraftTemplateFile);

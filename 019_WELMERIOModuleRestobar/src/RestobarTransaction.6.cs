@@ -290,7 +290,7 @@ namespace WELMERIO.Module.Restobar
                         sUserError += "\r\nRe-connection to database also failed";
                     }
                 }
-                _logHandler.LogEvent(sqlEx.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sqlEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 Msg.ShowError(sUserError);
@@ -313,7 +313,7 @@ namespace WELMERIO.Module.Restobar
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErr.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return -1;
             }

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using WELMERIO.Controls.Extended;
-using WELMERIO.Controls.WELMERIOComboBox;
 
 using WELMERIO.Core.Util;
 using WELMERIO.Core.RUtil;
@@ -87,7 +86,7 @@ namespace WELMERIO.Module.Restobar
                     sbLog.AppendLine();
                     sbLog.AppendLine(exp.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbLog.ToString(), REventType._ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbLog.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         
@@ -601,7 +600,7 @@ namespace WELMERIO.Module.Restobar
                 }
 
                 return new TranDocData(null, iTransactionID, iDocID, _iSaleDocLedgerID, iPartyLedgerID, WELMERIO.Data.Structure.DocumentType.Sale,
-                        FormMode.Add, dtpBillGenDate.Value, dtpBillGenDate.Value, "", txtRemarks.Text.Trim(), objSaleDocTemplateName,
+                        FormMode.AddRecord, dtpBillGenDate.Value, dtpBillGenDate.Value, "", txtRemarks.Text.Trim(), objSaleDocTemplateName,
                         null, DBNull.Value, objSaleDocLedgerRef, objKBOTIds, null, DBNull.Value, objPartyName, objPartyPhone, objPartyAddress,
                         dProductValueTotalAmount, dDiscountTotalAmount, dTaxTotalAmount, dTermTotalAmount, dNetTotalAmount,_bolInclusiveTaxDocument, 
                         false, 0, 0, 0, 0,
@@ -620,7 +619,7 @@ namespace WELMERIO.Module.Restobar
                     sbLog.AppendLine();
                     sbLog.AppendLine(exp.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbLog.ToString(), REventType._ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbLog.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 				return null;
 			}
         }
@@ -745,7 +744,7 @@ namespace WELMERIO.Module.Restobar
 			catch (Exception ex)
 			{
 				Msg.ShowError(ex.Message);
-                _logHandler.LogEvent(ex.ToString(), REventType._ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(ex.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 				return;
 			}
 		}

@@ -8,8 +8,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.DocTran.Controls;
-using WELMERIO.Core.DocTran.Dialogs;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
@@ -130,7 +128,7 @@ namespace WELMERIO.Module.Restobar
 
                     // The ledger balance display is refreshed only after a successful save, so the
                     // new bill shows up in it.
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Disabled)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         InitBillGeneratePartyLedger();
                     }
@@ -149,7 +147,7 @@ namespace WELMERIO.Module.Restobar
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exp.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), REventType.Error,
+                _logHandler.LogEvent(sbMessage.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -192,7 +190,7 @@ namespace WELMERIO.Module.Restobar
                     fiVoucherTemplate = new FileInfo(CachedCompanySetting.Default.SaleBillTempleFile);
                     if (!fiVoucherTemplate.Exists)
                     {
-                        _logHandler.LogEvent("Template file, " + fiVoucherTemplate.FullName + " does not exist", REventType.Error, 
+                        _logHandler.LogEvent("Template file, " + fiVoucherTemplate.FullName + " does not exist", REventType.iTError, 
                             System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                         Msg.ShowError("Template file does not exist\r\n\r\nYou may need to change the default Sale bill\r\ntemplate file in the application setting");
                         return;
@@ -249,7 +247,7 @@ namespace WELMERIO.Module.Restobar
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exp.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), REventType.Error,
+                _logHandler.LogEvent(sbMessage.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(exp.Message);
             }
@@ -431,10 +429,10 @@ namespace WELMERIO.Module.Restobar
                     dtValidate.Rows[0]["iAgentID"], 
                     Convert.ToBoolean(dtValidate.Rows[0]["bolComplementary"]).ToString(), 
                     sShortDeleteReason);
-                // The order's own date, with minutes and seconds set to zero, becomes the
+                // The order's own date, with its time set to zero, becomes the
                 // transaction date of every audit row. The delete time is not used.
                 object oDBNullableKOTOrBOTDate = RUtility.GetDBNullOrDateTime(dtValidate.Rows[0]["dteKOTDate"], 
-                    TimeUpdate.AddZeroMinAndSec);
+                    TimeUpdate.UpdateToZero);
                 for (int i = 0; i < dtDeleteTranReading.Rows.Count; i++)
                 {
                     sqlTranEnabledCmd.Parameters["@iItemCode"].Value = dtDeleteTranReading.Rows[i]["iItemCode"];
@@ -714,7 +712,7 @@ namespace WELMERIO.Module.Restobar
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exp.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), REventType.Error,
+                _logHandler.LogEvent(sbMessage.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -871,7 +869,7 @@ namespace WELMERIO.Module.Restobar
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exp.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), REventType.Error,
+                _logHandler.LogEvent(sbMessage.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }

@@ -15,7 +15,6 @@ using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
 using WELMERIO.Module.Restobar;
-using WELMERIO.Shared.Assets.APCSpecial;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Windows.Native;
 
@@ -56,7 +55,7 @@ namespace WELMERIO.Module.Restobar
             sbAULedTrd.AppendLine("  SET");
             sbAULedTrd.AppendFormat("      iLedgerID = {0} \r\n", iNewPartyLedgerID);
             sbAULedTrd.AppendFormat("WHERE(iDocIDRef = {0}) \r\n", iBillID);
-            sbAULedTrd.AppendFormat("     AND (vDocType = N'{0}') \r\n", DocumentType.SALE_BILL);
+            sbAULedTrd.AppendFormat("     AND (vDocType = N'{0}') \r\n", DocumentType.Sale);
             // Only rows still on the old ledger are changed, so postings to tax or other ledgers
             // under the same bill are left alone.
             sbAULedTrd.AppendFormat("     AND (iLedgerID = {0}); \r\n", iOldPartyLedgerID);
@@ -70,7 +69,7 @@ namespace WELMERIO.Module.Restobar
             sbAULedTrd.AppendLine("  SET");
             sbAULedTrd.AppendFormat("      iOppLedgerID = {0} \r\n", iNewPartyLedgerID);
             sbAULedTrd.AppendFormat("WHERE(iDocIDRef = {0}) \r\n", iBillID);
-            sbAULedTrd.AppendFormat("     AND (vDocType = N'{0}') \r\n", DocumentType.SALE_BILL);
+            sbAULedTrd.AppendFormat("     AND (vDocType = N'{0}') \r\n", DocumentType.Sale);
             // This is run as a separate statement from the iLedgerID update because one posting
             // row may hold the old party in either column, and each column is matched on its own.
             sbAULedTrd.AppendFormat("     AND (iOppLedgerID = {0}); \r\n", iOldPartyLedgerID);
@@ -216,7 +215,7 @@ namespace WELMERIO.Module.Restobar
                 }
                 catch (Exception ex)
                 {
-                    _logHandler.LogEvent(ex.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                     cmbTableRefBilling.Items.Clear();
                     cmbTableRefBilling.Items.Add(new MyItem("Failed!"));
                     cmbTableRefBilling.SelectedIndex = 0;
@@ -232,7 +231,7 @@ namespace WELMERIO.Module.Restobar
                     }
                     else
                     {
-                        iNewRow = DGVUtil.DataGridViewSearch(dgvTableStatus, _sLastSavedTableRef, 0, SearchMatchType.WholeString);
+                        iNewRow = DGVUtil.DataGridViewSearch(dgvTableStatus, _sLastSavedTableRef, 0, SearchMatchType.CompleteMatch);
                         if (iNewRow >= 0)
                         {
                             dgvTableStatus.FirstDisplayedScrollingRowIndex = iNewRow;
@@ -251,7 +250,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -295,7 +294,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -336,7 +335,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -451,7 +450,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(ex.Message);
             }
         }
@@ -755,7 +754,7 @@ namespace WELMERIO.Module.Restobar
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

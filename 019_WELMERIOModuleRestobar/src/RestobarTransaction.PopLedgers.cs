@@ -71,7 +71,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -94,7 +94,7 @@ namespace WELMERIO.Module.Restobar
                 Cursor.Current = Cursors.WaitCursor;
                 dbh = new DBH("Load Term Ledger", true);
                 string sQuery;
-                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
                 {
                     sQuery = "SELECT [Ledger-Name], Type, NULL AS Balance, ID FROM VW_TermLedger ORDER BY 1";
                 }
@@ -115,7 +115,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -232,7 +232,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -290,7 +290,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -336,7 +336,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -413,7 +413,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -478,7 +478,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -563,7 +563,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -616,11 +616,11 @@ namespace WELMERIO.Module.Restobar
             sb.Length = 0;
             sb.AppendLine("SELECT GL.vLedgerName AS Ledger,");
             sb.AppendLine("   LT.vTypeName AS [Type],");
-            if (lbdmLedgerBalance == LedgerBalanceDisplayMode.Both)
+            if (lbdmLedgerBalance == LedgerBalanceDisplayMode.Display)
             {
                 sb.AppendLine("   GL.dBalance AS Balance,");
             }
-            else if (lbdmLedgerBalance == LedgerBalanceDisplayMode.Cash)
+            else if (lbdmLedgerBalance == LedgerBalanceDisplayMode.ExceptCashBank)
             {
                 sb.AppendLine("   CASE ");
                 sb.AppendLine("      WHEN LT.vLedgerNature = N'Cash in Hand'");

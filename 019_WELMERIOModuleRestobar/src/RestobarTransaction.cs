@@ -8,11 +8,8 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.DBSelection;
-using WELMERIO.Core.Util.Drawing.Custom.LinearGradient;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.PF.Extended;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 

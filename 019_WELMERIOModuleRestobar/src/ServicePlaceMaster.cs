@@ -87,7 +87,7 @@ namespace WELMERIO.Module.Restobar
                         sb.AppendLine();
                         sb.AppendLine(excError.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     this.cmdSave.Enabled = false;
                     return;
@@ -127,7 +127,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -246,7 +246,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                this._logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                this._logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -296,7 +296,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                this._logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                this._logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -381,7 +381,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(dblibEx.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             catch (Exception ex)
@@ -394,7 +394,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -437,7 +437,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -494,7 +494,7 @@ namespace WELMERIO.Module.Restobar
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -577,7 +577,7 @@ namespace WELMERIO.Module.Restobar
                         int iColIndex = grid.ColumnCount - 1;
                         // A negative result means the ID was not found, for example if another
                         // session deleted the row; the current cell is then left as it is.
-                        int iRowIndex = DGVUtil.DataGridViewSearch(grid, _iLastProcessedID.ToString(), iColIndex, SearchMatchType.WholeWordAsText);
+                        int iRowIndex = DGVUtil.DataGridViewSearch(grid, _iLastProcessedID.ToString(), iColIndex, SearchMatchType.CompleteMatch);
                         if (iRowIndex >= 0)
                         {
                             grid.Focus();
@@ -647,7 +647,7 @@ namespace WELMERIO.Module.Restobar
                         innerSb.AppendLine();
                         innerSb.AppendLine(ex.InnerException.Message);
                     }
-                    _logHandler.LogEvent(innerSb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(innerSb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 catch (DBLibSqlException dblibEx)
                 {
@@ -659,7 +659,7 @@ namespace WELMERIO.Module.Restobar
                         sb.AppendLine();
                         sb.AppendLine(dblibEx.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 catch (Exception ex1)
                 {
@@ -671,7 +671,7 @@ namespace WELMERIO.Module.Restobar
                         sb.AppendLine();
                         sb.AppendLine(ex1.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
         }

@@ -169,7 +169,7 @@ namespace WELMERIO.Module.Restobar
                     ErrorMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(ErrorMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                _logHandler.LogEvent(ErrorMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;

@@ -28,6 +28,14 @@ namespace WELMERIO.Report.DBHelper.Classes
         public int[] ItemCategorySelected { get; set; }
         public string[] ItemBatchSelected { get; set; }
 
+        /// <summary>
+        /// Leave out items whose balance is zero, items without any movement, and items whose
+        /// quantity sums to zero or less; each query applies the rules it has in its HAVING step.
+        /// </summary>
+        public bool SuppressZeroBalance { get; set; }
+        public bool SuppressNullTransactionItems { get; set; }
+        public bool SuppressNegativeStockTransaction { get; set; }
+
         protected virtual void Initialize()
         {
         }

@@ -1,4 +1,5 @@
 using WELMERIO.Report.CodeEngine;
+using Enums = WELMERIO.Report.CodeEngine.Enums;
 using WELMERIO.Shared.SQLClient;
 
 using System;

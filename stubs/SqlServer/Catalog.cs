@@ -53,6 +53,16 @@ CREATE OR REPLACE FUNCTION _tsql.format(v numeric, f text) RETURNS text LANGUAGE
 CREATE OR REPLACE FUNCTION _tsql.format(v timestamp, f text) RETURNS text LANGUAGE sql IMMUTABLE AS $f$
 SELECT to_char(v, replace(replace(replace(replace(f, 'yyyy', 'YYYY'), 'dd', 'DD'), 'HH', 'HH24'), 'MMM', 'Mon')) $f$;
 
+DO $$ DECLARE t text; BEGIN
+  -- a string converts to the other operand's type, as in SQL Server's type precedence (one target per type
+  -- family, so that operators stay unambiguous: integers compare through bigint, dates through timestamp)
+  FOREACH t IN ARRAY ARRAY['smallint', 'integer', 'real', 'date'] LOOP
+    EXECUTE format('DROP CAST IF EXISTS (public.citext AS %s)', t);
+  END LOOP;
+  FOREACH t IN ARRAY ARRAY['bigint', 'numeric', 'double precision', 'timestamp', 'time', 'uuid'] LOOP
+    BEGIN EXECUTE format('CREATE CAST (public.citext AS %s) WITH INOUT AS IMPLICIT', t); EXCEPTION WHEN duplicate_object THEN NULL; END;
+  END LOOP;
+END $$;
 CREATE OR REPLACE FUNCTION _tsql.oname(text) RETURNS text LANGUAGE sql STABLE AS
   'SELECT coalesce((SELECT oname FROM _tsql.names WHERE lname = $1), $1)';
 
@@ -91,6 +101,8 @@ SELECT d + CASE lower(part)
   WHEN 'millisecond' THEN trunc(n) * interval '1 millisecond' WHEN 'ms' THEN trunc(n) * interval '1 millisecond'
   ELSE trunc(n) * interval '1 day' END $f$;
 
+CREATE OR REPLACE FUNCTION _tsql.dateadd(part text, n numeric, d integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS
+  'SELECT _tsql.dateadd(part, n, TIMESTAMP ''1900-01-01'' + d * interval ''1 day'')';
 CREATE OR REPLACE FUNCTION _tsql.datepart(part text, d timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $f$
 SELECT CASE lower(part)
   WHEN 'year' THEN extract(year FROM d) WHEN 'yy' THEN extract(year FROM d) WHEN 'yyyy' THEN extract(year FROM d)
@@ -136,9 +148,7 @@ CREATE OR REPLACE VIEW _tsql.all_objects AS
   SELECT k.oid::int, n.nspname::text, k.conname::text,
     CASE k.contype WHEN 'p' THEN 'PK' WHEN 'u' THEN 'UQ' WHEN 'f' THEN 'F' WHEN 'c' THEN 'C' ELSE 'D' END, k.conrelid::int, now()::timestamp
     FROM pg_constraint k JOIN pg_namespace n ON n.oid = k.connamespace WHERE k.contype IN ('p', 'u', 'f', 'c')
-  UNION ALL
-  SELECT g.oid::int, n.nspname::text, g.tgname::text, 'TR', g.tgrelid::int, now()::timestamp
-    FROM pg_trigger g JOIN pg_class c ON c.oid = g.tgrelid JOIN pg_namespace n ON n.oid = c.relnamespace WHERE NOT g.tgisinternal;
+;
 
 CREATE OR REPLACE VIEW _tsql.sys_objects AS
   SELECT object_id, _tsql.oname(lname)::public.citext AS name, 1 AS schema_id, parent_object_id, type::public.citext AS type,
@@ -162,10 +172,13 @@ CREATE OR REPLACE VIEW _tsql.sys_databases AS
   SELECT d.name, d.database_id, d.create_date, 'SQL_Latin1_General_CP1_CI_AS'::public.citext AS collation_name,
     0::smallint AS state, 'ONLINE'::public.citext AS state_desc, 1::smallint AS owner_sid, 0::smallint AS is_read_only
   FROM _tsql.databases d;
-CREATE OR REPLACE VIEW _tsql.sys_sysprocesses AS
-  SELECT a.pid AS spid, coalesce((SELECT d.database_id FROM _tsql.databases d WHERE d.schema_name = a.application_name), 0) AS dbid,
-    a.application_name::public.citext AS program_name, a.state::public.citext AS status
-  FROM pg_stat_activity a WHERE a.backend_type = 'client backend';
+DROP VIEW IF EXISTS _tsql.sys_sysprocesses;
+CREATE VIEW _tsql.sys_sysprocesses AS
+  SELECT a.pid AS spid, coalesce((SELECT d.database_id FROM _tsql.databases d WHERE d.schema_name = split_part(a.application_name, '|', 1)), 0) AS dbid,
+    split_part(a.application_name, '|', 3)::public.citext AS hostname, 'sa'::public.citext AS loginame,
+    split_part(a.application_name, '|', 4)::public.citext AS program_name, a.state::public.citext AS status,
+    CASE WHEN split_part(a.application_name, '|', 2) ~ '^[0-9]+$' THEN split_part(a.application_name, '|', 2)::int ELSE 0 END AS hostprocess
+  FROM pg_stat_activity a WHERE a.backend_type = 'client backend' AND a.application_name LIKE '%|%';
 CREATE OR REPLACE VIEW _tsql.is_tables AS
   SELECT current_schema()::public.citext AS table_catalog, 'dbo'::public.citext AS table_schema, _tsql.oname(lname)::public.citext AS table_name,
     (CASE type WHEN 'V' THEN 'VIEW' ELSE 'BASE TABLE' END)::public.citext AS table_type

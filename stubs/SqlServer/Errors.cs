@@ -14,13 +14,13 @@ namespace SqlServerStandIn
             return m.Success ? m.Groups[1].Value : "";
         }
 
-        public static SqlError Map(PostgresException e, TSqlStatement st)
+        public static SqlError Map(PostgresException e, TSqlStatement st, string database)
         {
             string verb = st switch { InsertStatement => "INSERT", UpdateStatement => "UPDATE", DeleteStatement => "DELETE", MergeStatement => "MERGE", _ => "INSERT" };
             string table = Catalog.OName(e.TableName ?? "");
             string cons = Catalog.OName(e.ConstraintName ?? "");
             string column = Catalog.OName(e.ColumnName ?? "");
-            string db = e.SchemaName ?? "";
+            string db = e.SchemaName == null || e.SchemaName == Session.SchemaOf(database) ? database : e.SchemaName;
             string dup = "";
             var dm = Regex.Match(e.Detail ?? "", @"\)=\((.*)\) already exists");
             if (dm.Success) dup = dm.Groups[1].Value;

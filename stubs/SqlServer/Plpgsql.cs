@@ -25,7 +25,7 @@ namespace SqlServerStandIn
                     {
                         var decl = new StringBuilder();
                         var body = new StringBuilder();
-                        foreach (var st in fb.StatementList.Statements) Stmt(st, tr, decl, body);
+                        foreach (var st in fb.StatementList.Statements) Stmt(st, tr, decl, body, s);
                         sql = "CREATE OR REPLACE FUNCTION " + name + "(" + prms + ") RETURNS " + SqlType.From(sr.DataType).PgType()
                             + " LANGUAGE plpgsql AS $body$ DECLARE " + decl + " BEGIN " + body + " RETURN NULL; END $body$";
                         break;
@@ -48,12 +48,57 @@ namespace SqlServerStandIn
             using (var cmd = new NpgsqlCommand(sql, s.Pg)) cmd.ExecuteNonQuery();
         }
 
+        /// <summary>AFTER triggers: one statement-level PostgreSQL trigger per event, with inserted/deleted as transition tables.</summary>
+        public static void CreateTrigger(Session s, TriggerStatementBody tb)
+        {
+            if (tb.TriggerType == TriggerType.InsteadOf || tb.TriggerObject.TriggerScope != TriggerScope.Normal)
+            {
+                Console.Error.WriteLine("trigger " + tb.Name.BaseIdentifier.Value + " kept as T-SQL only (INSTEAD OF / DDL triggers are not run)");
+                return;
+            }
+            string db = tb.Name.DatabaseIdentifier != null ? Session.SchemaOf(tb.Name.DatabaseIdentifier.Value) : Session.SchemaOf(s.Database);
+            string table = new Translator(s).Table(tb.TriggerObject.Name);
+            string lname = tb.Name.BaseIdentifier.Value.ToLowerInvariant();
+            foreach (var action in tb.TriggerActions)
+            {
+                string ev, suffix, refs;
+                var pseudo = new Dictionary<string, string>();
+                string empty = "(SELECT * FROM " + table + " WHERE false)";
+                switch (action.TriggerActionType)
+                {
+                    case TriggerActionType.Insert: ev = "INSERT"; suffix = "__ins"; refs = "REFERENCING NEW TABLE AS \"inserted\""; pseudo["inserted"] = "\"inserted\""; pseudo["deleted"] = empty; break;
+                    case TriggerActionType.Delete: ev = "DELETE"; suffix = "__del"; refs = "REFERENCING OLD TABLE AS \"deleted\""; pseudo["deleted"] = "\"deleted\""; pseudo["inserted"] = empty; break;
+                    default: ev = "UPDATE"; suffix = "__upd"; refs = "REFERENCING NEW TABLE AS \"inserted\" OLD TABLE AS \"deleted\""; pseudo["inserted"] = "\"inserted\""; pseudo["deleted"] = "\"deleted\""; break;
+                }
+                var tr = new Translator(s) { VarName = VarName, Pseudo = pseudo };
+                var decl = new StringBuilder();
+                var body = new StringBuilder();
+                foreach (var st in tb.StatementList.Statements) Stmt(st, tr, decl, body, s);
+                if (tr.Params.Count > 0) throw Translator.Unsupported(tb);
+                string fn = Translator.Q(db) + "." + Translator.Q(lname + suffix);
+                using (var cmd = new NpgsqlCommand("CREATE OR REPLACE FUNCTION " + fn + "() RETURNS trigger LANGUAGE plpgsql AS $body$ DECLARE " + decl
+                    + " BEGIN " + body + " RETURN NULL; END $body$", s.Pg)) cmd.ExecuteNonQuery();
+                using (var cmd = new NpgsqlCommand("CREATE OR REPLACE TRIGGER " + Translator.Q(lname + suffix) + " AFTER " + ev + " ON " + table + " " + refs
+                    + " FOR EACH STATEMENT EXECUTE FUNCTION " + fn + "()", s.Pg)) cmd.ExecuteNonQuery();
+            }
+        }
+
         static string PgName(string t) => t == "citext" ? "public.citext" : t;
 
-        static void Stmt(TSqlStatement st, Translator tr, StringBuilder decl, StringBuilder body)
+        static void Stmt(TSqlStatement st, Translator tr, StringBuilder decl, StringBuilder body, Session s)
         {
             switch (st)
             {
+                case PredicateSetStatement: return;
+                case UpdateStatement up when up.UpdateSpecification.OutputClause == null:
+                    body.Append(s.UpdateSql(up.UpdateSpecification, up.WithCtesAndXmlNamespaces, tr, new List<string>())).Append("; ");
+                    return;
+                case DeleteStatement del when del.DeleteSpecification.OutputClause == null:
+                    body.Append(s.DeleteSql(del.DeleteSpecification, del.WithCtesAndXmlNamespaces, tr, new List<string>())).Append("; ");
+                    return;
+                case InsertStatement ins when ins.InsertSpecification.OutputClause == null && !(ins.InsertSpecification.InsertSource is ExecuteInsertSource):
+                    body.Append(s.InsertSql(ins.InsertSpecification, ins.WithCtesAndXmlNamespaces, tr)).Append("; ");
+                    return;
                 case DeclareVariableStatement dv:
                     foreach (var d in dv.Declarations)
                     {
@@ -76,17 +121,17 @@ namespace SqlServerStandIn
                     }
                 case IfStatement ifs:
                     body.Append("IF ").Append(tr.Bool(ifs.Predicate)).Append(" THEN ");
-                    Stmt(ifs.ThenStatement, tr, decl, body);
-                    if (ifs.ElseStatement != null) { body.Append(" ELSE "); Stmt(ifs.ElseStatement, tr, decl, body); }
+                    Stmt(ifs.ThenStatement, tr, decl, body, s);
+                    if (ifs.ElseStatement != null) { body.Append(" ELSE "); Stmt(ifs.ElseStatement, tr, decl, body, s); }
                     body.Append(" END IF; ");
                     return;
                 case WhileStatement ws:
                     body.Append("WHILE ").Append(tr.Bool(ws.Predicate)).Append(" LOOP ");
-                    Stmt(ws.Statement, tr, decl, body);
+                    Stmt(ws.Statement, tr, decl, body, s);
                     body.Append(" END LOOP; ");
                     return;
                 case BeginEndBlockStatement be:
-                    foreach (var s in be.StatementList.Statements) Stmt(s, tr, decl, body);
+                    foreach (var x in be.StatementList.Statements) Stmt(x, tr, decl, body, s);
                     return;
                 case ReturnStatement rs:
                     body.Append("RETURN ").Append(rs.Expression == null ? "NULL" : "(" + tr.Expr(rs.Expression) + ")").Append("; ");

@@ -119,7 +119,7 @@ namespace SqlServerStandIn
             Session s;
             try
             {
-                s = new Session(spid);
+                s = new Session(spid) { ClientPid = BinaryPrimitives.ReadInt32LittleEndian(d.AsSpan(16)), ClientHost = Field(36), ClientApp = Field(48) };
                 if (!s.OpenDatabase(db))
                 {
                     wr.Message(true, 4060, 1, 11, "Cannot open database \"" + db + "\" requested by the login. The login failed.", "", 1);

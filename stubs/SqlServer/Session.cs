@@ -30,6 +30,8 @@ namespace SqlServerStandIn
         public int LastError;
         public int TranCount;
         public SqlError CaughtError;
+        public int ClientPid; public string ClientHost = "", ClientApp = "";
+        bool _fmtOnly;
         bool _noCount;
         long _tranId;
         TdsWriter _w;
@@ -38,6 +40,8 @@ namespace SqlServerStandIn
         readonly List<string> _tempTables = new();
         int _procDepth;
         static int _tempCounter;
+
+        static readonly bool Log = Environment.GetEnvironmentVariable("SQLSTANDIN_LOG") == "1";
 
         public Session(int spid)
         {
@@ -55,7 +59,8 @@ namespace SqlServerStandIn
             string name = cmd.ExecuteScalar() as string;
             if (name == null) return false;
             Exec("SET search_path TO " + Translator.Q(SchemaOf(name)) + ", public");
-            Exec("SET application_name TO " + Translator.Lit(SchemaOf(name)));
+            string app = SchemaOf(name) + "|" + ClientPid + "|" + ClientHost + "|" + ClientApp;
+            Exec("SET application_name TO " + Translator.Lit(app.Length > 63 ? app.Substring(0, 63) : app));
             Database = name;
             return true;
         }
@@ -67,6 +72,7 @@ namespace SqlServerStandIn
             try { Exec("DISCARD TEMP"); } catch { }
             _tempTables.Clear();
             _noCount = false;
+            _fmtOnly = false;
         }
 
         void Exec(string sql)
@@ -96,7 +102,9 @@ namespace SqlServerStandIn
                 if (type == 0x01)
                 {
                     _inProc = false;
-                    error = RunBatchText(Encoding.Unicode.GetString(data, c.P, data.Length - c.P));
+                    string text = Encoding.Unicode.GetString(data, c.P, data.Length - c.P);
+                    if (Log) Console.Error.WriteLine("[" + Spid + "] batch: " + text);
+                    error = RunBatchText(text);
                     w.Done(0xFD, error ? TdsWriter.DoneError : 0, 0, 0);
                 }
                 else if (type == 0x03) error = Rpc(c);
@@ -204,6 +212,7 @@ namespace SqlServerStandIn
             }
             else proc = c.Ucs2(nameLen);
             c.U16(); // option flags
+            if (Log) Console.Error.WriteLine("[" + Spid + "] rpc: " + proc);
             var args = new List<(string name, bool output, SqlType type, object value)>();
             while (!c.End && c.B[c.P] != 0xFF && c.B[c.P] != 0x80)
             {
@@ -380,7 +389,7 @@ namespace SqlServerStandIn
             catch (PostgresException pe)
             {
                 if (sp && TranCount > 0) Exec("ROLLBACK TO SAVEPOINT _stmt");
-                var e = Errors.Map(pe, st);
+                var e = Errors.Map(pe, st, Database);
                 if (StatementLevel(e) && !_inTry()) { SendError(e); _w.Done(_inProc ? (byte)0xFF : (byte)0xFD, TdsWriter.DoneMore | TdsWriter.DoneError, 0, 0); return; }
                 throw e;
             }

@@ -14,6 +14,7 @@ namespace SqlServerStandIn
 
         void RunSimple(TSqlStatement st)
         {
+            if (_fmtOnly && !(st is SelectStatement || st is PredicateSetStatement || st is SetCommandStatement)) return;
             switch (st)
             {
                 case SelectStatement sel: Select(sel); return;
@@ -53,6 +54,7 @@ namespace SqlServerStandIn
                     }
                 case PredicateSetStatement ps:
                     if ((ps.Options & SetOptions.NoCount) != 0) _noCount = ps.IsOn;
+                    if ((ps.Options & SetOptions.FmtOnly) != 0) _fmtOnly = ps.IsOn;
                     return;
                 case SetIdentityInsertStatement si:
                     {
@@ -105,7 +107,10 @@ namespace SqlServerStandIn
                 case ViewStatementBody vb: CreateView(vb); return;
                 case ProcedureStatementBody pb: SaveModule(pb.ProcedureReference.Name, "P", pb, pb is AlterProcedureStatement); return;
                 case FunctionStatementBody fb: CreateFunction(fb); return;
-                case TriggerStatementBody tb: SaveModule(tb.Name, "TR", tb, tb is AlterTriggerStatement); return;
+                case TriggerStatementBody tb:
+                    SaveModule(tb.Name, "TR", tb, tb is AlterTriggerStatement);
+                    Plpgsql.CreateTrigger(this, tb);
+                    return;
                 case DropObjectsStatement dob: DropObjects(dob); return;
                 case ExecuteStatement ex: Execute(ex.ExecuteSpecification); return;
                 case BeginTransactionStatement: Begin(); return;
@@ -162,7 +167,7 @@ namespace SqlServerStandIn
                 DoneStatement(0xC1, RowCount, true);
                 return;
             }
-            SendResult(Query(q, tr, names));
+            SendResult(Query(_fmtOnly ? "SELECT * FROM (" + q + ") AS \"_fmt\" LIMIT 0" : q, tr, names));
         }
 
         string IdentityColumn(string table)
@@ -204,9 +209,8 @@ namespace SqlServerStandIn
             return " RETURNING " + string.Join(", ", items);
         }
 
-        void Insert(InsertSpecification ins, WithCtesAndXmlNamespaces ctes)
+        public string InsertSql(InsertSpecification ins, WithCtesAndXmlNamespaces ctes, Translator tr)
         {
-            var tr = new Translator(this);
             string table = Target(ins.Target, tr);
             var sb = new StringBuilder("INSERT INTO ").Append(table);
             if (ins.Columns.Count > 0) sb.Append(" (").Append(string.Join(", ", ins.Columns.Select(c => Translator.Id(c.MultiPartIdentifier.Identifiers.Last())))).Append(")");
@@ -218,10 +222,25 @@ namespace SqlServerStandIn
                     else sb.Append(" VALUES ").Append(string.Join(", ", vs.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select(tr.Expr)) + ")")));
                     break;
                 case SelectInsertSource ss: sb.Append(" ").Append(tr.Query(ss.Select, null, ctes)); break;
+                default: throw Translator.Unsupported(ins.InsertSource);
+            }
+            return sb.ToString();
+        }
+
+        void Insert(InsertSpecification ins, WithCtesAndXmlNamespaces ctes)
+        {
+            var tr = new Translator(this);
+            string table = Target(ins.Target, tr);
+            var sb = new StringBuilder();
+            switch (ins.InsertSource)
+            {
+                case ValuesInsertSource: case SelectInsertSource: sb.Append(InsertSql(ins, ctes, tr)); break;
                 case ExecuteInsertSource es:
                     {
                         var rows = Capture(() => Execute(es.Execute));
                         if (rows.Rows.Count == 0) { DoneStatement(0xC3, 0, true); return; }
+                        sb.Append("INSERT INTO ").Append(table);
+                        if (ins.Columns.Count > 0) sb.Append(" (").Append(string.Join(", ", ins.Columns.Select(c => Translator.Id(c.MultiPartIdentifier.Identifiers.Last())))).Append(")");
                         sb.Append(" VALUES ").Append(string.Join(", ", rows.Rows.Select(r => "(" + string.Join(", ", r.Select((v, i) => tr.Value(v, rows.Columns[i].Type))) + ")")));
                         break;
                     }
@@ -281,9 +300,8 @@ namespace SqlServerStandIn
             return (real + " AS \"__t\"", "\"__t\".ctid = " + alias + ".ctid", string.Join(", ", from.TableReferences.Select(tr.TableRef)));
         }
 
-        void Update(UpdateSpecification up, WithCtesAndXmlNamespaces ctes)
+        public string UpdateSql(UpdateSpecification up, WithCtesAndXmlNamespaces ctes, Translator tr, List<string> names)
         {
-            var tr = new Translator(this);
             string with = tr.With(ctes);
             var (head, extra, from) = TargetWithFrom(up.Target, up.FromClause, tr, "FROM");
             var sets = new List<string>();
@@ -303,13 +321,17 @@ namespace SqlServerStandIn
                 else throw Translator.Unsupported(sc);
             }
             string where = up.WhereClause != null ? tr.Bool(up.WhereClause.SearchCondition) : null;
-            string sql = with + "UPDATE " + head + " SET " + string.Join(", ", sets) + (from != null ? " FROM " + from : "")
-                + Where(extra, where);
             if (up.TopRowFilter != null) throw Translator.Unsupported(up.TopRowFilter);
+            return with + "UPDATE " + head + " SET " + string.Join(", ", sets) + (from != null ? " FROM " + from : "")
+                + Where(extra, where) + Returning(up.OutputClause, tr, names);
+        }
+
+        void Update(UpdateSpecification up, WithCtesAndXmlNamespaces ctes)
+        {
+            var tr = new Translator(this);
             var names = new List<string>();
-            string ret = Returning(up.OutputClause, tr, names);
-            var rs = Query(sql + ret, tr, names);
-            RowCount = ret.Length > 0 ? rs.Rows.Count : rs.Affected;
+            var rs = Query(UpdateSql(up, ctes, tr, names), tr, names);
+            RowCount = up.OutputClause != null ? rs.Rows.Count : rs.Affected;
             if (up.OutputClause != null) { SendResult(rs); return; }
             DoneStatement(0xC5, RowCount, true);
         }
@@ -317,21 +339,22 @@ namespace SqlServerStandIn
         static string Where(string a, string b) =>
             a == null && b == null ? "" : " WHERE " + (a != null && b != null ? a + " AND (" + b + ")" : a ?? b);
 
-        void Delete(DeleteSpecification del, WithCtesAndXmlNamespaces ctes)
+        public string DeleteSql(DeleteSpecification del, WithCtesAndXmlNamespaces ctes, Translator tr, List<string> names)
         {
-            var tr = new Translator(this);
             string with = tr.With(ctes);
             var (head, extra, from) = TargetWithFrom(del.Target, del.FromClause, tr, "USING");
             string where = del.WhereClause != null ? tr.Bool(del.WhereClause.SearchCondition) : null;
             if (del.TopRowFilter != null)
-            {
                 where = "ctid IN (SELECT ctid FROM " + head + Where(null, where) + " LIMIT (" + tr.Expr(del.TopRowFilter.Expression) + "))";
-            }
-            string sql = with + "DELETE FROM " + head + (from != null ? " USING " + from : "") + Where(extra, where);
+            return with + "DELETE FROM " + head + (from != null ? " USING " + from : "") + Where(extra, where) + Returning(del.OutputClause, tr, names);
+        }
+
+        void Delete(DeleteSpecification del, WithCtesAndXmlNamespaces ctes)
+        {
+            var tr = new Translator(this);
             var names = new List<string>();
-            string ret = Returning(del.OutputClause, tr, names);
-            var rs = Query(sql + ret, tr, names);
-            RowCount = ret.Length > 0 ? rs.Rows.Count : rs.Affected;
+            var rs = Query(DeleteSql(del, ctes, tr, names), tr, names);
+            RowCount = del.OutputClause != null ? rs.Rows.Count : rs.Affected;
             if (del.OutputClause != null) { SendResult(rs); return; }
             DoneStatement(0xC4, RowCount, true);
         }
@@ -584,6 +607,9 @@ namespace SqlServerStandIn
                                 throw new SqlError(3701, 11, "Cannot drop the object '" + o.BaseIdentifier.Value + "', because it does not exist or you do not have permission.");
                             if (type == "FN" || type == "TF" || type == "IF")
                                 Exec("DROP FUNCTION IF EXISTS " + Translator.Q(db) + "." + Translator.Q(lname) + " CASCADE");
+                            if (type == "TR")
+                                foreach (var ev in new[] { "__ins", "__upd", "__del" })
+                                    Exec("DROP FUNCTION IF EXISTS " + Translator.Q(db) + "." + Translator.Q(lname + ev) + "() CASCADE");
                             break;
                         }
                 }

@@ -323,6 +323,28 @@ namespace SqlServerStandIn
                         if (t == 0x22) return (SqlType.Binary, b);
                         return (SqlType.NVarChar, t == 0x63 ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b));
                     }
+                case 0x62:
+                    {
+                        I32(); int l = I32(); if (l == 0) return (SqlType.Variant, DBNull.Value);
+                        int end = P + l; byte bt = U8(); int pl = U8();
+                        object v;
+                        P += pl;
+                        int dl = end - P;
+                        switch (bt)
+                        {
+                            case 0x38: v = I32(); break;
+                            case 0x7F: v = I64(); break;
+                            case 0x34: v = (short)U16(); break;
+                            case 0x30: v = (int)U8(); break;
+                            case 0x32: v = U8() != 0; break;
+                            case 0x3E: v = BitConverter.ToDouble(Take(8)); break;
+                            case 0xE7: case 0xEF: v = Encoding.Unicode.GetString(Take(dl)); break;
+                            case 0xA7: case 0xAF: v = Encoding.Latin1.GetString(Take(dl)); break;
+                            default: throw new NotSupportedException("sql_variant of type 0x" + bt.ToString("X2"));
+                        }
+                        P = end;
+                        return (SqlType.OfValue(v), v);
+                    }
                 case 0xF1:
                     {
                         int schema = U8(); if (schema != 0) throw new NotSupportedException("xml schema");

@@ -23,6 +23,8 @@ namespace SqlServerStandIn
         /// <summary>UPDATE/DELETE ... FROM: unqualified columns of the target table at the outer level get its alias.</summary>
         public HashSet<string> TargetColumns; public string TargetAlias;
         int _depth;
+        /// <summary>In a trigger: the inserted/deleted tables (transition tables, or an empty row set).</summary>
+        public Dictionary<string, string> Pseudo;
 
         public Translator(Session s) { S = s; }
 
@@ -37,6 +39,7 @@ namespace SqlServerStandIn
         string Param(string key, object value, SqlType type)
         {
             if (key != null && _paramOf.TryGetValue(key, out int i)) return "$" + i;
+            if (value == null || value is DBNull) return "NULL";
             Params.Add((value ?? DBNull.Value, type));
             int n = Params.Count;
             if (key != null) _paramOf[key] = n;
@@ -219,6 +222,14 @@ namespace SqlServerStandIn
         }
 
         string Arg(FunctionCall f, int i) => Expr(f.Parameters[i]);
+        /// <summary>A date argument: an integer is days after 1900-01-01, a string literal a datetime.</summary>
+        string DateArg(FunctionCall f, int i) => f.Parameters[i] switch
+        {
+            IntegerLiteral il => "(TIMESTAMP '1900-01-01' + " + il.Value + " * interval '1 day')",
+            UnaryExpression { Expression: IntegerLiteral } u => "(TIMESTAMP '1900-01-01' + " + Expr(u) + " * interval '1 day')",
+            StringLiteral or NullLiteral => "CAST(" + Expr(f.Parameters[i]) + " AS timestamp)",
+            _ => Expr(f.Parameters[i])
+        };
         string Part(FunctionCall f) => Lit(f.Parameters[0] is ColumnReferenceExpression c ? c.MultiPartIdentifier.Identifiers.Last().Value.ToLowerInvariant() : ((Literal)f.Parameters[0]).Value.ToLowerInvariant());
 
         string Function(FunctionCall f)
@@ -249,10 +260,10 @@ namespace SqlServerStandIn
                 case "str": return "lpad(CAST(round(CAST(" + Arg(f, 0) + " AS numeric), " + (f.Parameters.Count > 2 ? Arg(f, 2) : "0") + ") AS text), " + (f.Parameters.Count > 1 ? Arg(f, 1) : "10") + ")";
                 case "char": case "nchar": return "chr(" + Arg(f, 0) + ")";
                 case "ascii": case "unicode": return "ascii(" + Arg(f, 0) + ")";
-                case "year": case "month": case "day": return "_tsql.datepart('" + name + "', " + Arg(f, 0) + ")";
-                case "dateadd": return "_tsql.dateadd(" + Part(f) + ", " + Arg(f, 1) + ", " + Arg(f, 2) + ")";
-                case "datediff": return "_tsql.datediff(" + Part(f) + ", " + Arg(f, 1) + ", " + Arg(f, 2) + ")";
-                case "datepart": return "_tsql.datepart(" + Part(f) + ", " + Arg(f, 1) + ")";
+                case "year": case "month": case "day": return "_tsql.datepart('" + name + "', " + DateArg(f, 0) + ")";
+                case "dateadd": return "_tsql.dateadd(" + Part(f) + ", " + Arg(f, 1) + ", " + DateArg(f, 2) + ")";
+                case "datediff": return "_tsql.datediff(" + Part(f) + ", " + DateArg(f, 1) + ", " + DateArg(f, 2) + ")";
+                case "datepart": return "_tsql.datepart(" + Part(f) + ", " + DateArg(f, 1) + ")";
                 case "datename":
                     {
                         string part = Part(f).Trim('\'');
@@ -485,6 +496,8 @@ namespace SqlServerStandIn
             switch (t)
             {
                 case NamedTableReference n:
+                    if (Pseudo != null && n.SchemaObject.SchemaIdentifier == null && Pseudo.TryGetValue(n.SchemaObject.BaseIdentifier.Value.ToLowerInvariant(), out string pseudo))
+                        return pseudo + " AS " + (n.Alias != null ? Id(n.Alias) : Q(n.SchemaObject.BaseIdentifier.Value.ToLowerInvariant()));
                     return Table(n.SchemaObject) + (n.Alias != null ? " AS " + Id(n.Alias) : "");
                 case QualifiedJoin qj:
                     {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util.PrintSupport;
 using WELMERIO.Shared.SQLClient;
@@ -140,42 +139,30 @@ namespace WELMERIO.Module.POS.Classes
         }
 
         /// <summary>
-        /// Prints the saved bill, or shows it when Shift+Ctrl are held: through the company's
-        /// Crystal template when templates are in use, else through the draft bill format.
+        /// Prints the saved bill through the POS bill template on the POS printer, or shows it
+        /// when Shift+Ctrl are held.
         /// </summary>
         public static void PrintOrDisplayBill(long iActualDoc, int iNoOfCopy)
         {
             try
             {
-                bool bolPreview = Control.ModifierKeys == (Keys.Shift | Keys.Control);
-                if (!CachedCompanySetting.Default.DraftModeBillPrint && CachedCompanySetting.Default.UseTemplateInSaleBill)
+                string sTemplate = POSRegSetting.Default.POSBillTemplate;
+                if (sTemplate.Length == 0 || !File.Exists(sTemplate))
                 {
-                    Directory.SetCurrentDirectory(Application.StartupPath);
-                    FileInfo fi = new FileInfo(CachedCompanySetting.Default.SaleBillTempleFile);
-                    if (!fi.Exists)
-                    {
-                        Msg.ShowError("Template file does not exist" + Environment.NewLine + Environment.NewLine + "You may need to change the default sale bill template file" + Environment.NewLine + "in the application setting");
-                        return;
-                    }
-                    string sIdentity = Application.ProductName + " v" + Application.ProductVersion;
-                    if (bolPreview)
-                    {
-                        DataPrinting.PrintDisplayCrystalVoucher(iActualDoc, fi.FullName, true, iNoOfCopy, PrinterSetting.HKCU.VoucherPrinterName, sIdentity);
-                    }
-                    else
-                    {
-                        Thread threadPrint = new Thread(() => { DataPrinting.PrintDisplayCrystalVoucher(iActualDoc, fi.FullName, false, iNoOfCopy, PrinterSetting.HKCU.VoucherPrinterName, sIdentity); });
-                        threadPrint.Name = "Print Crystal Sale Bill ID = " + iActualDoc.ToString();
-                        threadPrint.Start();
-                    }
+                    Msg.ShowError("The POS bill template either not defined or not accessable");
+                    return;
+                }
+                string sIdentity = Application.ProductName + " v" + Application.ProductVersion;
+                if (Control.ModifierKeys == (Keys.Shift | Keys.Control))
+                {
+                    DataPrinting.PrintDisplayCrystalVoucher(iActualDoc, sTemplate, true, iNoOfCopy, POSRegSetting.Default.POSPrinter, sIdentity);
                 }
                 else
                 {
-                    string sFormat = string.Format("{0}\\DraftBillFormat\\{1}", Application.StartupPath, CachedCompanySetting.Default.DraftBillTemplateFileName);
-                    if (bolPreview)
-                        DataPrinting.ExecuteBillFile(iActualDoc, new DBH(true), iNoOfCopy, sFormat);
-                    else
-                        DataPrinting.PrintBill(iActualDoc, new DBH(true), iNoOfCopy, sFormat);
+                    // Printing runs on its own thread so the POS screen stays responsive.
+                    Thread threadPrint = new Thread(() => { DataPrinting.PrintDisplayCrystalVoucher(iActualDoc, sTemplate, false, iNoOfCopy, POSRegSetting.Default.POSPrinter, sIdentity); });
+                    threadPrint.Name = "Print POS Bill ID = " + iActualDoc.ToString();
+                    threadPrint.Start();
                 }
             }
             catch (Exception ex)

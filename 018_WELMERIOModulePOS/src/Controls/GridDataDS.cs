@@ -5,7 +5,8 @@ namespace WELMERIO.Module.POS.Controls
 {
     /// <summary>
     /// Data set behind the sale grid. ItemGridDataTable holds one line per product row, with the
-    /// quantity in primary units and the flags the promotion schemes set.
+    /// quantity in primary units and the flags the promotion schemes set; iGridRowIndex ties each
+    /// line (and every line split from it) to its row in the sale grid.
     /// </summary>
     [System.ComponentModel.DesignerCategory("Code")]
     internal class GridDataDS : DataSet
@@ -20,6 +21,7 @@ namespace WELMERIO.Module.POS.Controls
         {
             public ItemGridDataTable() : base("ItemGrid")
             {
+                Columns.Add("iGridRowIndex", typeof(int));
                 Columns.Add("iProductID", typeof(long));
                 Columns.Add("iPGroupID", typeof(long));
                 Columns.Add("iSGroupID", typeof(long));

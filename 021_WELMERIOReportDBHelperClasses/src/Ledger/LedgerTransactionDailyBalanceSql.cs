@@ -14,7 +14,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Ledger
     /// Adds daily balance filters to the two named WHERE sections, where1 and where2, then defers
     /// to the base filters.
     /// </summary>
-    public class LedgerTransactionDailyBalanceSQL : LedgerTransactionSQL 
+    public class LedgerTransactionDailyBalanceSQL : LedgerTransactionDataSQL 
     {
         protected override void AddWhereClasues()
         {

@@ -100,7 +100,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
 
         }
 
-        private CrystalBatchStockStatus CreateWithBillDetails(Classes.Stock.StockBatchDTO aItem)
+        private CrystalBatchStockStatus CreateWithBillDetails(Classes.StockBatchDTO aItem)
         {
             CrystalBatchStockStatus tmp = new CrystalBatchStockStatus();
             tmp.iLocationID = aItem.iLocationID;

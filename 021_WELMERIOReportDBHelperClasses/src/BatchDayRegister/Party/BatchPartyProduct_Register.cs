@@ -12,7 +12,7 @@ namespace WELMERIO.Report.DBHelper.Classes.BatchDayRegister.Party
     /// the party, Group2 is the item). Apart from that swap, it computes the same figures as the
     /// product-first register.
     /// </summary>
-    public class BatchPartyProduct_Register : DayBatchRegisterHandlerBase
+    public class BatchPartyProduct_Register : DayRegisterHandlerBase
     {
         public BatchPartyProduct_Register(eMainReportType eMReportType, eReportType reportType, DayRegisterBase bill, DayRegisterBase returnBill,
                               DBH dbh)

@@ -11,7 +11,7 @@ namespace WELMERIO.Report.DBHelper.Classes.BatchDayRegister.Product
     /// Batch sales register grouped by product first, with the party as the second level (Group1 is
     /// the item, Group2 is the party).
     /// </summary>
-    public class BatchProductParty_Register : DayBatchRegisterHandlerBase
+    public class BatchProductParty_Register : DayRegisterHandlerBase
     {
         public BatchProductParty_Register(eMainReportType eMReportType, eReportType reportType, DayRegisterBase bill, DayRegisterBase returnBill,
                               DBH dbh)

@@ -25,7 +25,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> dailySummry<T>(T dailyDto, string billtype, FieldMultipliyers mulobj)
         {
-            return (from it in dailyDto as IEnumerable<DTO_DOCs.CustomizedDTOs.Reports.BillItemDTO>
+            return (from it in dailyDto as IEnumerable<BillItemDTO>
                     group it by new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vSGroupName } into it
                     select new CrystalRegisterBillDTO
                     {
@@ -55,7 +55,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> minimumSummry<T>(T dailyDto, string billtype, FieldMultipliyers mulobj)
         {
-            return (from it in dailyDto as IEnumerable<DTO_DOCs.CustomizedDTOs.Reports.BillItemDTO>
+            return (from it in dailyDto as IEnumerable<BillItemDTO>
                     group it by new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vSGroupName } into it
                     select new CrystalRegisterBillDTO
                     {
@@ -86,7 +86,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> monthlySummry<T>(T dtoObject, string billtype, FieldMultipliyers mulobj)
         {
-            return (from it in dtoObject as IEnumerable<DTO_DOCs.CustomizedDTOs.Reports.BillItemDTO>
+            return (from it in dtoObject as IEnumerable<BillItemDTO>
                     group it by new { it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vSGroupName } into it
                     select new CrystalRegisterBillDTO
                     {
@@ -115,7 +115,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> detailsWithoutItems<T>(T billDTO, string billtype, FieldMultipliyers mulobj)
         {
-            return (from it in billDTO as IEnumerable<DTO_DOCs.CustomizedDTOs.Reports.BillItemDTO>
+            return (from it in billDTO as IEnumerable<BillItemDTO>
                     group it by new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vSGroupName, it.iShowID } into it
                     select new CrystalRegisterBillDTO
                     {

@@ -24,8 +24,8 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.PartyCategory
             // row covers one category and one group on one calendar day. The result is returned
             // unsorted.
             return from it in dailyDto as IEnumerable<BillItemDTO>
-                   group it by new cr<int, int, int, string, string>(it.dteBillDocDate.Day, it.dteBillDocDate.Month,
-                       it.dteBillDocDate.Year, it.vPartyCategory, it.vSGroupName) into it
+                   group it by new { it.dteBillDocDate.Day, it.dteBillDocDate.Month,
+                       it.dteBillDocDate.Year, it.vPartyCategory, it.vSGroupName } into it
                    select new CrystalRegisterBillDTO
                    {
                        // The date is rebuilt from the key parts, which drops any time of day held
@@ -50,8 +50,8 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.PartyCategory
         protected override IEnumerable<CrystalRegisterBillDTO> monthlySummry<T>(T dtoObject, string billtype, FieldMultipliyers mulobj)
         {
             return from it in dtoObject as IEnumerable<BillItemDTO>
-                   group it by new cs<int, int, string, string>(it.dteBillDocDate.Month,
-                       it.dteBillDocDate.Year, it.vPartyCategory, it.vSGroupName) into it
+                   group it by new { it.dteBillDocDate.Month,
+                       it.dteBillDocDate.Year, it.vPartyCategory, it.vSGroupName } into it
                    select new CrystalRegisterBillDTO
                    {
                        // Every row in a month is dated the 1st of that month, so the DocDate
@@ -79,7 +79,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.PartyCategory
             // category and product group. Items from one document that fall under different
             // product groups still produce separate rows.
             var data = (from it in billDTO as IEnumerable<BillItemDTO>
-                        group it by new ct<int, int, int, string, string, int>(it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vPartyCategory, it.vSGroupName, it.iShowID) into it
+                        group it by new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vPartyCategory, it.vSGroupName, it.iShowID } into it
                         select new CrystalRegisterBillDTO
                         {
                             DOC = it.Key.iShowID,

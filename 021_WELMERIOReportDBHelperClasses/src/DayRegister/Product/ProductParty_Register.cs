@@ -25,7 +25,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Product
             // The input is cast with "as", so anything that is not a BillItemDTO sequence becomes
             // null and the query throws when enumerated. The grouping key includes both unit
             // names, so one product and party with two unit pairs yields two rows on the same day.
-            return from it in (dailyDto as IEnumerable<WELMERIO.Shared.SQLClient.Classes.BillItemDTO>) group it by new { 
+            return from it in (dailyDto as IEnumerable<BillItemDTO>) group it by new { 
                 Day = it.dteBillDocDate.Day,
                 Month = it.dteBillDocDate.Month,
                 Year = it.dteBillDocDate.Year,
@@ -56,7 +56,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Product
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> monthlySummry<T>(T dtoObject, string billtype, DayRegisterHandlerBase.FieldMultipliyers mulobj)
         {
-            return from it in (dtoObject as IEnumerable<WELMERIO.Shared.SQLClient.Classes.BillItemDTO>) group it by new { 
+            return from it in (dtoObject as IEnumerable<BillItemDTO>) group it by new { 
                 Month = it.dteBillDocDate.Month,
                 Year = it.dteBillDocDate.Year,
                 vItemFullName = it.vItemFullName,
@@ -86,7 +86,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Product
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> detailsWithoutItems<T>(T billDTO, string billtype, DayRegisterHandlerBase.FieldMultipliyers mulobj)
         {
-            return (from it in (billDTO as IEnumerable<WELMERIO.Shared.SQLClient.Classes.BillItemDTO>) group it by new { 
+            return (from it in (billDTO as IEnumerable<BillItemDTO>) group it by new { 
                 Day = it.dteBillDocDate.Day,
                 Month = it.dteBillDocDate.Month,
                 Year = it.dteBillDocDate.Year,

@@ -88,5 +88,13 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
                 Net = Math.Abs(it.Sum(ac => ac.dNetTotal))
             });
         }
+
+        /// <summary>
+        /// Rows are already one per item, so there is no separate item listing, as in the product register.
+        /// </summary>
+        public IEnumerable<CrystalRegisterBillWithGSTDTO> DetailsWithItems()
+        {
+            return null;
+        }
     }
 }

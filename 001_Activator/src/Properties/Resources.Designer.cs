@@ -1,0 +1,43 @@
+namespace Activator.Properties {
+    
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("Activator.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Delete {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Delete")));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap DialogHeader {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("DialogHeader")));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap OK {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("OK")));
+            }
+        }
+        
+        internal static global::System.Drawing.Bitmap Warning {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Warning")));
+            }
+        }
+    }
+}

@@ -1,0 +1,283 @@
+using System;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using WELMERIO.Controls.Custom;
+using WELMERIO.Controls.Extended;
+using WELMERIO.Shared.SQLClient;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>
+    /// A small ledger table on the SQL Server named in DBLibSettings.xml (the stand-in that .ci/run starts), for the
+    /// controls that list the rows of a query.
+    /// </summary>
+    public sealed class ControlsDatabaseFixture
+    {
+        public const string DbName = "WELMERIO_CtlTests";
+        public readonly string ConnectionString;
+
+        public ControlsDatabaseFixture()
+        {
+            SqlConnectionStringBuilder sqlcsb = DBH.GetSettingConStringBuilder();
+            sqlcsb.InitialCatalog = "master";
+            using (DBH dbh = new DBH("setup", sqlcsb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('" + DbName + "') IS NOT NULL DROP DATABASE " + DbName, true);
+                dbh.ExecuteNonQuery("CREATE DATABASE " + DbName + " COLLATE SQL_Latin1_General_CP1_CI_AS", true);
+            }
+            using (DBH dbh = new DBH(true, DbName))
+            {
+                dbh.ExecuteNonQuery("CREATE TABLE GLedger (iLedgerID int NOT NULL PRIMARY KEY, vLedgerName nvarchar(100) NOT NULL, dOpening float NOT NULL)", true);
+                dbh.ExecuteNonQuery("INSERT INTO GLedger VALUES (1, N'Cash', 10), (2, N'Green Traders', 20), (3, N'Grey Stores', 30), (4, N'Bank', 40)", true);
+            }
+            sqlcsb.InitialCatalog = DbName;
+            ConnectionString = sqlcsb.ConnectionString;
+        }
+    }
+
+    public class ControlsTests : IClassFixture<ControlsDatabaseFixture>
+    {
+        private const string LedgerQuery = "SELECT vLedgerName AS Ledger, dOpening AS Opening, iLedgerID AS ID FROM GLedger";
+        private readonly ControlsDatabaseFixture _db;
+
+        public ControlsTests(ControlsDatabaseFixture db)
+        {
+            _db = db;
+        }
+
+        /// <summary>Gives a test the key and focus events a user's typing raises.</summary>
+        private sealed class TypedNumberBox : NumberBox
+        {
+            public void Type(string s)
+            {
+                foreach (char c in s)
+                {
+                    KeyPressEventArgs e = new KeyPressEventArgs(c);
+                    OnKeyPress(e);
+                    if (!e.Handled)
+                    {
+                        SelectedText = c.ToString();
+                    }
+                }
+            }
+
+            public void LeaveBox()
+            {
+                OnLeave(EventArgs.Empty);
+            }
+        }
+
+        private sealed class TypedGrid : RDataGridView
+        {
+            public void Type(char c)
+            {
+                OnKeyPress(new KeyPressEventArgs(c));
+            }
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            DateTime dtUntil = DateTime.Now.AddSeconds(20);
+            while (!condition() && DateTime.Now < dtUntil)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void NumberBoxTakesOnlyANumberAndFormatsItOnLeave()
+        {
+            using (TypedNumberBox nb = new TypedNumberBox())
+            {
+                nb.DefaultDecimalPlace = 2;
+                nb.Type("-12a.5.3");
+                Assert.Equal("12.53", nb.Text);
+                Assert.Equal(12.53, nb.Value);
+                nb.LeaveBox();
+                Assert.Equal("12.53", nb.Text);
+
+                nb.Text = "";
+                nb.AllowNegativeValue = true;
+                nb.Type("-7.5");
+                Assert.Equal(-7.5, nb.Value);
+                nb.LeaveBox();
+                Assert.Equal("-7.50", nb.Text);
+
+                nb.DecimalNumber = false;
+                nb.DefaultValueOnLeaveEmpty = "0.00";
+                nb.Text = "";
+                nb.Type("3.");
+                Assert.Equal("3", nb.Text);
+                nb.Text = "";
+                nb.LeaveBox();
+                Assert.Equal("0.00", nb.Text);
+                Assert.Equal(0, nb.Value);
+            }
+        }
+
+        [Fact]
+        public void RDataGridViewTypingMovesToTheRowThatStartsWithTheTypedText()
+        {
+            using (Form frm = new Form())
+            using (TypedGrid dgv = new TypedGrid())
+            {
+                frm.Controls.Add(dgv);
+                dgv.ReadOnly = true;
+                dgv.AllowUserToAddRows = false;
+                dgv.Columns.Add("Name", "Name");
+                dgv.Columns.Add("Amount", "Amount");
+                dgv.Rows.Add("Cash", "10");
+                dgv.Rows.Add("Green Traders", "2.5");
+                dgv.Rows.Add("Grey Stores", "7");
+                dgv.CurrentCell = dgv[0, 0];
+
+                dgv.Type('g');
+                Assert.Equal(1, dgv.CurrentCell.RowIndex);
+                dgv.Type('r');
+                dgv.Type('e');
+                dgv.Type('y');
+                Assert.Equal(2, dgv.CurrentCell.RowIndex);
+                dgv.Type('\b');
+                dgv.Type('e');
+                Assert.Equal(1, dgv.CurrentCell.RowIndex);
+                // No row starts with "greex": the search starts over with "x" and, finding nothing, stays put.
+                dgv.Type('x');
+                Assert.Equal(1, dgv.CurrentCell.RowIndex);
+                dgv.Type('c');
+                Assert.Equal(0, dgv.CurrentCell.RowIndex);
+
+                dgv.SearchEnabled = false;
+                dgv.Type('g');
+                Assert.Equal(0, dgv.CurrentCell.RowIndex);
+
+                Assert.Equal(19.5, dgv.GetDGVColumnSum(1));
+            }
+        }
+
+        [Fact]
+        public void RDataGridViewMovesFocusToTheNextVisibleEditableCell()
+        {
+            using (Form frm = new Form())
+            using (RDataGridView dgv = new RDataGridView())
+            {
+                frm.Controls.Add(dgv);
+                dgv.AllowUserToAddRows = false;
+                dgv.Columns.Add("SL", "SL");
+                dgv.Columns.Add("Product", "Product");
+                dgv.Columns.Add("Hidden", "Hidden");
+                dgv.Columns.Add("Rate", "Rate");
+                dgv.Columns.Add("Amount", "Amount");
+                dgv.Rows.Add("", "", "", "", "");
+                dgv.Rows.Add("", "", "", "", "");
+                dgv.Columns[0].ReadOnly = true;
+                dgv.Columns[2].Visible = false;
+                dgv.Columns[4].ReadOnly = true;
+
+                Assert.True(dgv.MoveFocusNextValidCell(0, 1));
+                Assert.Equal(1, dgv.CurrentCell.ColumnIndex);
+                Assert.True(dgv.MoveFocusNextValidCell(1, 1));
+                Assert.Equal(3, dgv.CurrentCell.ColumnIndex);
+                Assert.Equal(1, dgv.CurrentCell.RowIndex);
+                Assert.False(dgv.MoveFocusNextValidCell(3, 1));
+                Assert.Equal(3, dgv.CurrentCell.ColumnIndex);
+
+                dgv.ResetSLNoColumeValue(0);
+                Assert.Equal(new object[] { 1, 2 }, dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LabelButtonPerformClickClicksOnlyWhenEnabled()
+        {
+            using (Form frm = new Form())
+            using (LabelButton lb = new LabelButton())
+            {
+                frm.Controls.Add(lb);
+                frm.Show();
+                int iClicks = 0;
+                lb.Click += delegate { iClicks++; };
+                lb.PerformClick();
+                lb.Enabled = false;
+                lb.PerformClick();
+                Assert.Equal(1, iClicks);
+            }
+        }
+
+        [Fact]
+        public void VComboBoxSearchesItsQueryForTheTypedTextAndGivesTheChosenRow()
+        {
+            using (Form frm = new Form())
+            using (VComboBox vcmb = new VComboBox())
+            {
+                frm.Controls.Add(vcmb);
+                frm.Show();
+                vcmb.InitVirtualDataQuery(_db.ConnectionString, LedgerQuery, "Ledger", "ID", 50);
+                vcmb.ShowSelectionPopup();
+                Form frmPopup = Application.OpenForms.Cast<Form>().Single(f => f.Owner == frm);
+                DataGridView dgvPopup = frmPopup.Controls.OfType<DataGridView>().Single();
+                WaitFor(() => dgvPopup.ColumnCount == 3 && dgvPopup.RowCount == 4);
+                Assert.Equal(4, dgvPopup.RowCount);
+
+                // Typed text is searched once typing pauses.
+                vcmb.ShowSelectionPopup("gre", true);
+                Assert.Equal("gre", vcmb.SearchText);
+                WaitFor(() => dgvPopup.RowCount == 2);
+                Assert.Equal(2, dgvPopup.RowCount);
+                vcmb.FocusFirstRow();
+                Assert.Equal("2", vcmb.GetLastCellTextCurrentRow());
+
+                string[] sarrChosen = null;
+                object objSender = null;
+                vcmb.RowSelected += delegate (object sender, VCBDGVRowSelectedEvent e) { objSender = sender; sarrChosen = e.SelectedRowData; };
+                bool bolClosed = false;
+                vcmb.PopupClosed += delegate { bolClosed = true; };
+                dgvPopup.CurrentCell = dgvPopup[0, 1];
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(frmPopup, new object[] { new KeyEventArgs(Keys.Return) });
+
+                Assert.Same(vcmb, objSender);
+                Assert.Equal(new[] { "Grey Stores", "30", "3" }, sarrChosen);
+                Assert.True(bolClosed);
+                Assert.False(frmPopup.Visible);
+            }
+        }
+
+        [Fact]
+        public void VDataGridViewListsTheQueryHidesColumnsAndFiltersOnTheSortColumn()
+        {
+            using (Form frm = new Form())
+            using (VDataGridView vdgv = new VDataGridView())
+            {
+                frm.Controls.Add(vdgv);
+                frm.Show();
+                vdgv.InitVirtualData(_db.ConnectionString, LedgerQuery + ";", "Ledger", "ID", 50, new int[] { 2 }, new int[] { 0 });
+                vdgv.AddColumnFormat(1, "0.00");
+                DataGridView dgv = vdgv.Controls.OfType<DataGridView>().Single();
+
+                Assert.Equal(3, vdgv.ColumnCount);
+                Assert.False(dgv.Columns[2].Visible);
+                Assert.Equal(new[] { "Bank", "Cash", "Green Traders", "Grey Stores" },
+                    dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].FormattedValue.ToString()).ToArray());
+
+                vdgv.Controls.OfType<TextBox>().Single().Text = "gr";
+                Assert.Equal(2, dgv.RowCount);
+                Assert.Equal("Green Traders", vdgv.GetCurrentRowCellText(0));
+                Assert.Equal("20.00", vdgv.GetCurrentRowCellText(1));
+                Assert.Equal("2", vdgv.GetCurrentRowCellText(2));
+
+                DataGridViewCellEventArgs evDouble = null;
+                vdgv.CellDoubleClick += delegate (object sender, DataGridViewCellEventArgs e) { evDouble = e; };
+                dgv.CurrentCell = dgv[0, 1];
+                vdgv.PerformCellDoubleClick();
+                Assert.Equal(1, evDouble.RowIndex);
+
+                vdgv.Controls.OfType<TextBox>().Single().Text = "zz";
+                Assert.Equal(0, dgv.RowCount);
+                Assert.Equal("", vdgv.GetCurrentRowCellText(0));
+            }
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Shared.SQLClient;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>
+    /// The utility programs the main program starts by file name, each run here through its own Main with the
+    /// arguments the main program builds for it.
+    /// </summary>
+    public class UtilityProgramTests
+    {
+        /// <summary>
+        /// Runs the program's Main on this thread; the first window it shows that satisfies bolReady is recorded
+        /// (its type and title) and closed, which ends the program.
+        /// </summary>
+        private static object RunProgram(string sAssembly, string[] args, Func<Form, bool> bolReady, out string sShown)
+        {
+            Type typeProgram = Assembly.Load(sAssembly).GetType(sAssembly + ".Program");
+            Form frmSeen = null;
+            string sSeen = null;
+            DateTime dteGiveUp = DateTime.Now.AddSeconds(60);
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                List<Form> frms = new List<Form>();
+                foreach (Form frm in Application.OpenForms)
+                {
+                    frms.Add(frm);
+                }
+                foreach (Form frm in frms)
+                {
+                    if (frmSeen == null && bolReady(frm))
+                    {
+                        frmSeen = frm;
+                        sSeen = frm.GetType().Name + ": " + frm.Text;
+                    }
+                }
+                if (frmSeen != null || DateTime.Now > dteGiveUp)
+                {
+                    frms.Reverse();
+                    frms.ForEach(frm => frm.Close());
+                }
+            };
+            timer.Start();
+            try
+            {
+                return typeProgram.GetMethod("Main", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+                sShown = sSeen;
+            }
+        }
+
+        private static object GetStatic(string sAssembly, string sProperty)
+        {
+            return Assembly.Load(sAssembly).GetType(sAssembly + ".Program").GetProperty(sProperty, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        [Fact]
+        public void DBCommandParsesTheLineTheMainProgramBuilds()
+        {
+            // -Host="{0}" -Database="{1}" -UserID="{2}" -Password="{3}" as the started program receives it
+            DBCommand.Arguments args = new DBCommand.Arguments(new[] { @"-Host=localhost\SQLEXPRESS", "-Database=Company 2026", "-UserID=sa", "-Password=p=w:d" });
+            Assert.Equal(@"localhost\SQLEXPRESS", args["host"]);
+            Assert.Equal("Company 2026", args["Database"]);
+            Assert.Equal("sa", args["UserID"]);
+            Assert.Equal("p=w:d", args["Password"]);
+            Assert.Equal(4, args.Count);
+
+            // Windows authentication: no user and no password are passed.
+            DBCommand.Arguments argsWindows = new DBCommand.Arguments(new[] { "-Host=srv", "-Database=Master_WELMERIO" });
+            Assert.Null(argsWindows["UserID"]);
+            Assert.Equal(2, argsWindows.Count);
+        }
+
+        [Fact]
+        public void DBCommandOpensItsWindowOnTheConnectionItIsGiven()
+        {
+            SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
+            string[] args = { "-Host=" + csb.DataSource, "-Database=master", "-UserID=" + csb.UserID, "-Password=" + csb.Password };
+            string sShown, sHost = null, sUser = null;
+            RunProgram("DBCommand", args, f =>
+            {
+                if (f.GetType().Name != "CommandWindow" || !f.Text.Contains(" ~ ")) return false;
+                sHost = f.Controls.Find("lblHostName", true)[0].Text;
+                sUser = f.Controls.Find("lblUserName", true)[0].Text;
+                return true;
+            }, out sShown);
+
+            Assert.Equal("CommandWindow: WELMERIO DB Command ~ master", sShown);
+            Assert.Equal(csb.DataSource, sHost);
+            Assert.Equal(csb.UserID, sUser);
+        }
+
+        [Fact]
+        public void DBConfigAcceptsOnlyTheMainProgramsCall()
+        {
+            string sShown;
+            // The main program's line: support address, supported database version, short name, setting file.
+            object objRv = RunProgram("DBConfig", new[] { "support@vendor.example", "16", "WELMERIO", "/nonexistent/DBLibSettings.xml" }, f => true, out sShown);
+            Assert.StartsWith("DatabaseConfiguration:", sShown);
+            Assert.Equal(1, objRv); // closed without saving: no change
+
+            objRv = RunProgram("DBConfig", new[] { "caller@mail.example", "16", "WELMERIO" }, f => true, out sShown);
+            Assert.Equal(1, objRv);
+            Assert.Equal("MessageBoxForm: DBConfig", sShown); // the warning, and no configuration window
+
+            objRv = RunProgram("DBConfig", new[] { "support@vendor.example", "sixteen", "WELMERIO" }, f => true, out sShown);
+            Assert.Equal(1, objRv);
+            Assert.Equal("MessageBoxForm: DBConfig", sShown); // the warning, and no configuration window
+        }
+
+        [Theory]
+        [InlineData("WELMERIO_CO_2026", "0", "", 0)]
+        [InlineData("WELMERIO_NEW_2026", "1", "/tmp/company.bak", 1)]
+        public void DBBackupTakesTheDatabaseOperationAndFileTheMainProgramPasses(string sDatabase, string sOperation, string sFile, int iOperation)
+        {
+            string sShown;
+            RunProgram("DBBackup", new[] { sDatabase, sOperation, sFile, "/nonexistent/DBLibSettings.xml" }, f => true, out sShown);
+
+            Assert.StartsWith("DatabaseBackupRestore:", sShown);
+            Assert.Equal(sDatabase, GetStatic("DBBackup", "ParamDatabaseName"));
+            Assert.Equal(iOperation, GetStatic("DBBackup", "ParamOperationIndex"));
+            Assert.Equal(sFile, GetStatic("DBBackup", "ParamBackupRestorePath"));
+        }
+    }
+}
