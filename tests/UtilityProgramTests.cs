@@ -16,7 +16,7 @@ namespace WELMERIO.Tests
     {
         /// <summary>
         /// Runs the program's Main on this thread; the first window it shows that satisfies bolReady is recorded
-        /// (its type and title) and closed, which ends the program.
+        /// (its type and title), and its windows are closed, which ends the program.
         /// </summary>
         private static object RunProgram(string sAssembly, string[] args, Func<Form, bool> bolReady, out string sShown)
         {
@@ -30,7 +30,8 @@ namespace WELMERIO.Tests
                 List<Form> frms = new List<Form>();
                 foreach (Form frm in Application.OpenForms)
                 {
-                    frms.Add(frm);
+                    // only the program's own windows: other tests' forms live on other threads
+                    if (!frm.InvokeRequired) frms.Add(frm);
                 }
                 foreach (Form frm in frms)
                 {
@@ -130,6 +131,24 @@ namespace WELMERIO.Tests
             Assert.Equal(sDatabase, GetStatic("DBBackup", "ParamDatabaseName"));
             Assert.Equal(iOperation, GetStatic("DBBackup", "ParamOperationIndex"));
             Assert.Equal(sFile, GetStatic("DBBackup", "ParamBackupRestorePath"));
+        }
+
+        [Fact]
+        public void TheActivatorRefusesAMadeUpActivationCode()
+        {
+            Type typeForm = Assembly.Load("Activator").GetType("Activator.ActivatorForm");
+            Type typeData = typeForm.GetNestedType("LicenseData", BindingFlags.NonPublic);
+            // offline activation: licence key, product ID and an activation code nobody issued
+            object licData = System.Activator.CreateInstance(typeData, "Tester", "Test Traders", "Kolkata", "West Bengal", "India",
+                "tester@example.com", "9876543210", "ABCDE-FGHIJ-KLMNO-PQRST", "123456-789012", "806523-ABCDEF", "", false);
+
+            using (Form frm = (Form)System.Activator.CreateInstance(typeForm))
+            {
+                TargetInvocationException ex = Assert.Throws<TargetInvocationException>(() =>
+                    typeForm.GetMethod("bgwActivate_DoWork", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(frm, new object[] { null, new System.ComponentModel.DoWorkEventArgs(licData) }));
+                Assert.Equal("Invalid activation code", ex.InnerException.Message);
+            }
         }
     }
 }

@@ -688,7 +688,7 @@ namespace Activator{
 				// "059876". The result must equal today's UTC date as yyMMdd, so a code is
 				// accepted only on the UTC day it encodes.
 				char[] bActCode = licData.ActivationCode.Substring(0, 6).ToArray();
-				char[] bActCodeR = bActCode.Reverse().ToArray();
+				char[] bActCodeR = Enumerable.Reverse(bActCode).ToArray();
 				for (int i = 0; i < bActCodeR.Length; i++){
 					if (bActCodeR[i] >= '1' && bActCodeR[i] <= '4'){
 						bActCode[i] = (char)(bActCodeR[i] + 5);

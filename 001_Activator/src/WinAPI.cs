@@ -45,11 +45,10 @@ namespace Activator
         /// <param name="handle">The window handle.</param>
         public static void SetNativeEnabled(Boolean enabled, IntPtr handle)
         {
-            // set the disabled attribute to the window's native style
-            SetWindowLong(handle, GWL_STYLE,
-              (GetWindowLong(handle, GWL_STYLE) & ~WS_DISABLED)
-              | (enabled ? 0 : WS_DISABLED)
-              );
+            // Mono has no SetWindowLong for the native WS_DISABLED style: the window's own Enabled
+            // state stands in for it.
+            Control ctrl = Control.FromHandle(handle);
+            if (ctrl != null) ctrl.Enabled = enabled;
         }
     }
 }

@@ -6,5 +6,13 @@ namespace WELMERIO.Controls.Extended
     [DebuggerNonUserCode]
     public class PanelExtended : Panel
     {
+        public PanelExtended()
+        {
+        }
+
+        public PanelExtended(System.ComponentModel.IContainer container)
+        {
+            container.Add(this);
+        }
     }
 }

@@ -6,5 +6,13 @@ namespace WELMERIO.Controls.Extended
     [DebuggerNonUserCode]
     public class TableLayoutPanelExtended : TableLayoutPanel
     {
+        public TableLayoutPanelExtended()
+        {
+        }
+
+        public TableLayoutPanelExtended(System.ComponentModel.IContainer container)
+        {
+            container.Add(this);
+        }
     }
 }

@@ -11,6 +11,7 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
+using WELMERIO.Core.Util.PrintSupport;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 
@@ -473,6 +474,26 @@ namespace WELMERIO.Module.FrontDesk
                 }
                 bolGSTRegisteredParty = !bolNonGSTParty;
             }
+        }
+
+        /// <summary>
+        /// Prints (or previews) the room rent tax bill of a reservation with the bill template of
+        /// the front-desk settings.
+        /// </summary>
+        private void PrintOrPreviewBill(string sReservationNo, int iNoOfCopy, bool bolPreviewOnly)
+        {
+            DataPrinting.PrintDisplayCrystalFrontDeskTaxBill(sReservationNo, FrontDeskSettings.Default.BillTemplateFile,
+                bolPreviewOnly, iNoOfCopy, DataPrinting.GetDefaultPrinterName());
+        }
+
+        /// <summary>
+        /// Prints (or previews) the settlement voucher of the guest ledger of a reservation.
+        /// </summary>
+        private void PrintOrPreviewSettlement(long iPartyLedgerID, string sReservationNo, int iNoOfCopy, bool bolPreviewOnly)
+        {
+            DataPrinting.PrintDisplayCrystalFrontDeskSettlementVoucher(iPartyLedgerID, sReservationNo,
+                CachedCompanySetting.Default.FrontDeskDatabaseName, FrontDeskSettings.Default.SettlementTemplateFile,
+                bolPreviewOnly, iNoOfCopy, DataPrinting.GetDefaultPrinterName(), Application.ProductName + " v" + _verAssemblyVersion);
         }
         #endregion
     }

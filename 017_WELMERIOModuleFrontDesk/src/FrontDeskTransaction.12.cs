@@ -7,6 +7,7 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
+using WELMERIO.Core.DocTran;
 using WELMERIO.Shared.SQLClient;
 
 namespace WELMERIO.Module.FrontDesk

@@ -11,10 +11,7 @@ using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.DocTran.Master.View;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Controls.Custom.RItemList.InputType;
-using WELMERIO.Module.FrontDesk.Master.List;
 
 namespace WELMERIO.Module.FrontDesk
 {

@@ -12,7 +12,6 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Module.FrontDesk.FrontDeskBLL;
 using WELMERIO.Shared.Assets;
 using WELMERIO.Shared.SQLClient;
 

@@ -3,7 +3,6 @@ using WELMERIO.Report.ReportCtrls.ExCtrls.Classes;
 using WELMERIO.Report.GSTReports.Services;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.DBHelpers;
 using WELMERIO.Report.DBHelper;
 using WELMERIO.Shared.SQLClient;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using WELMERIO.Report.ReportingBase.AccountWise;
 using WELMERIO.Report.ReportingBase.Classes;
 
 namespace WELMERIO.Report.ReportCtrls

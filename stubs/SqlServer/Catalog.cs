@@ -63,6 +63,17 @@ DO $$ DECLARE t text; BEGIN
     BEGIN EXECUTE format('CREATE CAST (public.citext AS %s) WITH INOUT AS IMPLICIT', t); EXCEPTION WHEN duplicate_object THEN NULL; END;
   END LOOP;
 END $$;
+CREATE OR REPLACE FUNCTION _tsql.sum_i2(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS
+  'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
+DO $$ BEGIN
+  -- SUM keeps the integer width as SQL Server does (int stays int, bigint stays bigint)
+  CREATE AGGREGATE _tsql.sum(smallint) (SFUNC = _tsql.sum_i2, STYPE = integer);
+  CREATE AGGREGATE _tsql.sum(integer) (SFUNC = int4pl, STYPE = integer);
+  CREATE AGGREGATE _tsql.sum(bigint) (SFUNC = int8pl, STYPE = bigint);
+  CREATE AGGREGATE _tsql.sum(numeric) (SFUNC = numeric_add, STYPE = numeric);
+  CREATE AGGREGATE _tsql.sum(real) (SFUNC = float4pl, STYPE = real);
+  CREATE AGGREGATE _tsql.sum(double precision) (SFUNC = float8pl, STYPE = double precision);
+EXCEPTION WHEN duplicate_function THEN NULL; END $$;
 CREATE OR REPLACE FUNCTION _tsql.oname(text) RETURNS text LANGUAGE sql STABLE AS
   'SELECT coalesce((SELECT oname FROM _tsql.names WHERE lname = $1), $1)';
 

@@ -12,13 +12,30 @@ namespace SqlServerStandIn
     {
         static string VarName(string n) => Translator.Q("_" + n.TrimStart('@').ToLowerInvariant());
 
+        /// <summary>Drops every PostgreSQL function of that name in the database's schema (with its triggers).</summary>
+        public static void DropFunctions(Session s, string db, string lname)
+        {
+            var sigs = new List<string>();
+            using (var cmd = new NpgsqlCommand("SELECT p.oid::regprocedure::text FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace WHERE n.nspname = $1 AND p.proname = $2", s.Pg))
+            {
+                cmd.Parameters.AddWithValue(db); cmd.Parameters.AddWithValue(lname);
+                using var r = cmd.ExecuteReader();
+                while (r.Read()) sigs.Add(r.GetString(0));
+            }
+            foreach (var sig in sigs)
+                using (var cmd = new NpgsqlCommand("DROP FUNCTION IF EXISTS " + sig + " CASCADE", s.Pg)) cmd.ExecuteNonQuery();
+        }
+
         public static void CreateFunction(Session s, FunctionStatementBody fb)
         {
             string db = fb.Name.DatabaseIdentifier != null ? Session.SchemaOf(fb.Name.DatabaseIdentifier.Value) : Session.SchemaOf(s.Database);
             string name = Translator.Q(db) + "." + Translator.Q(fb.Name.BaseIdentifier.Value.ToLowerInvariant());
-            string prms = string.Join(", ", fb.Parameters.Select(p => VarName(p.VariableName.Value) + " " + SqlType.From(p.DataType).PgType()));
+            // parameters take the widest type of their family, so that callers' literals and columns fit without casts
+            string prms = string.Join(", ", fb.Parameters.Select(p => VarName(p.VariableName.Value) + " " + WideType(SqlType.From(p.DataType))));
+            var use = fb.Parameters.ToDictionary(p => p.VariableName.Value, p => SqlType.From(p.DataType).Kind is SqlKind.VarChar or SqlKind.NVarChar
+                ? "CAST(" + VarName(p.VariableName.Value) + " AS public.citext)" : VarName(p.VariableName.Value), StringComparer.OrdinalIgnoreCase);
             string sql;
-            var tr = new Translator(s) { VarName = VarName };
+            var tr = new Translator(s) { VarName = n => use.TryGetValue(n, out var x) ? x : VarName(n) };
             switch (fb.ReturnType)
             {
                 case ScalarFunctionReturnType sr:
@@ -45,6 +62,7 @@ namespace SqlServerStandIn
                 default: return;
             }
             if (tr.Params.Count > 0) return;
+            DropFunctions(s, db, fb.Name.BaseIdentifier.Value.ToLowerInvariant());
             using (var cmd = new NpgsqlCommand(sql, s.Pg)) cmd.ExecuteNonQuery();
         }
 
@@ -82,6 +100,16 @@ namespace SqlServerStandIn
                     + " FOR EACH STATEMENT EXECUTE FUNCTION " + fn + "()", s.Pg)) cmd.ExecuteNonQuery();
             }
         }
+
+        static string WideType(SqlType t) => t.Kind switch
+        {
+            SqlKind.Bit or SqlKind.TinyInt or SqlKind.SmallInt or SqlKind.Int or SqlKind.BigInt => "bigint",
+            SqlKind.Decimal or SqlKind.Money => "numeric",
+            SqlKind.Real or SqlKind.Float => "double precision",
+            SqlKind.VarChar or SqlKind.NVarChar => "text",
+            SqlKind.DateTime or SqlKind.Date => "timestamp",
+            _ => t.PgType()
+        };
 
         static string PgName(string t) => t == "citext" ? "public.citext" : t;
 

@@ -63,7 +63,7 @@ namespace SqlServerStandIn
                                 session = Login(data, wr, spid);
                                 if (session == null) return;
                                 break;
-                            case 0x01: case 0x03: case 0x0E:
+                            case 0x01: case 0x03: case 0x0E: case 0x07:
                                 if (session == null) return;
                                 if (rd.ResetConnection) session.Reset();
                                 session.Request(type, data, wr);

@@ -93,7 +93,7 @@ namespace SqlServerStandIn
         {
             _w = w;
             var c = new Cur(data);
-            c.AllHeaders();
+            if (type != 0x07) c.AllHeaders();
             _frames.Clear();
             _frames.Push(new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase));
             bool error = false;
@@ -108,6 +108,7 @@ namespace SqlServerStandIn
                     w.Done(0xFD, error ? TdsWriter.DoneError : 0, 0, 0);
                 }
                 else if (type == 0x03) error = Rpc(c);
+                else if (type == 0x07) BulkLoad(c);
                 else Tm(c);
             }
             catch (Exception e)

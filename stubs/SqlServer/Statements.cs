@@ -130,6 +130,9 @@ namespace SqlServerStandIn
                     throw new SqlError(Convert.ToInt32(Eval(th.ErrorNumber)), 16, Convert.ToString(Eval(th.Message))) { State = Convert.ToByte(Eval(th.State)) };
                 case BackupDatabaseStatement bd: Backup(bd); return;
                 case RestoreStatement rs: Restore(rs); return;
+                case InsertBulkStatement ib:
+                    _bulkTarget = (new Translator(this).Table(ib.To), ib.ColumnDefinitions.Select(c => Translator.Id(c.Column.ColumnIdentifier)).ToList());
+                    return;
                 case CheckpointStatement: case DbccStatement: case GrantStatement: case DenyStatement: case RevokeStatement: case WaitForStatement:
                     return;
             }
@@ -606,7 +609,7 @@ namespace SqlServerStandIn
                             if (type == null && !d.IsIfExists)
                                 throw new SqlError(3701, 11, "Cannot drop the object '" + o.BaseIdentifier.Value + "', because it does not exist or you do not have permission.");
                             if (type == "FN" || type == "TF" || type == "IF")
-                                Exec("DROP FUNCTION IF EXISTS " + Translator.Q(db) + "." + Translator.Q(lname) + " CASCADE");
+                                Plpgsql.DropFunctions(this, db, lname);
                             if (type == "TR")
                                 foreach (var ev in new[] { "__ins", "__upd", "__del" })
                                     Exec("DROP FUNCTION IF EXISTS " + Translator.Q(db) + "." + Translator.Q(lname + ev) + "() CASCADE");
@@ -731,8 +734,50 @@ namespace SqlServerStandIn
                         return true;
                     }
                 case "sp_reset_connection": return true;
+                case "sp_tablecollations_100":
+                    {
+                        string obj = Convert.ToString(args[0].value).Replace("[", "").Replace("]", "");
+                        var tr = new Translator(this);
+                        string table = tr.Value(obj.Split('.').Last().ToLowerInvariant(), SqlType.NVarChar);
+                        SendResult(Query("SELECT a.attnum::int AS colid, _tsql.oname(a.attname::text) AS name, NULL::bytea AS tds_collation_100, "
+                            + "CASE WHEN t.typname IN ('citext', 'text', 'varchar', 'bpchar') THEN 'SQL_Latin1_General_CP1_CI_AS' END AS collation_name "
+                            + "FROM pg_attribute a JOIN pg_type t ON t.oid = a.atttypid WHERE a.attrelid = to_regclass(" + table + "::text) AND a.attnum > 0 AND NOT a.attisdropped ORDER BY a.attnum", tr));
+                        return true;
+                    }
             }
             return false;
+        }
+
+        (string table, List<string> columns) _bulkTarget;
+
+        /// <summary>The rows of an INSERT BULK (SqlBulkCopy): COLMETADATA, ROW tokens, DONE.</summary>
+        void BulkLoad(Cur c)
+        {
+            var target = _bulkTarget;
+            _bulkTarget = default;
+            if (target.table == null) throw new SqlError(4804, 16, "While reading current row from host, a premature end-of-message was encountered.");
+            var types = new List<byte[]>();
+            long count = 0;
+            while (!c.End)
+            {
+                byte tok = c.U8();
+                if (tok == 0x81)
+                {
+                    int n = c.U16();
+                    types.Clear();
+                    for (int i = 0; i < n; i++) { c.U32(); c.U16(); types.Add(c.TypeInfoBytes()); c.Ucs2(c.U8()); }
+                }
+                else if (tok == 0xD1)
+                {
+                    var tr = new Translator(this);
+                    var vals = types.Select(t => { var (ty, v) = c.ValueOf(t); return tr.Value(v, ty); }).ToList();
+                    Query("INSERT INTO " + target.table + " (" + string.Join(", ", target.columns.Take(vals.Count)) + ") VALUES (" + string.Join(", ", vals) + ")", tr);
+                    count++;
+                }
+                else break; // DONE
+            }
+            RowCount = count;
+            _w.Done(0xFD, TdsWriter.DoneCount, 0xC3, count);
         }
 
         void RaiseError(RaiseErrorStatement re)

@@ -353,6 +353,51 @@ namespace SqlServerStandIn
             }
             throw new NotSupportedException("TDS type 0x" + t.ToString("X2"));
         }
+        /// <summary>Reads one TYPE_INFO (of COLMETADATA) and returns its bytes, to read values of that type later.</summary>
+        public byte[] TypeInfoBytes()
+        {
+            int start = P;
+            byte t = U8();
+            switch (t)
+            {
+                case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24: P += 1; break;
+                case 0x6A: case 0x6C: P += 3; break;
+                case 0x29: case 0x2A: case 0x2B: P += 1; break;
+                case 0xA5: case 0xAD: P += 2; break;
+                case 0xA7: case 0xAF: case 0xE7: case 0xEF: P += 7; break;
+                case 0x62: P += 4; break;
+                case 0x28: case 0x30: case 0x32: case 0x34: case 0x38: case 0x7F: case 0x3E: case 0x3B: case 0x3D: case 0x3A: case 0x3C: case 0x7A: break;
+                default: throw new NotSupportedException("bulk column of TDS type 0x" + t.ToString("X2"));
+            }
+            return B.AsSpan(start, P - start).ToArray();
+        }
+
+        /// <summary>Reads a value whose TYPE_INFO was read before (ROW of a bulk load).</summary>
+        public (SqlType type, object value) ValueOf(byte[] typeInfo)
+        {
+            byte t = typeInfo[0];
+            bool fixedLen = t is 0x30 or 0x32 or 0x34 or 0x38 or 0x7F or 0x3E or 0x3B or 0x3D or 0x3A or 0x3C or 0x7A;
+            if (fixedLen)
+            {
+                switch (t)
+                {
+                    case 0x3E: return (SqlType.Float, BitConverter.ToDouble(Take(8)));
+                    case 0x3B: return (SqlType.Real, (double)BitConverter.ToSingle(Take(4)));
+                    case 0x3D: { int d = I32(); uint ti = U32(); return (SqlType.DateTime, new DateTime(1900, 1, 1).AddDays(d).AddTicks((long)Math.Round(ti * (TimeSpan.TicksPerSecond / 300.0)))); }
+                    case 0x3C: { long m = ((long)I32() << 32) | U32(); return (SqlType.Money, m / 10000m); }
+                    case 0x7A: return (SqlType.Money, I32() / 10000m);
+                    case 0x3A: { int d = U16(), mi = U16(); return (SqlType.DateTime, new DateTime(1900, 1, 1).AddDays(d).AddMinutes(mi)); }
+                }
+            }
+            var combined = new byte[typeInfo.Length + B.Length - P];
+            typeInfo.CopyTo(combined, 0);
+            Array.Copy(B, P, combined, typeInfo.Length, B.Length - P);
+            var c = new Cur(combined);
+            var r = c.TypedValue();
+            P += c.P - typeInfo.Length;
+            return r;
+        }
+
         static SqlType IntType(int l) => l switch { 1 => SqlType.TinyInt, 2 => SqlType.SmallInt, 4 => SqlType.Int, _ => SqlType.BigInt };
         byte[] ReadUS() { int l = U16(); return l == 0xFFFF ? null : Take(l); }
         byte[] ReadPlp()

@@ -289,8 +289,7 @@ namespace SqlServerStandIn
                     {
                         string a = f.Parameters.Count == 1 && f.Parameters[0] is ColumnReferenceExpression cr && cr.ColumnType == ColumnType.Wildcard ? "*" : args();
                         string d = f.UniqueRowFilter == UniqueRowFilter.Distinct ? "DISTINCT " : "";
-                        if (name == "sum" || name == "avg") a = "CAST(" + a + " AS numeric)";
-                        string r = name + "(" + d + a + ")" + over;
+                        string r = (name == "sum" ? "_tsql.sum" : name) + "(" + d + a + ")" + over;
                         return name == "count" ? "CAST(" + r + " AS integer)" : r;
                     }
                 case "string_agg": return "string_agg(CAST(" + Arg(f, 0) + " AS text), " + Arg(f, 1) + ")" + over;
@@ -415,7 +414,7 @@ namespace SqlServerStandIn
                 case BinaryQueryExpression bq:
                     {
                         string op = bq.BinaryQueryExpressionType switch { BinaryQueryExpressionType.Union => " UNION ", BinaryQueryExpressionType.Except => " EXCEPT ", _ => " INTERSECT " };
-                        body = QueryBody(bq.FirstQueryExpression, names) + op + (bq.All ? "ALL " : "") + QueryBody(bq.SecondQueryExpression, null);
+                        body = Branch(bq.FirstQueryExpression, names) + op + (bq.All ? "ALL " : "") + Branch(bq.SecondQueryExpression, null);
                         break;
                     }
                 default: throw Unsupported(q);
@@ -424,6 +423,11 @@ namespace SqlServerStandIn
             if (q.OffsetClause != null) body += " OFFSET " + Expr(q.OffsetClause.OffsetExpression) + " ROWS FETCH NEXT " + Expr(q.OffsetClause.FetchExpression) + " ROWS ONLY";
             return body;
         }
+
+        /// <summary>A UNION branch with its own TOP/ORDER BY goes in parentheses.</summary>
+        string Branch(QueryExpression q, List<string> names) =>
+            q is QuerySpecification qs && (qs.TopRowFilter != null || qs.OrderByClause != null || qs.OffsetClause != null)
+                ? "(" + QueryBody(q, names) + ")" : QueryBody(q, names);
 
         string OrderBy(OrderByClause o) =>
             " ORDER BY " + string.Join(", ", o.OrderByElements.Select(e => Expr(e.Expression) + (e.SortOrder == SortOrder.Descending ? " DESC" : "")));

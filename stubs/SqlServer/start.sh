@@ -22,7 +22,7 @@ if ! as_pg "$pgbin/pg_ctl" -D "$data/pg" status >/dev/null 2>&1; then
         -o "-p $pgport -c listen_addresses=127.0.0.1 -k $data/pg" start >/dev/null
 fi
 
-dotnet build "$here/SqlServer.csproj" -p:BuildRoot="$build" -nologo -v q >/dev/null
+dotnet build "$here/SqlServer.csproj" -p:BuildRoot="$build" -nologo >"$data/build.log" 2>&1 || { cat "$data/build.log" >&2; exit 1; }
 if [ -f "$data/standin.pid" ] && kill -0 "$(cat "$data/standin.pid")" 2>/dev/null; then exit 0; fi
 nohup dotnet "${build}sqlserver/SqlServerStandIn.dll" --port "$port" --user sa --password "welmerio-standin" \
     --pg "Host=127.0.0.1;Port=$pgport;Username=postgres;Database=postgres" >"$data/standin.log" 2>&1 &

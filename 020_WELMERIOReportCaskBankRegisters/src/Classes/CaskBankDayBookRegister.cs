@@ -1,6 +1,5 @@
 using System;
 using CrystalDecisions.Shared;
-using ReportServices = WELMERIO.Report.ReportingBase.ReportServices;
 using Classes = WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
@@ -23,7 +22,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Classes
             string cashLedgerID = UserSelectionSupport.GetSimpleSelectionConditionFirstId(hoster, "cashBankLedgerChk");
             ExCheckBox chkDoc = (ExCheckBox)hoster.GetUserCtrlFromName("withdocno");
 
-            if(_subReportType != eSubReportType.CashBookday)
+            if(_subReportType != eReportType.CashBankRegisterAgent)
             {
                 // In this variant ShowRemarks is set only when the document-number box exists and
                 // is checked.

@@ -64,7 +64,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Services
 		{
 			SelectionHoster hoster = new SelectionHoster();
 
-			if (eSubReportType == eReportType.eCaskBankDayBookRegister)
+			if (eSubReportType == eReportType.CashBank)
 			{
 				string xmlDef = GuiDefinations.Default.XmlGuiString("CashBankRegister");
 				hoster.CreateUserCtrlFromXmlDefination(xmlDef);
@@ -73,7 +73,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Services
 				(hoster.GetUserCtrlFromName("cashBankLedgerChk") as ExCheckBox).SelectionLogic = cashBankSelection;
 
 			}
-			else if(eSubReportType == eReportType.eCaskBankDayBookRegisterWithAgent)
+			else if(eSubReportType == eReportType.CashBankRegisterAgent)
 			{
 				string xmlDef = GuiDefinations.Default.XmlGuiString("CashBankRegisterwithAgent");
 				hoster.CreateUserCtrlFromXmlDefination(xmlDef);
@@ -85,7 +85,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Services
 				(hoster.GetUserCtrlFromName("agentChk") as ExCheckBox).SelectionLogic = agentSelection;
 
 			}
-			else if (eSubReportType == eReportType.eCaskBankNegativeAnalysis)
+			else if (eSubReportType == eReportType.CashBankNegativeAnalysis)
 			{
 				string xmlDef = GuiDefinations.Default.XmlGuiString("CashBankNegAnalysis");
 				hoster.CreateUserCtrlFromXmlDefination(xmlDef);
@@ -94,7 +94,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Services
 				(hoster.GetUserCtrlFromName("cashBankLedgerChk") as ExCheckBox).SelectionLogic = cashBankSelection;
 
 			}
-			else if (eSubReportType == eReportType.eCashBankTrial)
+			else if (eSubReportType == eReportType.CashBankTrial)
 			{
 				string xmlDef = GuiDefinations.Default.XmlGuiString("CashBankTrial");
 				hoster.CreateUserCtrlFromXmlDefination(xmlDef);
@@ -102,7 +102,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Services
 				SelectionHandler.CashBankSelection cashBankSelection = new SelectionHandler.CashBankSelection();
 				(hoster.GetUserCtrlFromName("cashBankLedgerChk") as ExCheckBox).SelectionLogic = cashBankSelection;
 			}
-			else if (eSubReportType == eReportType.eCashBankDoubleColumn)
+			else if (eSubReportType == eReportType.CashBankDoubleColumn)
 			{
 				string xmlDef = GuiDefinations.Default.XmlGuiString("CashBankDoubleColumn");
 				hoster.CreateUserCtrlFromXmlDefination(xmlDef);
@@ -127,25 +127,25 @@ namespace WELMERIO.Report.CaskBankRegisters.Services
 
 			switch(reportType)
 			{
-				case eReportType.eCaskBankDayBookRegister:
+				case eReportType.CashBank:
 				// Both day book variants share one parameter setter, which receives reportType so
 				// it can tell them apart.
-				case eReportType.eCaskBankDayBookRegisterWithAgent:
+				case eReportType.CashBankRegisterAgent:
 				{
 					crReportParamSetter = new Classes.CaskBankDayBookRegister(reportType, settings);
 					break;
 				}
-				case eReportType.eCashBankTrial:
+				case eReportType.CashBankTrial:
 				{
 					crReportParamSetter = new Classes.CashBankTrialPramSetter(mainReportType, reportType, settings, dbh);
 					break;
 				}
-				case eReportType.eCaskBankNegativeAnalysis:
+				case eReportType.CashBankNegativeAnalysis:
 				{
 					crReportParamSetter = new Classes.CashBankNegativeAnalysisParamSetter(mainReportType, reportType, settings, dbh);
 					break;
 				}
-				case eReportType.eCashBankDoubleColumn:
+				case eReportType.CashBankDoubleColumn:
 				{
 					crReportParamSetter = new Classes.CashBankDoubleColumnParamSetter(mainReportType, reportType, settings, dbh);
 					break;

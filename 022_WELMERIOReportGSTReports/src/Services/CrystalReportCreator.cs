@@ -7,11 +7,7 @@ using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Interfaces;
 using WELMERIO.Report.ReportCtrls.Classes;
-using WELMERIO.Report.ReportCtrls.Enums;
-using WELMERIO.Report.ReportCtrls.Assist;
 using WELMERIO.Report.ReportCtrls.ExCtrls.Classes;
-using WELMERIO.Report.DBHelpers.SqlHelperBaseLibrary;
-using WELMERIO.Report.ReportCtrls.Exportation;
 using System.Data.SqlClient;
 using WELMERIO.Report.GSTReports.CrystalRpt;
 

@@ -1,13 +1,10 @@
 using WELMERIO.Report.GSTReports.Classes;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.ReportingBase.ExBaseWindows;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
-using WELMERIO.Report.ReportCtrls.Enums;
 using WELMERIO.Report.ReportCtrls.ExCtrls.Classes;
 using WELMERIO.Report.ReportCtrls.Interfaces;
-using WELMERIO.Report.DBHelpers;
 using WELMERIO.Report.DBHelper;
 using WELMERIO.Shared.SQLClient;
 

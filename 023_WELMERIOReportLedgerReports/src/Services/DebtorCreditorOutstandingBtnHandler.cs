@@ -4,8 +4,6 @@ using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportCtrls.Interfaces;
-using WELMERIO.Report.ReportCtrls.ExtendedControls;
-using WELMERIO.Report.ReportCtrls.Utility;
 using WELMERIO.Report.ReportCtrls.Classes;
 
 namespace WELMERIO.Report.LedgerReports.Services

@@ -3,11 +3,8 @@ using WELMERIO.Report.ReportingBase.Classes;
 
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
-using WELMERIO.Report.ReportingBase.Manager;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportCtrls.Interfaces;
-using WELMERIO.Report.ReportCtrls.ExtendedControls;
-using WELMERIO.Report.ReportCtrls.Utility;
 
 
 namespace WELMERIO.Report.LedgerReports.Services

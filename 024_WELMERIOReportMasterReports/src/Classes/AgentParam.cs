@@ -4,9 +4,7 @@ using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportCtrls;
-using WELMERIO.Report.MasterReports.Common;
 using System.Windows.Forms;
-using WELMERIO.Report.MasterReports.Controls;
 namespace WELMERIO.Report.MasterReports.Classes
 {
     /// <summary>

@@ -3,11 +3,12 @@ using System.Collections;
 using Hashtable = System.Collections.Hashtable;
 using System.ComponentModel;
 using Crystal = CrystalDecisions.CrystalReports.Engine;
-using Shared = CrystalDecisions.Shared;
 using WELMERIO.Report.MasterReports.CrystalRpt;
 
 namespace WELMERIO.Report.MasterReports.CrystalRpt
 {
+	using Shared = CrystalDecisions.Shared;
+
 	/// Summary description for PartyMasterSummaryReport.
 	public class PartyMasterSummaryReport : Crystal.ReportClass
 	{		

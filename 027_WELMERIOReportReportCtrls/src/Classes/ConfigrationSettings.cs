@@ -25,6 +25,7 @@ namespace WELMERIO.Report.ReportCtrls.Classes
         public enum SplSettingType
         {
             RememberLastDateVal = 0,
+            DateSettings = 1,
         }
 
         public static ConfigrationSettings Default

@@ -1,0 +1,11 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace WELMERIO.Report.GSTReports.CrystalRpt
+{
+    /// <summary>
+    /// GST purchase computation layout: the totals of each tax and rate.
+    /// </summary>
+    public class GSTPurchaseComputationWithRate : ReportClass
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace WELMERIO.Report.GSTReports.CrystalRpt
+{
+    /// <summary>
+    /// GST HSN register layout: the bills under each HSN code.
+    /// </summary>
+    public class TAX_Date_String_GSTHSN_DETAILS : ReportClass
+    {
+    }
+}
