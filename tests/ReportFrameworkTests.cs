@@ -1,4 +1,8 @@
+using System.Data;
 using System.Text.RegularExpressions;
+using System.Xml;
+using WELMERIO.Report.ReportCtrls;
+using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.CodeEngine;
 using WELMERIO.Report.CodeEngine.Enums;
 using Xunit;
@@ -92,6 +96,58 @@ namespace WELMERIO.Tests
 
             stock.OnlyOpeningBalance = true;
             Assert.DoesNotContain("UNION ALL", stock.CreateQueryString());
+        }
+    
+        [Fact]
+        public void SelectionScreenTurnsTheChoicesIntoReportConditions()
+        {
+            var hoster = new SelectionHoster();
+            hoster.CreateUserCtrlFromXmlDefination(
+                "<Selection><Controls>"
+                + "<DateCtrl Name=\"From\" Text=\"From\" Value=\"01/04/2024\"/>"
+                + "<ExCheck Name=\"partyChk\" Text=\"All parties\"/>"
+                + "<ExCheck Name=\"CashBankChk\" Text=\"Include cash and bank\" Value=\"UnChecked\"/>"
+                + "<ExMultipleChoiceBox Name=\"DSummary\" Text=\"Show\" Value=\"m\"><Choice Value=\"d\" Text=\"Daily\"/><Choice Value=\"m\" Text=\"Monthly\"/></ExMultipleChoiceBox>"
+                + "</Controls></Selection>");
+            var party = (ExCheckBox)hoster.GetUserCtrlFromName("partyChk");
+            party.SelectionLogic = new FixedSelection();
+
+            Assert.Equal(new System.DateTime(2024, 4, 1), ((ExDateCtrl)hoster.GetUserCtrlFromName("From")).DateValue);
+            Assert.Equal("m", ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value);
+            // Ticked: every party, so no condition and no list; cash and bank parties are left out.
+            Assert.Null(party.exCheckBoxParametters());
+            Assert.Equal(" AND  GL.iLedgerTypeID NOT IN (Select iLedgerTypeID FROM LedgerType WHERE vTypeName IN (N'Cash',N'Bank') ) ",
+                UserSelectionSupport.GetPartyCondition(hoster, "partyChk", "CashBankChk", "GL."));
+
+            // Unticked with parties picked in its list: only those.
+            party.ShowSelectionGui = false;
+            party.SelectedValue = "UnChecked";
+            party.InitiateSelectionGui();
+            party.SelectionGui.SelectionTable.Rows.Add("5");
+            party.SelectionGui.SelectionTable.Rows.Add("9");
+            Assert.Equal(new[] { 5, 9 }, party.exCheckBoxParametters());
+            Assert.StartsWith(" AND GL.iLedgerID IN (0,5,9)", UserSelectionSupport.GetPartyCondition(hoster, "partyChk", "CashBankChk", "GL."));
+        }
+
+        /// <summary>
+        /// A selection list with an ID column and no rows, in place of a database list.
+        /// </summary>
+        private class FixedSelection : WELMERIO.Report.ReportingBase.Classes.SelectionBase
+        {
+            public override void SetDBH(WELMERIO.Shared.SQLClient.DBH dbh) { }
+            public override XmlDocument GetColumnInfo()
+            {
+                var xDoc = new XmlDocument();
+                xDoc.LoadXml("<Columns><Column Type=\"TEXT\">Party</Column><Column Type=\"TEXT\" UserSelection=\"true\" Visibility=\"false\">ID</Column></Columns>");
+                return xDoc;
+            }
+            public override int TotalRowCount() { return 0; }
+            public override int RowNumberBasedOnID(int ID) { return -1; }
+            public override object GetCellValue(int rowIndex, int colIndex) { return null; }
+            protected override string GetBaseSQL() { return null; }
+            protected override string GetTotalRowCountSQL() { return null; }
+            public override void ResetCacheData() { }
+            public override void CreateCache() { }
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WELMERIO.Shared.SQLClient;
@@ -44,7 +45,7 @@ namespace WELMERIO.Tests
                 if (frmSeen != null || DateTime.Now > dteGiveUp)
                 {
                     frms.Reverse();
-                    frms.ForEach(frm => frm.Close());
+                    frms.ForEach(frm => { if (!frm.IsDisposed) frm.Close(); });
                 }
             };
             timer.Start();
@@ -119,6 +120,36 @@ namespace WELMERIO.Tests
             Assert.Equal("MessageBoxForm: DBConfig", sShown); // the warning, and no configuration window
         }
 
+        [Fact]
+        public void DBConfigSavesTheConnectionWithItsPasswordEncryptedAndEndsWithZero()
+        {
+            SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
+            string sSettingFile = DBH.OverwrittenSettingFilePath;
+            string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DBConfigTests_DBLibSettings.xml");
+            System.IO.File.Copy(sSettingFile, sFile, true);
+            try
+            {
+                string sShown;
+                object objRv = RunProgram("DBConfig", new[] { "support@vendor.example", "16", "WELMERIO", sFile }, f =>
+                {
+                    f.Controls.OfType<Button>().First(c => c.Text == "&Save").PerformClick();
+                    return true;
+                }, out sShown);
+
+                Assert.Equal(0, objRv); // saved: the main program exits to restart on it
+                string sXml = System.IO.File.ReadAllText(sFile);
+                Assert.Contains("<EncryptedPassword>True</EncryptedPassword>", sXml);
+                Assert.DoesNotContain(csb.Password, sXml);
+                Assert.Equal(csb.Password, DBH.GetSettingConStringBuilder().Password);
+                Assert.Equal(csb.DataSource, DBH.GetSettingConStringBuilder().DataSource);
+            }
+            finally
+            {
+                DBH.OverwrittenSettingFilePath = sSettingFile;
+                System.IO.File.Delete(sFile);
+            }
+        }
+
         [Theory]
         [InlineData("WELMERIO_CO_2026", "0", "", 0)]
         [InlineData("WELMERIO_NEW_2026", "1", "/tmp/company.bak", 1)]
@@ -131,6 +162,33 @@ namespace WELMERIO.Tests
             Assert.Equal(sDatabase, GetStatic("DBBackup", "ParamDatabaseName"));
             Assert.Equal(iOperation, GetStatic("DBBackup", "ParamOperationIndex"));
             Assert.Equal(sFile, GetStatic("DBBackup", "ParamBackupRestorePath"));
+        }
+
+        [Fact]
+        public void DBBackupBacksUpTheDatabaseIntoTheFile()
+        {
+            const string sDatabase = "WELMERIO_BackupTests";
+            SqlConnectionStringBuilder sqlcsb = DBH.GetSettingConStringBuilder();
+            sqlcsb.InitialCatalog = "master";
+            using (DBH dbh = new DBH("setup", sqlcsb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('" + sDatabase + "') IS NOT NULL DROP DATABASE " + sDatabase, true);
+                dbh.ExecuteNonQuery("CREATE DATABASE " + sDatabase, true);
+            }
+            string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), sDatabase + ".bak");
+            System.IO.File.Delete(sFile);
+
+            string sShown, sStatus = null;
+            RunProgram("DBBackup", new[] { sDatabase, "0", sFile }, f =>
+            {
+                f.Controls.OfType<Button>().First(c => c.Text == "&Start").PerformClick();
+                sStatus = f.Controls.Cast<Control>().First(c => c is Label && c.Text.StartsWith("Backup")).Text;
+                return true;
+            }, out sShown);
+
+            Assert.Equal("Backup of " + sDatabase + " completed", sStatus);
+            Assert.True(System.IO.File.Exists(sFile));
+            System.IO.File.Delete(sFile);
         }
 
         [Fact]

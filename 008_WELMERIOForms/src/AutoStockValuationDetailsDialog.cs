@@ -6,9 +6,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 
 using WELMERIO.Properties;
-using WELMERIO.Programs;
 using WELMERIO.Forms;
-using WELMERIO.FormOperation;
 
 using WELMERIO.Core.DocTran;
 using WELMERIO.Shared.SQLClient;

@@ -13,7 +13,6 @@ using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
 using WELMERIO.Forms.Transaction;
 using WELMERIO.Report.Crystal.Restobar;
-using WELMERIO.Report.ReportCtrls.Utilitiies;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Windows.Native;
 

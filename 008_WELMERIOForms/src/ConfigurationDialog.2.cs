@@ -11,7 +11,7 @@ namespace WELMERIO.Forms
     using Core.SettingProvider;
     using Core.Util;
     using Core.Util.Forms;
-    using Core.Util.StructUtil;
+    using static Core.Util.StructUtil;
     using WELMERIO.Data.Structure;
     using Microsoft.Win32;
     using Shared.SQLClient;

@@ -5,7 +5,7 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructUtil;
+using static WELMERIO.Core.Util.StructUtil;
 using WELMERIO.Data.Structure;
 
 namespace WELMERIO.Forms

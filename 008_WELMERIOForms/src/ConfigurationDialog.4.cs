@@ -19,7 +19,6 @@ using WELMERIO.SQL.Script;
 using WELMERIO.Report.SalePurchaseRegisters;
 using WELMERIO.Report.CaskBankRegisters;
 using WELMERIO.Report.MiscellaneousRegisters;
-using WELMERIO.Report.OrderRegisters;
 using WELMERIO.Report.TaxRegister;
 using WELMERIO.Report.TaxReports;
 using WELMERIO.Report.LedgerReports;

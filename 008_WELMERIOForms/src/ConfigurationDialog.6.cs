@@ -34,33 +34,33 @@ namespace WELMERIO.Forms
         internal class ProductShowFieldIndexProvider
         {
             // 0
-            public static FieldSelectionDialog.FieldData.TField ProductShowAliasField { get; set; }
+            public static int ProductShowAliasField { get; set; }
             // 1
-            public static FieldSelectionDialog.FieldData.TField ProductShowCodeField { get; set; }
+            public static int ProductShowCodeField { get; set; }
             // 2
-            public static FieldSelectionDialog.FieldData.TField ProductShowTypeField { get; set; }
+            public static int ProductShowTypeField { get; set; }
             // 3
-            public static FieldSelectionDialog.FieldData.TField ProductShowSizeField { get; set; }
+            public static int ProductShowSizeField { get; set; }
             // 4
-            public static FieldSelectionDialog.FieldData.TField ProductShowBarcodeField { get; set; }
+            public static int ProductShowBarcodeField { get; set; }
             // 5
-            public static FieldSelectionDialog.FieldData.TField ProductShowNoteField { get; set; }
+            public static int ProductShowNoteField { get; set; }
             // 6
-            public static FieldSelectionDialog.FieldData.TField ProductShowPurcRateField { get; set; }
+            public static int ProductShowPurcRateField { get; set; }
             // 7
-            public static FieldSelectionDialog.FieldData.TField ProductShowPurcQtyField { get; set; }
+            public static int ProductShowPurcQtyField { get; set; }
             // 8
-            public static FieldSelectionDialog.FieldData.TField ProductShowPurcCashDiscField { get; set; }
+            public static int ProductShowPurcCashDiscField { get; set; }
             // 9
-            public static FieldSelectionDialog.FieldData.TField ProductShowSaleRateField { get; set; }
+            public static int ProductShowSaleRateField { get; set; }
             // 10
-            public static FieldSelectionDialog.FieldData.TField ProductShowMRPField { get; set; }
+            public static int ProductShowMRPField { get; set; }
             // 11
-            public static FieldSelectionDialog.FieldData.TField ProductShowSaleQtyField { get; set; }
+            public static int ProductShowSaleQtyField { get; set; }
             // 12
-            public static FieldSelectionDialog.FieldData.TField ProductShowSaleCashDiscField { get; set; }
+            public static int ProductShowSaleCashDiscField { get; set; }
             // 13
-            public static FieldSelectionDialog.FieldData.TField ProductShowTaxMasterField { get; set; }
+            public static int ProductShowTaxMasterField { get; set; }
         }
         /// <summary>
         /// Holds handles for the skip list, indexes 0 to 19, in the same order as the Add calls in
@@ -71,45 +71,45 @@ namespace WELMERIO.Forms
         internal class ProductSkipFieldIndexProvider
         {
             // 0
-            public static FieldSelectionDialog.FieldData.TField ProductSkipNameField { get; set; }
+            public static int ProductSkipNameField { get; set; }
             // 1
-            public static FieldSelectionDialog.FieldData.TField ProductSkipAliasField { get; set; }
+            public static int ProductSkipAliasField { get; set; }
             // 2
-            public static FieldSelectionDialog.FieldData.TField ProductSkipCodeField { get; set; }
+            public static int ProductSkipCodeField { get; set; }
             // 3
-            public static FieldSelectionDialog.FieldData.TField ProductSkipGroupField { get; set; }
+            public static int ProductSkipGroupField { get; set; }
             // 4
-            public static FieldSelectionDialog.FieldData.TField ProductSkipCategoryField { get; set; }
+            public static int ProductSkipCategoryField { get; set; }
             // 5
-            public static FieldSelectionDialog.FieldData.TField ProductSkipTypeField { get; set; }
+            public static int ProductSkipTypeField { get; set; }
             // 6
-            public static FieldSelectionDialog.FieldData.TField ProductSkipUnit1Field { get; set; }
+            public static int ProductSkipUnit1Field { get; set; }
             // 7
-            public static FieldSelectionDialog.FieldData.TField ProductSkipUnit2Field { get; set; }
+            public static int ProductSkipUnit2Field { get; set; }
             // 8
-            public static FieldSelectionDialog.FieldData.TField ProductSkipSizeField { get; set; }
+            public static int ProductSkipSizeField { get; set; }
             // 9
-            public static FieldSelectionDialog.FieldData.TField ProductSkipBarcodeField { get; set; }
+            public static int ProductSkipBarcodeField { get; set; }
             // 10
-            public static FieldSelectionDialog.FieldData.TField ProductSkipNoteField { get; set; }
+            public static int ProductSkipNoteField { get; set; }
             // 11
-            public static FieldSelectionDialog.FieldData.TField ProductSkipPurcRateField { get; set; }
+            public static int ProductSkipPurcRateField { get; set; }
             // 12
-            public static FieldSelectionDialog.FieldData.TField ProductSkipPurcUnitField { get; set; }
+            public static int ProductSkipPurcUnitField { get; set; }
             // 13
-            public static FieldSelectionDialog.FieldData.TField ProductSkipPurcQtyField { get; set; }
+            public static int ProductSkipPurcQtyField { get; set; }
             // 14
-            public static FieldSelectionDialog.FieldData.TField ProductSkipPurcCashDiscField { get; set; }
+            public static int ProductSkipPurcCashDiscField { get; set; }
             // 15
-            public static FieldSelectionDialog.FieldData.TField ProductSkipSaleRateField { get; set; }
+            public static int ProductSkipSaleRateField { get; set; }
             // 16
-            public static FieldSelectionDialog.FieldData.TField ProductSkipMRPField { get; set; }
+            public static int ProductSkipMRPField { get; set; }
             // 17
-            public static FieldSelectionDialog.FieldData.TField ProductSkipSaleUnitField { get; set; }
+            public static int ProductSkipSaleUnitField { get; set; }
             // 18
-            public static FieldSelectionDialog.FieldData.TField ProductSkipSaleQtyField { get; set; }
+            public static int ProductSkipSaleQtyField { get; set; }
             // 19
-            public static FieldSelectionDialog.FieldData.TField ProductSkipSaleCashDiscField { get; set; }
+            public static int ProductSkipSaleCashDiscField { get; set; }
         }
 
         // event selectors for show-hidable fields

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.RUtil.UI;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Data.Structure;

@@ -5,7 +5,6 @@ using WELMERIO.Report.SalePurchaseRegisters;
 using WELMERIO.Report.SalePurchaseBatchRegisters;
 using WELMERIO.Report.CaskBankRegisters;
 using WELMERIO.Report.MiscellaneousRegisters;
-using WELMERIO.Report.OrderRegisters;
 using WELMERIO.Report.GSTReports;
 using WELMERIO.Report.TaxReports;
 using WELMERIO.Report.TaxRegister;
@@ -27,12 +26,8 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Forms;
 using WELMERIO.Shared.SQLClient;
 using System.Reflection;
-using WELMERIO.Core.Util.Classes;
 using WELMERIO.Core.License;
-using WELMERIO.Module.POS.Services;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Module.FrontDesk.Services;
-using WELMERIO.Module.Restobar.Service;
 
 namespace WELMERIO.Forms
 {

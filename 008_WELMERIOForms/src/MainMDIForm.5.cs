@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Drawing;
 
-using ChromeTabs;
 using WELMERIO.Shared.Encryption;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Shared.Assets;
@@ -20,14 +19,12 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.License;
-using WELMERIO.Core.TrialReminder;
 using WELMERIO.CReports.FinalAccount;
 
 using WELMERIO.Module.POS;
 using WELMERIO.Module.FrontDesk;
 using WELMERIO.Module.Restobar;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Core.OrphanProductRemoval;
 
 namespace WELMERIO.Forms
 {

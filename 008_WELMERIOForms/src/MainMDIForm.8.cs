@@ -19,12 +19,10 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Data.Structure;
 
-using WELMERIO.Windows.JumpLists;
 using WELMERIO.Windows.Native;
 
 using WELMERIO.Shared.SQLClient;
 
-using WELMERIO.Security.Cryptography;
 using WELMERIO.Shared.Encryption;
 
 using WELMERIO.SQL.Script;

@@ -10,7 +10,7 @@ using System.Reflection;
 
 using WELMERIO.Core.Util;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.Util.StructUtil;
+using static WELMERIO.Core.Util.StructUtil;
 
 
 namespace WELMERIO.Forms

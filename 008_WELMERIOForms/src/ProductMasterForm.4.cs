@@ -15,7 +15,6 @@ using WELMERIO.Controls.Extended;
 using WELMERIO.Shared.Encryption;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.Custom.RDateTimePicker;
 
 namespace WELMERIO.Forms
 {

@@ -5,21 +5,14 @@ using System.Text;
 using System.Windows.Forms;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.DocTran.Tran;
 using WELMERIO.Core.License;
-using WELMERIO.Core.MasterAccessor;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Master;
-using WELMERIO.CoreDataLib;
 using WELMERIO.Report;
-using WELMERIO.Shared.Common;
 using WELMERIO.Shared.SQLClient;
 
-using WELMERIO.Controls.Custom.RTreeView;
-using WELMERIO.Shared.SQLClient.SQLScript.Template;
 
 namespace WELMERIO.Forms
 {

@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using WELMERIO.Core.BLL.Attributes;
-using WELMERIO.Core.BLL.Struct;
-using WELMERIO.Core.SQLServer;
-using WELMERIO.Core.SQLServer.RDBO;
-using WELMERIO.Core.SQLServer.UPDATESCRIPT;
 using WELMERIO.Core.Util.Forms;
 
 namespace WELMERIO.Forms

@@ -13,13 +13,10 @@ using ClosedXML.Excel;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.License;
-using WELMERIO.Data.Control;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Data.Transaction.POS;
-using WELMERIO.Core.DocTran.Print;
 
 namespace WELMERIO.Forms
 {

@@ -14,7 +14,6 @@ using System.Reflection;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Properties;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.DocTran.Themes;
 
 
 namespace WELMERIO.Forms

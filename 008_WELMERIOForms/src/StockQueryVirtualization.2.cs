@@ -19,7 +19,6 @@ using WELMERIO.Core.Util.CacheProviders;
 using WELMERIO.Data.Structure;
 
 using WELMERIO.Forms.Transaction;
-using WELMERIO.Forms.Registration;
 
 
 namespace WELMERIO.Forms

@@ -8,13 +8,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
 
-using WELMERIO.Logic;
 using WELMERIO.Classes;
-using WELMERIO.Core.DataSetProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.License;
-using WELMERIO.Core.PrinterProvider;
-using WELMERIO.Core.RControls;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Custom;
@@ -24,8 +20,6 @@ using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.Util.CacheProviders;
 using WELMERIO.Data.Structure;
 
-using WELMERIO.Shared.Assets.Reports;
-using WELMERIO.Shared.Assets.Conversion;
 using WELMERIO.Shared.SQLClient;
 #endregion
 namespace WELMERIO.Forms

@@ -12,18 +12,11 @@ using System.Reflection;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Component;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.Picker.Button;
-using WELMERIO.Core.InventoryTerm;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.DataStructure;
-using WELMERIO.Core.CommonData;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;
-using WELMERIO.GClient;
-using WELMERIO.CLibrary.Form;
 
 namespace WELMERIO.Forms
 {

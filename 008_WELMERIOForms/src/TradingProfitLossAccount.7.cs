@@ -3,23 +3,16 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Windows.Forms;
-using WELMERIO.Alerts;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Core.CommonFunction;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.SQLClient;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Misc;
-using WELMERIO.Core.Util.Ribbon;
 using WELMERIO.Data.Structure;
-using WELMERIO.Data.Structure.Editors;
 using WELMERIO.JsEvaluator;
 using WELMERIO.Properties;
-using WELMERIO.Report.FinalAccountReports;
 
 namespace WELMERIO.Forms {
     public partial class TradingProfitLossAccount : FormExtended {

@@ -96,7 +96,7 @@ namespace WELMERIO.Module.FrontDesk
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                this._logHandler.LogEvent(sb.ToString(), REventType.Error,
+                this._logHandler.LogEvent(sb.ToString(), REventType.iTError,
                      System.Reflection.MethodBase.GetCurrentMethod().Name,
                      System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -193,12 +193,12 @@ namespace WELMERIO.Module.FrontDesk
                 FrontDeskSettings.Default.CheckInTypeName = this.cmbCheckInRoomBy.Text;
                 // LabelText holds either the ID seeded at load or the one from the last row
                 // selection, so a setting the user did not touch is saved unchanged.
-                FrontDeskSettings.Default.DefaultCashBookLedgerID = this.vcmbCashBookLedger.LabelText.GetLong();
-                FrontDeskSettings.Default.DefaultSaleLedgerID = this.vcmbSalesLedger.LabelText.GetLong();
-                FrontDeskSettings.Default.MappedPartyGroupID = this.vcmbPartyGroup.LabelText.GetLong();
-                FrontDeskSettings.Default.MappedPartyCategoryID = this.vcmbPartyCategory.LabelText.GetLong();
-                FrontDeskSettings.Default.DefaultStoreLocationID = this.vcmbStoreLocation.LabelText.GetLong();
-                FrontDeskSettings.Default.MappedRoomRentToProductID = this.vcmbRentProduct.LabelText.GetLong();
+                FrontDeskSettings.Default.DefaultCashBookLedgerID = MyCore.GetLong(this.vcmbCashBookLedger.LabelText);
+                FrontDeskSettings.Default.DefaultSaleLedgerID = MyCore.GetLong(this.vcmbSalesLedger.LabelText);
+                FrontDeskSettings.Default.MappedPartyGroupID = MyCore.GetLong(this.vcmbPartyGroup.LabelText);
+                FrontDeskSettings.Default.MappedPartyCategoryID = MyCore.GetLong(this.vcmbPartyCategory.LabelText);
+                FrontDeskSettings.Default.DefaultStoreLocationID = MyCore.GetLong(this.vcmbStoreLocation.LabelText);
+                FrontDeskSettings.Default.MappedRoomRentToProductID = MyCore.GetLong(this.vcmbRentProduct.LabelText);
                 FrontDeskSettings.Default.BillTemplateFile = this.txtBillTemplateFile.Text;
                 FrontDeskSettings.Default.BillPrintCopy = Convert.ToInt32(numudBillPrintCopy.Value);
                 FrontDeskSettings.Default.SettlementTemplateFile = this.txtSettlementTemplateFile.Text;
@@ -223,7 +223,7 @@ namespace WELMERIO.Module.FrontDesk
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                this._logHandler.LogEvent(sb.ToString(), REventType.Error,
+                this._logHandler.LogEvent(sb.ToString(), REventType.iTError,
                      System.Reflection.MethodBase.GetCurrentMethod().Name,
                      System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

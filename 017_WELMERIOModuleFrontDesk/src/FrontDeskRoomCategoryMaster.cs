@@ -53,7 +53,7 @@ namespace WELMERIO.Module.FrontDesk
             _upCurrentUser = upCurrentUser;
             // Without the add/edit right, the whole entry group is disabled. Form_Load may also
             // disable it if the list cannot be loaded.
-            gbEntryForm.Enabled = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FD_AddEditRoomCategory);
+            gbEntryForm.Enabled = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskMasters);
 
             //Value assignment
             this._bolAddOneRecordOnly = bolAddOneRecordOnly;
@@ -109,7 +109,7 @@ namespace WELMERIO.Module.FrontDesk
                     }
                     // The log entry carries the message, the inner message if any, and the method
                     // and class names.
-                    _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                     // With no connection only saving is blocked; the entry group and grid stay
                     // enabled.
                     cmdSave.Enabled = false;
@@ -130,7 +130,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbTemp.AppendLine();
                     sbTemp.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -252,7 +252,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbTemp.AppendLine();
                     sbTemp.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -321,7 +321,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbTemp.AppendLine();
                     sbTemp.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -378,7 +378,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbTemp.AppendLine();
                     sbTemp.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -419,7 +419,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbTemp.AppendLine();
                     sbTemp.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -485,7 +485,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbTemp2.AppendLine();
                     sbTemp2.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbTemp2.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbTemp2.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -612,7 +612,7 @@ namespace WELMERIO.Module.FrontDesk
                         sbTemp2.AppendLine();
                         sbTemp2.AppendLine(ex.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sbTemp2.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sbTemp2.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 catch (Exception ex)
                 {
@@ -623,7 +623,7 @@ namespace WELMERIO.Module.FrontDesk
                         sbTemp.AppendLine();
                         sbTemp.AppendLine(ex.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sbTemp.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sbTemp.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
         }

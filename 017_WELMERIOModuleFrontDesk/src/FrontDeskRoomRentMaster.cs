@@ -178,7 +178,7 @@ namespace WELMERIO.Module.FrontDesk {
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErrMsg.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally {
                 if (dbhFrontDesk != null) {
@@ -440,7 +440,7 @@ namespace WELMERIO.Module.FrontDesk {
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbErrMsg.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally {
                 if (sqlTran != null) {

@@ -110,7 +110,7 @@ namespace WELMERIO.Module.FrontDesk
                     msg.AppendLine(ex.InnerException.Message);
                 }
 
-                this._logHandler.LogEvent(msg.ToString(), REventType.ERROR,
+                this._logHandler.LogEvent(msg.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
@@ -235,7 +235,7 @@ namespace WELMERIO.Module.FrontDesk
                     msg.AppendLine(ex.InnerException.Message);
                 }
 
-                this._logHandler.LogEvent(msg.ToString(), REventType.ERROR,
+                this._logHandler.LogEvent(msg.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -540,7 +540,7 @@ namespace WELMERIO.Module.FrontDesk
                     msg.AppendLine(ex.InnerException.Message);
                 }
 
-                this._logHandler.LogEvent(msg.ToString(), REventType.ERROR,
+                this._logHandler.LogEvent(msg.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally

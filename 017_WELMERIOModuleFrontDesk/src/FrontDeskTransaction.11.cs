@@ -256,7 +256,58 @@ namespace WELMERIO.Module.FrontDesk
             cmbCBCashBookLedger.SelectedIndex = MyItem.GetIndexOf(cmbCBCashBookLedger, FrontDeskSettings.Default.DefaultCashBookLedgerID);
             SetAvailabilityCashBookBankDetailsControls();
         }
+
+        /// <summary>
+        /// Lists the reservations whose guest matches the search text in the chosen field (GRC
+        /// No., guest name, contact No. or reservation No.; any part of it). The listing starts
+        /// with the reservation number, so its grid state is 2, which offers the bill print.
+        /// </summary>
+        private void cmdSearchGuestDetails_Click(object sender, EventArgs e)
+        {
+            if (bgwSearchGuest.IsBusy)
+            {
+                return;
+            }
+
+            string[] saSearchField = { "GM.vGRCNo", "LTRIM(GM.vFirstName + N' ' + GM.vLastName)", "GM.vContactNo1 + N' ' + GM.vContactNo2", "RV.vReservationNo" };
+            DataInstructionParam param = new DataInstructionParam();
+            StringBuilder sbQuery = new StringBuilder();
+            sbQuery.AppendLine("SELECT RV.vReservationNo AS [Reservation-No],");
+            sbQuery.AppendLine("   GM.vGRCNo AS [GRC-No],");
+            sbQuery.AppendLine("   RTRIM(LTRIM(GM.vSalutation + N' ' + GM.vFirstName) + N' ' + GM.vLastName) AS [Guest-Name],");
+            sbQuery.AppendLine("   GM.vContactNo1 AS [Contact-No],");
+            sbQuery.AppendLine("   RV.dteTranDate AS [Book-Date],");
+            sbQuery.AppendLine("   MIN(BO.dteCheckIn) AS [Check-In],");
+            sbQuery.AppendLine("   MAX(BO.dteCheckOut) AS [Check-Out],");
+            sbQuery.AppendLine("   MAX(BO.dteBilled) AS [Bill-Date]");
+            sbQuery.AppendLine("FROM Reservation AS RV");
+            sbQuery.AppendLine("INNER JOIN GuestMaster AS GM ON RV.iGuestID = GM.iGuestID");
+            sbQuery.AppendLine("LEFT OUTER JOIN BookCheckInOut AS BO ON RV.vReservationNo = BO.vReservationNo");
+            sbQuery.AppendLine("WHERE " + saSearchField[Math.Max(cmbGuestSearchBy.SelectedIndex, 0)] + " LIKE @vSearch");
+            sbQuery.AppendLine("GROUP BY RV.vReservationNo, GM.vGRCNo, GM.vSalutation, GM.vFirstName, GM.vLastName, GM.vContactNo1, RV.dteTranDate");
+            sbQuery.AppendLine("ORDER BY RV.dteTranDate DESC");
+            param.SqlCmd.CommandText = sbQuery.ToString();
+            param.SqlCmd.Parameters.Add("@vSearch", SqlDbType.NVarChar, 255).Value = "%" + txtSearchGuestParamValue.Text.Trim() + "%";
+
+            dgvGuestSearchResult.DataSource = null;
+            dgvGuestSearchResult.Tag = 0;
+            bgwSearchGuest.RunWorkerAsync(param);
+        }
+
+        private void bgwSearchGuest_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error != null)
+            {
+                Msg.ShowError(e.Error.Message);
+                _logHandler.LogException(e.Error);
+                return;
+            }
+
+            dgvGuestSearchResult.DataSource = e.Result as DataTable;
+            dgvGuestSearchResult.Tag = 2;
+        }
         #endregion
+
 
         #region Reservation and Check-In rooms
         /// <summary>

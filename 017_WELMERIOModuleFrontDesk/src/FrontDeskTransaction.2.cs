@@ -93,16 +93,16 @@ namespace WELMERIO.Module.FrontDesk
             // it to Maximized from the saved setting.
             this.Size = r.Size;
             bool bolFrontDeskTransactionPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskTransaction);
-            _bolDateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DateChange);
+            _bolDateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskTransactionDteChange);
             dtpResvDate.Enabled = _bolDateChangePrivilegeAvailable;
             dtpCBTranDate.Enabled = _bolDateChangePrivilegeAvailable;
             dtpBSBillDate.Enabled = _bolDateChangePrivilegeAvailable;
             dtpCKInBookUptoFilterDate.Enabled = _bolDateChangePrivilegeAvailable;
             dtpCKInDateTime.Enabled = _bolDateChangePrivilegeAvailable;
-            _bolCountChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CountChange);
-            _bolRateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RateChange);
-            _bolShowSaleDocPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ShowSaleDoc);
-            _bolSaleAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleAdd);
+            _bolCountChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskCountChange);
+            _bolRateChangePrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskRateChange);
+            _bolShowSaleDocPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc);
+            _bolSaleAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocAdd);
             splitBillingBase.Enabled = _bolSaleAddPrivilegeAvailable;
             // Without the SaleAdd right the billing tab is removed outright, not just disabled, so
             // the user can't select it by mouse.
@@ -110,7 +110,7 @@ namespace WELMERIO.Module.FrontDesk
             {
                 tabControl.TabPages.Remove(tbpBilling);
             }
-            _bolCashDocAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashDocAdd);
+            _bolCashDocAddPrivilegeAvailable = _upCurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDocAdd);
             splitCashBookBase.Enabled = _bolCashDocAddPrivilegeAvailable;
             // The cash book tab follows the same rule under the CashDocAdd right.
             if (!_bolCashDocAddPrivilegeAvailable)
@@ -193,7 +193,7 @@ namespace WELMERIO.Module.FrontDesk
                 rcmbTenderLedger.ShowDetailsButton = false;
                 // The balance column shows only in the WithInMasterGrid display mode; the owner
                 // type column is always hidden.
-                if (CachedCompanySetting.Default.CashBookLedgerBalanceDisplayMode != LedgerBalanceDisplayMode.WithInMasterGrid)
+                if (CachedCompanySetting.Default.CashBookLedgerBalanceDisplayMode != LedgerBalanceDisplayMode.Display)
                 {
                     rcmbTenderLedger.DefaultInvisibleColumns.Add((int)MasterTableColumnIndex.Balance);
                 }
@@ -339,7 +339,7 @@ namespace WELMERIO.Module.FrontDesk
                 }
                 // The log entry carries the method name and class name so it can be traced back to
                 // this form.
-                _logHandler.LogEvent(sbMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return;
             }
             finally

@@ -52,7 +52,7 @@ namespace WELMERIO.Module.FrontDesk
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error,
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError,
                         MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -283,7 +283,7 @@ namespace WELMERIO.Module.FrontDesk
                 // The parameters are created once and only their values are changed for each grid
                 // row, so all rows share the same bill date, document reference and user.
                 cmd.Parameters.Clear();
-                cmd.Parameters.Add("@vBillDocType", SqlDbType.NVarChar, 50).Value = DocumentType.SaleBill.ToString();
+                cmd.Parameters.Add("@vBillDocType", SqlDbType.NVarChar, 50).Value = DocumentType.Sale.ToString();
                 cmd.Parameters.Add("@vBilledBy", SqlDbType.NVarChar, 15).Value = MyCore.GetObjectIf(_upCurrentUser.UserID != "Administrator", _upCurrentUser.UserID, DBNull.Value);
                 cmd.Parameters.Add("@dteBilled", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(dtpBSBillDate.Value);
                 cmd.Parameters.Add("@iBillDocIDRef", SqlDbType.BigInt).Value = iActualDocID;
@@ -431,7 +431,7 @@ namespace WELMERIO.Module.FrontDesk
                     {
                         // If the delete itself fails, the user is told the document number so the
                         // orphaned sale bill can be removed by hand.
-                        DocDBOperation.DeleteDocument(iActualDocID, DocumentType.SaleBill, false, "Administrator");
+                        DocDBOperation.DeleteDocument(iActualDocID, DocumentType.Sale, false, "Administrator");
                     }
                     catch (Exception vErrorDel)
                     {
@@ -448,7 +448,7 @@ namespace WELMERIO.Module.FrontDesk
 
                         Msg.ShowError(strMsg);
 
-                        _logHandler.LogEvent(strMsg, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                        _logHandler.LogEvent(strMsg, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                     }
                 }
 

@@ -316,7 +316,7 @@ namespace WELMERIO.Module.FrontDesk
 
                 this._logHandler.LogEvent(
                     strError.ToString(),
-                    REventType.ErrorMessage,
+                    REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -384,7 +384,7 @@ namespace WELMERIO.Module.FrontDesk
 
                 this._logHandler.LogEvent(
                     strError.ToString(),
-                    REventType.ErrorMessage,
+                    REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -506,7 +506,7 @@ namespace WELMERIO.Module.FrontDesk
 
                 this._logHandler.LogEvent(
                     strError.ToString(),
-                    REventType.ErrorMessage,
+                    REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -923,7 +923,7 @@ namespace WELMERIO.Module.FrontDesk
 
                     this._logHandler.LogEvent(
                         strError.ToString(),
-                        REventType.ErrorMessage,
+                        REventType.iTError,
                         MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
 

@@ -747,7 +747,7 @@ public partial class FrontDeskTransaction : FormExtended
             }
 
             var frmt = new TranDocData(null, _iTransactionID, _iPlaceOfSupplyID, FrontDeskSettings.Default.DefaultSaleLedgerID,
-                                        iPartyLedgerID, DocumentType.SaleBill, FormMode.Save,
+                                        iPartyLedgerID, DocumentType.Sale, FormMode.AddRecord,
                                         dtpBSBillDate.Value, dtpBSBillDate.Value, "", "FrontDesk transaction",
                                         sRefPrefix, null, System.DBNull.Value,
                                         iShippingLocationID, iShippingAddressBookID, null, System.DBNull.Value,
@@ -772,7 +772,7 @@ public partial class FrontDeskTransaction : FormExtended
                 data.AppendLine();
                 data.AppendLine(ex.InnerException.Message);
             }
-            _logHandler.LogEvent(data.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name,
+            _logHandler.LogEvent(data.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                         MethodBase.GetCurrentMethod().DeclaringType.Name);
             return null;
         }

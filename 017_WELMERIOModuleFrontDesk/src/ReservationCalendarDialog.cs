@@ -115,7 +115,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbError.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -312,7 +312,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbError.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -352,7 +352,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbError.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -441,7 +441,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbError.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -554,7 +554,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbError.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

@@ -492,7 +492,7 @@ namespace WELMERIO.Module.Restobar
 
         private LedgerBalanceDisplayMode GetSelectedLedgerDisplayMode(ComboBox cmbDocLedgerBalance)
         {
-            // No selection reads as DoNotDisplay.
+            // No selection reads as NoDisplay.
             if (cmbDocLedgerBalance.SelectedIndex < 0)
             {
                 return LedgerBalanceDisplayMode.NoDisplay;

@@ -370,7 +370,7 @@ namespace WELMERIO.Module.Restobar
 
         /// <summary>
         /// The combo items are matched by enum name. If no item matches, the first item is
-        /// selected, which is DoNotDisplay given the order of items added in Form_Load. An empty
+        /// selected, which is NoDisplay given the order of items added in Form_Load. An empty
         /// combo is left untouched.
         /// </summary>
         private void SelectLedgerDisplayMode(ComboBox cmbDocLedgerBalance, LedgerBalanceDisplayMode ledgerBalanceDisplayMode)
@@ -390,7 +390,7 @@ namespace WELMERIO.Module.Restobar
         }
 
         /// <summary>
-        /// Returns DoNotDisplay when nothing is selected, so saving never fails on an empty
+        /// Returns NoDisplay when nothing is selected, so saving never fails on an empty
         /// selection.
         /// </summary>
         private LedgerBalanceDisplayMode GetSelectedLedgerDisplayMode(ComboBox cmbDocLedgerBalance)

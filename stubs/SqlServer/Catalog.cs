@@ -44,7 +44,24 @@ CREATE OR REPLACE FUNCTION _tsql.tochar(text, text) RETURNS text LANGUAGE sql IM
 CREATE OR REPLACE FUNCTION _tsql.tochar(numeric, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CAST($1 AS text)';
 CREATE OR REPLACE FUNCTION _tsql.todt(timestamp, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1';
 CREATE OR REPLACE FUNCTION _tsql.todt(text, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT to_timestamp(btrim($1), $2)::timestamp';
-CREATE OR REPLACE FUNCTION _tsql.likepat(text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1';
+DROP FUNCTION IF EXISTS _tsql.likepat(text);
+CREATE OR REPLACE FUNCTION _tsql.likepat(p text) RETURNS text LANGUAGE plpgsql IMMUTABLE AS $f$
+DECLARE r text := ''; i int := 1; c text;
+BEGIN
+  -- T-SQL LIKE: [x] matches x literally, a backslash is an ordinary character
+  IF p IS NULL THEN RETURN NULL; END IF;
+  WHILE i <= length(p) LOOP
+    c := substr(p, i, 1);
+    IF c = '\' THEN r := r || '\\'; i := i + 1;
+    ELSIF c = '[' AND substr(p, i + 2, 1) = ']' THEN
+      c := substr(p, i + 1, 1);
+      r := r || CASE WHEN c IN ('%', '_', '\') THEN '\' || c ELSE c END;
+      i := i + 3;
+    ELSE r := r || c; i := i + 1;
+    END IF;
+  END LOOP;
+  RETURN r;
+END $f$;
 CREATE OR REPLACE FUNCTION _tsql.isdate(text) RETURNS integer LANGUAGE plpgsql IMMUTABLE AS $f$
 BEGIN PERFORM CAST($1 AS timestamp); RETURN 1; EXCEPTION WHEN others THEN RETURN 0; END $f$;
 CREATE OR REPLACE FUNCTION _tsql.patindex(pat text, s text) RETURNS integer LANGUAGE sql IMMUTABLE AS $f$

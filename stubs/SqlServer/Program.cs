@@ -136,6 +136,7 @@ namespace SqlServerStandIn
                 wr.Done(0xFD, TdsWriter.DoneError, 0, 0); wr.Flush();
                 return null;
             }
+            s.LoginDatabase = s.Database;
             wr.EnvChange(1, s.Database, "master");
             wr.EnvChangeBytes(7, Collation, Array.Empty<byte>());
             wr.EnvChange(2, "us_english", "");

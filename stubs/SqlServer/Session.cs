@@ -54,6 +54,7 @@ namespace SqlServerStandIn
 
         public bool OpenDatabase(string db)
         {
+            string old = Database;
             using var cmd = new NpgsqlCommand("SELECT name::text FROM _tsql.databases WHERE name = $1::public.citext", Pg);
             cmd.Parameters.AddWithValue(db);
             string name = cmd.ExecuteScalar() as string;
@@ -62,11 +63,18 @@ namespace SqlServerStandIn
             string app = SchemaOf(name) + "|" + ClientPid + "|" + ClientHost + "|" + ClientApp;
             Exec("SET application_name TO " + Translator.Lit(app.Length > 63 ? app.Substring(0, 63) : app));
             Database = name;
+            if (old != null && old != name) _resetFrom ??= old;
             return true;
         }
 
+        public string LoginDatabase;
+        string _resetFrom;
+
+        /// <summary>A pooled connection handed out again: back to the login database, no transaction, no temp tables.</summary>
         public void Reset()
         {
+            if (Database != LoginDatabase && OpenDatabase(LoginDatabase)) { }
+            _identityInsert.Clear();
             try { if (TranCount > 0) Exec("ROLLBACK"); } catch { }
             TranCount = 0;
             try { Exec("DISCARD TEMP"); } catch { }
@@ -92,6 +100,7 @@ namespace SqlServerStandIn
         public void Request(byte type, byte[] data, TdsWriter w)
         {
             _w = w;
+            if (_resetFrom != null) { if (_resetFrom != Database) w.EnvChange(1, Database, _resetFrom); _resetFrom = null; }
             var c = new Cur(data);
             if (type != 0x07) c.AllHeaders();
             _frames.Clear();
@@ -367,7 +376,12 @@ namespace SqlServerStandIn
                 case ContinueStatement: throw new ContinueSignal();
                 case ReturnStatement rs: throw new ReturnSignal { Value = rs.Expression == null ? 0 : Eval(rs.Expression) };
                 case TryCatchStatement tc:
-                    try { RunStatements(tc.TryStatements.Statements); }
+                    try
+                    {
+                        _tryDepth++;
+                        try { RunStatements(tc.TryStatements.Statements); }
+                        finally { _tryDepth--; }
+                    }
                     catch (SqlError e)
                     {
                         var saved = CaughtError;
@@ -401,7 +415,8 @@ namespace SqlServerStandIn
                 throw;
             }
         }
-        bool _inTry() => false;
+        int _tryDepth;
+        bool _inTry() => _tryDepth > 0;
 
         bool Test(BooleanExpression b)
         {

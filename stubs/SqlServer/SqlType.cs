@@ -27,7 +27,7 @@ namespace SqlServerStandIn
             SqlType t = FromName(name, P(0, 18), P(1, 0));
             if (t.Kind == SqlKind.VarChar || t.Kind == SqlKind.NVarChar || t.Kind == SqlKind.Binary)
             {
-                t = new SqlType(t.Kind) { Length = prms != null && prms.Count > 0 && prms[0].Value.ToLowerInvariant() != "max" ? P(0, 0) : (prms == null && name.EndsWith("char") ? 1 : -1) };
+                t = new SqlType(t.Kind) { Length = prms != null && prms.Count > 0 && prms[0].Value.ToLowerInvariant() != "max" ? P(0, 0) : ((prms == null || prms.Count == 0) && name.EndsWith("char") ? 1 : -1) };
             }
             return t;
         }

@@ -85,6 +85,7 @@ namespace SqlServerStandIn
                         string old = Database;
                         if (!OpenDatabase(us.DatabaseName.Value))
                             throw new SqlError(911, 16, "Database '" + us.DatabaseName.Value + "' does not exist. Make sure that the name is entered correctly.");
+                        _resetFrom = null;
                         _w.EnvChange(1, Database, old);
                         _w.Message(false, 5701, 1, 0, "Changed database context to '" + Database + "'.", "", 1);
                         return;

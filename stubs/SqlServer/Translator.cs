@@ -182,9 +182,18 @@ namespace SqlServerStandIn
             return Id(ids[ids.Count - 2]) + "." + Id(ids[ids.Count - 1]);
         }
 
-        public string Cast(string x, DataTypeReference dt)
+        /// <summary>CAST/CONVERT to a string type without a length means 30 characters.</summary>
+        static SqlType CastType(DataTypeReference dt)
         {
             var t = SqlType.From(dt);
+            if ((t.Kind == SqlKind.VarChar || t.Kind == SqlKind.NVarChar) && !(dt is ParameterizedDataTypeReference p && p.Parameters.Count > 0)
+                && dt.Name.BaseIdentifier.Value.ToLowerInvariant().EndsWith("char")) t.Length = 30;
+            return t;
+        }
+
+        public string Cast(string x, DataTypeReference dt)
+        {
+            var t = CastType(dt);
             if ((t.Kind == SqlKind.VarChar || t.Kind == SqlKind.NVarChar) && t.Length > 0)
                 return "left(CAST(" + x + " AS text), " + t.Length + ")::public.citext";
             if (t.Kind == SqlKind.Int || t.Kind == SqlKind.BigInt || t.Kind == SqlKind.SmallInt)
@@ -206,7 +215,7 @@ namespace SqlServerStandIn
 
         string Convert(ScalarExpression p, DataTypeReference dt, ScalarExpression style)
         {
-            var t = SqlType.From(dt);
+            var t = CastType(dt);
             string x = Expr(p);
             if (style is IntegerLiteral il && Styles.TryGetValue(int.Parse(il.Value), out string fmt))
             {
@@ -368,8 +377,8 @@ namespace SqlServerStandIn
                         return Expr(ip.Expression) + (ip.NotDefined ? " NOT IN (" : " IN (") + inner + ")";
                     }
                 case LikePredicate lp:
-                    return "CAST(" + Expr(lp.FirstExpression) + " AS text)" + (lp.NotDefined ? " NOT ILIKE " : " ILIKE ") + "_tsql.likepat(" + Expr(lp.SecondExpression) + ")"
-                        + (lp.EscapeExpression != null ? " ESCAPE " + Expr(lp.EscapeExpression) : "");
+                    return "CAST(" + Expr(lp.FirstExpression) + " AS text)" + (lp.NotDefined ? " NOT ILIKE " : " ILIKE ")
+                        + (lp.EscapeExpression != null ? Expr(lp.SecondExpression) + " ESCAPE " + Expr(lp.EscapeExpression) : "_tsql.likepat(" + Expr(lp.SecondExpression) + ")");
                 case BooleanTernaryExpression bt:
                     return Expr(bt.FirstExpression) + (bt.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? " NOT BETWEEN " : " BETWEEN ")
                         + Expr(bt.SecondExpression) + " AND " + Expr(bt.ThirdExpression);

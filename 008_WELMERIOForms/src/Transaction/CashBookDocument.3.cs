@@ -18,7 +18,6 @@ namespace WELMERIO.Forms.Transaction
     using WELMERIO.Core.Util.Forms;
     using WELMERIO.Data.Structure;
     using WELMERIO.Shared.Assets;
-    using WELMERIO.Report.OrderRegisters;
     using WELMERIO.Shared.SQLClient;
     using WELMERIO.Windows.Native;
 

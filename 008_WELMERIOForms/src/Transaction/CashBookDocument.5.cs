@@ -15,7 +15,6 @@ using WELMERIO.Core.License;
 
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Core.Util.Controls;
 using WELMERIO.Core.Util.Forms;
 
 using WELMERIO.Core.DocTran;

@@ -8,8 +8,6 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
-using WELMERIO.Forms.Report;
-using WELMERIO.Forms.SetUp;
 using WELMERIO.Properties;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Windows.Native;

@@ -15,7 +15,6 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Forms;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Core.Util.DocumentPrint;
 using WELMERIO.Core.DocTran;
 using WELMERIO.CReports.FinalAccount;
 

@@ -10,7 +10,6 @@ using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
 using WELMERIO.JsEvaluator;
 using WELMERIO.Module;
-using WELMERIO.Module.Extensions;
 using WELMERIO.SQL.Script;
 using Cursors = System.Windows.Forms.Cursors;
 

@@ -26,8 +26,6 @@ using WELMERIO.Shared.SQLClient;
 using WELMERIO.CReports.FinalAccount;
 using WELMERIO.CReports.Stock;
 using WELMERIO.Report.TaxReports;
-using WELMERIO.Report.TaxRegister.Entity;
-using WELMERIO.Report.GSTReports.Entity;
 using WELMERIO.JsEvaluator;
 
 namespace WELMERIO.Forms.Transaction

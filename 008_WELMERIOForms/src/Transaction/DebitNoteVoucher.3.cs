@@ -9,14 +9,11 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.Custom.EventArgs;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.EventArguments;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.PresentationInterfaces;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 

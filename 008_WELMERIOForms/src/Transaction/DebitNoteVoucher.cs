@@ -1,5 +1,4 @@
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.Custom.DocumentTransaction;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
@@ -17,7 +16,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using CMV = WELMERIO.Controls.Extended.ComboBoxExtended.CustomValue;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
 

@@ -3,25 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
-using WELMERIO.Data.SQLClient;
 
-using RM = WELMERIO.Core.RUtil.ResourceManager;
 using Util = WELMERIO.Core.Util;
 
 using WELMERIO.CReports.Stock;
 using CrystalDecisions.CrystalReports.Engine;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Forms.Master;
-using RCachedComboBox = WELMERIO.Controls.Custom.RCachedComboBox;
 
 using DL = WELMERIO.Data.Structure;
 using DC = WELMERIO.Core.DocTran;
-using RAG = WELMERIO.Data.Structure.ReportAgDefines;
-using RACV = WELMERIO.Data.Structure.ReportAgCriteria.ValuesOptions;
-using VFSM = WELMERIO.ViewFormSessionMemory.View;
-using RC = WELMERIO.Report.InternalTransaction.StockReport;
-using RColumn = WELMERIO.Controls.Extended.RColumn;
-using Report = WELMERIO.Report.InternalTransaction.StockReport;
 
 namespace WELMERIO.Forms.Transaction
 {

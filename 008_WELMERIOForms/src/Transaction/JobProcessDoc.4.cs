@@ -9,15 +9,11 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Shared.SQLClient.Defaults;
 using WELMERIO.Shared.Encryption;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.ComponentModel;
-using EFT = WELMERIO.Core.DocTran.EditHistory.FormType;
-using EFC = WELMERIO.Core.DocTran.EditHistory.Column;
-using EFS = WELMERIO.Core.DocTran.EditHistory.SubForm;
 
 
 namespace WELMERIO.Forms.Transaction

@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 
-using RComObject = WELMERIO.Core.Util.RComObject;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.Util;
 using WELMERIO.Controls.Extended;
@@ -10,9 +9,6 @@ using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Shared.Assets;
-using WELMERIO.Shared.Key;
-using WELMERIO.Core.Util.Constants;
-using WELMERIO.Controls.Extended.Helper;
 
 namespace WELMERIO.Forms.Transaction
 {

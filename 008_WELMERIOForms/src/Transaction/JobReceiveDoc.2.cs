@@ -7,9 +7,7 @@ using System.Windows.Forms;
 
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.Theme;
 using WELMERIO.Data.Structure;
-using WELMERIO.Data.Structure.Exceptions;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.SettingProvider;
 using System.Data.SqlClient;

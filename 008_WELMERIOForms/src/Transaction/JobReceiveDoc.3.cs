@@ -10,14 +10,12 @@ using System.Windows.Forms;
 using WELMERIO.Shared.SQLClient;
 
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.RUtil.Script;
 
 using WELMERIO.Core.SettingProvider;
 
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 
-using WELMERIO.Core.Settlements;
 
 using WELMERIO.Core.DocTran;
 
@@ -25,7 +23,6 @@ using WELMERIO.Controls.Custom;
 
 using WELMERIO.Data.Structure;
 
-using WELMERIO.ReportUtils;
 using System.Threading;
 
 

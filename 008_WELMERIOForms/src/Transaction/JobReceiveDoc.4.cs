@@ -5,33 +5,19 @@ using System.Text;
 using System.Windows.Forms;
 using System.Reflection;
 using ClosedXML.Excel;
-using WELMERIO.Forms.ReportWrapers;
 using WELMERIO.Core;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Module.POS;
-using WELMERIO.PrintDocuments;
-using WELMERIO.ProductsFormula;
 using WELMERIO.SQL.Script;
-using WELMERIO.Core.DocumentTheme;
-using WELMERIO.Core.DocumentTheme.ThemeAttribute;
-using WELMERIO.Shared.ProductViewDatabase;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Data.Structure;
-using WELMERIO.Data.Structure.SQLCommon;
-using WELMERIO.MasterView;
-using WELMERIO.POS;
-using WELMERIO.Shared.AssetsManager;
-using WELMERIO.Shared.EncryptionAES;
 using System.ComponentModel;
-using WELMERIO.Data.Structure.SQLCommon.RFunction;
 using System.Data.Common;
 using System.Linq;
-using WELMERIO.DocMgmt;
-using WELMERIO.Data.CacheProcedures;
 
 namespace WELMERIO.Forms.Transaction {
     public partial class JobReceiveDoc : WELMERIO.Core.Util.Forms.FormExtended {

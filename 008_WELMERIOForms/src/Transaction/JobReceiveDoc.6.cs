@@ -1,29 +1,17 @@
 using System;
 using System.Windows.Forms;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Forms.Dialogs;
-using WELMERIO.CtrlExtended;
-using WELMERIO.Libraries;
-using WELMERIO.Libraries.Collections;
 using System.Data;
 using WELMERIO.Core;
-using WELMERIO.Shared.SQLClient.SqlConnection;
 using WELMERIO.Core.Util;
 using WELMERIO.CReports.Report;
 using CrystalDecisions.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using WELMERIO.CReports.ReportEviroments;
 using WELMERIO.CReports.Report.Register.Sales;
-using WELMERIO.Core.Util.SmartSupport.Converter;
-using WELMERIO.Core.Util.Utilities;
-using WELMERIO.Core.Util.PrintFormatter;
-using WELMERIO.Forms.Common;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.RUtil.Utilities;
 using System.Reflection.Emit;
 using DataTable = System.Data.DataTable;
-using WELMERIO.CtrlExtended.ControlUtilities;
-using WELMERIO.DataStructures; 
 
 namespace WELMERIO.Forms.Transaction
 {

@@ -19,7 +19,6 @@ using WELMERIO.Shared.SQLClient;
 
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Controls.Extended.SearchTextBox;
 
 namespace WELMERIO.Forms.Transaction
 {

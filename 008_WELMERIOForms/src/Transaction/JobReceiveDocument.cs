@@ -14,12 +14,9 @@ using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 
-using WELMERIO.Forms.Master;
-using WELMERIO.Forms.Services;
 
 using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;
-using WELMERIO.Data.Structure.BaseControlInterfaces;
 
 using WELMERIO.Shared.SQLClient;
 

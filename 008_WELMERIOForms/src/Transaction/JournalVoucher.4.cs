@@ -1,23 +1,13 @@
 using System;
 using System.Windows.Forms;
 
-using RM = WELMERIO.Core.RUtil.ResourceManager;
 using Util = WELMERIO.Core.Util;
 using DL = WELMERIO.Data.Structure;
 using DC = WELMERIO.Core.DocTran;
-using RAG = WELMERIO.Data.Structure.ReportAgDefines;
-using VFSM = WELMERIO.ViewFormSessionMemory.ID;
-using DRL = WELMERIO.Core.DocTran.Log;
-using TranID = WELMERIO.Data.Structure.ReportPeriodic.TransactionID;
 
-using RColumn = WELMERIO.Controls.Extended.RColumn;
-using Report = WELMERIO.Report.InternalTransaction.JournalVoucher;
-using RCachedComboBox = WELMERIO.Controls.Custom.RCachedComboBox;
 
-using WELMERIO.Forms.Master;
 
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.Util.NonDB;
 using WELMERIO.Core.Util;
 
 namespace WELMERIO.Forms.Transaction

@@ -18,7 +18,7 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.Util.PrintSupport;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;

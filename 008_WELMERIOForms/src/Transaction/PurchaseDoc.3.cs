@@ -9,15 +9,13 @@ using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.License;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.RUtil.Forms;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.Module.FrontDesk;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Core.PluginProvider;
 using WELMERIO.Module.POS;
 using System.Text;
 

@@ -10,12 +10,9 @@ using WELMERIO.Core.Util;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Core.Util.VoucherUtil;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.Util.StructProvider;
-using WELMERIO.Controls.Extended.Layout;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.WindowsUtil;
 using WELMERIO.Core.SettingProvider;
 
 namespace WELMERIO.Forms.Transaction

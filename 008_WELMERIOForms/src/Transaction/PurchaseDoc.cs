@@ -15,8 +15,6 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
-using WELMERIO.Forms.Utility;
-using WELMERIO.Forms.Setup;
 using WELMERIO.Shared.SQLClient;
 
 namespace WELMERIO.Forms.Transaction

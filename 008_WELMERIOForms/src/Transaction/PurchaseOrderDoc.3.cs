@@ -9,7 +9,6 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Windows.Native;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.Custom.EndUser;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;

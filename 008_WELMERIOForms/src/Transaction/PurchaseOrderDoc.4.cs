@@ -16,18 +16,14 @@ using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
-using WELMERIO.Controls.ControlExtender;
 using WELMERIO.Data.Structure;
 using WELMERIO.Core.License;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using String = System.String;
-using WELMERIO.Forms.ControlMethods;
 using System.Linq;
 using static WELMERIO.Report.CPrint.CrystalTranReportControl;
 using CrystalDecisions.Shared;
-using WELMERIO.Report.CPrint;
-using WELMERIO.Core.DocTran.Tax;
 
 namespace WELMERIO.Forms.Transaction
 {

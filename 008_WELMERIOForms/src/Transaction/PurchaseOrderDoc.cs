@@ -11,7 +11,6 @@ using WELMERIO.Core.Util;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.Shared;
 using WELMERIO.Data.Structure;
 
 namespace WELMERIO.Forms.Transaction

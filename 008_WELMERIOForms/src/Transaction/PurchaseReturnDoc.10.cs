@@ -18,16 +18,12 @@ using WELMERIO.Controls.Custom;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Forms.ModuleDialog;
-using WELMERIO.Core.DocPredefine;
 using WELMERIO.CReports.Stock;
 using WELMERIO.CReports.FinalAccount;
-using WELMERIO.Core.LQLite.DMMD;
 
 using WELMERIO.Forms.Transaction;
-using WELMERIO.Forms.Masters;
 
 namespace WELMERIO.Forms.Transaction
 {

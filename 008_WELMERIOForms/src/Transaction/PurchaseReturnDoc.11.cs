@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.DocTran;

@@ -7,7 +7,7 @@ using System.Reflection;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Data.Structure;

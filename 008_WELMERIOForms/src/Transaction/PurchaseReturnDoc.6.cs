@@ -9,7 +9,7 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;

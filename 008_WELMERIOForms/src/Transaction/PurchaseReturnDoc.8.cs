@@ -11,12 +11,10 @@ using WELMERIO.Core.License;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.Util.StructProvider;
-using WELMERIO.Core.Util.PrintManager;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Core.Util;
 using WELMERIO.Windows.Native;
-using WELMERIO.Core.Util.Menu;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 

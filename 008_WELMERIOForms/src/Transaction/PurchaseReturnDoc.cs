@@ -3,20 +3,15 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using WELMERIO.Controls.API;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.Packets;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.ScreenBasedReportQuery;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.DataGridView_Helpers;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
-using WELMERIO.Forms.Products;
 using WELMERIO.JsEvaluator;
 
 namespace WELMERIO.Forms.Transaction {

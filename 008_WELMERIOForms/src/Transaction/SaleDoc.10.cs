@@ -13,7 +13,7 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.License;
 using System.Drawing.Drawing2D;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Windows.Native;
 using WELMERIO.Core.Util.Forms;

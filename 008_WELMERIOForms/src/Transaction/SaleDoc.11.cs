@@ -11,13 +11,10 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
-using WELMERIO.Forms.Registers;
-using WELMERIO.JsEvaluator.Types;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.CReports.Registers.Transaction;
-using WELMERIO.Core.Util.Enums;
 
 
 namespace WELMERIO.Forms.Transaction

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Custom;

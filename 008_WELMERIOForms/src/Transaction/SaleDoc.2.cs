@@ -7,9 +7,8 @@ using System.ComponentModel;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.Reporting;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.SettingProvider;
 
 namespace WELMERIO.Forms.Transaction

@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using WELMERIO.Controls.Custom;
-using WELMERIO.Controls.CustomControls;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core;
 using WELMERIO.Core.DocTran;
@@ -25,7 +24,6 @@ using WELMERIO.Report.Crystal.FrontDesk;
 using WELMERIO.Report.Crystal.Restobar;
 using WELMERIO.Report.MasterReports;
 using WELMERIO.Report.ReportCtrls;
-using WELMERIO.Shared.Assets.ToasterNotification;
 using WELMERIO.Shared.SQLClient;
 
 namespace WELMERIO.Forms.Transaction

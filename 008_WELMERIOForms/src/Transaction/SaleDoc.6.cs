@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Reflection;
 using WELMERIO.Core.Util;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Data.Structure;
 using System.Text;

@@ -12,10 +12,9 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.JsEvaluator;
-using WELMERIO.SQL.Repository;
 
 namespace WELMERIO.Forms.Transaction
 {

@@ -10,12 +10,8 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Data.SQLClient.MicrosoftClient;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared;
-using WELMERIO.Shared.AdditionalPartyData;
-using WELMERIO.Shared.Restobar;
-using WELMERIO.Core.DocumentPrint;
 
 namespace WELMERIO.Forms.Transaction
 {

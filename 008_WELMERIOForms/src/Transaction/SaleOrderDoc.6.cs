@@ -1,15 +1,12 @@
 #region Using
 
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.SettingProvider.AppRegistry;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.RLogic;
 using WELMERIO.Data.Structure;
 using WELMERIO.JsEvaluator;
 using WELMERIO.Properties;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Shared.SQLClient.Utils;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using System;
@@ -17,7 +14,6 @@ using System.Collections.Generic;
 using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
-using WELMERIO.Core.RUtil.Logger;
 
 #endregion
 

@@ -9,7 +9,7 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Shared.SQLClient;
 

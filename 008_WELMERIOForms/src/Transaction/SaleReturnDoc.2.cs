@@ -5,20 +5,15 @@ using System.Windows.Forms;
 
 using WELMERIO.Core.License;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.SettingProvider.CachedCompanySetting.Scheme;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Data.Structure;
 using WELMERIO.JsEvaluator;
-using WELMERIO.Forms.BaseSetup;
 using WELMERIO.Controls.Extended;
 using WELMERIO.SQL.Script;
-using WELMERIO.SQLProvider.CoreDL;
-using CachedCompanySetting = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default;
 using WELMERIO.Core.SettingProvider;
-using WELMERIO.Core.SettingProvider.CachedCompanySetting;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.SalePurchaseRegisters;
 using WELMERIO.Report.Crystal.Restobar;
@@ -45,7 +40,7 @@ namespace WELMERIO.Forms.Transaction
 
                 this.lblUpdatePartyGSTIN.Visible = false;                           // 0.7.5
                 // GST rules are loaded only when GST is on and the tax scheme is not composite.
-                _bolLoadGSTRule = CachedCompanySetting.IsGSTEnabled && !CachedCompanySetting.IsTaxSchemeComposite;
+                _bolLoadGSTRule = CachedCompanySetting.Default.IsGSTEnabled && !CachedCompanySetting.Default.IsTaxSchemeComposite;
 
                 if (_fmCurrentFormMode == FormMode.Reading)
                 {
@@ -83,7 +78,7 @@ namespace WELMERIO.Forms.Transaction
                         // then finds nothing.
                         if (_iLastUsedDocLedgerID < 1 && dgvDocLedger.Rows.Count > 0)
                         {
-                            _iLastUsedDocLedgerID = CachedCompanySetting.DefaultSaleLedgerID;
+                            _iLastUsedDocLedgerID = CachedCompanySetting.Default.DefaultSaleLedgerID;
                         }
 
                         // Column 3 of the ledger lookup holds the ledger ID, which is why the ID
@@ -115,7 +110,7 @@ namespace WELMERIO.Forms.Transaction
                     {
                         // Without a document-level ledger, every product row gets the company
                         // default sale ledger.
-                        DocumentMethods.ChangeAllRowLevelDocLedger(dgvProducts, PDC.Ledger, CachedCompanySetting.DefaultSaleLedgerID);
+                        DocumentMethods.ChangeAllRowLevelDocLedger(dgvProducts, PDC.Ledger, CachedCompanySetting.Default.DefaultSaleLedgerID);
                     }
                     #endregion
 
@@ -158,7 +153,7 @@ namespace WELMERIO.Forms.Transaction
                         rcmbPartyLedger.Text3 = dgvPartyLedger.Rows[iIndex].Cells[4].FormattedValue.ToString(); // ID
                         // The GST links are refreshed only after Text3 has been set, because
                         // GetCurrentPartyLedgerID reads the party chosen here.
-                        if (CachedCompanySetting.IsGSTEnabled)
+                        if (CachedCompanySetting.Default.IsGSTEnabled)
                         {
                             DocumentMethods.UpdateGSTInfoLinks(GetCurrentPartyLedgerID(),       // 0.7.5
                                 lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply, null);
@@ -208,7 +203,7 @@ namespace WELMERIO.Forms.Transaction
 
                     // New documents take inclusive or exclusive tax from the company's sale
                     // setting, and the indicator label is built from that flag's string form.
-                    _bolInclusiveTaxDocument = CachedCompanySetting.IsSaleVATInclusive;
+                    _bolInclusiveTaxDocument = CachedCompanySetting.Default.IsSaleVATInclusive;
                     lblTaxInclusiveExclusiveIndicator.Text =
                         DocDBOperation.GetTaxInclusiveExclusiveIndicatorString(_bolInclusiveTaxDocument.ToString());
 

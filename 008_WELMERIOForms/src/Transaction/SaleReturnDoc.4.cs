@@ -11,7 +11,6 @@ using WELMERIO.Core.Util;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Data.Structure;
-using WELMERIO.Controls.Extended.DataGridViewColumns;
 
 namespace WELMERIO.Forms.Transaction
 {

@@ -4,7 +4,7 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.Report.SalePurchaseRegisters;
 using WELMERIO.Windows.Native;

@@ -13,13 +13,11 @@ using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
-using WELMERIO.Core.DocTran.StructProvider;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;
-using SAVE = WELMERIO.Forms.Save;
 using WELMERIO.Controls.Extended;
 
 namespace WELMERIO.Forms.Transaction

@@ -14,14 +14,13 @@ using System.Windows.Forms;
 
 using WELMERIO.CReports.FinalAccount;
 using WELMERIO.CReports.Stock;
-using WELMERIO.Controls.Custom.RComboBox;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.License;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.Module.Restobar;
 using WELMERIO.Report;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using WELMERIO;
 using WELMERIO.Core.RUtil;
-using WELMERIO.Core.RUtil.Html;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Controls.Custom;

@@ -12,8 +12,6 @@ using WELMERIO.Data.Structure;
 using WELMERIO.JsEvaluator;
 using WELMERIO.Core.DocTran;
 using ClosedXML.Excel;
-using UtilIS = WELMERIO.Core.Util.ISUtil;
-using DocTranIS = WELMERIO.Core.DocTran.ISUtil;
 namespace WELMERIO.Forms.Transaction
 {
     // declarations

@@ -8,16 +8,9 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.RUtil;
 using DBH = WELMERIO.Shared.SQLClient.DBH;
 using WELMERIO.Shared.SQLClient;
-using DP = WELMERIO.Shared.Encryption.DataParameter_v2;
-using MyS = WELMERIO.Shared.SQLClient.MyS;
-using PO = WELMERIO.Shared.SQLClient.RParamOut;
-using PV = WELMERIO.Shared.SQLClient.RParamVar;
 using WELMERIO.Core.Util;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Data.Structure;
-using PGM = WELMERIO.Shared.SQLClient.PGeneral;
-using PA = WELMERIO.Shared.SQLClient.PActivity;
-using PMan = WELMERIO.Shared.SQLClient.PManager;
 using Msg = WELMERIO.Core.Util.Msg;
 
 namespace WELMERIO.Forms.Transaction

@@ -19,7 +19,6 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
-using WELMERIO.Forms.Setup;
 using WELMERIO.JsEvaluator;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.SalePurchaseRegisters;

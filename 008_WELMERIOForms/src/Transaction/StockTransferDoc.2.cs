@@ -14,7 +14,6 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.License;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Data.Structure;
-using GSXS = WELMERIO.Shared.Assets.Strings;
 using GSXI = WELMERIO.Shared.Assets.Images;
 using WELMERIO.Controls.Custom;
 

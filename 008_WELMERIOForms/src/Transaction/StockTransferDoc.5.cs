@@ -10,7 +10,7 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.Core.Util.StructProvider;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Core.SettingProvider;

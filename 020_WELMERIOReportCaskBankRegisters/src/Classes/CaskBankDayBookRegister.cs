@@ -22,7 +22,7 @@ namespace WELMERIO.Report.CaskBankRegisters.Classes
             string cashLedgerID = UserSelectionSupport.GetSimpleSelectionConditionFirstId(hoster, "cashBankLedgerChk");
             ExCheckBox chkDoc = (ExCheckBox)hoster.GetUserCtrlFromName("withdocno");
 
-            if(_subReportType != eReportType.CashBankRegisterAgent)
+            if(_subReportType != ReportingBase.Classes.eReportType.CashBankRegisterAgent)
             {
                 // In this variant ShowRemarks is set only when the document-number box exists and
                 // is checked.

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using WELMERIO.Report.ReportingBase.Classes;
+using SelectionHandler = WELMERIO.Report.ReportingBase.Classes.SelectionHandler;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportCtrls;

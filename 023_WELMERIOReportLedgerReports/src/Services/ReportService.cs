@@ -2,6 +2,7 @@ using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportCtrls.Interfaces;
 using WELMERIO.Report.ReportingBase.Classes;
+using SelectionHandler = WELMERIO.Report.ReportingBase.Classes.SelectionHandler;
 using WELMERIO.Report.LedgerReports.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Shared.SQLClient;
@@ -64,7 +65,7 @@ namespace WELMERIO.Report.LedgerReports.Services
         {
             SelectionHoster ctrlHoster = new SelectionHoster();
             
-                if (eSubReportType == eReportType.DebtorLedger)
+                if (eSubReportType == eReportType.DebtorLdger)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("DebtorLedger");
                     // Controls exist only after the XML definition is built, so this call must
@@ -75,7 +76,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("debtorChk");
                     chk.SelectionLogic = new SelectionHandler.DebtorSelection();
                 }
-                else if (eSubReportType == eReportType.DebtorLedgerWithGroup)
+                else if (eSubReportType == eReportType.DebtorLdgerWithGroup)
                 {
                     // The Group and Category variants build the same three pickers. The report
                     // worker tells them apart through the WithGroup flag set in
@@ -90,7 +91,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("categoryChk");
                     chk3.SelectionLogic = new SelectionHandler.PartyCategorySelection();
                 }
-                else if (eSubReportType == eReportType.DebtorLedgerWithCategory)
+                else if (eSubReportType == eReportType.DebtorLdgerWithCategory)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("DebtorLedgerWithCategory");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -102,7 +103,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("categoryChk");
                     chk3.SelectionLogic = new SelectionHandler.PartyCategorySelection();
                 }
-                else if (eSubReportType == eReportType.CreditorLedger)
+                else if (eSubReportType == eReportType.CreditorLdger)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("CreditorLedger");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -110,7 +111,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("creditorChk");
                     chk.SelectionLogic = new SelectionHandler.CreditorSelection();
                 }
-                else if (eSubReportType == eReportType.CreditorLedgerWithGroup)
+                else if (eSubReportType == eReportType.CreditorLdgerWithGroup)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("CreditorLedgerWithGroup");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -134,7 +135,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("categoryChk");
                     chk3.SelectionLogic = new SelectionHandler.PartyCategorySelection();
                 }
-                else if (eSubReportType == eReportType.LedgerWithCostCenter || eSubReportType == eReportType.CostCenterMaster)
+                else if (eSubReportType == eReportType.LedgerWithCostCenter || eSubReportType == eReportType.CostCenterWiseLedger)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("LedgerWithCostCenter");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -146,14 +147,14 @@ namespace WELMERIO.Report.LedgerReports.Services
                     chk = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("costCenterMasChk");
                     chk.SelectionLogic = new SelectionHandler.CostCenterSelection();
                 }
-                else if (eSubReportType == eReportType.GeneralLedger)
+                else if (eSubReportType == eReportType.LedgerWiseCostCenter)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("GeneralLedger");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
                     ExCheckBox chk = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("ledgerChk");
                     chk.SelectionLogic = new SelectionHandler.AllLedgerSelectionExceptParty();
                 }
-                else if (eSubReportType == eReportType.DebtorOutstanding)
+                else if (eSubReportType == eReportType.DebitorOutstanding)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("OutstandingDebtorLedger");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -161,7 +162,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("debtorChk");
                     chk.SelectionLogic = new SelectionHandler.DebtorSelection();
                 }
-                else if (eSubReportType == eReportType.DebtorOutstandingGroup)
+                else if (eSubReportType == eReportType.DebitorOutstandingWithGroup)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("DebtorOutstandingGroup");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -176,7 +177,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyCategoryChk");
                     chk3.SelectionLogic = new SelectionHandler.PartyCategorySelection();
                 }
-                else if (eSubReportType == eReportType.DebtorOutstandingCategory)
+                else if (eSubReportType == eReportType.DebitorOutstandingWithCategory)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("DebtorOutstandingCategory");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -196,7 +197,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("creditorChk");
                     chk.SelectionLogic = new SelectionHandler.CreditorSelection();
                 }
-                else if (eSubReportType == eReportType.CreditorOutstandingGroup)
+                else if (eSubReportType == eReportType.CreditorOutstandingWithGroup)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("CreditorOutstandingGroup");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -208,7 +209,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyCategoryChk");
                     chk3.SelectionLogic = new SelectionHandler.PartyCategorySelection();
                 }
-                else if (eSubReportType == eReportType.CreditorOutstandingCategory)
+                else if (eSubReportType == eReportType.CreditorOutstandingWithCategory)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("CreditorOutstandingCategory");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -220,7 +221,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyCategoryChk");
                     chk3.SelectionLogic = new SelectionHandler.PartyCategorySelection();
                 }
-                else if (eSubReportType == eReportType.DebtorOutstandingAgeingAnalysis)
+                else if (eSubReportType == eReportType.DebitorOutstandingAgeingAnalysis)
                 {
                     string xmlString = GuiDefinations.Default.XmlGuiString("DebtorOutstandingAgeingAnalysis");
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
@@ -248,33 +249,33 @@ namespace WELMERIO.Report.LedgerReports.Services
                 new CrystalReportCreator(mainReportType, reportType, hoster);
             switch (reportType)
             {
-                case eReportType.DebtorLedger:
+                case eReportType.DebtorLdger:
                     param = new LedgerParamSetter(mainReportType,
-                        eReportType.DebtorLedger, settings, dbh);
+                        eReportType.DebtorLdger, settings, dbh);
                     break;
-                case eReportType.DebtorLedgerWithGroup:
+                case eReportType.DebtorLdgerWithGroup:
                     param = new LedgerParamSetter(mainReportType,
-                        eReportType.DebtorLedgerWithGroup, settings, dbh)
+                        eReportType.DebtorLdgerWithGroup, settings, dbh)
                         {
                             WithGroupOption = true,
                             WithGroup = true
                         };
                     break;
-                case eReportType.DebtorLedgerWithCategory:
+                case eReportType.DebtorLdgerWithCategory:
                     param = new LedgerParamSetter(mainReportType,
-                        eReportType.DebtorLedgerWithCategory, settings, dbh)
+                        eReportType.DebtorLdgerWithCategory, settings, dbh)
                         {
                             WithGroupOption = true,
                             WithGroup = false
                         };
                     break;
-                case eReportType.CreditorLedger:
+                case eReportType.CreditorLdger:
                     param = new LedgerParamSetter(mainReportType,
-                        eReportType.CreditorLedger, settings, dbh);
+                        eReportType.CreditorLdger, settings, dbh);
                     break;
-                case eReportType.CreditorLedgerWithGroup:
+                case eReportType.CreditorLdgerWithGroup:
                     param = new LedgerParamSetter(mainReportType,
-                        eReportType.CreditorLedgerWithGroup, settings, dbh)
+                        eReportType.CreditorLdgerWithGroup, settings, dbh)
                         {
                             WithGroupOption = true,
                             WithGroup = true
@@ -288,35 +289,35 @@ namespace WELMERIO.Report.LedgerReports.Services
                             WithGroup = false
                         };
                     break;
-                case eReportType.GeneralLedger:
+                case eReportType.LedgerWiseCostCenter:
                     param = new LedgerParamSetter(mainReportType,
-                        eReportType.GeneralLedger, settings, dbh);
+                        eReportType.LedgerWiseCostCenter, settings, dbh);
                     break;
                 case eReportType.LedgerWithCostCenter:
-                case eReportType.CostCenterMaster:
+                case eReportType.CostCenterWiseLedger:
                     // This setter receives only the main report type and the settings, not
-                    // reportType. LedgerWithCostCenter and CostCenterMaster therefore get the same
+                    // reportType. LedgerWithCostCenter and CostCenterWiseLedger therefore get the same
                     // parameters.
                     param = new LedgerWithCostCenterParamSetter(mainReportType,
                         settings);
                     break;
-                case eReportType.DebtorOutstanding:
+                case eReportType.DebitorOutstanding:
                 case eReportType.CreditorOutstanding:
                     // Debtor and creditor outstanding share one setter, and the passed reportType
                     // tells them apart.
                     param = new OutstandingReportParamSetter(reportType, settings, dbh);
                     break;
-                case eReportType.DebtorOutstandingGroup:
-                case eReportType.CreditorOutstandingGroup:
+                case eReportType.DebitorOutstandingWithGroup:
+                case eReportType.CreditorOutstandingWithGroup:
                     // WithGroupReport and WithGroup follow the same true/false pattern as the
                     // ledger setter, where true means by group.
                     param = new OutstandingReportParamSetter(reportType, settings, dbh) { WithGroupReport = true, WithGroup = true };
                     break;
-                case eReportType.DebtorOutstandingCategory:
-                case eReportType.CreditorOutstandingCategory:
+                case eReportType.DebitorOutstandingWithCategory:
+                case eReportType.CreditorOutstandingWithCategory:
                     param = new OutstandingReportParamSetter(reportType, settings, dbh) { WithGroupReport = true, WithGroup = false };
                     break;
-                case eReportType.DebtorOutstandingAgeingAnalysis:
+                case eReportType.DebitorOutstandingAgeingAnalysis:
                     // Ageing analysis needs day ranges, so it uses a different setter from the
                     // other outstanding reports.
                     param = new OutstandingReportWithDayRanges(
