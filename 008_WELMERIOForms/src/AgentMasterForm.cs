@@ -139,7 +139,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -280,7 +280,7 @@ namespace WELMERIO.Forms
                             // The search runs over the last column (the ID). Its result is used
                             // below as the row argument of the indexer, so it is a row index, and
                             // a negative value means the updated record was not found.
-                            iColTemp = DGVUtil.DataGridViewSearch(dgvTemp, _iLastProcessedID.ToString(), iColTemp, SearchMatchType.Integer);
+                            iColTemp = DGVUtil.DataGridViewSearch(dgvTemp, _iLastProcessedID.ToString(), iColTemp, SearchMatchType.CompleteMatch);
                             if (iColTemp >= 0)
                             {
                                 dgvTemp.Focus();
@@ -387,12 +387,12 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException != null ? ex.InnerException.Message : ex.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException != null ? ex.InnerException.Message : ex.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -599,7 +599,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -648,7 +648,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -705,7 +705,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -890,7 +890,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.Error,
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -904,7 +904,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -1027,7 +1027,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.Error,
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -1041,7 +1041,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
@@ -1072,7 +1072,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -1157,7 +1157,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

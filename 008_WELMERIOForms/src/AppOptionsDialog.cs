@@ -141,7 +141,7 @@ namespace WELMERIO.Forms
                     o_Message.AppendLine();
                     o_Message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(o_Message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(o_Message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -231,7 +231,7 @@ namespace WELMERIO.Forms
                     o_Message.AppendLine();
                     o_Message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(o_Message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(o_Message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

@@ -82,7 +82,7 @@ namespace WELMERIO.Forms
                         sBuilder.AppendLine();
                         sBuilder.AppendLine(ex.InnerException.Message);
                     }
-                    Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                     cmdShow.Enabled = false;
                     cmdDrillUp.Enabled = false;
                 }
@@ -115,7 +115,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -234,7 +234,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -317,7 +317,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -400,7 +400,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -439,7 +439,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -472,7 +472,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -624,7 +624,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine();
                     sBuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sBuilder.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuilder.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -199,7 +199,7 @@ namespace WELMERIO.Forms
                 }
                 // The log keeps the inner exception message as well, while the user sees only the
                 // outer one.
-                Program.LogEvent(sbErrMsg.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMsg.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -417,7 +417,7 @@ namespace WELMERIO.Forms
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrMsg.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMsg.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -136,7 +136,7 @@ namespace WELMERIO.Forms
                         sbError.AppendLine(ex.InnerException.Message);
                     }
 
-                    Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     // A failed connection disables the grid, the checkbox and the top panel.
                     // Form_Shown then loads nothing, and Escape no longer drills up.
@@ -156,7 +156,7 @@ namespace WELMERIO.Forms
                 // Every failure disables the same controls, so the screen is left inert apart from
                 // Close and Report.
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -166,7 +166,7 @@ namespace WELMERIO.Forms
             {
                 Msg.ShowError(sqlex.Message);
                 // The log gets the inner exception's message, while the box shows the outer one.
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -183,7 +183,7 @@ namespace WELMERIO.Forms
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -425,7 +425,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -434,7 +434,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -452,7 +452,7 @@ namespace WELMERIO.Forms
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -554,7 +554,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -563,7 +563,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -580,7 +580,7 @@ namespace WELMERIO.Forms
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2769,7 +2769,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2778,7 +2778,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2795,7 +2795,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2878,7 +2878,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2887,7 +2887,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2904,7 +2904,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2976,7 +2976,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -2985,7 +2985,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -3002,7 +3002,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -3076,7 +3076,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -3087,7 +3087,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlex)
             {
                 Msg.ShowError(sqlex.Message);
-                Program.LogEvent(sqlex.InnerException.Message, REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
@@ -3106,7 +3106,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.AssemblyError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;

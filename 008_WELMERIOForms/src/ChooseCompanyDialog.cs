@@ -463,7 +463,7 @@ namespace WELMERIO.Forms
                         sbLog.AppendLine();
                         sbLog.AppendLine(e.Error.InnerException.Message);
                     }
-                    Program.LogEvent(sbLog.ToString(), REventType.ERROR,MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sbLog.ToString(), REventType.iTError,MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
                     
                     return;
                 }
@@ -511,7 +511,7 @@ namespace WELMERIO.Forms
                     sbLog.AppendLine();
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.ERROR,MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError,MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -434,7 +434,7 @@ namespace WELMERIO.Forms
                     sbErrMessage.AppendLine();
                     sbErrMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
             }
 

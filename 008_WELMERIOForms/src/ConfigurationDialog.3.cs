@@ -82,7 +82,7 @@ namespace WELMERIO.Forms
                     strError.AppendLine();
                     strError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -114,7 +114,7 @@ namespace WELMERIO.Forms
                     strError.AppendLine();
                     strError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -166,7 +166,7 @@ namespace WELMERIO.Forms
             // With nothing selected, COMMON is returned instead of parsing.
             if (cmbDocLedgerBalance.SelectedIndex < 0)
             {
-                return LedgerBalanceDisplayMode.COMMON;
+                return LedgerBalanceDisplayMode.Display;
             }
             FieldAlise alias = (FieldAlise)cmbDocLedgerBalance.SelectedItem;
             // Enum.Parse needs FieldValue to be an exact LedgerBalanceDisplayMode member name,
@@ -240,7 +240,7 @@ namespace WELMERIO.Forms
                     strError.AppendLine();
                     strError.AppendLine(e.InnerException.Message);
                 }
-                Program.LogEvent(strError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -385,7 +385,7 @@ namespace WELMERIO.Forms
                     strError.AppendLine();
                     strError.AppendLine(e.InnerException.Message);
                 }
-                Program.LogEvent(strError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }

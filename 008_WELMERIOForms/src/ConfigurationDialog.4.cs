@@ -181,7 +181,7 @@ namespace WELMERIO.Forms
 
 			// SelectedIndex was checked above, so the cast of SelectedItem always has an item to
 			// work on.
-			if ((BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem==BarcodePrinterMode.CrystalReport)
+			if ((BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem==BarcodePrinterMode.CRYSTAL_TEMPLATE_WINDOW_MODE)
 			{
 				if (!txtProdBarcodeTemplete.Text.EndsWith(".rpt", StringComparison.InvariantCultureIgnoreCase))
 				{
@@ -191,7 +191,7 @@ namespace WELMERIO.Forms
 					return false;
 				}
 			}
-			else if ((BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem==BarcodePrinterMode.PrinterLanguage)
+			else if ((BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem==BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE)
 			{
 				if (!txtProdBarcodeTemplete.Text.EndsWith(".gba", StringComparison.InvariantCultureIgnoreCase))
 				{
@@ -409,7 +409,7 @@ namespace WELMERIO.Forms
 					sb.AppendLine(ex.InnerException.Message);
 				}
 
-				Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				return false;
 			}
@@ -458,7 +458,7 @@ namespace WELMERIO.Forms
 					{
 						WELMERIO.Controls.Extended.FormFieldTemplate temp = new WELMERIO.Controls.Extended.FormFieldTemplate();
 						temp.FieldLabelText = "Field " + sl.ToString();
-						temp.DataType = WELMERIO.Controls.Extended.FormFieldTemplate.FieldDataType.String;
+						temp.DataType = WELMERIO.Controls.Extended.FormFieldTemplate.FieldDataType.Text;
 						// The link passed in picks which stored label set seeds new fields; any
 						// other link throws, so callers must pass one of the four config links.
 						if (lnkAdditionalBatchFieldConfig==this.lnkAdditionalBatchMasterTextFieldConfig)
@@ -494,7 +494,7 @@ namespace WELMERIO.Forms
 				{
 					WELMERIO.Controls.Extended.FormFieldTemplate temp = new WELMERIO.Controls.Extended.FormFieldTemplate();
 					temp.FieldLabelText = "Field " + sl.ToString();
-					temp.DataType = WELMERIO.Controls.Extended.FormFieldTemplate.FieldDataType.String;
+					temp.DataType = WELMERIO.Controls.Extended.FormFieldTemplate.FieldDataType.Text;
 					if (lnkAdditionalBatchFieldConfig==this.lnkAdditionalBatchMasterTextFieldConfig)
 						temp.FieldDataDefaultValue = BatchRawSetting.GetAdditionalBatchMasterTextFieldLabel(sl);
 					else if (lnkAdditionalBatchFieldConfig==this.lnkAdditionalBatchMasterNumberFieldConfig)

@@ -211,11 +211,11 @@ namespace WELMERIO.Forms
                 // unchanged.
                 if (txtProdBarcodeTemplete.Text.EndsWith(".rpt", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    cmbBarcodePrinterMode.SelectedItem = WELMERIO.Data.Structure.BarcodePrinterMode.CrystalReportControl;
+                    cmbBarcodePrinterMode.SelectedItem = WELMERIO.Data.Structure.BarcodePrinterMode.CRYSTAL_TEMPLATE_WINDOW_MODE;
                 }
                 else if (txtProdBarcodeTemplete.Text.EndsWith(".gba", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    cmbBarcodePrinterMode.SelectedItem = WELMERIO.Data.Structure.BarcodePrinterMode.CommandTextEditorWithAccessDb;
+                    cmbBarcodePrinterMode.SelectedItem = WELMERIO.Data.Structure.BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE;
                 }
             }
         }
@@ -388,7 +388,7 @@ namespace WELMERIO.Forms
                 txtBatchThirdQtyLabel.Tag = fieldTemplateList;
                 //Quantity
                 FormFieldTemplate oQtyFieldTemplate = new FormFieldTemplate();
-                oQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.String;
+                oQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.Text;
                 oQtyFieldTemplate.FieldLabelTagObject = "@QU";
                 oQtyFieldTemplate.FieldLabelText = "Quantity @QU = ";
                 oQtyFieldTemplate.FieldDataDefaultValue = BatchRawSetting.GetTranQtyFieldFormula();
@@ -398,7 +398,7 @@ namespace WELMERIO.Forms
                 {
                     //Third Qty
                     FormFieldTemplate oThirdQtyFieldTemplate = new FormFieldTemplate();
-                    oThirdQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.String;
+                    oThirdQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.Text;
                     oThirdQtyFieldTemplate.FieldLabelTagObject = "@QT";
                     // An empty label box falls back to the saved company label, so the field never
                     // shows only " @QT = ".
@@ -412,7 +412,7 @@ namespace WELMERIO.Forms
                 for (int i = 1; i <= iAdditionalTranNumberFieldCount; i++)
                 {
                     FormFieldTemplate oAdditionalTranFieldTemplate = new FormFieldTemplate();
-                    oAdditionalTranFieldTemplate.DataType = FormFieldTemplate.FieldDataType.String;
+                    oAdditionalTranFieldTemplate.DataType = FormFieldTemplate.FieldDataType.Text;
                     oAdditionalTranFieldTemplate.FieldLabelTagObject = "@T" + i.ToString();
                     oAdditionalTranFieldTemplate.FieldLabelText = GetAdditionalTranNumFormulaFieldLabel(i);
                     oAdditionalTranFieldTemplate.FieldDataDefaultValue = BatchRawSetting.GetAdditionalBatchTranNumberFieldFormula(i);
@@ -432,7 +432,7 @@ namespace WELMERIO.Forms
                         if (fieldTemplateList[1].FieldLabelTagObject.ToString() != "@QT")
                         {
                             FormFieldTemplate oThirdQtyFieldTemplate = new FormFieldTemplate();
-                            oThirdQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.String;
+                            oThirdQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.Text;
                             oThirdQtyFieldTemplate.FieldLabelTagObject = "@QT";
                             oThirdQtyFieldTemplate.FieldLabelText = (txtBatchThirdQtyLabel.Text.Length > 0 ? txtBatchThirdQtyLabel.Text : CachedCompanySetting.Default.BatchThirdQtyColumnLabel) + " @QT = ";
                             oThirdQtyFieldTemplate.FieldDataDefaultValue = BatchRawSetting.GetThirdQtyFieldFormula();
@@ -464,7 +464,7 @@ namespace WELMERIO.Forms
                     while (index < iTotalQtyField)
                     {
                         FormFieldTemplate oAdditionalTranFieldTemplate = new FormFieldTemplate();
-                        oAdditionalTranFieldTemplate.DataType = FormFieldTemplate.FieldDataType.String;
+                        oAdditionalTranFieldTemplate.DataType = FormFieldTemplate.FieldDataType.Text;
                         oAdditionalTranFieldTemplate.FieldLabelTagObject = "@T" + iTranIndex.ToString();
                         oAdditionalTranFieldTemplate.FieldLabelText = GetAdditionalTranNumFormulaFieldLabel(iTranIndex);
                         oAdditionalTranFieldTemplate.FieldDataDefaultValue = BatchRawSetting.GetAdditionalBatchTranNumberFieldFormula(iTranIndex);
@@ -586,32 +586,32 @@ namespace WELMERIO.Forms
                 int iIndex = 0;
 
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableProductFieldLabel.Product.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.ProductNameLabel;
 
                 iIndex = 1;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableProductFieldLabel.Alias.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.ProductAliasLabel;
 
                 iIndex = 2;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableProductFieldLabel.Code.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.ProductCodeLabel;
 
                 iIndex = 3;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableProductFieldLabel.Type.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.ProductTypeLabel;
 
                 iIndex = 4;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableProductFieldLabel.Size.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.ProductSizeLabel;
 
                 iIndex = 5;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableProductFieldLabel.Note.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.ProductNoteLabel;
 
                 lnkCustomizeProductFieldLabel.Tag = FieldList;
@@ -633,17 +633,17 @@ namespace WELMERIO.Forms
                 int iIndex = 0;
 
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableDocumentFieldLabel.Agent.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.DocFieldAgentLabel;
 
                 iIndex = 1;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableDocumentFieldLabel.Location.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.DocFieldLocationLabel;
 
                 iIndex = 2;
                 FieldList[iIndex] = new FormFieldTemplate(CustomizableDocumentFieldLabel.PartyTag.ToString(), 30);
-                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.String;
+                FieldList[iIndex].DataType = FormFieldTemplate.FieldDataType.Text;
                 FieldList[iIndex].FieldDataDefaultValue = CachedCompanySetting.Default.DocFieldPartyTagLabel;
 
                 lnkCustomizeDocumentFieldLabel.Tag = FieldList;

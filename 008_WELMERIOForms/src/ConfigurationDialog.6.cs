@@ -537,7 +537,7 @@ namespace WELMERIO.Forms
                 using (DBH dbh = new DBH(true, strDBSelected))
                 {
                     // check if the selected database object is a frontdesk database by checkin the existance of one if its user tables                    
-                    if (!dbh.IsDatabaseObjectExist("BookCheckInOut", DBH.DatabaseObjectType.Table))
+                    if (!dbh.IsDatabaseObjectExist("BookCheckInOut", DBH.DatabaseObjectType.U))
                     {
                         Msg.ShowWarning("The selected database is not a FrontDesk database");
                         return;
@@ -639,18 +639,9 @@ namespace WELMERIO.Forms
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            // components is null when the designer added no components, hence the check before
-            // disposing it.
-            if (disposing && components != null)
-                components.Dispose();
-
-            base.Dispose(disposing);
-        }
     }
 }

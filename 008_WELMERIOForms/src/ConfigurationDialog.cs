@@ -46,18 +46,6 @@ namespace WELMERIO.Forms
         #endregion PRIVATE DATA DECLARATION
 
         #region Constructor
-        /// <summary>
-        /// The dialog is built entirely by the designer-generated InitializeComponent. Any code
-        /// that reads or fills the controls must run after this call, because until then every
-        /// control field below is still null.
-        /// </summary>
-        public ConfigurationDialog()
-        {
-            // Controls are created and wired here, so this has to be the first statement of the
-            // constructor.
-            InitializeComponent();
-        }
-
         #endregion
 
         #region COMPONENT DESIGNER
@@ -298,7 +286,6 @@ namespace WELMERIO.Forms
         private Label label86;
         private LinkLabelExtended lnkManageSaleBillTemplateList;
         private LinkLabelExtended lnkManageAddOnReportList;
-        private LinkLabelExtended lnkBatchShowAdditionalSetting;
         private GroupBox gbBatchAdditionalNumberFieldSetting;
         private LinkLabelExtended lnkAdditionalBatchTranNumberFieldConfig;
         private LinkLabelExtended lnkAdditionalBatchTranTextFieldConfig;

@@ -831,13 +831,13 @@ namespace WELMERIO.Forms
                     sb.Append("iBatchID IN (SELECT DISTINCT iBatchID ");
                     sb.AppendFormat("FROM [{0}].[dbo].[ItemBatchTransaction] ", EscapeSqlName(_CopySourceDBInfo.DatabaseName));
                     sb.Append("WHERE vDocType = N'");
-                    sb.Append(DocumentType.OPNSTOCK.ToString());
+                    sb.Append(DocumentType.ProductBatchOpen.ToString());
                     sb.Append("')");
                     dicWhereClause.Add("ItemsBatch", sb.ToString());
 
                     lstTablesToCopy.Add("ItemBatchTransaction");
 
-                    dicWhereClause.Add("ItemBatchTransaction", "vDocType = N'" + DocumentType.OPNSTOCK.ToString() + "'");
+                    dicWhereClause.Add("ItemBatchTransaction", "vDocType = N'" + DocumentType.ProductBatchOpen.ToString() + "'");
 
                     sb.Length = 0;
                     sb.Append("UPDATE ItemBatchTransaction SET dteTranDate = CONVERT(SMALLDATETIME, N'");
@@ -900,7 +900,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine("   SUM(BT.dTotalQtyPU) AS dTotalQtyPU,");
                     sb.AppendLine("   SUM(BT.dThirdQty) AS dThirdQty,");
                     sb.AppendLine("   0 AS dAmount,");
-                    sb.AppendFormat("   N'{0}' AS vDocType,\r\n", DocumentType.OPNSTOCK.ToString());
+                    sb.AppendFormat("   N'{0}' AS vDocType,\r\n", DocumentType.ProductBatchOpen.ToString());
                     sb.AppendLine("   0 AS iDocIDRef,");
                     sb.AppendLine("   0 AS iShowDocID,");
                     sb.AppendLine("   BT.iLocationID");

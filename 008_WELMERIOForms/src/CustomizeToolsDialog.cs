@@ -116,7 +116,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -209,7 +209,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -362,7 +362,7 @@ namespace WELMERIO.Forms
                             sbMessage.AppendLine();
                             sbMessage.AppendLine(excOpenConnection.InnerException.Message);
                         }
-                        Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                        Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                     }
                     else
                     {
@@ -401,7 +401,7 @@ namespace WELMERIO.Forms
                         sbMessage.AppendLine();
                         sbMessage.AppendLine(excDB.InnerException.Message);
                     }
-                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
 

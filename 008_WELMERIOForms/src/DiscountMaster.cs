@@ -495,7 +495,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
             finally
@@ -988,7 +988,7 @@ namespace WELMERIO.Forms
                     sbExceptMsg.AppendLine();
                     sbExceptMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -1075,7 +1075,7 @@ namespace WELMERIO.Forms
                     sbExceptMsg.AppendLine();
                     sbExceptMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -1115,7 +1115,7 @@ namespace WELMERIO.Forms
                     sbExceptMsg.AppendLine();
                     sbExceptMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -1672,7 +1672,7 @@ namespace WELMERIO.Forms
                     sbExceptMsg.AppendLine();
                     sbExceptMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

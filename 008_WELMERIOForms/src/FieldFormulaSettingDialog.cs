@@ -114,7 +114,7 @@ namespace WELMERIO.Forms
                 {
                     fftnames[i] = new FormFieldTemplate();
                     fftnames[i].FieldLabelText = lstSymbol[i];
-                    fftnames[i].DataType = FormFieldTemplate.FieldDataType.Number_Double;
+                    fftnames[i].DataType = FormFieldTemplate.FieldDataType.Number;
                     // The first part goes through Convert.ToInt32, which drops leading zeros. For
                     // example, "042" and "07" give a default of "42.07".
                     fftnames[i].FieldDataDefaultValue = (Convert.ToInt32(RUtility.GetRandomNumberString(3))).ToString() + "." + RUtility.GetRandomNumberString(2);

@@ -381,7 +381,7 @@ namespace WELMERIO.Forms
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             return oTy;
         }

@@ -207,7 +207,7 @@ namespace WELMERIO.Forms
 
                 // The handler's own method and class names tag the log entry.
                 Program.LogEvent(errToLog.ToString(),
-                    REventType.Error,
+                    REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -570,7 +570,7 @@ namespace WELMERIO.Forms
                 }
 
                 Program.LogEvent(errToLog.ToString(),
-                    REventType.Error,
+                    REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 

@@ -501,7 +501,7 @@ namespace WELMERIO.Forms
                     sbErrorMessageStack.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorMessageStack.ToString(), REventType.Exception,
+                Program.LogEvent(sbErrorMessageStack.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -597,7 +597,7 @@ namespace WELMERIO.Forms
                     sbErrorMessageStack.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorMessageStack.ToString(), REventType.Exception,
+                Program.LogEvent(sbErrorMessageStack.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -723,7 +723,7 @@ namespace WELMERIO.Forms
                     sbErrorMessageStack.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorMessageStack.ToString(), REventType.Exception,
+                Program.LogEvent(sbErrorMessageStack.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

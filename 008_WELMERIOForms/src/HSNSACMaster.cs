@@ -218,7 +218,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -348,7 +348,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -646,7 +646,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -708,7 +708,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -768,7 +768,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -864,7 +864,7 @@ namespace WELMERIO.Forms
                     sbLog.AppendLine(fkEx.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -880,7 +880,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }

@@ -49,8 +49,8 @@ namespace WELMERIO.Forms
             _logHandler = logHandler;
             _upCurrentUser = upCurrentUser;
 
-            // Only RESTOBAR mode gives the BOT naming. Every other mode is labelled KOT.
-            if (_restobarMode == Data.Structure.RestobarMode.RESTOBAR)
+            // Only Bar mode gives the BOT naming. Every other mode is labelled KOT.
+            if (_restobarMode == Data.Structure.RestobarMode.Bar)
             {
                 this.Text = "BOT Register";
                 _sKBOTName = "BOT";
@@ -105,7 +105,7 @@ namespace WELMERIO.Forms
                         sbMessage.AppendLine();
                         sbMessage.AppendLine(excErr.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.ERROR,
+                    _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.iTError,
                         System.Reflection.MethodBase.GetCurrentMethod().Name,
                         System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -150,7 +150,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exc.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.ERROR,
+                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -266,7 +266,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exc.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.ERROR,
+                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -449,7 +449,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exc.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.ERROR,
+                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -518,7 +518,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exc.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.ERROR,
+                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -582,7 +582,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exc.InnerException.Message);
                 }
-                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.ERROR,
+                _logHandler.LogEvent(sbMessage.ToString(), Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, 
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 

@@ -271,7 +271,7 @@ namespace WELMERIO.Forms
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                if (dcDocType == DocumentType.Cash &&
+                if (dcDocType == DocumentType.CashBook &&
                     Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBook_Doc))
                 {
                     var form = new CashBookDocument(iActualDocID);
@@ -307,19 +307,19 @@ namespace WELMERIO.Forms
                     var form = new JournalVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
-                else if (dcDocType == DocumentType.StockIssueVoucher &&
+                else if (dcDocType == DocumentType.IssueVoucher &&
                     Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockIssueVoucher))
                 {
                     var form = new StockIssueVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
-                else if (dcDocType == DocumentType.DebitNoteVoucher &&
+                else if (dcDocType == DocumentType.DebitNote &&
                     Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteVoucher))
                 {
                     var form = new DebitNoteVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
-                else if (dcDocType == DocumentType.CreditNoteVoucher &&
+                else if (dcDocType == DocumentType.CreditNote &&
                     Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteVoucher))
                 {
                     var form = new CreditNoteVoucher(iActualDocID);
@@ -338,7 +338,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine(ex.InnerException.Message);
                 }
                 Program.LogEvent(errMsg.ToString(),
-                    Core.RUtil.REventType.ExceptionHandling,
+                    Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 

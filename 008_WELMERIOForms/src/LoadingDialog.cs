@@ -347,7 +347,7 @@ namespace WELMERIO.Forms
 					sb.AppendLine();
 					sb.AppendLine(error.InnerException.Message);
 				}
-				Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				// Retry (not Cancel) tells the caller that loading failed for a reason other than
 				// the user cancelling.
 				base.DialogResult = DialogResult.Retry;
@@ -387,7 +387,7 @@ namespace WELMERIO.Forms
 				{
 					sb.AppendLine(e.Error.InnerException.Message);
 				}
-				Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				base.DialogResult = DialogResult.Cancel;
 			}
 			else
@@ -466,7 +466,7 @@ namespace WELMERIO.Forms
 			sqlCommand.Parameters.Clear();
 			sqlCommand.CommandText = string.Format("DROP DATABASE [{0}]", QuoteIdentifier(this._sDatabaseNameToOperate));
 			this._dbh.ExecuteNonQuery(sqlCommand, true);
-			Program.LogEvent("Database " + this._sDatabaseNameToOperate + " is dropped as a request by the user", REventType.Warning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+			Program.LogEvent("Database " + this._sDatabaseNameToOperate + " is dropped as a request by the user", REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			this.bgwDropDatabase.ReportProgress(0, "Updating Catalog Master...");
             sqlCommand.CommandText = string.Format("DELETE FROM [{0}].dbo.CatalogMaster WHERE vDatabaseName = @vDatabaseName", Program.CatalogDatabaseName);
 			sqlCommand.Parameters.Add("@vDatabaseName", SqlDbType.NVarChar).Value = this._sDatabaseNameToOperate;
@@ -506,7 +506,7 @@ namespace WELMERIO.Forms
 						stringBuilder2.AppendLine(e.Error.InnerException.Message);
 					}
 					Msg.ShowError(stringBuilder2);
-					Program.LogEvent(stringBuilder2.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(stringBuilder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				}
 				base.DialogResult = DialogResult.Cancel;
 			}

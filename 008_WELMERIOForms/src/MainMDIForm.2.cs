@@ -344,7 +344,7 @@ namespace WELMERIO.Forms
             catch(Exception exp)
             {
                 Msg.ShowError(exp.Message);
-                Program.LogEvent(exp.Message, REventType.Critical, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exp.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 // Any error during sign-out ends in the same state as a failed sign-in: no company
                 // loaded and settings pointing at the catalog.
@@ -614,7 +614,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -642,7 +642,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -674,7 +674,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -702,7 +702,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -786,7 +786,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -814,7 +814,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -842,7 +842,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -870,7 +870,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -898,7 +898,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -941,7 +941,7 @@ namespace WELMERIO.Forms
                     errMsg.AppendLine();
                     errMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

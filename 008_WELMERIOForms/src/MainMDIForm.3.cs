@@ -83,7 +83,7 @@ namespace WELMERIO.Forms
                 // they give "mnuReportsStockTransfer_Click" and "MainMDIForm", so each log entry
                 // names the menu that failed. An exception thrown by LogEvent itself leaves the
                 // handler unhandled.
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -119,7 +119,7 @@ namespace WELMERIO.Forms
                 }
                 // The reflected method name is "mnuReportsStoreIssue_Click", which tells this
                 // failure apart from the others in the log.
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -153,7 +153,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -188,7 +188,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -224,7 +224,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -260,7 +260,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -292,7 +292,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         // <summary>
@@ -323,7 +323,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -357,7 +357,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -389,7 +389,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -420,7 +420,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -452,7 +452,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -482,7 +482,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -513,7 +513,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -543,7 +543,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -576,7 +576,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -606,7 +606,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -636,7 +636,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -668,7 +668,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -700,7 +700,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -729,7 +729,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -760,7 +760,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -791,7 +791,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -820,7 +820,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -849,7 +849,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -880,7 +880,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         /// <summary>
@@ -909,7 +909,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -940,7 +940,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion
@@ -973,7 +973,7 @@ namespace WELMERIO.Forms
                     _logString.AppendLine();
                     _logString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_logString.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion

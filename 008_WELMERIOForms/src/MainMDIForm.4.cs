@@ -48,7 +48,7 @@ namespace WELMERIO.Forms
                     message.AppendLine();
                     message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -69,7 +69,7 @@ namespace WELMERIO.Forms
                     message.AppendLine();
                     message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -90,7 +90,7 @@ namespace WELMERIO.Forms
                     message.AppendLine();
                     message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -111,7 +111,7 @@ namespace WELMERIO.Forms
                     message.AppendLine();
                     message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -185,7 +185,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 // The module name is appended so POS failures can be told apart from other
                 // failures logged under this handler name.
-                Program.LogEvent(ex.Message + "\r\nModule: WELMERIO POS", REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message + "\r\nModule: WELMERIO POS", REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -245,7 +245,7 @@ namespace WELMERIO.Forms
             {
                 // Failures here are logged as Fatal but no message is shown; the finally block
                 // still resets the status bar to Ready.
-                Program.LogEvent(ex.Message, REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -344,7 +344,7 @@ namespace WELMERIO.Forms
                     message.AppendLine();
                     message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -386,7 +386,7 @@ namespace WELMERIO.Forms
                     message.AppendLine();
                     message.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(message.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(message.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -429,7 +429,7 @@ namespace WELMERIO.Forms
                     // enabled and the user to hold the room-service privilege.
                     bool isAdditionalRoomServiceEnabled = CachedCompanySetting.Default.IsFrontDeskModuleEnabled && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FRONT_DESK_REGISTER_ROOM_SERVICE);
 
-                    var form = new RestobarTransaction(RestobarMode.RESTAURANT, Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, isAdditionalRoomServiceEnabled);
+                    var form = new RestobarTransaction(RestobarMode.Restaurant, Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, isAdditionalRoomServiceEnabled);
                     // This caption is the key the single-instance search above matches on; change
                     // both together.
                     form.Text = "Restaurant Transaction";
@@ -444,7 +444,7 @@ namespace WELMERIO.Forms
             }
             catch (Exception ex)
             {
-                Program.LogEvent(ex.Message, REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -485,7 +485,7 @@ namespace WELMERIO.Forms
                 {
                     bool isAdditionalRoomServiceEnabled = CachedCompanySetting.Default.IsFrontDeskModuleEnabled && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FRONT_DESK_REGISTER_ROOM_SERVICE);
 
-                    var form = new RestobarTransaction(RestobarMode.BAR, Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, isAdditionalRoomServiceEnabled);
+                    var form = new RestobarTransaction(RestobarMode.Bar, Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, isAdditionalRoomServiceEnabled);
                     // This caption is the key the Bar single-instance search matches on.
                     form.Text = "Bar Transaction";
                     form.Restobar_DocumentLoadRequested += new DocumentLoadRequested(Module_DocumentLoadRequested);
@@ -497,7 +497,7 @@ namespace WELMERIO.Forms
             }
             catch (Exception ex)
             {
-                Program.LogEvent(ex.Message, REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -514,7 +514,7 @@ namespace WELMERIO.Forms
 
             // Only SALE documents are handled; any other document type is ignored and DocMayEdited
             // keeps its incoming value.
-            if (e.DocType == DocumentType.SALE)
+            if (e.DocType == DocumentType.Sale)
             {
                 // Without the sale/purchase register privilege the request is dropped silently.
                 if (!currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE_PURCHASE_REGISTER))
@@ -568,7 +568,7 @@ namespace WELMERIO.Forms
         private void mnuKOTRegister_Click(object sender, EventArgs e)
         {
             UpdateRecentMenuList(mnuKOTRegister);
-            Form frm = new KBOTRegisterWithQueryDialog(RestobarMode.RESTAURANT, Program.Logger, Program.CurrentUser);
+            Form frm = new KBOTRegisterWithQueryDialog(RestobarMode.Restaurant, Program.Logger, Program.CurrentUser);
             // The same dialog type serves both KOT and BOT; the mode and the title passed here
             // distinguish them.
             ShowChild(frm, "KOT Register");
@@ -577,7 +577,7 @@ namespace WELMERIO.Forms
         private void mnuBOTRegister_Click(object sender, EventArgs e)
         {
             UpdateRecentMenuList(mnuBOTRegister);
-            Form frm = new KBOTRegisterWithQueryDialog(RestobarMode.BAR, Program.Logger, Program.CurrentUser);
+            Form frm = new KBOTRegisterWithQueryDialog(RestobarMode.Bar, Program.Logger, Program.CurrentUser);
             ShowChild(frm, "BOT Register");
         }
 

@@ -444,10 +444,10 @@ namespace WELMERIO.Forms
                 _colrBackground2 = PreferenceSetting.Default.PrimaryScreenBackgroundSecondColor;
                 // The bottom paint uses the second color only in gradient mode. Otherwise it uses
                 // the single background color.
-                _colrBottomPaint = (PreferenceSetting.Default.PrimaryScreenBackgroundMode == BackgroundMode.Gradient ?
+                _colrBottomPaint = (PreferenceSetting.Default.PrimaryScreenBackgroundMode == BackgroundMode.GradientColor ?
                     PreferenceSetting.Default.PrimaryScreenBackgroundSecondColor : PreferenceSetting.Default.PrimaryScreenBackgroundColor);
             } else {
-                _primaryScreenBackgroundMode = BackgroundMode.Transparent;
+                _primaryScreenBackgroundMode = BackgroundMode.GradientColor;
                 _colrBackground1 = Color.DodgerBlue;
                 _colrBackground2 = Color.White;
                 _colrBottomPaint = _colrBackground1;

@@ -140,7 +140,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -250,7 +250,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -349,7 +349,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -440,7 +440,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -509,7 +509,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -633,7 +633,7 @@ namespace WELMERIO.Forms
                         + "Application: " + Program.AppShortName + "\r\n"
                         + "Supported DB Ver: " + Program.DefaultSupportedDBVersion + "\r\n"
                         + "Current DB Ver: " + validationDBVersion,
-                        REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                        REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 
                     // Check whether the database is prior to the database version supported by the application
                     if (validationDBVersion > 0 && validationDBVersion < Program.SupportedDBVersions.Min())
@@ -690,7 +690,7 @@ namespace WELMERIO.Forms
                 // Unexpected errors restore the override, show the message and log it.
                 DBH.OverwrittenSettingDBName = strDBName;
                 Msg.ShowError(exp.Message);
-                Program.LogEvent(exp.Message, REventType.Critical, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exp.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -834,7 +834,7 @@ namespace WELMERIO.Forms
                     Program.LogEvent("The software is not configured yet, please configure it\r\n\r\n"
                         + "PLEASE MAKE SURE THAT YOUR SYSTEM DATE AND THE DATABASE SERVER DATE (IF DIFFERENT COMPUTER)\r\n"
                         + "IS CORRECT BEFORE PROCEEDING",
-                        REventType.Warning, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                        REventType.iTWarning, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                     Msg.ShowWarning("The software is not configured yet, please configure it\r\n\r\n"
                         + "PLEASE MAKE SURE THAT YOUR SYSTEM DATE AND THE DATABASE SERVER DATE (IF DIFFERENT COMPUTER)\r\n"
                         + "IS CORRECT BEFORE PROCEEDING");
@@ -952,7 +952,7 @@ namespace WELMERIO.Forms
             }
             catch (Exception exp)
             {
-                Program.LogEvent(exp.Message, REventType.Warning, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exp.Message, REventType.iTWarning, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -1011,7 +1011,7 @@ namespace WELMERIO.Forms
             }
             catch (Exception exp)
             {
-                Program.LogEvent(exp.Message, REventType.Warning, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exp.Message, REventType.iTWarning, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -87,7 +87,7 @@ namespace WELMERIO.Forms
             }
             catch (Exception exc)
             {
-                Program.LogEvent(exc.Message, REventType.FATAL, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exc.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion Conf Menu

@@ -51,7 +51,7 @@ namespace WELMERIO.Forms
                 BackgroundMode bmBackImageMode = PreferenceSetting.Default.PrimaryScreenBackgroundMode;
                 this.BackgroundImage = null;
                 // Other modes leave the MdiClient colour unchanged here.
-                if (bmBackImageMode == BackgroundMode.Simple || bmBackImageMode == BackgroundMode.Image)
+                if (bmBackImageMode == BackgroundMode.SolidColor || bmBackImageMode == BackgroundMode.Image)
                 {
                     foreach (Control ctrl in this.Controls)
                     {
@@ -85,7 +85,7 @@ namespace WELMERIO.Forms
                     sbMsgMain.AppendLine();
                     sbMsgMain.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsgMain.ToString(), REventType.Critical, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsgMain.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -527,7 +527,7 @@ namespace WELMERIO.Forms
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message + "\r\n" + "Application: Calculator (calc)", REventType.Critical, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message + "\r\n" + "Application: Calculator (calc)", REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -583,7 +583,7 @@ namespace WELMERIO.Forms
                     sbMsgMain.AppendLine();
                     sbMsgMain.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsgMain.ToString(), REventType.Critical, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsgMain.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

@@ -593,7 +593,7 @@ namespace WELMERIO.Forms
                             break;
 
                         default:
-                            Program.LogEvent("Unknown index " + menuIndx + " read from while setting Toolbar items",WELMERIO.Core.RUtil.REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                            Program.LogEvent("Unknown index " + menuIndx + " read from while setting Toolbar items",WELMERIO.Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                             break;
                     }
 
@@ -602,7 +602,7 @@ namespace WELMERIO.Forms
             }
             catch (System.Exception ex)
             {
-                Program.LogEvent(ex.Message, WELMERIO.Core.RUtil.REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, WELMERIO.Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

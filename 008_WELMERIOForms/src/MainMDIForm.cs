@@ -14,7 +14,7 @@ namespace WELMERIO.Forms
       System.Drawing.Graphics g = e.Graphics;
 
       // Draw gradient
-      if (_primaryScreenBackgroundMode == WELMERIO.Data.Structure.BackgroundMode.GradientBackground)
+      if (_primaryScreenBackgroundMode == WELMERIO.Data.Structure.BackgroundMode.GradientColor)
       {
         // The rectangle is grown by 2 pixels on each side so the gradient covers the client edges
         // with no seam.
@@ -223,7 +223,7 @@ namespace WELMERIO.Forms
       else if (iStartupCompanySelection == 3 && mnuRecentCompanies.DropDownItems.Count > 0)
       {
         // Prompt with COuntdown Dialog for open company
-        if (WELMERIO.Core.Util.Forms.DialogBox.ShowInfo("Loading Company " + mnuRecentCompanies.DropDownItems[0].Text, 5, WELMERIO.Core.Util.Forms.DialogBox.ButtonType.OkOnly) == System.Windows.Forms.DialogResult.OK)
+        if (WELMERIO.Core.Util.Forms.DialogBox.ShowInfo("Loading Company " + mnuRecentCompanies.DropDownItems[0].Text, 5, WELMERIO.Core.Util.Forms.DialogBox.ButtonType.OK) == System.Windows.Forms.DialogResult.OK)
           mnuRecentCompanies.DropDownItems[0].PerformClick(); // Load Company
       }
     }
@@ -427,7 +427,7 @@ namespace WELMERIO.Forms
           sb2.AppendLine();
           sb2.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(sb2.ToString(), Core.RUtil.REventType.ErrorLog, System.Reflection.MethodBase.GetCurrentMethod().Name,
+        Program.LogEvent(sb2.ToString(), Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name,
                       System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
       finally

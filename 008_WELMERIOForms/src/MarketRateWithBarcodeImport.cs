@@ -214,7 +214,7 @@ namespace WELMERIO.Forms
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(ex.Message, WELMERIO.Core.RUtil.REventType.iTError,
                        System.Reflection.MethodBase.GetCurrentMethod().Name,
                        System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

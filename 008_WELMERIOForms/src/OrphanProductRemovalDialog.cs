@@ -354,7 +354,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine(e.Error.InnerException.Message);
                 }
 
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 cmdProcess.Visible = true;
                 cmdProcess.Select();
             }

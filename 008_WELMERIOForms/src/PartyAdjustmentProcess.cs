@@ -838,7 +838,7 @@ namespace WELMERIO.Forms
                     sbExMessage.AppendLine();
                     sbExMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMessage.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sbExMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -1057,7 +1057,7 @@ namespace WELMERIO.Forms
                     sbExMessage.AppendLine();
                     sbExMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMessage.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sbExMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                 MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -85,7 +85,7 @@ namespace WELMERIO.Forms
                         sb.AppendLine();
                         sb.AppendLine(ex.InnerException.Message);
                     }
-                    Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
              
                     chkSuppressZeros.Enabled = false;
                     dgvResult.Enabled = false;
@@ -117,7 +117,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;                
@@ -125,7 +125,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -139,7 +139,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -363,7 +363,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -443,7 +443,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(exWarning.Message);
                 // Every load failure disables the grid and the checkbox. Escape and the drill-up
                 // button check dgvResult.Enabled, so navigation stops until the form is reopened.
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -451,7 +451,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -465,7 +465,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -571,7 +571,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -579,7 +579,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -593,7 +593,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -815,7 +815,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -823,7 +823,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -837,7 +837,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -888,15 +888,15 @@ namespace WELMERIO.Forms
         /// </summary>
         private void LoadVoucherData()
         {
-            if (SELECTED_DOC_TYPE == DocumentType.CashBookDocument)
+            if (SELECTED_DOC_TYPE == DocumentType.CashBook)
                 LoadCashBookVoucher();
-            else if (SELECTED_DOC_TYPE == DocumentType.PurchaseBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.Purchase)
                 LoadPurchaseVoucher();
-            else if (SELECTED_DOC_TYPE == DocumentType.PurchaseReturnBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.PurchaseReturn)
                 LoadPurchaseReturnVoucher();
-            else if (SELECTED_DOC_TYPE == DocumentType.SaleBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.Sale)
                 LoadSaleVoucher();
-            else if (SELECTED_DOC_TYPE == DocumentType.SaleReturnBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.SaleReturn)
                 LoadSaleReturnVoucher();
             else if (SELECTED_DOC_TYPE == DocumentType.JournalVoucher)
                 LoadJournalVoucher();
@@ -931,7 +931,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -939,7 +939,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -953,7 +953,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -990,7 +990,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -998,7 +998,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1012,7 +1012,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1048,7 +1048,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1056,7 +1056,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1070,7 +1070,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1106,7 +1106,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1114,7 +1114,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1128,7 +1128,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1163,7 +1163,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1171,7 +1171,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1185,7 +1185,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1221,7 +1221,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1229,7 +1229,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1243,7 +1243,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1276,7 +1276,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWarning)
             {
                 Msg.ShowError(exWarning.Message);
-                Program.LogEvent(exWarning.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWarning.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1284,7 +1284,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exDBLibSql)
             {
                 Msg.ShowError(exDBLibSql.Message);
-                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exDBLibSql.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1298,7 +1298,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exAny.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1321,7 +1321,7 @@ namespace WELMERIO.Forms
 
             long iDocNo = Convert.ToInt64(dgvResult[dgvResult.ColumnCount - 1, dgvResult.SelectedRows[0].Index].Value);
 
-            if (SELECTED_DOC_TYPE == DocumentType.CashBookDocument)
+            if (SELECTED_DOC_TYPE == DocumentType.CashBook)
             {
                 if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CashBookDocument))
                 {
@@ -1330,7 +1330,7 @@ namespace WELMERIO.Forms
                 }
             }
 
-            else if (SELECTED_DOC_TYPE == DocumentType.PurchaseBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.Purchase)
             {
                 if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseBill))
                 {
@@ -1338,7 +1338,7 @@ namespace WELMERIO.Forms
                     return purchaseDoc.ShowDialog() == DialogResult.OK;
                 }                
             }
-            else if (SELECTED_DOC_TYPE == DocumentType.PurchaseReturnBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.PurchaseReturn)
             {
                 if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseReturnBill))
                 {
@@ -1346,7 +1346,7 @@ namespace WELMERIO.Forms
                     return purchaseReturnDoc.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (SELECTED_DOC_TYPE == DocumentType.SaleBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.Sale)
             {
                 if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleBill))
                 {
@@ -1354,7 +1354,7 @@ namespace WELMERIO.Forms
                     return saleDoc.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (SELECTED_DOC_TYPE == DocumentType.SaleReturnBill)
+            else if (SELECTED_DOC_TYPE == DocumentType.SaleReturn)
             {
                 if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleReturnBill))
                 {

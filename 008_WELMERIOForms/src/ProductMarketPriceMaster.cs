@@ -68,7 +68,7 @@ namespace WELMERIO.Forms
 					exMsg.AppendLine();
 					exMsg.AppendLine(Ex.InnerException.Message);
 				}
-				Program.LogEvent(exMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(exMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 
 		}

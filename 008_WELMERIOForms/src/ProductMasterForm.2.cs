@@ -466,7 +466,7 @@ namespace WELMERIO.Forms
                 {
                     sbMsg.AppendLine().AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return;
             }
             finally
@@ -659,14 +659,6 @@ namespace WELMERIO.Forms
             }
         }
 
-        internal string Product
-        {
-            set
-            {
-                this.txtProduct.Text = value;
-            }
-        }
-
         internal string Barcode
         {
             set
@@ -758,7 +750,7 @@ namespace WELMERIO.Forms
                 {
                     sbMsg.AppendLine().AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

@@ -61,7 +61,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -112,7 +112,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -224,7 +224,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -272,7 +272,7 @@ namespace WELMERIO.Forms
                         // A blank data type name falls back to VARCHAR. Any other name must match
                         // a FieldDataType member exactly, or Enum.Parse throws and the catch below
                         // reports it and returns false.
-                        sql = sql.Length == 0 ? FormFieldTemplate.FieldDataType.VARCHAR.ToString() : sql;
+                        sql = sql.Length == 0 ? FormFieldTemplate.FieldDataType.Text.ToString() : sql;
                         fieldTemplates[i].DataType = (FormFieldTemplate.FieldDataType)Enum.Parse(typeof(FormFieldTemplate.FieldDataType), sql);
                         fieldTemplates[i].FieldDataDefaultValue = dt.Rows[i]["vFieldDefaultValue"].ToString().Trim();
                         fieldTemplates[i].FieldHashSeparatedListValues = dt.Rows[i]["vListValues"].ToString().Trim();
@@ -300,7 +300,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -361,7 +361,7 @@ namespace WELMERIO.Forms
                         sql = dt.Rows[i]["vDataTypeName"].ToString().Trim();
                         // Same rule as for new items: a blank type becomes VARCHAR, and an unknown
                         // name throws into the catch.
-                        sql = sql.Length == 0 ? FormFieldTemplate.FieldDataType.VARCHAR.ToString() : sql;
+                        sql = sql.Length == 0 ? FormFieldTemplate.FieldDataType.Text.ToString() : sql;
                         fieldTemplates[i].DataType = (FormFieldTemplate.FieldDataType)Enum.Parse(typeof(FormFieldTemplate.FieldDataType), sql);
                         // The variable holds the item's saved value here, or the template default
                         // when none was saved, and is shown as the field's starting value.
@@ -369,7 +369,7 @@ namespace WELMERIO.Forms
                         fieldTemplates[i].FieldDataDefaultValue = sql;
                         fieldTemplates[i].FieldHashSeparatedListValues = dt.Rows[i]["vListValues"].ToString().Trim();
 
-                        if (fieldTemplates[i].DataType == FormFieldTemplate.FieldDataType.LIST)
+                        if (fieldTemplates[i].DataType == FormFieldTemplate.FieldDataType.List)
                         {
                             string[] val = fieldTemplates[i].FieldListValues;
                             int index = MyCore.GetIndexOf(sql, val);
@@ -408,7 +408,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -466,7 +466,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -523,7 +523,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -589,7 +589,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -643,7 +643,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }

@@ -316,7 +316,7 @@ namespace WELMERIO.Forms
                         }
 
                         //Save Unentered data
-                        if (this.dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.Edit)
+                        if (this.dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn)
                         {
                             for (int iRowIndex = 0; iRowIndex < this.dgvfiAdditionalData.DataFieldCount - this.dgvfiAdditionalData.RowCount; iRowIndex++)
                             {
@@ -602,13 +602,13 @@ namespace WELMERIO.Forms
                     Msg.ShowError("Reference violation error occurred while saving the product.\r\nPlease reopen the form and try again");
                     // The server message is read from InnerException, so these library exceptions
                     // are expected to wrap the original SqlException.
-                    Program.LogEvent(dbRefExp.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(dbRefExp.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                     return false;
                 }
                 catch (DBLibSqlException sqlDblibExp)
                 {
                     Msg.ShowError(sqlDblibExp.Message);
-                    Program.LogEvent(sqlDblibExp.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sqlDblibExp.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                     return false;
                 }
                 catch (Exception sqlExpp)
@@ -621,7 +621,7 @@ namespace WELMERIO.Forms
                         exLogMsg.AppendLine(sqlExpp.InnerException.Message);
                     }
 
-                    Program.LogEvent(exLogMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(exLogMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                     return false;
                 }
             }
@@ -652,7 +652,7 @@ namespace WELMERIO.Forms
                     exLogMsg.AppendLine();
                     exLogMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(exLogMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exLogMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally

@@ -468,7 +468,7 @@ namespace WELMERIO.Forms
 						}
 						// In data-entry mode, columns 2 and 3 hold a second set of field ID and
 						// value pairs, which are saved the same way.
-						if(this.dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.DataEntry) {
+						if(this.dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn) {
 							for(int i = 0; i < (this.dgvfiAdditionalData.DataFieldCount - this.dgvfiAdditionalData.RowCount); i++) {
 								sCmd.Parameters["@iItemCode"].Value = lngProductCode;
 								sCmd.Parameters["@iFieldID"].Value = this.dgvfiAdditionalData[2, i].Tag;
@@ -516,12 +516,12 @@ namespace WELMERIO.Forms
 				catch(DBLibForeignKeyViolation ex4) {
 					// Reference errors show a generic message to the user and log the server text.
 					Msg.ShowError("Reference violation error occurred while saving the product.\r\nPlease reopen the form and try again");
-					Program.LogEvent(ex4.InnerException.Message, REventType.Error, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(ex4.InnerException.Message, REventType.iTError, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
 					return false;
 				}
 				catch(DBLibSqlException ex5) {
 					Msg.ShowError(ex5.Message);
-					Program.LogEvent(ex5.InnerException.Message, REventType.Error, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(ex5.InnerException.Message, REventType.iTError, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
 					return false;
 				}
 				catch(Exception ex3) {
@@ -531,7 +531,7 @@ namespace WELMERIO.Forms
 						sbrMessage.AppendLine();
 						sbrMessage.AppendLine(ex3.InnerException.Message);
 					}
-					Program.LogEvent(sbrMessage.ToString(), REventType.Error, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(sbrMessage.ToString(), REventType.iTError, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
 					return false;
 				}
 			}
@@ -548,7 +548,7 @@ namespace WELMERIO.Forms
 					strMessage.AppendLine();
 					strMessage.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(strMessage.ToString(), REventType.Error, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strMessage.ToString(), REventType.iTError, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
 				return false;
 			}
 			finally {

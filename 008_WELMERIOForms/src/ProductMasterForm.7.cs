@@ -368,7 +368,7 @@ namespace WELMERIO.Forms
                     strbuilder.AppendLine();
                     strbuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strbuilder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strbuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -481,7 +481,7 @@ namespace WELMERIO.Forms
                     strbuilder.AppendLine();
                     strbuilder.AppendLine(dbLibFKViolExp.InnerException.Message);
                 }
-                Program.LogEvent(strbuilder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strbuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             catch (DBLibSqlException dbLibSqlExp)
             {
@@ -492,7 +492,7 @@ namespace WELMERIO.Forms
                     strbuilder.AppendLine();
                     strbuilder.AppendLine(dbLibSqlExp.InnerException.Message);
                 }
-                Program.LogEvent(strbuilder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strbuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             catch (Exception ex)
             {
@@ -503,7 +503,7 @@ namespace WELMERIO.Forms
                     strbuilder.AppendLine();
                     strbuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strbuilder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strbuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -753,7 +753,7 @@ namespace WELMERIO.Forms
                     strbuilder.AppendLine();
                     strbuilder.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strbuilder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strbuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -63,7 +63,7 @@ namespace WELMERIO.Forms
                     errorMsg.AppendLine();
                     errorMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errorMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errorMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -56,7 +56,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -366,7 +366,7 @@ namespace WELMERIO.Forms
                 }
 
                 Msg.ShowError(strErrMsg);
-                Program.LogEvent(sqlError.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return -1;
             }
@@ -545,7 +545,7 @@ namespace WELMERIO.Forms
                 scmCommand.CommandText = strCommandText;
                 // Batch records are keyed by document type and document ID. Using a different type
                 // name would leave the old rows in place next to the new ones.
-                scmCommand.Parameters.Add("@vDocType", SqlDbType.NVarChar).Value = DocumentType.ProductionConsumptionDoc.ToString();
+                scmCommand.Parameters.Add("@vDocType", SqlDbType.NVarChar).Value = DocumentType.StockAdjustment.ToString();
                 scmCommand.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocNo;
                 scmCommand.ExecuteNonQuery();
                 scmCommand.Parameters.Clear();
@@ -590,7 +590,7 @@ namespace WELMERIO.Forms
                 }
 
                 Msg.ShowError(strErrMsg);
-                Program.LogEvent(sqlError.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }

@@ -252,7 +252,7 @@ namespace WELMERIO.Forms
                     }
                 }
                 Msg.ShowError(strError);
-                Program.LogEvent(ex.ToString(), REventType.InternalError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             catch (Exception ex)
@@ -268,7 +268,7 @@ namespace WELMERIO.Forms
                 {
                 }
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.ToString(), REventType.InternalError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -463,7 +463,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.InternalError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -544,7 +544,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.InternalError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -572,12 +572,12 @@ namespace WELMERIO.Forms
                 // Set for the queries that do not filter on iID. For those, an empty result means
                 // the table has no documents at all, so the form is marked as having no record.
                 bool bolIncludeCurrent = false;
-                if (Rec == RecordNavigation.First)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     strSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL FROM StockAdjustmentDoc";
                     bolIncludeCurrent = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     // ROW_NUMBER is computed over the whole table before the iDocNo filter, so SL
                     // gives the document's position among all documents. For example, with
@@ -587,13 +587,13 @@ namespace WELMERIO.Forms
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM StockAdjustmentDoc) TT " +
                         "WHERE iDocNo > " + iID;
                 }
-                else if (Rec == RecordNavigation.Previous)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM StockAdjustmentDoc) TT " +
                         "WHERE iDocNo < " + iID + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.Last)
+                else if (Rec == RecordNavigation.MoveLast)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL " +
                         " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL " +
@@ -667,7 +667,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.InternalError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

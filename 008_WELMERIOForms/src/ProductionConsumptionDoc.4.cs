@@ -297,7 +297,7 @@ namespace WELMERIO.Forms
                                     prodBatchTran,
                                     myUnitItem.MyLong, iPUConvF,
                                     myUnitItem.MyLong, iPUConvF, iDUConvF);
-                    DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd, DocumentType.ProductionConsumption, iDocNo,
+                    DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd, DocumentType.StockAdjustment, iDocNo,
                             iDocNo, dtpDocDate.Value, iDRCR, prodBatchData, _iMasterTxtCount,
                             _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
 
@@ -326,7 +326,7 @@ namespace WELMERIO.Forms
                                     prodBatchTran,
                                     myUnitItem.MyLong, iPUConvF,
                                     myUnitItem.MyLong, iPUConvF, iDUConvF);
-                    DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd, DocumentType.ProductionConsumption, iDocNo,
+                    DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd, DocumentType.StockAdjustment, iDocNo,
                             iDocNo, dtpDocDate.Value, iDRCR, prodBatchData, _iMasterTxtCount,
                             _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
 
@@ -344,22 +344,22 @@ namespace WELMERIO.Forms
         }
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.First, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Previous, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Next, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Last, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e)
@@ -398,7 +398,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                 System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -432,9 +432,9 @@ namespace WELMERIO.Forms
             // The first location is selected before the mode change so a new document always
             // starts from a defined location.
             cmbLocation.SelectedIndex = 0; //First Company Location selected by default
-            if (InitComponetFromDBIfRequired(WELMERIO.Data.Structure.FormMode.Add))
+            if (InitComponetFromDBIfRequired(WELMERIO.Data.Structure.FormMode.AddRecord))
             {
-                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.Add;
+                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
                 this.dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 this.dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -449,9 +449,9 @@ namespace WELMERIO.Forms
                     if (!_bolDateChangePrivilegeAvailable)
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.None;
+                        _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.Last, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -484,9 +484,9 @@ namespace WELMERIO.Forms
 
         private void cmdEdit_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(WELMERIO.Data.Structure.FormMode.Edit))
+            if (InitComponetFromDBIfRequired(WELMERIO.Data.Structure.FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.Edit;
+                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 // Serial numbers are renumbered on entering edit so rows are consecutive before
                 // changes are made.
@@ -551,10 +551,10 @@ namespace WELMERIO.Forms
                     {
                         ReloadFirstPageProductCache();
                     }
-                    _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.None;
+                    _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
                     txtDocNo.Text = docNoStr;
-                    NavigateRecord(RecordNavigation.DeletedDoc, false);
+                    NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                     cmdAdd.Focus();
                 }
             }
@@ -576,19 +576,19 @@ namespace WELMERIO.Forms
             else
             {
                 txtDocNo.Select();
-                if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.Add)
+                if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.AddRecord)
                 {
-                    _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.None;
+                    _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadRecord;
                     PrepareRecordReadingMode();
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                     cmdAdd.Focus();
                 }
-                else if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.Edit)
+                else if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.UpdateRecord)
                 {
                     // Cancelling an edit reloads the document from the database so unsaved grid
                     // changes are thrown away.
                     long iDocNo = MyCore.GetLong(txtDocNo.Text);
-                    _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.None;
+                    _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadRecord;
                     PrepareRecordReadingMode();
                     LoadDocumentByDocumentID(iDocNo, true);
                     cmdAdd.Focus();

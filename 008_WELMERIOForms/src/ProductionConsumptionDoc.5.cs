@@ -32,7 +32,7 @@ namespace WELMERIO.Forms {
 
                 // Only user navigation with the grid focused opens the picker, so setting
                 // CurrentCell from code does not pop it up.
-                if (this._fmCurrentFormMode == FormMode.Idle || !dgvProduction.Focused)
+                if (this._fmCurrentFormMode == FormMode.ReadRecord || !dgvProduction.Focused)
                     return;
 
                 DataGridViewCell currCell = dgvProduction[colInx, rwInx];
@@ -103,7 +103,7 @@ namespace WELMERIO.Forms {
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.SystemError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -114,7 +114,7 @@ namespace WELMERIO.Forms {
         private void dgvProduction_CellClick(object sender, DataGridViewCellEventArgs e) {
             // Only react in an editing mode, on a real row, and on the formula column. A null Tag
             // on that cell means the row offers no formula to load.
-            if (_fmCurrentFormMode == FormMode.Idle || e.RowIndex < 0 ||
+            if (_fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0 ||
                 e.ColumnIndex != colProductionFormula.Index || dgvProduction[e.ColumnIndex, e.RowIndex].Tag == null) {
                 return;
             }
@@ -180,7 +180,7 @@ namespace WELMERIO.Forms {
 
         private void dgvProduction_KeyDown(object sender, KeyEventArgs e) {
             try {
-                if (_fmCurrentFormMode == FormMode.Idle || dgvProduction.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProduction.CurrentCell == null)
                     return;
 
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return) {
@@ -231,7 +231,7 @@ namespace WELMERIO.Forms {
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.SystemError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -298,7 +298,7 @@ namespace WELMERIO.Forms {
         }
 
         private void dgvProduction_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
-            if (_fmCurrentFormMode == FormMode.Idle || e.RowIndex < 0)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0)
                 return;
 
             if (e.ColumnIndex == PDC.QuantityValue) {
@@ -317,7 +317,7 @@ namespace WELMERIO.Forms {
         }
 
         private void dgvProduction_RowsAdded(object sender, System.Windows.Forms.DataGridViewRowsAddedEventArgs e) {
-            if (this._fmCurrentFormMode == FormMode.Idle)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord)
                 return;
 
             // New rows get default values only while the form is in an editing mode.
@@ -343,7 +343,7 @@ namespace WELMERIO.Forms {
                     rcmbProducts.Visible = false;
                 }
 
-                if (this._fmCurrentFormMode == FormMode.Idle || !this.dgvConsumption.Focused)
+                if (this._fmCurrentFormMode == FormMode.ReadRecord || !this.dgvConsumption.Focused)
                     return;
 
                 DataGridViewCell currCell = this.dgvConsumption[colInx, rwInx];
@@ -408,7 +408,7 @@ namespace WELMERIO.Forms {
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.SystemError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -488,7 +488,7 @@ namespace WELMERIO.Forms {
         }
 
         private void dgvConsumption_CellValueChanged(object sender, DataGridViewCellEventArgs e) {
-            if (_fmCurrentFormMode == FormMode.Idle || e.RowIndex < 0)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0)
                 return;
 
             if (e.ColumnIndex == PDC.QuantityValue) {
@@ -506,7 +506,7 @@ namespace WELMERIO.Forms {
 
         private void dgvConsumption_KeyDown(object sender, KeyEventArgs e) {
             try {
-                if (_fmCurrentFormMode == FormMode.Idle || dgvConsumption.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvConsumption.CurrentCell == null)
                     return;
 
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return) {
@@ -549,7 +549,7 @@ namespace WELMERIO.Forms {
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.SystemError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -559,7 +559,7 @@ namespace WELMERIO.Forms {
         }
 
         private void dgvConsumption_RowsAdded(object sender, System.Windows.Forms.DataGridViewRowsAddedEventArgs e) {
-            if (this._fmCurrentFormMode == FormMode.Idle)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord)
                 return;
 
             this.SetGridDefaultCellValue(e.RowIndex, this.dgvConsumption);

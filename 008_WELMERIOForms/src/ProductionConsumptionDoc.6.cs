@@ -88,7 +88,7 @@ namespace WELMERIO.Forms
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -124,7 +124,7 @@ namespace WELMERIO.Forms
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -162,7 +162,7 @@ namespace WELMERIO.Forms
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -171,7 +171,7 @@ namespace WELMERIO.Forms
             bool isShow = false;
             // Insert and delete are enabled only when the form is not Closed and the source grid
             // has focus and a selection. Export is not affected.
-            if (_fmCurrentFormMode != FormMode.Closed)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 if (ctxmnuDGV.SourceControl == dgvProduction)
                 {
@@ -375,7 +375,7 @@ namespace WELMERIO.Forms
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -400,7 +400,7 @@ namespace WELMERIO.Forms
             // text.
             if (e.Error != null)
             {
-                Program.LogEvent(e.Error.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(e.Error.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return;
             }
 
@@ -475,7 +475,7 @@ namespace WELMERIO.Forms
                 // The batch dialog exists only when batch entry is enabled.
                 if (_bolDocumentBatchEnabled)
                 {
-                    _frmProdBatchDlg = DocumentMethods.GetNewBatchDialogFormObj(_dbh, DocumentType.ProductionConsumptionDoc,
+                    _frmProdBatchDlg = DocumentMethods.GetNewBatchDialogFormObj(_dbh, DocumentType.StockAdjustment,
                         CachedCompanySetting.Default.BatchLevelRate, CachedCompanySetting.Default.BatchLevelMRP,
                         CachedCompanySetting.Default.StockAdjustmentBatchModeSingle, _theme, _iMasterTxtCount, _iMasterNumCount,
                         _iTranTxtCount, _iTranNumCount, _sQuantityFieldFormula, _sThirdQtyFieldFormula, _sarrTranNumFormula);
@@ -533,7 +533,7 @@ namespace WELMERIO.Forms
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.GoLast, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
 
                 ldrProgress.SetProgress(100, "Finalizing...");
@@ -549,7 +549,7 @@ namespace WELMERIO.Forms
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -577,7 +577,7 @@ namespace WELMERIO.Forms
 
             // Get Balance along with added batch row
             double dblCurrentBalancePU = DocumentMethods.GetProductBalancePUByLocation(rlStockCheckParam.ProductID, rlStockCheckParam.LocationID,
-                DocumentType.ProductionConsumptionDoc.ToString(), rlStockCheckParam.DocID);
+                DocumentType.StockAdjustment.ToString(), rlStockCheckParam.DocID);
             rlStockCheckParam.AvailableBalancePUByLocation = dblCurrentBalancePU;
             e.Result = rlStockCheckParam;
         }

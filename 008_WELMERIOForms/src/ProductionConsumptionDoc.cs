@@ -203,7 +203,7 @@ namespace WELMERIO.Forms
         // Unknown is the browsing state, where Escape closes the form and the Shift/Ctrl
         // navigation keys work. Any other mode is treated as editing, where Escape cancels and
         // F10/F11 save.
-        _fmCurrentFormMode = FormMode.Unknown;
+        _fmCurrentFormMode = FormMode.ReadRecord;
 
         _docSearchFilterDocNo = new DocSearchFilter("Doc. No", DocSearchFilterType.Long);
         _docSearchFilterDocDate = new DocSearchFilter("Date", DocSearchFilterType.Date);
@@ -331,7 +331,7 @@ namespace WELMERIO.Forms
                 sbEventMessage.AppendLine();
                 sbEventMessage.AppendLine(ex.InnerException.Message);
             }
-            Program.LogEvent(sbEventMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+            Program.LogEvent(sbEventMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
         }
         finally
         {
@@ -361,7 +361,7 @@ namespace WELMERIO.Forms
         {
         // Escape means cancel only while editing. When browsing, it falls through to the branch
         // further down that closes the form.
-        if (e.KeyCode == Keys.Escape && _fmCurrentFormMode != FormMode.Unknown)
+        if (e.KeyCode == Keys.Escape && _fmCurrentFormMode != FormMode.ReadRecord)
         {
             e.SuppressKeyPress = true;
             cmdCancel.PerformClick();
@@ -394,7 +394,7 @@ namespace WELMERIO.Forms
         }
         else
         {
-            if (_fmCurrentFormMode != FormMode.Unknown)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 if (e.KeyCode == Keys.F10 || (e.KeyCode == Keys.S && e.Control))
                 {
@@ -478,7 +478,7 @@ namespace WELMERIO.Forms
         // Confirmation is asked only for a user-initiated close, outside single-document mode,
         // with the option ticked and a document being edited. Other closes, such as application
         // exit, skip the prompt.
-        if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked && _fmCurrentFormMode != FormMode.Unknown)
+        if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked && _fmCurrentFormMode != FormMode.ReadRecord)
         {
             if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
             {
@@ -526,7 +526,7 @@ namespace WELMERIO.Forms
                 sbEventMessage.AppendLine();
                 sbEventMessage.AppendLine(ex.InnerException.Message);
             }
-            Program.LogEvent(sbEventMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+            Program.LogEvent(sbEventMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
         }
         }
 
@@ -654,7 +654,7 @@ namespace WELMERIO.Forms
             {
                 // Only the inner exception is logged. The outer message is shown to the user but
                 // not written to the log.
-                Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
     }

@@ -208,7 +208,7 @@ namespace WELMERIO.Forms
                         myStrBuilder.AppendLine();
                         myStrBuilder.AppendLine(connectionException.InnerException.Message);
                     }
-                    Program.LogEvent(myStrBuilder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(myStrBuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                     this.cmdSave.Enabled = false;
                 }
@@ -295,7 +295,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -338,7 +338,7 @@ namespace WELMERIO.Forms
                 {
                     // Only the inner exception is logged here. An exception without one is shown
                     // to the user but not logged.
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -379,7 +379,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -459,7 +459,7 @@ namespace WELMERIO.Forms
                     builder2.AppendLine();
                     builder2.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder2.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -523,7 +523,7 @@ namespace WELMERIO.Forms
             }
             // Column 4 holds the ingredient ID, so each product can appear in the list only once.
             if (DGVUtil.DataGridViewSearch(this.dgvIngredients, this.rcmbIngredient.Text3, 4,
-                                           SearchMatchType.EqualTo) >= 0)
+                                           SearchMatchType.CompleteMatch) >= 0)
             {
                 Msg.ShowWarning("The selected Product is already added to the list");
                 this.rcmbIngredient.ShowSelectionPopup();
@@ -658,7 +658,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -737,7 +737,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -866,7 +866,7 @@ namespace WELMERIO.Forms
                             builder.AppendLine();
                             builder.AppendLine(exception.InnerException.Message);
                         }
-                        Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                        Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                             MethodBase.GetCurrentMethod().DeclaringType.Name);
                     }
                 }
@@ -996,7 +996,7 @@ namespace WELMERIO.Forms
                         builder2.AppendLine();
                         builder2.AppendLine(exception.InnerException.Message);
                     }
-                    Program.LogEvent(builder2.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 catch (Exception exception2)
@@ -1004,7 +1004,7 @@ namespace WELMERIO.Forms
                     Msg.ShowError("Could not delete formula due to the following error\n\n");
                     Program.LogEvent(
                         "An exception of type " + exception2.GetType() + " was encountered while inserting the data.\r\n" +
-                        exception2.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                        exception2.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -1062,7 +1062,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -1101,7 +1101,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -1142,7 +1142,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -1210,7 +1210,7 @@ namespace WELMERIO.Forms
                     builder2.AppendLine();
                     builder2.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder2.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -1242,7 +1242,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -1280,7 +1280,7 @@ namespace WELMERIO.Forms
                     builder.AppendLine();
                     builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

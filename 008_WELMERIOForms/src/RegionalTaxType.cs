@@ -56,7 +56,7 @@ namespace WELMERIO.Forms {
                         sbMsgDetail.AppendLine();
                         sbMsgDetail.AppendLine(exError.InnerException.Message);
                     }
-                    Program.LogEvent(sbMsgDetail.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sbMsgDetail.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                     this.cmdSave.Enabled = false;
                     return;
                 }
@@ -74,7 +74,7 @@ namespace WELMERIO.Forms {
                     strMsgDetail.AppendLine();
                     strMsgDetail.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strMsgDetail.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strMsgDetail.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally {
                 Cursor.Current = Cursors.Default;
@@ -167,7 +167,7 @@ namespace WELMERIO.Forms {
                     strMsgDetail.AppendLine();
                     strMsgDetail.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strMsgDetail.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strMsgDetail.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return false;
 
             }
@@ -246,7 +246,7 @@ namespace WELMERIO.Forms {
                     strMsgDetail.AppendLine();
                     strMsgDetail.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strMsgDetail.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strMsgDetail.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally {
@@ -316,7 +316,7 @@ namespace WELMERIO.Forms {
                     sbMessageDetail.AppendLine();
                     sbMessageDetail.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessageDetail.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessageDetail.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally {
                 Cursor.Current = Cursors.Default;

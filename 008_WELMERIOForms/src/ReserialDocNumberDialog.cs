@@ -313,7 +313,7 @@ namespace WELMERIO.Forms
 
                 Program.LogEvent(
                     err.Message.ToString(),
-                    REventType.Warning,
+                    REventType.iTWarning,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -1044,7 +1044,7 @@ namespace WELMERIO.Forms
 
                 Program.LogEvent(
                     sbErr.ToString(),
-                    REventType.Warning,
+                    REventType.iTWarning,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 

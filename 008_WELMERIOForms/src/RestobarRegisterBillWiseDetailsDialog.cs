@@ -100,7 +100,7 @@ namespace WELMERIO.Forms
                         sb.AppendLine();
                         sb.AppendLine(dbEx.InnerException.Message);
                     }
-                    _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                     cmdShowCrystalReport.Enabled = false;
                 }
                 // Get Restobar General Profile Settings
@@ -129,7 +129,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -199,7 +199,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -283,7 +283,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -352,7 +352,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                _logHandler.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError("Report initialization failed with the following error\r\n\r\n" + ex.Message);
             }
         }

@@ -130,7 +130,7 @@ namespace WELMERIO.Forms
                     p.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(p.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(p.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -243,7 +243,7 @@ namespace WELMERIO.Forms
                     p.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(p.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(p.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
             }
@@ -431,7 +431,7 @@ namespace WELMERIO.Forms
                     p.AppendLine(ex.InnerException.Message);
                 }
 
-                _logHandler.LogEvent(p.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                _logHandler.LogEvent(p.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 Msg.ShowError("Report initialization failed with the following error" + Environment.NewLine + Environment.NewLine + ex.Message);
             }

@@ -84,7 +84,7 @@ namespace WELMERIO.Forms
                     sDetails.AppendLine();
                     sDetails.AppendLine(expt.InnerException.Message);
                 }
-                Program.LogEvent(sDetails.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sDetails.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -178,7 +178,7 @@ namespace WELMERIO.Forms
                     sDetails.AppendLine();
                     sDetails.AppendLine(expt.InnerException.Message);
                 }
-                Program.LogEvent(sDetails.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sDetails.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

@@ -380,7 +380,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine(objExp.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -421,7 +421,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine(objExp.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -778,7 +778,7 @@ namespace WELMERIO.Forms
                     sbMsg.AppendLine(objExp.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

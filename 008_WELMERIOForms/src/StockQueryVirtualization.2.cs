@@ -75,7 +75,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), REventType.DatabaseError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -228,7 +228,7 @@ namespace WELMERIO.Forms
                     }
                     sOpeningBalanceQuery = sbQuery.ToString();                    
                     myCommand.Parameters.Add("@iBatchID", SqlDbType.BigInt).Value = iBatchID;
-                    myCommand.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.Opening.ToString();
+                    myCommand.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.ProductBatchOpen.ToString();
                 }
                 else
                 {
@@ -312,7 +312,7 @@ namespace WELMERIO.Forms
                     {
                         strVoucherTypeFilterInward = "  AND vDocType <> @vDocTypeInterStock\r\n";
 
-                        myCommand.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.InterStock.ToString();
+                        myCommand.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.InterStockTransfer.ToString();
                     }                    
 
                     // Positive quantities are summed as inward and negative ones as outward in two
@@ -370,7 +370,7 @@ namespace WELMERIO.Forms
                     {
                         strVoucherTypeFilterInward = "  AND vDocType <> @vDocTypeInterStock\r\n";
 
-                        myCommand.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.InterStock.ToString();
+                        myCommand.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.InterStockTransfer.ToString();
                     }
 
                     sbQuery.Length = 0;
@@ -437,12 +437,12 @@ namespace WELMERIO.Forms
             catch (WELMERIO.Shared.SQLClient.DBLibWarning ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.DatabaseError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             catch (WELMERIO.Shared.SQLClient.DBLibSqlException ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.DatabaseError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             catch (Exception ex)
             {
@@ -453,7 +453,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), REventType.DatabaseError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -655,7 +655,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), REventType.DatabaseError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -727,7 +727,7 @@ namespace WELMERIO.Forms
                 // Enum.Parse throws on a name that is not a DocumentType, and that error is caught
                 // below.
                 DocumentType currentDocType = (DocumentType)Enum.Parse(typeof(DocumentType), sDocType);
-                if (currentDocType == DocumentType.PurchaseVoucher)
+                if (currentDocType == DocumentType.Purchase)
                 {
                     // Each type opens its editor only with the matching alter privilege;
                     // otherwise, or for any other type, nothing opens and the method returns
@@ -740,7 +740,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.PurchaseReturnVoucher)
+                else if (currentDocType == DocumentType.PurchaseReturn)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnVoucher_Alter))
                     {
@@ -748,7 +748,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.SaleVoucher)
+                else if (currentDocType == DocumentType.Sale)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleVoucher_Alter))
                     {
@@ -756,7 +756,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.SaleReturnVoucher)
+                else if (currentDocType == DocumentType.SaleReturn)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnVoucher_Alter))
                     {
@@ -764,7 +764,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.InterStock)
+                else if (currentDocType == DocumentType.InterStockTransfer)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockTransfer_Alter))
                     {
@@ -772,7 +772,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.Consumption)
+                else if (currentDocType == DocumentType.StockAdjustment)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionVoucher_Alter))
                     {
@@ -780,7 +780,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.JobReceive)
+                else if (currentDocType == DocumentType.OrderReceive)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JobReceiveVoucher_Alter))
                     {
@@ -788,7 +788,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.JobProcess)
+                else if (currentDocType == DocumentType.OrderProcess)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JobProcessVoucher_Alter))
                     {
@@ -804,7 +804,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.CashBookVoucher)
+                else if (currentDocType == DocumentType.CashBook)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookVoucher_Alter))
                     {
@@ -812,7 +812,7 @@ namespace WELMERIO.Forms
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
                     }
                 }
-                else if (currentDocType == DocumentType.StockVoucher)
+                else if (currentDocType == DocumentType.IssueVoucher)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockIssueVoucher_Alter))
                     {
@@ -830,7 +830,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), REventType.DatabaseError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -56,7 +56,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -85,7 +85,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -113,7 +113,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -145,7 +145,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -178,7 +178,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -246,7 +246,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -339,7 +339,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -448,7 +448,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -581,7 +581,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -768,7 +768,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -867,7 +867,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -917,7 +917,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -996,7 +996,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -1052,7 +1052,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -110,7 +110,7 @@ namespace WELMERIO.Forms
                 }
                 // GetCurrentMethod names this handler and its declaring type, so the log entry
                 // points to the exact search handler that failed.
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -163,7 +163,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -229,7 +229,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -316,7 +316,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -368,7 +368,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -428,7 +428,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -512,7 +512,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -564,7 +564,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -625,7 +625,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -708,7 +708,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -760,7 +760,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -213,7 +213,7 @@ namespace WELMERIO.Forms
                         stbrError.AppendLine(dbException.InnerException.Message);
                     }
                     Program.LogEvent(
-                        stbrError.ToString(), REventType.Error,
+                        stbrError.ToString(), REventType.iTError,
                         MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                     return;
@@ -251,7 +251,7 @@ namespace WELMERIO.Forms
                 tabCtrl.Enabled = false;
                 tlpBottom.Enabled = false;
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error,
+                Program.LogEvent(ex.Message, REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -261,7 +261,7 @@ namespace WELMERIO.Forms
                 tabCtrl.Enabled = false;
                 tlpBottom.Enabled = false;
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.Error,
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -277,7 +277,7 @@ namespace WELMERIO.Forms
                     stbrError.AppendLine();
                     stbrError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(stbrError.ToString(), REventType.Error,
+                Program.LogEvent(stbrError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -534,7 +534,7 @@ namespace WELMERIO.Forms
                     stbrError.AppendLine();
                     stbrError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(stbrError.ToString(), REventType.Error,
+                Program.LogEvent(stbrError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -625,7 +625,7 @@ namespace WELMERIO.Forms
                     stbrError.AppendLine();
                     stbrError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(stbrError.ToString(), REventType.Error,
+                Program.LogEvent(stbrError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -706,7 +706,7 @@ namespace WELMERIO.Forms
                     stbrError.AppendLine();
                     stbrError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(stbrError.ToString(), REventType.Error,
+                Program.LogEvent(stbrError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

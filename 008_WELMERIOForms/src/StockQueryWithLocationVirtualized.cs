@@ -89,7 +89,7 @@ namespace WELMERIO.Forms
                 tabControlExtended.Enabled = false;
                 tlpBottom.Enabled = false;
                 Msg.ShowError(dblW.Message);
-                Program.LogEvent(dblW.Message, REventType.ErrorMsgBox,
+                Program.LogEvent(dblW.Message, REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -99,7 +99,7 @@ namespace WELMERIO.Forms
                 tabControlExtended.Enabled = false;
                 tlpBottom.Enabled = false;
                 Msg.ShowError(dblSqlE.Message);
-                Program.LogEvent(dblSqlE.InnerException.Message, REventType.ErrorMsgBox,
+                Program.LogEvent(dblSqlE.InnerException.Message, REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -115,7 +115,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -413,7 +413,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -545,7 +545,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -644,7 +644,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -741,7 +741,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -798,7 +798,7 @@ namespace WELMERIO.Forms
                     }
                     strSQL = strB.ToString();
                     sqlComm.Parameters.Add("@iBatchID", SqlDbType.BigInt).Value = iProdOrBatchID;
-                    sqlComm.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.OpeningBalanceForBatch.ToString();
+                    sqlComm.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.ProductBatchOpen.ToString();
                 }
                 else
                 {
@@ -890,7 +890,7 @@ namespace WELMERIO.Forms
                             strB.AppendLine(lngLocationID.ToString());
                         }
                         strB.AppendLine("ORDER BY dteTranDate");
-                        sqlComm.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.StockTransfer.ToString();
+                        sqlComm.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.InterStockTransfer.ToString();
                     }
                     strSQL = strB.ToString();
                 }
@@ -928,7 +928,7 @@ namespace WELMERIO.Forms
                             strB.AppendLine(lngLocationID.ToString());
                         }
                         strB.AppendLine("ORDER BY dteTranDate");
-                        sqlComm.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.StockTransfer.ToString();
+                        sqlComm.Parameters.Add("@vDocTypeInterStock", SqlDbType.NVarChar, 50).Value = DocumentType.InterStockTransfer.ToString();
                     }
                     strSQL = strB.ToString();
                 }
@@ -962,14 +962,14 @@ namespace WELMERIO.Forms
             catch (DBLibWarning dblW)
             {
                 Msg.ShowError(dblW.Message);
-                Program.LogEvent(dblW.Message, REventType.ErrorMsgBox,
+                Program.LogEvent(dblW.Message, REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             catch (DBLibSqlException dblSqlE)
             {
                 Msg.ShowError(dblSqlE.Message);
-                Program.LogEvent(dblSqlE.InnerException.Message, REventType.ErrorMsgBox,
+                Program.LogEvent(dblSqlE.InnerException.Message, REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -982,7 +982,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -1135,7 +1135,7 @@ namespace WELMERIO.Forms
                         // Type names are compared with DocumentType member names. The
                         // Transaction-Type values listed here are parsed back with Enum.Parse on
                         // drill-down, so vDocType must hold those names.
-                        strB.AppendFormat("  AND vDocType <> N'{0}'\r\n", DocumentType.StockTransfer.ToString());
+                        strB.AppendFormat("  AND vDocType <> N'{0}'\r\n", DocumentType.InterStockTransfer.ToString());
                     }
                     if (lngLocationID == 0)
                     {
@@ -1160,7 +1160,7 @@ namespace WELMERIO.Forms
                     strB.AppendFormat("WHERE iItemCode = {0}\r\n", iProdOrBatchID);
                     if (!chkIncludeInterStockTransfer.Checked)
                     {
-                        strB.AppendFormat("  AND vDocType <> N'{0}'\r\n", DocumentType.StockTransfer.ToString());
+                        strB.AppendFormat("  AND vDocType <> N'{0}'\r\n", DocumentType.InterStockTransfer.ToString());
                     }
                     if (lngLocationID == 0)
                     {
@@ -1197,7 +1197,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -1292,7 +1292,7 @@ namespace WELMERIO.Forms
                     strB.AppendFormat("  AND  T.vDocType = N'{0}'\r\n", docType.ToString());
                     if (!chkIncludeInterStockTransfer.Checked)
                     {
-                        strB.AppendFormat("  AND  T.vDocType <> N'{0}' \r\n", DocumentType.StockTransfer.ToString());
+                        strB.AppendFormat("  AND  T.vDocType <> N'{0}' \r\n", DocumentType.InterStockTransfer.ToString());
                     }
                     if (lngLocationID == 0)
                     {
@@ -1352,7 +1352,7 @@ namespace WELMERIO.Forms
                     strB.AppendFormat("  AND  T.vDocType = N'{0}'\r\n", docType.ToString());
                     if (!chkIncludeInterStockTransfer.Checked)
                     {
-                        strB.AppendFormat("  AND  T.vDocType <> N'{0}' \r\n", DocumentType.StockTransfer.ToString());
+                        strB.AppendFormat("  AND  T.vDocType <> N'{0}' \r\n", DocumentType.InterStockTransfer.ToString());
                     }
                     if (lngLocationID == 0)
                     {
@@ -1391,7 +1391,7 @@ namespace WELMERIO.Forms
                     strB.AppendLine();
                     strB.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.ErrorMsgBox,
+                Program.LogEvent(strB.ToString(), REventType.iTError,
                    MethodBase.GetCurrentMethod().Name,
                    MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -1440,7 +1440,7 @@ namespace WELMERIO.Forms
                     return docSaleR.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (docType == DocumentType.StockTransfer)
+            else if (docType == DocumentType.InterStockTransfer)
             {
                 if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm01050Bill))
                 {
@@ -1448,7 +1448,7 @@ namespace WELMERIO.Forms
                     return docSt.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (docType == DocumentType.BillOfProduction)
+            else if (docType == DocumentType.StockAdjustment)
             {
                 if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm01053Cancel))
                 {
@@ -1456,7 +1456,7 @@ namespace WELMERIO.Forms
                     return docProdCon.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (docType == DocumentType.JobReceive)
+            else if (docType == DocumentType.OrderReceive)
             {
                 if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm05050Bill))
                 {
@@ -1464,7 +1464,7 @@ namespace WELMERIO.Forms
                     return docJobR.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (docType == DocumentType.JobProcess)
+            else if (docType == DocumentType.OrderProcess)
             {
                 if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm05053Cancel))
                 {
@@ -1472,7 +1472,7 @@ namespace WELMERIO.Forms
                     return docJobP.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (docType == DocumentType.Journal)
+            else if (docType == DocumentType.JournalVoucher)
             {
                 if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm0203AccJournal))
                 {
@@ -1488,7 +1488,7 @@ namespace WELMERIO.Forms
                     return docCashBookV.ShowDialog() == DialogResult.OK;
                 }
             }
-            else if (docType == DocumentType.StockIssueReceipt)
+            else if (docType == DocumentType.IssueVoucher)
             {
                 if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm01056Bill))
                 {

@@ -83,7 +83,7 @@ namespace WELMERIO.Forms
                         sbMessage.AppendLine();
                         sbMessage.AppendLine(dbException.InnerException.Message);
                     }
-                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                         System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     cmdSave.Enabled = false;
@@ -106,7 +106,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return;
@@ -241,7 +241,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
@@ -318,7 +318,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
@@ -380,7 +380,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return false;
@@ -411,7 +411,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -474,7 +474,7 @@ namespace WELMERIO.Forms
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -540,7 +540,7 @@ namespace WELMERIO.Forms
                     int iColIndex = dgv.ColumnCount - 1;
                     // After the reload, the updated row is found again by its ID in the last
                     // column.
-                    int intRowIndex = WELMERIO.Core.RUtil.DGVUtil.DataGridViewSearch(dgv, iLastProcessedID.ToString(), iColIndex, WELMERIO.Core.RUtil.SearchMatchType.WholeWord);
+                    int intRowIndex = WELMERIO.Core.RUtil.DGVUtil.DataGridViewSearch(dgv, iLastProcessedID.ToString(), iColIndex, WELMERIO.Core.RUtil.SearchMatchType.CompleteMatch);
                     if (intRowIndex >= 0)
                     {
                         dgv.Focus();
@@ -623,7 +623,7 @@ namespace WELMERIO.Forms
                         sbMessage.AppendLine();
                         sbMessage.AppendLine(dbEx.InnerException.Message);
                     }
-                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                         System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 }
@@ -637,7 +637,7 @@ namespace WELMERIO.Forms
                         sbMessage.AppendLine();
                         sbMessage.AppendLine(ex.InnerException.Message);
                     }
-                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                    Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                         System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }

@@ -26,7 +26,7 @@ namespace WELMERIO.Forms
         {
             // In Find mode every product column gets the read-only colour, whatever its own
             // ReadOnly setting.
-            if (fmMode == FormMode.Find)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control ctrl in tlpTopInputs.Controls)
                 {
@@ -183,7 +183,7 @@ namespace WELMERIO.Forms
                     sB.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sB.ToString(), WELMERIO.Core.RUtil.REventType.DataError, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally { Cursor.Current = Cursors.Default; }
@@ -235,7 +235,7 @@ namespace WELMERIO.Forms
                     sB.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sB.ToString(), WELMERIO.Core.RUtil.REventType.DataError, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally { Cursor.Current = Cursors.Default; }

@@ -598,14 +598,14 @@ namespace WELMERIO.Forms
             FormMode frmMode;
             if (radioButton1.Checked)
             {
-                frmMode = FormMode.ReadOnlyMode;
+                frmMode = FormMode.ReadRecord;
             }
             else
             {
-                frmMode = FormMode.AddMode;
+                frmMode = FormMode.AddRecord;
             }
 
-            if (frmMode == FormMode.ReadOnlyMode)
+            if (frmMode == FormMode.ReadRecord)
             {
                 PrepareRecordReadingMode(dtTheme);
             }

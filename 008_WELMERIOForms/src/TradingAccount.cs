@@ -193,7 +193,7 @@ namespace WELMERIO.Forms
                         errorMessage.AppendLine();
                         errorMessage.AppendLine(ex.InnerException.Message);
                     }
-                    Program.LogEvent(errorMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(errorMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     chkSuppressZeros.Enabled = false;
                     dgvResult.Enabled = false;
@@ -206,7 +206,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -216,7 +216,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -233,7 +233,7 @@ namespace WELMERIO.Forms
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -427,7 +427,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -437,7 +437,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -454,7 +454,7 @@ namespace WELMERIO.Forms
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -658,7 +658,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -668,7 +668,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -685,7 +685,7 @@ namespace WELMERIO.Forms
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2601,7 +2601,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2611,7 +2611,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2628,7 +2628,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2708,7 +2708,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2718,7 +2718,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2735,7 +2735,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2808,7 +2808,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2818,7 +2818,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2835,7 +2835,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2916,7 +2916,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibWarning warnEx)
             {
                 Msg.ShowError(warnEx.Message);
-                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(warnEx.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2926,7 +2926,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
             catch (DBLibSqlException sqlEx)
             {
                 Msg.ShowError(sqlEx.Message);
-                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sqlEx.InnerException.Message, Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
@@ -2943,7 +2943,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                     fullMessage.AppendLine();
                     fullMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(fullMessage.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;

@@ -10,14 +10,6 @@ namespace WELMERIO.Forms
 {
     public partial class TradingProfitLossAccount : WELMERIO.Core.Util.Forms.FormExtended
     {
-        private enum DrillPhase
-        {
-            FinalAccount,
-            TradingDrCrLedger,
-            PLDrCrLedger,
-            DrillLedgerDetail
-        }
-
         private void LoadFinalAccountByLedgerType()
         {
             int rCount, h;

@@ -566,7 +566,7 @@ namespace WELMERIO.Forms
             catch (WELMERIO.Shared.SQLClient.DBLibWarning exp1)
             {
                 Msg.ShowError(exp1.Message);
-                Program.LogEvent(exp1.Message, REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exp1.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 // After any failure, the filter, the grid and the top panel stay disabled. The
                 // screen is left unusable for further drilling.
                 this.chkSuppressZeros.Enabled = false;
@@ -576,7 +576,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exp2)
             {
                 Msg.ShowError(exp2.Message);
-                Program.LogEvent(exp2.InnerException.Message, REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exp2.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -590,7 +590,7 @@ namespace WELMERIO.Forms
                     sb.AppendLine();
                     sb.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;

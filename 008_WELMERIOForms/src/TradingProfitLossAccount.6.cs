@@ -87,7 +87,7 @@ namespace WELMERIO.Forms
                 // or they can never be reached. After any failure the grid, the zero-suppression
                 // box and the top panel are disabled.
                 Msg.ShowError(wng.Message);
-                Program.LogEvent(wng.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(wng.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -97,7 +97,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(sex.Message);
                 // For SQL errors the user sees the outer message, but only the inner exception's
                 // message is logged.
-                Program.LogEvent(sex.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sex.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -110,7 +110,7 @@ namespace WELMERIO.Forms
                 {
                     sbEx.AppendLine(); sbEx.AppendLine(x.InnerException.Message);
                 }
-                Program.LogEvent(sbEx.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbEx.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -183,7 +183,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning wng)
             {
                 Msg.ShowError(wng.Message);
-                Program.LogEvent(wng.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(wng.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -191,7 +191,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sex)
             {
                 Msg.ShowError(sex.Message);
-                Program.LogEvent(sex.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sex.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -204,7 +204,7 @@ namespace WELMERIO.Forms
                 {
                     sbEx.AppendLine(); sbEx.AppendLine(x.InnerException.Message);
                 }
-                Program.LogEvent(sbEx.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbEx.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -251,7 +251,7 @@ namespace WELMERIO.Forms
                         return (cbk.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.Sales)
+                else if (dcDocType == DocumentType.Sale)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewSalesTransaction))
                     {
@@ -259,7 +259,7 @@ namespace WELMERIO.Forms
                         return (cbk.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.SalesReturn)
+                else if (dcDocType == DocumentType.SaleReturn)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewSalesReturnTransaction))
                     {
@@ -280,7 +280,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning wng)
             {
                 Msg.ShowError(wng.Message);
-                Program.LogEvent(wng.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(wng.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -289,7 +289,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException sex)
             {
                 Msg.ShowError(sex.Message);
-                Program.LogEvent(sex.InnerException.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sex.InnerException.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;
@@ -303,7 +303,7 @@ namespace WELMERIO.Forms
                 {
                     sbEx.AppendLine(); sbEx.AppendLine(x.InnerException.Message);
                 }
-                Program.LogEvent(sbEx.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbEx.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 chkSuppressZeros.Enabled = false;
                 dgvResult.Enabled = false;
                 tlpTop.Enabled = false;

@@ -27,7 +27,6 @@ namespace WELMERIO.Forms
         /// These are the drill levels, from the account summary down to ledger balances and then
         /// individual vouchers.
         /// </summary>
-        private enum DrillPhase { ReportType, LedgerBalance, Vouchers };
         private DrillPhase currentPhase;
 
         /// <summary>
@@ -186,7 +185,7 @@ namespace WELMERIO.Forms
                         log.AppendLine();
                         log.AppendLine(exception.InnerException.Message);
                     }
-                    Program.LogEvent(log.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(log.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     // Every failure path disables the same three controls. That leaves the form
                     // open only so it can be closed, rather than showing partial figures.
@@ -198,7 +197,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -208,7 +207,7 @@ namespace WELMERIO.Forms
                 Msg.ShowError(ex.Message);
                 // For this exception type the log records the inner message, while the user sees
                 // the outer one.
-                Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -223,7 +222,7 @@ namespace WELMERIO.Forms
                     log.AppendLine();
                     log.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(log.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(log.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -519,7 +518,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -527,7 +526,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -542,7 +541,7 @@ namespace WELMERIO.Forms
                     log.AppendLine();
                     log.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(log.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(log.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -646,7 +645,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -654,7 +653,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;
@@ -669,7 +668,7 @@ namespace WELMERIO.Forms
                     log.AppendLine();
                     log.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(log.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(log.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.chkSuppressZeros.Enabled = false;
                 this.dgvResult.Enabled = false;
                 this.tlpTop.Enabled = false;

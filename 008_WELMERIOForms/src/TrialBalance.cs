@@ -79,7 +79,7 @@ namespace WELMERIO.Forms
                         sbuilder.AppendLine();
                         sbuilder.AppendLine(exDbOpen.InnerException.Message);
                     }
-                    Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     // The same set of controls is disabled in every handler below after a failure.
                     // Escape, Refresh, Drill Up and Form_Shown all check dgvResult.Enabled before
@@ -99,7 +99,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -108,7 +108,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -124,7 +124,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
@@ -255,7 +255,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -264,7 +264,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -280,7 +280,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
@@ -777,7 +777,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -786,7 +786,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -802,7 +802,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1532,7 +1532,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1541,7 +1541,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1557,7 +1557,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1628,7 +1628,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1637,7 +1637,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1653,7 +1653,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1710,7 +1710,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1719,7 +1719,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1735,7 +1735,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
@@ -1773,7 +1773,7 @@ namespace WELMERIO.Forms
                         return (frmNew.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.PurchaseInvoice)//Purchase Invoice
+                else if (dcDocType == DocumentType.Purchase)//Purchase Invoice
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PURCHASE_INVOICE_VIEW))
                     {
@@ -1789,7 +1789,7 @@ namespace WELMERIO.Forms
                         return (frmNew.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.SaleInvoice)//Sale Invoice
+                else if (dcDocType == DocumentType.Sale)//Sale Invoice
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE_INVOICE_VIEW))
                     {
@@ -1805,7 +1805,7 @@ namespace WELMERIO.Forms
                         return (frmNew.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.Journal)//Journal
+                else if (dcDocType == DocumentType.JournalVoucher)//Journal
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JOURNAL_VIEW))
                     {
@@ -1813,7 +1813,7 @@ namespace WELMERIO.Forms
                         return (frmNew.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.StockIssue)//Stock Issue
+                else if (dcDocType == DocumentType.IssueVoucher)//Stock Issue
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.STOCK_ISSUE_VOUCHER_VIEW))
                     {
@@ -1828,7 +1828,7 @@ namespace WELMERIO.Forms
             catch (DBLibWarning exWrg)
             {
                 Msg.ShowError(exWrg.Message);
-                Program.LogEvent(exWrg.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exWrg.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1838,7 +1838,7 @@ namespace WELMERIO.Forms
             catch (DBLibSqlException exSql)
             {
                 Msg.ShowError(exSql.Message);
-                Program.LogEvent(exSql.InnerException.Message, REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exSql.InnerException.Message, REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;
@@ -1855,7 +1855,7 @@ namespace WELMERIO.Forms
                     sbuilder.AppendLine();
                     sbuilder.AppendLine(exGen.InnerException.Message);
                 }
-                Program.LogEvent(sbuilder.ToString(), REventType.ERROR , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbuilder.ToString(), REventType.iTError , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 tlpTop.Enabled = false;
                 dgvResult.Enabled = false;
                 chkSuppressZeros.Enabled = false;

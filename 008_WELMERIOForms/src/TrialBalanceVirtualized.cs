@@ -93,7 +93,7 @@ namespace WELMERIO.Forms
 
 					StringBuilder strSB = new StringBuilder(e1.Message);
 					if (e1.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(e1.InnerException.Message); }
-					Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 					// With `tabCtrl` disabled, `Form_Shown`, Escape, Refresh and Drill Up all do
 					// nothing, so the form can only be closed.
@@ -111,7 +111,7 @@ namespace WELMERIO.Forms
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -121,7 +121,7 @@ namespace WELMERIO.Forms
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -134,7 +134,7 @@ namespace WELMERIO.Forms
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -732,7 +732,7 @@ GROUP BY vLedgerName, iLedgerTypeID ") +
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -742,7 +742,7 @@ GROUP BY vLedgerName, iLedgerTypeID ") +
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -755,7 +755,7 @@ GROUP BY vLedgerName, iLedgerTypeID ") +
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1474,7 +1474,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1484,7 +1484,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1497,7 +1497,7 @@ GROUP BY vLedgerName
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1572,7 +1572,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1582,7 +1582,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1595,7 +1595,7 @@ GROUP BY vLedgerName
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1651,7 +1651,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1661,7 +1661,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1674,7 +1674,7 @@ GROUP BY vLedgerName
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1705,7 +1705,7 @@ GROUP BY vLedgerName
 						return cbDocument.ShowDialog() == DialogResult.OK;
 					}
 				}
-				else if (dcDocType == DocumentType.PurchaseInvoice)
+				else if (dcDocType == DocumentType.Purchase)
 				{
 					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PURCHASE_INVOICE))
 					{
@@ -1721,7 +1721,7 @@ GROUP BY vLedgerName
 						return purDocument.ShowDialog() == DialogResult.OK;
 					}
 				}
-				else if (dcDocType == DocumentType.SalesInvoice)
+				else if (dcDocType == DocumentType.Sale)
 				{
 					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SALE_INVOICE))
 					{
@@ -1729,7 +1729,7 @@ GROUP BY vLedgerName
 						return purDocument.ShowDialog() == DialogResult.OK;
 					}
 				}
-				else if (dcDocType == DocumentType.SalesReturn)
+				else if (dcDocType == DocumentType.SaleReturn)
 				{
 					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SALE_RETURN))
 					{
@@ -1737,7 +1737,7 @@ GROUP BY vLedgerName
 						return purDocument.ShowDialog() == DialogResult.OK;
 					}
 				}
-				else if (dcDocType == DocumentType.Journal)
+				else if (dcDocType == DocumentType.JournalVoucher)
 				{
 					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.JOURNAL_VOUCHER))
 					{
@@ -1745,7 +1745,7 @@ GROUP BY vLedgerName
 						return jvDocument.ShowDialog() == DialogResult.OK;
 					}
 				}
-				else if (dcDocType == DocumentType.ContraDocInvoice)
+				else if (dcDocType == DocumentType.IssueVoucher)
 				{
 					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CONSUMPTION_ENTRY))
 					{
@@ -1775,7 +1775,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1787,7 +1787,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1802,7 +1802,7 @@ GROUP BY vLedgerName
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -1833,7 +1833,7 @@ GROUP BY vLedgerName
 				WELMERIO.Core.Util.Msg.ShowError(ex.Message);
 				if (ex.InnerException != null)
 				{
-					Program.LogEvent(ex.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(ex.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 				}
 			}
 			finally
@@ -2012,7 +2012,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibWarning warn)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(warn.Message);
-				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(warn.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -2022,7 +2022,7 @@ GROUP BY vLedgerName
 			catch (WELMERIO.Shared.SQLClient.DBLibSqlException sqle)
 			{
 				WELMERIO.Core.Util.Msg.ShowError(sqle.Message);
-				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sqle.InnerException.Message, WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -2035,7 +2035,7 @@ GROUP BY vLedgerName
 
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 				tlpTop.Enabled = false;
 				tabCtrl.Enabled = false;
@@ -2153,7 +2153,7 @@ GROUP BY vLedgerName
 			{
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -2188,7 +2188,7 @@ GROUP BY vLedgerName
 				WELMERIO.Core.Util.Msg.ShowError(ex.Message);
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 			finally
 			{
@@ -2224,7 +2224,7 @@ GROUP BY vLedgerName
 				WELMERIO.Core.Util.Msg.ShowError(ex.Message);
 				StringBuilder strSB = new StringBuilder(ex.Message);
 				if (ex.InnerException != null) { strSB.AppendLine(); strSB.AppendLine(ex.InnerException.Message); }
-				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.EXCEPTION, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(strSB.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name,MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 			finally
 			{

@@ -531,7 +531,7 @@ namespace WELMERIO.Forms
             this.ccmbDGVTotalRowColor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ccmbDGVTotalRowColor.FormattingEnabled = true;
             this.ccmbDGVTotalRowColor.IntegralHeight = false;
-            this.ccmbDGVTotalRowColor.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.System;
+            this.ccmbDGVTotalRowColor.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.SystemColor;
             this.ccmbDGVTotalRowColor.Items.AddRange(new object[] {
             "Silver"});
             this.ccmbDGVTotalRowColor.Location = new System.Drawing.Point(109, 73);
@@ -557,7 +557,7 @@ namespace WELMERIO.Forms
             this.ccmbDGVDefaultRowColor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ccmbDGVDefaultRowColor.FormattingEnabled = true;
             this.ccmbDGVDefaultRowColor.IntegralHeight = false;
-            this.ccmbDGVDefaultRowColor.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.System;
+            this.ccmbDGVDefaultRowColor.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.SystemColor;
             this.ccmbDGVDefaultRowColor.Items.AddRange(new object[] {
             "Window"});
             this.ccmbDGVDefaultRowColor.Location = new System.Drawing.Point(109, 17);
@@ -583,7 +583,7 @@ namespace WELMERIO.Forms
             this.ccmbDGVAltRowColor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ccmbDGVAltRowColor.FormattingEnabled = true;
             this.ccmbDGVAltRowColor.IntegralHeight = false;
-            this.ccmbDGVAltRowColor.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.System;
+            this.ccmbDGVAltRowColor.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.SystemColor;
             this.ccmbDGVAltRowColor.Items.AddRange(new object[] {
             "WhiteSmoke"});
             this.ccmbDGVAltRowColor.Location = new System.Drawing.Point(109, 45);
@@ -639,7 +639,7 @@ namespace WELMERIO.Forms
             this.ccmbPrimaryScreenBGColor2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ccmbPrimaryScreenBGColor2.FormattingEnabled = true;
             this.ccmbPrimaryScreenBGColor2.IntegralHeight = false;
-            this.ccmbPrimaryScreenBGColor2.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.System;
+            this.ccmbPrimaryScreenBGColor2.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.SystemColor;
             this.ccmbPrimaryScreenBGColor2.Items.AddRange(new object[] {
             "AppWorkspace"});
             this.ccmbPrimaryScreenBGColor2.Location = new System.Drawing.Point(354, 45);
@@ -691,7 +691,7 @@ namespace WELMERIO.Forms
             this.ccmbPrimaryScreenBGColor1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.ccmbPrimaryScreenBGColor1.FormattingEnabled = true;
             this.ccmbPrimaryScreenBGColor1.IntegralHeight = false;
-            this.ccmbPrimaryScreenBGColor1.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.System;
+            this.ccmbPrimaryScreenBGColor1.ItemColorCategory = WELMERIO.Controls.Extended.ColorCombo.ColorCategory.SystemColor;
             this.ccmbPrimaryScreenBGColor1.Items.AddRange(new object[] {
             "AppWorkspace"});
             this.ccmbPrimaryScreenBGColor1.Location = new System.Drawing.Point(109, 45);

@@ -17,22 +17,24 @@ namespace WELMERIO.Module.FrontDesk
         #region Room availability and booking
         private bool WarnIfRoomAlreadyReserved(DateTime dteFrom, DateTime dteUpto, long iRoomNo)
         {
-            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, "RM.iRoomNo = @vRoom", iRoomNo.ToString(), iRoomNo.ToString(), string.Empty);
+            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, iRoomNo, string.Empty);
         }
 
         private bool WarnIfRoomAlreadyReserved(DateTime dteFrom, DateTime dteUpto, string sRoomName)
         {
-            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, "RM.vRoomName = @vRoom", sRoomName, sRoomName, string.Empty);
+            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, sRoomName, string.Empty);
         }
 
         private bool WarnIfRoomAlreadyReserved(DateTime dteFrom, DateTime dteUpto, long iRoomNo, string sReservationNo)
         {
-            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, "RM.iRoomNo = @vRoom", iRoomNo.ToString(), iRoomNo.ToString(), sReservationNo);
+            SqlParameter prmRoom = new SqlParameter("@Room", SqlDbType.BigInt) { Value = iRoomNo };
+            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, "RM.iRoomNo = @Room", prmRoom, sReservationNo);
         }
 
         private bool WarnIfRoomAlreadyReserved(DateTime dteFrom, DateTime dteUpto, string sRoomName, string sReservationNo)
         {
-            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, "RM.vRoomName = @vRoom", sRoomName, sRoomName, sReservationNo);
+            SqlParameter prmRoom = new SqlParameter("@Room", SqlDbType.NVarChar, 255) { Value = sRoomName };
+            return WarnIfRoomAlreadyReserved(dteFrom, dteUpto, "RM.vRoomName = @Room", prmRoom, sReservationNo);
         }
 
         /// <summary>
@@ -40,7 +42,7 @@ namespace WELMERIO.Module.FrontDesk
         /// ending on the day another starts does not overlap), leaving out the reservation being
         /// worked on. When there are any, the user is told which and decides whether to go on.
         /// </summary>
-        private bool WarnIfRoomAlreadyReserved(DateTime dteFrom, DateTime dteUpto, string sRoomCondition, string sRoomValue, string sRoomText, string sReservationNo)
+        private bool WarnIfRoomAlreadyReserved(DateTime dteFrom, DateTime dteUpto, string sRoomCondition, SqlParameter prmRoom, string sReservationNo)
         {
             using (DBH dbh = new DBH(true, CachedCompanySetting.Default.FrontDeskDatabaseName))
             {
@@ -55,7 +57,7 @@ namespace WELMERIO.Module.FrontDesk
                 sbQuery.AppendLine("  AND BO.vReservationNo <> @vReservationNo");
                 sbQuery.AppendLine("ORDER BY BO.dteBookFrom");
                 cmd.CommandText = sbQuery.ToString();
-                cmd.Parameters.Add("@vRoom", SqlDbType.NVarChar, 255).Value = sRoomValue;
+                cmd.Parameters.Add(prmRoom);
                 cmd.Parameters.Add("@dteFrom", SqlDbType.SmallDateTime).Value = dteFrom;
                 cmd.Parameters.Add("@dteUpto", SqlDbType.SmallDateTime).Value = dteUpto;
                 cmd.Parameters.Add("@vReservationNo", SqlDbType.NVarChar, 20).Value = sReservationNo;
@@ -67,7 +69,7 @@ namespace WELMERIO.Module.FrontDesk
                 }
 
                 StringBuilder sbMsg = new StringBuilder();
-                sbMsg.AppendFormat("The room {0} is already reserved for the period\r\n", sRoomText);
+                sbMsg.AppendFormat("The room {0} is already reserved for the period\r\n", prmRoom.Value);
                 foreach (DataRow dr in dtStays.Rows)
                 {
                     sbMsg.AppendFormat("   {0}: {1:dd-MM-yyyy} to {2:dd-MM-yyyy}\r\n", dr["vReservationNo"], dr["dteBookFrom"], dr["dteBookUpto"]);

@@ -43,10 +43,14 @@ namespace WELMERIO.Module.FrontDesk
             dvCompanions.RowFilter = "[Rec-State] <> '" + RecordState.Deleted + "'";
             dvCompanions.Sort = "SL";
             dgvCompanions.DataSource = dvCompanions;
-            dgvCompanions.Columns["Rec-State"].Visible = false;
             cmbGender.SelectedIndex = 0;
             cmbMaritalState.SelectedIndex = 0;
             dtpDOB.Value = DateTime.Today;
+        }
+
+        private void dgvCompanions_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            dgvCompanions.Columns["Rec-State"].Visible = false;
         }
 
         private void cmdAdd_Click(object sender, EventArgs e)
@@ -109,26 +113,34 @@ namespace WELMERIO.Module.FrontDesk
             this.dgvCompanions.MultiSelect = false;
             this.dgvCompanions.Dock = DockStyle.Fill;
             this.dgvCompanions.Name = "dgvCompanions";
+            this.dgvCompanions.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgvCompanions_DataBindingComplete);
             // 
             // tlpInput
             // 
             this.tlpInput.ColumnCount = 4;
-            this.tlpInput.RowCount = 3;
+            this.tlpInput.RowCount = 5;
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40F));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 20F));
-            this.tlpInput.Controls.Add(this.txtName, 0, 0);
-            this.tlpInput.Controls.Add(this.dtpDOB, 1, 0);
-            this.tlpInput.Controls.Add(this.cmbGender, 2, 0);
-            this.tlpInput.Controls.Add(this.cmbMaritalState, 3, 0);
-            this.tlpInput.Controls.Add(this.txtContactNo, 0, 1);
-            this.tlpInput.Controls.Add(this.txtRelation, 1, 1);
-            this.tlpInput.Controls.Add(this.txtRemarks, 2, 1);
+            this.tlpInput.Controls.Add(new Label() { Text = "Name", AutoSize = true }, 0, 0);
+            this.tlpInput.Controls.Add(new Label() { Text = "Birth Date", AutoSize = true }, 1, 0);
+            this.tlpInput.Controls.Add(new Label() { Text = "Gender", AutoSize = true }, 2, 0);
+            this.tlpInput.Controls.Add(new Label() { Text = "Marital State", AutoSize = true }, 3, 0);
+            this.tlpInput.Controls.Add(this.txtName, 0, 1);
+            this.tlpInput.Controls.Add(this.dtpDOB, 1, 1);
+            this.tlpInput.Controls.Add(this.cmbGender, 2, 1);
+            this.tlpInput.Controls.Add(this.cmbMaritalState, 3, 1);
+            this.tlpInput.Controls.Add(new Label() { Text = "Contact No.", AutoSize = true }, 0, 2);
+            this.tlpInput.Controls.Add(new Label() { Text = "Relation", AutoSize = true }, 1, 2);
+            this.tlpInput.Controls.Add(new Label() { Text = "Remarks", AutoSize = true }, 2, 2);
+            this.tlpInput.Controls.Add(this.txtContactNo, 0, 3);
+            this.tlpInput.Controls.Add(this.txtRelation, 1, 3);
+            this.tlpInput.Controls.Add(this.txtRemarks, 2, 3);
             this.tlpInput.SetColumnSpan(this.txtRemarks, 2);
-            this.tlpInput.Controls.Add(this.cmdAdd, 1, 2);
-            this.tlpInput.Controls.Add(this.cmdDelete, 2, 2);
-            this.tlpInput.Controls.Add(this.cmdClose, 3, 2);
+            this.tlpInput.Controls.Add(this.cmdAdd, 1, 4);
+            this.tlpInput.Controls.Add(this.cmdDelete, 2, 4);
+            this.tlpInput.Controls.Add(this.cmdClose, 3, 4);
             this.tlpInput.Dock = DockStyle.Bottom;
             this.tlpInput.AutoSize = true;
             this.tlpInput.Name = "tlpInput";

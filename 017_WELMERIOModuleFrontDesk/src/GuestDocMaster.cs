@@ -38,9 +38,13 @@ namespace WELMERIO.Module.FrontDesk
             DataView dvDocs = new DataView(_docDetails.Details);
             dvDocs.RowFilter = "[Rec-State] <> '" + RecordState.Deleted + "'";
             dgvDocuments.DataSource = dvDocs;
+            dtpValidUpto.Value = DateTime.Today;
+        }
+
+        private void dgvDocuments_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
             dgvDocuments.Columns["Doc-ID"].Visible = false;
             dgvDocuments.Columns["Rec-State"].Visible = false;
-            dtpValidUpto.Value = DateTime.Today;
         }
 
         private void cmdAdd_Click(object sender, EventArgs e)
@@ -104,23 +108,27 @@ namespace WELMERIO.Module.FrontDesk
             this.dgvDocuments.MultiSelect = false;
             this.dgvDocuments.Dock = DockStyle.Fill;
             this.dgvDocuments.Name = "dgvDocuments";
+            this.dgvDocuments.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(this.dgvDocuments_DataBindingComplete);
             // 
             // tlpInput
             // 
             this.tlpInput.ColumnCount = 6;
-            this.tlpInput.RowCount = 1;
+            this.tlpInput.RowCount = 2;
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40F));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 60F));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tlpInput.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-            this.tlpInput.Controls.Add(this.cmbDocType, 0, 0);
-            this.tlpInput.Controls.Add(this.txtDocNo, 1, 0);
-            this.tlpInput.Controls.Add(this.dtpValidUpto, 2, 0);
-            this.tlpInput.Controls.Add(this.cmdAdd, 3, 0);
-            this.tlpInput.Controls.Add(this.cmdDelete, 4, 0);
-            this.tlpInput.Controls.Add(this.cmdClose, 5, 0);
+            this.tlpInput.Controls.Add(new Label() { Text = "Document Type", AutoSize = true }, 0, 0);
+            this.tlpInput.Controls.Add(new Label() { Text = "Document No.", AutoSize = true }, 1, 0);
+            this.tlpInput.Controls.Add(new Label() { Text = "Valid Upto", AutoSize = true }, 2, 0);
+            this.tlpInput.Controls.Add(this.cmbDocType, 0, 1);
+            this.tlpInput.Controls.Add(this.txtDocNo, 1, 1);
+            this.tlpInput.Controls.Add(this.dtpValidUpto, 2, 1);
+            this.tlpInput.Controls.Add(this.cmdAdd, 3, 1);
+            this.tlpInput.Controls.Add(this.cmdDelete, 4, 1);
+            this.tlpInput.Controls.Add(this.cmdClose, 5, 1);
             this.tlpInput.Dock = DockStyle.Bottom;
             this.tlpInput.AutoSize = true;
             this.tlpInput.Name = "tlpInput";
@@ -139,6 +147,7 @@ namespace WELMERIO.Module.FrontDesk
             // dtpValidUpto
             // 
             this.dtpValidUpto.Format = DateTimePickerFormat.Short;
+            this.dtpValidUpto.Width = 110;
             this.dtpValidUpto.Name = "dtpValidUpto";
             // 
             // cmdAdd

@@ -671,10 +671,10 @@ namespace WELMERIO.Module.Restobar
             this.pbLogo.Name = "pbLogo";
             this.pbLogo.Size = new System.Drawing.Size(120, 40);
             this.pbLogo.TabIndex = 0;
-            this.panSwitchToWELMERIO.BackgroundImage = global::WELMERIO.Shared.Assets.Images.WELMERIO;
             // 
             // panSwitchToWELMERIO
             // 
+            this.panSwitchToWELMERIO.BackgroundImage = global::WELMERIO.Shared.Assets.Images.WELMERIO;
             this.panSwitchToWELMERIO.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.panSwitchToWELMERIO.Cursor = System.Windows.Forms.Cursors.Hand;
             this.panSwitchToWELMERIO.Dock = System.Windows.Forms.DockStyle.Right;

@@ -19,6 +19,7 @@ namespace SqlServerStandIn
         public static int Main(string[] args)
         {
             int port = 14330;
+            var init = new List<string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -27,9 +28,18 @@ namespace SqlServerStandIn
                     case "--user": User = args[i + 1]; break;
                     case "--password": Password = args[i + 1]; break;
                     case "--pg": PgConnectionString = args[i + 1]; break;
+                    case "--init": init.Add(args[i + 1]); break;
                 }
             }
             Catalog.Init(PgConnectionString);
+            foreach (var spec in init)
+            {
+                // NAME=SCRIPT: a database that the installation provides (the catalog), created from its script when missing
+                int eq = spec.IndexOf('=');
+                if (!File.Exists(spec.Substring(eq + 1))) { Console.Error.WriteLine("no script " + spec.Substring(eq + 1)); continue; }
+                using var s = new Session(0);
+                s.CreateIfMissing(spec.Substring(0, eq), File.ReadAllText(spec.Substring(eq + 1)));
+            }
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("SQL Server stand-in listening on 127.0.0.1:" + port);

@@ -71,6 +71,21 @@ namespace SqlServerStandIn
         string _resetFrom;
 
         /// <summary>A pooled connection handed out again: back to the login database, no transaction, no temp tables.</summary>
+        public void CreateIfMissing(string db, string script)
+        {
+            if (OpenDatabase(db)) return;
+            _w = new TdsWriter(Stream.Null);
+            _frames.Push(new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase));
+            CreateDatabase(db);
+            OpenDatabase(db);
+            foreach (var batch in Parse(script).Batches)
+            {
+                try { RunStatements(batch.Statements); }
+                catch (Exception e) when (e is SqlError || e is PostgresException) { Console.Error.WriteLine(db + ": " + e.Message); }
+            }
+            Console.WriteLine("created database " + db);
+        }
+
         public void Reset()
         {
             if (Database != LoginDatabase && OpenDatabase(LoginDatabase)) { }
@@ -182,6 +197,7 @@ namespace SqlServerStandIn
                 try { RunStatements(batch.Statements); }
                 catch (ReturnSignal) { }
                 catch (SqlError e) { SendError(e); error = true; }
+                catch (PostgresException pe) { SendError(Errors.Map(pe, null, Database)); error = true; }
             }
             return error;
         }
@@ -258,6 +274,7 @@ namespace SqlServerStandIn
                 }
             }
             catch (SqlError e) { SendError(e); error = true; }
+            catch (PostgresException pe) { SendError(Errors.Map(pe, null, Database)); error = true; }
             _w.ReturnStatus(status0);
             foreach (var o in outs)
             {
@@ -353,7 +370,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>Statement errors that end only the statement (constraints); others end the batch.</summary>
-        static bool StatementLevel(SqlError e) => e.Number is 2627 or 2601 or 547 or 515 or 8152 or 2628 or 50000 && e.Class < 20;
+        static bool StatementLevel(SqlError e) => e.StatementOnly || e.Number is 2627 or 2601 or 547 or 515 or 8152 or 2628;
 
         void Run(TSqlStatement st)
         {
@@ -361,11 +378,11 @@ namespace SqlServerStandIn
             {
                 case BeginEndBlockStatement be: RunStatements(be.StatementList.Statements); return;
                 case IfStatement ifs:
-                    if (Test(ifs.Predicate)) Run(ifs.ThenStatement);
+                    if (Guarded(() => Test(ifs.Predicate))) Run(ifs.ThenStatement);
                     else if (ifs.ElseStatement != null) Run(ifs.ElseStatement);
                     return;
                 case WhileStatement ws:
-                    for (int guard = 0; Test(ws.Predicate); guard++)
+                    while (Guarded(() => Test(ws.Predicate)))
                     {
                         try { Run(ws.Statement); }
                         catch (BreakSignal) { break; }
@@ -374,7 +391,7 @@ namespace SqlServerStandIn
                     return;
                 case BreakStatement: throw new BreakSignal();
                 case ContinueStatement: throw new ContinueSignal();
-                case ReturnStatement rs: throw new ReturnSignal { Value = rs.Expression == null ? 0 : Eval(rs.Expression) };
+                case ReturnStatement rs: throw new ReturnSignal { Value = rs.Expression == null ? 0 : Guarded(() => Eval(rs.Expression)) };
                 case TryCatchStatement tc:
                     try
                     {
@@ -411,10 +428,28 @@ namespace SqlServerStandIn
             catch (SqlError e)
             {
                 if (sp && TranCount > 0) Exec("ROLLBACK TO SAVEPOINT _stmt");
-                if (StatementLevel(e) && !_inTry() && e.Number != 50000) { SendError(e); _w.Done(_inProc ? (byte)0xFF : (byte)0xFD, TdsWriter.DoneMore | TdsWriter.DoneError, 0, 0); return; }
+                if (StatementLevel(e) && !_inTry()) { SendError(e); _w.Done(_inProc ? (byte)0xFF : (byte)0xFD, TdsWriter.DoneMore | TdsWriter.DoneError, 0, 0); return; }
                 throw;
             }
         }
+        /// <summary>An expression evaluated outside a statement: inside a transaction a failure must not end it.</summary>
+        T Guarded<T>(Func<T> f)
+        {
+            bool sp = TranCount > 0;
+            if (sp) Exec("SAVEPOINT _expr");
+            try
+            {
+                T r = f();
+                if (sp && TranCount > 0) Exec("RELEASE SAVEPOINT _expr");
+                return r;
+            }
+            catch (PostgresException pe)
+            {
+                if (sp && TranCount > 0) Exec("ROLLBACK TO SAVEPOINT _expr");
+                throw Errors.Map(pe, null, Database);
+            }
+        }
+
         int _tryDepth;
         bool _inTry() => _tryDepth > 0;
 
@@ -487,6 +522,9 @@ namespace SqlServerStandIn
                 }
                 rs.Affected = r.RecordsAffected;
             }
+            if (tr != null && tr.Forced.Count == rs.Columns.Count)
+                for (int i = 0; i < rs.Columns.Count; i++)
+                    if (tr.Forced[i] != null && rs.Columns[i].Type.Kind == SqlKind.SmallInt) rs.Columns[i].Type = tr.Forced[i];
             foreach (var (idx, oid, attnum) in origins)
             {
                 string dom;

@@ -791,7 +791,7 @@ namespace SqlServerStandIn
             var args = re.OptionalParameters.Select(Eval).ToList();
             msg = System.Text.RegularExpressions.Regex.Replace(msg, "%[-+ 0#]*[0-9]*[sdiuxX]", m => ai < args.Count ? Convert.ToString(args[ai++]) : m.Value);
             if (sev <= 10) { _w.Message(false, 50000, (byte)state, (byte)sev, msg, "", 1); return; }
-            throw new SqlError(first is string ? 50000 : Convert.ToInt32(first), (byte)sev, msg) { State = (byte)state };
+            throw new SqlError(first is string ? 50000 : Convert.ToInt32(first), (byte)sev, msg) { State = (byte)state, StatementOnly = sev < 20 };
         }
     }
 }

@@ -135,7 +135,12 @@ namespace SqlServerStandIn
                     else
                     {
                         decimal d = Convert.ToDecimal(v);
-                        BigInteger bi = new BigInteger(decimal.Round(d * Pow10(t.Scale)));
+                        int[] bits = decimal.GetBits(d);
+                        BigInteger bi = (new BigInteger((uint)bits[2]) << 64) | (new BigInteger((uint)bits[1]) << 32) | (uint)bits[0];
+                        int sc = (bits[3] >> 16) & 0xFF;
+                        if (sc < t.Scale) bi *= BigInteger.Pow(10, t.Scale - sc);
+                        else if (sc > t.Scale) bi = BigInteger.Divide(bi + BigInteger.Pow(10, sc - t.Scale) / 2, BigInteger.Pow(10, sc - t.Scale));
+                        if (bits[3] < 0) bi = -bi;
                         Byte(17); Byte(bi.Sign < 0 ? (byte)0 : (byte)1);
                         byte[] b = BigInteger.Abs(bi).ToByteArray(); byte[] o = new byte[16]; Array.Copy(b, o, Math.Min(16, b.Length)); Bytes(o);
                     }
@@ -177,7 +182,6 @@ namespace SqlServerStandIn
             if (b.Length > 0) { Int(b.Length); Bytes(b); }
             Int(0);
         }
-        static decimal Pow10(int n) { decimal r = 1; for (int i = 0; i < n; i++) r *= 10; return r; }
     }
 
     /// <summary>Reads client messages (one message may span several packets).</summary>

@@ -10,6 +10,8 @@ namespace SqlServerStandIn
     public sealed class SqlError : Exception
     {
         public int Number; public byte Class; public byte State = 1;
+        /// <summary>RAISERROR: the batch goes on after the error is sent.</summary>
+        public bool StatementOnly;
         public SqlError(int number, byte cls, string msg) : base(msg) { Number = number; Class = cls; }
     }
 
@@ -25,6 +27,8 @@ namespace SqlServerStandIn
         int _depth;
         /// <summary>In a trigger: the inserted/deleted tables (transition tables, or an empty row set).</summary>
         public Dictionary<string, string> Pseudo;
+        /// <summary>Output columns made bit/tinyint by CAST/CONVERT (PostgreSQL reports their base type, smallint).</summary>
+        public readonly List<SqlType> Forced = new();
 
         public Translator(Session s) { S = s; }
 
@@ -48,7 +52,7 @@ namespace SqlServerStandIn
                 SqlKind.VarChar or SqlKind.NVarChar => "::public.citext",
                 SqlKind.Int => "::integer", SqlKind.BigInt => "::bigint", SqlKind.SmallInt or SqlKind.TinyInt or SqlKind.Bit => "::smallint",
                 SqlKind.Decimal or SqlKind.Money => "::numeric", SqlKind.DateTime => "::timestamp", SqlKind.Date => "::date",
-                SqlKind.Float => "::double precision", SqlKind.Real => "::real", SqlKind.Guid => "::uuid", SqlKind.Binary => "::bytea", _ => "::text"
+                SqlKind.Float => "::double precision", SqlKind.Real => "::real", SqlKind.Guid => "::uuid", SqlKind.Binary => "::bytea", SqlKind.Time => "::time", _ => "::text"
             };
             return "$" + n + cast;
         }
@@ -319,8 +323,8 @@ namespace SqlServerStandIn
                 case "error_line": return Value(S.CaughtError == null ? null : 1, SqlType.Int);
                 case "error_procedure": return "NULL";
                 case "user_name": case "suser_sname": case "suser_name": case "system_user": case "current_user": return Lit(Server.User);
-                case "host_name": return "'localhost'";
-                case "app_name": return "current_setting('application_name')";
+                case "host_name": return Lit(S.ClientHost);
+                case "app_name": return Lit(S.ClientApp);
                 case "serverproperty": return "'" + Server.Name + "'";
                 case "has_dbaccess": return "1";
                 case "col_length":
@@ -458,11 +462,18 @@ namespace SqlServerStandIn
                             if (alias != null) { items.Add(x + " AS " + Q(alias.ToLowerInvariant())); Catalog.RememberIfNew(alias); }
                             else items.Add(x);
                             names?.Add(alias ?? (se.Expression is ColumnReferenceExpression cr && cr.ColumnType == ColumnType.Regular ? cr.MultiPartIdentifier.Identifiers.Last().Value : ""));
+                            if (names != null)
+                            {
+                                var dt = (se.Expression as CastCall)?.DataType ?? (se.Expression as ConvertCall)?.DataType;
+                                var ft = dt == null ? null : SqlType.From(dt);
+                                Forced.Add(ft != null && (ft.Kind == SqlKind.Bit || ft.Kind == SqlKind.TinyInt) ? ft : null);
+                            }
                             break;
                         }
                     case SelectStarExpression st:
                         items.Add(st.Qualifier == null ? "*" : Id(st.Qualifier.Identifiers.Last()) + ".*");
                         names?.Add(null);
+                        if (names != null) Forced.Add(null);
                         break;
                     case SelectSetVariable sv:
                         {

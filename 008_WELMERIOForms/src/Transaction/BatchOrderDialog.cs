@@ -60,7 +60,7 @@ namespace WELMERIO.Forms.Transaction
             _docType = docType;
             _theme = theme;
 
-            _fmFormMode = FormMode.Normal;
+            _fmFormMode = FormMode.ReadRecord;
             _bolShowConfirmation = true;
 
             SL_CI = colSL.Index;
@@ -165,7 +165,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 // In Normal mode the grid is read-only, so OK returns Cancel and the caller's
                 // dictionary is left as passed in.
-                if (_fmFormMode == FormMode.Normal)
+                if (_fmFormMode == FormMode.ReadRecord)
                 {
                     _bolGridValueChanged = false;
                     DialogResult = DialogResult.Cancel;
@@ -256,7 +256,7 @@ namespace WELMERIO.Forms.Transaction
             catch (Exception err)
             {
                 Msg.ShowError(err.Message);
-                Program.LogEvent(err.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(err.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -303,7 +303,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvBatchInput_KeyDown(object sender, KeyEventArgs e)
         {
             // In Normal mode the grid is read-only, so keys are left to the grid.
-            if (dgvBatchInput.CurrentCell == null || _fmFormMode == FormMode.Normal)
+            if (dgvBatchInput.CurrentCell == null || _fmFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -532,7 +532,7 @@ namespace WELMERIO.Forms.Transaction
                 lblUnitValue.Text = sTranUnitName + " (Document Unit)";
 
                 // Normal mode is view-only; OK then closes without returning data.
-                dgvBatchInput.ReadOnly = (_fmFormMode == FormMode.Normal);
+                dgvBatchInput.ReadOnly = (_fmFormMode == FormMode.ReadRecord);
                 lblQtyTotalAmount.Text = _dQtyTotal.ToString();
 
                 dgvBatchInput.Enabled = true;
@@ -570,7 +570,7 @@ namespace WELMERIO.Forms.Transaction
                 dgvBatchInput.Enabled = false;
                 cmdOK.Enabled = false;
 
-                Program.LogEvent(err.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(err.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(err.Message);
             }
             finally

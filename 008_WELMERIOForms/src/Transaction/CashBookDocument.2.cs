@@ -518,7 +518,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                 }
                 tranEnabledTx = null;
-                Program.LogEvent(sqlEx.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlEx.Number);
+                Program.LogEvent(sqlEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlEx.Number);
                 bool isHandled;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlEx, out isHandled));
                 return false;
@@ -538,7 +538,7 @@ namespace WELMERIO.Forms.Transaction
                 tranEnabledTx = null;
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
                 Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message,
-                                  REventType.Error,
+                                  REventType.iTError,
                                   MethodBase.GetCurrentMethod().Name,
                                   MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;

@@ -84,7 +84,7 @@ namespace WELMERIO.Forms.Transaction
                     // In the receive-only and payment-only modes, an empty flow cell is filled in
                     // on the grid itself rather than rejected. That value stays even if a later
                     // row fails validation.
-                    if (_docMode == DocumentMode.ReceiveOnly)
+                    if (_docMode == DocumentMode.ReceiptOnly)
                     {
                         dgvTransaction.Rows[i].Cells[colFlow.Index].Value = "Receive";
                     }
@@ -220,13 +220,13 @@ namespace WELMERIO.Forms.Transaction
 
                 // View mode is handled completely by PrepareRecordReadingMode. The finally block
                 // still restores the cursor after this early return.
-                if (_fmCurrentFormMode == FormMode.View)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                     return;
                 }
 
-                if (_fmCurrentFormMode == FormMode.Add)
+                if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     // "AUTO" shows that the document number is not assigned until the record is
                     // saved.
@@ -292,7 +292,7 @@ namespace WELMERIO.Forms.Transaction
                 colLedger.ReadOnly = true;
                 colCostCenter.ReadOnly = true;
 
-                SetControlColorByFormMode(FormMode.Add);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception _eException)
             {
@@ -304,7 +304,7 @@ namespace WELMERIO.Forms.Transaction
                     _sbMessage.AppendLine(_eException.InnerException.Message);
                 }
 
-                Program.LogEvent(_sbMessage.ToString(), REventType.SystemError,
+                Program.LogEvent(_sbMessage.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -374,7 +374,7 @@ namespace WELMERIO.Forms.Transaction
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
 
-                SetControlColorByFormMode(FormMode.View);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception _eException)
             {
@@ -384,7 +384,7 @@ namespace WELMERIO.Forms.Transaction
                     _sbMessage.AppendLine();
                     _sbMessage.AppendLine(_eException.InnerException.Message);
                 }
-                Program.LogEvent(_sbMessage.ToString(), REventType.SystemError,
+                Program.LogEvent(_sbMessage.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -463,7 +463,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 sqlTran = null;
 
-                Program.LogEvent(eSQL.Message, REventType.SystemError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, eSQL.Number);
+                Program.LogEvent(eSQL.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, eSQL.Number);
 
                 Boolean bReferenceError;
                 // The raw SQL error is turned into a message the user can understand. The
@@ -483,7 +483,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 sqlTran = null;
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + eException.Message);
-                Program.LogEvent("An exception of type " + eException.GetType() + " was encountered while inserting the data.\r\n" + eException.Message, REventType.SystemError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + eException.GetType() + " was encountered while inserting the data.\r\n" + eException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -512,7 +512,7 @@ namespace WELMERIO.Forms.Transaction
                 String sSQL;
                 Boolean bIssueMessageBox = false;
 
-                if (Rec == RecordNavigation.First)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     // First does not need ROW_NUMBER, because the first record in iShowID order is
                     // always number 1.
@@ -522,19 +522,19 @@ namespace WELMERIO.Forms.Transaction
                     // cleared.
                     bIssueMessageBox = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
                         " FROM DOC_DATA) TT WHERE iShowID > " + iCurrentShowDocID;
                 }
-                else if (Rec == RecordNavigation.Previous)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
                         " FROM DOC_DATA) TT WHERE iShowID < " + iCurrentShowDocID + " ORDER BY iShowID DESC";
                 }
-                else if (Rec == RecordNavigation.RefreshData)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     // RefreshData chooses between the record after the current one and the last
                     // record, so after a delete the form moves forward or falls back to the end.
@@ -626,7 +626,7 @@ namespace WELMERIO.Forms.Transaction
                     _sbMessage.AppendLine();
                     _sbMessage.AppendLine(_eException.InnerException.Message);
                 }
-                Program.LogEvent(_sbMessage.ToString(), REventType.SystemError,
+                Program.LogEvent(_sbMessage.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -671,7 +671,7 @@ namespace WELMERIO.Forms.Transaction
             // In receive-only mode, only documents with no payment total are listed. In
             // payment-only mode, only documents with no receipt total are listed. Mixed mode lists
             // all documents.
-            if (_docMode == DocumentMode.ReceiveOnly)
+            if (_docMode == DocumentMode.ReceiptOnly)
             {
                 sbDataSQL.AppendLine("WHERE CB.dPaymentTotal = 0");
             }

@@ -50,7 +50,7 @@ namespace WELMERIO.Forms.Transaction
                 if (_frmDocSearch == null)
                 {
                     //initialize once
-                    if (_docMode == DocumentMode.ReceiveOnly)
+                    if (_docMode == DocumentMode.ReceiptOnly)
                     {
                         _frmDocSearch = new DocumentSearch("ID", _theme, new DocSearchFilter[] { _docSearchFilterShowDocNo
                                                                                                 , _docSearchFilterDocDate
@@ -104,7 +104,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMessage.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -120,7 +120,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            _fmCurrentFormMode = FormMode.Add;
+            _fmCurrentFormMode = FormMode.AddRecord;
             PrepareComponentsCurrentMode();
 
             //NEW: Financial Year
@@ -140,7 +140,7 @@ namespace WELMERIO.Forms.Transaction
                 if (!_bolDateChangePrivilegeAvailable)
                 {
                     Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                    _fmCurrentFormMode = FormMode.ReadMode;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
                     NavigateRecord(RecordNavigation.MoveLast, false);
                 }
@@ -422,7 +422,7 @@ namespace WELMERIO.Forms.Transaction
             // The serial number is one-based: row index 4 gets serial 5. Any mode other than
             // receive-only starts a new row as "Payment".
             dgvTransaction.Rows[iRowIndex].Cells[colSL.Index].Value = iRowIndex + 1;
-            dgvTransaction.Rows[iRowIndex].Cells[colFlow.Index].Value = (_docMode == DocumentMode.ReceiveOnly ? "Receive" : "Payment");
+            dgvTransaction.Rows[iRowIndex].Cells[colFlow.Index].Value = (_docMode == DocumentMode.ReceiptOnly ? "Receive" : "Payment");
             dgvTransaction.Rows[iRowIndex].Cells[colAmount.Index].Value = "0.00";
         }
 
@@ -433,7 +433,7 @@ namespace WELMERIO.Forms.Transaction
             long iDocNo;
             char cRPOType;//Receive Payment Other Type
 
-            if (_fmCurrentFormMode == FormMode.Add)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
                 //iActualDocNo - required after save
                 //iRowLevelDataID - required for party adjustment
@@ -459,7 +459,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 //ENHACEMENT-BALANCE-R1.8, T1, 10-Aug-2020
-                if (_lbdmCBLedgerBalance != LedgerBalanceDisplayMode.DontShow)
+                if (_lbdmCBLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     InitCashBookLedger();
                     InitRowLedger();
@@ -502,7 +502,7 @@ namespace WELMERIO.Forms.Transaction
                     rcmbCashBookLedger.Select();
                 }
             }
-            else if (_fmCurrentFormMode == FormMode.Edit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 // In edit mode the tag holds the internal document ID and the text holds the
                 // zero-padded display number, so Convert.ToInt64 parses "000123" as 123.
@@ -527,14 +527,14 @@ namespace WELMERIO.Forms.Transaction
                 UpdateAutoCompleteSources();
 
                 //ENHACEMENT-BALANCE-R1.8, T1, 10-Aug-2020
-                if (_lbdmCBLedgerBalance != LedgerBalanceDisplayMode.DontShow)
+                if (_lbdmCBLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     InitCashBookLedger();
                     InitRowLedger();
                 }
 
                 //go back to read mode
-                _fmCurrentFormMode = FormMode.ReadMode;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
                 LoadDocumentByDocumentID(iDocNo, true);
                 tabControl.SelectTab(tbpTranDetails);
@@ -709,7 +709,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMessage.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -767,7 +767,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMessage.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMessage.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(ex.Message);
             }
         }

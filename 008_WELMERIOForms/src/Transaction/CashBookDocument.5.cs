@@ -105,7 +105,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(excp.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.InformationAdmin, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void rcmbCostCenter_RComboBoxOptionsButtonClick(object sender, EventArgs e)
@@ -122,7 +122,7 @@ namespace WELMERIO.Forms.Transaction
 
             // Insert and delete stay disabled in reading mode, and otherwise need the grid focused
             // with at least one cell selected.
-            if (_fmCurrentFormMode != FormMode.RecordReading)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 bEnabled = dgvTransaction.Focused && dgvTransaction.SelectedCells.Count > 0;
             }
@@ -281,7 +281,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(excp.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.InformationAdmin, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -38,7 +38,7 @@ namespace WELMERIO.Forms.Transaction
                 string strCBLedger;
                 // When balances are hidden, the query still returns a Balance column as NULL, so
                 // the grid keeps the same column layout in both modes.
-                if (_lbdmCBLedgerBalance == WELMERIO.Data.Structure.LedgerBalanceDisplayMode.NoBalnceDisplay)
+                if (_lbdmCBLedgerBalance == WELMERIO.Data.Structure.LedgerBalanceDisplayMode.NoDisplay)
                 {
                     strCBLedger = "SELECT Ledger, Type, NULL AS Balance, ID FROM VW_CashBookLedger ORDER BY Ledger";
                 }
@@ -69,7 +69,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Application, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -114,11 +114,11 @@ namespace WELMERIO.Forms.Transaction
                 sbLedgerQuery.AppendLine("       LT.vTypeName AS [Type],");
                 // The Balance column always exists; its content depends on the display mode: all
                 // NULL, NULL only for cash-in-hand and bank ledgers, or the real balance.
-                if (this._lbdmCBLedgerBalance == WELMERIO.Data.Structure.LedgerBalanceDisplayMode.NoBalnceDisplay)
+                if (this._lbdmCBLedgerBalance == WELMERIO.Data.Structure.LedgerBalanceDisplayMode.NoDisplay)
                 {
                     sbLedgerQuery.AppendLine("       NULL AS Balance,");
                 }
-                else if (this._lbdmCBLedgerBalance == WELMERIO.Data.Structure.LedgerBalanceDisplayMode.HideCashAccountBalance)
+                else if (this._lbdmCBLedgerBalance == WELMERIO.Data.Structure.LedgerBalanceDisplayMode.ExceptCashBank)
                 {
                     sbLedgerQuery.AppendLine("		CASE WHEN ");
                     sbLedgerQuery.AppendLine("		LT.vLedgerNature = N'Cash in Hand' OR ");
@@ -168,7 +168,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Application, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -246,7 +246,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Application, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -314,7 +314,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Application, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -430,7 +430,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SetControlColorByFormMode(WELMERIO.Data.Structure.FormMode fmMode)
         {
-            if (fmMode == WELMERIO.Data.Structure.FormMode.ReadyForAdd)
+            if (fmMode == WELMERIO.Data.Structure.FormMode.AddRecord)
             {
                 foreach (Control c in tlpTopInputs.Controls)
                 {
@@ -752,7 +752,7 @@ namespace WELMERIO.Forms.Transaction
                     iPartyAdjTranID = WELMERIO.Core.DocTran.PartyAdjustment.InsertPartyAdjustableRecord(
                           sqlCmd
                         , miParty.MyLong
-                        , WELMERIO.Data.Structure.DocumentType.CashBookDoc
+                        , WELMERIO.Data.Structure.DocumentType.CashBook
                         , iLastInsertedBillIndex
                         , dtpDocDate.Value
                         , dtpDocDate.Value
@@ -790,7 +790,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     sqlTransaction = null;
                 }
-                Program.LogEvent(sqlex.Message, REventType.Application, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, sqlex.Number);
+                Program.LogEvent(sqlex.Message, REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, sqlex.Number);
                 bool bIsForeignKeyConstraint;
                 // The SQL error is turned into a readable warning; the foreign-key flag it returns
                 // is not used here.
@@ -814,7 +814,7 @@ namespace WELMERIO.Forms.Transaction
                     sqlTransaction = null;
                 }
                 WELMERIO.Core.Util.Msg.ShowError("Could not perform the requested operation due to following error\n\n" + exc.Message);
-                Program.LogEvent("An exception of type " + exc.GetType() + " was encountered while inserting the data.\r\n" + exc.Message, REventType.Application, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + exc.GetType() + " was encountered while inserting the data.\r\n" + exc.Message, REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return -1;
             }
             finally

@@ -29,7 +29,7 @@ namespace WELMERIO.Forms.Transaction
                 return;
             }
 
-            _fmCurrentFormMode = FormMode.Edit_Mode;
+            _fmCurrentFormMode = FormMode.UpdateRecord;
             PrepareComponentsCurrentMode();
 
             // The party cell reference is rebuilt from the grid below, because the value left from
@@ -131,13 +131,13 @@ namespace WELMERIO.Forms.Transaction
                 {
                     // Ledger lists are reloaded only when balances are displayed, because the
                     // deleted entries changed those balances.
-                    if (_lbdmCBLedgerBalance != LedgerBalanceDisplayMode.No)
+                    if (_lbdmCBLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         InitCashBookLedger();
                         InitRowLedger();
                     }
 
-                    _fmCurrentFormMode = FormMode.Read_Mode;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
 
                     // show previously deleted doc no 
@@ -146,7 +146,7 @@ namespace WELMERIO.Forms.Transaction
                     // Moves to the record before the deleted one. The deleted number is written
                     // into txtDocNo first, since navigation appears to start from the text in that
                     // box.
-                    NavigateRecord(RecordNavigation.Previous, false);
+                    NavigateRecord(RecordNavigation.MovePrevious, false);
 
                     tabControl.SelectTab(tbpTranDetails);
 
@@ -184,21 +184,21 @@ namespace WELMERIO.Forms.Transaction
             // A cancelled new document has nothing to reload, so the form shows the last record. A
             // cancelled edit reloads the same document from storage to throw away unsaved grid
             // changes.
-            if (_fmCurrentFormMode == FormMode.New_Mode)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
                 //cancel save mood
 
-                _fmCurrentFormMode = FormMode.Read_Mode;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
                 
                 // now navigate Last record
-                NavigateRecord(RecordNavigation.Last, false);
+                NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.Edit_Mode) // is in edit mode
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord) // is in edit mode
             {
                 //cancel edit mood
-                _fmCurrentFormMode = FormMode.Read_Mode;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
 
                 // Convert.ToInt64 throws when Tag is null. This relies on edit mode being entered
@@ -244,7 +244,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTransaction_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Read_Mode || !dgvTransaction.Focused) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvTransaction.Focused) { return; }
 
             if (dgvTransaction.CurrentCell.ColumnIndex == colLedger.Index)
             {
@@ -362,7 +362,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTransaction_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Read_Mode) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
 
             if (e.RowIndex < 0) { return; }
             if (e.RowIndex == dgvTransaction.NewRowIndex) { return; }
@@ -379,7 +379,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTransaction_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Read_Mode) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
 
             UpdateTotalFigures();
         }
@@ -390,7 +390,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTransaction_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Read_Mode) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
 
             SetDGVRowDefaultCellValue(e.RowIndex);
         }
@@ -399,7 +399,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Read_Mode) { return; }
+                if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
 
                 // Tab and Enter move through the valid cells in a custom order instead of the
                 // grid's default movement.
@@ -431,7 +431,7 @@ namespace WELMERIO.Forms.Transaction
                     strBuilder.AppendLine(exp.InnerException.Message);
                 }
 
-                Program.LogEvent(strBuilder.ToString(), REventType.Error,
+                Program.LogEvent(strBuilder.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -537,7 +537,7 @@ namespace WELMERIO.Forms.Transaction
                     strBuilder.AppendLine(exp.InnerException.Message);
                 }
 
-                Program.LogEvent(strBuilder.ToString(), REventType.Error,
+                Program.LogEvent(strBuilder.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -651,7 +651,7 @@ namespace WELMERIO.Forms.Transaction
                             long intProvinceID = MyCore.GetLong(rcmbLedger.DataGridsObject.SelectedRows[0].Cells[DGVLedger.ProvinceID].FormattedValue);
                             long intCountryID = MyCore.GetLong(rcmbLedger.DataGridsObject.SelectedRows[0].Cells[DGVLedger.CountryID].FormattedValue);
 
-                            DocumentMethods.UpdateGSTInfoLinks(PartyType.ToGst, blnNoGST,
+                            DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, blnNoGST,
                                 intProvinceID, intCountryID,
                                 lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                         }
@@ -742,7 +742,7 @@ namespace WELMERIO.Forms.Transaction
                     strBuilder.AppendLine(exp.InnerException.Message);
                 }
 
-                Program.LogEvent(strBuilder.ToString(), REventType.Error,
+                Program.LogEvent(strBuilder.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

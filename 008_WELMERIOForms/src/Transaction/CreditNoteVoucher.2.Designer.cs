@@ -536,7 +536,7 @@ namespace WELMERIO.Forms.Transaction
             this.rcmbLedger.Size = new System.Drawing.Size(201, 21);
             this.rcmbLedger.TabIndex = 1;
             this.rcmbLedger.TagObject = null;
-            this.rcmbLedger.TotalFieldsVisible = WELMERIO.Controls.Custom.RComboBox.TotalFieldsToShow.OnlyField1;
+            this.rcmbLedger.TotalFieldsVisible = 1;
             this.rcmbLedger.Visible = false;
             this.rcmbLedger.RComboBoxInsertButtonClick += new System.EventHandler(this.rcmbLedger_RComboBoxInsertButtonClick);
             this.rcmbLedger.RComboBoxOptionsButtonClick += new System.EventHandler(this.rcmbLedger_RComboBoxOptionsButtonClick);
@@ -941,7 +941,7 @@ namespace WELMERIO.Forms.Transaction
             this.rcmbPartyLedger.Text1 = "A/C";
             this.rcmbPartyLedger.Text2 = "0.00";
             this.rcmbPartyLedger.Text3 = "0";
-            this.rcmbPartyLedger.TotalFieldsVisible = WELMERIO.Controls.Custom.RComboBox.TotalFieldsToShow.AllFields;
+            this.rcmbPartyLedger.TotalFieldsVisible = 3;
             this.rcmbPartyLedger.RComboBoxListSelected += new System.EventHandler(this.rcmbPartyLedger_RComboBoxListSelected);
             this.rcmbPartyLedger.RComboBoxFilterOptionClicked += new System.EventHandler<WELMERIO.Controls.Custom.FilterOption>(this.rcmbPartyLedger_RComboBoxFilterOptionClicked);
             this.rcmbPartyLedger.Enter += new System.EventHandler(this.rcmbPartyLedger_Enter);

@@ -233,7 +233,7 @@ namespace WELMERIO.Forms.Transaction
                 // document date used for both date arguments.
                 iPartyAdjTranID = PartyAdjustment.InsertPartyAdjustableRecord(dbCmd
                     , iPList
-                    , DocumentType.CreditNoteDocument
+                    , DocumentType.CreditNote
                     , iLastInsertedDocNo
                     , dtpDocDate.Value
                     , dtpDocDate.Value
@@ -260,7 +260,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 catch { }
                 trans = null;
-                Program.LogEvent(sqlEx.Message, REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, sqlEx.Number);
+                Program.LogEvent(sqlEx.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, sqlEx.Number);
                 bool bolHandled;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlEx, out bolHandled));
                 return -1;
@@ -276,7 +276,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" +
                     ex.Message);
                 Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message,
-                        REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                        REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return -1;
             }
             finally
@@ -478,7 +478,7 @@ namespace WELMERIO.Forms.Transaction
             sqlTranEnabledCmd.CommandText = sSQL;
 
             sqlTranEnabledCmd.Parameters.Add("@dteTranDate", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(dtpDocDate.Value);
-            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CreditNoteDocument.ToString();
+            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CreditNote.ToString();
             sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocNo;
             sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iShowDocNo;
             sqlTranEnabledCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = sFormattedDocNo;

@@ -247,7 +247,7 @@ namespace WELMERIO.Forms.Transaction
                     }
                     catch { }
                     txn = null;
-                    Program.LogEvent(dderr.Message, REventType.ErrorEx, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name, dderr.Number);
+                    Program.LogEvent(dderr.Message, REventType.iTError, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name, dderr.Number);
                     bool bolForeignKeyError;
                     Msg.ShowWarning(DBH.GetUserFriendlySQLError(dderr, out bolForeignKeyError));
                     return false;
@@ -262,7 +262,7 @@ namespace WELMERIO.Forms.Transaction
                     catch { }
                     txn = null;
                     Msg.ShowError("Could not perform the requested operation due to following error\n\n" + err.Message);
-                    Program.LogEvent("An exception of type " + err.GetType() + " was encountered while inserting the data.\r\n" + err.Message, REventType.ErrorEx, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
+                    Program.LogEvent("An exception of type " + err.GetType() + " was encountered while inserting the data.\r\n" + err.Message, REventType.iTError, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
                     return false;
                 }
             }
@@ -398,12 +398,12 @@ namespace WELMERIO.Forms.Transaction
                 // The GSTIN prompt is hidden on every mode change, so a value from the previous
                 // document cannot carry over.
                 lblUpdatePartyGSTIN.Visible = false;
-                if (_fmCurrentFormMode == FormMode.Read)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                     return;
                 }
-                if (_fmCurrentFormMode == FormMode.Add)
+                if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblDocIDDisplay.Text = "";
                     lblNavigation.Text = "Add Record";
@@ -479,7 +479,7 @@ namespace WELMERIO.Forms.Transaction
                 colNet.ReadOnly = true;
 
                 // Add and Edit both use the Add color scheme.
-                SetControlColorByFormMode(FormMode.Add);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception err)
             {
@@ -487,7 +487,7 @@ namespace WELMERIO.Forms.Transaction
                 // finally either way.
                 var msg = new StringBuilder(err.Message);
                 if (err.InnerException != null) { msg.AppendLine(); msg.AppendLine(err.InnerException.Message); }
-                Program.LogEvent(msg.ToString(), REventType.ErrorEx, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
+                Program.LogEvent(msg.ToString(), REventType.iTError, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
             }
             finally
             {
@@ -562,13 +562,13 @@ namespace WELMERIO.Forms.Transaction
                 lblNetTotalAmount.Text = "0.00";
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
-                SetControlColorByFormMode(FormMode.Read);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception err)
             {
                 var msg = new StringBuilder(err.Message);
                 if (err.InnerException != null) { msg.AppendLine(); msg.AppendLine(err.InnerException.Message); }
-                Program.LogEvent(msg.ToString(), REventType.ErrorEx, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
+                Program.LogEvent(msg.ToString(), REventType.iTError, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
             }
             finally
             {
@@ -639,7 +639,7 @@ namespace WELMERIO.Forms.Transaction
                     }
                     catch { }
                     txn = null;
-                    Program.LogEvent(dderr.Message, REventType.ErrorEx, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name, dderr.Number);
+                    Program.LogEvent(dderr.Message, REventType.iTError, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name, dderr.Number);
                     bool bolForeignKeyError;
                     Msg.ShowWarning(DBH.GetUserFriendlySQLError(dderr, out bolForeignKeyError));
                     return false;
@@ -654,7 +654,7 @@ namespace WELMERIO.Forms.Transaction
                     catch { }
                     txn = null;
                     Msg.ShowError("Could not perform the requested operation due to following error\n\n" + err.Message);
-                    Program.LogEvent("An exception of type " + err.GetType() + " was encountered while inserting the data.\r\n" + err.Message, REventType.ErrorEx, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
+                    Program.LogEvent("An exception of type " + err.GetType() + " was encountered while inserting the data.\r\n" + err.Message, REventType.iTError, (MethodBase.GetCurrentMethod()).Name, (MethodBase.GetCurrentMethod()).DeclaringType.Name);
                     return false;
                 }
             }

@@ -50,22 +50,22 @@ namespace WELMERIO.Forms.Transaction
                 bool isTotalCountSelect = false;
                 switch (Rec)
                 {
-                    case WELMERIO.Data.Structure.RecordNavigation.First:
+                    case WELMERIO.Data.Structure.RecordNavigation.MoveFirst:
                         strDocNavigationSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM DOC_DATA ORDER BY iShowID";
                         isTotalCountSelect = true;
                         break;
-                    case WELMERIO.Data.Structure.RecordNavigation.Next:
+                    case WELMERIO.Data.Structure.RecordNavigation.MoveNext:
                         // ROW_NUMBER is computed in the inner query before the outer WHERE filters
                         // rows, so SL is the position in the full list, not in the filtered
                         // subset.
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
                                                 + " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iShowID > " + lngIDToCompare.ToString();
                         break;
-                    case WELMERIO.Data.Structure.RecordNavigation.Previous:
+                    case WELMERIO.Data.Structure.RecordNavigation.MovePrevious:
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
                                                 + " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iShowID < " + lngIDToCompare.ToString() + " ORDER BY iShowID DESC";
                         break;
-                    case WELMERIO.Data.Structure.RecordNavigation.SameOrNext:
+                    case WELMERIO.Data.Structure.RecordNavigation.MoveNextOrLast:
                         // Returns the first note after the given ID and falls back to the last
                         // note when none follows. After a delete this shows the note that followed
                         // the deleted one, or the new last note.
@@ -147,7 +147,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorMessage.ToString(), REventType.ErrorMsg, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrorMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -332,22 +332,22 @@ namespace WELMERIO.Forms.Transaction
         #region (Common Buttons)
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.First, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Previous, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Next, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Last, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         /// <summary>
@@ -391,7 +391,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorMessage.ToString(), REventType.ErrorMsg, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrorMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -424,9 +424,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.Add))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                _fmCurrentFormMode = FormMode.Add;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
 
                 // Limits the date picker to the current financial year before the value is set, so
@@ -449,7 +449,7 @@ namespace WELMERIO.Forms.Transaction
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
                         _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.Last, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                         Msg.ShowWarning("Transaction date in Locked Period\r\n\r\nNew document cannot be saved without a valid date");
@@ -495,9 +495,9 @@ namespace WELMERIO.Forms.Transaction
             if (!DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(Convert.ToInt64(txtDocNo.Tag), DocumentType.CreditNote.ToString(), true))
                 return;
 
-            if (InitComponetFromDBIfRequired(FormMode.Edit))
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = FormMode.Edit;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -540,7 +540,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     // Ledger balances change after a delete, so the list is reloaded when balances
                     // are displayed.
-                    if (_lbdmLedgerBalance != WELMERIO.Data.Structure.LedgerBalanceDisplayMode.DoNotDisplay)
+                    if (_lbdmLedgerBalance != WELMERIO.Data.Structure.LedgerBalanceDisplayMode.NoDisplay)
                         InitLedgerList();
 
                     _fmCurrentFormMode = FormMode.ReadRecord;
@@ -549,7 +549,7 @@ namespace WELMERIO.Forms.Transaction
                     // Puts the deleted note's number back so SameOrNext can find the note that
                     // followed it.
                     txtDocNo.Text = strShowID;
-                    NavigateRecord(RecordNavigation.SameOrNext, false);
+                    NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                     tabControl.SelectTab(tbpTranDetails);
                     cmdAdd.Focus();
                 }
@@ -571,14 +571,14 @@ namespace WELMERIO.Forms.Transaction
 
             // Cancelling an add shows the last note. Cancelling an edit reloads the same note from
             // the database, so unsaved grid and header changes are dropped.
-            if (_fmCurrentFormMode == FormMode.Add)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
                 _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
-                NavigateRecord(RecordNavigation.Last, false);
+                NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.Edit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 long lngDocNo = Convert.ToInt64(txtDocNo.Tag);
 
@@ -731,7 +731,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorMessage.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorMessage.ToString(), REventType.ErrorMsg, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrorMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

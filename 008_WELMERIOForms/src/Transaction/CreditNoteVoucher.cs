@@ -81,7 +81,7 @@ namespace WELMERIO.Forms.Transaction
             _iSingleModeDocID = iDocID;
             _bolSingleDocMode = iDocID > 0;
             // The form always starts in view mode, whatever the rights.
-            _fmCurrentFormMode = FormMode.View;
+            _fmCurrentFormMode = FormMode.ReadRecord;
             _docSearchFilterShowDocNo = new DocSearchFilter("Doc. No", DocSearchFilterType.Long);
             _docSearchFilterDocDate = new DocSearchFilter("Date", DocSearchFilterType.Date);
             _docSearchFilterDocRemarks = new DocSearchFilter("Remarks", DocSearchFilterType.Text);
@@ -280,7 +280,7 @@ namespace WELMERIO.Forms.Transaction
                 rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.Type);
                 // The balance column goes into the default invisible list only when a balance
                 // display mode is set.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.Balance);
                 }
@@ -289,7 +289,7 @@ namespace WELMERIO.Forms.Transaction
                 // Party ledger columns are addressed by index. Column 0 stays visible, and column
                 // 2 is listed only when a balance display mode is set.
                 rcmbPartyLedger.DefaultInvisibleColumns.Add(1);
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     rcmbPartyLedger.DefaultInvisibleColumns.Add(2);
                 }
@@ -402,7 +402,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -434,7 +434,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Navigation, search and close keys act only in browse mode. Save, print and cancel
             // keys act only while adding or editing.
-            if (_fmCurrentFormMode == FormMode.View)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 // Below operations can be done in View mode
                 if (e.KeyCode == Keys.Escape) // Close form
@@ -528,7 +528,7 @@ namespace WELMERIO.Forms.Transaction
             if (e.CloseReason == CloseReason.UserClosing &&
                 !_bolSingleDocMode &&
                 chkConfirmation.Checked &&
-                _fmCurrentFormMode != FormMode.View &&
+                _fmCurrentFormMode != FormMode.ReadRecord &&
                 Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
             {
                 e.Cancel = true;
@@ -581,7 +581,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMsg.AppendLine();
                     sbMsg.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbMsg.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -662,7 +662,7 @@ namespace WELMERIO.Forms.Transaction
                 // message is shown to the user.
                 if (exp.InnerException != null)
                 {
-                    Program.LogEvent(exp.InnerException.Message, REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(exp.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
         }

@@ -7,7 +7,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvTransaction_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
             // Update labels only if on data modification mode
-            if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadingMode || e.RowIndex < 0 ||
+            if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord || e.RowIndex < 0 ||
                 e.RowIndex == dgvTransaction.NewRowIndex)
             {
                 return;
@@ -32,7 +32,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvTransaction_RowsRemoved(object sender, System.Windows.Forms.DataGridViewRowsRemovedEventArgs e)
         {
             // Update labels only if on data modification mode
-            if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadingMode)
+            if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord)
             {
                 return;
             }
@@ -46,7 +46,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvTransaction_RowsAdded(object sender, System.Windows.Forms.DataGridViewRowsAddedEventArgs e)
         {
             // Abort if the event is triggered and raised from Search Mode
-            if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadingMode)
+            if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord)
             {
                 return;
             }
@@ -59,7 +59,7 @@ namespace WELMERIO.Forms.Transaction
             try
             {
                 // No action in reading mode
-                if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadingMode)
+                if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord)
                 {
                     return;
                 }
@@ -77,7 +77,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -144,7 +144,7 @@ namespace WELMERIO.Forms.Transaction
                         bool bolIsUnRegisteredGSTParty = dgvParty.SelectedRows[0].Cells[6].FormattedValue.ToString().Length == 0;
                         long ilPOSID = WELMERIO.Core.RUtil.MyCore.GetLong(dgvParty.SelectedRows[0].Cells[7].FormattedValue);
                         long ilInvoiceTypeID = WELMERIO.Core.RUtil.MyCore.GetLong(dgvParty.SelectedRows[0].Cells[8].FormattedValue);
-                        DocumentMethods.UpdateGSTInfoLinks(WELMERIO.Data.Structure.PartyType.Registered, bolIsUnRegisteredGSTParty,
+                        DocumentMethods.UpdateGSTInfoLinks(WELMERIO.Data.Structure.PartyType.DebtorsCredits, bolIsUnRegisteredGSTParty,
                             ilPOSID, ilInvoiceTypeID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                     }
 
@@ -167,7 +167,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                   System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -395,7 +395,7 @@ namespace WELMERIO.Forms.Transaction
 
                 System.Collections.Generic.Dictionary<string, object> params1 = new System.Collections.Generic.Dictionary<string, object>();
                 params1.Add("DocNo", vcmbOriginalInvoiceRef.TagLong1);
-                params1.Add("DocumentType", cmbInvoiceRefType.SelectedIndex == 0 ? WELMERIO.Data.Structure.DocumentType.SalesBill : WELMERIO.Data.Structure.DocumentType.PurchaseBill);
+                params1.Add("DocumentType", cmbInvoiceRefType.SelectedIndex == 0 ? WELMERIO.Data.Structure.DocumentType.Sale : WELMERIO.Data.Structure.DocumentType.Purchase);
                 params1.Add("HSN", newHSN);
                 params1.Add("RowIndex", rowIndex);
                 params1.Add("LiDC", liDC);
@@ -410,7 +410,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -422,7 +422,7 @@ namespace WELMERIO.Forms.Transaction
         // Contaxt menu control events --------------------------------------------------------------------------------
         private void ctxmnuAddOptions_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (_fmCurrentFormMode != WELMERIO.Data.Structure.FormMode.ReadingMode)
+            if (_fmCurrentFormMode != WELMERIO.Data.Structure.FormMode.ReadRecord)
             {
                 tsmiCopyCurrentDocument.Enabled = false;
                 return;
@@ -442,9 +442,9 @@ namespace WELMERIO.Forms.Transaction
                 return;
             }
 
-            if (InitComponetFromDBIfRequired(WELMERIO.Data.Structure.FormMode.HiddenViewMode))
+            if (InitComponetFromDBIfRequired(WELMERIO.Data.Structure.FormMode.ReadRecord))
             {
-                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.AddingMode;
+                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
 
                 lblNavigation.Text = "Add Record";
@@ -454,7 +454,7 @@ namespace WELMERIO.Forms.Transaction
                 lblDocUID.Text = Program.CurrentUser.UserID;
 
                 WELMERIO.Core.Util.FormUtil.SetEnableVisible(_bolAddPrivilegeAvailable, cmdSave, cmdSavePrint);
-                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.HiddenViewMode;
+                _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadRecord;
 
                 dtpDocDate.MinDate = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 dtpDocDate.MaxDate = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -470,9 +470,9 @@ namespace WELMERIO.Forms.Transaction
                     {
                         // User dont have date change previlage, so no more save
                         WELMERIO.Core.Util.Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadingMode;
+                        _fmCurrentFormMode = WELMERIO.Data.Structure.FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(WELMERIO.Data.Structure.RecordNavigation.Last, false);
+                        NavigateRecord(WELMERIO.Data.Structure.RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -505,7 +505,7 @@ namespace WELMERIO.Forms.Transaction
         {
             bool bolEnableControl = false;
 
-            if (_fmCurrentFormMode != WELMERIO.Data.Structure.FormMode.ReadingMode)
+            if (_fmCurrentFormMode != WELMERIO.Data.Structure.FormMode.ReadRecord)
             {
                 bolEnableControl = dgvTransaction.Focused && dgvTransaction.SelectedCells.Count > 0;
             }
@@ -631,7 +631,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(WELMERIO.Data.Structure.RecordNavigation.Last, false);
+                    NavigateRecord(WELMERIO.Data.Structure.RecordNavigation.MoveLast, false);
                 }
                 ldrProgress.SetProgress(100, "Finalizing...");
                 ldrProgress.Visible = false;
@@ -647,7 +647,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -694,7 +694,7 @@ namespace WELMERIO.Forms.Transaction
                     throw e.Error;
                 }
                 int rowIndex = WELMERIO.Core.RUtil.MyCore.GetInt(e.Result);
-                if (rowIndex < 0 || rowIndex >= dgvTransaction.RowCount || _fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadingMode)
+                if (rowIndex < 0 || rowIndex >= dgvTransaction.RowCount || _fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord)
                 {
                     return;
                 }
@@ -709,7 +709,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMessage.AppendLine();
                     sbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sbMessage.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -254,7 +254,7 @@ namespace WELMERIO.Forms.Transaction
                 sqlCmd.Parameters.Clear();
 
 
-                DocumentType docType = DocumentType.DebitNoteDoc;
+                DocumentType docType = DocumentType.DebitNote;
                 long docID = iLastID;
                 DateTime iShowDocDate = dtpDocDate.Value;
                 DateTime docDate = iShowDocDate;
@@ -307,7 +307,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Program.LogEvent(
                                         sqlEx.Message,
-                                        REventType.ERROR,
+                                        REventType.iTError,
                                         MethodBase.GetCurrentMethod().Name,
                                         MethodBase.GetCurrentMethod().DeclaringType.Name,
                                         sqlEx.Number
@@ -343,7 +343,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Program.LogEvent(
                                         "An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message,
-                                        REventType.ERROR,
+                                        REventType.iTError,
                                         MethodBase.GetCurrentMethod().Name,
                                         MethodBase.GetCurrentMethod().DeclaringType.Name
 
@@ -584,7 +584,7 @@ namespace WELMERIO.Forms.Transaction
             sqlTranEnabledCmd.CommandText = sQry;
 
             sqlTranEnabledCmd.Parameters.Add("@dteTranDate", SqlDbType.SmallDateTime).Value = dtpDocDate.Value.GetUpdatedCurrentTime();
-            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.DebitNoteDoc.ToString();
+            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.DebitNote.ToString();
             sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocNo;
             sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iShowDocNo;
             sqlTranEnabledCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = sFormattedDocNo;

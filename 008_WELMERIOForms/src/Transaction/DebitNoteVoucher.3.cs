@@ -270,7 +270,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 dbTrans = null;
 
-                Program.LogEvent(sqlExcep.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlExcep.Number);
+                Program.LogEvent(sqlExcep.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlExcep.Number);
                 bool bolIsFK;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlExcep, out bolIsFK));
                 return false;
@@ -290,7 +290,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
 
-                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -556,7 +556,7 @@ namespace WELMERIO.Forms.Transaction
                     exMsg.AppendLine();
                     exMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(exMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -648,7 +648,7 @@ namespace WELMERIO.Forms.Transaction
                     exMsg.AppendLine();
                     exMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(exMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(exMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -728,7 +728,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 dbTrans = null;
 
-                Program.LogEvent(sqlExcep.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlExcep.Number);
+                Program.LogEvent(sqlExcep.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlExcep.Number);
                 bool bolIsFK;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlExcep, out bolIsFK));
                 return false;
@@ -748,7 +748,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
 
-                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally

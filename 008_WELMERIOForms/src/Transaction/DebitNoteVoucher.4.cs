@@ -29,7 +29,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Ignores edits while no record is being edited, header events (RowIndex < 0) and the
             // placeholder new row, so loading or clearing the grid does not recompute totals.
-            if (_fmCurrentFormMode == FormMode.NoMode || e.RowIndex < 0 || e.RowIndex == dgvTransaction.NewRowIndex)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0 || e.RowIndex == dgvTransaction.NewRowIndex)
             {
                 return;
             }
@@ -53,7 +53,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvTransaction_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.NoMode)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -68,7 +68,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvTransaction_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.NoMode)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -82,7 +82,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.NoMode)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     return;
                 }
@@ -102,7 +102,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine();
                     msg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(msg.ToString(), REventType.Error,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -174,7 +174,7 @@ namespace WELMERIO.Forms.Transaction
                         bool bolUnregisteredDealer = dgv.SelectedRows[0].Cells[(int)DGVPartyLedger.GSTIN].FormattedValue.ToString().Length == 0;
                         long iLedgerState = MyCore.GetLong(dgv.SelectedRows[0].Cells[(int)DGVPartyLedger.State].FormattedValue);
                         long iDispStateID = MyCore.GetLong(dgv.SelectedRows[0].Cells[(int)DGVPartyLedger.DispatchState].FormattedValue);
-                        DocumentMethods.UpdateGSTInfoLinks(PartyType.Customer, bolUnregisteredDealer, iLedgerState, iDispStateID,
+                        DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bolUnregisteredDealer, iLedgerState, iDispStateID,
                                                            this.lblUpdatePartyGSTIN, this.lblInvoiceType, this.lblPointOfSupply);
                     }
 
@@ -196,7 +196,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine();
                     msg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(msg.ToString(), REventType.Error,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -360,7 +360,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine();
                     msg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(msg.ToString(), REventType.Error,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -443,7 +443,7 @@ namespace WELMERIO.Forms.Transaction
                 argDC.Add("DocNo", vcmbOriginalInvoiceRef.TagLong1);
                 // Index 0 of the reference type maps to a credit-note-with-reference lookup and
                 // any other index to a debit-note-with-reference lookup.
-                argDC.Add("DocumentType", (cmbInvoiceRefType.SelectedIndex == 0) ? DocumentType.CNoteWithReference : DocumentType.DNoteWithReference);
+                argDC.Add("DocumentType", (cmbInvoiceRefType.SelectedIndex == 0) ? DocumentType.CreditNote : DocumentType.DebitNote);
                 argDC.Add("HSN", curHSNCode);
                 argDC.Add("RowIndex", rowIndex);
                 argDC.Add("LiDC", itemTaxDC);
@@ -458,7 +458,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine();
                     msg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(msg.ToString(), REventType.Error,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -476,7 +476,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void ctxmnuAddOptions_Opening(object sender, CancelEventArgs e)
         {
-            if (_fmCurrentFormMode != FormMode.NoMode)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 tsmiCopyCurrentDocument.Enabled = false;
                 return;
@@ -494,11 +494,11 @@ namespace WELMERIO.Forms.Transaction
                 return;
             }
 
-            if (InitComponetFromDBIfRequired(FormMode.Insert))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
                 // Edit mode is set briefly so PrepareComponentsCurrentMode keeps the copied rows;
                 // the form then switches to Insert for saving as new.
-                _fmCurrentFormMode = FormMode.Edit;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 lblNavigation.Text = "Add Record";
                 lblTopInfo.Text = "Debit Note Voucher - New";
@@ -506,7 +506,7 @@ namespace WELMERIO.Forms.Transaction
                 lblDocIDDisplay.Text = "";
                 lblDocUID.Text = Program.CurrentUser.UserID;
                 FormUtil.SetEnableVisible(_bolAddPrivilegeAvailable, cmdSave, cmdSavePrint);
-                _fmCurrentFormMode = FormMode.Insert;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 // New documents are limited to the current financial year.
                 dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -519,9 +519,9 @@ namespace WELMERIO.Forms.Transaction
                     if (_bolDateChangePrivilegeAvailable == false)
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = FormMode.NoMode;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.LastRecord, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -550,7 +550,7 @@ namespace WELMERIO.Forms.Transaction
         private void ctxmnuLedgerDGV_Opening(object sender, CancelEventArgs e)
         {
             bool vEnableState = false;
-            if (_fmCurrentFormMode != FormMode.NoMode)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 // Row insert and delete are offered only while editing and when the grid has focus
                 // and a selection.
@@ -691,7 +691,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.LastRecord, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
 
                 ldrProgress.SetProgress(100, "Finalizing...");
@@ -707,7 +707,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine();
                     msg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(msg.ToString(), REventType.Error,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -764,7 +764,7 @@ namespace WELMERIO.Forms.Transaction
                 // Guards the row index the background job captured before it ran; rows can be
                 // removed or the form can leave edit mode while tax loads, so a stale index must
                 // not reach UpdateRowTaxInfo.
-                if (rowIndex < 0 || rowIndex >= dgvTransaction.RowCount || _fmCurrentFormMode == FormMode.NoMode)  // In async mode
+                if (rowIndex < 0 || rowIndex >= dgvTransaction.RowCount || _fmCurrentFormMode == FormMode.ReadRecord)  // In async mode
                 {
                     return;
                 }
@@ -779,7 +779,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine();
                     msg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(msg.ToString(), REventType.Error,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

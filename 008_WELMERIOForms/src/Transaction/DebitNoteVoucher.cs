@@ -65,86 +65,6 @@ namespace WELMERIO.Forms.Transaction
         #region Designer Fields
 
         private IContainer components;
-        private PanelExtended picHeader;
-        private TableLayoutPanelExtended tlpTopButtons;
-        private ButtonExtended cmdCancel;
-        private Label lblTopInfo;
-        private ButtonExtended cmdGoFirst;
-        private ButtonExtended cmdGoPrev;
-        private ButtonExtended cmdGoNext;
-        private ButtonExtended cmdGoLast;
-        private ButtonExtended cmdDelete;
-        private ButtonExtended cmdFindTran;
-        private ButtonExtended cmdEdit;
-        private ButtonExtended cmdAdd;
-        private TabControl tabControl;
-        private TabPage tbpTranDetails;
-        private RDataGridView dgvTransaction;
-        private ContextMenuStrip ctxmnuLedgerDGV;
-        private ToolStripMenuItem tsmiLedgerDGVInsertRow;
-        private ToolStripMenuItem tsmiLedgerDGVDelRow;
-        private Label lblNavigation;
-        private TableLayoutPanelExtended tlpTopInputs;
-        private Label lblDocNo;
-        private TextBoxExtended txtDocNo;
-        private Label lblDocDate;
-        private TableLayoutPanelExtended tlpNetBal;
-        private CheckBoxExtended chkConfirmation;
-        private ButtonExtended cmdSave;
-        private DateTimeWriterPicker dtpDocDate;
-        private Label lblRemarks;
-        private TextBoxExtended txtRemarks;
-        private Label lblNetTotalCaption;
-        private Label lblDocUID;
-        private ToolTip tooltipForm;
-        private ToolStripSeparator tsmiLedgerDGVSep1;
-        private ToolStripMenuItem tsmiLedgerDGVExport;
-        private PreferenceChangeNotifier preferenceChangeNotifier;
-        private TableLayoutPanelExtended tlpMiddle;
-        private LoaderProgress ldrProgress;
-        private BackgroundWorker bgwStartupInit;
-        private ButtonExtended cmdAddOption;
-        private ContextMenuStrip ctxmnuAddOptions;
-        private ToolStripMenuItem tsmiCopyCurrentDocument;
-        private ButtonExtended cmdReprintVoucher;
-        private ButtonExtended cmdSavePrint;
-        private Label lblPartyLedger;
-        private RComboBox rcmbPartyLedger;
-        private Label lblNetTotalAmount;
-        private Label lblAgent;
-        private ComboBoxExtended cmbAgent;
-        private RComboBox rcmbLedger;
-        private ButtonExtended cmdVoucherPrintPreview;
-        private TableLayoutPanelExtended tlpTopBarBase;
-        private Label lblPointOfSupply;
-        private Label lblDocIDDisplay;
-        private PanelExtended pbLogo;
-        private Label lblTranPeriodLockMsg;
-        private Label lblUpdatePartyGSTIN;
-        private Label lblInvoiceType;
-        private VComboBox vcmbHSNCode;
-        private BackgroundWorker bgwTaxInit;
-        private DataGridViewTextBoxColumn colSL;
-        private DataGridViewTextBoxColumn colLedger;
-        private DataGridViewTextBoxColumn colHSN;
-        private DataGridViewTextBoxColumn colAmount;
-        private DataGridViewTextBoxColumn colTax;
-        private DataGridViewTextBoxColumn colNet;
-        private DataGridViewTextBoxColumn colDescription;
-        private Label label1;
-        private ComboBoxExtended cmbInvoiceRefType;
-        private Label label2;
-        private VComboBox vcmbOriginalInvoiceRef;
-        private Label label3;
-        private ComboBoxExtended cmbReason;
-        private Label label4;
-        private TextBoxExtended txtRefNo;
-        private Label lblTaxTotalCaption;
-        private Label lblTaxTotalAmount;
-        private DateTimeWriterPicker dtpRefDate;
-        private Label label5;
-        private DateTimeWriterPicker dtpOriginalInvoiceRefDate;
-        private Label label6;
 
         #endregion
 
@@ -206,7 +126,7 @@ namespace WELMERIO.Forms.Transaction
             // notes.
             _bolSingleDocMode = iDocID > 0;
             // The form starts in View, which is the only mode where the navigation shortcuts work.
-            _fmCurrentFormMode = FormMode.View;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             // The search handler tells these filters apart by their Filter value.
             _docSearchFilterShowDocNo = new DocSearchFilter("Doc. No", DocSearchFilterType.Long);
@@ -291,7 +211,7 @@ namespace WELMERIO.Forms.Transaction
                 //Ledger
                 this.rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.InsertLedgerPrivilege);
                 this.rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.Type);
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Disable)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     this.rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.Balance);
                 }
@@ -299,7 +219,7 @@ namespace WELMERIO.Forms.Transaction
 
                 //Party Ledger
                 this.rcmbPartyLedger.DefaultInvisibleColumns.Add(1);
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Disable)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     // Column 2 joins the hidden list only when the balance display mode is not
                     // Disable.
@@ -413,7 +333,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -445,7 +365,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Navigation, find and reprint keys work only in View. Ctrl+P means reprint here but
             // save and print while editing.
-            if (_fmCurrentFormMode == FormMode.View)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.KeyCode == Keys.Escape)
                 {
@@ -538,7 +458,7 @@ namespace WELMERIO.Forms.Transaction
 
             // The question is asked only when the user closes a browsing form that is mid add or
             // edit and has the alert option checked. Other close reasons skip it.
-            if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked && _fmCurrentFormMode != FormMode.View)
+            if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked && _fmCurrentFormMode != FormMode.ReadRecord)
             {
                 if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
                 {
@@ -587,7 +507,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -685,7 +605,7 @@ namespace WELMERIO.Forms.Transaction
                 // but not logged.
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }

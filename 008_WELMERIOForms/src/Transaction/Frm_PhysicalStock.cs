@@ -137,7 +137,7 @@ namespace WELMERIO.Forms.Transaction
         /// empty table names. Code that reads the caches must allow for null.
         /// </summary>
         public SelectedProductDetails(long iProductID, int iDGVRowIndex, int iDGVStartColIndex)
-            : this(null, null, iProductID, 0, DL.PartyType.Dealer, DateTime.Today, "", "", iDGVRowIndex, iDGVStartColIndex)
+            : this(null, null, iProductID, 0, DL.PartyType.DebtorsCredits, DateTime.Today, "", "", iDGVRowIndex, iDGVStartColIndex)
         {
 
         }
@@ -470,7 +470,7 @@ namespace WELMERIO.Forms.Transaction
         /// Used where there is no party: party -1, Dealer type, today's date and empty table names.
         /// </summary>
         public SelectedBulkProductDetails(DataTable dtBulkDataTable)
-            : this(-1, DL.PartyType.Dealer, DateTime.Today, string.Empty, string.Empty, dtBulkDataTable)
+            : this(-1, DL.PartyType.DebtorsCredits, DateTime.Today, string.Empty, string.Empty, dtBulkDataTable)
         {
         }
 

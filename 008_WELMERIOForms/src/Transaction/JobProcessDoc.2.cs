@@ -52,7 +52,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // This runs on the same command, so its changes belong to the open transaction and
                 // are rolled back with it.
-                DocDBOperation.DeleteItemTransactionValues(cmdSQL, iDocNo, DocumentType.JobProcessDoc, Program.CurrentUser.UserID);
+                DocDBOperation.DeleteItemTransactionValues(cmdSQL, iDocNo, DocumentType.OrderProcess, Program.CurrentUser.UserID);
 
                 MyItem txtLocation = (MyItem)cmbLocation.SelectedItem;
                 Object objLocationID;
@@ -142,7 +142,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 tranSQL = null;
 
-                Program.LogEvent(exSQL.Message, REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, exSQL.Number);
+                Program.LogEvent(exSQL.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, exSQL.Number);
                 Boolean bolReconnectionRequired;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(exSQL, out bolReconnectionRequired));
                 // When the error means the connection is unusable, the helper is replaced so that
@@ -161,7 +161,7 @@ namespace WELMERIO.Forms.Transaction
                 tranSQL = null;
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + exAll.Message);
-                Program.LogEvent("An exception of type " + exAll.GetType() + " was encountered while inserting the data." + "\r\n" + exAll.Message, REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + exAll.GetType() + " was encountered while inserting the data." + "\r\n" + exAll.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
             return false;
@@ -267,7 +267,7 @@ namespace WELMERIO.Forms.Transaction
                 sqlCmd.Parameters.Add("@dQtyPU", System.Data.SqlDbType.Float).Value = dictItemLocationQtyPU[strItemLocationKey] * -1;
                 // Document type plus document number is the pair that DeleteItemTransactionValues
                 // uses to find these rows again on edit and delete.
-                sqlCmd.Parameters.Add("@vDocType", System.Data.SqlDbType.NVarChar, 50).Value = DocumentType.JobProcessDoc.ToString();
+                sqlCmd.Parameters.Add("@vDocType", System.Data.SqlDbType.NVarChar, 50).Value = DocumentType.OrderProcess.ToString();
                 sqlCmd.Parameters.Add("@iDocIDRef", System.Data.SqlDbType.BigInt).Value = iDocNo;
                 sqlCmd.Parameters.Add("@iShowDocID", System.Data.SqlDbType.BigInt).Value = iDocNo;
 
@@ -313,7 +313,7 @@ namespace WELMERIO.Forms.Transaction
                 cmdSQL.CommandText = strCommand;
                 cmdSQL.ExecuteNonQuery();
 
-                DocDBOperation.DeleteItemTransactionValues(cmdSQL, iDocNo, DocumentType.JobProcessDoc, Program.CurrentUser.UserID);
+                DocDBOperation.DeleteItemTransactionValues(cmdSQL, iDocNo, DocumentType.OrderProcess, Program.CurrentUser.UserID);
 
                 // Clearing iJPDocNo on the job order lets that order be picked again for a new
                 // process document. This is done before the header row is removed.
@@ -336,7 +336,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 tranSQL = null;
 
-                Program.LogEvent(exSQL.Message, REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, exSQL.Number);
+                Program.LogEvent(exSQL.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, exSQL.Number);
                 Boolean bolReconnectionRequired;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(exSQL, out bolReconnectionRequired));
                 if (bolReconnectionRequired)
@@ -353,7 +353,7 @@ namespace WELMERIO.Forms.Transaction
                 tranSQL = null;
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + exAll.Message);
-                Program.LogEvent("An exception of type " + exAll.GetType() + " was encountered while inserting the data." + "\r\n" + exAll.Message, REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + exAll.GetType() + " was encountered while inserting the data." + "\r\n" + exAll.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -470,13 +470,13 @@ namespace WELMERIO.Forms.Transaction
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                if (_fmCurrentFormMode == FormMode.ReadMode)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                     return;
                 }
 
-                if (_fmCurrentFormMode == FormMode.NewEntryMode)
+                if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblNavigation.Text = "Add Record";
                     lblTopInfo.Text = "Job Process Doc - New";
@@ -532,7 +532,7 @@ namespace WELMERIO.Forms.Transaction
                 this.colSL.ReadOnly = true;
                 this.colProduct.ReadOnly = true;
                 this.lblDocProcessed.Visible = false;
-                SetControlColorByFormMode(FormMode.NewEntryMode);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception exAll)
             {
@@ -543,7 +543,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMsg.AppendLine(exAll.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -607,7 +607,7 @@ namespace WELMERIO.Forms.Transaction
                 this.lblDocProcessed.Visible = false;
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
-                SetControlColorByFormMode(FormMode.ReadMode);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception exAll)
             {
@@ -618,7 +618,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMsg.AppendLine(exAll.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -645,7 +645,7 @@ namespace WELMERIO.Forms.Transaction
                 String strCommand;
                 Boolean bolIncorrectNavigation = false;
 
-                if (Rec == RecordNavigation.First)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     // The first document's position is always 1, so no ROW_NUMBER is computed.
                     strCommand = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL FROM VW_OrderProcessDoc";
@@ -654,17 +654,17 @@ namespace WELMERIO.Forms.Transaction
                     // screen.
                     bolIncorrectNavigation = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     strCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL " +
                                  " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc) TT WHERE iDocNo > " + lngCurrentDocNo.ToString();
                 }
-                else if (Rec == RecordNavigation.Prev)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     strCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL " +
                                  " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc) TT WHERE iDocNo < " + lngCurrentDocNo.ToString() + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.Goto)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     // Goto takes the next document after the current number and falls back to the
                     // last document when none follows. For example, with documents 3, 7 and 9:
@@ -739,7 +739,7 @@ namespace WELMERIO.Forms.Transaction
                     sbMsg.AppendLine(exAll.InnerException.Message);
                 }
 
-                Program.LogEvent(sbMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

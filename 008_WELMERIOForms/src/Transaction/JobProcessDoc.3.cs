@@ -194,7 +194,7 @@ namespace WELMERIO.Forms.Transaction
                         }
                         else
                         {
-                            Program.LogEvent("Could not found the user selected unit for the job order items\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for job order items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.", REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                            Program.LogEvent("Could not found the user selected unit for the job order items\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for job order items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.", REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                         }
 
                         dgvProducts.Rows[i].Cells[PDC.Description].Value = dtData.Rows[i]["vDescription"];
@@ -208,7 +208,7 @@ namespace WELMERIO.Forms.Transaction
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -339,7 +339,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 Cursor.Current = Cursors.Default;
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
             Cursor.Current = Cursors.Default;
@@ -453,7 +453,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // Nothing after this point runs in view mode, or when the cell was entered
                 // programmatically while the grid did not have focus.
-                if (_fmCurrentFormMode == FormMode.View || !dgvProducts.Focused) { return; }
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused) { return; }
 
                 DataGridViewCell curCell = dgvProducts[iColumn, iRow];
 
@@ -548,7 +548,7 @@ namespace WELMERIO.Forms.Transaction
                     strEx.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(strEx.ToString(), REventType.Warning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strEx.ToString(), REventType.iTWarning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -556,7 +556,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // In view mode, rows added while loading a document keep their stored values and are
             // not overwritten by defaults.
-            if (_fmCurrentFormMode == FormMode.View) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
 
             SetDGVProductDefaultCellValue(e.RowIndex);
         }
@@ -565,7 +565,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.View || dgvProducts.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null)
                 {
                     return;
                 }
@@ -627,7 +627,7 @@ namespace WELMERIO.Forms.Transaction
                     strEx.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(strEx.ToString(), REventType.Warning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strEx.ToString(), REventType.iTWarning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -700,7 +700,7 @@ namespace WELMERIO.Forms.Transaction
                     strEx.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(strEx.ToString(), REventType.Warning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strEx.ToString(), REventType.iTWarning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

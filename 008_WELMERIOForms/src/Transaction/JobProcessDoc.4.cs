@@ -82,7 +82,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -117,7 +117,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -157,7 +157,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -290,7 +290,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.LAST, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
 
                 this.ldrProgress.SetProgress(100, "Finalizing...");
@@ -306,7 +306,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -419,7 +419,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -435,7 +435,7 @@ namespace WELMERIO.Forms.Transaction
             // Clicks do nothing in reading mode, on the header, outside the Select column, or on
             // rows whose Select cell has no Tag. The Tag holds how many times this formula has
             // been added.
-            if (this._fmCurrentFormMode == FormMode.RecordReadingMode || e.RowIndex < 0 || e.ColumnIndex != (int)OPC.Select || this.dgvOrderItems[e.ColumnIndex, e.RowIndex].Tag == null)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0 || e.ColumnIndex != (int)OPC.Select || this.dgvOrderItems[e.ColumnIndex, e.RowIndex].Tag == null)
             {
                 return;
             }
@@ -514,7 +514,7 @@ namespace WELMERIO.Forms.Transaction
         private void ctxmnuProductDGV_Opening(object sender, CancelEventArgs e)
         {
             // Row insert and delete are offered only while editing and when a cell is selected.
-            bool bolEnableControl = (this._fmCurrentFormMode != FormMode.RecordReadingMode) && (this.dgvProducts.SelectedCells.Count > 0);
+            bool bolEnableControl = (this._fmCurrentFormMode != FormMode.ReadRecord) && (this.dgvProducts.SelectedCells.Count > 0);
 
             this.tsmiProdDGVInsertRow.Enabled = bolEnableControl;
             this.tsmiProdDGVDelRow.Enabled = bolEnableControl;
@@ -549,9 +549,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.AddNewMode))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                _fmCurrentFormMode = FormMode.AddNewMode;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
 
                 // The date picker is limited to the current financial year before a value is set,
@@ -569,9 +569,9 @@ namespace WELMERIO.Forms.Transaction
                     {
                         Msg.ShowWarning("Transaction Period Locked" + "\r\n\r\n" + "New document cannot be added");
                         // Cancel the 'Add New' operation while keeping the existing document intact
-                        _fmCurrentFormMode = FormMode.RecordReadingMode;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.LAST, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (this.chkConfirmation.Checked)
                     {
@@ -601,9 +601,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdEdit_Click(object sender, System.EventArgs e)
         {
-            if (this.InitComponetFromDBIfRequired(FormMode.ModifyMode))
+            if (this.InitComponetFromDBIfRequired(FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = FormMode.ModifyMode;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 this.PrepareComponentsCurrentMode();
 
                 this.dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
@@ -640,19 +640,19 @@ namespace WELMERIO.Forms.Transaction
             }
 
             txtDocNo.Select();
-            if (_fmCurrentFormMode == FormMode.AddNewMode)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
                 // Cancel the 'Add New' operation while keeping the existing document intact
-                _fmCurrentFormMode = FormMode.RecordReadingMode;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
-                this.NavigateRecord(RecordNavigation.LAST, false);
+                this.NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
-            else if (this._fmCurrentFormMode == FormMode.ModifyMode)
+            else if (this._fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 // Cancel the 'Edit' operation while keeping the existing document intact
                 long iVNo = Convert.ToInt64(txtDocNo.Tag);
-                _fmCurrentFormMode = FormMode.RecordReadingMode;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
                 LoadDocumentByDocumentID(iVNo, true);
                 cmdAdd.Focus();
@@ -661,22 +661,22 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.FIRST, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveFirst, this.chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.PREV, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MovePrevious, this.chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.NEXT, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveNext, this.chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.LAST, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveLast, this.chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, System.EventArgs e)
@@ -713,7 +713,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -791,12 +791,12 @@ namespace WELMERIO.Forms.Transaction
                     // The order list is rebuilt, since the order is now marked unprocessed and
                     // should be offered again.
                     InitOrderRefList();
-                    _fmCurrentFormMode = FormMode.RecordReadingMode;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
                     // The deleted ID is put back in the Tag so that REFRESH navigates from that
                     // position.
                     this.txtDocNo.Tag = iVNo.ToString();
-                    NavigateRecord(RecordNavigation.REFRESH, false);
+                    NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                     this.cmdAdd.Focus();
                 }
             }
@@ -862,7 +862,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(e2.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

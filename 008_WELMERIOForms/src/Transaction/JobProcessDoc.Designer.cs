@@ -41,7 +41,7 @@ partial class JobProcessDoc
                 EventMsg.AppendLine(ex.InnerException.Message);
             }
 
-            Program.LogEvent(EventMsg.ToString(), Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+            Program.LogEvent(EventMsg.ToString(), Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
         }
         finally
         {

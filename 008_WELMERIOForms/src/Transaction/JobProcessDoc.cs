@@ -113,7 +113,7 @@ namespace WELMERIO.Forms.Transaction
             // In Read mode every input and every product column gets read-only shading, whatever
             // its own ReadOnly flag says. In the other modes each control's own flag decides its
             // colour.
-            if (fmMode == FormMode.Read)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control ctrl in tlpTopInputs.Controls)
                 {
@@ -226,7 +226,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -255,7 +255,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 }
             }
             finally 
@@ -294,7 +294,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -357,7 +357,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -404,7 +404,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -416,7 +416,7 @@ namespace WELMERIO.Forms.Transaction
         private bool InitComponetFromDBIfRequired(FormMode fmInsertUpdate)
         {
             //Return if no need
-            if (fmInsertUpdate != FormMode.Add)
+            if (fmInsertUpdate != FormMode.AddRecord)
             {
                 return true;
             }
@@ -638,7 +638,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 sqlTran = null;
 
-                Program.LogEvent(ex.Message, REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name, ex.Number);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name, ex.Number);
                 bool bolConnectionError;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(ex, out bolConnectionError));
                 // After a connection-level error the old DBH is thrown away and a new one is made,
@@ -665,7 +665,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
                 Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message,
-                                REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                                REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return -1;
             }
         }

@@ -79,7 +79,7 @@ namespace WELMERIO.Forms.Transaction
                 this.lblNetAdvance.Visible = false;
                 this.lblNetAdvanceAmount.Visible = false;
                 this.lblNetAdvanceAmount.Text = "0.00";
-                this.SetControlColorByFormMode(FormMode.Default);
+                this.SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception err)
             {
@@ -90,7 +90,7 @@ namespace WELMERIO.Forms.Transaction
                     strB.AppendLine();
                     strB.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strB.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -109,25 +109,25 @@ namespace WELMERIO.Forms.Transaction
                 Int64 lngDocNo = Convert.ToInt64(this.txtDocNo.Tag);
                 string strSQL;
                 bool bolClearControl = false;
-                if (Rec == RecordNavigation.BOF)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     // The first document is always position 1, so no ROW_NUMBER is needed here.
                     strSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL FROM VW_OrderReceiveDoc";
                     bolClearControl = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) TT" +
                         " WHERE iDocNo > " + lngDocNo.ToString();
                 }
-                else if (Rec == RecordNavigation.Previous)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) TT" +
                         " WHERE iDocNo < " + lngDocNo.ToString() + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.EOF)
+                else if (Rec == RecordNavigation.MoveLast)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL " +
                         " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) NX" +
@@ -210,7 +210,7 @@ namespace WELMERIO.Forms.Transaction
                     strB.AppendLine();
                     strB.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strB.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -375,7 +375,7 @@ namespace WELMERIO.Forms.Transaction
                     }
                     else
                     {
-                        Program.LogEvent("Could not found the user selected unit for the job order items\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for job order items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.", REventType.Warning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                        Program.LogEvent("Could not found the user selected unit for the job order items\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for job order items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.", REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                     }
                     this.dgvProducts.Rows[i].Cells[PDC.Rate].Value = dtblProductDetails.Rows[i]["dRate"];
                     this.dgvProducts.Rows[i].Cells[PDC.Amount].Value = dtblProductDetails.Rows[i]["dAmount"];
@@ -422,18 +422,18 @@ namespace WELMERIO.Forms.Transaction
             // printed.
             if (bolPreviewOnly)
             {
-                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.OrderReceiptTemplateFile, DocumentType.JobOrder, false);
+                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.OrderReceiptTemplateFile, DocumentType.OrderReceive, false);
             }
             else
             {
-                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.OrderReceiptTemplateFile, DocumentType.JobOrder);
+                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.OrderReceiptTemplateFile, DocumentType.OrderReceive);
             }
         }
 
         private void SaveUpdateDocument(bool bolPrint)
         {
             Int64 iDocNo;
-            if (_fmCurrentFormMode == FormMode.Add)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
                 // A number below 1 means the save did not happen. Returning here leaves the
                 // entered data on screen.
@@ -477,7 +477,7 @@ namespace WELMERIO.Forms.Transaction
                     }
                 }
             }
-            else if (_fmCurrentFormMode == FormMode.Edit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 iDocNo = Convert.ToInt64(this.txtDocNo.Tag);
                 if (!UpdateOrderReceiveDocument(iDocNo))
@@ -506,7 +506,7 @@ namespace WELMERIO.Forms.Transaction
                     }
                     // The mode is set back to Default before the controls are prepared and the
                     // document is reloaded, so the updated document appears in read mode.
-                    this._fmCurrentFormMode = FormMode.Default;
+                    this._fmCurrentFormMode = FormMode.ReadRecord;
                     this.PrepareComponentsCurrentMode();
                     this.LoadDocumentByDocumentID(iDocNo, true);
                     this.tabControl.SelectedTab = this.tbpTranDetails;
@@ -534,7 +534,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // The picker only opens for cells entered while the grid has focus in add or edit
                 // mode. Programmatic cell changes and read mode are ignored.
-                if (this._fmCurrentFormMode == FormMode.Default || dgvProducts.Focused == false)
+                if (this._fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.Focused == false)
                 {
                     return;
                 }
@@ -624,13 +624,13 @@ namespace WELMERIO.Forms.Transaction
                     strB.AppendLine();
                     strB.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strB.ToString(), REventType.Exception, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strB.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
         private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (this._fmCurrentFormMode == FormMode.Default)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -722,7 +722,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Values written while loading a saved document in read mode, and the uncommitted new
             // row, must not change the net total.
-            if (this._fmCurrentFormMode == FormMode.Default || e.RowIndex < 0 || e.RowIndex == this.dgvProducts.NewRowIndex)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0 || e.RowIndex == this.dgvProducts.NewRowIndex)
             {
                 return;
             }

@@ -36,7 +36,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.ReadOnly || dgvProducts.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null)
                 {
                     return;
                 }
@@ -105,7 +105,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -182,7 +182,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -241,7 +241,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -275,7 +275,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -312,7 +312,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -322,7 +322,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvCashBookReceive_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadOnly)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -391,7 +391,7 @@ namespace WELMERIO.Forms.Transaction
                 return;
             }
             // The running advance total is updated here only while adding a document.
-            if (_fmCurrentFormMode != FormMode.Add)
+            if (_fmCurrentFormMode != FormMode.AddRecord)
             {
                 return;
             }
@@ -400,7 +400,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvCashBookReceive_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadOnly)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -482,7 +482,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -630,7 +630,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.LastRecord, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 ldrProgress.SetProgress(100, "Finalizing...");
                 ldrProgress.Visible = false;
@@ -645,7 +645,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -767,7 +767,7 @@ namespace WELMERIO.Forms.Transaction
                     logMsg.AppendLine();
                     logMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(logMsg.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(logMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -815,7 +815,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Insert and delete are offered only when editing is allowed and a cell is selected,
             // so the menu actions always have a row to work on.
-            bool bolIsItemAddable = _fmCurrentFormMode != FormMode.ReadOnly && dgvProducts.SelectedCells.Count > 0;
+            bool bolIsItemAddable = _fmCurrentFormMode != FormMode.ReadRecord && dgvProducts.SelectedCells.Count > 0;
             tsmiProdDGVInsertRow.Enabled = bolIsItemAddable;
             tsmiProdDGVDelRow.Enabled = bolIsItemAddable;
         }

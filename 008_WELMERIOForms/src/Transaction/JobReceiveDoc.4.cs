@@ -43,8 +43,8 @@ namespace WELMERIO.Forms.Transaction {
 
         #region Document Control Events
         private void cmdAdd_Click(object sender, EventArgs e) {
-            if (InitComponetFromDBIfRequired(FormMode.Add)) {
-                _fmCurrentFormMode = FormMode.Add;
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord)) {
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
                 // The range is set before Value, because a value outside MinDate and MaxDate
                 // throws.
@@ -61,9 +61,9 @@ namespace WELMERIO.Forms.Transaction {
                     {
                         Msg.ShowWarning("Transaction Period Locked" +
                             "\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = FormMode.None;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.LastRecord,false);//load last document opened
+                        NavigateRecord(RecordNavigation.MoveLast,false);//load last document opened
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -88,8 +88,8 @@ namespace WELMERIO.Forms.Transaction {
         }
 
         private void cmdEdit_Click(object sender, EventArgs e) {
-            if (InitComponetFromDBIfRequired(FormMode.Edit)) {
-                _fmCurrentFormMode = FormMode.Edit;
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord)) {
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 this.dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 this.dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -109,16 +109,16 @@ namespace WELMERIO.Forms.Transaction {
             } else {
                 tabControl.SelectedTab = tbpTranDetails;
                 txtDocNo.Select();
-                if (_fmCurrentFormMode == FormMode.Add) {
-                    _fmCurrentFormMode = FormMode.None;
+                if (_fmCurrentFormMode == FormMode.AddRecord) {
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
-                    NavigateRecord(RecordNavigation.LastRecord, false);//load last document opened
+                    NavigateRecord(RecordNavigation.MoveLast, false);//load last document opened
                     cmdAdd.Focus();
-                } else if (_fmCurrentFormMode == FormMode.Edit) {
+                } else if (_fmCurrentFormMode == FormMode.UpdateRecord) {
                     // The ID is read before leaving edit mode so the saved copy of the same
                     // document is reloaded, dropping unsaved edits.
                     Int64 int64TranID = Convert.ToInt64(txtDocNo.Tag);
-                    _fmCurrentFormMode = FormMode.None;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
                     LoadDocumentByDocumentID(int64TranID, true);
                     cmdAdd.Focus();
@@ -127,19 +127,19 @@ namespace WELMERIO.Forms.Transaction {
         }
 
         private void cmdGoFirst_Click(object sender, EventArgs e) {
-            this.NavigateRecord(RecordNavigation.FirstRecord, chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e) {
-            this.NavigateRecord(RecordNavigation.PreviousRecord, chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e) {
-            this.NavigateRecord(RecordNavigation.NextRecord, chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e) {
-            this.NavigateRecord(RecordNavigation.LastRecord, chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e) {
@@ -176,7 +176,7 @@ namespace WELMERIO.Forms.Transaction {
                     _Str.AppendLine(); // Carriage return LineFeed
                     _Str.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_Str.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_Str.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -226,12 +226,12 @@ namespace WELMERIO.Forms.Transaction {
                     if (this._bolShowProductBalance) {//recalcuate the stock balance of products
                         this.ReloadFirstPageProductCache();
                     }
-                    _fmCurrentFormMode = FormMode.None;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
                     // The deleted document's ID is put back in the Tag as the reference point for
                     // finding its nearest remaining neighbour.
                     txtDocNo.Tag = int64TranID.ToString();
-                    NavigateRecord(RecordNavigation.NearestRecord, false);//load nearest document
+                    NavigateRecord(RecordNavigation.MoveNextOrLast, false);//load nearest document
                     cmdAdd.Focus();
                 }
             }
@@ -302,7 +302,7 @@ namespace WELMERIO.Forms.Transaction {
                     _Str.AppendLine(); // Carriage return LineFeed
                     _Str.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(_Str.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(_Str.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             } finally {
                 // This runs even after a failure, so the search box is always cleared and hidden.
                 rcmbParty.SetSearchMessage("", Color.Blue);
@@ -314,7 +314,7 @@ namespace WELMERIO.Forms.Transaction {
         private void dtpDocDate_Leave(object sender, EventArgs e) {
             // In browse mode the delivery picker is left alone so a loaded document's delivery
             // date is not changed.
-            if (this._fmCurrentFormMode != FormMode.None) {
+            if (this._fmCurrentFormMode != FormMode.ReadRecord) {
                 // The range is first widened to the full picker range so the new MinDate and
                 // MaxDate can be set in either order. Setting MinDate above the old MaxDate, or
                 // MaxDate below the old MinDate, throws.

@@ -197,7 +197,7 @@ namespace WELMERIO.Forms.Transaction
             sqlCmd.Parameters.Add("@dteTranDate", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(dteDocDate);
             sqlCmd.Parameters.Add("@vDescription", SqlDbType.NVarChar, 50).Value = "Job item received";
             sqlCmd.Parameters.Add("@dQtyPU", SqlDbType.Float);
-            sqlCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.JobOrderDoc.ToString();
+            sqlCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.OrderReceive.ToString();
             sqlCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocNo;
             sqlCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iDocNo;
 
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms.Transaction
                 sqlCmd.Parameters.Add("@vDescription", SqlDbType.NVarChar, 50).Value = "";
                 // The quantity is negated, so a net quantity of 5 is recorded as -5.
                 sqlCmd.Parameters.Add("@dQtyPU", SqlDbType.Float).Value = dicProductWiseQty[strKK] * -1;
-                sqlCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.JobProcessDoc.ToString();
+                sqlCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.OrderProcess.ToString();
                 sqlCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iJPDocNo;
                 sqlCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iJPDocNo;
 
@@ -379,7 +379,7 @@ namespace WELMERIO.Forms.Transaction
                 sqlCmd.CommandText = sql;
                 sqlCmd.ExecuteNonQuery();
 
-                DocDBOperation.DeleteItemTransactionValues(sqlCmd, iDocNo, DocumentType.JobOrderDoc, Program.CurrentUser.UserID);
+                DocDBOperation.DeleteItemTransactionValues(sqlCmd, iDocNo, DocumentType.OrderReceive, Program.CurrentUser.UserID);
 
                 object objLocationID = Convert.DBNull;
                 // When the first location entry is selected, the location is stored as NULL rather
@@ -440,7 +440,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 sqlTran = null;
 
-                Program.LogEvent(Ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, Ex.Number);
+                Program.LogEvent(Ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, Ex.Number);
 
                 bool bReInit;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(Ex, out bReInit));
@@ -469,7 +469,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + Ex.Message);
                 Program.LogEvent("An exception of type " + Ex.GetType() + " was encountered while inserting the data.\r\n" +
-                                       Ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                       Ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -517,7 +517,7 @@ namespace WELMERIO.Forms.Transaction
                 sqlCmd.CommandText = sql;
                 sqlCmd.ExecuteNonQuery();
 
-                DocDBOperation.DeleteItemTransactionValues(sqlCmd, iDocNo, DocumentType.JobOrderDoc, Program.CurrentUser.UserID);
+                DocDBOperation.DeleteItemTransactionValues(sqlCmd, iDocNo, DocumentType.OrderReceive, Program.CurrentUser.UserID);
 
                 sql = "DELETE FROM JobOrder WHERE iDocNo = " + iDocNo.ToString() + ";";
                 sqlCmd.CommandText = sql;
@@ -542,7 +542,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 sqlTran = null;
 
-                Program.LogEvent(Ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, Ex.Number);
+                Program.LogEvent(Ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, Ex.Number);
 
                 bool bReInit;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(Ex, out bReInit));
@@ -569,7 +569,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + Ex.Message);
                 Program.LogEvent("An exception of type " + Ex.GetType() + " was encountered while inserting the data.\r\n" +
-                                       Ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                       Ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }
@@ -712,12 +712,12 @@ namespace WELMERIO.Forms.Transaction
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                if (_fmCurrentFormMode == FormMode.ReadRecordMode)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                     return;
                 }
-                else if (_fmCurrentFormMode == FormMode.AddMode)
+                else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblNavigation.Text = "Add Record";
                     lblTopInfo.Text = "Job Receive Doc - New";
@@ -795,7 +795,7 @@ namespace WELMERIO.Forms.Transaction
 
                 lblNetAdvanceAmount.Text = "0.00";
 
-                SetControlColorByFormMode(FormMode.AddMode);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception Ex)
             {
@@ -808,7 +808,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // Errors here are only logged, with the inner exception's message appended when
                 // there is one. The form stays open.
-                Program.LogEvent(sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -139,7 +139,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Read mode paints every top input and every grid column with the read-only colours;
             // edit modes below colour each control by its own read-only state.
-            if (fmMode == FormMode.Read)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control ctrl in tlpTopInputs.Controls)
                 {
@@ -268,7 +268,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErr.AppendLine();
                     sbErr.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -299,7 +299,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
             finally
@@ -314,7 +314,7 @@ namespace WELMERIO.Forms.Transaction
         /// <returns></returns>
         private bool InitComponetFromDBIfRequired(FormMode fmInsertUpdate)
         {
-            if (fmInsertUpdate == FormMode.Insert)
+            if (fmInsertUpdate == FormMode.AddRecord)
             {
                 // "AUTO" only marks a new document; the real number comes from the database
                 // identity on save.
@@ -354,7 +354,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErr.AppendLine();
                     sbErr.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -411,7 +411,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErr.AppendLine();
                     sbErr.AppendLine(exc.InnerException.Message);
                 }
-                Program.LogEvent(sbErr.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -703,7 +703,7 @@ namespace WELMERIO.Forms.Transaction
                 sqlTran = null;
 
                 //Run time error and message, source fetch and logging
-                Program.LogEvent(sqlExc.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlExc.Number);
+                Program.LogEvent(sqlExc.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlExc.Number);
                 bool bolIsConnectionRemapRequired;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlExc, out bolIsConnectionRemapRequired));
 
@@ -737,7 +737,7 @@ namespace WELMERIO.Forms.Transaction
                 //User defined error, source fetch and logging
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + exc.Message);
                 Program.LogEvent("An exception of type " + exc.GetType() + " was encountered while inserting the data.\r\n" +
-                    exc.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    exc.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return -1;
             }
         }

@@ -60,7 +60,7 @@ namespace WELMERIO.Forms.Transaction
 
                 //Delete Bill Adjustments...
                 PartyAdjustment.DeleteWithAdjustmentPartyAdjustable(sqlCmd, iDocNo,
-                            DocumentType.JournalVoucherDoc.ToString());
+                            DocumentType.JournalVoucher.ToString());
 
                 //Then delete all the row data from JournalVoucherRows Table...
                 DeleteRowLevelData(sqlCmd, iDocNo);
@@ -89,7 +89,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 sqlT = null;
 
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name, ex.Number);
                 // GetUserFriendlySQLError requires the out argument, but its value is not used
                 // here.
@@ -109,7 +109,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
                 string str = "An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" +
                              ex.Message;
-                Program.LogEvent(str, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(str, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -136,7 +136,7 @@ namespace WELMERIO.Forms.Transaction
                 string sqlStr;
                 bool bolNewInitIfNoRecord = false;
 
-                if (Rec == RecordNavigation.First)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     // This has no ORDER BY, so the row returned is whichever one the server picks.
                     // SL is fixed at 1 no matter which row that turns out to be.
@@ -144,7 +144,7 @@ namespace WELMERIO.Forms.Transaction
                         "(SELECT COUNT(*) FROM JournalVoucherDoc) AS TOTAL FROM JournalVoucherDoc";
                     bolNewInitIfNoRecord = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     // SL is computed over the whole table before the WHERE filter. That way the
                     // label shows the voucher's true position, for example "4 of 10", and not its
@@ -158,7 +158,7 @@ namespace WELMERIO.Forms.Transaction
                         ") TT " +
                         "WHERE iShowID > " + iDocNo.ToString();
                 }
-                else if (Rec == RecordNavigation.Prev)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     sqlStr = "SELECT TOP 1 *, " +
                         "(SELECT COUNT(*) FROM JournalVoucherDoc) AS TOTAL  " +
@@ -169,7 +169,7 @@ namespace WELMERIO.Forms.Transaction
                         ") TT " +
                         "WHERE iShowID < " + iDocNo.ToString() + " ORDER BY iShowID DESC";
                 }
-                else if (Rec == RecordNavigation.NextIfNoRecordInitNew)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     // After a delete, this returns the voucher following the deleted iShowID. If
                     // no such voucher exists, it returns the last one instead. The UNION of the
@@ -261,7 +261,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -483,19 +483,19 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.First, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Prev, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Next, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Last, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e)
@@ -538,7 +538,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void cmdVoucherPrintPreview_Click(object sender, EventArgs e)
@@ -568,7 +568,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            _fmCurrentFormMode = FormMode.Add;
+            _fmCurrentFormMode = FormMode.AddRecord;
             PrepareComponentsCurrentMode();
 
             // Add and edit limit the date picker to the current financial year.
@@ -586,10 +586,10 @@ namespace WELMERIO.Forms.Transaction
                     //Restrict new/changed document addition
                     Msg.ShowWarning("Transaction Period Locked\r\n\r\n" +
                                     "New document cannot be added");
-                    _fmCurrentFormMode = FormMode.Read;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
                     // A refused add goes back to read mode and shows the latest voucher.
-                    NavigateRecord(RecordNavigation.Last, false); //Show last entry...
+                    NavigateRecord(RecordNavigation.MoveLast, false); //Show last entry...
                 }
                 else
                 {
@@ -633,10 +633,10 @@ namespace WELMERIO.Forms.Transaction
         {
             // Editing is refused while another document's adjustment refers to this voucher's
             // party balance.
-            if (DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(Convert.ToInt64(txtDocNo.Tag), DocumentType.JournalVoucherDoc.ToString(), true) == false)
+            if (DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(Convert.ToInt64(txtDocNo.Tag), DocumentType.JournalVoucher.ToString(), true) == false)
                 return; //Exit from procedure if there is a balance reference in adjustment state...
 
-            _fmCurrentFormMode = FormMode.Update;
+            _fmCurrentFormMode = FormMode.UpdateRecord;
             PrepareComponentsCurrentMode();
 
             // Remembers the first Debtor or Creditor ledger cell in the loaded rows. Rows without
@@ -679,7 +679,7 @@ namespace WELMERIO.Forms.Transaction
                 return;
 
             // Adjustments are checked only after the user has confirmed the delete.
-            if (DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(iDocNo, DocumentType.JournalVoucherDoc.ToString(), false) == false)
+            if (DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(iDocNo, DocumentType.JournalVoucher.ToString(), false) == false)
                 return; //Exit from procedure if there is a balance reference in adjustment state...
 
             if (DeleteDocument(iDocNo, sShowID))
@@ -700,18 +700,18 @@ namespace WELMERIO.Forms.Transaction
 
                 // Ledger balances have changed after the delete, so the ledger list is reloaded
                 // when balances are displayed.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.No)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     InitLedgerList();
                 }
 
-                _fmCurrentFormMode = FormMode.Read;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
 
                 //Now set the Document No. text box...
                 txtDocNo.Text = sShowID;
 
-                NavigateRecord(RecordNavigation.NextIfNoRecordInitNew, false);
+                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                 tabControl.SelectTab(tbpTranDetails);
                 if (cmdAdd.CanFocus) { cmdAdd.Focus(); }
             }
@@ -734,16 +734,16 @@ namespace WELMERIO.Forms.Transaction
 
             txtDocNo.Select();
 
-            if (_fmCurrentFormMode == FormMode.Add)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
-                _fmCurrentFormMode = FormMode.Read;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
-                NavigateRecord(RecordNavigation.Last, false);
+                NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.Update)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
-                _fmCurrentFormMode = FormMode.Read;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
                 // The Tag still holds the voucher that was being edited, so reloading it throws
                 // away the unsaved changes.

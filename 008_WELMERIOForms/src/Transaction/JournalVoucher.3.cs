@@ -20,7 +20,7 @@ namespace WELMERIO.Forms.Transaction
     {
         private void dgvTransaction_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadOnly) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
             // Cell entries that happen while the grid lacks focus open no popup. This covers
             // current-cell changes made from code while focus is elsewhere.
             if (!dgvTransaction.Focused) return;
@@ -108,7 +108,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvTransaction_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadOnly) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
             // The header row (-1) and the uncommitted new row never change the totals. Only amount
             // and Dr/Cr edits do.
             if (e.RowIndex < 0) return;
@@ -122,13 +122,13 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvTransaction_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadOnly) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
             UpdateDocTotals(false);
         }
 
         private void dgvTransaction_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadOnly) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
             SetDGVRowDefaultCellValue(e.RowIndex);
         }
 
@@ -136,7 +136,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.ReadOnly) return;
+                if (_fmCurrentFormMode == FormMode.ReadRecord) return;
 
                 // Delete removes the whole row only from the serial column. In other columns the
                 // key keeps its normal cell behaviour.
@@ -154,7 +154,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExp.AppendLine();
                     sbExp.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbExp.ToString(), REventType.Warn, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExp.ToString(), REventType.iTWarning, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -224,7 +224,7 @@ namespace WELMERIO.Forms.Transaction
                                 bool bolPartyGSTINAvailable = rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.GSTIN].FormattedValue.ToString().Length == 0;
                                 long lngProvinceID = MyCore.GetLong(rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.ProvinceID].FormattedValue);
                                 long lngCountryID = MyCore.GetLong(rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.CountryID].FormattedValue);
-                                DocumentMethods.UpdateGSTInfoLinks(PartyType.Creditor, bolPartyGSTINAvailable, lngProvinceID, lngCountryID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                                DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bolPartyGSTINAvailable, lngProvinceID, lngCountryID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                             }
                         }
                     }
@@ -284,7 +284,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExp.AppendLine();
                     sbExp.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbExp.ToString(), REventType.Warn, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExp.ToString(), REventType.iTWarning, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -404,7 +404,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExp.AppendLine();
                     sbExp.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbExp.ToString(), REventType.Warn, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExp.ToString(), REventType.iTWarning, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -418,7 +418,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Copying is offered only for a saved document on view in read-only mode. A document
             // number of 12 enables it, while "AUTO", 0 or text disables it.
-            if (_fmCurrentFormMode == FormMode.ReadOnly)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 long lngTemp = 0;
                 if (!long.TryParse(txtDocNo.Text, out lngTemp) || lngTemp < 1)
@@ -448,7 +448,7 @@ namespace WELMERIO.Forms.Transaction
 
             // Components are prepared as for AddNew. The mode becomes NewFromExisting further
             // down, once the number, user and date have been reset for a new document.
-            _fmCurrentFormMode = FormMode.AddNew;
+            _fmCurrentFormMode = FormMode.AddRecord;
             PrepareComponentsCurrentMode();
 
             lblNavigation.Text = "Add Record";
@@ -465,7 +465,7 @@ namespace WELMERIO.Forms.Transaction
             lblDocUID.Text = Program.CurrentUser.UserID;
             FormUtil.SetEnableVisible(_bolAddPrivilegeAvailable, cmdSave, cmdSavePrint);
 
-            _fmCurrentFormMode = FormMode.NewFromExisting;
+            _fmCurrentFormMode = FormMode.AddRecord;
             dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
             dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
             dtpDocDate.Value = SettingUtility.GetValidDateInCurrentFinancialYearForNow();
@@ -480,9 +480,9 @@ namespace WELMERIO.Forms.Transaction
                 if (!_bolDateChangePrivilegeAvailable)
                 {
                     Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                    _fmCurrentFormMode = FormMode.ReadOnly;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
-                    NavigateRecord(RecordNavigation.Last);
+                    NavigateRecord(RecordNavigation.MoveLast);
                 }
                 else if (chkConfirmation.Checked)
                 {
@@ -507,7 +507,7 @@ namespace WELMERIO.Forms.Transaction
         private void ctxmnuLedgerDGV_Opening(object sender, CancelEventArgs e)
         {
             bool enableFlag = false;
-            if (_fmCurrentFormMode != FormMode.ReadOnly)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 // Insert and delete act only while the grid has focus, a selection, and the form
                 // is editable.
@@ -599,7 +599,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.Last);
+                    NavigateRecord(RecordNavigation.MoveLast);
                 }
 
                 // The loader finishes at 100 and is hidden only on success. On failure it stays up
@@ -618,7 +618,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExp.AppendLine();
                     sbExp.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbExp.ToString(), REventType.Warn, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExp.ToString(), REventType.iTWarning, System.Reflection.MethodInfo.GetCurrentMethod().Name, System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -360,7 +360,7 @@ namespace WELMERIO.Forms.Transaction
                     sqlTran = null;
                 }
 
-                Program.LogEvent(sqlEx.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlEx.Number);
+                Program.LogEvent(sqlEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlEx.Number);
 
                 Boolean bolIsUserFriendlyErrMsg;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlEx, out bolIsUserFriendlyErrMsg));
@@ -383,7 +383,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
 
                 Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message,
-                    REventType.Error,
+                    REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -595,11 +595,11 @@ namespace WELMERIO.Forms.Transaction
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                if (_fmCurrentFormMode == FormMode.Read)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                 }
-                else if (_fmCurrentFormMode == FormMode.Add)
+                else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblDocIDDisplay.Text = "";
                     lblNavigation.Text = "Add Record";
@@ -633,7 +633,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 // Read mode stops here. Everything below applies to both add and edit.
-                if (_fmCurrentFormMode == FormMode.Read)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                     return;
 
                 lblNavigation.Visible = false;
@@ -657,7 +657,7 @@ namespace WELMERIO.Forms.Transaction
                 colCostCenter.ReadOnly = true;
 
                 // Edit mode also uses the Add colours.
-                SetControlColorByFormMode(FormMode.Add); // pass only 'Add'
+                SetControlColorByFormMode(FormMode.AddRecord); // pass only 'Add'
             }
             catch (Exception ex)
             {
@@ -668,7 +668,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -722,7 +722,7 @@ namespace WELMERIO.Forms.Transaction
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
 
-                SetControlColorByFormMode(FormMode.Read);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception ex)
             {
@@ -733,7 +733,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

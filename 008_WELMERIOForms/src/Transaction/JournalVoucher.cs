@@ -48,7 +48,7 @@ namespace WELMERIO.Forms.Transaction
                 sbSql.AppendLine("       LT.vTypeName AS [Type], ");
                 // When balances are hidden, the column still exists but holds NULL, so the grid
                 // keeps the same set of columns either way.
-                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.DoNotDisplay)
+                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
                 { sbSql.AppendLine("       NULL AS Balance, "); }
                 else
                 { sbSql.AppendLine("       GL.dBalance AS Balance, "); }
@@ -89,7 +89,7 @@ namespace WELMERIO.Forms.Transaction
                 StringBuilder errorLog = new StringBuilder(ex.Message);
                 if (ex.InnerException != null)
                 { errorLog.AppendLine(); errorLog.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(errorLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errorLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -164,7 +164,7 @@ namespace WELMERIO.Forms.Transaction
                 StringBuilder errorLog = new StringBuilder(ex.Message);
                 if (ex.InnerException != null)
                 { errorLog.AppendLine(); errorLog.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(errorLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errorLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -204,7 +204,7 @@ namespace WELMERIO.Forms.Transaction
                 StringBuilder errorLog = new StringBuilder(ex.Message);
                 if (ex.InnerException != null)
                 { errorLog.AppendLine(); errorLog.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(errorLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errorLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -299,7 +299,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // In Unknown mode every input and grid column is painted read-only, whatever each
             // control's own read-only flag says.
-            if (fmMode == FormMode.Unknown)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control c in tlpTopInputs.Controls)
                 {
@@ -586,7 +586,7 @@ namespace WELMERIO.Forms.Transaction
                 catch { }
                 sqlTran = null;
 
-                Program.LogEvent(sqlex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlex.Number);
+                Program.LogEvent(sqlex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sqlex.Number);
                 bool boolIsOnSystemKeyTable;
                 Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlex, out boolIsOnSystemKeyTable));
                 // Both failure paths return -1, and the out values stay at 0 and -1. On success
@@ -601,7 +601,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
                 Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data.\r\n" + ex.Message,
-                    REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return -1;
             }

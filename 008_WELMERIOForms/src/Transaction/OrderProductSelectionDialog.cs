@@ -211,7 +211,7 @@ namespace WELMERIO.Forms.Transaction
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.ErrorMsg, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

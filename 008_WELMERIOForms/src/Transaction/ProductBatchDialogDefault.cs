@@ -135,8 +135,8 @@ namespace WELMERIO.Forms.Transaction
             InitializeComponent();
 
             //Example or references terms, if purchase or purchase return then purchase rate else sale rate based on this bool value
-            if (docType == DocumentType.PRN_PurchaseBill || docType == DocumentType.PRN_PurchaseReturnBill || docType == DocumentType.PRN_PhysicalStockRegister || docType == DocumentType.PRN_StockTransferRegister) _bolPurcRateElseSaleRate = true;
-            else if (docType == DocumentType.PRN_SaleBill || docType == DocumentType.PRN_SaleReturnBill) _bolPurcRateElseSaleRate = false;
+            if (docType == DocumentType.Purchase || docType == DocumentType.PurchaseReturn || docType == DocumentType.StockAdjustment || docType == DocumentType.InterStockTransfer) _bolPurcRateElseSaleRate = true;
+            else if (docType == DocumentType.Sale || docType == DocumentType.SaleReturn) _bolPurcRateElseSaleRate = false;
             else throw new Exception("Document type " + docType + " is not supported in batch dialog");
 
             // Only the four bill types reassign this below. Stock adjustment and transfer keep
@@ -155,7 +155,7 @@ namespace WELMERIO.Forms.Transaction
 
             // FormMode.None holds until SetBatchData. In that mode OK only cancels, and the grid
             // keys and listing selection do nothing.
-            _fmFormMode = FormMode.None;
+            _fmFormMode = FormMode.ReadRecord;
             _bolShowConfirmation = true;
 
             //Hide Columns which are not used
@@ -201,7 +201,7 @@ namespace WELMERIO.Forms.Transaction
             colAmount.Visible = bolBatchLevelRate;
 
             //Set color theme, delete rows and set if columns are visible or not in Batch selection column
-            if (_docType == DocumentType.PRN_PurchaseBill)
+            if (_docType == DocumentType.Purchase)
             {
                 _bolDocAllowZeroOrNegativeQty = CC.Default.PurchaseBillAllowZeroOrNegativeValues;
 
@@ -214,7 +214,7 @@ namespace WELMERIO.Forms.Transaction
                 this.DOC_RATE_CI = this.PRATE_CI;
                 colBarcode.Visible = CC.Default.PurchaseBatchShowBarcode;
             }
-            else if (_docType == DocumentType.PRN_SaleBill)
+            else if (_docType == DocumentType.Sale)
             {
                 _bolDocAllowZeroOrNegativeQty = CC.Default.SaleBillAllowZeroOrNegativeValues;
 
@@ -223,7 +223,7 @@ namespace WELMERIO.Forms.Transaction
                 this.DOC_RATE_CI = this.SRATE_CI;
                 colBarcode.Visible = CC.Default.SaleBatchShowBarcode;
             }
-            else if (_docType == DocumentType.PRN_PurchaseReturnBill)
+            else if (_docType == DocumentType.PurchaseReturn)
             {
                 _bolDocAllowZeroOrNegativeQty = CC.Default.PurchaseReturnBillAllowZeroOrNegativeValues;
 
@@ -232,7 +232,7 @@ namespace WELMERIO.Forms.Transaction
                 this.DOC_RATE_CI = this.PRATE_CI;
                 colBarcode.Visible = CC.Default.PurchaseReturnBatchShowBarcode;
             }
-            else if (_docType == DocumentType.PRN_SaleReturnBill)
+            else if (_docType == DocumentType.SaleReturn)
             {
                 _bolDocAllowZeroOrNegativeQty = CC.Default.SaleReturnBillAllowZeroOrNegativeValues;
 
@@ -241,14 +241,14 @@ namespace WELMERIO.Forms.Transaction
                 this.DOC_RATE_CI = this.SRATE_CI;
                 colBarcode.Visible = CC.Default.SaleReturnBatchShowBarcode;
             }
-            else if (_docType == DocumentType.PRN_PhysicalStockRegister)
+            else if (_docType == DocumentType.StockAdjustment)
             {
                 colTranID.Visible = CC.Default.StockAdjustmentBatchShowTID;
                 colBatchID.Visible = CC.Default.StockAdjustmentBatchShowID;
                 this.DOC_RATE_CI = this.PRATE_CI;
                 colBarcode.Visible = CC.Default.StockAdjustmentBatchShowBarcode;
             }
-            else if (_docType == DocumentType.PRN_StockTransferRegister)
+            else if (_docType == DocumentType.InterStockTransfer)
             {
                 colTranID.Visible = CC.Default.StockTransferBatchShowTID;
                 colBatchID.Visible = CC.Default.StockTransferBatchShowID;
@@ -410,7 +410,7 @@ namespace WELMERIO.Forms.Transaction
                     // On failure the error is shown and the sequence is left empty. CellEndEdit
                     // then skips formula evaluation, while the formula columns stay read-only.
                     Msg.ShowError(ex.Message);
-                    Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                     _lstEdgeGraph = new List<FormulaTreeNode>().AsReadOnly();
                 }
             }
@@ -454,7 +454,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // For every document but a purchase bill, focus starts on the first listed batch when
             // the listing has rows. Otherwise it goes to the Batch cell of the last input row.
-            if (dgvProductBatchListing.RowCount > 0 && _docType != DocumentType.PRN_PurchaseBill)
+            if (dgvProductBatchListing.RowCount > 0 && _docType != DocumentType.Purchase)
             {
                 dgvProductBatchListing.Focus();
                 dgvProductBatchListing.CurrentCell = dgvProductBatchListing[BATCH_SI, 0];
@@ -553,7 +553,7 @@ namespace WELMERIO.Forms.Transaction
             try
             {
                 // FormMode.None is view-only, so OK only cancels.
-                if (_fmFormMode == FormMode.None)
+                if (_fmFormMode == FormMode.ReadRecord)
                 {
                     _bolGridValueChanged = false;
                     DialogResult = DialogResult.Cancel;
@@ -833,7 +833,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 // Any exception keeps the dialog open and shows a message and writes a log entry.
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void cmdCancel_Click(object sender, EventArgs e)
@@ -939,7 +939,7 @@ namespace WELMERIO.Forms.Transaction
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -1153,7 +1153,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvBatchInput_KeyDown(object sender, KeyEventArgs e)
         {
             // Nothing is handled in view mode or without a current cell.
-            if (dgvBatchInput.CurrentCell == null || _fmFormMode == FormMode.None) return;
+            if (dgvBatchInput.CurrentCell == null || _fmFormMode == FormMode.ReadRecord) return;
 
             if (e.KeyCode== Keys.Delete)
             {
@@ -1268,13 +1268,13 @@ namespace WELMERIO.Forms.Transaction
         {
             // Header clicks report -1 indices and are ignored, as is any double click in view
             // mode.
-            if (_fmFormMode == FormMode.None || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+            if (_fmFormMode == FormMode.ReadRecord || e.RowIndex < 0 || e.ColumnIndex < 0) return;
             LoadBatchSelectedDataToBatchSelection(e.RowIndex);
         }
         private void dgvProductBatchListing_KeyDown(object sender, KeyEventArgs e)
         {
             //When suppress key pressed is set to true then this event will not get a chance to execute since both are class level event
-            if (e.KeyCode == Keys.Enter && _fmFormMode != FormMode.None && dgvProductBatchListing.CurrentRow != null && dgvProductBatchListing.CurrentRow.Index >= 0)
+            if (e.KeyCode == Keys.Enter && _fmFormMode != FormMode.ReadRecord && dgvProductBatchListing.CurrentRow != null && dgvProductBatchListing.CurrentRow.Index >= 0)
             {
                 e.SuppressKeyPress = true;
                 LoadBatchSelectedDataToBatchSelection(dgvProductBatchListing.CurrentRow.Index);
@@ -1388,7 +1388,7 @@ namespace WELMERIO.Forms.Transaction
                 lblUnitValue.Text = sTranUnitName + " (Document Unit)";
 
                 // FormMode.None makes the whole input grid read-only.
-                dgvBatchInput.ReadOnly = _fmFormMode == FormMode.None;
+                dgvBatchInput.ReadOnly = _fmFormMode == FormMode.ReadRecord;
                 lblQtyTotalAmount.Text = _dQtyTotal.ToString();
                 lblAdjQtyTotalAmount.Text = _dAdjQtyTotal.ToString();
                 lblAvgRateAmount.Text = _prodBatchTran.AverageRate.ToString("0.00");
@@ -1527,7 +1527,7 @@ namespace WELMERIO.Forms.Transaction
                 // confirmed.
                 dgvBatchInput.Enabled = false;
                 cmdOK.Enabled = false;
-                Program.LogEvent(ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(ex.Message);
             }
             finally

@@ -133,7 +133,7 @@ namespace WELMERIO.Forms.Transaction
 			// sale return documents enter sale rates. Any other type throws.
 			if(docType == DocumentType.Purchase ||
 			   docType == DocumentType.PurchaseReturn ||
-			   docType == DocumentType.StockTransfer || docType == DocumentType.StockAdjustment)
+			   docType == DocumentType.InterStockTransfer || docType == DocumentType.StockAdjustment)
 			{
 				_bolPurcRateElseSaleRate = true;
 			}
@@ -156,7 +156,7 @@ namespace WELMERIO.Forms.Transaction
 			_iTranTxtCount = iTranTxtCount;
 			_iTranNumCount = iTranNumCount;
 
-			_fmFormMode = FormMode.Read;
+			_fmFormMode = FormMode.ReadRecord;
 			_bolShowConfirmation = true;
 			colMRP.Visible = bolBatchLevelMRP;
 
@@ -239,7 +239,7 @@ namespace WELMERIO.Forms.Transaction
 				DOC_RATE_CI = PRATE_CI;
 				colBarcode.Visible = CachedCompanySetting.Default.StockAdjustmentBatchShowBarcode;
 			}
-			else if(_docType == DocumentType.StockTransfer)
+			else if(_docType == DocumentType.InterStockTransfer)
 			{
 				colTranID.Visible = CachedCompanySetting.Default.StockTransferBatchShowTID;
 				colBatchID.Visible = CachedCompanySetting.Default.StockTransferBatchShowID;
@@ -406,7 +406,7 @@ namespace WELMERIO.Forms.Transaction
 				catch(Exception exc)
 				{
 					Msg.ShowError(exc.Message);
-					Program.LogEvent(exc.Message, REventType.ErrorWithInformation, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent(exc.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 					_lstEdgeGraph = new List<FormulaTreeNode>().AsReadOnly();
 				}
 			}
@@ -1104,7 +1104,7 @@ namespace WELMERIO.Forms.Transaction
 				lblProdValue.Text = _prodBatchTran.ProductName;
 				lblUnitValue.Text = sTranUnitName + " (Document Unit)";
 
-				dgvBatchInput.ReadOnly = _fmFormMode == FormMode.Read;
+				dgvBatchInput.ReadOnly = _fmFormMode == FormMode.ReadRecord;
 				lblQtyTotalAmount.Text = _dQtyTotal.ToString();
 				lblAdjQtyTotalAmount.Text = _dAdjQtyTotal.ToString();
 				lblAvgRateAmount.Text = _prodBatchTran.AverageRate.ToString("0.00");
@@ -1240,7 +1240,7 @@ namespace WELMERIO.Forms.Transaction
 				// cannot be saved.
 				dgvBatchInput.Enabled = false;
 				cmdOK.Enabled = false;
-				Program.LogEvent(exc.Message, REventType.ErrorWithInformation, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(exc.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				Msg.ShowError(exc.Message);
 			}
 			finally
@@ -1355,7 +1355,7 @@ namespace WELMERIO.Forms.Transaction
 		{
 			try
 			{
-				if(_fmFormMode == FormMode.Read)
+				if(_fmFormMode == FormMode.ReadRecord)
 				{
 					_bolGridValueChanged = false;
 					this.DialogResult = DialogResult.Cancel;
@@ -1625,7 +1625,7 @@ namespace WELMERIO.Forms.Transaction
 			catch(Exception exc)
 			{
 				Msg.ShowError(exc.Message);
-				Program.LogEvent(exc.Message, REventType.ErrorWithInformation, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(exc.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -1729,7 +1729,7 @@ namespace WELMERIO.Forms.Transaction
 			catch(Exception exc)
 			{
 				Msg.ShowError(exc.Message);
-				Program.LogEvent(exc.Message, REventType.ErrorWithInformation, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(exc.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 			finally
 			{
@@ -1971,7 +1971,7 @@ namespace WELMERIO.Forms.Transaction
 		/// </summary>
 		private void dgvBatchInput_KeyDown(object sender, KeyEventArgs e)
 		{
-			if(dgvBatchInput.CurrentCell == null || _fmFormMode == FormMode.Read)
+			if(dgvBatchInput.CurrentCell == null || _fmFormMode == FormMode.ReadRecord)
 			{
 				return;
 			}

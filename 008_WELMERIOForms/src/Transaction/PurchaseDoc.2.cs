@@ -210,7 +210,7 @@ namespace WELMERIO.Forms.Transaction
 				FileInfo fiTemplateFile = new FileInfo(sTemplateFilePath);
 				if (!fiTemplateFile.Exists)
 				{
-					Program.LogEvent("Barcode Crystal Template file, " + fiTemplateFile.FullName + " does not exist", REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Program.LogEvent("Barcode Crystal Template file, " + fiTemplateFile.FullName + " does not exist", REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 					Msg.ShowError("Barcode Crystal Template file does not exist" + "\r\n\r\n" + "You may need to change the Barcode template file in the application settting");
 					return;
 				}
@@ -229,7 +229,7 @@ namespace WELMERIO.Forms.Transaction
 					}
 					else
 					{
-						if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.CustomAssembly)
+						if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE)
 						{
 							DataPrinting.ExecutePurchaseBarcodeCustomAssembly(iActualDoc, DBH.GetSettingConnectionString(), sTemplateFilePath);
 						}
@@ -256,18 +256,18 @@ namespace WELMERIO.Forms.Transaction
 					}
 					else
 					{
-						if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.RichDraft)
+						if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.SUPPORTED_PRINTERS_DRAFT_MODE)
 						{
 							using (DBH dbHandler = new DBH(true))
 							{
 								DataPrinting.PrintPurchaseDocItemBarcodeDraftMode(iActualDoc, dbHandler, CachedCompanySetting.Default.BarcodeLabelColumn);
 							}
 						}
-						else if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.CustomAssembly)
+						else if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE)
 						{
 							DataPrinting.PrintPurchaseBarcodeCustomAssembly(iActualDoc, DBH.GetSettingConnectionString(), sTemplateFilePath);
 						}
-						else if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.CustomAssemblyNativeMode)
+						else if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE_NATIVE_PRINT)
 						{
 							// The printer name is read on the UI thread before the worker thread
 							// starts, and the delegate captures it.
@@ -278,7 +278,7 @@ namespace WELMERIO.Forms.Transaction
 							};
 							new Thread(printingThreadProc) { Name = "Print Crystal Barcode Purchase Doc ID = " + iActualDoc.ToString() }.Start();
 						}
-						else if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.WindowsMode)
+						else if (CachedCompanySetting.Default.BarcodePrinterMode == BarcodePrinterMode.GODEX_PRINTER_WINDOW_MODE)
 						{
 							// Only one Windows-mode spool job can run at a time, because
 							// RunWorkerAsync on a busy BackgroundWorker throws.
@@ -304,7 +304,7 @@ namespace WELMERIO.Forms.Transaction
 				{
 					err.AppendLine().AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(err.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(err.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -340,11 +340,11 @@ namespace WELMERIO.Forms.Transaction
 			// the method's default for that argument.
 			if (bolPreviewOnly)
 			{
-				DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iPrintCopies, CachedCompanySetting.Default.PurchaseVoucherTemplateFile, DocumentType.PurchaseDocument, false);
+				DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iPrintCopies, CachedCompanySetting.Default.PurchaseVoucherTemplateFile, DocumentType.Purchase, false);
 			}
 			else
 			{
-				DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iPrintCopies, CachedCompanySetting.Default.PurchaseVoucherTemplateFile, DocumentType.PurchaseDocument);
+				DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iPrintCopies, CachedCompanySetting.Default.PurchaseVoucherTemplateFile, DocumentType.Purchase);
 			}
 		}
 
@@ -482,7 +482,7 @@ namespace WELMERIO.Forms.Transaction
 				{
 					err.AppendLine().AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(err.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(err.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 			finally
 			{

@@ -275,7 +275,7 @@ namespace WELMERIO.Forms.Transaction
 					sb.AppendLine(ex.InnerException.Message);
 				}
 
-				Program.LogEvent(sb.ToString(), REventType.DatabaseException, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 

@@ -26,14 +26,14 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
         {
             long docID;
             long docNo;
-            if (fmFormMode == FormMode.Append)
+            if (fmFormMode == FormMode.AddRecord)
             {
                 docID = 0L;
                 docNo = 0L;
             }
             else
             {
-                if (fmFormMode != FormMode.Edit)
+                if (fmFormMode != FormMode.UpdateRecord)
                 {
                     result = null;
                     Msg.ShowError("Current form mode is not valid");
@@ -570,9 +570,9 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     additionalData.Add(new MyItem(dgvfiAdditionalData[1, fieldIndex].FormattedValue.ToString(), Convert.ToInt64(dgvfiAdditionalData[0, fieldIndex].Tag)));
                 }
 
-                // In form input mode, fields beyond the row count are read from columns 3 and 2 of
+                // In four-column mode, fields beyond the row count are read from columns 3 and 2 of
                 // the leading rows. This assumes the grid is laid out as two pairs of columns.
-                if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FormInput)
+                if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn)
                 {
                     for (int fieldIndex = 0; fieldIndex < dgvfiAdditionalData.DataFieldCount - dgvfiAdditionalData.RowCount; fieldIndex++)
                     {
@@ -619,7 +619,7 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                 text.AppendLine(ex.InnerException.Message);
             }
 
-            Program.LogEvent(text.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+            Program.LogEvent(text.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             result = null;
             return result;
         }
@@ -632,10 +632,10 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
     /// </summary>
     private void SaveDocument(bool bolPrint)
     {
-        if (_fmCurrentFormMode == FormMode.Append && !bgwSaveNewDoc.IsBusy)
+        if (_fmCurrentFormMode == FormMode.AddRecord && !bgwSaveNewDoc.IsBusy)
         {
             Program.MDI.SetProgressMsg("Validating document...", true);
-            TranDocData tdd = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseBill, bolPrint, WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.PurchaseBillAllowZeroOrNegativeValues);
+            TranDocData tdd = ValidateFormData(_fmCurrentFormMode, DocumentType.Purchase, bolPrint, WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.PurchaseBillAllowZeroOrNegativeValues);
             if (tdd == null)
             {
                 Program.MDI.SetProgressMsg("Ready", false);
@@ -644,10 +644,10 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
 
             RunBackgroundWorker("Saving new document...", true, true, bgwSaveNewDoc, tdd);
         }
-        else if (_fmCurrentFormMode == FormMode.Edit && !bgwUpdateDoc.IsBusy)
+        else if (_fmCurrentFormMode == FormMode.UpdateRecord && !bgwUpdateDoc.IsBusy)
         {
             Program.MDI.SetProgressMsg("Validating document...", true);
-            TranDocData tdd2 = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseBill, bolPrint, WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.PurchaseBillAllowZeroOrNegativeValues);
+            TranDocData tdd2 = ValidateFormData(_fmCurrentFormMode, DocumentType.Purchase, bolPrint, WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.PurchaseBillAllowZeroOrNegativeValues);
             if (tdd2 == null)
             {
                 Program.MDI.SetProgressMsg("Ready", false);

@@ -295,7 +295,7 @@ namespace WELMERIO.Forms.Transaction
         private void SetControlColorByFormMode(FormMode fmMode)
         {
             // Set the Doc Scheme
-            if (fmMode == FormMode.DisplayRecord)
+            if (fmMode == FormMode.ReadRecord)
             {
                 // In display mode the colour is forced for these control types, whatever their own
                 // read-only flags say.
@@ -514,7 +514,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 // The log entry holds the outer message plus the inner exception message, when
                 // there is one.
-                Program.LogEvent(stbException.ToString(), REventType.Error,
+                Program.LogEvent(stbException.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -671,9 +671,9 @@ namespace WELMERIO.Forms.Transaction
         {
             // If the components cannot be prepared from the database for adding, the document is
             // disabled instead.
-            if (this.InitComponetFromDBIfRequired(FormMode.AddNewRecord))
+            if (this.InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                this._fmCurrentFormMode = FormMode.AddNewRecord;
+                this._fmCurrentFormMode = FormMode.AddRecord;
                 this.PrepareComponentsCurrentMode();
 
                 // The date range is limited to the current financial year. It is set before the
@@ -693,7 +693,7 @@ namespace WELMERIO.Forms.Transaction
                     if (!this._bolDateChangePrivilegeAvailable)
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        this._fmCurrentFormMode = FormMode.DisplayRecord;
+                        this._fmCurrentFormMode = FormMode.ReadRecord;
                         this.PrepareRecordReadingMode();
                         this.NavigateRecord(RecordNavigation.MoveLast, false);
                         return;

@@ -35,7 +35,7 @@ namespace WELMERIO.Forms.Transaction {
 			}
 
 			// Call overload of InitComponetFromDBIfRequired
-			if (InitComponetFromDBIfRequired(FormMode.Editing)) {
+			if (InitComponetFromDBIfRequired(FormMode.UpdateRecord)) {
 
 				// Following checks are performed only if IsGSTEnabled is True, and party account selected
 				if (CachedCompanySetting.Default.IsGSTEnabled && rcmbPartyLedger.TagInt1 == 1) {
@@ -95,7 +95,7 @@ namespace WELMERIO.Forms.Transaction {
 				}
 
 				// Set the form mode to be FormMode.Editing
-				_fmCurrentFormMode = FormMode.Editing;
+				_fmCurrentFormMode = FormMode.UpdateRecord;
 
 				// Set the chosen mode in all main components
 				PrepareComponentsCurrentMode();
@@ -173,20 +173,20 @@ namespace WELMERIO.Forms.Transaction {
 			txtDocNo.Select();
 
 			// Depending on the current mode take action
-			if (_fmCurrentFormMode == FormMode.NewRecord) {
+			if (_fmCurrentFormMode == FormMode.AddRecord) {
 				// Call PrepareRecordReadingMode method
-				_fmCurrentFormMode = FormMode.Reading;
+				_fmCurrentFormMode = FormMode.ReadRecord;
 				PrepareRecordReadingMode();
 
 				// Call NavigateRecord method. Navigation Code LAST(3), bolCallFromDocSave(False)
-				NavigateRecord(RecordNavigation.Last, false);
+				NavigateRecord(RecordNavigation.MoveLast, false);
 
 				// Set cursor to cmdAdd
 				cmdAdd.Focus();
 
-			} else if (_fmCurrentFormMode == FormMode.Editing) {
+			} else if (_fmCurrentFormMode == FormMode.UpdateRecord) {
 				// Call PrepareRecordReadingMode method
-				_fmCurrentFormMode = FormMode.Reading;
+				_fmCurrentFormMode = FormMode.ReadRecord;
 				PrepareRecordReadingMode();
 
 				// Call LoadDocumentByDocID method
@@ -205,10 +205,10 @@ namespace WELMERIO.Forms.Transaction {
 				// Order List is offered only when the credit bill source is a purchase order.
 				// Challan List is offered only when the challan feature is on and the source is
 				// not an inward GST challan.
-				if (_doctypeCreditBillSource == DocumentType.PurchaseOrderIN) {
+				if (_doctypeCreditBillSource == DocumentType.PurchaseOrder) {
 					optionList.Add("Order List");
 				}
-				if (CachedCompanySetting.Default.ChallanFeatureAvailable && _doctypeCreditBillSource != DocumentType.InwardGSTChallan) {
+				if (CachedCompanySetting.Default.ChallanFeatureAvailable && _doctypeCreditBillSource != DocumentType.PurchaseChallan) {
 					optionList.Add("Challan List");
 				}
 
@@ -276,11 +276,11 @@ namespace WELMERIO.Forms.Transaction {
 
 			// Only a new document copies its date to the reference date. Editing keeps the stored
 			// reference date.
-			if (_fmCurrentFormMode == FormMode.NewRecord) {
+			if (_fmCurrentFormMode == FormMode.AddRecord) {
 				dtpRefDate.Value = dtpDocDate.Value;
 			}
 
-			if (_fmCurrentFormMode == FormMode.NewRecord || _fmCurrentFormMode == FormMode.Editing) {
+			if (_fmCurrentFormMode == FormMode.AddRecord || _fmCurrentFormMode == FormMode.UpdateRecord) {
 				// The due date is the document date plus the party's TagInt2 days. For example, 1
 				// July plus 30 gives 31 July.
 				dtpDueDate.Value = dtpDocDate.Value.AddDays(rcmbPartyLedger.TagInt2);
@@ -316,7 +316,7 @@ namespace WELMERIO.Forms.Transaction {
 
 			// If form mode is Reading or reference number is empty or party ledger id is not selected or similar check is in progress
 			// then return and do not check for similar document existance
-			if (_fmCurrentFormMode == FormMode.Reading || sRefNo.Length == 0 || sPartyLedgerID.Length == 0 || sPartyLedgerID == "0"
+			if (_fmCurrentFormMode == FormMode.ReadRecord || sRefNo.Length == 0 || sPartyLedgerID.Length == 0 || sPartyLedgerID == "0"
 				|| (sRefNo == _sLastRefNoCheckedForExistence && sPartyLedgerID == _sLastPartyIDCheckedForExistence) || bgwCheckSimilarDocExist.IsBusy) {
 				return;
 			}
@@ -328,7 +328,7 @@ namespace WELMERIO.Forms.Transaction {
 			string sDocumentIDToSkipCheck = "0";
 
 			// If form mode is editing then the document ID to skip check is currently selected Document ID. Because it may have same Ref No and ledger ID
-			if (_fmCurrentFormMode == FormMode.Editing) {
+			if (_fmCurrentFormMode == FormMode.UpdateRecord) {
 				sDocumentIDToSkipCheck = txtDocNo.Tag.ToString();
 			}
 
@@ -345,7 +345,7 @@ namespace WELMERIO.Forms.Transaction {
 		private void dgvProducts_KeyDown(object sender, KeyEventArgs e) {
 			try {
 				// If the Mode is reading and there is no current cell, then exit from the method
-				if (_fmCurrentFormMode == FormMode.Reading || dgvProducts.CurrentCell == null) {
+				if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null) {
 					return;
 				}
 				// If the pressed key is TAB or ENTER
@@ -416,7 +416,7 @@ namespace WELMERIO.Forms.Transaction {
 					sbMessage.AppendLine();
 					sbMessage.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(sbMessage.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sbMessage.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -444,7 +444,7 @@ namespace WELMERIO.Forms.Transaction {
 				}
 
 				// If the mode is reading than no other work is required. Exit from the method
-				if (_fmCurrentFormMode == FormMode.Reading || !dgvProducts.Focused) {
+				if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused) {
 					return;
 				}
 
@@ -604,7 +604,7 @@ namespace WELMERIO.Forms.Transaction {
 					sbMessage.AppendLine();
 					sbMessage.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(sbMessage.ToString(), REventType.Exception, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sbMessage.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 

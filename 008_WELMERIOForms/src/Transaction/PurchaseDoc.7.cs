@@ -200,7 +200,7 @@ namespace WELMERIO.Forms.Transaction
             // Recalculation is skipped in Browse mode and while bulk loading has set the disable
             // flag. It is also skipped for header cells and the uncommitted new row, since no
             // totals should include them.
-            if (_fmCurrentFormMode == FormMode.Browse
+            if (_fmCurrentFormMode == FormMode.ReadRecord
                 || _bolDisableRefreshDGVProduct
                 || e.RowIndex < 0
                 || e.RowIndex == dgvProducts.NewRowIndex)
@@ -283,7 +283,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Browse)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -295,7 +295,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Browse || this.dgvTermDetails.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || this.dgvTermDetails.CurrentCell == null)
                 {
                     return;
                 }
@@ -329,13 +329,13 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
         private void dgvTermDetails_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Browse || !_bolTermChangePrivilegeAvailable)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || !_bolTermChangePrivilegeAvailable)
             {
                 return;
             }
@@ -428,7 +428,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvTermDetails_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Browse)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -447,7 +447,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvTermDetails_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Browse)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -459,7 +459,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Browse ||
+                if (_fmCurrentFormMode == FormMode.ReadRecord ||
                     (e.KeyCode != Keys.Return && e.KeyCode != Keys.Tab))
                 {
                     return;
@@ -491,7 +491,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -499,7 +499,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Browse ||
+                if (_fmCurrentFormMode == FormMode.ReadRecord ||
                     (e.KeyCode != Keys.Return && e.KeyCode != Keys.Tab))
                 {
                     return;
@@ -530,7 +530,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -597,7 +597,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -658,7 +658,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -688,7 +688,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -726,7 +726,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Errors, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

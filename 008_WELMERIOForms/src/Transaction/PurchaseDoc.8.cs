@@ -146,7 +146,7 @@ namespace WELMERIO.Forms.Transaction
                         long iStateID = MyCore.GetLong(dtbPartyLedger.Rows[0]["iProvinceID"]);
                         long iCountryID = MyCore.GetLong(dtbPartyLedger.Rows[0]["iCountryID"]);
 
-                        DocumentMethods.UpdateGSTInfoLinks(PartyType.Other, bolGSTNoEmpty, iStateID, iCountryID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                        DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bolGSTNoEmpty, iStateID, iCountryID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
 
                         // In the tax-scheme column, 1 marks a composite-scheme party; a null value
                         // is read as 0 by the ISNULL in the query.
@@ -186,7 +186,7 @@ namespace WELMERIO.Forms.Transaction
                     if (CachedCompanySetting.Default.IsGSTEnabled)
                     {
                         bool bolGSTNoEmpty = true;
-                        DocumentMethods.UpdateGSTInfoLinks(PartyType.Unregistered, bolGSTNoEmpty, 0, 0, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                        DocumentMethods.UpdateGSTInfoLinks(PartyType.CashBank, bolGSTNoEmpty, 0, 0, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                     }
 
                     // For a party that is not a debtor or creditor, the due date is pinned to the
@@ -207,7 +207,7 @@ namespace WELMERIO.Forms.Transaction
                     stbLogEvent.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(stbLogEvent.ToString(), REventType.DevError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(stbLogEvent.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -327,7 +327,7 @@ namespace WELMERIO.Forms.Transaction
                     stbLogEvent.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(stbLogEvent.ToString(), REventType.DevError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(stbLogEvent.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -403,7 +403,7 @@ namespace WELMERIO.Forms.Transaction
                     stbLogEvent.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(stbLogEvent.ToString(), REventType.DevError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(stbLogEvent.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -525,7 +525,7 @@ namespace WELMERIO.Forms.Transaction
                     stbLogEvent.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(stbLogEvent.ToString(), REventType.DevError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(stbLogEvent.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -572,7 +572,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Rows can be inserted and deleted only while editing or adding, and only with a cell
             // selected.
-            bool bolEnableCtrl = (_fmCurrentFormMode != FormMode.RecordReading && dgvProducts.SelectedCells.Count > 0);
+            bool bolEnableCtrl = (_fmCurrentFormMode != FormMode.ReadRecord && dgvProducts.SelectedCells.Count > 0);
             tsmiProdDGVInsertRow.Enabled = bolEnableCtrl;
             tsmiProdDGVDelRow.Enabled = bolEnableCtrl;
         }
@@ -643,7 +643,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // A copy can only be made from a saved document being read, and its number must parse
             // to 1 or more.
-            if (_fmCurrentFormMode != FormMode.RecordReading)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 tsmiCopyCurrentDocument.Enabled = false;
                 return;
@@ -670,14 +670,14 @@ namespace WELMERIO.Forms.Transaction
 
             if 
             (
-                InitComponetFromDBIfRequired(FormMode.RecordAdding) &&
-                InitComponetFromDBIfRequired(FormMode.RecordEditing)
+                InitComponetFromDBIfRequired(FormMode.AddRecord) &&
+                InitComponetFromDBIfRequired(FormMode.UpdateRecord)
             )
             {
                 // The form is first put in editing mode so PrepareComponentsCurrentMode unlocks
                 // the controls while the loaded rows stay in the grids; the mode is switched to
                 // adding only afterwards, so the save treats the copied rows as a new document.
-                _fmCurrentFormMode = FormMode.RecordEditing;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
 
                 lblNavigation.Text = "Add Record";
@@ -690,7 +690,7 @@ namespace WELMERIO.Forms.Transaction
                 
                 // From here on the copy is a new record. The date range is reset to the current
                 // financial year, because the source document may belong to a date outside it.
-                _fmCurrentFormMode = FormMode.RecordAdding;
+                _fmCurrentFormMode = FormMode.AddRecord;
 
                 dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -708,9 +708,9 @@ namespace WELMERIO.Forms.Transaction
                     if (_bolDateChangePrivilegeAvailable == false)
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = FormMode.RecordReading;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        this.NavigateRecord(RecordNavigation.RecordChange, false);
+                        this.NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -738,7 +738,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void ctxmnuTermDGV_Opening(object sender, CancelEventArgs e)
         {
-            bool bolEnableCtrl = (_fmCurrentFormMode != FormMode.RecordReading && dgvTermDetails.SelectedCells.Count > 0);
+            bool bolEnableCtrl = (_fmCurrentFormMode != FormMode.ReadRecord && dgvTermDetails.SelectedCells.Count > 0);
             tsmiTermDGVInsertRow.Enabled = bolEnableCtrl;
             tsmiTermDGVDelRow.Enabled = bolEnableCtrl;
         }

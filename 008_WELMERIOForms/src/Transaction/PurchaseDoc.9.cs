@@ -303,7 +303,7 @@ namespace WELMERIO.Forms.Transaction
 
                     this.LoadDocumentByDocumentID(this._iSingleModeDocID, false);
                 }
-                else NavigateRecord(RecordNavigation.Last, false);
+                else NavigateRecord(RecordNavigation.MoveLast, false);
 
                 ldrProgress.SetProgress(100, "Finalizing...");
                 this.ldrProgress.Visible = false;
@@ -324,7 +324,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error,
+                Program.LogEvent(sb.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -420,7 +420,7 @@ namespace WELMERIO.Forms.Transaction
                                         WELMERIO.Core.Util.StructProvider.SelectedProductDetails prodDetails = new
                                             WELMERIO.Core.Util.StructProvider.SelectedProductDetails(
                                             discDDC, taxDDC, prodID,
-                                            (long)sbopd.PartyID, PartyType.Ledger,
+                                            (long)sbopd.PartyID, PartyType.DebtorsCredits,
                                             sbopd.DocDate, sbopd.DiscountTableName, sbopd.TaxTableName,
                                             -1, -1);
 
@@ -670,14 +670,14 @@ namespace WELMERIO.Forms.Transaction
                                 // cannot be selected. Show goes to Add.
                                 FormMode fm = (FormMode)(dicResult[type]);
                                 this.SetFormNativeEnableState(true);
-                                if (fm == FormMode.Edit)
+                                if (fm == FormMode.UpdateRecord)
                                 {
                                     if (this.dtpDocDate.CanSelect)
                                         this.dtpDocDate.Select();
                                     else
                                         this.txtRefNo.Select();
                                 }
-                                else if (fm == FormMode.Show)
+                                else if (fm == FormMode.ReadRecord)
                                 {
                                     if (this.cmdAdd.CanFocus)
                                         this.cmdAdd.Focus();
@@ -702,7 +702,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error,
+                Program.LogEvent(sb.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

@@ -373,7 +373,7 @@ namespace WELMERIO.Forms.Transaction
                             Program.LogEvent("Could not found the user selected main unit for the purchased items" + Environment.NewLine +
                                 Environment.NewLine + "If this warning occurs then the program should be updated to not to store unit codes for purchased items " +
                                 "rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.",
-                                REventType.Warning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                         }
 
                         s = dtblItems.Rows[i]["vAdjUnitName"].ToString();
@@ -390,7 +390,7 @@ namespace WELMERIO.Forms.Transaction
                             Program.LogEvent("Could not found the user selected adjustment unit for the purchased items" + Environment.NewLine +
                                 Environment.NewLine + "If this warning occurs then the program should be updated to not to store unit codes for purchased items " +
                                 "rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.",
-                                REventType.Warning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                         }
 
                         //Details
@@ -655,7 +655,7 @@ namespace WELMERIO.Forms.Transaction
                     sBuild.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sBuild.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sBuild.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

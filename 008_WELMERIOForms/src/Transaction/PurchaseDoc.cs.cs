@@ -401,7 +401,7 @@ namespace WELMERIO.Forms.Transaction
             _bolSingleDocMode = iDocID > 0;
             // Every instance begins in View mode whatever the id. Switching to add or edit happens
             // later.
-            _fmCurrentFormMode = FormMode.View;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             // quantity formulas
             _sQuantityFieldFormula = BatchRawSetting.GetTranQtyFieldFormula();

@@ -172,7 +172,7 @@ namespace WELMERIO.Forms.Transaction
 
                 FormUtil.SetEnableVisible(false,
                     cmdSave, cmdSavePrint);
-                SetControlColorByFormMode(FormMode.Read);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception ex)
             {
@@ -184,7 +184,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbErrMsg.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -210,7 +210,7 @@ namespace WELMERIO.Forms.Transaction
                 string sQuery;
                 bool bolStraightSelect = false;
 
-                if (Rec == RecordNavigation.Goto_First)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     // The first row by iShowID is always position 1, so SL is a constant here.
                     sQuery = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM DOC_DATA ORDER BY iShowID";
@@ -218,7 +218,7 @@ namespace WELMERIO.Forms.Transaction
                     // the table has no bills.
                     bolStraightSelect = true;
                 }
-                else if (Rec == RecordNavigation.Goto_Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     // SL is numbered inside the subquery, over all bills, before the WHERE filter.
                     // It is therefore the position among all bills, not among the filtered rows.
@@ -228,7 +228,7 @@ namespace WELMERIO.Forms.Transaction
                                         ") TT " +
                              "WHERE iShowID > " + lSelectedShowID.ToString();
                 }
-                else if (Rec == RecordNavigation.Goto_Previous)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     // Descending order makes TOP 1 the nearest lower iShowID rather than the
                     // lowest one.
@@ -238,7 +238,7 @@ namespace WELMERIO.Forms.Transaction
                                         ") TT " +
                              "WHERE iShowID < " + lSelectedShowID.ToString() + " ORDER BY iShowID DESC";
                 }
-                else if (Rec == RecordNavigation.Goto_Last)
+                else if (Rec == RecordNavigation.MoveLast)
                 {
                     sQuery = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                                  " FROM ( " +
@@ -336,7 +336,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrMsg.ToString(), REventType.Error,
+                Program.LogEvent(sbErrMsg.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally

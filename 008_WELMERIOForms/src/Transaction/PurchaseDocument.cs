@@ -33,7 +33,7 @@ namespace WELMERIO.Forms.Transaction
         {
             if (e.Error != null)
             {
-                Program.LogEvent(e.Error.Message, REventType.Error,
+                Program.LogEvent(e.Error.Message, REventType.iTError,
                             MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return;
             }
@@ -106,7 +106,7 @@ namespace WELMERIO.Forms.Transaction
                 // The answer is dropped if the form is in browse mode, or if the reference or
                 // party changed while the query ran. Only a result matching the current input may
                 // warn or navigate.
-                if (_fmCurrentFormMode == FormMode.BrowseSearch || sRefNo != dicResult["@vRefNo"] || sPartyID != dicResult["@iCRLedgerID"])
+                if (_fmCurrentFormMode == FormMode.ReadRecord || sRefNo != dicResult["@vRefNo"] || sPartyID != dicResult["@iCRLedgerID"])
                 { return; }
                 // The pair is recorded as checked only after the result is confirmed to match the
                 // current input, whether or not a duplicate was found. A stale answer never marks
@@ -141,7 +141,7 @@ namespace WELMERIO.Forms.Transaction
                 // loading the other document.
                 NativeMethods.SetNativeEnabled(true, tabControl.Handle);
                 txtDocNo.Select();
-                _fmCurrentFormMode = FormMode.BrowseSearch;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
                 sValue = dicResult["@iDocNo"];
                 long iDocID = Convert.ToInt64(sValue);
@@ -190,7 +190,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine();
                     sbLog.AppendLine(e.Error.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.Error,
+                Program.LogEvent(sbLog.ToString(), REventType.iTError,
                             MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -280,7 +280,7 @@ namespace WELMERIO.Forms.Transaction
                 // Only the lookups that are displayed are reloaded. FormMode is always passed so
                 // the loader knows the mode.
                 Dictionary<TranDocControl, object> dicLoadControls = new Dictionary<TranDocControl, object>();
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     dicLoadControls.Add(TranDocControl.AllLedger, 0);
                     dicLoadControls.Add(TranDocControl.PartyLedger, 0);
@@ -305,7 +305,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine();
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.Error,
+                Program.LogEvent(sbLog.ToString(), REventType.iTError,
                             MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 // After any failure the form is re-enabled and the cursor and status are reset, so
                 // the user can retry.
@@ -378,12 +378,12 @@ namespace WELMERIO.Forms.Transaction
                 }
                 // After an update the saved document is reloaded in browse mode, so the form shows
                 // the stored values rather than the edited input.
-                _fmCurrentFormMode = FormMode.BrowseSearch;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
                 LoadDocumentByDocumentID(tddData.iActualDocID, true);
                 tabControl.SelectTab(tbpProductDetails);
                 Dictionary<TranDocControl, object> dicLoadControls = new Dictionary<TranDocControl, object>();
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     dicLoadControls.Add(TranDocControl.AllLedger, 0);
                     dicLoadControls.Add(TranDocControl.PartyLedger, 0);
@@ -406,7 +406,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine();
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.Error,
+                Program.LogEvent(sbLog.ToString(), REventType.iTError,
                             MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 SetFormNativeEnableState(true);
                 Activate();
@@ -443,13 +443,13 @@ namespace WELMERIO.Forms.Transaction
                     Close();
                     return;
                 }
-                _fmCurrentFormMode = FormMode.BrowseSearch;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
                 txtDocNo.Text = sDocNo;
-                NavigateRecord(RecordNavigation.Current, false);
+                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                 tabControl.SelectTab(tbpProductDetails);
                 Dictionary<TranDocControl, object> dicLoadControls = new Dictionary<TranDocControl, object>();
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     dicLoadControls.Add(TranDocControl.AllLedger, 0);
                     dicLoadControls.Add(TranDocControl.PartyLedger, 0);
@@ -470,7 +470,7 @@ namespace WELMERIO.Forms.Transaction
                 // not logged.
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError,
                                 MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 SetFormNativeEnableState(true);
@@ -499,7 +499,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void tabControl_Selected(object sender, TabControlEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.BrowseSearch)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.TabPage == tbpJournal)
                 {
@@ -598,7 +598,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void TotalFieldTextChange_DiscountOrTax(object sender, EventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.BrowseSearch)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
             UpdateTermTotalWithNetTotal();
         }
@@ -663,7 +663,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.BrowseSearch)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
             // Leaving the additional-data grid moves focus to the next tab, or to the save/print
             // button when there is none.
@@ -728,7 +728,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Nothing is recalculated when GST rules are not loaded or a document is only being
             // browsed. This keeps check changes made while loading from altering stored figures.
-            if (!_bolLoadGSTRule || _fmCurrentFormMode == FormMode.BrowseSearch)
+            if (!_bolLoadGSTRule || _fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
             if (chkRCMApplicable.Checked)
             {

@@ -59,7 +59,7 @@ namespace WELMERIO.Forms.Transaction
 			{
 				// Rows already saved are recorded by RowID so the update can delete them from the
 				// database. In Edit mode nothing is stored yet, so nothing is recorded.
-				if (_fmCurrentFormMode == FormMode.Modify)
+				if (_fmCurrentFormMode == FormMode.UpdateRecord)
 				{ _lstRowIDListMarkDeleted.Add(dgvProducts.CurrentRow.Cells[PDC.RowID].FormattedValue.ToString()); }
 				// remove row from DGVProduct
 				dgvProducts.Rows.Remove(dgvProducts.CurrentRow);
@@ -146,7 +146,7 @@ namespace WELMERIO.Forms.Transaction
 					sb.AppendLine();
 					sb.AppendLine(excep.InnerException.Message);
 				}
-				Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 			finally
 			{
@@ -329,7 +329,7 @@ namespace WELMERIO.Forms.Transaction
 					sb.AppendLine();
 					sb.AppendLine(excep.InnerException.Message);
 				}
-				Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -419,12 +419,12 @@ namespace WELMERIO.Forms.Transaction
 				long lDocumentID, lDetailID;
 				// Edit mode creates a new document, so both IDs are 0. Modify reuses the loaded
 				// document's IDs, taken from txtDocNo's Tag and Text.
-				if (fmFormMode == FormMode.Edit)
+				if (fmFormMode == FormMode.UpdateRecord)
 				{
 					lDocumentID = 0;
 					lDetailID = 0;
 				}
-				else if (fmFormMode == FormMode.Modify)
+				else if (fmFormMode == FormMode.UpdateRecord)
 				{
 					lDocumentID = Convert.ToInt64(txtDocNo.Tag);
 					lDetailID = Convert.ToInt64(txtDocNo.Text);
@@ -623,9 +623,9 @@ namespace WELMERIO.Forms.Transaction
 					}
 
 					// get newly generated entry to delete if the field existed in database
-					if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.ModifyAtOne)
+					if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn)
 					{
-						// In ModifyAtOne mode, the extra fields beyond the shown rows are also
+						// In four-column mode, the extra fields beyond the shown rows are also
 						// collected from columns 2 and 3.
 						for (int iIndex = 0; iIndex < dgvfiAdditionalData.DataFieldCount - dgvfiAdditionalData.RowCount; ++iIndex)
 						{
@@ -694,7 +694,7 @@ namespace WELMERIO.Forms.Transaction
 					sb.AppendLine();
 					sb.AppendLine(excep.InnerException.Message);
 				}
-				Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				return null;
 			}
 		}
@@ -707,7 +707,7 @@ namespace WELMERIO.Forms.Transaction
 		private void SaveDocument(bool bolPrint)
 		{
 			// if edit mode and your not busy with other insert
-			if (_fmCurrentFormMode == FormMode.Edit && bgwSaveNewDoc.IsBusy == false)
+			if (_fmCurrentFormMode == FormMode.UpdateRecord && bgwSaveNewDoc.IsBusy == false)
 			{
 				// A save is started only when the matching worker is idle. Otherwise the press is
 				// ignored, which prevents duplicate inserts or updates.
@@ -722,7 +722,7 @@ namespace WELMERIO.Forms.Transaction
 				RunBackgroundWorker("Saving new document...", true, true, bgwSaveNewDoc, potpnPODocData);
 			}
 			// if modify mode and your not busy with other update
-			else if (_fmCurrentFormMode == FormMode.Modify && bgwUpdateDoc.IsBusy == false)
+			else if (_fmCurrentFormMode == FormMode.UpdateRecord && bgwUpdateDoc.IsBusy == false)
 			{
 				Program.MDI.SetProgressMsg("Validating document...", true);
 				PurchaseSaleOrderTranDocData potpnPODocData = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseOrder, bolPrint);

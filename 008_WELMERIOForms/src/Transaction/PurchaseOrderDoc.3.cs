@@ -24,7 +24,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SetControlColorByFormMode(FormMode  fmMode)
         {
-            if (fmMode == FormMode.ReadOnly)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control ctl in tlpTopInputs.Controls)
                 {
@@ -136,7 +136,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         
@@ -169,9 +169,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.Add))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                _fmCurrentFormMode = FormMode.Add;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
 
                 dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
@@ -190,7 +190,7 @@ namespace WELMERIO.Forms.Transaction
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
 
-                        _fmCurrentFormMode = FormMode.ReadOnly;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
                         NavigateRecord(RecordNavigation.MoveLast, false);
                     }
@@ -209,9 +209,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdEdit_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.Edit))
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = FormMode.Edit;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
 
                 // The current estimate total is stored in the Tag when editing begins, presumably
@@ -272,17 +272,17 @@ namespace WELMERIO.Forms.Transaction
 
             // Cancelling an add returns to the last record. Cancelling an edit reloads the same
             // document from the database, which discards unsaved grid changes.
-            if (_fmCurrentFormMode == FormMode.Add)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
-                _fmCurrentFormMode = FormMode.ReadOnly;
+                _fmCurrentFormMode = FormMode.ReadRecord;
 
                 PrepareRecordReadingMode();
                 NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.Edit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
-                _fmCurrentFormMode = FormMode.ReadOnly;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
 
                 long lngDocIDCurrent = Convert.ToInt64(txtDocNo.Tag);
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadOnly || dgvProducts.CurrentCell == null)
+                if (_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord || dgvProducts.CurrentCell == null)
                     return;
 
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return)
@@ -380,7 +380,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -403,7 +403,7 @@ namespace WELMERIO.Forms.Transaction
                 // The cell-enter logic below runs only when the user is editing and the grid has
                 // focus. Focus changes made programmatically while the grid is unfocused do not
                 // open popups.
-                if (_fmCurrentFormMode == FormMode.ReadOnly || !dgvProducts.Focused)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused)
                     return;
 
                 DataGridViewCell dgvCellCurrent = dgvProducts[intColIndex, intRowIndex];
@@ -478,7 +478,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine();
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -588,7 +588,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if ((_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadOnly ||
+            if ((_fmCurrentFormMode == WELMERIO.Data.Structure.FormMode.ReadRecord ||
                 _bolDisableRefreshDGVProduct))
                 return;
 
@@ -617,7 +617,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // New rows get default cell values only while adding or editing. Rows added during
             // read-only loading keep their loaded data.
-            if (_fmCurrentFormMode != FormMode.ReadOnly)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
                 SetDGVProductDefaultCellValue(e.RowIndex);
         }
 
@@ -681,7 +681,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -744,7 +744,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine();
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -778,7 +778,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -813,7 +813,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLog.AppendLine();
                     sbLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLog.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

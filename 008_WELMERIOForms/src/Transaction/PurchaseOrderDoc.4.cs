@@ -86,7 +86,7 @@ namespace WELMERIO.Forms.Transaction
                         long iSateNo = MyCore.GetLong(dgvSelectStock.SelectedRows[0].Cells[7].FormattedValue);
                         long iCountryNo = MyCore.GetLong(dgvSelectStock.SelectedRows[0].Cells[8].FormattedValue);
                         //to update the gst info link with the new inserted data.
-                        DocumentMethods.UpdateGSTInfoLinks(PartyType.CreditParty, bTranMode, iSateNo, iCountryNo, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                        DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bTranMode, iSateNo, iCountryNo, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                     }
                     SelectNextTopInuptControl(rcmbPartyLedger); //select the next control
                 }
@@ -105,7 +105,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrLog.AppendLine();
                     sbErrLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrLog.ToString(), REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -164,7 +164,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Row insert and delete are only offered outside view mode and when some cell is
             // selected.
-            bool bEditMode = (_fmCurrentFormMode != FormMode.FormView) &&
+            bool bEditMode = (_fmCurrentFormMode != FormMode.ReadRecord) &&
                              dgvProducts.SelectedCells.Count > 0;
             //set Enabled true if at least one column is selected
             tsmiProdDGVInsertRow.Enabled = bEditMode;
@@ -346,7 +346,7 @@ namespace WELMERIO.Forms.Transaction
                 else
                 {
                     // Normal mode opens on the last document.
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
 
                 ldrProgress.SetProgress(100, "Finalizing...");
@@ -363,7 +363,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrLog.AppendLine();
                     sbErrLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrLog.ToString(), REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -493,11 +493,11 @@ namespace WELMERIO.Forms.Transaction
                                 // queued, not the mode at completion time.
                                 FormMode fm = (FormMode)dicSelFilter[SelTranDocControl];
                                 SetFormNativeEnableState(true);
-                                if (fm == FormMode.FormAdd)
+                                if (fm == FormMode.AddRecord)
                                 {
                                     if (dtpDocDate.CanSelect) dtpDocDate.Select();
                                 }
-                                else if (fm == FormMode.FormView && cmdAdd.CanFocus)
+                                else if (fm == FormMode.ReadRecord && cmdAdd.CanFocus)
                                     cmdAdd.Focus();
                             }
                             break;
@@ -517,7 +517,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrLog.AppendLine();
                     sbErrLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrLog.ToString(), REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -588,7 +588,7 @@ namespace WELMERIO.Forms.Transaction
                     Dictionary<TranDocControl, Object> dicSelFilter = new Dictionary<TranDocControl, Object>();
                     // Ledger and product caches are reloaded only when balances are displayed,
                     // since a save changes only those figures.
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Disabled)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                         dicSelFilter.Add(TranDocControl.PartyLedger, 0);
                     if (_bolShowProductBalance)
                         dicSelFilter.Add(TranDocControl.ProductList, 0);
@@ -605,7 +605,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrLog.AppendLine();
                     sbErrLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrLog.ToString(), REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 SetFormNativeEnableState(true);
                 Activate();
@@ -665,14 +665,14 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    _fmCurrentFormMode = FormMode.FormView;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
                     // The saved record is reloaded by its actual id, so the view shows stored
                     // values.
                     LoadDocumentByDocumentID(docData.iActualDocID, true);
                     tabControl.SelectTab(tbpProductDetails);
                     Dictionary<TranDocControl, Object> dicSelFilter = new Dictionary<TranDocControl, Object>();
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Disabled)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                         dicSelFilter.Add(TranDocControl.PartyLedger, 0);
                     if (_bolShowProductBalance)
                         dicSelFilter.Add(TranDocControl.ProductList, 0);
@@ -689,7 +689,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrLog.AppendLine();
                     sbErrLog.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrLog.ToString(), REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 SetFormNativeEnableState(true);
                 Activate();
@@ -737,15 +737,15 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    _fmCurrentFormMode = FormMode.FormView;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
                     txtDocNo.Text = strDocNo;
                     // After delete, navigation moves to the previous record; the number set just
                     // above gives that move its starting point.
-                    NavigateRecord(RecordNavigation.FirstPrevious, false); //goto the just Prev record
+                    NavigateRecord(RecordNavigation.MovePrevious, false); //goto the just Prev record
                     tabControl.SelectTab(tbpProductDetails);
                     Dictionary<TranDocControl, Object> dicSelFilter = new Dictionary<TranDocControl, Object>();
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Disabled)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                         dicSelFilter.Add(TranDocControl.PartyLedger, 0);
                     if (_bolShowProductBalance)
                         dicSelFilter.Add(TranDocControl.ProductList, 0);
@@ -760,7 +760,7 @@ namespace WELMERIO.Forms.Transaction
                 // shown but not logged.
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Fatal, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
                 SetFormNativeEnableState(true);
                 Activate();
@@ -773,7 +773,7 @@ namespace WELMERIO.Forms.Transaction
         private
         void tabControl_Selected(object sender, TabControlEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.FormView)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.TabPage == tbpAdditional)
                 {

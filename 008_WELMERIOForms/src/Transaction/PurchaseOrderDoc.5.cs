@@ -24,7 +24,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
             // In view mode focus stays put.
-            if (_fmCurrentFormMode == FormMode.View)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }

@@ -27,11 +27,11 @@ namespace WELMERIO.Forms.Transaction
         {
             // Only add and edit modes load anything from the database; any other mode, including
             // read mode, returns true with nothing loaded.
-            if (fmFormMode == FormMode.frmAddMode)
+            if (fmFormMode == FormMode.AddRecord)
             {
                 return InitControlDataOnAddDoc();
             }
-            else if (fmFormMode == FormMode.frmEditMode)
+            else if (fmFormMode == FormMode.UpdateRecord)
             {
                 return InitControlDataOnEditDoc();
             }
@@ -87,7 +87,7 @@ namespace WELMERIO.Forms.Transaction
                                 // The batch split is kept in the quantity cell's Tag. The cell is
                                 // then locked, because the quantity and the unit of a batched row
                                 // come from that split and must not be typed over.
-                                cmbItemQuantity.Tag = DocDBOperation.GetProductBatchOrder(dbh, DocumentType.PurchaseOrderDoc, strRowID);
+                                cmbItemQuantity.Tag = DocDBOperation.GetProductBatchOrder(dbh, DocumentType.PurchaseOrder, strRowID);
                             }
 
                             cmbItemQuantity.Style.BackColor = _theme.GridCellColorReadOnly;
@@ -110,7 +110,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                                                   System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                   System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 // On failure the grid is left read-only and false is returned, so the caller can
@@ -150,7 +150,7 @@ namespace WELMERIO.Forms.Transaction
 
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError,
                                                   System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                   System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
@@ -177,12 +177,12 @@ namespace WELMERIO.Forms.Transaction
 
                 // Read mode has its own setup and returns early. The finally block still restores
                 // the cursor.
-                if (_fmCurrentFormMode == FormMode.frmDefaultMode)   //Readonly
+                if (_fmCurrentFormMode == FormMode.ReadRecord)   //Readonly
                 {
                     PrepareRecordReadingMode();
                     return;
                 }
-                else if (_fmCurrentFormMode == FormMode.frmAddMode)
+                else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblNavigation.Text = "Add Record";
                     lblTopInfo.Text = "Purchase Order Doc - New";
@@ -277,7 +277,7 @@ namespace WELMERIO.Forms.Transaction
                 lblEstimateAmount.Tag = 0;
 
                 // Add mode colours are used for edit mode as well; both are editable states.
-                SetControlColorByFormMode(FormMode.frmAddMode);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception ex)
             {
@@ -288,7 +288,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                                                   System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                   System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -365,7 +365,7 @@ namespace WELMERIO.Forms.Transaction
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
 
-                SetControlColorByFormMode(FormMode.frmDefaultMode);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception ex)
             {
@@ -376,7 +376,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                                                   System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                   System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -432,7 +432,7 @@ namespace WELMERIO.Forms.Transaction
                                 "FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
                                 "WHERE iShowID < " + lngDocNo + " ORDER BY iShowID DESC";
                 }
-                else if (Rec == RecordNavigation.startFrom)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     // This is the next order after the current number, joined by UNION with the
                     // last order as a fallback. TOP 1 then picks one of these candidate rows.
@@ -526,7 +526,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                                                   System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                   System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -741,7 +741,7 @@ namespace WELMERIO.Forms.Transaction
                         {
                             Program.LogEvent("Could not found the user selected main unit for the purchased order items\r\n\r\n" +
                                 "If this warning occurs then the program should be updated to not to store unit codes for purchased items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.",
-                                REventType.Warning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                REventType.iTWarning, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                         }
 
                         //Set item rate
@@ -767,7 +767,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     //additional entry load data
                     DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh,
-                                                                _iAdditionalDataTemplateID, lngDocNo, DocumentType.PurchaseOrderDoc, true);
+                                                                _iAdditionalDataTemplateID, lngDocNo, DocumentType.PurchaseOrder, true);
                     tbpAdditional.Tag = lngDocNo;
                     //End additonal infomation
                 }
@@ -840,7 +840,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                                                   System.Reflection.MethodBase.GetCurrentMethod().Name,
                                                   System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

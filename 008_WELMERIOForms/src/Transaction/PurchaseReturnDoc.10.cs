@@ -125,7 +125,7 @@ namespace WELMERIO.Forms.Transaction
                     errMessage.AppendLine();
                     errMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMessage.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -200,7 +200,7 @@ namespace WELMERIO.Forms.Transaction
                     errMessage.AppendLine();
                     errMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMessage.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -326,7 +326,7 @@ namespace WELMERIO.Forms.Transaction
                     errMessage.AppendLine();
                     errMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMessage.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -379,7 +379,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Row insert and delete are allowed only outside browse mode and when a cell is
             // selected. Export stays available.
-            Boolean boolEnable = _fmCurrentFormMode != FormMode.BROWSE && dgvProducts.SelectedCells.Count > 0;
+            Boolean boolEnable = _fmCurrentFormMode != FormMode.ReadRecord && dgvProducts.SelectedCells.Count > 0;
             tsmiProdDGVInsertRow.Enabled = boolEnable;
             tsmiProdDGVDelRow.Enabled = boolEnable;
         }
@@ -444,7 +444,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void ctxmnuTermDGV_Opening(object sender, CancelEventArgs e)
         {
-            Boolean boolEnable = _fmCurrentFormMode != FormMode.BROWSE && dgvTermDetails.SelectedCells.Count > 0;
+            Boolean boolEnable = _fmCurrentFormMode != FormMode.ReadRecord && dgvTermDetails.SelectedCells.Count > 0;
             tsmiTermDGVInsertRow.Enabled = boolEnable;
             tsmiTermDGVDelRow.Enabled = boolEnable;
         }
@@ -724,7 +724,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.LAST, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
 
                 ldrProgress.SetProgress(100, "Finalizing...");
@@ -741,7 +741,7 @@ namespace WELMERIO.Forms.Transaction
                     errMessage.AppendLine();
                     errMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMessage.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(errMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally

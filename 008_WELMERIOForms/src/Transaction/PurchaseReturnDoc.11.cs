@@ -64,7 +64,7 @@ namespace WELMERIO.Forms.Transaction
                             // else gives null here and fails on the next line.
                             SelectedProductDetails selectedProductDetails = dicControlPair[tdc] as SelectedProductDetails;
                             bgwLoadControlData.ReportProgress(iCount * 100 / iTotal, "Loading Product Details...");
-                            selectedProductDetails.ProductDetailsCache = DocumentMethods.GetSelectedProductDetails(selectedProductDetails.ProductID, selectedProductDetails.PartyID, selectedProductDetails.SelectedPartyType, CachedCompanySetting.Default.PurchaseBillRateMasterEnabled, DocumentType.PurchaseReturnDocument, selectedProductDetails.DocDate, dbh);
+                            selectedProductDetails.ProductDetailsCache = DocumentMethods.GetSelectedProductDetails(selectedProductDetails.ProductID, selectedProductDetails.PartyID, selectedProductDetails.SelectedPartyType, CachedCompanySetting.Default.PurchaseBillRateMasterEnabled, DocumentType.PurchaseReturn, selectedProductDetails.DocDate, dbh);
                             // Auto discount is set up before auto tax, and tax setup runs only
                             // when a GST rule is loaded or VAT is on.
                             DocumentMethods.InitAutoDiscount(selectedProductDetails, dbh);
@@ -170,7 +170,7 @@ namespace WELMERIO.Forms.Transaction
                             FormMode fmCurrentMode = (FormMode)dicControlPair[tdc];
 
                             SetFormNativeEnableState(true);
-                            if (fmCurrentMode == FormMode.New)
+                            if (fmCurrentMode == FormMode.AddRecord)
                             {
                                 if (dtpDocDate.CanSelect)
                                 {
@@ -181,7 +181,7 @@ namespace WELMERIO.Forms.Transaction
                                     vcmbRefDoc.Select();
                                 }
                             }
-                            else if (fmCurrentMode == FormMode.Update)
+                            else if (fmCurrentMode == FormMode.UpdateRecord)
                             {
                                 if (cmdAdd.CanFocus)
                                 {
@@ -203,7 +203,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.SystemError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -229,7 +229,7 @@ namespace WELMERIO.Forms.Transaction
         {
             if (e.Error != null)
             {
-                Program.LogEvent(e.Error.Message, REventType.SystemError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(e.Error.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return;
             }
             ProductBalByLocation pbl = (ProductBalByLocation)e.Result;
@@ -329,7 +329,7 @@ namespace WELMERIO.Forms.Transaction
                 tabControl.SelectTab(tbpProductDetails);
                 Dictionary<TranDocControl, object> dicControlLoad = new Dictionary<TranDocControl, object>();
                 // The ledger caches are reloaded only when ledger balances are displayed.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     dicControlLoad.Add(TranDocControl.rcmbMainLedger, 0);
                     dicControlLoad.Add(TranDocControl.rcmbPartyLedger, 0);
@@ -355,7 +355,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.SystemError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 SetFormNativeEnableState(true);
                 Activate();
                 Program.MDI.SetProgressMsg("Ready", false);
@@ -420,12 +420,12 @@ namespace WELMERIO.Forms.Transaction
 
                 // After an update the form stays in Update mode and reloads the saved document by
                 // its actual ID.
-                _fmCurrentFormMode = FormMode.Update;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 LoadDocumentByDocumentID(tdData.iActualDocID, true);
                 tabControl.SelectTab(tbpProductDetails);
                 Dictionary<TranDocControl, object> dicControlLoad = new Dictionary<TranDocControl, object>();
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     dicControlLoad.Add(TranDocControl.rcmbMainLedger, 0);
                     dicControlLoad.Add(TranDocControl.rcmbPartyLedger, 0);
@@ -448,7 +448,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.SystemError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 SetFormNativeEnableState(true);
                 Activate();
                 Program.MDI.SetProgressMsg("Ready", false);
@@ -460,7 +460,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Nothing is set as the result; failure reaches the completion handler only as an
             // exception.
-            DocDBOperation.DeleteDocument(Convert.ToInt64(e.Argument), DocumentType.PurchaseReturnDocument, _bolDocumentBatchEnabled, Program.CurrentUser.UserID);
+            DocDBOperation.DeleteDocument(Convert.ToInt64(e.Argument), DocumentType.PurchaseReturn, _bolDocumentBatchEnabled, Program.CurrentUser.UserID);
         }
 
         private void bgwDeleteDoc_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -487,14 +487,14 @@ namespace WELMERIO.Forms.Transaction
                     Close();
                     return;
                 }
-                _fmCurrentFormMode = FormMode.Update;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 txtDocNo.Text = strDocIDNow;
                 // Moves to the record after the deleted one.
-                NavigateRecord(RecordNavigation.Next, false);
+                NavigateRecord(RecordNavigation.MoveNext, false);
                 tabControl.SelectTab(tbpProductDetails);
                 Dictionary<TranDocControl, object> dicControlLoad = new Dictionary<TranDocControl, object>();
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     dicControlLoad.Add(TranDocControl.rcmbMainLedger, 0);
                     dicControlLoad.Add(TranDocControl.rcmbPartyLedger, 0);
@@ -523,7 +523,7 @@ namespace WELMERIO.Forms.Transaction
             // In Update mode the journal and additional data are loaded once per document. Each
             // tab's Tag holds the ID last loaded into it, and an ID below 1 means no document is
             // loaded.
-            if (_fmCurrentFormMode == FormMode.Update)
+            if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 if (e.TabPage == tbpJournal)
                 {
@@ -537,7 +537,7 @@ namespace WELMERIO.Forms.Transaction
 
                     using (DBH dbh = new DBH(true))
                     {
-                        DocumentMethods.SetReadModeJournalViewData(dgvJournalView, JDC, dbh, initDocID, DocumentType.PurchaseReturnDocument, true);
+                        DocumentMethods.SetReadModeJournalViewData(dgvJournalView, JDC, dbh, initDocID, DocumentType.PurchaseReturn, true);
                     }
                     // Recorded only after a successful load, so a failed load is retried on the
                     // next visit.
@@ -556,7 +556,7 @@ namespace WELMERIO.Forms.Transaction
 
                     using (DBH dbh = new DBH(true))
                     {
-                        DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, initDocID, DocumentType.PurchaseDocument, true);
+                        DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, initDocID, DocumentType.Purchase, true);
                     }
                     tbpAdditional.Tag = initDocID;
                 }
@@ -609,7 +609,7 @@ namespace WELMERIO.Forms.Transaction
                     {
                         using (DBH dbh = new DBH(true))
                         {
-                            DocumentMethods.InitDocumentDynamicFieldForNew(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, DocumentType.PurchaseDocument, true);
+                            DocumentMethods.InitDocumentDynamicFieldForNew(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, DocumentType.Purchase, true);
                         }
                     }
                 }
@@ -637,7 +637,7 @@ namespace WELMERIO.Forms.Transaction
         private void TotalFieldTextChange_DiscountOrTax(object sender, EventArgs e)
         {
             // Totals are not recalculated in Update mode.
-            if (_fmCurrentFormMode == FormMode.Update)
+            if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 return;
             }
@@ -693,7 +693,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Update)
+            if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 return;
             }
@@ -742,7 +742,7 @@ namespace WELMERIO.Forms.Transaction
         private void chkRCMApplicable_CheckedChanged(object sender, EventArgs e)
         {
             // RCM changes are ignored without a GST rule and for loaded documents in Update mode.
-            if (!_bolLoadGSTRule || _fmCurrentFormMode == FormMode.Update)
+            if (!_bolLoadGSTRule || _fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 return;
             }

@@ -41,7 +41,7 @@ namespace WELMERIO.Forms.Transaction
 
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
             finally
@@ -67,7 +67,7 @@ namespace WELMERIO.Forms.Transaction
 
             // This return happens before the try, so the finally below never runs. The wait cursor
             // is reset by PrepareRecordReadingMode's own finally instead.
-            if (_fmCurrentFormMode == FormMode.Reading)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 PrepareRecordReadingMode();
                 return;
@@ -77,7 +77,7 @@ namespace WELMERIO.Forms.Transaction
             DataGridView grid;
             try
             {
-                if (_fmCurrentFormMode == FormMode.Adding)
+                if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     dgvProducts.Rows.Clear();
                     dgvDiscountTax.Rows.Clear();
@@ -101,7 +101,7 @@ namespace WELMERIO.Forms.Transaction
 
                         // Column 3 holds the ledger ID, and it is copied into Text3. Text3 must
                         // stay numeric, because it is converted to Int64 just below.
-                        rowIndex = DGVUtil.DataGridViewSearch(grid, _iLastUsedDocLedgerID.ToString(), 3, SearchMatchType.ExactMatch);
+                        rowIndex = DGVUtil.DataGridViewSearch(grid, _iLastUsedDocLedgerID.ToString(), 3, SearchMatchType.CompleteMatch);
                         if (rowIndex >= 0)
                         {
                             rcmbDocumentLedger.Text1 = grid.Rows[rowIndex].Cells[0].FormattedValue.ToString();
@@ -142,7 +142,7 @@ namespace WELMERIO.Forms.Transaction
                     // The party ledger defaults to the row whose column 1 is exactly "Cash".
                     // TagInt1 and reverse charge are reset first, so neither carries over from the
                     // previous document.
-                    rowIndex = DGVUtil.DataGridViewSearch(grid, "Cash", 1, SearchMatchType.ExactMatch);
+                    rowIndex = DGVUtil.DataGridViewSearch(grid, "Cash", 1, SearchMatchType.CompleteMatch);
                     rcmbPartyLedger.TagInt1 = 0;
                     SetRCMApplicable(false);
 
@@ -359,7 +359,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                
                 // Adding and Editing share the same colour scheme.
-                SetControlColorByFormMode(FormMode.Adding);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception ex)
             {
@@ -370,7 +370,7 @@ namespace WELMERIO.Forms.Transaction
                     strMsg.AppendLine(ex.InnerException.Message);
                 }
                 
-                Program.LogEvent(strMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -528,7 +528,7 @@ namespace WELMERIO.Forms.Transaction
                 // Save is never offered while reading.
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
 
-                SetControlColorByFormMode(FormMode.Reading);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception ex)
             {
@@ -539,7 +539,7 @@ namespace WELMERIO.Forms.Transaction
                     strMsg.AppendLine(ex.InnerException.Message);
                 }
                 
-                Program.LogEvent(strMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

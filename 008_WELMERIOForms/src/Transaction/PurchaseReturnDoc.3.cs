@@ -353,7 +353,7 @@ namespace WELMERIO.Forms.Transaction
                             {
                                 Program.LogEvent(("Could not found the user selected main unit for the purchased items"
                                    + "\r\n\r\n" + "If this warning occurs then the program should be updated to not to store unit codes for purchased items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type."),
-                                   REventType.Information, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                                   REventType.iTInfo, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                             }
 
                             getStr = dt.Rows[rowPos]["vAdjUnitName"].ToString();
@@ -369,7 +369,7 @@ namespace WELMERIO.Forms.Transaction
                             {
                                 Program.LogEvent(("Could not found the user selected adjustment unit for the purchased items"
                                     + "\r\n\r\n" + "If this warning occurs then the program should be updated to not to store unit codes for purchased items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type."),
-                                    REventType.Information, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                                    REventType.iTInfo, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                             }
 
                             dgvProducts.Rows[rowPos].Cells[PDC.AdjustmentValue].Value = dt.Rows[rowPos]["dAdjQty"];
@@ -620,13 +620,13 @@ namespace WELMERIO.Forms.Transaction
                     // has been loaded so far.
                     if (tabControl.SelectedTab == tbpJournal)
                     {
-                        DocumentMethods.SetReadModeJournalViewData(dgvJournalView, JDC, dbh, docNo, DocumentType.OUTWARD, true);
+                        DocumentMethods.SetReadModeJournalViewData(dgvJournalView, JDC, dbh, docNo, DocumentType.PurchaseReturn, true);
                         tbpJournal.Tag = docNo;
                     }
 
                     else if (tabControl.SelectedTab == tbpAdditional)
                     {
-                        DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, docNo, DocumentType.OUTWARD, true);
+                        DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, docNo, DocumentType.PurchaseReturn, true);
                         tbpAdditional.Tag = docNo;
                     }
                 }

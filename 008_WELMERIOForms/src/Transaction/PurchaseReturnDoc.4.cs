@@ -40,7 +40,7 @@ namespace WELMERIO.Forms.Transaction
       FormMode CurrentMode = _fmCurrentFormMode;
       // Grid and control events see FormMode.None while the cells are filled. Without this,
       // handlers that check the mode could react to every value set here.
-      _fmCurrentFormMode = FormMode.None;
+      _fmCurrentFormMode = FormMode.ReadRecord;
 
       try
       {
@@ -405,7 +405,7 @@ namespace WELMERIO.Forms.Transaction
                   "Could not found the user selected main unit for the purchased items" +
                   "\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for purchased items " +
                   "rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and " +
-                  "secondary unit is changed to same type.", REventType.Warning,
+                  "secondary unit is changed to same type.", REventType.iTWarning,
                   MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
               }
 
@@ -424,7 +424,7 @@ namespace WELMERIO.Forms.Transaction
                   "Could not found the user selected adjustment unit for the purchased items" +
                   "\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for purchased items " +
                   "rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and " +
-                  "secondary unit is changed to same type.", REventType.Warning,
+                  "secondary unit is changed to same type.", REventType.iTWarning,
                   MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
               }
 
@@ -714,7 +714,7 @@ namespace WELMERIO.Forms.Transaction
           sb.AppendLine(ex.InnerException.Message);
         }
         Program.LogEvent(
-          sb.ToString(), REventType.Error,
+          sb.ToString(), REventType.iTError,
           MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
       finally
@@ -738,7 +738,7 @@ namespace WELMERIO.Forms.Transaction
         long.TryParse(txtDocNo.Text, out docNo);
         Boolean isFirstLoad = false;
 
-        if (Rec == RecordNavigation.First)
+        if (Rec == RecordNavigation.MoveFirst)
         {
           // For First the SL is fixed at 1 because TOP 1 by iShowID is always the first row.
           strSQL =
@@ -746,7 +746,7 @@ namespace WELMERIO.Forms.Transaction
 
           isFirstLoad = true;
         }
-        else if (Rec == RecordNavigation.Next)
+        else if (Rec == RecordNavigation.MoveNext)
         {
           // Next has no ORDER BY, so which row TOP 1 returns is left to the server.
           strSQL =
@@ -754,14 +754,14 @@ namespace WELMERIO.Forms.Transaction
             " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
             "WHERE iShowID > " + docNo.ToString();
         }
-        else if (Rec == RecordNavigation.Previous)
+        else if (Rec == RecordNavigation.MovePrevious)
         {
           strSQL =
             "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
             " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
             "WHERE iShowID < " + docNo.ToString() + " ORDER BY iShowID DESC";
         }
-        else if (Rec == RecordNavigation.Current)
+        else if (Rec == RecordNavigation.MoveNextOrLast)
         {
           // Current takes the record after docNo, or the last record, through a UNION. Inside the
           // last branch ROW_NUMBER is computed over that TOP 1 query.
@@ -858,7 +858,7 @@ namespace WELMERIO.Forms.Transaction
           sb.AppendLine(ex.InnerException.Message);
         }
         Program.LogEvent(
-          sb.ToString(), REventType.Error,
+          sb.ToString(), REventType.iTError,
           MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
       finally

@@ -220,7 +220,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 // The inner exception message is logged as well, because the outer message often
                 // wraps the database error.
-                Program.LogEvent(sbException.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbException.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally 
             {
@@ -633,7 +633,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SetControlColorByFormMode(FormMode fmMode)
         {
-            if (fmMode == FormMode.Read)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control c in tlpTopInputs.Controls)
                 {

@@ -107,7 +107,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorText.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorText.ToString(), REventType.WELMERIOError,
+                Program.LogEvent(sbErrorText.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -392,7 +392,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorText.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorText.ToString(), REventType.WELMERIOError,
+                Program.LogEvent(sbErrorText.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

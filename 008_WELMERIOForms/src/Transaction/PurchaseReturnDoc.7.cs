@@ -34,12 +34,12 @@ namespace WELMERIO.Forms.Transaction
                 long iTaxTxtCountValue;
                 switch (fmFormMode)
                 {
-                    case FormMode.EntryMode:
+                    case FormMode.AddRecord:
                         {
                             curDocID2edit = 0;
                             iTaxTxtCountValue = 0;
                         } break;
-                    case FormMode.EditMode:
+                    case FormMode.UpdateRecord:
                         {
                             // In edit mode the document ID is read from the number box's Tag and
                             // the number from its Text. Non-numeric content throws and ends in the
@@ -578,7 +578,7 @@ namespace WELMERIO.Forms.Transaction
                     // In new-entry mode the grid shows two field pairs per row. Columns 0 and 1
                     // hold the first pair and columns 2 and 3 hold the second. For example, 5
                     // fields in 3 rows adds 2 more, read from rows 0 and 1 of columns 2 and 3.
-                    if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.NewEntry)
+                    if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn)
                     {
                         for (int x = 0; x < dgvfiAdditionalData.DataFieldCount - dgvfiAdditionalData.RowCount; x++)
                             additionalFields.Add(new MyItem(dgvfiAdditionalData[3, x].FormattedValue.ToString(), Convert.ToInt64(dgvfiAdditionalData[2, x].Tag)));
@@ -635,7 +635,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return null;
             }
@@ -648,11 +648,11 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         void SaveDocument(bool bolPrint)
         {
-            if (_fmCurrentFormMode == FormMode.EntryMode && !bgwSaveNewDoc.IsBusy)
+            if (_fmCurrentFormMode == FormMode.AddRecord && !bgwSaveNewDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
 
-                TranDocData doc = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseReturnBill, bolPrint, CachedCompanySetting.Default.PurchaseReturnBillAllowZeroOrNegativeValues);
+                TranDocData doc = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseReturn, bolPrint, CachedCompanySetting.Default.PurchaseReturnBillAllowZeroOrNegativeValues);
 
                 if (doc != null)
                 {
@@ -664,11 +664,11 @@ namespace WELMERIO.Forms.Transaction
                     Program.MDI.SetProgressMsg("Ready", false);
                 }
             }
-            else if (_fmCurrentFormMode == FormMode.EditMode && !bgwUpdateDoc.IsBusy)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord && !bgwUpdateDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
 
-                TranDocData doc = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseReturnBill, bolPrint, CachedCompanySetting.Default.PurchaseReturnBillAllowZeroOrNegativeValues);
+                TranDocData doc = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseReturn, bolPrint, CachedCompanySetting.Default.PurchaseReturnBillAllowZeroOrNegativeValues);
 
                 if (doc != null)
                 {
@@ -691,22 +691,22 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoToFirst, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoToPrev, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoToNext, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoToLast, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e)
@@ -745,7 +745,7 @@ namespace WELMERIO.Forms.Transaction
                     strb.AppendLine();
                     strb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 

@@ -38,8 +38,8 @@ namespace WELMERIO.Forms.Transaction {
         }
 
         void cmdAdd_Click(object sender, EventArgs e) {
-            if (InitComponetFromDBIfRequired(FormMode.Add)) {
-                _fmCurrentFormMode = FormMode.Add;
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord)) {
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
                 // The date range is limited to the current financial year before the value is set,
                 // so the default always falls inside it.
@@ -57,9 +57,9 @@ namespace WELMERIO.Forms.Transaction {
                     if (!_bolDateChangePrivilegeAvailable) {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\n" +
                             "New document cannot be added");
-                        _fmCurrentFormMode = FormMode.Read;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.NewDocument, false);
+                        NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                     }
                     else if (chkConfirmation.Checked) {
                         Msg.ShowWarning("Transaction date in Locked Period\r\n\r\n" +
@@ -85,8 +85,8 @@ namespace WELMERIO.Forms.Transaction {
             }
             if (!DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(
                 Convert.ToInt64(txtDocNo.Tag), DocumentType.PurchaseReturn.ToString(), true)) { return; }
-            if (InitComponetFromDBIfRequired(FormMode.Edit)) {
-                _fmCurrentFormMode = FormMode.Edit;
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord)) {
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 dtpDocDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
@@ -125,14 +125,14 @@ namespace WELMERIO.Forms.Transaction {
             // The tab control is enabled again through the native handle on cancel.
             NativeMethods.SetNativeEnabled(true, tabControl.Handle);
             txtDocNo.Select();
-            if (_fmCurrentFormMode == FormMode.Add) {
-                _fmCurrentFormMode = FormMode.Read;
+            if (_fmCurrentFormMode == FormMode.AddRecord) {
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
-                NavigateRecord(RecordNavigation.NewDocument, false);
+                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                 cmdAdd.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.Edit) {
-                _fmCurrentFormMode = FormMode.Read;
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord) {
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
                 long lngDocumentID = Convert.ToInt64(txtDocNo.Tag);
                 // Cancelling an edit reloads the saved document, discarding unsaved grid changes.
@@ -170,7 +170,7 @@ namespace WELMERIO.Forms.Transaction {
 
         void dgvProducts_KeyDown(object sender, KeyEventArgs e) {
             try {
-                if (_fmCurrentFormMode == FormMode.Read || dgvProducts.CurrentCell == null) { return; }
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null) { return; }
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Enter) {
                     e.SuppressKeyPress = true;
                     int colIdx = dgvProducts.CurrentCell.ColumnIndex, rowIdx = dgvProducts.CurrentCell.RowIndex;
@@ -212,7 +212,7 @@ namespace WELMERIO.Forms.Transaction {
                 if (ex.InnerException != null) {
                     strbMessage.AppendLine(); strbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strbMessage.ToString(), REventType.Error,
+                Program.LogEvent(strbMessage.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -225,7 +225,7 @@ namespace WELMERIO.Forms.Transaction {
                 }
                 // The popup is hidden for any other column even in read mode. Only editing with
                 // the grid focused goes on to open dialogs.
-                if (_fmCurrentFormMode == FormMode.Read || !dgvProducts.Focused) { return; }
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused) { return; }
                 DataGridViewCell dgvcCurrent = dgvProducts[colIdx, rowIdx];
                 DataGridView dgvPopGrid = rcmbProducts.DataGridsObject;
                 if (colIdx == PDC.Product) {
@@ -336,7 +336,7 @@ namespace WELMERIO.Forms.Transaction {
                 if (ex.InnerException != null) {
                     strbMessage.AppendLine(); strbMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(strbMessage.ToString(), REventType.Error,
+                Program.LogEvent(strbMessage.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -29,7 +29,7 @@ public partial class PurchaseReturnDoc : FormExtended
     {
       // Edits are ignored while the form has no mode, while a bulk refresh has disabled
       // recalculation, and on the header or the new-row placeholder.
-      if (_fmCurrentFormMode == FormMode.fmNull || _bolDisableRefreshDGVProduct
+      if (_fmCurrentFormMode == FormMode.ReadRecord || _bolDisableRefreshDGVProduct
           || e.RowIndex < 0 || e.RowIndex == dgvProducts.NewRowIndex)
       {
         return;
@@ -109,7 +109,7 @@ public partial class PurchaseReturnDoc : FormExtended
     private void dgvProducts_DataError(object sender, DataGridViewDataErrorEventArgs e) { }
     private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
     {
-      if (_fmCurrentFormMode != FormMode.fmNull)
+      if (_fmCurrentFormMode != FormMode.ReadRecord)
       {
         SetDGVProductDefaultCellValue(e.RowIndex);
       }
@@ -119,7 +119,7 @@ public partial class PurchaseReturnDoc : FormExtended
     {
       try
       {
-        if (_fmCurrentFormMode == FormMode.fmNull)
+        if (_fmCurrentFormMode == FormMode.ReadRecord)
         {
           return;
         }
@@ -163,7 +163,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error,
+        Program.LogEvent(message.ToString(), REventType.iTError,
               System.Reflection.MethodBase.GetCurrentMethod().Name,
               System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
@@ -172,7 +172,7 @@ public partial class PurchaseReturnDoc : FormExtended
     private void dgvTermDetails_CellEnter(object sender, DataGridViewCellEventArgs e)
     {
       // Users without the term change privilege never get the ledger picker overlay.
-      if (_fmCurrentFormMode == FormMode.fmNull || _bolTermChangePrivilegeAvailable == false)
+      if (_fmCurrentFormMode == FormMode.ReadRecord || _bolTermChangePrivilegeAvailable == false)
       {
         return;
       }
@@ -265,7 +265,7 @@ public partial class PurchaseReturnDoc : FormExtended
 
     private void dgvTermDetails_CellValueChanged(object sender, DataGridViewCellEventArgs e)
     {
-      if (_fmCurrentFormMode == FormMode.fmNull)
+      if (_fmCurrentFormMode == FormMode.ReadRecord)
       {
         return;
       }
@@ -284,7 +284,7 @@ public partial class PurchaseReturnDoc : FormExtended
 
     private void dgvTermDetails_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
     {
-      if (_fmCurrentFormMode == FormMode.fmNull)
+      if (_fmCurrentFormMode == FormMode.ReadRecord)
       {
         return;
       }
@@ -296,7 +296,7 @@ public partial class PurchaseReturnDoc : FormExtended
     {
       try
       {
-        if (_fmCurrentFormMode == FormMode.fmNull)
+        if (_fmCurrentFormMode == FormMode.ReadRecord)
         {
           return;
         }
@@ -330,7 +330,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error,
+        Program.LogEvent(message.ToString(), REventType.iTError,
               System.Reflection.MethodBase.GetCurrentMethod().Name,
               System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
@@ -340,7 +340,7 @@ public partial class PurchaseReturnDoc : FormExtended
     {
       try
       {
-        if (_fmCurrentFormMode == FormMode.fmNull)
+        if (_fmCurrentFormMode == FormMode.ReadRecord)
         {
           return;
         }
@@ -372,7 +372,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(message.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
     }
 
@@ -454,7 +454,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error,
+        Program.LogEvent(message.ToString(), REventType.iTError,
               System.Reflection.MethodBase.GetCurrentMethod().Name,
               System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
@@ -524,7 +524,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(message.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
       }
     }
 
@@ -582,7 +582,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(message.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
       }
       finally
       {
@@ -614,7 +614,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(message.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
       }
     }
 
@@ -650,7 +650,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(message.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
       }
     }
     private void rcmbPartyLedger_Enter(object sender, EventArgs e)
@@ -782,7 +782,7 @@ public partial class PurchaseReturnDoc : FormExtended
             bool hasUnregGSTIN = dt.Rows[0]["vGSTNo"].ToString().Length == 0;
             long idProvince = MyCore.GetLong(dt.Rows[0]["iProvinceID"]);
             long idCountry = MyCore.GetLong(dt.Rows[0]["iCountryID"]);
-            DocumentMethods.UpdateGSTInfoLinks(PartyType.CLorSQ, hasUnregGSTIN, idProvince, idCountry, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+            DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, hasUnregGSTIN, idProvince, idCountry, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
             // The tax scheme column falls back to 0 through ISNULL in the query, so only a stored
             // value of 1 shows the composite label.
             bool isCompositePartyScheme = MyCore.GetLong(dt.Rows[0]["iTaxScheme"]) == 1;
@@ -805,7 +805,7 @@ public partial class PurchaseReturnDoc : FormExtended
             // Other ledger types are always treated as unregistered and passed with province and
             // country 0.
             bool hasUnregGSTIN = true;
-            DocumentMethods.UpdateGSTInfoLinks(PartyType.NCSQ, hasUnregGSTIN, 0, 0, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+            DocumentMethods.UpdateGSTInfoLinks(PartyType.CashBank, hasUnregGSTIN, 0, 0, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
           }
 
           rcmbPartyLedger.TagInt1 = 0;
@@ -820,7 +820,7 @@ public partial class PurchaseReturnDoc : FormExtended
           message.AppendLine();
           message.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(message.ToString(), REventType.Error,
+        Program.LogEvent(message.ToString(), REventType.iTError,
               System.Reflection.MethodBase.GetCurrentMethod().Name,
               System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }

@@ -376,7 +376,7 @@ namespace WELMERIO.Forms.Transaction {
             this._bolSingleDocMode = iDocID > 0;
 
             //Form State Control
-            _fmCurrentFormMode = FormMode.Initialization;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             //Pre-cachings
             _sQuantityFieldFormula = BatchRawSetting.GetTranQtyFieldFormula();

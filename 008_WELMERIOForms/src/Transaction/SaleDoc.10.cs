@@ -26,7 +26,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.ViewOnly || dgvProducts.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null)
                 {
                     return;
                 }
@@ -126,7 +126,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -144,7 +144,7 @@ namespace WELMERIO.Forms.Transaction
                     vcmbProducts.Visible = false;
                 }
                 // We need to exit if no product or when data refreshing
-                if (_fmCurrentFormMode == FormMode.ViewOnly || !dgvProducts.Focused || dgvProducts.CurrentRow.ReadOnly)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused || dgvProducts.CurrentRow.ReadOnly)
                 {
                     return;
                 }
@@ -259,7 +259,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -460,7 +460,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Skip while viewing, while refresh is turned off, for header or invalid rows, and for
             // the new row, which holds only defaults.
-            if (_fmCurrentFormMode == FormMode.ViewOnly || _bolDisableRefreshDGVProduct || e.RowIndex < 0 ||
+            if (_fmCurrentFormMode == FormMode.ReadRecord || _bolDisableRefreshDGVProduct || e.RowIndex < 0 ||
                 e.RowIndex == dgvProducts.NewRowIndex)
             {
                 return;
@@ -548,7 +548,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode != FormMode.ViewOnly)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 SetDGVProductOrExchangeDefaultCellValue(e.RowIndex, dgvProducts);
                 // Run the row count check on both add and remove so it stays current.
@@ -558,7 +558,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            if (_fmCurrentFormMode != FormMode.ViewOnly)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 CheckProductGridRowCount();
             }

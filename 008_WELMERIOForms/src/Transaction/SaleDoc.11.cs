@@ -26,7 +26,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Empty || dgvProductsEx.CurrentCell == null) { return; }
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProductsEx.CurrentCell == null) { return; }
 
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return)
                 {
@@ -127,7 +127,7 @@ namespace WELMERIO.Forms.Transaction
                     str.AppendLine();
                     str.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(str.ToString(), REventType.ClassMethodError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(str.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -149,7 +149,7 @@ namespace WELMERIO.Forms.Transaction
 
                 //-----------------------------------------Product List Balance-----------------------------
 
-                if (_fmCurrentFormMode == FormMode.Empty || !dgvProductsEx.Focused || dgvProductsEx.CurrentRow.ReadOnly)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProductsEx.Focused || dgvProductsEx.CurrentRow.ReadOnly)
                 { return; }
 
             
@@ -180,7 +180,7 @@ namespace WELMERIO.Forms.Transaction
                     if (CachedCompanySetting.Default.SaleDocShowProductBalance && itm != null && itm.MyLong != _prodListSQLProvider.LocationID)
                     {
 
-                        _prodListSQLProvider = new ProductListSQLProvider(DocumentType.GRSalesInvoice, itm.MyLong);
+                        _prodListSQLProvider = new ProductListSQLProvider(DocumentType.Sale, itm.MyLong);
                         int[] toHidearrColIndex = new int[] { _prodListSQLProvider.AliasIndex, _prodListSQLProvider.CodeIndex, _prodListSQLProvider.BarcodeIndex, _prodListSQLProvider.GroupIndex, _prodListSQLProvider.CategoryIndex, _prodListSQLProvider.BusinessBalanceIndex, _prodListSQLProvider.LocationBalanceIndex, _prodListSQLProvider.IDIndex };
                         vcmbProducts.InitVirtualDataQuery(DBH.GetSettingConnectionString(), _prodListSQLProvider.SQL, string.Empty, "ID", Program.CacheSize, toHidearrColIndex);
                     }
@@ -277,7 +277,7 @@ namespace WELMERIO.Forms.Transaction
                     str.AppendLine();
                     str.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(str.ToString(), REventType.ClassMethodError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(str.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void Application_Idle_ShowExchangeProductBatchDialog(object sender, EventArgs e)
@@ -451,7 +451,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Recalculation is skipped while the form is empty, while refresh is suspended, for
             // header cells and for the placeholder new row.
-            if (_fmCurrentFormMode == FormMode.Empty || _bolDisableRefreshDGVProduct || e.RowIndex < 0 || e.RowIndex == dgvProductsEx.NewRowIndex) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord || _bolDisableRefreshDGVProduct || e.RowIndex < 0 || e.RowIndex == dgvProductsEx.NewRowIndex) { return; }
             if (e.ColumnIndex == PDC.Rate)
             {
                 // Without GST nothing is recalculated when the rate changes. Value changes are
@@ -510,7 +510,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProductsEx_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode != FormMode.Empty)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 SetDGVProductOrExchangeDefaultCellValue(e.RowIndex, dgvProductsEx);
             }
@@ -524,7 +524,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Empty || dgvTermDetails.CurrentCell == null) { return; }
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvTermDetails.CurrentCell == null) { return; }
                 int col = dgvTermDetails.CurrentCell.ColumnIndex;
 
                 if (e.KeyCode == Keys.Delete && col == TDC.SL)
@@ -552,7 +552,7 @@ namespace WELMERIO.Forms.Transaction
                     str.AppendLine();
                     str.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(str.ToString(), REventType.ClassMethodError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(str.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
     }

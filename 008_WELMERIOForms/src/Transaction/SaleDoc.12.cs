@@ -28,7 +28,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTermDetails_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.fmView || !_bolTermChangePrivilegeAvailable)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || !_bolTermChangePrivilegeAvailable)
             {
                 return;
             }
@@ -115,7 +115,7 @@ namespace WELMERIO.Forms.Transaction
         }
         private void dgvTermDetails_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.fmView)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -133,7 +133,7 @@ namespace WELMERIO.Forms.Transaction
         }
         private void dgvTermDetails_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.fmView)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -145,7 +145,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.fmView)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     return;
                 }
@@ -187,14 +187,14 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine();
                     sbExMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMsg.ToString(), REventType.Information, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExMsg.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void dgvJournalView_KeyDown(object sender, KeyEventArgs e)
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.fmView)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     return;
                 }
@@ -233,7 +233,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine();
                     sbExMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMsg.ToString(), REventType.Information, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExMsg.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -353,7 +353,7 @@ namespace WELMERIO.Forms.Transaction
                 // stay idle while the rows are filled. The saved mode is put back right after, so
                 // an exception inside leaves the form in view mode.
                 FormMode curFormMode = _fmCurrentFormMode;
-                _fmCurrentFormMode = FormMode.fmView;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 SetDGVProductRows(dgvProducts, dtOrderRefItems, true);
                 _fmCurrentFormMode = curFormMode;
                 DGVUtil.ResetSLNoColumeValue(dgvProducts, PDC.SL);
@@ -380,7 +380,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbExMsg.ToString(), REventType.Information, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExMsg.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
             }
             finally
@@ -491,7 +491,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine();
                     sbExMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMsg.ToString(), REventType.Information, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExMsg.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -533,7 +533,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine();
                     sbExMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMsg.ToString(), REventType.Information, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExMsg.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -596,7 +596,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine();
                     sbExMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExMsg.ToString(), REventType.Information, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExMsg.ToString(), REventType.iTInfo, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void vcmbProducts_PopupClosed(object sender, EventArgs e)
@@ -651,7 +651,7 @@ namespace WELMERIO.Forms.Transaction
             // TagInt1 of 1 marks a receiver party, and any other value is treated as an
             // inter-account party.
             PartyType iPartyType = (rcmbPartyLedger.TagInt1 == 1)
-                ? PartyType.Receiver : PartyType.InterAccount;
+                ? PartyType.DebtorsCredits : PartyType.CashBank;
 
             SelectedProductDetails spd = new SelectedProductDetails(null, null, 0, iDebitLedgerID,
                 iPartyType, dtpDocDate.Value, "SaleDiscountMaster", "SaleTaxMaster", -1, PDC.Product);

@@ -56,7 +56,7 @@ namespace WELMERIO.Forms.Transaction
                             Int64 placeOfBusinessTypeID = MyCore.GetLong(dgvrLocal.Cells[7].FormattedValue);
                             Int64 registerTypeID = MyCore.GetLong(dgvrLocal.Cells[8].FormattedValue);
 
-                            DocumentMethods.UpdateGSTInfoLinks(PartyType.Sundry, isGSTINRegistered, placeOfBusinessTypeID, registerTypeID,
+                            DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, isGSTINRegistered, placeOfBusinessTypeID, registerTypeID,
                                 this.lblUpdatePartyGSTIN, this.lblInvoiceType, this.lblPointOfSupply);
                         }
                         else
@@ -64,7 +64,7 @@ namespace WELMERIO.Forms.Transaction
                             // Control ledgers have no GSTIN data in the row, so they are always
                             // passed as registered with zero place-of-business and register type
                             // ids.
-                            DocumentMethods.UpdateGSTInfoLinks(PartyType.Control, true, 0, 0,
+                            DocumentMethods.UpdateGSTInfoLinks(PartyType.CashBank, true, 0, 0,
                                 this.lblUpdatePartyGSTIN, this.lblInvoiceType, this.lblPointOfSupply);
                         }
                     }
@@ -189,7 +189,7 @@ namespace WELMERIO.Forms.Transaction
                                 Int64 placeOfBusinessTypeID = MyCore.GetLong(dgvrLocal.Cells[7].FormattedValue);
                                 Int64 registerTypeID = MyCore.GetLong(dgvrLocal.Cells[8].FormattedValue);
 
-                                DocumentMethods.UpdateGSTInfoLinks(PartyType.Sundry, isGSTINRegistered, placeOfBusinessTypeID, registerTypeID,
+                                DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, isGSTINRegistered, placeOfBusinessTypeID, registerTypeID,
                                     this.lblUpdatePartyGSTIN, this.lblInvoiceType, this.lblPointOfSupply);
                             }
 
@@ -233,7 +233,7 @@ namespace WELMERIO.Forms.Transaction
                         {
                             if (CachedCompanySetting.Default.IsGSTEnabled)
                             {
-                                DocumentMethods.UpdateGSTInfoLinks(PartyType.Control, true, 0, 0,
+                                DocumentMethods.UpdateGSTInfoLinks(PartyType.CashBank, true, 0, 0,
                                     this.lblUpdatePartyGSTIN, this.lblInvoiceType, this.lblPointOfSupply);
                             }
 
@@ -260,7 +260,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLocal.AppendLine(exLocal.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLocal.ToString(), REventType.ERROR, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLocal.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -393,7 +393,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLocal.AppendLine(exLocal.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLocal.ToString(), REventType.ERROR, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLocal.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -477,7 +477,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLocal.AppendLine(exLocal.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLocal.ToString(), REventType.ERROR, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLocal.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -584,7 +584,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLocal.AppendLine(exLocal.InnerException.Message);
                 }
 
-                Program.LogEvent(sbLocal.ToString(), REventType.ERROR, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLocal.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -649,7 +649,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Insert and delete are offered only while the form is in an edit mode and a cell is
             // selected. Export stays available at all times.
-            Boolean tempBool = _fmCurrentFormMode != FormMode.None && dgvProducts.SelectedCells.Count > 0;
+            Boolean tempBool = _fmCurrentFormMode != FormMode.ReadRecord && dgvProducts.SelectedCells.Count > 0;
 
             tsmiProdDGVInsertRow.Enabled = tempBool;
             tsmiProdDGVDelRow.Enabled = tempBool;
@@ -714,7 +714,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void ctxmnuExchangeDGV_Opening(object sender, CancelEventArgs e)
         {
-            Boolean tempBool = _fmCurrentFormMode != FormMode.None && dgvProductsEx.SelectedCells.Count > 0;
+            Boolean tempBool = _fmCurrentFormMode != FormMode.ReadRecord && dgvProductsEx.SelectedCells.Count > 0;
 
             tsmiExchangeDGVInsertRow.Enabled = tempBool;
             tsmiExchangeDGVDelRow.Enabled = tempBool;
@@ -774,7 +774,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void ctxmnuTermDGV_Opening(object sender, CancelEventArgs e)
         {
-            Boolean tempBool = _fmCurrentFormMode != FormMode.None && dgvTermDetails.SelectedCells.Count > 0;
+            Boolean tempBool = _fmCurrentFormMode != FormMode.ReadRecord && dgvTermDetails.SelectedCells.Count > 0;
 
             tsmiTermDGVInsertRow.Enabled = tempBool;
             tsmiTermDGVDelRow.Enabled = tempBool;

@@ -188,7 +188,7 @@ namespace WELMERIO.Forms.Transaction
                     _bolBatchLevelRate = CachedCompanySetting.Default.BatchLevelRate;
                     _bolBatchLevelMRP = CachedCompanySetting.Default.BatchLevelMRP;
 
-                    _frmProdBatchDlg = DocumentMethods.GetNewBatchDialogFormObj(new DBH(), DocumentType.SaleBill, 
+                    _frmProdBatchDlg = DocumentMethods.GetNewBatchDialogFormObj(new DBH(), DocumentType.Sale, 
                         _bolBatchLevelRate, _bolBatchLevelMRP, CachedCompanySetting.Default.SaleBatchModeSingle, 
                         _theme, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount, 
                         _sQuantityFieldFormula, _sThirdQtyFieldFormula, _sarrTranNumFormula);
@@ -245,7 +245,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 ldrProgress.SetProgress(100, "Finalizing...");
                 ldrProgress.Visible = false;
@@ -262,7 +262,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine().AppendLine(ex.InnerException.Message);
                 }
                 Program.LogEvent(sbExMsg.ToString(),
-                    REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -342,7 +342,7 @@ namespace WELMERIO.Forms.Transaction
                                 productDetailsFromProductCode.PartyID,
                                 productDetailsFromProductCode.SelectedPartyType,
                                 CachedCompanySetting.Default.SaleBillRateMasterEnabled,
-                                DocumentType.SaleBill,
+                                DocumentType.Sale,
                                 productDetailsFromProductCode.DocDate,
                                 dbObj);
                             
@@ -400,7 +400,7 @@ namespace WELMERIO.Forms.Transaction
                                         selectedItem.PartyID,
                                         selectedItem.SelectedPartyType,
                                         CachedCompanySetting.Default.SaleBillRateMasterEnabled,
-                                        DocumentType.SaleBill,
+                                        DocumentType.Sale,
                                         selectedItem.DocDate,
                                         dbObj);
                                     if (selectedItem.ProductDetailsCache != null &&
@@ -421,7 +421,7 @@ namespace WELMERIO.Forms.Transaction
                                     selectedItem.PartyID,
                                     selectedItem.SelectedPartyType,
                                     CachedCompanySetting.Default.SaleBillRateMasterEnabled,
-                                    DocumentType.SaleBill,
+                                    DocumentType.Sale,
                                     selectedItem.DocDate,
                                     dbObj);
                                 if (selectedItem.ProductDetailsCache != null && 
@@ -608,7 +608,7 @@ namespace WELMERIO.Forms.Transaction
                             // browse mode focuses Add.
                             FormMode eFormMode = (FormMode)dicArg[tdc];
                             SetFormNativeEnableState(true);
-                            if (eFormMode == FormMode.EditMode)
+                            if (eFormMode == FormMode.UpdateRecord)
                             {
                                 if (PreferenceSetting.Default.SaleSkipDocLevelControls)
                                 {
@@ -635,7 +635,7 @@ namespace WELMERIO.Forms.Transaction
                                     txtBarcode.Focus();
                                 }
                             }
-                            else if (eFormMode == FormMode.BrowseMode)
+                            else if (eFormMode == FormMode.ReadRecord)
                             {
                                 if(cmdAdd.CanFocus)
                                 {
@@ -657,7 +657,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExMsg.AppendLine().AppendLine(ex.InnerException.Message);
                 }
                 Program.LogEvent(sbExMsg.ToString(),
-                    REventType.Error, MethodBase.GetCurrentMethod().Name,
+                    REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -683,7 +683,7 @@ namespace WELMERIO.Forms.Transaction
             // values.
             if (e.Error != null)
             {
-                Program.LogEvent(e.Error.Message, REventType.Error,
+                Program.LogEvent(e.Error.Message, REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return;

@@ -29,7 +29,7 @@ namespace WELMERIO.Forms.Transaction
 		{
 			if (e.Error != null)
 			{
-				Program.LogEvent(e.Error.Message, REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(e.Error.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 				return;
 			}
 			MyItem result = (MyItem)e.Result;
@@ -171,7 +171,7 @@ namespace WELMERIO.Forms.Transaction
 		{
 			if (e.Error != null)
 			{
-				Program.LogEvent(e.Error.Message, REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(e.Error.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 				return;
 			}
 			MyItem myItem = e.Result as MyItem;
@@ -533,7 +533,7 @@ namespace WELMERIO.Forms.Transaction
 									stringBuilder.AppendLine();
 									stringBuilder.AppendLine(ex.InnerException.Message);
 								}
-								Program.LogEvent(stringBuilder.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+								Program.LogEvent(stringBuilder.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 							}
 						}
 						if (this._bolDocLevelLedgerEnabled)
@@ -560,7 +560,7 @@ namespace WELMERIO.Forms.Transaction
 						// Zero values act as placeholders asking the loader to refresh those
 						// displays. CurrentFormMode tells it which mode to load for.
 						Dictionary<TranDocControl, object> dictionary = new Dictionary<TranDocControl, object>();
-						if (this._lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+						if (this._lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
 						{
 							dictionary.Add(TranDocControl.MyPartyBalance, 0);
 							dictionary.Add(TranDocControl.MyPartyBalanceOldOutStanding, 0);
@@ -585,7 +585,7 @@ namespace WELMERIO.Forms.Transaction
 					stringBuilder2.AppendLine();
 					stringBuilder2.AppendLine(ex2.InnerException.Message);
 				}
-				Program.LogEvent(stringBuilder2.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(stringBuilder2.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 				base.SetFormNativeEnableState(true);
 				base.Activate();
 				Program.MDI.SetProgressMsg("Ready", false);
@@ -663,12 +663,12 @@ namespace WELMERIO.Forms.Transaction
 						}
 						// After an update the form goes to Idle and reloads the saved bill,
 						// instead of clearing for a new one.
-						this._fmCurrentFormMode = FormMode.Idle;
+						this._fmCurrentFormMode = FormMode.ReadRecord;
 						this.PrepareComponentsCurrentMode();
 						this.LoadDocumentByDocumentID(result.iActualDocID, true);
 						this.tabControl.SelectTab(this.tbpProductDetails);
 						Dictionary<TranDocControl, object> dictionary = new Dictionary<TranDocControl, object>();
-						if (this._lbdmLedgerBalance != LedgerBalanceDisplayMode.None)
+						if (this._lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
 						{
 							dictionary.Add(TranDocControl.MyPartyBalance, 0);
 							dictionary.Add(TranDocControl.MyPartyBalanceOldOutStanding, 0);
@@ -693,7 +693,7 @@ namespace WELMERIO.Forms.Transaction
 					stringBuilder.AppendLine();
 					stringBuilder.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(stringBuilder.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(stringBuilder.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 				base.SetFormNativeEnableState(true);
 				base.Activate();
 				Program.MDI.SetProgressMsg("Ready", false);

@@ -47,11 +47,11 @@ namespace WELMERIO.Forms.Transaction
                     return;
                 }
 
-                _fmCurrentFormMode = FormMode.AppDefault;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
 
                 txtDocNo.Text = strDocNoInTextBox;
-                NavigateRecord(RecordNavigation.DefaultForNew, false);
+                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                 tabControl.SelectTab(tbpProductDetails);
 
                 if (_bolJobOrderEnabled)
@@ -66,7 +66,7 @@ namespace WELMERIO.Forms.Transaction
 
                 Dictionary<TranDocControl, object> loadctrls = new Dictionary<TranDocControl, object>();
                 // Ledger balances are loaded only when a balance display mode is set.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NA)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     loadctrls.Add(TranDocControl.Agent, 0);
                     loadctrls.Add(TranDocControl.PartyLedger, 0);
@@ -96,7 +96,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // In view mode the journal and extra-field tabs read the saved document from the
             // database. In add or edit mode they are rebuilt from the grids.
-            if (_fmCurrentFormMode == FormMode.AppDefault)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.TabPage == tbpJournal)
                 {
@@ -107,7 +107,7 @@ namespace WELMERIO.Forms.Transaction
                     if (lDocID < 1 || lDocID == lLoadedDocID) { return; }
 
                     using (DBH DB = new DBH(true))
-                    { DocumentMethods.SetReadModeJournalViewData(dgvJournalView, JDC, DB, lDocID, DocumentType.SaleJournal, true); }
+                    { DocumentMethods.SetReadModeJournalViewData(dgvJournalView, JDC, DB, lDocID, DocumentType.Sale, true); }
                     tbpJournal.Tag = lDocID;
                     return;
                 }
@@ -118,7 +118,7 @@ namespace WELMERIO.Forms.Transaction
                     if (lDocID < 1 || lDocID == lLoadedDocID) { return; }
 
                     using (DBH DB = new DBH(true))
-                    { DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, DB, _iAdditionalDataTemplateID, lDocID, DocumentType.SaleDocument, true); }
+                    { DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, DB, _iAdditionalDataTemplateID, lDocID, DocumentType.Sale, true); }
                     tbpAdditional.Tag = lDocID;
                 }
                 return;
@@ -164,7 +164,7 @@ namespace WELMERIO.Forms.Transaction
                 if (_iAdditionalDataTemplateID > 0 && dgvfiAdditionalData.RowCount == 0)
                 {
                     using (DBH DB = new DBH(true))
-                    { DocumentMethods.InitDocumentDynamicFieldForNew(dgvfiAdditionalData, DB, _iAdditionalDataTemplateID, DocumentType.SaleDocument, true); }
+                    { DocumentMethods.InitDocumentDynamicFieldForNew(dgvfiAdditionalData, DB, _iAdditionalDataTemplateID, DocumentType.Sale, true); }
                 }
                 return;
             }
@@ -189,7 +189,7 @@ namespace WELMERIO.Forms.Transaction
         private void TotalFieldTextChange_DiscountOrTax(object sender, EventArgs e)
         {
             // In view mode the totals are not recalculated.
-            if (_fmCurrentFormMode == FormMode.AppDefault) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
             UpdateTermTotalWithNetTotal();
         }
 
@@ -251,7 +251,7 @@ namespace WELMERIO.Forms.Transaction
             lblTranPeriodLockMsg.Visible = (CachedCompanySetting.Default.IsTransactionPeriodLockEnabled
                                             && CachedCompanySetting.Default.IsDocDateInLockPeriod(dtpDocDate.Value));
 
-            if (_fmCurrentFormMode == FormMode.AddNewMode || _fmCurrentFormMode == FormMode.EditMode)
+            if (_fmCurrentFormMode == FormMode.AddRecord || _fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 //tag2 will contain the due days
                 dtpDueDate.Value = dtpDocDate.Value.AddDays(rcmbPartyLedger.TagInt2);
@@ -260,7 +260,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.AppDefault) { return; }
+            if (_fmCurrentFormMode == FormMode.ReadRecord) { return; }
             // Focus goes to the tab after the extra-field tab, or to the save or print button.
             FocusNextTabPageOrSavePrintButton(tabControl.TabPages.IndexOf(tbpAdditional) + 1);
         }
@@ -299,12 +299,12 @@ namespace WELMERIO.Forms.Transaction
             // no existence check.
             if (bgwDocNoExistenceCheck.IsBusy || lDocNo < 1) { return; }
 
-            if (_fmCurrentFormMode == FormMode.AddNewMode && _bolDocNoChangePossibleOnAdd)
+            if (_fmCurrentFormMode == FormMode.AddRecord && _bolDocNoChangePossibleOnAdd)
             {
                 long[] arguments = new long[] { lDocNo, 0 };
                 bgwDocNoExistenceCheck.RunWorkerAsync(arguments);
             }
-            else if (_fmCurrentFormMode == FormMode.EditMode && _bolDocNoChangePossibleOnEdit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord && _bolDocNoChangePossibleOnEdit)
             {
                 // In edit mode the document's own ID goes with the number instead of the 0 used
                 // when adding.
@@ -348,7 +348,7 @@ namespace WELMERIO.Forms.Transaction
             }
 
             int iCtr, iLimit = this.dgvProducts.RowCount - 1;
-            if (iLimit <= 0 || _fmCurrentFormMode == FormMode.AppDefault)
+            if (iLimit <= 0 || _fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
 
             // Only lines with a positive net count toward the base. The last grid row is left out

@@ -270,7 +270,7 @@ namespace WELMERIO.Forms.Transaction
             vcmbProducts.ButtonVisibleInsert = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductInfoInsert);
             vcmbProducts.ButtonVisibleDetails = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleProductDetailsView);
 
-            _prodListSQLProvider = new ProductListSQLProvider(DocumentType.SaleDocument, PreferenceSetting.Default.SaleDocDefaultLocationID);
+            _prodListSQLProvider = new ProductListSQLProvider(DocumentType.Sale, PreferenceSetting.Default.SaleDocDefaultLocationID);
             // The order of these indices sets which provider columns the virtual combo uses for
             // search and display. ID is last.
             int[] intArrColIdx = new int[] { _prodListSQLProvider.AliasIndex, _prodListSQLProvider.CodeIndex, _prodListSQLProvider.BarcodeIndex, _prodListSQLProvider.GroupIndex, _prodListSQLProvider.CategoryIndex, _prodListSQLProvider.BusinessBalanceIndex, _prodListSQLProvider.LocationBalanceIndex, _prodListSQLProvider.IDIndex };
@@ -283,7 +283,7 @@ namespace WELMERIO.Forms.Transaction
                 rcmbDocumentLedger.ShowInsertButton = bolManualVoucherNoChangeEnabled;
                 rcmbDocumentLedger.DefaultInvisibleColumns.Add(1);
                 // The balance column stays visible only in running-balance mode.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Running)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                     rcmbDocumentLedger.DefaultInvisibleColumns.Add(2);
                 rcmbDocumentLedger.DefaultInvisibleColumns.Add(3);
                 colDocLedger.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
@@ -298,7 +298,7 @@ namespace WELMERIO.Forms.Transaction
             }
             rcmbPartyLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleLedgersCreate);
             rcmbPartyLedger.DefaultInvisibleColumns.Add(1);
-            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Running)
+            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                 rcmbPartyLedger.DefaultInvisibleColumns.Add(2);
             rcmbPartyLedger.DefaultInvisibleColumns.Add(3);
             rcmbPartyLedger.DefaultInvisibleColumns.Add(4);
@@ -323,7 +323,7 @@ namespace WELMERIO.Forms.Transaction
             }
             rcmbTDLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleLedgersCreate);
             rcmbTDLedger.ShowDetailsButton = bolManualVoucherNoChangeEnabled;
-            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Running)
+            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                 rcmbTDLedger.DefaultInvisibleColumns.Add(2);
             rcmbTDLedger.DefaultInvisibleColumns.Add(3);
             // The term ledger combo is hosted inside the term grid so it can be placed over the
@@ -385,7 +385,7 @@ namespace WELMERIO.Forms.Transaction
             this._sqlPartyLedgerCache = DocumentMethods.GetPartyLedgerCacheQuery(rcmbPartyLedger.getSelectedFilter(), _lbdmLedgerBalance);
             // The NoBalance queries return a NULL Balance column so that the result keeps the same
             // column positions as the balance queries. The combos hide columns by these positions.
-            if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoBalance)
+            if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
             {
                 _sqlMainLedgerCache = "SELECT Ledger, Type, NULL AS Balance, ID FROM VW_SaleLedgers ORDER BY 1";
                 _sqlTermLedgerCache = "SELECT [Ledger-Name], Type, NULL AS Balance, ID FROM VW_TermLedger ORDER BY 1";
@@ -518,7 +518,7 @@ namespace WELMERIO.Forms.Transaction
                 tabControl.SelectTab(tbpJournal);
                 dgvJournalView.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.ViewOnly)
+            else if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.KeyCode == Keys.Escape)
                 {
@@ -605,7 +605,7 @@ namespace WELMERIO.Forms.Transaction
             {
 
                 // View-only forms hold no unsaved changes, so they close without asking.
-                if (_fmCurrentFormMode != FormMode.ViewOnly)
+                if (_fmCurrentFormMode != FormMode.ReadRecord)
                 {
                     if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
                     {

@@ -98,10 +98,10 @@ namespace WELMERIO.Forms.Transaction
         /// Modes other than Add and Edit need no database data and count as success.
         /// </summary>
         private bool InitComponetFromDBIfRequired(FormMode fmFormMode) {
-            if(fmFormMode == FormMode.Add) {
+            if(fmFormMode == FormMode.AddRecord) {
                 return this.InitControlDataOnAddDoc();
             }
-            else if(fmFormMode == FormMode.Edit) {
+            else if(fmFormMode == FormMode.UpdateRecord) {
                 return this.InitControlDataOnEditDoc();
             }
             return true;
@@ -480,7 +480,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorLog.AppendLine(eatErrorArgs.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorLog.ToString(), REventType.Error,
+                Program.LogEvent(sbErrorLog.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 
@@ -588,7 +588,7 @@ WHERE  (O.iPartyID = " + iPartyLedgerID.ToString() + @") AND
                     sbErrorLog.AppendLine(eatErrorArgs.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorLog.ToString(), REventType.Error,
+                Program.LogEvent(sbErrorLog.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

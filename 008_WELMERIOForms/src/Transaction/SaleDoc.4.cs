@@ -470,20 +470,20 @@ namespace WELMERIO.Forms.Transaction
                 bool bolDefault = false;
                 // Default loads the lowest iShowID and reports it as position 1 of the total
                 // count.
-                if (Rec == RecordNavigation.Default)
+                if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     sQry = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM DOC_DATA ORDER BY iShowID";
                     bolDefault = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                            " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT" +
                            " WHERE iShowID > " + iDocNo.ToString();
-                else if (Rec == RecordNavigation.Previous)
+                else if (Rec == RecordNavigation.MovePrevious)
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                            " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT" +
                            " WHERE iShowID < " + iDocNo.ToString() + " ORDER BY iShowID DESC";
-                else if (Rec == RecordNavigation.Last)
+                else if (Rec == RecordNavigation.MoveLast)
                 {
                     // Last, like Default and the final branch, sets bolDefault, so an empty result
                     // clears the form and disables Edit and Delete.
@@ -572,7 +572,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

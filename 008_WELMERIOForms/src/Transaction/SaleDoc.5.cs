@@ -77,7 +77,7 @@ namespace WELMERIO.Forms.Transaction
                     sbException.AppendLine();
                     sbException.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbException.ToString(), REventType.E, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbException.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -233,7 +233,7 @@ namespace WELMERIO.Forms.Transaction
                     sbException.AppendLine();
                     sbException.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbException.ToString(), REventType.E, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbException.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError(exp.Message);
             }
         }
@@ -299,7 +299,7 @@ namespace WELMERIO.Forms.Transaction
                     if (fi == null) { return; }
                     if (!fi.Exists)
                     {
-                        Program.LogEvent("Template file, " + fi.FullName + " does not exist", REventType.E, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                        Program.LogEvent("Template file, " + fi.FullName + " does not exist", REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                         Msg.ShowError("Template file does not exist" + Environment.NewLine + Environment.NewLine + "You may need to change the default sale bill template file" + Environment.NewLine + "in the application setting or change the template in this document");
                         return;
                     }
@@ -338,7 +338,7 @@ namespace WELMERIO.Forms.Transaction
                 sbException.AppendLine();
                 sbException.AppendLine(exp.InnerException.Message);
               }
-              Program.LogEvent(sbException.ToString(), REventType.E, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+              Program.LogEvent(sbException.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
               Msg.ShowError(exp.Message);
             }
         }
@@ -357,7 +357,7 @@ namespace WELMERIO.Forms.Transaction
             FileInfo file = new FileInfo(CachedCompanySetting.Default.SaleBillTempleFile);
             if (!file.Exists)
             {
-                Program.LogEvent("Template file, " + file.FullName + " does not exist", REventType.E, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("Template file, " + file.FullName + " does not exist", REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 Msg.ShowError("Template file does not exist" + Environment.NewLine + Environment.NewLine + "You may need to change the default sale bill template file");
                 return;
             }

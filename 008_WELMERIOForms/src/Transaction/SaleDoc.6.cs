@@ -248,7 +248,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -361,7 +361,7 @@ namespace WELMERIO.Forms.Transaction
                 dgvCurrent[PDC.Rate, iLastRowIndex].Value = Convert.ToDouble(dtbarcodeQueryResult.Rows[0]["dItemRate"]).ToString("0.00");
 
                 long iPartyLedgerID = GetCurrentPartyLedgerID();
-                PartyType ltypeParty = rcmbPartyLedger.TagInt1 == 1 ? PartyType.Supplier : PartyType.Customer;
+                PartyType ltypeParty = rcmbPartyLedger.TagInt1 == 1 ? PartyType.DebtorsCredits : PartyType.DebtorsCredits;
 
                 using (DBH dbh = new DBH(true))
                 {
@@ -532,7 +532,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
@@ -711,7 +711,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 

@@ -154,7 +154,7 @@ namespace WELMERIO.Forms.Transaction
                     // warning is logged.
                     Program.LogEvent("Could not found the user selected main unit for the sold items" +
                                      "\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for sold items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type."
-                                     , REventType.ErrorWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                     , REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
 
                 stext = dtRowData.Rows[i]["vAdjUnitName"].ToString();
@@ -170,7 +170,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     Program.LogEvent("Could not found the user selected adjustment unit for the sold items" +
                                      "\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for sold items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type."
-                                     , REventType.ErrorWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                     , REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
 
                 //Rest
@@ -615,7 +615,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrMsg.AppendLine();
                     sbErrMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
     }

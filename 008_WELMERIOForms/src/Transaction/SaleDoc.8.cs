@@ -35,14 +35,14 @@ namespace WELMERIO.Forms.Transaction
                 //------------------------------
                 // Basic Essential: Form Mode, Master ID, Doc No, Guard for Transaction Lockdown
                 //------------------------------
-                if (fmFormMode == WELMERIO.Data.Structure.FormMode.AddNew)
+                if (fmFormMode == WELMERIO.Data.Structure.FormMode.AddRecord)
                 {
                     // A new document has no master row yet, so its ID is 0; the number typed in
                     // the box is only a proposal.
                     lMasterID = 0;
                     lDocNo = WELMERIO.Core.RUtil.MyCore.GetLong(txtDocNo.Text);
                 }
-                else if (fmFormMode == WELMERIO.Data.Structure.FormMode.Edit)
+                else if (fmFormMode == WELMERIO.Data.Structure.FormMode.UpdateRecord)
                 {
                     // In Edit mode the saved master ID is kept in the Tag of the document-number
                     // box, not in its text.
@@ -1027,9 +1027,9 @@ namespace WELMERIO.Forms.Transaction
                                 dgvfiAdditionalData[1, i].FormattedValue.ToString(),
                                 Convert.ToInt64(dgvfiAdditionalData[0, i].Tag)));
                         }
-                        // In AllDataEmpty mode the grid shows fields in two column pairs, and the
+                        // In four-column mode the grid shows fields in two column pairs, and the
                         // second pair (columns 2 and 3) supplies the remaining fields.
-                        if (dgvfiAdditionalData.CurrentFormInputMode == WELMERIO.Controls.Extended.DataGridViewFormInput.FormInputMode.AllDataEmpty)
+                        if (dgvfiAdditionalData.CurrentFormInputMode == WELMERIO.Controls.Extended.DataGridViewFormInput.FormInputMode.FourColumn)
                         {
                             for (i = 0; i < (dgvfiAdditionalData.DataFieldCount - dgvfiAdditionalData.RowCount); i++)
                             {
@@ -1155,7 +1155,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), WELMERIO.Core.RUtil.REventType.Error,
+                Program.LogEvent(sb.ToString(), WELMERIO.Core.RUtil.REventType.iTError,
                                             System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return null;
             }

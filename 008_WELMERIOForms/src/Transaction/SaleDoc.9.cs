@@ -45,7 +45,7 @@ namespace WELMERIO.Forms.Transaction
         private IDocumentTheme _theme;
         private double _dLiquorLimitLitter;
         private System.IO.FileInfo _fiBillFormatFile;
-        private FormMode _fmCurrentFormMode = FormMode.Reading;
+        private FormMode _fmCurrentFormMode = FormMode.ReadRecord;
         private System.Windows.Forms.Label lblNetBalanceAmount;
         private ButtonExtended cmdFindTran;
         private ButtonExtended cmdAdd;
@@ -89,12 +89,12 @@ namespace WELMERIO.Forms.Transaction
             // The zero or negative values setting is read once and passed to both validation and
             // the tender dialog, so the two apply the same rule.
             Boolean bolAllowZeroOrNegativeValues = CachedCompanySetting.Default.SaleBillAllowZeroOrNegativeValues;
-            if (this._fmCurrentFormMode == FormMode.Add && !this.bgwSaveNewDoc.IsBusy)
+            if (this._fmCurrentFormMode == FormMode.AddRecord && !this.bgwSaveNewDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
                 // A null result means validation failed. The progress message is reset to "Ready"
                 // and nothing is saved.
-                TranDocData tdd = this.ValidateFormData(this._fmCurrentFormMode, DocumentType.SaleBill, bolPrint, bolAllowZeroOrNegativeValues);
+                TranDocData tdd = this.ValidateFormData(this._fmCurrentFormMode, DocumentType.Sale, bolPrint, bolAllowZeroOrNegativeValues);
                 if (tdd == null)
                 {
                     Program.MDI.SetProgressMsg("Ready", false);
@@ -156,13 +156,13 @@ namespace WELMERIO.Forms.Transaction
                 // runs off the UI thread.
                 this.RunBackgroundWorker("Saving new document...", true, true, this.bgwSaveNewDoc, tdd);
             }
-            else if (this._fmCurrentFormMode == FormMode.Edit && !this.bgwUpdateDoc.IsBusy)
+            else if (this._fmCurrentFormMode == FormMode.UpdateRecord && !this.bgwUpdateDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
                 // The Edit branch repeats the Add branch step for step. Only the worker and the
                 // progress text differ, so a change to one branch usually needs the same change in
                 // the other.
-                TranDocData tdd = this.ValidateFormData(this._fmCurrentFormMode, DocumentType.SaleBill, bolPrint, bolAllowZeroOrNegativeValues);
+                TranDocData tdd = this.ValidateFormData(this._fmCurrentFormMode, DocumentType.Sale, bolPrint, bolAllowZeroOrNegativeValues);
                 if (tdd == null)
                 {
                     Program.MDI.SetProgressMsg("Ready", false);
@@ -291,22 +291,22 @@ namespace WELMERIO.Forms.Transaction
         {
             // Each navigation button passes the confirmation checkbox state, which decides whether
             // leaving the current record asks the user first.
-            this.NavigateRecord(RecordNavigation.GoFirst, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveFirst, this.chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(System.Object sender, System.EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.GoPrevious, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MovePrevious, this.chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(System.Object sender, System.EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.GoNext, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveNext, this.chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(System.Object sender, System.EventArgs e)
         {
-            this.NavigateRecord(RecordNavigation.GoLast, this.chkConfirmation.Checked);
+            this.NavigateRecord(RecordNavigation.MoveLast, this.chkConfirmation.Checked);
         }
         #endregion
 
@@ -354,7 +354,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error,
+                Program.LogEvent(sb.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -543,9 +543,9 @@ namespace WELMERIO.Forms.Transaction
         {
             // When the database-backed controls fail to initialise, the document controls are
             // disabled and the form stays out of Add mode.
-            if (InitComponetFromDBIfRequired(FormMode.Add))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                _fmCurrentFormMode = FormMode.Add;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
                 // The document date is limited to the current financial year. The value is set
                 // after MinDate and MaxDate so it cannot fall outside that range.
@@ -564,9 +564,9 @@ namespace WELMERIO.Forms.Transaction
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
                         // A refused Add returns to reading mode on the last document.
-                        this._fmCurrentFormMode = FormMode.Reading;
+                        this._fmCurrentFormMode = FormMode.ReadRecord;
                         this.PrepareRecordReadingMode();
-                        this.NavigateRecord(RecordNavigation.GoLast, false);
+                        this.NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (this.chkConfirmation.Checked)
                     {
@@ -620,7 +620,7 @@ namespace WELMERIO.Forms.Transaction
 
             //Check if Party adjustment exists for this document as sent out message
             if (!DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(lDocNoForPartyAdjValidityCheck,
-                DocumentType.SaleBill.ToString(), true))
+                DocumentType.Sale.ToString(), true))
             {
                 return;
             }
@@ -628,9 +628,9 @@ namespace WELMERIO.Forms.Transaction
             if (!RestobarSaleDocEditCheck(lDocNoForPartyAdjValidityCheck))
                 return;
 
-            if (InitComponetFromDBIfRequired(FormMode.Edit))
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = FormMode.Edit;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 // The net balance from before the edit is kept in the label's Tag so later code
                 // can compare against it.
@@ -698,7 +698,7 @@ namespace WELMERIO.Forms.Transaction
                 return;
             //Check if Party adjustment exists for this document as sent out message
             if (!DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(lDocNo,
-                DocumentType.SaleBill.ToString(), false))
+                DocumentType.Sale.ToString(), false))
             {
                 return;
             }
@@ -728,16 +728,16 @@ namespace WELMERIO.Forms.Transaction
             // The tab control is re-enabled, because the edit modes may have disabled it.
             NativeMethods.SetNativeEnabled(true, this.tabControl.Handle);
             this.txtDocNo.Select();
-            if (this._fmCurrentFormMode == FormMode.Add)
+            if (this._fmCurrentFormMode == FormMode.AddRecord)
             {
-                _fmCurrentFormMode = FormMode.Reading;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
-                NavigateRecord(RecordNavigation.GoLast, false);
+                NavigateRecord(RecordNavigation.MoveLast, false);
                 this.cmdAdd.Focus();
             }
-            else if (this._fmCurrentFormMode == FormMode.Edit)
+            else if (this._fmCurrentFormMode == FormMode.UpdateRecord)
             {
-                _fmCurrentFormMode = FormMode.Reading;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
                 Int64 lDocNo = Convert.ToInt64(this.txtDocNo.Tag);
                 // Cancelling an edit reloads the saved document, which throws away any unsaved

@@ -294,7 +294,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SetControlColorByFormMode(FormMode fmMode)
         {
-            if (fmMode == FormMode.ReadOnly)
+            if (fmMode == FormMode.ReadRecord)
             {
                 // Deeper nesting is not searched. A control inside a panel within a panel keeps
                 // its previous colour.
@@ -602,7 +602,7 @@ namespace WELMERIO.Forms.Transaction
                     msg.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(msg.ToString(), REventType.ERROR,
+                Program.LogEvent(msg.ToString(), REventType.iTError,
                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

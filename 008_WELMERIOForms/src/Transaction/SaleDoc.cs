@@ -23,7 +23,6 @@ namespace WELMERIO.Forms.Transaction
         /// Column index maps for the product, discount and tax, term, and journal grids. Code uses
         /// these instead of fixed column positions.
         /// </summary>
-        private StructProvider.ProductDetailsGridColIndex PDC;
         private StructProvider.DiscTaxGridColIndex DTC;
         private StructProvider.TermGridColIndex TDC;
         private StructProvider.JournalGridColIndex JDC;
@@ -33,17 +32,10 @@ namespace WELMERIO.Forms.Transaction
         private bool _bolBatchLevelMRP;
         private bool _bolInclusiveTaxDocument;
         private bool _bolDisableRefreshDGVProduct;
-        private bool _bolDocLevelLedgerEnabled;
         private bool _bolPartyTagEnabled;
         private bool _bolDocLevelLocation;
         private bool _bolDocLevelAgent;
         private bool _bolJobOrderEnabled;
-        private bool _bolBarCodeEnabled;
-        private bool _bolAdditionalPartyDataEnabled;
-        private bool _bolRememberBillFormatSelection;
-        private bool _bolSingleDocMode;
-        private bool _bolShowInfoPanel;
-        private bool _bolTenderDialogEnabled;
         private bool _bolShowQtyTotal;
         private bool _bolShowProductBalance;
 
@@ -86,9 +78,6 @@ namespace WELMERIO.Forms.Transaction
         /// True only when the user holds the matching privilege and the company preference also
         /// allows the change.
         /// </summary>
-        private bool _bolDocNoChangePossibleOnAdd;
-        private bool _bolDocNoChangePossibleOnEdit;
-        private bool _bolDateChangePossible;
 
         private int _iAnimateBarcodeFieldCtr;
 
@@ -128,42 +117,27 @@ namespace WELMERIO.Forms.Transaction
 
         private DataTable _dtMainLedgerCache;
         private DataTable _dtPartyLedgerCache;
-        private DataTable _dtTenderPartyLedgerCache;
         private DataTable _dtPartyTagCache;
         private DataTable _dtTermLedgerCache;
         private DataTable _dtOrderReferenceCache;
 
-        private DocSearchFilter _docSearchFilterDocNo;
-        private DocSearchFilter _docSearchFilterDocDate;
-        private DocSearchFilter _docSearchFilterDocParty;
-        private DocSearchFilter _docSearchFilterDocRefNo;
-        private DocSearchFilter _docSearchFilterDocAmountAboveOrEqual;
 
         private ProductBatchDialogParentForm _frmProdBatchDlg;
-        private DocumentSearch _frmDocSearch;
-        private SelectBillFormatDialog _frmBillFmtSelctor;
-        private TenderDialog _frmTenderAmount;
-        private NumberSelectionDialog _frmBillCopy;
         private DiscountDialog _frmDiscDialog;
         private TaxDialog _frmTaxDialog;
         private PartyLimitDialog _frmPartyDetailsDialog;
         private PartyAdjustmentDialog _frmPartyAdj;
 
         private AutoCompleteStringCollection _acscRemarks;
-        private AutoCompleteStringCollection _acscBarcode;
 
-        private IDocumentTheme _theme;
 
         private LedgerBalanceDisplayMode _lbdmLedgerBalance;
 
-        private double _dLiquorLimitLitter;
 
-        private FileInfo _fiBillFormatFile;
 
         /// <summary>
         /// Starts as None in the constructor.
         /// </summary>
-        private FormMode _fmCurrentFormMode;
         #endregion
 
         #region Controls
@@ -179,7 +153,6 @@ namespace WELMERIO.Forms.Transaction
         private Label lblProdValueTotal;
         private TableLayoutPanelExtended tlpNetBal;
         private Label lblDocCashDiscount;
-        private Label lblNetBalanceAmount;
         private TableLayoutPanelExtended tlpTopButtons;
         private ButtonExtended cmdCancel;
         private Label lblTopInfo;
@@ -188,37 +161,27 @@ namespace WELMERIO.Forms.Transaction
         private ButtonExtended cmdGoNext;
         private ButtonExtended cmdGoLast;
         private ButtonExtended cmdDelete;
-        private ButtonExtended cmdFindTran;
         private ButtonExtended cmdEdit;
-        private ButtonExtended cmdAdd;
         private TableLayoutPanelExtended tlpTopInputs;
         private Label lblDocNo;
-        private TextBoxExtended txtDocNo;
         private Label lblDocDate;
         private Label lblRemarks;
         private TextBoxExtended txtRemarks;
         private Label lblPartyLedger;
         private Label lblPartyTag;
         private RComboBox rcmbTDLedger;
-        private CheckBoxExtended chkConfirmation;
         private RDataGridView dgvTermDetails;
         private Label lblNavigation;
         private PanelExtended pbLogo;
         private Label lblTaxTotal;
         private Label lblTaxTotalAmount;
         private Label lblLocation;
-        private ComboBoxExtended cmbLocation;
-        private ButtonExtended cmdSave;
         private ButtonExtended cmdReprintVoucher;
         private Label lblBarcode;
         private Label lblJobProcessNo;
         private RComboBox rcmbOrderRef;
-        private DateTimeWriterPicker dtpDocDate;
         private Label lblDocLedger;
-        private RComboBox rcmbPartyLedger;
         private Label lblAgent;
-        private ComboBoxExtended cmbAgent;
-        private RDataGridView dgvProducts;
         private TabPage tbpDiscTax;
         private RDataGridView dgvDiscountTax;
         private ContextMenuStrip ctxmnuProductDGV;
@@ -228,7 +191,6 @@ namespace WELMERIO.Forms.Transaction
         private ContextMenuStrip ctxmnuTermDGV;
         private ToolStripMenuItem tsmiTermDGVInsertRow;
         private ToolStripMenuItem tsmiTermDGVDelRow;
-        private ToolTip tooltipForm;
         private RComboBox rcmbPartyTag;
         private Label lblDocUID;
         private GroupBox gbRoundOff;
@@ -236,7 +198,6 @@ namespace WELMERIO.Forms.Transaction
         private Label lblRoundOffLedgerCaption;
         private NumberBox numRoundOffAmount;
         private Label lblRoundOffAmount;
-        private ButtonExtended cmdSavePrint;
         private TabPage tbpJournal;
         private RDataGridView dgvJournalView;
         private Label lblAddress;
@@ -244,8 +205,6 @@ namespace WELMERIO.Forms.Transaction
         private Label lblName;
         private TextBoxExtended txtAddress;
         private TextBoxExtended txtPhone;
-        private TextBoxExtended txtName;
-        private ButtonExtended cmdChangeBillTemplate;
         private ToolStripMenuItem tsmiProdDGVExport;
         private ToolStripSeparator tsmiProdDGVSep2;
         private ToolStripSeparator tsmiTermDGVSep1;
@@ -259,18 +218,13 @@ namespace WELMERIO.Forms.Transaction
         private BackgroundWorker bgwStartupInit;
         private LoaderProgress ldrProgress;
         private BackgroundWorker bgwLoadControlData;
-        private BackgroundWorker bgwSaveNewDoc;
-        private BackgroundWorker bgwUpdateDoc;
-        private BackgroundWorker bgwDeleteDoc;
         private TableLayoutPanelExtended tlpLiquorMeter;
         private Label lblLiquorMeterLabel;
-        private Label lblLiquorMeterAmount;
         private Label lblLiquorMeterUnit;
         private Label lblQtyTotal;
         private Label lblQtyTotalCaption;
         private TableLayoutPanelExtended tlpMiddle;
         private GroupBox gbInfoPanel;
-        private ButtonExtended cmdInfoPanelController;
         private TableLayoutPanelExtended tlpInfoPan;
         private Label lblInfoProdNameLabel;
         private Label lblInfoProdNameVal;
@@ -282,12 +236,10 @@ namespace WELMERIO.Forms.Transaction
         private Label lblInfoCategoryVal;
         private DataGridView dgvBatchInfo;
         private BackgroundWorker bgwProductBalByLocation;
-        private Label lblTranPeriodLockMsg;
         private Label lblDueDate;
         private TableLayoutPanelExtended tlpDueDateFormType;
         private TextBoxExtended txtTaxFormType;
         private Label lblTaxFormType;
-        private DateTimeWriterPicker dtpDueDate;
         private TabPage tbpAdditional;
         private DataGridViewFormInput dgvfiAdditionalData;
         private PanelExtended panBanner;
@@ -310,10 +262,8 @@ namespace WELMERIO.Forms.Transaction
         private TabPage tbpExchange;
         private TabPage tbpProductDetails;
         private TabPage tbpTermDetails;
-        private RDataGridView dgvProductsEx;
         private ContextMenuStrip ctxmnuTab;
         private ToolStripMenuItem tsmiTabSkipSetting;
-        private TextBoxExtended txtBarcode;
         private ContextMenuStrip ctxmnuExchangeDGV;
         private ToolStripMenuItem tsmiExchangeDGVInsertRow;
         private ToolStripMenuItem tsmiExchangeDGVDelRow;
@@ -327,15 +277,10 @@ namespace WELMERIO.Forms.Transaction
         private Label lblLastProduct;
         private TableLayoutPanelExtended tlpTopBarBase;
         private TableLayoutPanelExtended tlpDocInputFR;
-        private RComboBox rcmbDocumentLedger;
-        private TextBoxExtended txtRefNo;
         private Label lblRefNo;
-        private TabControl tabControl;
         private ButtonExtended cmdVoucherPrintPreview;
         private ButtonExtended cmdExportAsExcelDoc;
         private VComboBox vcmbProducts;
-        private Label lblInfoLastTranValue;
-        private Label lblInfoLastTranInfo;
         private BackgroundWorker bgwLastTranInfo;
         private BackgroundWorker bgwDocNoExistenceCheck;
         private Label lblUpdatePartyGSTIN;
@@ -466,7 +411,7 @@ namespace WELMERIO.Forms.Transaction
 
             AdditionalPartyDataControlSetting();
             // No mode is active until the user adds a document or one is loaded.
-            _fmCurrentFormMode = FormMode.None;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             // The quantity and third quantity formulas are read once here from the batch settings
             // and reused for every row. A settings change needs a new form.

@@ -50,7 +50,7 @@ namespace WELMERIO.Forms.Transaction
             else
             {
                 //if document mode is Update add current OrderRowID in list to be deleted on update only
-                if (_fmCurrentFormMode == FormMode.Update)
+                if (_fmCurrentFormMode == FormMode.UpdateRecord)
                 {
                     // In Update mode the row already exists in the saved document. Its RowID is
                     // queued here so the update removes it as well. In Add mode nothing is stored
@@ -96,9 +96,9 @@ namespace WELMERIO.Forms.Transaction
 
             //call print voucher method base on doc type
             if (bolPreviewOnly)
-                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.SaleOrderVoucherTemplateFile, DocumentType.SaleOrderDoc, false);
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.SaleOrderVoucherTemplateFile, DocumentType.SaleOrder, false);
             else
-                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.SaleOrderVoucherTemplateFile, DocumentType.SaleOrderDoc);
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.SaleOrderVoucherTemplateFile, DocumentType.SaleOrder);
 
         }
 
@@ -122,7 +122,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -267,7 +267,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
         }
@@ -331,12 +331,12 @@ namespace WELMERIO.Forms.Transaction
                 long iDocNo;
                 // A new document has no ID or number yet, so both are 0. In Update mode they are
                 // read from the doc-no textbox's Tag and Text.
-                if (fmFormMode == FormMode.Add)
+                if (fmFormMode == FormMode.AddRecord)
                 {
                     iDoc = 0;
                     iDocNo = 0;
                 }
-                else if (fmFormMode == FormMode.Update)
+                else if (fmFormMode == FormMode.UpdateRecord)
                 {
                     iDoc = Convert.ToInt64(txtDocNo.Tag);
                     iDocNo = Convert.ToInt64(txtDocNo.Text);
@@ -516,9 +516,9 @@ namespace WELMERIO.Forms.Transaction
                         }
 
                         //insert additional data from form input
-                        if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.Insert)
+                        if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn)
                         {
-                            // In Insert mode, the input fields not yet committed to rows are also
+                            // In four-column mode, the input fields not yet committed to rows are also
                             // collected. Their count is DataFieldCount minus RowCount, for example
                             // 5 fields with 3 rows gives 2 more entries.
                             for (int i = 0; i < dgvfiAdditionalData.DataFieldCount - dgvfiAdditionalData.RowCount; i++)
@@ -595,7 +595,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return null;
             }
         }
@@ -604,11 +604,11 @@ namespace WELMERIO.Forms.Transaction
         {
             // The IsBusy checks stop a second save or update from starting while one is still
             // running. In any other form mode nothing happens.
-            if (_fmCurrentFormMode == FormMode.Add && !bgwSaveNewDoc.IsBusy)
+            if (_fmCurrentFormMode == FormMode.AddRecord && !bgwSaveNewDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
 
-                PurchaseSaleOrderTranDocData saveDoc_Data = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleOrderDoc, bolPrint);
+                PurchaseSaleOrderTranDocData saveDoc_Data = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleOrder, bolPrint);
                 // When validation fails, the progress message is reset, because no background work
                 // will reset it.
                 if (saveDoc_Data == null)
@@ -618,11 +618,11 @@ namespace WELMERIO.Forms.Transaction
                 }
                 RunBackgroundWorker("Saving new document...", true, true, bgwSaveNewDoc, saveDoc_Data);
             }
-            else if (_fmCurrentFormMode == FormMode.Update && !bgwUpdateDoc.IsBusy)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord && !bgwUpdateDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
 
-                PurchaseSaleOrderTranDocData saveDoc_Data = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleOrderDoc, bolPrint);
+                PurchaseSaleOrderTranDocData saveDoc_Data = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleOrder, bolPrint);
                 if (saveDoc_Data == null)
                 {
                     Program.MDI.SetProgressMsg("Ready", false);

@@ -34,7 +34,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SetControlColorByFormMode(FormMode fmMode)
         {
-            if (fmMode == FormMode.ReadOnly)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control ctr in tlpTopInputs.Controls)
                 {
@@ -123,25 +123,25 @@ namespace WELMERIO.Forms.Transaction
         {
             //CheckConfirmation
             bool bolConfirmation = chkConfirmation.Checked;
-            NavigateRecord(RecordNavigation.First, bolConfirmation);
+            NavigateRecord(RecordNavigation.MoveFirst, bolConfirmation);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
             bool bolConfirmation = chkConfirmation.Checked;
-            NavigateRecord(RecordNavigation.Previous, bolConfirmation);
+            NavigateRecord(RecordNavigation.MovePrevious, bolConfirmation);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
             bool bolConfirmation = chkConfirmation.Checked;
-            NavigateRecord(RecordNavigation.Next, bolConfirmation);
+            NavigateRecord(RecordNavigation.MoveNext, bolConfirmation);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
             bool bolConfirmation = chkConfirmation.Checked;
-            NavigateRecord(RecordNavigation.Last, bolConfirmation);
+            NavigateRecord(RecordNavigation.MoveLast, bolConfirmation);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e)
@@ -181,7 +181,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -210,9 +210,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.AddNew))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                _fmCurrentFormMode = FormMode.AddNew;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
 
                 // MinDate and MaxDate are set before Value, so the value assigned next must fall
@@ -232,9 +232,9 @@ namespace WELMERIO.Forms.Transaction
                     if (!_bolDateChangePrivilegeAvailable)
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = FormMode.ReadOnly;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.Last, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -258,9 +258,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdEdit_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.Edit))
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = FormMode.Edit;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
                 // The amount shown when editing starts is kept in the label's Tag, so it can be
                 // compared with later changes.
@@ -323,18 +323,18 @@ namespace WELMERIO.Forms.Transaction
                 // The tab control is re-enabled at the native level when leaving add or edit mode.
                 WELMERIO.Windows.Native.NativeMethods.SetNativeEnabled(true, tabControl.Handle);
                 txtDocNo.Select();
-                if (_fmCurrentFormMode == FormMode.AddNew)
+                if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
-                    _fmCurrentFormMode = FormMode.ReadOnly;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
                     // A cancelled add shows the last document. A cancelled edit reloads the same
                     // document from the database, discarding unsaved row changes.
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                     cmdAdd.Focus();
                 }
-                else if (_fmCurrentFormMode == FormMode.Edit)
+                else if (_fmCurrentFormMode == FormMode.UpdateRecord)
                 {
-                    _fmCurrentFormMode = FormMode.ReadOnly;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
                     long lngDocID = Convert.ToInt64(txtDocNo.Tag);
                     LoadDocumentByDocumentID(lngDocID, true);
@@ -384,7 +384,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.ReadOnly || dgvProducts.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null)
                 {
                     return;
                 }
@@ -445,7 +445,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -463,7 +463,7 @@ namespace WELMERIO.Forms.Transaction
                 // The picker is hidden for any other column even in read-only mode. The rest of
                 // the handler runs only while editing and when the grid itself has focus, so
                 // programmatic cell changes do not pop up the picker.
-                if (_fmCurrentFormMode == FormMode.ReadOnly || !dgvProducts.Focused)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused)
                 {
                     return;
                 }
@@ -549,7 +549,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -664,7 +664,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Recalculated totals are skipped in read-only mode, during bulk grid fills
             // (_bolDisableRefreshDGVProduct), and for header events where RowIndex is negative.
-            if (_fmCurrentFormMode == FormMode.ReadOnly || _bolDisableRefreshDGVProduct || e.RowIndex < 0)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || _bolDisableRefreshDGVProduct || e.RowIndex < 0)
             {
                 return;
             }
@@ -692,7 +692,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Default cell values are filled only for rows added while editing, not for rows
             // loaded for display.
-            if (_fmCurrentFormMode != FormMode.ReadOnly)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 SetDGVProductDefaultCellValue(e.RowIndex);
             }
@@ -754,7 +754,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void rcmbProducts_RComboBoxOptionsButtonClick(object sender, EventArgs e)
@@ -812,7 +812,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -842,7 +842,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         private void rcmbProducts_DataGridsObject_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
@@ -878,7 +878,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
         #endregion

@@ -94,7 +94,7 @@ namespace WELMERIO.Forms.Transaction
                         bool bolIsASalesReturn = dgvPartyLedger.SelectedRows[0].Cells[6].FormattedValue.ToString().Length == 0;
                         long lngCountryID = MyCore.GetLong(dgvPartyLedger.SelectedRows[0].Cells[7].FormattedValue);
                         long lngStateID = MyCore.GetLong(dgvPartyLedger.SelectedRows[0].Cells[8].FormattedValue);
-                        DocumentMethods.UpdateGSTInfoLinks(PartyType.Customer, bolIsASalesReturn, lngCountryID, lngStateID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                        DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bolIsASalesReturn, lngCountryID, lngStateID, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                     }
                     SelectNextTopInuptControl(rcmbPartyLedger);
                 }
@@ -113,7 +113,7 @@ namespace WELMERIO.Forms.Transaction
                     strErr.AppendLine();
                     strErr.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strErr.ToString(), REventType.Bug, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -184,7 +184,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Rows cannot be inserted or deleted while a record is only being viewed, or when no
             // cell is selected.
-            bool bolEnableState = _fmCurrentFormMode != FormMode.RecordReading && dgvProducts.SelectedCells.Count > 0;
+            bool bolEnableState = _fmCurrentFormMode != FormMode.ReadRecord && dgvProducts.SelectedCells.Count > 0;
             tsmiProdDGVInsertRow.Enabled = bolEnableState;
             tsmiProdDGVDelRow.Enabled = bolEnableState;
         }
@@ -362,7 +362,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 ldrProgress.SetProgress(100, "Finalizing...");
                 ldrProgress.Visible = false;
@@ -380,7 +380,7 @@ namespace WELMERIO.Forms.Transaction
                     strErr.AppendLine();
                     strErr.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strErr.ToString(), REventType.Bug, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -513,14 +513,14 @@ namespace WELMERIO.Forms.Transaction
                             // Enable state is restored before focusing, since a disabled control
                             // cannot take the selection.
                             SetFormNativeEnableState(true);
-                            if (fmWorkArgument == FormMode.Modify)
+                            if (fmWorkArgument == FormMode.UpdateRecord)
                             {
                                 if (dtpDocDate.CanSelect)
                                 {
                                     dtpDocDate.Select();
                                 }
                             }
-                            else if (fmWorkArgument == FormMode.RecordReading && cmdAdd.CanFocus)
+                            else if (fmWorkArgument == FormMode.ReadRecord && cmdAdd.CanFocus)
                             {
                                 cmdAdd.Focus();
                             }
@@ -541,7 +541,7 @@ namespace WELMERIO.Forms.Transaction
                     strErr.AppendLine();
                     strErr.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strErr.ToString(), REventType.Bug, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -619,7 +619,7 @@ namespace WELMERIO.Forms.Transaction
                     Dictionary<TranDocControl, object> dictWorkArgument = new Dictionary<TranDocControl, object>();
                     // Each reload is requested only when its balance is displayed; SetFormMode is
                     // always added, so the run is never empty.
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Hide)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         dictWorkArgument.Add(TranDocControl.PartyLedger, 0);
                     }
@@ -644,7 +644,7 @@ namespace WELMERIO.Forms.Transaction
                     strErr.AppendLine();
                     strErr.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strErr.ToString(), REventType.Bug, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 SetFormNativeEnableState(true);
                 
@@ -711,7 +711,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     // The mode is set before the components are prepared, because that step reads
                     // it to set control states.
-                    _fmCurrentFormMode = FormMode.RecordReading; // to set the component accordingly current mode //
+                    _fmCurrentFormMode = FormMode.ReadRecord; // to set the component accordingly current mode //
                     PrepareComponentsCurrentMode();
 
                     // The saved document is reloaded from the database so the screen shows what
@@ -723,7 +723,7 @@ namespace WELMERIO.Forms.Transaction
                     // Calling background worker to update selected party ledger balance visibility is set //
                     Dictionary<TranDocControl, object> dictWorkArgument = new Dictionary<TranDocControl, object>();
 
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Hide)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         dictWorkArgument.Add(TranDocControl.PartyLedger, 0);
                     }
@@ -748,7 +748,7 @@ namespace WELMERIO.Forms.Transaction
                     strErr.AppendLine();
                     strErr.AppendLine(err.InnerException.Message);
                 }
-                Program.LogEvent(strErr.ToString(), REventType.Bug, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(strErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 SetFormNativeEnableState(true);
 
@@ -801,19 +801,19 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    _fmCurrentFormMode = FormMode.RecordReading;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
 
                     // The deleted number is put back so Previous navigates from where that
                     // document was.
                     txtDocNo.Text = strShowDocNo;
-                    NavigateRecord(RecordNavigation.Previous, false);
+                    NavigateRecord(RecordNavigation.MovePrevious, false);
 
                     tabControl.SelectTab(tbpProductDetails);
 
                     // Calling background worker to update selected party ledger balance visibility is set //
                     Dictionary<TranDocControl, object> dictWorkArgument = new Dictionary<TranDocControl, object>();
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Hide)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         dictWorkArgument.Add(TranDocControl.PartyLedger, 0);
                     }
@@ -833,7 +833,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(err.Message);
                 if (err.InnerException != null)
                 {
-                    Program.LogEvent(err.InnerException.Message, REventType.Bug, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(err.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
 
                 SetFormNativeEnableState(true);
@@ -851,7 +851,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void tabControl_Selected(object sender, TabControlEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.RecordReading)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.TabPage == tbpAdditional)
                 {

@@ -23,7 +23,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
             // With no form mode active, focus stays where it is.
-            if (_fmCurrentFormMode == FormMode.None)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }

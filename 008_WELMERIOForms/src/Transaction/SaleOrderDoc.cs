@@ -22,11 +22,11 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private bool InitComponetFromDBIfRequired(FormMode fmFormMode)
         {
-            if (fmFormMode == FormMode.AddNew)
+            if (fmFormMode == FormMode.AddRecord)
             {
                 return InitControlDataOnAddDoc();
             }
-            else if (fmFormMode == FormMode.EditExisting)
+            else if (fmFormMode == FormMode.UpdateRecord)
             {
                 return InitControlDataOnEditDoc();
             }
@@ -71,7 +71,7 @@ namespace WELMERIO.Forms.Transaction
 
                             using (DBH dbh = new DBH(true))
                             {
-                                cellQty.Tag = DocDBOperation.GetProductBatchOrder(dbh, DocumentType.SaleOrderDoc, sRowID);
+                                cellQty.Tag = DocDBOperation.GetProductBatchOrder(dbh, DocumentType.SaleOrder, sRowID);
                             }
                             cellQty.Style.BackColor = _theme.GridCellColorReadOnly;
                             cellQty.ReadOnly = true;
@@ -97,7 +97,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogMessage.AppendLine();
                     sbLogMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLogMessage.ToString(), REventType.USER, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogMessage.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
              
                 dgvProducts.ReadOnly = true;
                 return false;
@@ -129,7 +129,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     // Only the inner exception's message is logged here. The outer message is
                     // shown to the user.
-                    Program.LogEvent(ex.InnerException.Message, REventType.USER, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);                
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);                
                 }
             }
             finally
@@ -149,11 +149,11 @@ namespace WELMERIO.Forms.Transaction
                 lblUpdatePartyGSTIN.Visible = false;
                 tabControl.SelectedTab = tbpProductDetails;
 
-                if (_fmCurrentFormMode == FormMode.ReadOnly)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                 }
-                else if (_fmCurrentFormMode == FormMode.AddNew)
+                else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblNavigation.Text = "Add Record";
                     lblTopInfo.Text = "Sale Order Doc - New";
@@ -243,7 +243,7 @@ namespace WELMERIO.Forms.Transaction
                 // Tag 0 resets the value kept on the estimate label for the new session.
                 lblEstimateAmount.Tag = 0; 
 
-                SetControlColorByFormMode(FormMode.AddNew);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception ex)
             {
@@ -253,7 +253,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogMessage.AppendLine();
                     sbLogMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLogMessage.ToString(), REventType.USER, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogMessage.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms.Transaction
                 lblEstimateAmount.Tag = 0; 
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
-                SetControlColorByFormMode(FormMode.ReadOnly);
+                SetControlColorByFormMode(FormMode.ReadRecord);
 
             }
             catch (Exception ex)
@@ -330,7 +330,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogMessage.AppendLine();
                     sbLogMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLogMessage.ToString(), REventType.USER, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogMessage.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -464,7 +464,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogMessage.AppendLine();
                     sbLogMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLogMessage.ToString(), REventType.USER, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogMessage.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -687,7 +687,7 @@ namespace WELMERIO.Forms.Transaction
                 tbpAdditional.Tag = 0;
                 if (tabControl.SelectedTab == tbpAdditional)
                 {
-                    DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, iActualDocID, DocumentType.SaleOrderDoc, true);
+                    DocumentMethods.InitDynamicFieldForExisting(dgvfiAdditionalData, dbh, _iAdditionalDataTemplateID, iActualDocID, DocumentType.SaleOrder, true);
                     tbpAdditional.Tag = iActualDocID;
                 }
             }
@@ -743,7 +743,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogMessage.AppendLine();
                     sbLogMessage.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbLogMessage.ToString(), REventType.USER, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogMessage.ToString(), REventType.iTInfo, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

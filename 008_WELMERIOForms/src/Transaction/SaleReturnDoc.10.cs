@@ -28,7 +28,7 @@ namespace WELMERIO.Forms.Transaction
         private void tabControl_Selected(object sender, TabControlEventArgs e)
         {
             //in read-only mode, refresh the data of Journal View and Dynamic Fields for the opened document
-            if (_fmCurrentFormMode == FormMode.ReadOnly)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 //if the page is Journal View page, then refresh its data
                 if (e.TabPage == tbpJournal)
@@ -315,7 +315,7 @@ namespace WELMERIO.Forms.Transaction
                                 FormMode fmLoadComplateMode = (FormMode)dicControlIDGrid[ctlDocControl];
                                 SetFormNativeEnableState(true);
 
-                                if (fmLoadComplateMode == FormMode.Add)
+                                if (fmLoadComplateMode == FormMode.AddRecord)
                                 {
                                     // When the date picker cannot take focus, focus goes to the
                                     // reference document combo instead.
@@ -328,7 +328,7 @@ namespace WELMERIO.Forms.Transaction
                                         vcmbRefDoc.Select();
                                     }
                                 }
-                                else if (fmLoadComplateMode == FormMode.ReadOnly && cmdAdd.CanFocus)
+                                else if (fmLoadComplateMode == FormMode.ReadRecord && cmdAdd.CanFocus)
                                 {
                                     //Make sure that the commandbuttons do not goes out of focus in the read-only state
                                     cmdAdd.Focus();
@@ -355,7 +355,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogText.AppendLine();
                     sbLogText.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbLogText.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogText.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -387,7 +387,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 // A failed balance lookup is only logged, not shown in a message box, so data
                 // entry carries on without the store-level info.
-                Program.LogEvent(e.Error.Message, REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(e.Error.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 return;
             }
 
@@ -529,7 +529,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // Ledger, party tag and term lists are reloaded only when ledger balances are
                 // displayed, so the shown balances include the document just saved.
-                if ((_lbdmLedgerBalance) != LedgerBalanceDisplayMode.None)
+                if ((_lbdmLedgerBalance) != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     loadCD.Add(TranDocControl.LedgerMain, 0);
                     loadCD.Add(TranDocControl.LedgerParty, 0);
@@ -564,7 +564,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogText.AppendLine();
                     sbLogText.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbLogText.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogText.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 
                 SetFormNativeEnableState(true);
                 this.Activate();
@@ -656,7 +656,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 //Set the mode state to Read-Only document
-                _fmCurrentFormMode = FormMode.ReadOnly;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 // The mode is set to read-only before the components are prepared, so the screen
                 // is laid out for viewing. The document is then reloaded from the database by its
                 // actual id.
@@ -670,7 +670,7 @@ namespace WELMERIO.Forms.Transaction
                 //Load the controls for any single document
                 Dictionary<TranDocControl, object> loadCD = new Dictionary<TranDocControl, object>();
 
-                if ((_lbdmLedgerBalance) != LedgerBalanceDisplayMode.None)
+                if ((_lbdmLedgerBalance) != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     loadCD.Add(TranDocControl.LedgerMain, 0);
                     loadCD.Add(TranDocControl.LedgerParty, 0);
@@ -699,7 +699,7 @@ namespace WELMERIO.Forms.Transaction
                     sbLogText.AppendLine();
                     sbLogText.AppendLine(exp.InnerException.Message);
                 }
-                Program.LogEvent(sbLogText.ToString(), REventType.Error, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbLogText.ToString(), REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
                 SetFormNativeEnableState(true);
                 this.Activate();
                 Program.MDI.SetProgressMsg("Ready", false);
@@ -756,7 +756,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 //Set the mode state to Read-Only document and add mode
-                _fmCurrentFormMode = FormMode.ReadOnly;
+                _fmCurrentFormMode = FormMode.ReadRecord;
 
                 PrepareComponentsCurrentMode();
 
@@ -765,7 +765,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // txtDocNo is set back to the deleted number so navigation moves to the record
                 // after it.
-                NavigateRecord(RecordNavigation.NextRecord, false);
+                NavigateRecord(RecordNavigation.MoveNext, false);
 
                 //Select the default tabpage
                 this.tabControl.SelectTab(tbpProductDetails);
@@ -773,7 +773,7 @@ namespace WELMERIO.Forms.Transaction
                 //Load the controls for any single document
                 Dictionary<TranDocControl, object> loadCD = new Dictionary<TranDocControl, object>();
 
-                if ((_lbdmLedgerBalance) != LedgerBalanceDisplayMode.None)
+                if ((_lbdmLedgerBalance) != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     loadCD.Add(TranDocControl.LedgerMain, 0);
                     loadCD.Add(TranDocControl.LedgerParty, 0);
@@ -838,7 +838,7 @@ namespace WELMERIO.Forms.Transaction
         {
             //Note:lost-focus at least is required to validate the control, but we do not need to wait for the lost focus:
             //we can update total fields on the way, because errors cannot occur due to modification of the disocunt amount
-            if (_fmCurrentFormMode == FormMode.ReadOnly)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 // Read-only documents show stored totals, so text changes there do not trigger
                 // recalculation.
@@ -931,7 +931,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary> 
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (this._fmCurrentFormMode == FormMode.ReadOnly)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;//allow the tab pages movement in this mode
             }
@@ -987,25 +987,5 @@ namespace WELMERIO.Forms.Transaction
         {
             DocumentMethods.ShowPointOfSaleMsg(lblPointOfSupply.Text);
         }
-
-        #region Dispose Method
-
-        /// <summary>
-        /// To Safely Dispose the objects and events
-        /// </summary>        
-        protected override void Dispose(bool disposing)
-        {
-            //Check if the components really exists in the control            
-            if (disposing && (components != null))
-            {
-                //Diposing 
-                components.Dispose();
-            }
-
-            //Called at the end
-            base.Dispose(disposing);
-        }
-
-        #endregion
     }
 }

@@ -42,11 +42,11 @@ namespace WELMERIO.Forms.Transaction
                 // GST rules are loaded only when GST is on and the tax scheme is not composite.
                 _bolLoadGSTRule = CachedCompanySetting.Default.IsGSTEnabled && !CachedCompanySetting.Default.IsTaxSchemeComposite;
 
-                if (_fmCurrentFormMode == FormMode.Reading)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                 }
-                else if (_fmCurrentFormMode == FormMode.Add)
+                else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     // The grids are cleared before defaults are written. Later steps such as
                     // ChangeAllRowLevelDocLedger and SetMyItemFromComboBoxToGridCells push values
@@ -83,7 +83,7 @@ namespace WELMERIO.Forms.Transaction
 
                         // Column 3 of the ledger lookup holds the ledger ID, which is why the ID
                         // is searched as a string with a full match.
-                        iIndex = DGVUtil.DataGridViewSearch(dgvDocLedger, _iLastUsedDocLedgerID.ToString(), 3, SearchMatchType.FullMatch);
+                        iIndex = DGVUtil.DataGridViewSearch(dgvDocLedger, _iLastUsedDocLedgerID.ToString(), 3, SearchMatchType.CompleteMatch);
                         if (iIndex >= 0)
                         {
                             rcmbDocumentLedger.Text1 = dgvDocLedger.Rows[iIndex].Cells[0].FormattedValue.ToString();//Sl.No.
@@ -139,7 +139,7 @@ namespace WELMERIO.Forms.Transaction
                     // The party ledger defaults to the row whose column 1 equals "Cash" exactly.
                     // Here the ID is read from column 4, not column 3 as in the document ledger
                     // lookup.
-                    iIndex = DGVUtil.DataGridViewSearch(dgvPartyLedger, "Cash", 1, SearchMatchType.FullMatch);
+                    iIndex = DGVUtil.DataGridViewSearch(dgvPartyLedger, "Cash", 1, SearchMatchType.CompleteMatch);
 
                     // TagInt1 is reset to 0 before any party is chosen, and the reading-mode reset
                     // does the same.
@@ -378,7 +378,7 @@ namespace WELMERIO.Forms.Transaction
                     colTDLedger.ReadOnly = true;
                 }
 
-                SetControlColorByFormMode(FormMode.Add);
+                SetControlColorByFormMode(FormMode.AddRecord);
 
             }
             catch (Exception ex)
@@ -392,7 +392,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error
+                Program.LogEvent(sbError.ToString(), REventType.iTError
                   , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -539,7 +539,7 @@ namespace WELMERIO.Forms.Transaction
                 tbpAdditional.Tag = 0;
 
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
-                SetControlColorByFormMode(FormMode.Reading);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception ex)
             {
@@ -549,7 +549,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error
+                Program.LogEvent(sbError.ToString(), REventType.iTError
                   , MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally

@@ -432,7 +432,7 @@ namespace WELMERIO.Forms.Transaction
                                     "Could not found the user selected main unit for the sold items" +
                                     "\r\n\r\n" +
                                     "If this warning occurs then the program should be updated to not to store unit codes for sold items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.",
-                                    REventType.Warning,
+                                    REventType.iTWarning,
                                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                             }
@@ -455,7 +455,7 @@ namespace WELMERIO.Forms.Transaction
                                     "Could not found the user selected adjustment unit for the sold items" +
                                     "\r\n\r\n" +
                                     "If this warning occurs then the program should be updated to not to store unit codes for sold items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.",
-                                    REventType.Warning,
+                                    REventType.iTWarning,
                                     System.Reflection.MethodBase.GetCurrentMethod().Name,
                                     System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                             }

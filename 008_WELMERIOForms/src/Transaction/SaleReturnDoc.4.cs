@@ -51,7 +51,7 @@ namespace WELMERIO.Forms.Transaction
             // at the bottom puts the saved mode back on every path, including the early return
             // when the document is missing.
             fmCurrent = _fmCurrentFormMode;
-            _fmCurrentFormMode = FormMode.None;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             try
             {
@@ -310,7 +310,7 @@ namespace WELMERIO.Forms.Transaction
                                     // equals the primary unit name. The batch quantities are read
                                     // on that basis.
                                     bolMainUnitIsPrimary = dt.Rows[i]["vPUnitName"].ToString() == dt.Rows[i]["vMUnitName"].ToString();
-                                    prbt = DocumentMethods.GetProductBatchTransaction(dbh, iDocNo, DocumentType.SaleReturnDocument, oMyItem.MyLong, oMyItem.MyString, miLedger.MyLong, _bolBatchLevelRate, _bolBatchLevelMRP, i + 1, dgvCQuantityMain, Convert.ToDouble(dt.Rows[i]["dMainQty"]), Convert.ToDouble(dt.Rows[i]["dAdjQty"]), Convert.ToDouble(dt.Rows[i]["dProductValue"]), Convert.ToDouble(dt.Rows[i]["dRate"]), bolMainUnitIsPrimary, -1, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
+                                    prbt = DocumentMethods.GetProductBatchTransaction(dbh, iDocNo, DocumentType.SaleReturn, oMyItem.MyLong, oMyItem.MyString, miLedger.MyLong, _bolBatchLevelRate, _bolBatchLevelMRP, i + 1, dgvCQuantityMain, Convert.ToDouble(dt.Rows[i]["dMainQty"]), Convert.ToDouble(dt.Rows[i]["dAdjQty"]), Convert.ToDouble(dt.Rows[i]["dProductValue"]), Convert.ToDouble(dt.Rows[i]["dRate"]), bolMainUnitIsPrimary, -1, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
 
                                     foreach (BatchRow br in prbt.BatchRows)
                                     {
@@ -388,7 +388,7 @@ namespace WELMERIO.Forms.Transaction
                                 Program.LogEvent("Could not found the user selected main unit for the sold items\r\n\r\n" +
                                     "If this warning occurs then the program should be updated to not to store unit codes for sold items " +
                                     "rather it could store whether primary or secondary unit is selected, although this could also cause " +
-                                    "problem if primary and secondary unit is changed to same type.", REventType.WARNING, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                    "problem if primary and secondary unit is changed to same type.", REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                             }
 
                             strUnitName = dt.Rows[i]["vAdjUnitName"].ToString();
@@ -405,7 +405,7 @@ namespace WELMERIO.Forms.Transaction
                                 Program.LogEvent("Could not found the user selected adjustment unit for the sold items\r\n\r\n" +
                                     "If this warning occurs then the program should be updated to not to store unit codes for sold items " +
                                     "rather it could store whether primary or secondary unit is selected, although this could also cause " +
-                                    "problem if primary and secondary unit is changed to same type.", REventType.WARNING, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                                    "problem if primary and secondary unit is changed to same type.", REventType.iTWarning, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                             }
 
                             dgvProducts.Rows[i].Cells[PDC.AdjustmentValue].Value = dt.Rows[i]["dAdjQty"];
@@ -630,7 +630,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -662,12 +662,12 @@ namespace WELMERIO.Forms.Transaction
                 // bolFirstORLastRecord marks the directions whose empty result means the whole set
                 // is empty. In that case the form is cleared and the edit and delete buttons are
                 // disabled.
-                if (Rec == RecordNavigation.FirstRecord)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     strQry = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM DOC_DATA ORDER BY iShowID";
                     bolFirstORLastRecord = true;
                 }
-                else if (Rec == RecordNavigation.NextRecord)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     // Next takes the rows after the current iShowID. The query has no ORDER BY on
                     // the outer select, so the TOP 1 row it returns is not in a guaranteed order.
@@ -675,13 +675,13 @@ namespace WELMERIO.Forms.Transaction
                         "FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
                         "WHERE iShowID > " + iPrVNo.ToString();
                 }
-                else if (Rec == RecordNavigation.PreviousRecord)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     strQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
                         "WHERE iShowID < " + iPrVNo.ToString() + " ORDER BY iShowID DESC";
                 }
-                else if (Rec == RecordNavigation.WrapRecord)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     // Wrap unions the next row after the current one with the last row by iShowID,
                     // and the outer TOP 1 picks one of them.
@@ -774,7 +774,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

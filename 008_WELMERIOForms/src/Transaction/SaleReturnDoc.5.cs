@@ -110,7 +110,7 @@ namespace WELMERIO.Forms.Transaction
                     sbEventDetail.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbEventDetail.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sbEventDetail.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally { _bolDisableRefreshDGVProduct = false; }
@@ -391,7 +391,7 @@ namespace WELMERIO.Forms.Transaction
                     sbEventDetail.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbEventDetail.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sbEventDetail.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

@@ -31,12 +31,12 @@ namespace WELMERIO.Forms.Transaction
 
                 // New documents carry ID and number 0. In edit mode they come from the number
                 // box's Tag and text.
-                if (fmFormMode == FormMode.AddNewMode)
+                if (fmFormMode == FormMode.AddRecord)
                 {
                     iDocID = 0;
                     iDocNo = 0;
                 }
-                else if (fmFormMode == FormMode.EditMode)
+                else if (fmFormMode == FormMode.UpdateRecord)
                 {
                     iDocID = Convert.ToInt64(txtDocNo.Tag);
                     iDocNo = Convert.ToInt64(txtDocNo.Text);
@@ -623,7 +623,7 @@ namespace WELMERIO.Forms.Transaction
                             Convert.ToInt64(dgvfiAdditionalData[0, iCounter].Tag)));
                     }
 
-                    if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.AddEmptyItemMode)
+                    if (dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn)
                     {
                         for (int iCounter = 0; iCounter < dgvfiAdditionalData.DataFieldCount - dgvfiAdditionalData.RowCount; iCounter++)
                         {
@@ -688,7 +688,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorLine.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbErrorLine.ToString(), REventType.Error,
+                Program.LogEvent(sbErrorLine.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 return null;
@@ -703,11 +703,11 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SaveDocument(bool bolPrint)
         {
-            if (_fmCurrentFormMode == FormMode.AddNewMode &&
+            if (_fmCurrentFormMode == FormMode.AddRecord &&
                 !bgwSaveNewDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
-                TranDocData tranData = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleReturnDocument, bolPrint,
+                TranDocData tranData = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleReturn, bolPrint,
                     CachedCompanySetting.Default.SaleReturnBillAllowZeroOrNegativeValues);
 
                 // On a failed check the status bar is reset and nothing is queued.
@@ -719,11 +719,11 @@ namespace WELMERIO.Forms.Transaction
 
                 RunBackgroundWorker("Saving new document...", true, true, bgwSaveNewDoc, tranData);
             }
-            else if (_fmCurrentFormMode == FormMode.EditMode &&
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord &&
                 !bgwUpdateDoc.IsBusy)
             {
                 Program.MDI.SetProgressMsg("Validating document...", true);
-                TranDocData tranData = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleReturnDocument, bolPrint,
+                TranDocData tranData = ValidateFormData(_fmCurrentFormMode, DocumentType.SaleReturn, bolPrint,
                     CachedCompanySetting.Default.SaleReturnBillAllowZeroOrNegativeValues);
 
                 if (tranData == null)
@@ -774,13 +774,13 @@ namespace WELMERIO.Forms.Transaction
             {
                 DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy,
                     CachedCompanySetting.Default.SaleReturnMemoTemplateFile,
-                    DocumentType.SaleReturnDocument, false);
+                    DocumentType.SaleReturn, false);
             }
             else
             {
                 DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy,
                     CachedCompanySetting.Default.SaleReturnMemoTemplateFile,
-                    DocumentType.SaleReturnDocument);
+                    DocumentType.SaleReturn);
             }
         }
 
@@ -790,22 +790,22 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.FirstRecord, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.PreviousRecord, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.NextRecord, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.LastRecord, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace WELMERIO.Forms.Transaction
 					_sbMsg.AppendLine();
 					_sbMsg.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(_sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(_sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -87,9 +87,9 @@ namespace WELMERIO.Forms.Transaction
 
 		void cmdAdd_Click(object sender, EventArgs e)
 		{
-			if (InitComponetFromDBIfRequired(FormMode.Adding))
+			if (InitComponetFromDBIfRequired(FormMode.AddRecord))
 			{
-				_fmCurrentFormMode = FormMode.Adding;
+				_fmCurrentFormMode = FormMode.AddRecord;
 				PrepareComponentsCurrentMode();
 
 				// The date picker is limited to the current financial year. The range is set
@@ -108,9 +108,9 @@ namespace WELMERIO.Forms.Transaction
 					if (!_bolDateChangePrivilegeAvailable)
 					{
 						Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-						_fmCurrentFormMode = FormMode.Reading;
+						_fmCurrentFormMode = FormMode.ReadRecord;
 						PrepareRecordReadingMode();
-						NavigateRecord(RecordNavigation.Refresh, false);
+						NavigateRecord(RecordNavigation.MoveNextOrLast, false);
 					}
 					else if (chkConfirmation.Checked)
 					{ Msg.ShowWarning("Transaction date in Locked Period\r\n\r\nNew document cannot be saved without a valid date"); }
@@ -133,9 +133,9 @@ namespace WELMERIO.Forms.Transaction
 			// Editing stops if the party-adjustment check on the saved document fails.
 			if (!DocumentMethods.CheckPartyAdjustmentOnDocumentEditOrDelete(Convert.ToInt64(txtDocNo.Tag), DocumentType.SaleReturn.ToString(), true)) return;
 
-			if (InitComponetFromDBIfRequired(FormMode.Editing))
+			if (InitComponetFromDBIfRequired(FormMode.UpdateRecord))
 			{
-				_fmCurrentFormMode = FormMode.Editing;
+				_fmCurrentFormMode = FormMode.UpdateRecord;
 				PrepareComponentsCurrentMode();
 
 				dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
@@ -173,11 +173,11 @@ namespace WELMERIO.Forms.Transaction
 
 			#region Adding Mode Cancel
 
-			if (_fmCurrentFormMode == FormMode.Adding)
+			if (_fmCurrentFormMode == FormMode.AddRecord)
 			{
-				_fmCurrentFormMode = FormMode.Reading;
+				_fmCurrentFormMode = FormMode.ReadRecord;
 				PrepareRecordReadingMode();
-				NavigateRecord(RecordNavigation.Refresh, false);
+				NavigateRecord(RecordNavigation.MoveNextOrLast, false);
 				cmdAdd.Focus();
 			}
 
@@ -185,9 +185,9 @@ namespace WELMERIO.Forms.Transaction
 
 			#region Editing Mode Cancel
 
-			else if (_fmCurrentFormMode == FormMode.Editing)
+			else if (_fmCurrentFormMode == FormMode.UpdateRecord)
 			{
-				_fmCurrentFormMode = FormMode.Reading;
+				_fmCurrentFormMode = FormMode.ReadRecord;
 				PrepareRecordReadingMode();
 				long _lngDocID = Convert.ToInt64(txtDocNo.Tag);
 				// Cancelling an edit reloads the saved document so any unsaved grid changes are
@@ -240,7 +240,7 @@ namespace WELMERIO.Forms.Transaction
 		{
 			try
 			{
-				if (_fmCurrentFormMode == FormMode.Reading || dgvProducts.CurrentCell == null) return;
+				if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null) return;
 
 				#region Move To Next Cell
 
@@ -301,7 +301,7 @@ namespace WELMERIO.Forms.Transaction
 					_sbMsg.AppendLine();
 					_sbMsg.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(_sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(_sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 
@@ -321,7 +321,7 @@ namespace WELMERIO.Forms.Transaction
 
 				// Grid editing logic runs only while adding or editing and only when the grid
 				// itself has focus.
-				if (_fmCurrentFormMode == FormMode.Reading || !dgvProducts.Focused) return;
+				if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused) return;
 				DataGridViewCell _dgvCell = dgvProducts[_intCellIndx, _intRwIndx];
 				DataGridView _dgvDropDown = rcmbProducts.DataGridsObject;
 
@@ -474,7 +474,7 @@ namespace WELMERIO.Forms.Transaction
 					_sbMsg.AppendLine();
 					_sbMsg.AppendLine(ex.InnerException.Message);
 				}
-				Program.LogEvent(_sbMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+				Program.LogEvent(_sbMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
 

@@ -35,7 +35,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Skip while the form is idle, while a bulk load has refresh turned off, for header
             // cells (row -1) and for the new-row placeholder, which holds no real line yet.
-            if (_fmCurrentFormMode == FormMode.Idle || _bolDisableRefreshDGVProduct || e.RowIndex < 0 || e.RowIndex == dgvProducts.NewRowIndex)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || _bolDisableRefreshDGVProduct || e.RowIndex < 0 || e.RowIndex == dgvProducts.NewRowIndex)
             { return; }
 
             #region "SET CELL VALUE"
@@ -139,7 +139,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Idle)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
             SetDGVProductDefaultCellValue(e.RowIndex);
         }
@@ -154,7 +154,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Idle || dgvTermDetails.CurrentCell == null)
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvTermDetails.CurrentCell == null)
                 { return; }
 
                 int intCellIndex = dgvTermDetails.CurrentCell.ColumnIndex;
@@ -192,7 +192,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -203,7 +203,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTermDetails_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Idle || !_bolTermChangePrivilegeAvailable)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || !_bolTermChangePrivilegeAvailable)
             { return; }
 
             if (dgvTermDetails.Focused && dgvTermDetails.CurrentCell.ColumnIndex == TDC.Ledger)
@@ -305,7 +305,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void dgvTermDetails_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Idle)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
 
             if (e.ColumnIndex == TDC.Sign || e.ColumnIndex == TDC.Amount)
@@ -321,7 +321,7 @@ namespace WELMERIO.Forms.Transaction
         }
         private void dgvTermDetails_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Idle)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             { return; }
             SetDGVTermDefaultCellValue(e.RowIndex);
 
@@ -337,7 +337,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Idle || !(e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab))
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !(e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab))
                 { return; }
 
                 // Checked before reading CurrentCell, which is null when the grid has no rows.
@@ -369,7 +369,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -384,7 +384,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Idle || !(e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab))
+                if (_fmCurrentFormMode == FormMode.ReadRecord || !(e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab))
                 { return; }
 
                 if (dgvJournalView.RowCount == 0)
@@ -413,7 +413,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -501,7 +501,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -578,7 +578,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -646,7 +646,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -682,7 +682,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -724,7 +724,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
@@ -805,7 +805,7 @@ namespace WELMERIO.Forms.Transaction
                             long lngPartyStateID = MyCore.GetLong(dgvSelectionList.SelectedRows[0].Cells[WELMERIO.Core.SettingProvider.LSMST.GSTStateIDIndex].FormattedValue);
                             long lngPoS = MyCore.GetLong(dgvSelectionList.SelectedRows[0].Cells[WELMERIO.Core.SettingProvider.LSMST.PoSStateIDIndex].FormattedValue);
 
-                            DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorCreditor, bolRegdPlace, lngPartyStateID, lngPoS, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                            DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bolRegdPlace, lngPartyStateID, lngPoS, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                         }
 
                         if (_bolPartyTagEnabled)
@@ -824,7 +824,7 @@ namespace WELMERIO.Forms.Transaction
 
                         if (CachedCompanySetting.Default.IsGSTEnabled)
                         {
-                            DocumentMethods.UpdateGSTInfoLinks(PartyType.Other, true, 0, 0, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                            DocumentMethods.UpdateGSTInfoLinks(PartyType.CashBank, true, 0, 0, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                         }
 
                         SelectNextTopInuptControl(rcmbPartyLedger);
@@ -849,7 +849,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 Program.LogEvent(
                     newLogEntry.ToString(),
-                    WELMERIO.Core.RUtil.REventType.Error,
+                    WELMERIO.Core.RUtil.REventType.iTError,
                     MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }

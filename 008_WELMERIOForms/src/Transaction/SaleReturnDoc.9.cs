@@ -82,7 +82,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExceptionMsg.AppendLine();
                     sbExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -171,7 +171,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExceptionMsg.AppendLine();
                     sbExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -322,7 +322,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExceptionMsg.AppendLine();
                     sbExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -406,7 +406,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Insert and Remove are offered only outside read-only mode and when a cell is
             // selected.
-            bool bolEnabled = _fmCurrentFormMode != FormMode.ReadOnlyMode && dgvProducts.SelectedCells.Count > 0;
+            bool bolEnabled = _fmCurrentFormMode != FormMode.ReadRecord && dgvProducts.SelectedCells.Count > 0;
             tsmiProdDGVInsertRow.Enabled = bolEnabled;
             tsmiProdDGVDelRow.Enabled = bolEnabled;
         }
@@ -512,7 +512,7 @@ namespace WELMERIO.Forms.Transaction
         private void ctxmnuTermDGV_Opening(object sender, CancelEventArgs e)
         {
             // Same enabling rule as the product grid menu.
-            bool bolEnabled = _fmCurrentFormMode != FormMode.ReadOnlyMode && dgvTermDetails.SelectedCells.Count > 0;
+            bool bolEnabled = _fmCurrentFormMode != FormMode.ReadRecord && dgvTermDetails.SelectedCells.Count > 0;
             tsmiTermDGVInsertRow.Enabled = bolEnabled;
             tsmiTermDGVDelRow.Enabled = bolEnabled;
         }
@@ -752,7 +752,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 ldrProgress.SetProgress(100, "Finalizing...");
                 ldrProgress.Visible = false;
@@ -767,7 +767,7 @@ namespace WELMERIO.Forms.Transaction
                     sbExceptionMsg.AppendLine();
                     sbExceptionMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbExceptionMsg.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbExceptionMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {

@@ -18,13 +18,9 @@ namespace WELMERIO.Forms.Transaction
     {
         #region variables
         // PDC = Product Details Column Index DataGridView
-        private ProductDetailsGridColIndex PDC;
         // DTC = Discount Tax Column Index DataGridView
-        private DiscTaxGridColIndex DTC;
         // TDC = Term Details Column Index DataGridView
-        private TermGridColIndex TDC;
         // JDC = Journal Details Column Index DataGridView
-        private JournalGridColIndex JDC;
         // Company Settings Caches
         private bool _bolDocumentBatchEnabled;
         /// <summary>
@@ -36,12 +32,7 @@ namespace WELMERIO.Forms.Transaction
         /// <summary>
         /// Cached company setting telling whether document amounts are treated as tax inclusive.
         /// </summary>
-        private bool _bolInclusiveTaxDocument;
         private bool _bolDisableRefreshDGVProduct;
-        private bool _bolDocLevelLedgerEnabled; // and party alias
-        private bool _bolPartyTagEnabled;
-        private bool _bolDocLevelLocation;
-        private bool _bolDocLevelAgent;
         /// <summary>
         /// Set only in the constructor from the document id passed in.
         /// </summary>
@@ -49,7 +40,6 @@ namespace WELMERIO.Forms.Transaction
         private bool _bolShowInfoPanel;
         private bool _bolJobOrderEnabled;
         private bool _bolDoNotReloadProductCacheValue;
-        private bool _bolShowQtyTotal;
         private bool _bolShowProductBalance;
         private bool[] _bolArrProductColSkip;
         private bool[] _bolArrTabPageSkip;
@@ -69,8 +59,6 @@ namespace WELMERIO.Forms.Transaction
         private bool _bolTermChangePrivilegeAvailable;
         // user privileges
         private bool _bolAddPrivilegeAvailable;
-        private bool _bolEditPrivilegeAvailable;
-        private bool _bolDeletePrivilegeAvailable;
         // since settings count
         private int _iMasterTxtCount;
         private int _iMasterNumCount;
@@ -82,7 +70,6 @@ namespace WELMERIO.Forms.Transaction
         /// Document id given to the constructor; meaningful only in single document mode.
         /// </summary>
         private long _iSingleModeDocID;
-        private long _iAdditionalDataTemplateID;
         private double _dGridTermTotal;
         // cached queries static
         private string _sqlMainLedgerCache;
@@ -125,7 +112,6 @@ namespace WELMERIO.Forms.Transaction
         private TaxDialog _frmTaxDialog;
         private PartyAdjustmentDialog _frmPartyAdj;
         private AutoCompleteStringCollection _acscRemarks;
-        private IDocumentTheme _theme;
         private LedgerBalanceDisplayMode _lbdmLedgerBalance;
         // product cached data
         private ProductCacheWithLocationBalance _productCache;
@@ -134,18 +120,13 @@ namespace WELMERIO.Forms.Transaction
         #endregion
 
         #region controls
-        private IContainer components;
         private PanelExtended panButtom;
         private TableLayoutPanelExtended tlpInfoBalance;
-        private Label lblTermTotalAmount;
         private Label lblTermTotal;
-        private Label lblDiscountTotalAmount;
         private Label lblDiscountTotal;
         private Label lblProdValueTotalCaption;
-        private Label lblProdValueTotal;
         private TableLayoutPanelExtended tlpNetBal;
         private Label lblNetBalance;
-        private Label lblNetBalanceAmount;
         private TableLayoutPanelExtended tlpTopButtons;
         private ButtonExtended cmdCancel;
         private Label lblTopInfo;
@@ -153,38 +134,24 @@ namespace WELMERIO.Forms.Transaction
         private ButtonExtended cmdGoPrev;
         private ButtonExtended cmdGoNext;
         private ButtonExtended cmdGoLast;
-        private ButtonExtended cmdDelete;
         private ButtonExtended cmdFindTran;
-        private ButtonExtended cmdEdit;
         private ButtonExtended cmdAdd;
         private TableLayoutPanelExtended tlpTopInputs;
         private Label lblDocNo;
-        private TextBoxExtended txtDocNo;
         private Label lblDocDate;
         private Label lblRemarks;
-        private TextBoxExtended txtRemarks;
         private Label lblPartyLedger;
         private Label lblPartyTag;
-        private TabControl tabControl;
         private RComboBox rcmbTDLedger;
         private CheckBoxExtended chkConfirmation;
-        private RDataGridView dgvTermDetails;
         private Label lblNavigation;
         private Label lblTaxTotal;
-        private Label lblTaxTotalAmount;
         private Label lblLocation;
-        private ComboBoxExtended cmbLocation;
         private ButtonExtended cmdSave;
-        private DateTimeWriterPicker dtpDocDate;
         private Label lblDocLedger;
-        private RComboBox rcmbDocumentLedger;
-        private RComboBox rcmbPartyLedger;
         private Label lblAgent;
-        private ComboBoxExtended cmbAgent;
         private RComboBox rcmbProducts;
-        private RDataGridView dgvProducts;
         private TabPage tbpDiscTax;
-        private RDataGridView dgvDiscountTax;
         private ContextMenuStrip ctxmnuProductDGV;
         private ToolStripMenuItem tsmiProdDGVInsertRow;
         private ToolStripMenuItem tsmiProdDGVDelRow;
@@ -193,8 +160,6 @@ namespace WELMERIO.Forms.Transaction
         private ToolStripMenuItem tsmiTermDGVInsertRow;
         private ToolStripMenuItem tsmiTermDGVDelRow;
         private ToolTip tooltipForm;
-        private RComboBox rcmbPartyTag;
-        private Label lblDocUID;
         private Label lblRefDoc;
         private Label lblOrder;
         private CheckBoxExtended chkJobProcessBilled;
@@ -203,15 +168,12 @@ namespace WELMERIO.Forms.Transaction
         private Label lblRoundOffLedgerCaption;
         private NumberBox numRoundOffAmount;
         private Label lblRoundOffAmount;
-        private TabPage tbpJournal;
-        private RDataGridView dgvJournalView;
         private ToolStripMenuItem tsmiProdDGVExport;
         private ToolStripSeparator tsmiProdDGVSep2;
         private ToolStripSeparator tsmiTermDGVSep1;
         private ToolStripMenuItem tsmiTermDGVExport;
         private ContextMenuStrip ctxmnuExport;
         private ToolStripMenuItem tsmiOtherDGVExport;
-        private Label lblTaxInclusiveExclusiveIndicator;
         private PreferenceChangeNotifier preferenceChangeNotifier;
         private System.Windows.Forms.Timer tmrActivateForm;
         private BackgroundWorker bgwStartupInit;
@@ -220,7 +182,6 @@ namespace WELMERIO.Forms.Transaction
         private BackgroundWorker bgwSaveNewDoc;
         private BackgroundWorker bgwUpdateDoc;
         private BackgroundWorker bgwDeleteDoc;
-        private Label lblQtyTotal;
         private Label lblQtyTotalCaption;
         private TableLayoutPanelExtended tlpMiddle;
         private GroupBox gbInfoPanel;
@@ -239,9 +200,6 @@ namespace WELMERIO.Forms.Transaction
         private ButtonExtended cmdReprintVoucher;
         private ButtonExtended cmdSavePrint;
         private Label lblTaxFormType;
-        private TextBoxExtended txtTaxFormType;
-        private TabPage tbpAdditional;
-        private DataGridViewFormInput dgvfiAdditionalData;
         private PanelExtended panBanner;
         private DataGridViewTextBoxColumn colDiscTaxSL;
         private DataGridViewTextBoxColumn colDiscTaxPercent;
@@ -265,13 +223,8 @@ namespace WELMERIO.Forms.Transaction
         private System.Windows.Forms.Timer tmrReselectRowBarcode;
         private ButtonExtended cmdVoucherPrintPreview;
         private TableLayoutPanelExtended tlpTopBarBase;
-        private Label lblDocIDDisplay;
         private PanelExtended pbLogo;
-        private Label lblTranPeriodLockMsg;
         private Label lblUpdatePartyGSTIN;
-        private Label lblInvoiceType;
-        private Label lblPointOfSupply;
-        private VComboBox vcmbRefDoc;
         private DataGridViewTextBoxColumn colTDSL;
         private DataGridViewComboBoxColumn colTDSign;
         private DataGridViewTextBoxColumn colTDPercent;
@@ -298,9 +251,7 @@ namespace WELMERIO.Forms.Transaction
         private DataGridViewTextBoxColumn colNetAmt;
         private DataGridViewTextBoxColumn colDescription;
         private DataGridViewComboBoxColumn colAgent;
-        private DataGridViewComboBoxColumn colDocLedger;
         private Label lblRefNo;
-        private TextBoxExtended txtRefNo;
         #endregion
 
         /// <summary>
@@ -369,7 +320,7 @@ namespace WELMERIO.Forms.Transaction
             // (id 0) never enters it.
             _bolSingleDocMode = iDocID > 0;
             // The form always starts in view mode; add or edit mode has to be entered explicitly.
-            _fmCurrentFormMode = FormMode.View;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             // batch settings
             _sQuantityFieldFormula = BatchRawSetting.GetTranQtyFieldFormula();

@@ -184,7 +184,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.SqlError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -523,7 +523,7 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void SetControlColorByFormMode(FormMode fmMode)
         {
-            if (fmMode == FormMode.ReadOnly)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control ctrl in tlpTopInputs.Controls)
                 {

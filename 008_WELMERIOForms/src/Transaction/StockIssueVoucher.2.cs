@@ -193,7 +193,7 @@ namespace WELMERIO.Forms.Transaction
                     sqlTranNow = null;
                 }
 
-                Program.LogEvent(sEx.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sEx.Number);
+                Program.LogEvent(sEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sEx.Number);
 
                 bool isCritical;
                 M.ShowWarning(WELMERIO.Shared.SQLClient.DBH.GetUserFriendlySQLError(sEx, out isCritical));
@@ -219,7 +219,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 M.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
-                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data." + Environment.NewLine + ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data." + Environment.NewLine + ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return -1;
             }
         }
@@ -637,7 +637,7 @@ namespace WELMERIO.Forms.Transaction
                     sqlTranNow = null;
                 }
 
-                Program.LogEvent(sEx.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sEx.Number);
+                Program.LogEvent(sEx.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, sEx.Number);
 
                 bool isCritical;
                 M.ShowWarning(WELMERIO.Shared.SQLClient.DBH.GetUserFriendlySQLError(sEx, out isCritical));
@@ -661,7 +661,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 M.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
-                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data." + Environment.NewLine + ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data." + Environment.NewLine + ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
         }

@@ -23,7 +23,7 @@ namespace WELMERIO.Forms.Transaction {
       // item postings. Another document type that uses the same number keeps its rows.
       string sSQL = string.Format(
           "DELETE FROM ItemTransaction WHERE iDocIDRef = {0} AND vDocType = N'{1}';", iDocNo,
-          DocumentType.StockIssueVoucher.ToString());
+          DocumentType.IssueVoucher.ToString());
       sqlTranEnabledCmd.CommandText = sSQL;
       sqlTranEnabledCmd.ExecuteNonQuery();
     }
@@ -187,12 +187,12 @@ namespace WELMERIO.Forms.Transaction {
       try {
         Cursor.Current = Cursors.WaitCursor;
 
-        if(_fmCurrentFormMode == FormMode.Read) {
+        if(_fmCurrentFormMode == FormMode.ReadRecord) {
           PrepareRecordReadingMode();
           return;
         }
         //------------------- Case 1 : Add mode ---------------------
-        else if(_fmCurrentFormMode == FormMode.Add) {
+        else if(_fmCurrentFormMode == FormMode.AddRecord) {
           lblNavigation.Text = "Add Record";
           lblTopInfo.Text = "Stock Issue Voucher - New";
           txtDocNo.Text = "AUTO";
@@ -209,7 +209,7 @@ namespace WELMERIO.Forms.Transaction {
             _iLastUsedDocLedgerID = RUtil.MyCore.GetLong(dgvLedgerListTemp.Rows[0].Cells[3].FormattedValue);
           }
           int iRowIndex = RUtil.DGVUtil.DataGridViewSearch(dgvLedgerListTemp, _iLastUsedDocLedgerID.ToString(), 3,
-              SearchMatchType.ExactMatch);
+              SearchMatchType.CompleteMatch);
           if(iRowIndex >= 0) {
             // Text1, Text2 and Text3 are filled from list columns 0, 2 and 3. Text3 is the ID that
             // validation parses.
@@ -265,7 +265,7 @@ namespace WELMERIO.Forms.Transaction {
         colCostCenter.ReadOnly = true;
 
         // Add and edit share the same control colours.
-        SetControlColorByFormMode(FormMode.Add);
+        SetControlColorByFormMode(FormMode.AddRecord);
         return;
       } catch(Exception ex) {
         StringBuilder sbMessage = new StringBuilder(ex.Message);
@@ -273,7 +273,7 @@ namespace WELMERIO.Forms.Transaction {
           sbMessage.AppendLine();
           sbMessage.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(sbMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
       } finally {
         Cursor.Current = Cursors.Default;
       }
@@ -325,7 +325,7 @@ namespace WELMERIO.Forms.Transaction {
         lblDocUID.Text = "";
         FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
 
-        SetControlColorByFormMode(FormMode.Read);
+        SetControlColorByFormMode(FormMode.ReadRecord);
         return;
       } catch(Exception ex) {
         StringBuilder sbMessage = new StringBuilder(ex.Message);
@@ -333,7 +333,7 @@ namespace WELMERIO.Forms.Transaction {
           sbMessage.AppendLine();
           sbMessage.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(sbMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
       } finally {
         Cursor.Current = Cursors.Default;
       }
@@ -388,7 +388,7 @@ namespace WELMERIO.Forms.Transaction {
         } catch { }
         sqlTran = null;
 
-        Program.LogEvent(sqlE.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+        Program.LogEvent(sqlE.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
             MethodBase.GetCurrentMethod().DeclaringType.Name, sqlE.Number);
         bool bIsConnectionIssue;
         Msg.ShowWarning(DBH.GetUserFriendlySQLError(sqlE, out bIsConnectionIssue));
@@ -409,7 +409,7 @@ namespace WELMERIO.Forms.Transaction {
 
         Msg.ShowError("Could not perform the requested operation due to following error\n\n" + ex.Message);
         Program.LogEvent("An exception of type " + ex.GetType() + " was encountered while inserting the data." +
-            Environment.NewLine + ex.Message, REventType.Error, MethodBase.GetCurrentMethod().Name,
+            Environment.NewLine + ex.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
             MethodBase.GetCurrentMethod().DeclaringType.Name);
         return false;
       }
@@ -505,7 +505,7 @@ namespace WELMERIO.Forms.Transaction {
           sbMessage.AppendLine();
           sbMessage.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(sbMessage.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+        Program.LogEvent(sbMessage.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
       } finally {
         Cursor.Current = Cursors.Default;
       }

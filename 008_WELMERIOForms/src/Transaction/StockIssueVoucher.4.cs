@@ -262,22 +262,22 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.First, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Previous, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Next, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.Last, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e)
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 // Inner exception text is logged with the method and class name, while the user
                 // sees only the outer message.
-                Program.LogEvent(sbError.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -352,7 +352,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdAdd_Click(object sender, EventArgs e)
         {
-            _fmCurrentFormMode = FormMode.Add;
+            _fmCurrentFormMode = FormMode.AddRecord;
             PrepareComponentsCurrentMode();
 
             dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
@@ -370,9 +370,9 @@ namespace WELMERIO.Forms.Transaction
                 {
                     Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
 
-                    _fmCurrentFormMode = FormMode.ReadReady;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 else if (chkConfirmation.Checked)
                 {
@@ -395,7 +395,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdEdit_Click(object sender, EventArgs e)
         {
-            _fmCurrentFormMode = FormMode.Edit;
+            _fmCurrentFormMode = FormMode.UpdateRecord;
             PrepareComponentsCurrentMode();
 
             dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
@@ -439,19 +439,19 @@ namespace WELMERIO.Forms.Transaction
                     if (_bolShowProductBalance)
                         ReloadFirstPageProductCache();
 
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.DontShow)
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         SetDocumentLevelLedger(GetDocLevelLedgerDataTable());
                         SetRowLevelLedger(GetRowLevelLedgerDataTable());
                     }
 
-                    _fmCurrentFormMode = FormMode.ReadReady;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
 
                     // The deleted display ID is restored to the text box before navigating, so
                     // navigation can find the document next to the deleted one.
                     txtDocNo.Text = strDocShowID;
-                    NavigateRecord(RecordNavigation.Deleted, false);
+                    NavigateRecord(RecordNavigation.MoveNextOrLast, false);
 
                     tabControl.SelectTab(tbpTranDetails);
                     cmdAdd.Focus();
@@ -476,17 +476,17 @@ namespace WELMERIO.Forms.Transaction
 
             // Cancelling an add shows the last document; cancelling an edit reloads the same
             // document from its Tag, dropping unsaved changes.
-            if (_fmCurrentFormMode == FormMode.Add)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
-                _fmCurrentFormMode = FormMode.ReadReady;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
 
-                NavigateRecord(RecordNavigation.Last, false);
+                NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
-            else if (_fmCurrentFormMode == FormMode.Edit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
-                _fmCurrentFormMode = FormMode.ReadReady;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
 
                 long lngDocID = Convert.ToInt64(txtDocNo.Tag);
@@ -523,7 +523,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // Pop-ups open only while editing and when the grid itself has focus, so cells entered
             // from code or in read mode show none.
-            if (_fmCurrentFormMode == FormMode.ReadReady || !dgvProducts.Focused)
+            if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused)
                 return;
 
             if (e.ColumnIndex == (int)PDC.Product)

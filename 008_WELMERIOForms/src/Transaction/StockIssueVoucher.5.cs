@@ -189,7 +189,7 @@ namespace WELMERIO.Forms.Transaction
                 else
                 {
                     // go to last record
-                    NavigateRecord(RecordNavigation.Last, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 #endregion
 
@@ -211,7 +211,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 #endregion
             }
             finally
@@ -359,7 +359,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 #endregion
             }
         }
@@ -434,7 +434,7 @@ namespace WELMERIO.Forms.Transaction
                     errMsg.AppendLine();
                     errMsg.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(errMsg.ToString(), REventType.Error, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(errMsg.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 #endregion
             }
             finally
@@ -459,7 +459,7 @@ namespace WELMERIO.Forms.Transaction
                 return;
 
             // The document type and DocID are passed along with product and location.
-            chk.AvailableBalancePUByLocation = DocumentMethods.GetProductBalancePUByLocation(chk.ProductID, chk.LocationID, DocumentType.IssueVoucherDoc.ToString(), chk.DocID);
+            chk.AvailableBalancePUByLocation = DocumentMethods.GetProductBalancePUByLocation(chk.ProductID, chk.LocationID, DocumentType.IssueVoucher.ToString(), chk.DocID);
             e.Result = chk;
         }
 

@@ -25,7 +25,7 @@ namespace WELMERIO.Forms.Transaction
             int iRow = e.RowIndex;
             // Edits are ignored in read-only view and for header cells, whose row index is
             // negative.
-            if ((_fmCurrentFormMode == FormMode.READ_ONLY_VIEW) || (iRow < 0) || (iRow < 0)) return;
+            if ((_fmCurrentFormMode == FormMode.ReadRecord) || (iRow < 0) || (iRow < 0)) return;
 
 
             // Each branch keeps Amount equal to Quantity × Rate rounded to 2 places. Example:
@@ -99,7 +99,7 @@ namespace WELMERIO.Forms.Transaction
         private void dgvProducts_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             // The new-row placeholder is skipped so unfinished input does not count toward totals.
-            if ((_fmCurrentFormMode == FormMode.READ_ONLY_VIEW) || (e.RowIndex < 0) || (e.RowIndex == ((DataGridView)dgvProducts).NewRowIndex)) return;
+            if ((_fmCurrentFormMode == FormMode.ReadRecord) || (e.RowIndex < 0) || (e.RowIndex == ((DataGridView)dgvProducts).NewRowIndex)) return;
 
             // Totals depend only on Quantity and Amount. Rate edits reach the totals through the
             // Amount they rewrite.
@@ -111,7 +111,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.READ_ONLY_VIEW) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
 
             // Totals are recalculated after deletes, so removed rows leave the sum.
             this.UpdateDocTotals();
@@ -119,7 +119,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.READ_ONLY_VIEW) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
 
             // Each new row gets default cell values unless the form is read-only.
             this.SetDGVRowDefaultCellValue(e.RowIndex);
@@ -134,7 +134,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if ((_fmCurrentFormMode == FormMode.READ_ONLY_VIEW) || (((DataGridView)dgvProducts).CurrentCell == null)) return;
+                if ((_fmCurrentFormMode == FormMode.ReadRecord) || (((DataGridView)dgvProducts).CurrentCell == null)) return;
 
                 if ((e.KeyCode == Keys.Tab) || (e.KeyCode == Keys.Enter))
                 {
@@ -191,7 +191,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -265,7 +265,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -355,7 +355,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
         }
@@ -393,7 +393,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -434,7 +434,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -518,7 +518,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -639,7 +639,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine();
                     sb.AppendLine(Ex.InnerException.Message);
                 }
-                Program.LogEvent(sb.ToString(), REventType.ERROR, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -668,7 +668,7 @@ namespace WELMERIO.Forms.Transaction
         private void ctxmnuIssueDGV_Opening(object sender, CancelEventArgs e)
         {
             bool bolEnable = false;
-            if (_fmCurrentFormMode != FormMode.READ_ONLY_VIEW)
+            if (_fmCurrentFormMode != FormMode.ReadRecord)
             {
                 // Insert and Delete are enabled only when the grid has focus and a selected cell,
                 // and never in read-only view.

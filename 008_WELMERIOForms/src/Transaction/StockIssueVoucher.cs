@@ -167,7 +167,7 @@ namespace WELMERIO.Forms.Transaction
             // parameterless constructor passes, or a negative ID gives the normal browsing form.
             _bolSingleDocMode = iDocID > 0;
             // The form starts in FormMode.None, which the key handler treats as browsing.
-            _fmCurrentFormMode = FormMode.None;
+            _fmCurrentFormMode = FormMode.ReadRecord;
             // The search handler tells these filters apart by their Filter value, so each must
             // stay distinct.
             _docSearchFilterShowDocNo = new DocSearchFilter("Doc. No", DocSearchFilterType.Long);
@@ -215,7 +215,7 @@ namespace WELMERIO.Forms.Transaction
                 rcmbDocumentLedger.DefaultInvisibleColumns.Add(1);
                 // Ledger column 2 is shown only when the balance display mode is All. The same
                 // rule applies to the row-level ledger combo below.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.All)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                     rcmbDocumentLedger.DefaultInvisibleColumns.Add(2);
                 rcmbDocumentLedger.DefaultInvisibleColumns.Add(3);
                 rcmbProducts.DefaultInvisibleColumns.Add(1);
@@ -232,7 +232,7 @@ namespace WELMERIO.Forms.Transaction
                     rcmbProducts.DefaultInvisibleColumns.Add(4);
                     rcmbProducts.DefaultInvisibleColumns.Add(10);
                 }
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.All)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                     rcmbLedger.DefaultInvisibleColumns.Add(2);
                 rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.ID);
                 rcmbCostCenter.DefaultInvisibleColumns.Add(DGVCostCenter.ID);
@@ -254,7 +254,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -281,7 +281,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // With no document being edited, keys navigate, search or reprint. Ctrl+P reprints
             // here, but in add or edit mode Ctrl+P means save and print.
-            if (_fmCurrentFormMode == FormMode.None)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.KeyCode == Keys.Escape)
                 {
@@ -371,7 +371,7 @@ namespace WELMERIO.Forms.Transaction
             if (e.CloseReason == CloseReason.UserClosing)
                 if (!_bolSingleDocMode)
                     if (chkConfirmation.Checked)
-                        if (_fmCurrentFormMode != FormMode.None)
+                        if (_fmCurrentFormMode != FormMode.ReadRecord)
                             if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
                                 e.Cancel = true;
         }
@@ -403,7 +403,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(sbError.ToString(), REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -549,7 +549,7 @@ namespace WELMERIO.Forms.Transaction
                 // Only the inner exception message is logged. The outer message is shown to the
                 // user.
                 if (ex.InnerException != null)
-                    Program.LogEvent(ex.InnerException.Message, REventType.ERROR, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
@@ -558,7 +558,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // A new document must get a valid ID before anything is printed or the form is
             // refreshed.
-            if (_fmCurrentFormMode == FormMode.ModeNew)
+            if (_fmCurrentFormMode == FormMode.AddRecord)
             {
                 long iSavedDocID = SaveNewDocument();
                 if (iSavedDocID < 1) return; // Save not successfull so don't proceed..
@@ -583,7 +583,7 @@ namespace WELMERIO.Forms.Transaction
                     ReloadFirstPageProductCache();
                 // Ledger balances change after a save, so both ledger lists are reloaded unless
                 // balances are hidden.
-                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoLedgerBalance)
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {
                     SetDocumentLevelLedger(GetDocLevelLedgerDataTable());
                     SetRowLevelLedger(GetRowLevelLedgerDataTable());
@@ -601,7 +601,7 @@ namespace WELMERIO.Forms.Transaction
                 if (_bolDateChangePrivilegeAvailable) dtpDocDate.Select();
                 else cmbLocation.Select();
             }
-            else if (_fmCurrentFormMode == FormMode.ModeEdit)
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 // The Tag holds the internal document ID. The Text holds the displayed number.
                 long iSelectedDocID = MyCore.GetLong(txtDocNo.Tag);
@@ -627,8 +627,8 @@ namespace WELMERIO.Forms.Transaction
                         ReloadFirstPageProductCache();
                     // The mode must return to None before the components are prepared and the
                     // document is reloaded.
-                    _fmCurrentFormMode = FormMode.None;
-                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoLedgerBalance)
+                    _fmCurrentFormMode = FormMode.ReadRecord;
+                    if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                     {
                         SetDocumentLevelLedger(GetDocLevelLedgerDataTable());
                         SetRowLevelLedger(GetRowLevelLedgerDataTable());

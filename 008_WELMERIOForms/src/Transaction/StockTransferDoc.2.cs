@@ -91,7 +91,7 @@ namespace WELMERIO.Forms.Transaction
 
                         // batch level
                         objProductBatchTran = DocumentMethods.GetProductBatchTransaction(this._dbh,
-                                            Convert.ToInt64(this.txtDocNo.Tag), DocumentType.STKT, objItem.MyLong,
+                                            Convert.ToInt64(this.txtDocNo.Tag), DocumentType.InterStockTransfer, objItem.MyLong,
                                             objItem.MyString, objLocationItem.MyLong, this._bolBatchLevelRate, this._bolBatchLevelMRP, iSL,
                                             objCell, Convert.ToDouble(objCell.FormattedValue),
                                             0, 0, 0, (objUnit.GetDicDoubleValue("ConvF") <= 1),
@@ -164,7 +164,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
 
                 //control only for editing
@@ -223,7 +223,7 @@ namespace WELMERIO.Forms.Transaction
                     sbErrorString.AppendLine();
                     sbErrorString.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbErrorString.ToString(), REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sbErrorString.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
             finally
@@ -516,7 +516,7 @@ namespace WELMERIO.Forms.Transaction
                     catch (Exception ex) { sMessage = sMessage + "\r\n\r\nBatch transaction structure cannot be rolled back\r\nYou must cancel the current document\r\n" + ex.Message; }
 
                     Msg.ShowError(sMessage);
-                    Program.LogEvent(sqlex.ToString(), WELMERIO.Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sqlex.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     return -1;
                 }
@@ -666,7 +666,7 @@ namespace WELMERIO.Forms.Transaction
                     // rows. This runs even when batch tracking is off.
                     sbSQL.Length = 0;
                     sbSQL.AppendLine("DELETE FROM ItemBatchTransaction");
-                    sbSQL.AppendFormat("WHERE vDocType = N'{0}' \r\n", DocumentType.STKT.ToString());
+                    sbSQL.AppendFormat("WHERE vDocType = N'{0}' \r\n", DocumentType.InterStockTransfer.ToString());
                     sbSQL.AppendFormat("  AND iDocIDRef = {0}; \r\n", iDocNo);
                     sSQL = sbSQL.ToString();
                     objCommand.Parameters.Clear();
@@ -707,7 +707,7 @@ namespace WELMERIO.Forms.Transaction
                     catch (Exception ex) { sMessage = sMessage + "\r\n\r\nBatch transaction structure cannot be rolled back\r\nYou must cancel the current document\r\n" + ex.Message; }
 
                     Msg.ShowError(sMessage);
-                    Program.LogEvent(sqlex.ToString(), WELMERIO.Core.RUtil.REventType.Error, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(sqlex.ToString(), WELMERIO.Core.RUtil.REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                     return false;
                 }

@@ -120,7 +120,7 @@ namespace WELMERIO.Forms.Transaction
             sqlCmd.Parameters.Add("@dteTranDate", SqlDbType.SmallDateTime).Value = RUtility.GetUpdatedCurrentTime(dtpDocDate.Value);
             sqlCmd.Parameters.Add("@vDescription", SqlDbType.NVarChar, 50).Value = "";
             sqlCmd.Parameters.Add("@dQtyPU", SqlDbType.Float);
-            sqlCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.InternalStockTransfer.ToString();
+            sqlCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.InterStockTransfer.ToString();
             sqlCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocNo;
             sqlCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iDocNo;
             sqlCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = sFormattedDocNo;
@@ -155,7 +155,7 @@ namespace WELMERIO.Forms.Transaction
         private void DeleteItemTransactionValues(SqlCommand sqlCmd, long iDocNo)
         {
             string sDelete = String.Format("DELETE FROM ItemTransaction WHERE iDocIDRef = {0} AND vDocType = N'{1}';",
-                iDocNo, DocumentType.InternalStockTransfer.ToString());
+                iDocNo, DocumentType.InterStockTransfer.ToString());
             sqlCmd.CommandText = sDelete;
             sqlCmd.ExecuteNonQuery();
         }
@@ -195,7 +195,7 @@ namespace WELMERIO.Forms.Transaction
                 if (_bolDocumentBatchEnabled)
                 {
                     sqlCmdText = @"DELETE FROM ItemBatchTransaction WHERE vDocType = N'" +
-                        DocumentType.InternalStockTransfer.ToString() +
+                        DocumentType.InterStockTransfer.ToString() +
                         @"'   AND iDocIDRef = " + iDocNo;
 
                     sqlCmd.CommandText = sqlCmdText;
@@ -251,7 +251,7 @@ namespace WELMERIO.Forms.Transaction
                     }
                 }
                 Msg.ShowError(sErrMsg);
-                Program.LogEvent(sqlEx.ToString(), REventType.Error,
+                Program.LogEvent(sqlEx.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -260,7 +260,7 @@ namespace WELMERIO.Forms.Transaction
                 try { if (sqlTran != null) { sqlTran.Rollback(); } }
                 catch { }
                 Msg.ShowError(ex.Message);
-                Program.LogEvent(ex.ToString(), REventType.Error,
+                Program.LogEvent(ex.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -383,12 +383,12 @@ namespace WELMERIO.Forms.Transaction
             try
             {
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                if (_fmCurrentFormMode == FormMode.ViewRecord)
+                if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
                     PrepareRecordReadingMode();
                     return;
                 }
-                else if (_fmCurrentFormMode == FormMode.AddNew)
+                else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
                     lblNavigation.Text = "Add Record";
                     lblTopInfo.Text = "Stock Transfer Doc - New";
@@ -456,7 +456,7 @@ namespace WELMERIO.Forms.Transaction
                 // The serial and product cells stay read-only even though the grid is editable.
                 colProduct.ReadOnly = true;
 
-                SetControlColorByFormMode(FormMode.AddNew);
+                SetControlColorByFormMode(FormMode.AddRecord);
             }
             catch (Exception ex)
             {
@@ -466,7 +466,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -543,7 +543,7 @@ namespace WELMERIO.Forms.Transaction
                 #endregion
                 FormUtil.SetEnableVisible(false, cmdSave, cmdSavePrint);
 
-                SetControlColorByFormMode(FormMode.ViewRecord);
+                SetControlColorByFormMode(FormMode.ReadRecord);
             }
             catch (Exception ex)
             {
@@ -553,7 +553,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
@@ -583,26 +583,26 @@ namespace WELMERIO.Forms.Transaction
                 string sSqlCommand;
                 bool bolIndexRequired = false;
                 #region ++++ Select Query ++++
-                if (Rec == RecordNavigation.First)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     // SL is fixed at 1 here because the first row by iDocNo is always position 1.
                     sSqlCommand = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM DOC_DATA ORDER BY iDocNo";
                     bolIndexRequired = true;
                 }
-                else if (Rec == RecordNavigation.Next)
+                else if (Rec == RecordNavigation.MoveNext)
                 {
                     // ROW_NUMBER is computed over all documents before filtering, so SL is the
                     // overall position and the "x of y" label is correct.
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) TT WHERE iDocNo > " + iCurrentDocNo.ToString();
                 }
-                else if (Rec == RecordNavigation.Previous)
+                else if (Rec == RecordNavigation.MovePrevious)
                 {
                     // Descending order with TOP 1 picks the nearest lower document number.
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) TT WHERE iDocNo < " + iCurrentDocNo.ToString() + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.Last)
+                else if (Rec == RecordNavigation.MoveLast)
                 {
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) NX WHERE iDocNo > " +
@@ -687,7 +687,7 @@ namespace WELMERIO.Forms.Transaction
                     sbError.AppendLine();
                     sbError.AppendLine(ex.InnerException.Message);
                 }
-                Program.LogEvent(sbError.ToString(), REventType.Error,
+                Program.LogEvent(sbError.ToString(), REventType.iTError,
                     MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally

@@ -194,7 +194,7 @@ namespace WELMERIO.Forms.Transaction
                 else if (s.Equals(sSUnitName))
                     cmbUnit.Value = cmbUnit.Items[1];
                 else
-                    Program.LogEvent("Could not found the user selected unit for the transfer items\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for stock transfer items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.", REventType.Warning,
+                    Program.LogEvent("Could not found the user selected unit for the transfer items\r\n\r\nIf this warning occurs then the program should be updated to not to store unit codes for stock transfer items rather it could store whether primary or secondary unit is selected, although this could also cause problem if primary and secondary unit is changed to same type.", REventType.iTWarning,
                                      MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 
                 dgvProducts.Rows[k].Cells[PDC.Rate].Value = dtItemsList.Rows[k]["dRate"];
@@ -320,7 +320,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // In read mode, every input in the top panel and every grid column gets the read-only
             // background, whatever its own ReadOnly setting.
-            if (fmMode == FormMode.ReadOnlyMode)
+            if (fmMode == FormMode.ReadRecord)
             {
                 foreach (Control cCurrentCtrl in tlpTopInputs.Controls)
                 {
@@ -442,7 +442,7 @@ namespace WELMERIO.Forms.Transaction
 
                     // A direction of -1 takes the quantity out of the source location.
                     DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd,
-                                                                    DocumentType.StockTransfer1,
+                                                                    DocumentType.InterStockTransfer,
                                                                     iDocNo,
                                                                     iDocNo,
                                                                     dtpDocDate.Value,
@@ -456,7 +456,7 @@ namespace WELMERIO.Forms.Transaction
 
                     // A direction of 1 adds the same quantity into the destination location.
                     DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd,
-                                                                    DocumentType.StockTransfer1,
+                                                                    DocumentType.InterStockTransfer,
                                                                     iDocNo,
                                                                     iDocNo,
                                                                     dtpDocDate.Value,
@@ -484,22 +484,22 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdGoFirst_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoFirst, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveFirst, chkConfirmation.Checked);
         }
 
         private void cmdGoPrev_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoPrevious, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MovePrevious, chkConfirmation.Checked);
         }
 
         private void cmdGoNext_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoNext, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveNext, chkConfirmation.Checked);
         }
 
         private void cmdGoLast_Click(object sender, EventArgs e)
         {
-            NavigateRecord(RecordNavigation.GoLast, chkConfirmation.Checked);
+            NavigateRecord(RecordNavigation.MoveLast, chkConfirmation.Checked);
         }
 
         private void cmdFindTran_Click(object sender, EventArgs e)
@@ -550,7 +550,7 @@ namespace WELMERIO.Forms.Transaction
                     sb.AppendLine(err.InnerException.Message);
                 }
 
-                Program.LogEvent(sb.ToString(), REventType.Error,
+                Program.LogEvent(sb.ToString(), REventType.iTError,
                                  MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
 
@@ -591,9 +591,9 @@ namespace WELMERIO.Forms.Transaction
             // The source location is reset before the form is prepared for a new document.
             cmbSourceLocation.SelectedIndex = 0;
 
-            if (InitComponetFromDBIfRequired(FormMode.AddNewMode))
+            if (InitComponetFromDBIfRequired(FormMode.AddRecord))
             {
-                _fmCurrentFormMode = FormMode.AddNewMode;
+                _fmCurrentFormMode = FormMode.AddRecord;
                 PrepareComponentsCurrentMode();
 
                 // The date picker is limited to the current financial year.
@@ -610,9 +610,9 @@ namespace WELMERIO.Forms.Transaction
                     if (!_bolDateChangePrivilegeAvailable)
                     {
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
-                        _fmCurrentFormMode = FormMode.ReadOnlyMode;
+                        _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.GoLast, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {
@@ -659,9 +659,9 @@ namespace WELMERIO.Forms.Transaction
 
         private void cmdEdit_Click(object sender, EventArgs e)
         {
-            if (InitComponetFromDBIfRequired(FormMode.EditMode))
+            if (InitComponetFromDBIfRequired(FormMode.UpdateRecord))
             {
-                _fmCurrentFormMode = FormMode.EditMode;
+                _fmCurrentFormMode = FormMode.UpdateRecord;
                 PrepareComponentsCurrentMode();
 
                 dtpDocDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
@@ -718,14 +718,14 @@ namespace WELMERIO.Forms.Transaction
                     if (_bolShowProductBalance)
                         ReloadFirstPageProductCache();
 
-                    _fmCurrentFormMode = FormMode.ReadOnlyMode;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
 
                     // The deleted id is kept in the Tag so SearchFirst can find the neighbouring
                     // document from that position.
                     txtDocNo.Tag = lCurrentRecordID;//assign the deleted record no for navigation purpose
 
-                    NavigateRecord(RecordNavigation.SearchFirst, false);
+                    NavigateRecord(RecordNavigation.MoveFirst, false);
                     tabControl.SelectTab(tbpProductDetails);
                     cmdAdd.Focus();
                 }
@@ -753,21 +753,21 @@ namespace WELMERIO.Forms.Transaction
 
             switch (_fmCurrentFormMode)
             {
-                case FormMode.AddNewMode:
-                    _fmCurrentFormMode = FormMode.ReadOnlyMode;
+                case FormMode.AddRecord:
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
 
                     // Cancelling a new document shows the last saved one.
-                    NavigateRecord(RecordNavigation.GoLast, false);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
 
                     cmdAdd.Focus();
                     break;
 
-                case FormMode.EditMode:
+                case FormMode.UpdateRecord:
 
                     long lCurrentRecordID = Convert.ToInt64(txtDocNo.Tag);
 
-                    _fmCurrentFormMode = FormMode.ReadOnlyMode;
+                    _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
 
                     // Cancelling an edit reloads the document from the database, discarding

@@ -28,7 +28,7 @@ namespace WELMERIO.Forms.Transaction
         private void cmdImportRecord_Click(object sender, EventArgs e)
         {
             // Importing is blocked while the worker is busy and while the form is in display mode.
-            if (bgwLoadControlData.IsBusy || _fmCurrentFormMode == FormMode.Display) return;
+            if (bgwLoadControlData.IsBusy || _fmCurrentFormMode == FormMode.ReadRecord) return;
 
             ProductImportBarcodeQtyExcelDialog dlg = new ProductImportBarcodeQtyExcelDialog(_theme);
 
@@ -125,7 +125,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(ex.Message);
                 StringBuilder sb = new StringBuilder(ex.Message);
                 if (ex.InnerException != null) { sb.AppendLine(); sb.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(sb.ToString(), REventType.E, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -175,7 +175,7 @@ namespace WELMERIO.Forms.Transaction
                     rcmbProducts.Visible = false;
                 }
 
-                if (_fmCurrentFormMode == FormMode.Display || (dgvProducts.Focused == false)) return;
+                if (_fmCurrentFormMode == FormMode.ReadRecord || (dgvProducts.Focused == false)) return;
 
                 DataGridViewCell current = dgvProducts[columnIndex, rowIndex];
                 System.Windows.Forms.DataGridView virtualGrid = rcmbProducts.DataGridsObject;
@@ -250,7 +250,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 StringBuilder sb = new StringBuilder(ex.Message);
                 if (ex.InnerException != null) { sb.AppendLine(); sb.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(sb.ToString(), REventType.E, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -362,7 +362,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Display) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord) return;
             SetDGVProductDefaultCellValue(e.RowIndex);
         }
 
@@ -370,7 +370,7 @@ namespace WELMERIO.Forms.Transaction
         {
             try
             {
-                if (_fmCurrentFormMode == FormMode.Display || dgvProducts.CurrentCell == null) return;
+                if (_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.CurrentCell == null) return;
 
                 if (e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return)               //Tab
                 {
@@ -416,7 +416,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 StringBuilder sb = new StringBuilder(ex.Message);
                 if (ex.InnerException != null) { sb.AppendLine(); sb.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(sb.ToString(), REventType.E, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -431,7 +431,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.Display || e.RowIndex < 0) return;
+            if (_fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0) return;
 
             // The quantity total is rounded to 3 decimals. The value total is rounded to 2 and
             // always shows two decimals. Changes to Rate are included because they can alter the
@@ -483,7 +483,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(ex.Message);
                 StringBuilder sb = new StringBuilder(ex.Message);
                 if (ex.InnerException != null) { sb.AppendLine(); sb.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(sb.ToString(), REventType.E, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -507,7 +507,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(ex.Message);
                 StringBuilder sb = new StringBuilder(ex.Message);
                 if (ex.InnerException != null) { sb.AppendLine(); sb.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(sb.ToString(), REventType.E, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -528,13 +528,13 @@ namespace WELMERIO.Forms.Transaction
             {
                 StringBuilder sb = new StringBuilder(ex.Message);
                 if (ex.InnerException != null) { sb.AppendLine(); sb.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(sb.ToString(), REventType.E, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
         private void ctxmnuProductDGV_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            bool toEnable = !(_fmCurrentFormMode == FormMode.Display || dgvProducts.SelectedCells.Count == 0);
+            bool toEnable = !(_fmCurrentFormMode == FormMode.ReadRecord || dgvProducts.SelectedCells.Count == 0);
 
             tsmiProdDGVInsertRow.Enabled = toEnable;
             tsmiProdDGVDelRow.Enabled = toEnable;

@@ -70,7 +70,7 @@ namespace WELMERIO.Forms.Transaction
         /// Dontcare means browsing with no document being added or edited. New and Edit switch the
         /// keys and the save path.
         /// </summary>
-        private FormMode _fmCurrentFormMode = FormMode.Dontcare;
+        private FormMode _fmCurrentFormMode = FormMode.ReadRecord;
         private DBH _dbh;
 
         private IContainer components;
@@ -209,7 +209,7 @@ namespace WELMERIO.Forms.Transaction
             // Any positive ID opens that one document in single-document mode. Zero or a negative
             // ID gives the normal browsing form.
             _bolSingleDocMode = iDocID > 0;
-            _fmCurrentFormMode = FormMode.Dontcare;
+            _fmCurrentFormMode = FormMode.ReadRecord;
 
             _docSearchFilterDocNo = new DocSearchFilter("Doc. No", DocSearchFilterType.Text);
             _docSearchFilterRefNo = new DocSearchFilter("Ref. No", DocSearchFilterType.Text);
@@ -334,7 +334,7 @@ namespace WELMERIO.Forms.Transaction
                     excpMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(excpMsg.ToString(), REventType.Err, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(excpMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally { Cursor.Current = Cursors.Default; }
         }
@@ -356,7 +356,7 @@ namespace WELMERIO.Forms.Transaction
         {
             switch (_fmCurrentFormMode)
             {
-                case FormMode.Dontcare:
+                case FormMode.ReadRecord:
                     // In browse mode Ctrl+P reprints the current voucher, while in new or edit
                     // mode the same keys save and print.
                     if (e.KeyCode == Keys.Escape) { e.SuppressKeyPress = true; this.Close(); }
@@ -397,7 +397,7 @@ namespace WELMERIO.Forms.Transaction
             // single-document mode, with confirmations on and a document in new or edit mode.
             if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked)
             {
-                if (_fmCurrentFormMode != FormMode.Dontcare
+                if (_fmCurrentFormMode != FormMode.ReadRecord
                     && Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
                     e.Cancel = true;
             }
@@ -442,7 +442,7 @@ namespace WELMERIO.Forms.Transaction
                     excpMsg.AppendLine(ex.InnerException.Message);
                 }
 
-                Program.LogEvent(excpMsg.ToString(), REventType.Err, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Program.LogEvent(excpMsg.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }
 
@@ -540,7 +540,7 @@ namespace WELMERIO.Forms.Transaction
                 Msg.ShowError(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    Program.LogEvent(ex.InnerException.Message, REventType.Err, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
         }
@@ -553,7 +553,7 @@ namespace WELMERIO.Forms.Transaction
             long iInsertedDocNo;
 
             #region Save New / Insert Document
-            if (this._fmCurrentFormMode == FormMode.New)
+            if (this._fmCurrentFormMode == FormMode.AddRecord)
             {
 
                 iInsertedDocNo = SaveNewDocument();
@@ -606,7 +606,7 @@ namespace WELMERIO.Forms.Transaction
             }
             #endregion
             #region Save Existing / Update Document
-            else if (this._fmCurrentFormMode == FormMode.Edit)
+            else if (this._fmCurrentFormMode == FormMode.UpdateRecord)
             {
                 // In edit mode txtDocNo.Tag holds the ID of the loaded document, and the update
                 // uses that ID.
@@ -641,7 +641,7 @@ namespace WELMERIO.Forms.Transaction
                         // The mode is set back to Dontcare before the controls are prepared and
                         // the document is reloaded, so the saved document is shown in browse mode.
                         // The new-document branch does not reset the mode here.
-                        this._fmCurrentFormMode = FormMode.Dontcare;
+                        this._fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareComponentsCurrentMode();
                         LoadDocumentByDocumentID(iInsertedDocNo, true);
                         tabControl.SelectTab(tbpProductDetails);
@@ -678,9 +678,9 @@ namespace WELMERIO.Forms.Transaction
             // Preview passes false as the last argument. Printing leaves that parameter at its
             // default.
             if (bolPreviewOnly)
-                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.InterStockVoucherTemplateFile, DocumentType.InterStockDoc, false);
+                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.InterStockVoucherTemplateFile, DocumentType.InterStockTransfer, false);
             else
-                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.InterStockVoucherTemplateFile, DocumentType.InterStockDoc);
+                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.InterStockVoucherTemplateFile, DocumentType.InterStockTransfer);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace WELMERIO
                     sReason = "The connected SQL Server version is " + sSQL + " which is not supported; Required SQL Server 2008 or higher";
                     return false;
                 }
-                if (!dbh.IsDatabaseObjectExist("Settings", DBH.DatabaseObjectType.BaseTable))
+                if (!dbh.IsDatabaseObjectExist("Settings", DBH.DatabaseObjectType.U))
                 {
                     sReason = "The database is inconsistent; it does not contain required relations!";
                     return false;

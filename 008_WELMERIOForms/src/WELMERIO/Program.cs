@@ -224,7 +224,7 @@ namespace WELMERIO
                                                     "\r\n\r\n" + ex.Message);
                     // The logger is null if the failure happened before it was created.
                     if (_logHandler != null)
-                        _logHandler.LogEvent(ex.Message + "\r\n\r\n" + ex.StackTrace, REventType.Exception, "Main", "Program");
+                        _logHandler.LogEvent(ex.Message + "\r\n\r\n" + ex.StackTrace, REventType.iTError, "Main", "Program");
                 }
                 catch
                 {

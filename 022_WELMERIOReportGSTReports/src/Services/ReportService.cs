@@ -86,9 +86,9 @@ namespace WELMERIO.Report.GSTReports.Services
 
             // The exchange document-number variants share the ordinary date/document layout and
             // its party checkbox.
-            if ((eSubReportType == eReportType.GSTDocNoTaxReg) || (eSubReportType == eReportType.GSTDateCustomerSupplierTaxReg)
-                || (eSubReportType == eReportType.GSTDateVendorTaxReg) || (eSubReportType == eReportType.GSTExchangeDocNoTaxReg)
-                || (eSubReportType == eReportType.GSTExchangeDateDocNoTaxReg))
+            if ((eSubReportType == eReportType.GSTRateDocNo) || (eSubReportType == eReportType.GSTRateDateWise)
+                || (eSubReportType == eReportType.GSTRateDateWiseBilling) || (eSubReportType == eReportType.GSTExchangeTaxRegister)
+                || (eSubReportType == eReportType.GSTDatePartyRegister))
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTDateDocNoRegister");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -99,7 +99,7 @@ namespace WELMERIO.Report.GSTReports.Services
                 PartySelection partysall = new PartySelection();
                 chk.SelectionLogic = partysall;
             }
-            else if ((eSubReportType == eReportType.GSTDateProductWiseTax) || (eSubReportType == eReportType.GSTExchangeDateItemWiseRateAnalysis))
+            else if ((eSubReportType == eReportType.GSTProductRegister) || (eSubReportType == eReportType.GSTProductRegisterRemarks))
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTDateProductRegister");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -109,7 +109,7 @@ namespace WELMERIO.Report.GSTReports.Services
                 ProductSelection itemall = new ProductSelection();
                 chk.SelectionLogic = itemall;
             }
-            else if ((eSubReportType == eReportType.GSTDateProductGroupWiseTax) || (eSubReportType == eReportType.GSTExchangeDateItemGroupWiseRateAnalysis))
+            else if ((eSubReportType == eReportType.GSTProductGroupRegister) || (eSubReportType == eReportType.GSTProductGroupRegisterRemarks))
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTDateProductGroupRegister");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -120,7 +120,7 @@ namespace WELMERIO.Report.GSTReports.Services
                 ProductGroupSelection itemall = new ProductGroupSelection();
                 chk.SelectionLogic = itemall;
             }
-            else if ((eSubReportType == eReportType.GSTDateProductCategoryWiseTax) || (eSubReportType == eReportType.GSTExchangeDateItemCategoryWiseRateAnalysis))
+            else if ((eSubReportType == eReportType.GSTProductCategoryRegister) || (eSubReportType == eReportType.GSTProductCategoryRegisterRemarks))
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTDateProductCategoryRegister");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -137,12 +137,12 @@ namespace WELMERIO.Report.GSTReports.Services
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTComputationRegister");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
             }
-            else if (eSubReportType == eReportType.HSNRateAnalysis)
+            else if (eSubReportType == eReportType.GSTHSN)
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTHSNRate");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
             }
-            else if ((eSubReportType == eReportType.HSNWiseDocNo) || (eSubReportType == eReportType.GSTExchangeHSNWiseDocNo))
+            else if ((eSubReportType == eReportType.GSTDateHSNRegister) || (eSubReportType == eReportType.GSTExchangeDateHSNRegister))
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTHSNDateDocNo");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -151,7 +151,7 @@ namespace WELMERIO.Report.GSTReports.Services
                 PartySelection partysall = new PartySelection();
                 chk.SelectionLogic = partysall;
             }
-            else if (eSubReportType == eReportType.GSTPurchaseSaleComparison)
+            else if (eSubReportType == eReportType.GSTHSNPurchaseSale)
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTHSNPurchaseSale");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -173,53 +173,53 @@ namespace WELMERIO.Report.GSTReports.Services
             
             switch (reportType)
             {
-                case eReportType.GSTDocNoTaxReg:
-                    paramObj = new GSTDocNoWise(mainReportType,eReportType.GSTDocNoTaxReg, settings, dbh);
+                case eReportType.GSTRateDocNo:
+                    paramObj = new GSTDocNoWise(mainReportType,eReportType.GSTRateDocNo, settings, dbh);
                     break;
                 // Customer/supplier and vendor registers share one parameter class; only the
                 // report type passed in tells them apart.
-                case eReportType.GSTDateCustomerSupplierTaxReg:
-                    paramObj = new GSTDateParty_PartyDateWise(mainReportType, eReportType.GSTDateCustomerSupplierTaxReg, settings, dbh);
+                case eReportType.GSTRateDateWise:
+                    paramObj = new GSTDateParty_PartyDateWise(mainReportType, eReportType.GSTRateDateWise, settings, dbh);
                     break;
-                case eReportType.GSTDateProductWiseTax:
-                    paramObj = new GSTDateProductWise(mainReportType,eReportType.GSTDateProductWiseTax, settings, dbh);
+                case eReportType.GSTProductRegister:
+                    paramObj = new GSTDateProductWise(mainReportType,eReportType.GSTProductRegister, settings, dbh);
                     break;
-                case eReportType.GSTDateProductGroupWiseTax:
-                    paramObj = new GSTDateProductGroupWise(mainReportType, eReportType.GSTDateProductGroupWiseTax, settings, dbh);
+                case eReportType.GSTProductGroupRegister:
+                    paramObj = new GSTDateProductGroupWise(mainReportType, eReportType.GSTProductGroupRegister, settings, dbh);
                     break;
-                case eReportType.GSTDateProductCategoryWiseTax:
-                    paramObj = new GSTDateProductCategoryWise(mainReportType,eReportType.GSTDateProductCategoryWiseTax, settings, dbh);
+                case eReportType.GSTProductCategoryRegister:
+                    paramObj = new GSTDateProductCategoryWise(mainReportType,eReportType.GSTProductCategoryRegister, settings, dbh);
                     break;
-                case eReportType.GSTDateVendorTaxReg:
-                    paramObj = new GSTDateParty_PartyDateWise(mainReportType, eReportType.GSTDateVendorTaxReg, settings, dbh);
+                case eReportType.GSTRateDateWiseBilling:
+                    paramObj = new GSTDateParty_PartyDateWise(mainReportType, eReportType.GSTRateDateWiseBilling, settings, dbh);
                     break;
                 case eReportType.GSTComputation:
                     paramObj = new GSTComputationParam(mainReportType, eReportType.GSTComputation, settings, dbh);
                     break;
-                case eReportType.HSNRateAnalysis:
-                    paramObj = new GSTHSNRate(mainReportType, eReportType.HSNRateAnalysis, settings, dbh);
+                case eReportType.GSTHSN:
+                    paramObj = new GSTHSNRate(mainReportType, eReportType.GSTHSN, settings, dbh);
                     break;
-                case eReportType.HSNWiseDocNo:
-                    paramObj = new GSTHSNDateDocNo(mainReportType, eReportType.HSNWiseDocNo, settings, dbh);
+                case eReportType.GSTDateHSNRegister:
+                    paramObj = new GSTHSNDateDocNo(mainReportType, eReportType.GSTDateHSNRegister, settings, dbh);
                     break;
-                case eReportType.GSTPurchaseSaleComparison:
-                    paramObj = new GSTPurchaseSaleComparison(mainReportType, eReportType.GSTPurchaseSaleComparison, settings, dbh);
+                case eReportType.GSTHSNPurchaseSale:
+                    paramObj = new GSTPurchaseSaleComparison(mainReportType, eReportType.GSTHSNPurchaseSale, settings, dbh);
                     break;
-                case eReportType.GSTExchangeDocNoTaxReg:
-                    paramObj = new GSTExchangeDocNoWise(mainReportType, eReportType.GSTExchangeDocNoTaxReg, settings, dbh);
+                case eReportType.GSTExchangeTaxRegister:
+                    paramObj = new GSTExchangeDocNoWise(mainReportType, eReportType.GSTExchangeTaxRegister, settings, dbh);
                     break;
-                case eReportType.GSTExchangeDateDocNoTaxReg:
+                case eReportType.GSTDatePartyRegister:
                     // From here on the report type is passed through rather than named again,
                     // which gives the same value inside each case.
                     paramObj = new GSTExchangeDateParty_PartyDateWise(mainReportType, reportType, settings, dbh);
                     break;
-                case eReportType.GSTExchangeDateItemWiseRateAnalysis:
+                case eReportType.GSTProductRegisterRemarks:
                     paramObj = new GSTExchangeDateProductWise(mainReportType, reportType, settings, dbh);
                     break;
-                case eReportType.GSTExchangeDateItemCategoryWiseRateAnalysis:
+                case eReportType.GSTProductCategoryRegisterRemarks:
                     paramObj = new GSTExchangeDateProductCategoryWise(mainReportType, reportType, settings, dbh);
                     break;
-                case eReportType.GSTExchangeDateItemGroupWiseRateAnalysis:
+                case eReportType.GSTProductGroupRegisterRemarks:
                     paramObj = new GSTExchangeDateProductGroupWise(mainReportType, reportType, settings, dbh);
                     break;
             }

@@ -1,42 +1,37 @@
-using System.IO;
-using System.Linq;
-using System.Xml;
+using System.Collections.Generic;
 
 namespace WELMERIO.Report.ReportCtrls
 {
     /// <summary>
-    /// The XML definitions of the report screens, by name: the selection screen of each report
-    /// (its controls and rules, read by SelectionHoster) and the report buttons of each report
-    /// window (read by MenuXMLParser). They ship in GuiDefinations.xml as
-    /// &lt;GuiDefinations&gt;&lt;Gui Name=".."&gt;definition&lt;/Gui&gt;...&lt;/GuiDefinations&gt;.
+    /// The XML definitions of the report screens by name: each report part registers its
+    /// selection screens (controls and rules, read by SelectionHoster) and its report button
+    /// menus (read by MenuXMLParser) from its GuiXml resources.
     /// </summary>
     public class GuiDefinations
     {
-        private static GuiDefinations _default;
-        private readonly XmlDocument _xDoc = new XmlDocument { XmlResolver = null };
-
-        private GuiDefinations()
-        {
-            using (Stream stream = typeof(GuiDefinations).Assembly.GetManifestResourceStream("GuiDefinations.xml"))
-            {
-                _xDoc.Load(stream);
-            }
-        }
+        private static readonly GuiDefinations _default = new GuiDefinations();
+        private readonly Dictionary<string, string> _definitions = new Dictionary<string, string>();
 
         public static GuiDefinations Default
         {
-            get { return _default ?? (_default = new GuiDefinations()); }
+            get { return _default; }
         }
 
         /// <summary>
-        /// The definition named, or an empty string when there is none.
+        /// Registers a definition; registering a name again replaces it.
+        /// </summary>
+        public void AddXMLString(string name, string xml)
+        {
+            _definitions[name] = xml;
+        }
+
+        /// <summary>
+        /// The definition registered under the name, or an empty string.
         /// </summary>
         public string XmlGuiString(string name)
         {
-            XmlElement gui = _xDoc.DocumentElement.ChildNodes.OfType<XmlElement>()
-                .FirstOrDefault(e => e.GetAttribute("Name") == name);
-            XmlElement definition = gui == null ? null : gui.ChildNodes.OfType<XmlElement>().FirstOrDefault();
-            return definition == null ? string.Empty : definition.OuterXml;
+            string xml;
+            return _definitions.TryGetValue(name, out xml) ? xml : string.Empty;
         }
     }
 }

@@ -9,14 +9,14 @@ namespace WELMERIO.Report.ReportCtrls.Forms
 {
     /// <summary>
     /// The company's details and settings as the reports print and use them, read from the
-    /// company's Settings table (key, value) through the given connection.
+    /// company-wide rows (empty user) of the company's Settings table through the given connection.
     /// </summary>
     public class CompanyInformation : ICompanySettings
     {
         public CompanyInformation(DBH dbh)
         {
             var settings = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            DataTable table = dbh.GetInitedDataTableObject("SELECT vKey, vValue FROM Settings");
+            DataTable table = dbh.GetInitedDataTableObject("SELECT vKey, vValue FROM Settings WHERE vUserID = N''");
             if (table != null)
             {
                 foreach (DataRow row in table.Rows)
@@ -75,7 +75,8 @@ namespace WELMERIO.Report.ReportCtrls.Forms
             }
 
             var cmd = new SqlCommand("SELECT vProvinceName FROM Province WHERE iProvinceID = @iProvinceID");
-            cmd.Parameters.AddWithValue("@iProvinceID", get("COMPANY_PROVINCE_ID", "0"));
+            long provinceId;
+            cmd.Parameters.AddWithValue("@iProvinceID", long.TryParse(get("COMPANY_PROVINCE_ID", "0"), out provinceId) ? provinceId : 0);
             DataTable province = dbh.GetInitedDataTableObject(cmd, false);
             CompanyState = province != null && province.Rows.Count > 0 ? Convert.ToString(province.Rows[0][0]) : "";
         }

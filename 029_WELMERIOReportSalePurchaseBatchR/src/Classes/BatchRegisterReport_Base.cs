@@ -10,9 +10,6 @@ using WELMERIO.Report.ReportingBase.Interfaces;
 
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
-using WELMERIO.Report.ReportCtrls.Queries.BillQueries;
-using WELMERIO.Report.ReportCtrls.Constants;
-using WELMERIO.Report.ReportCtrls.Queries;
 using WELMERIO.Report.ReportCtrls.Interfaces;
 
 using WELMERIO.Report.DBHelper.Classes;

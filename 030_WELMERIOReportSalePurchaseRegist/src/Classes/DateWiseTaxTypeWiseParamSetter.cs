@@ -3,7 +3,6 @@ using System;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 
-using WELMERIO.Report.DBHelper;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportingBase.Interfaces;

@@ -1,11 +1,9 @@
 using System;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Report.ReportingBase;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
-using WELMERIO.Report.ReportCtrls.ExCtrls.CustomCtrls;
 using CrystalDecisions.CrystalReports.Engine;
 using WELMERIO.Report.DBHelper.Classes.DayRegister.DocNo;
 using WELMERIO.Report.DBHelper.Classes.DayRegister;

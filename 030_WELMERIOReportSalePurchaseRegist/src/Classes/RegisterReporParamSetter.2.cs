@@ -1,5 +1,4 @@
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.Report.ReportingBase;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportCtrls;

@@ -1,24 +1,15 @@
 using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Ledger;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Day_BillDues;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Category;
 using WELMERIO.Report.DBHelper.Classes;
 using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category;
 using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product;
 using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Group;
 using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_User;
-using WELMERIO.Report.DBHelper.Classes.PendingInvoiceRegister;
 
 
-using WELMERIO.Report.DBHelper.Classes.Party_Dues;
-using WELMERIO.Report.DBHelper.Classes.Remainder;
-using WELMERIO.Report.DBHelper.Classes.TaxRegister;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using CrystalDecisions.CrystalReports.Engine;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Party_Product.PP;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Party_Product.PPC;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Party_Product.PPG;
 
 namespace WELMERIO.Report.SalePurchaseRegisters.Classes
 {

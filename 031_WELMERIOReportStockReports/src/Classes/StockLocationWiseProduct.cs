@@ -7,7 +7,6 @@ using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
-using WELMERIO.Report.ReportingBase;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
 using CrystalDecisions.CrystalReports.Engine;
 

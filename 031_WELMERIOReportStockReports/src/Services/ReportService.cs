@@ -8,7 +8,6 @@ using WELMERIO.Report.StockReports.Classes;
 using WELMERIO.Report.StockReports.Classes.Handlers;
 using WELMERIO.Report.StockReports.Classes.Batch;
 using WELMERIO.Report.ReportingBase.Classes.SelectionHandler;
-using WELMERIO.Report.ReportingBase.Classes.Validator;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.StockReports.Classes.StockValuation;
 using WELMERIO.Report.StockReports.Classes.StockProfit;

@@ -1,4 +1,3 @@
-using WELMERIO.Report.DBHelper;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;

@@ -1,4 +1,3 @@
-using WELMERIO.Report.DBHelper;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportCtrls.ExCtrls.Classes;

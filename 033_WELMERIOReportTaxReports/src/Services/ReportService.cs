@@ -5,7 +5,6 @@ using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.ReportCtrls;
-using WELMERIO.Report.ReportCtrls.Queries;
 using WELMERIO.Report.TaxReports.Classes;
 
 namespace WELMERIO.Report.TaxReports.Services

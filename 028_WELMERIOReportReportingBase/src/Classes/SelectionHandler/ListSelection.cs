@@ -16,6 +16,7 @@ namespace WELMERIO.Report.ReportingBase.Classes.SelectionHandler
         private readonly string _from;
         private readonly string _filter;
         private readonly string _nameExpr;
+        private readonly string _searchSQL;
 
         /// <summary>
         /// Each column is { caption, SQL expression, TEXT or FLOAT }; the first one is the name the
@@ -30,10 +31,8 @@ namespace WELMERIO.Report.ReportingBase.Classes.SelectionHandler
             _nameExpr = columns[0][1];
             this._sBaseSQL = this.BuildSql(idExpr, string.Empty);
             this._sCountRowSQL = "SELECT COUNT(*) FROM " + from + " WHERE " + filter;
-            this._searchSQL = this.BuildSql(idExpr, " AND " + _nameExpr + " LIKE @searchStr");
+            _searchSQL = this.BuildSql(idExpr, " AND " + _nameExpr + " LIKE @searchStr");
         }
-
-        private readonly string _searchSQL;
 
         private string BuildSql(string idExpr, string extraFilter)
         {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using System.Data;
-using WELMERIO.Report.SalePurchaseRegisters.Classes.AppInstanceSupport;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportingBase.Classes;

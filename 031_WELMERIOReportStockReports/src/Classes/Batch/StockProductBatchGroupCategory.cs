@@ -3,8 +3,6 @@ using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.StockReports.Classes.Category;
-using WELMERIO.Report.DBHelper;
 using WELMERIO.Report.DBHelper.Classes.Stock;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data.OleDb;

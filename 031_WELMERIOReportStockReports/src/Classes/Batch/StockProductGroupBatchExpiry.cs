@@ -3,14 +3,11 @@ using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.ReportingBase.Classes;
-using WELMERIO.Report.StockReports.Classes.Category;
-using WELMERIO.Report.DBHelper;
 using WELMERIO.Report.DBHelper.Classes.Stock;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Data.OleDb;
 using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Report.DBHelper.Classes;
-using WELMERIO.Report.DBHelper.Classes.SubReports;
 
 namespace WELMERIO.Report.StockReports.Classes.Batch
 {

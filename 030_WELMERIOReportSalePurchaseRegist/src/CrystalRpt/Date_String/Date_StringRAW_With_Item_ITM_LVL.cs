@@ -1,0 +1,11 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace WELMERIO.Report.SalePurchaseRegisters.CrystalRpt.Date_String
+{
+    /// <summary>
+    /// Register layout grouped by date, then by name, from item-level rows with the items shown.
+    /// </summary>
+    public class Date_StringRAW_With_Item_ITM_LVL : ReportClass
+    {
+    }
+}

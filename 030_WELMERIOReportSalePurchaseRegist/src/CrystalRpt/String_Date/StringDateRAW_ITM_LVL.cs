@@ -1,0 +1,11 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace WELMERIO.Report.SalePurchaseRegisters.CrystalRpt.String_Date
+{
+    /// <summary>
+    /// Register layout grouped by name, then by date, from item-level rows.
+    /// </summary>
+    public class StringDateRAW_ITM_LVL : ReportClass
+    {
+    }
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Reflection;
+using System.Runtime.Serialization;
+using CrystalDecisions.CrystalReports.Engine;
+using WELMERIO.Report.ReportCtrls;
+using WELMERIO.Report.ReportCtrls.ExCtrls;
+using WELMERIO.Report.ReportCtrls.Forms;
+using WELMERIO.Report.ReportCtrls.Interfaces;
+using WELMERIO.Report.ReportingBase.Classes;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>
+    /// The report parts 020, 022-026: each report's parameter setter (the class its report window runs) on a
+    /// selection screen built from its definition, checking the parameters and conditions handed to the report.
+    /// </summary>
+    public class ReportPartsTests
+    {
+        private static CompanyInformation Company()
+        {
+            var settings = (CompanyInformation)FormatterServices.GetUninitializedObject(typeof(CompanyInformation));
+            settings.CompanyName = "Test Traders";
+            settings.WELMERIOVersion = "WELMERIO 16";
+            settings.DefaultLocationName = "Main Store";
+            return settings;
+        }
+
+        private static SelectionHoster Screen(string controls)
+        {
+            var hoster = new SelectionHoster();
+            hoster.CreateUserCtrlFromXmlDefination("<Selection ShowInfoPanel=\"No\"><Controls>"
+                + "<DateCtrl Name=\"From\" Text=\"From\" Value=\"01/04/2024\"/><DateCtrl Name=\"Upto\" Text=\"Upto\" Value=\"30/04/2024\"/>"
+                + controls + "</Controls></Selection>");
+            return hoster;
+        }
+
+        /// <summary>A parameter setter of a part, built as its report service builds it.</summary>
+        private static ICrystalReportParam Setter(string assembly, string type, params object[] args)
+        {
+            Type t = Assembly.Load(assembly).GetType(type, true);
+            return (ICrystalReportParam)System.Activator.CreateInstance(t, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static object Param(ReportDocument report, string name)
+        {
+            return report.ParameterFields[name].Value;
+        }
+
+        /// <summary>A part's report service, as its report window creates it (it registers the part's screens).</summary>
+        private static IReportService Service(string assembly, string type)
+        {
+            return (IReportService)System.Activator.CreateInstance(Assembly.Load(assembly).GetType(type, true), true);
+        }
+
+        /// <summary>The report a part's service makes for the screen it built, as the report window's Show button does.</summary>
+        private static ReportClass Run(IReportService service, eMainReportType main, eReportType type, SelectionHoster hoster, string heading)
+        {
+            IReportWorker worker = service.GetReportWorkerObj(main, type, Company(), null, hoster);
+            return worker.CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = heading }, hoster);
+        }
+
+        private static void SetDates(SelectionHoster hoster, params string[] names)
+        {
+            ((ExDateCtrl)hoster.GetUserCtrlFromName(names[0])).DateValue = new DateTime(2024, 4, 1);
+            ((ExDateCtrl)hoster.GetUserCtrlFromName(names[names.Length - 1])).DateValue = new DateTime(2024, 4, 30);
+        }
+
+        [Fact]
+        public void CollectionRegisterTakesReceiptsOnlyAndTheWholeUptoDay()
+        {
+            SelectionHoster hoster = Screen("<ExCheck Name=\"userChk\" Text=\"All users\" Value=\"Checked\"/>"
+                + "<ExCheck Name=\"showOnlyReceive\" Text=\"Receipts only\" Value=\"Checked\"/>");
+            ICrystalReportParam setter = Setter("WELMERIO.Report.MiscellaneousRegisters",
+                "WELMERIO.Report.MiscellaneousRegisters.Classes.CollectionRegisterParamSetter", eReportType.DebtorCollection, Company());
+            var report = new ReportClass();
+
+            setter.SetParametters(report, new ReportPresenter { ReportHeading = "Collection Register" }, hoster);
+
+            Assert.Equal("", Param(report, "UserCondition"));
+            Assert.Equal(" AND vDocType IN ('Sale','JournalVoucher','CashBook') AND  vDrCr = 'Dr' ", Param(report, "WhereCondition"));
+            Assert.Equal(new DateTime(2024, 4, 1), Param(report, "FromDate"));
+            Assert.Equal(new DateTime(2024, 5, 1), Param(report, "UptoDate"));
+            Assert.Equal("01/04/2024 TO 30/04/2024", Param(report, "FromToDate"));
+            Assert.Equal("COLLECTION REGISTER", Param(report, "ReportName"));
+            Assert.Equal("WELMERIO 16", ((TextObject)report.ReportDefinition.ReportObjects["txtApplication"]).Text);
+
+            ((ExCheckBox)hoster.GetUserCtrlFromName("showOnlyReceive")).SelectedValue = "UnChecked";
+            setter.SetParametters(report, new ReportPresenter { ReportHeading = "Collection Register" }, hoster);
+            Assert.Equal(" AND vDocType IN ('Sale','JournalVoucher','CashBook','SaleReturn')", Param(report, "WhereCondition"));
+        }
+        [Fact]
+        public void CashBankRegisterWithAgentMakesTheAgentLayoutWithTheAgentFilterAndRemarks()
+        {
+            IReportService service = Service("WELMERIO.Report.CaskBankRegisters", "WELMERIO.Report.CaskBankRegisters.Services.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.CashBankRegisters, eReportType.CashBankRegisterAgent);
+            SetDates(hoster, "From", "Upto");
+            ((ExCheckBox)hoster.GetUserCtrlFromName("showRemarks")).SelectedValue = "Checked";
+
+            ReportClass report = Run(service, eMainReportType.CashBankRegisters, eReportType.CashBankRegisterAgent, hoster, "Cash/Bank Register with Agent");
+
+            Assert.Equal("CashBookSummaryWithAgent", report.GetType().Name);
+            Assert.Equal("2024/04/01", Param(report, "OPDate1"));
+            Assert.Equal("2024/05/01", Param(report, "Date2"));
+            Assert.Equal(true, Param(report, "ShowRemarks"));
+            Assert.Equal("", Param(report, "wherecondition"));
+            Assert.Equal("0", Param(report, "CashLedgerID"));
+            Assert.Equal("01/04/24 TO 30/04/2024", Param(report, "FromToDate"));
+        }
+
+        [Fact]
+        public void CashBankRegisterTakesTheBalanceLayoutOnlyWithDocumentNumbers()
+        {
+            IReportService service = Service("WELMERIO.Report.CaskBankRegisters", "WELMERIO.Report.CaskBankRegisters.Services.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.CashBankRegisters, eReportType.CashBank);
+            SetDates(hoster, "From", "Upto");
+
+            ReportClass report = Run(service, eMainReportType.CashBankRegisters, eReportType.CashBank, hoster, "Cash/Bank Register");
+            Assert.Equal("CashBookSummary", report.GetType().Name);
+            Assert.Null(Param(report, "ShowRemarks"));
+
+            ((ExCheckBox)hoster.GetUserCtrlFromName("withdocno")).SelectedValue = "Checked";
+            report = Run(service, eMainReportType.CashBankRegisters, eReportType.CashBank, hoster, "Cash/Bank Register");
+            Assert.Equal("CashBookSummaryWithBalance", report.GetType().Name);
+            Assert.Equal(false, Param(report, "ShowRemarks"));
+        }
+
+        [Fact]
+        public void GstHsnReportFiltersTheAssignedRulesByWhatTheTaxIsBasedOn()
+        {
+            IReportService service = Service("WELMERIO.Report.GSTReports", "WELMERIO.Report.GSTReports.Services.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.SaleBill, eReportType.GSTHSN);
+            SetDates(hoster, "From", "Upto");
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("hsnReportType")).Value = "s";
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("hsnTaxBasedOn")).Value = "p";
+
+            ReportClass report = Run(service, eMainReportType.SaleBill, eReportType.GSTHSN, hoster, "GST HSN Report");
+
+            Assert.Equal("HSNWithRate", report.GetType().Name);
+            Assert.Equal("ASSIGNED", Param(report, "REPORTTYPE"));
+            Assert.Equal(" AND TaxRule.vBasedOn='Product Value' ", Param(report, "WHERECONDITION"));
+
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("hsnReportType")).Value = "u";
+            report = Run(service, eMainReportType.SaleBill, eReportType.GSTHSN, hoster, "GST HSN Report");
+            Assert.Equal("UNASSIGNED", Param(report, "REPORTTYPE"));
+            Assert.Equal("", Param(report, "WHERECONDITION"));
+        }
+
+        [Fact]
+        public void CostCenterWiseLedgerSummarySuppressesZeroBalances()
+        {
+            IReportService service = Service("WELMERIO.Report.LedgerReports", "WELMERIO.Report.LedgerReports.Services.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Ledger, eReportType.CostCenterWiseLedger);
+            SetDates(hoster, "From", "Upto");
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value = "s";
+            ((ExCheckBox)hoster.GetUserCtrlFromName("SupZero")).SelectedValue = "Checked";
+
+            ReportClass report = Run(service, eMainReportType.Ledger, eReportType.CostCenterWiseLedger, hoster, "Cost Center Wise Ledger");
+
+            Assert.Equal("CostCenterWiseLedgerSummary", report.GetType().Name);
+            Assert.Equal("AND GL.dBalance <> 0", Param(report, "SuppressCondition"));
+            Assert.Equal("", Param(report, "WhereCondition"));
+            Assert.Equal("", Param(report, "CostCenterWhereCondition"));
+            Assert.Equal("COST CENTER WISE LEDGER", Param(report, "ReportName"));
+        }
+
+        [Fact]
+        public void PartyMasterDetailsListsOnlySuspendedPartiesWhenAsked()
+        {
+            IReportService service = Service("WELMERIO.Report.MasterReports", "WELMERIO.Report.MasterReports.Service.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MasterReport, eReportType.PartyMaster);
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("rptFormat")).Value = "d";
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("rdOnlyLedger")).Value = "y";
+
+            ReportClass report = Run(service, eMainReportType.MasterReport, eReportType.PartyMaster, hoster, "Party Master");
+
+            Assert.Equal("PartyMasterDetailsReport", report.GetType().Name);
+            Assert.Equal("1", Param(report, "Suspended"));
+            Assert.Equal("%", Param(report, "ContactName"));
+            Assert.Equal("Test Traders", Param(report, "CompanyName"));
+        }
+    }
+}
