@@ -1,4 +1,6 @@
 using System;
+using System.Data.SqlClient;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using CrystalDecisions.CrystalReports.Engine;
@@ -7,6 +9,7 @@ using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportCtrls.Forms;
 using WELMERIO.Report.ReportCtrls.Interfaces;
 using WELMERIO.Report.ReportingBase.Classes;
+using WELMERIO.Shared.SQLClient;
 using Xunit;
 
 namespace WELMERIO.Tests
@@ -144,6 +147,55 @@ namespace WELMERIO.Tests
             report = Run(service, eMainReportType.SaleBill, eReportType.GSTHSN, hoster, "GST HSN Report");
             Assert.Equal("UNASSIGNED", Param(report, "REPORTTYPE"));
             Assert.Equal("", Param(report, "WHERECONDITION"));
+        }
+
+        [Fact]
+        public void TaxReconciliationFindsDocumentsWithAnotherLedgerOrRate()
+        {
+            SqlConnectionStringBuilder sqlcsb = DBH.GetSettingConStringBuilder();
+            sqlcsb.InitialCatalog = "master";
+            using (DBH dbh = new DBH("setup", sqlcsb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('WELMERIO_ReportParts') IS NOT NULL DROP DATABASE WELMERIO_ReportParts", true);
+                dbh.ExecuteNonQuery("CREATE DATABASE WELMERIO_ReportParts", true);
+            }
+            using (DBH dbh = new DBH(true, "WELMERIO_ReportParts"))
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE PurchaseBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime)",
+                    "CREATE TABLE PurchaseItems (iDocNo int, iSL int, iItemCode int, dTaxableValue float)",
+                    "CREATE TABLE PurchaseTaxes (iDocNo int, iItemSL int, iLedgerID int, iTaxTypeID int, dPercent float, dAmount float, vBasedOn varchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100))",
+                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
+                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vHSNCode varchar(20))",
+                    "CREATE TABLE GSTTaxRule (vHSNCode varchar(20), dteRuleStart datetime, dTaxPercent float)",
+                    "INSERT INTO GLedger VALUES (10, 'CGST Input'), (11, 'SGST Input')",
+                    "INSERT INTO TaxTypes VALUES (1, 'CGST')",
+                    "INSERT INTO Items VALUES (5, '8471')",
+                    "INSERT INTO PurchaseBill VALUES (1, 101, '2024-04-02'), (2, 102, '2024-04-03'), (3, 103, '2024-04-04'), (4, 104, '2024-05-20')",
+                    "INSERT INTO PurchaseItems VALUES (1, 1, 5, 1000), (2, 1, 5, 500), (3, 1, 5, 200), (4, 1, 5, 100)",
+                    // 1 is right; 2 has the rate on another ledger; 3 has the ledger at another rate; 4 is after the period
+                    "INSERT INTO PurchaseTaxes VALUES (1, 1, 10, 1, 9, 90, 'Taxable Value'), (2, 1, 11, 1, 9, 45, 'Taxable Value'), "
+                        + "(3, 1, 10, 1, 6, 12, 'Taxable Value'), (4, 1, 11, 1, 9, 9, 'Taxable Value')",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+
+                Type type = Assembly.Load("WELMERIO.Report.Reconciliation").GetType("WELMERIO.Report.Reconciliation.Classes.TaxReconciliation", true);
+                object reconciliation = System.Activator.CreateInstance(type, dbh, eMainReportType.POST_REP_PURCHASE,
+                    eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXLEDGERTAXPEERSENTVSDOCUMENTLEDGERANDPERSENT);
+                type.GetProperty("FromDate").SetValue(reconciliation, new DateTime(2024, 4, 1));
+                type.GetProperty("UptoDate").SetValue(reconciliation, new DateTime(2024, 4, 30));
+                type.GetProperty("TaxLedgerID").SetValue(reconciliation, 10);
+                type.GetProperty("TaxPercentage").SetValue(reconciliation, 9.0);
+
+                var rows = ((System.Collections.IEnumerable)type.GetMethod("Process").Invoke(reconciliation, null)).Cast<object>()
+                    .Select(r => r.GetType().GetProperty("iShowDocID").GetValue(r) + ": " + r.GetType().GetProperty("sDescription").GetValue(r)).ToList();
+
+                Assert.Equal(new[] { "102: CGST Input  Mismatched With Doc Ledger SGST Input", "103: 9% Mismatched With Doc 6%" }, rows);
+            }
         }
 
         [Fact]

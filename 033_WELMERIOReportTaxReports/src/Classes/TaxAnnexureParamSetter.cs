@@ -58,7 +58,7 @@ namespace WELMERIO.Report.TaxReports.Classes
             string amountInWords = NumberToWords(((int)Convert.ToDouble(amountMultChoice.Value))).ToUpper();
             // Each part chooses its own data source and part label; for an unmatched report type
             // no data source is set and the heading stays empty.
-            if (_subReportType == eReportType.TaxAnnexurePart1)
+            if (_subReportType == eReportType.Annexure_PART_I)
             {
                 if (isExceeding)
                 {
@@ -77,7 +77,7 @@ namespace WELMERIO.Report.TaxReports.Classes
                 crReport.SetParameterValue("HIDECERTIFICATE", true);
                 
             }
-            else if (_subReportType == eReportType.TaxAnnexurePart2)
+            else if (_subReportType == eReportType.Annexure_PART_II)
             {
                 if (isExceeding)
                 {
@@ -95,7 +95,7 @@ namespace WELMERIO.Report.TaxReports.Classes
                 }
                 crReport.SetParameterValue("HIDECERTIFICATE", true);
             }
-            else if (_subReportType == eReportType.TaxAnnexurePart3)
+            else if (_subReportType == eReportType.Annexure_PART_III)
             {
                 if (isExceeding)
                 {
@@ -118,11 +118,11 @@ namespace WELMERIO.Report.TaxReports.Classes
             crReport.SetParameterValue("FromToDate", sFromToDate);
 
             // H4 is set only for the three annexure parts, matching the branches above.
-            if (_subReportType == eReportType.TaxAnnexurePart1)
+            if (_subReportType == eReportType.Annexure_PART_I)
             {
                 crReport.SetParameterValue("H4", "TOTAL PURCHASES DURING THE PEROID (INCLUDING TAX)");
             }
-            else if (_subReportType == eReportType.TaxAnnexurePart2 || _subReportType == eReportType.TaxAnnexurePart3)
+            else if (_subReportType == eReportType.Annexure_PART_II || _subReportType == eReportType.Annexure_PART_III)
             {
                 crReport.SetParameterValue("H4", "TOTAL SALE DURING THE PEROID (INCLUDING TAX)");
             }

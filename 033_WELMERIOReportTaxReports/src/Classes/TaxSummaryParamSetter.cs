@@ -53,22 +53,22 @@ namespace WELMERIO.Report.TaxReports.Classes
             sBillItemsTableName = "";
             sBillTableName = "";
 
-            if (_subReportType == ReportingBase.Classes.eReportType.TaxSummarySale)
+            if (_subReportType == ReportingBase.Classes.eReportType.SaleTax)
             {
                 sBillTableName = "SaleBill";
                 sBillItemsTableName = "SaleItems";
             }
-            else if (_subReportType == ReportingBase.Classes.eReportType.TaxSummaryPurchase)
+            else if (_subReportType == ReportingBase.Classes.eReportType.PurchaseTax)
             {
                 sBillTableName = "PurchaseBill";
                 sBillItemsTableName = "PurchaseItems";
             }
-            else if (_subReportType == ReportingBase.Classes.eReportType.TaxSummarySaleRet)
+            else if (_subReportType == ReportingBase.Classes.eReportType.SalesReturnTax)
             {
                 sBillTableName = "SaleReturnBill";
                 sBillItemsTableName = "SaleReturnItems";
             }
-            else if (_subReportType == ReportingBase.Classes.eReportType.TaxSummaryPurchaseRet)
+            else if (_subReportType == ReportingBase.Classes.eReportType.PurchaseReturnTax)
             {
                 sBillItemsTableName = "PurchaseReturnItems";
                 sBillTableName = "PurchaseReturnBill";

@@ -37,22 +37,22 @@ namespace WELMERIO.Report.TaxReports.Services
             // Report types not listed here return a hoster with no control created from XML.
             switch (eSubReportType)
             {
-                   case eReportType.Tax_Summary:
-                    case eReportType.Tax_SumDetail:
-                    case eReportType.Tax_BasedOnAppSummary:
-                    case eReportType.Tax_BasedOnAppDetails:
+                   case eReportType.SaleTax:
+                    case eReportType.PurchaseTax:
+                    case eReportType.SalesReturnTax:
+                    case eReportType.PurchaseReturnTax:
                     // All four summary variants share one layout; the report type only changes the
                     // worker.
                     xmlString = GuiDefinations.Default.XmlGuiString("TaxSummary");
                     hoster.CreateUserCtrlFromXmlDefination(xmlString);
                     break;
-                    case eReportType.Tax_Computation:
+                    case eReportType.TaxComputation:
                     xmlString = GuiDefinations.Default.XmlGuiString("TaxComputation");
                     hoster.CreateUserCtrlFromXmlDefination(xmlString);
                     break;
-                    case eReportType.Annexure_B_Summary:
-                    case eReportType.Annexure_B_Details:
-                    case eReportType.Annexure_B_AnnexureD:
+                    case eReportType.Annexure_PART_I:
+                    case eReportType.Annexure_PART_II:
+                    case eReportType.Annexure_PART_III:
                     xmlString = GuiDefinations.Default.XmlGuiString("AnnexureB");
                     hoster.CreateUserCtrlFromXmlDefination(xmlString);
                     break;
@@ -69,18 +69,18 @@ namespace WELMERIO.Report.TaxReports.Services
 
             switch (reportType)
             {
-                   case eReportType.Tax_Summary:
-                   case eReportType.Tax_SumDetail:
-                   case eReportType.Tax_BasedOnAppSummary:
-                   case eReportType.Tax_BasedOnAppDetails:
+                   case eReportType.SaleTax:
+                   case eReportType.PurchaseTax:
+                   case eReportType.SalesReturnTax:
+                   case eReportType.PurchaseReturnTax:
                 paramSetter = new TaxSummaryParamSetter(reportType,settings);
                 break;
-                   case eReportType.Tax_Computation:
+                   case eReportType.TaxComputation:
                 paramSetter = new TaxComputationParamSetter(reportType, settings);
                 break;
-                   case eReportType.Annexure_B_Summary:
-                   case eReportType.Annexure_B_Details:
-                   case eReportType.Annexure_B_AnnexureD:
+                   case eReportType.Annexure_PART_I:
+                   case eReportType.Annexure_PART_II:
+                   case eReportType.Annexure_PART_III:
                 // Only the annexure setter is given the database handle.
                 paramSetter = new TaxAnnexureParamSetter(reportType, settings,dbh);
                 break;
