@@ -52,10 +52,10 @@ namespace WELMERIO.Forms
             UserPrivilege objPriv = Program.CurrentUser;
             // Without the create privilege the entry form stays disabled, although rows can still
             // be loaded for edit.
-            gbEntryForm.Enabled = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.AgentCreate);
-            _bolEditPrivilegeAvailable = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.AgentView);
-            _bolEditOpeningPrivilegeAvailabe = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.AgentOpeneditbalanceadvanced);
-            _bolDeletePrivilegeAvailable = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.AgentDelete);
+            gbEntryForm.Enabled = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
+            _bolEditPrivilegeAvailable = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMasterEdit);
+            _bolEditOpeningPrivilegeAvailabe = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMasterEditOpening);
+            _bolDeletePrivilegeAvailable = objPriv.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMasterDelete);
 
             //  get parameter data
             _bolAddOneRecordOnly = bolAddOneRecordOnly;

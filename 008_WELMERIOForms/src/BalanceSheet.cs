@@ -3027,7 +3027,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
 
                 if (dcDocType == DocumentType.CashBook)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CASH_BOOK_VOUCHER))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                     {
                         CashBookDocument dialog = new CashBookDocument(iActualDocID);
                         return (dialog.ShowDialog() == DialogResult.OK);
@@ -3035,7 +3035,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.Purchase)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PURCHASE))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                     {
                         PurchaseDoc dialog = new PurchaseDoc(iActualDocID);
                         return (dialog.ShowDialog() == DialogResult.OK);
@@ -3043,7 +3043,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.PurchaseReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PURCHASE_RETURN))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                     {
                         PurchaseReturnDoc dialog = new PurchaseReturnDoc(iActualDocID);
                         return (dialog.ShowDialog() == DialogResult.OK);
@@ -3051,7 +3051,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.Sale)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     {
                         SaleDoc dialog = new SaleDoc(iActualDocID);
                         return (dialog.ShowDialog() == DialogResult.OK);
@@ -3059,13 +3059,13 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.SaleReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE_RETURN))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                     {
                         SaleReturnDoc dialog = new SaleReturnDoc(iActualDocID);
                         return (dialog.ShowDialog() == DialogResult.OK);
                     }
                 }
-                else if (dcDocType == DocumentType.JournalVoucher && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JOURNAL_VOUCHER))
+                else if (dcDocType == DocumentType.JournalVoucher && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                 {
                     JournalVoucher dialog = new JournalVoucher(iActualDocID);
                     return (dialog.ShowDialog() == DialogResult.OK);

@@ -80,7 +80,7 @@ namespace WELMERIO.Forms
             UserPrivilege up = Program.CurrentUser;
             // Without the edit privilege the whole button bar is disabled, so the wizard cannot
             // move past the first page.
-            panBottom.Enabled = up.GetPrivilege(UserPrivilege.PrivilegeEnum.MasterBatchRateEdit);
+            panBottom.Enabled = up.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterEdit);
             // The unit choice is shown only when double units are enabled. Otherwise Unit-1 (index
             // 0) is always used.
             lblUnitType.Visible = cmbUnitType.Visible = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.IsProductDoubleUnitEnabled;

@@ -57,7 +57,7 @@ namespace WELMERIO.Forms
         {
             InitializeComponent();
             UserPrivilege privilege = Program.CurrentUser;
-            this.gbEntryForm.Enabled = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.AccountsSetting);
+            this.gbEntryForm.Enabled = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.DiscountMaster);
 
             rcmbProducts.DataGridsObject.CellValueNeeded += new DataGridViewCellValueEventHandler(rcmbProducts_DataGridsObject_CellValueNeeded);
             this._formMode = mode;

@@ -85,10 +85,10 @@ namespace WELMERIO.Forms
 
             // The entry group is disabled in the designer; only this privilege enables it.
             this.gbEntryForm.Enabled = userPrivilege.GetPrivilege(
-                UserPrivilege.PrivilegeEnum.TaxCreationModification);
+                UserPrivilege.PrivilegeEnum.TaxMaster);
 
             this.vcmbHSNCode.ButtonVisibleInsert = userPrivilege.GetPrivilege(
-                UserPrivilege.PrivilegeEnum.HSNSACCreation);
+                UserPrivilege.PrivilegeEnum.TaxMaster);
 
             // Edit and delete depend only on the admin flag, not on TaxCreationModification, which
             // only enables the entry form.

@@ -95,9 +95,9 @@ namespace WELMERIO.Forms
             InitializeComponent();
 
             UserPrivilege cUP = Program.CurrentUser;
-            gbEntryForm.Enabled = cUP.GetPrivilege(UserPrivilege.PrivilegeEnum.HSNMasterInput);
+            gbEntryForm.Enabled = cUP.GetPrivilege(UserPrivilege.PrivilegeEnum.TaxMaster);
 
-            _bolTaxMasterPrivilegeAvailable = cUP.GetPrivilege(UserPrivilege.PrivilegeEnum.GSTRuleMasterInput);
+            _bolTaxMasterPrivilegeAvailable = cUP.GetPrivilege(UserPrivilege.PrivilegeEnum.TaxMaster);
 
             tlpTaxRuleBase.Enabled = _bolTaxMasterPrivilegeAvailable;
             tlpTaxRuleBase.Visible = _bolTaxMasterPrivilegeAvailable;

@@ -272,55 +272,55 @@ namespace WELMERIO.Forms
                 Cursor.Current = Cursors.WaitCursor;
 
                 if (dcDocType == DocumentType.CashBook &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBook_Doc))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                 {
                     var form = new CashBookDocument(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.Purchase &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseAccount_Doc))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                 {
                     var form = new PurchaseDoc(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.PurchaseReturn &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnAccount_Doc))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                 {
                     var form = new PurchaseReturnDoc(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.Sale &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleAccount_Doc))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                 {
                     var form = new SaleDoc(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.SaleReturn &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnAccount_Doc))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                 {
                     var form = new SaleReturnDoc(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.JournalVoucher &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucher))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                 {
                     var form = new JournalVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.IssueVoucher &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockIssueVoucher))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc))
                 {
                     var form = new StockIssueVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.DebitNote &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteVoucher))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDoc))
                 {
                     var form = new DebitNoteVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;
                 }
                 else if (dcDocType == DocumentType.CreditNote &&
-                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteVoucher))
+                    Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDoc))
                 {
                     var form = new CreditNoteVoucher(iActualDocID);
                     return form.ShowDialog() == DialogResult.OK;

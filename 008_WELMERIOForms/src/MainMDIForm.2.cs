@@ -479,9 +479,9 @@ namespace WELMERIO.Forms
                 else
                 {
                     tssStockGroup.Visible = true;
-                    mnuJobReceiveDocument.Enabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JobReceiveDocumentCreate);
+                    mnuJobReceiveDocument.Enabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderDocAdd);
                     mnuJobReceiveDocument.Visible = true;
-                    mnuJobProcessDocument.Enabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JobProcessDocumentCreate);
+                    mnuJobProcessDocument.Enabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderProcessDocAdd);
                     mnuJobProcessDocument.Visible = true;
                 }
 

@@ -225,10 +225,10 @@ namespace WELMERIO.Forms
                     // company, restaurant mode switched on, and the KOT register privilege. If any
                     // one is false, Front Desk is told restaurant access is not allowed at
                     // runtime.
-                    bool restaurantModuleRuntimeAccessAllowed = CachedCompanySetting.Default.IsRestobarModuleEnabled && RestobarSetting.Default.ModeEnabledRestaurant && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RESTOBAR_REGISTER_KOT);
+                    bool restaurantModuleRuntimeAccessAllowed = CachedCompanySetting.Default.IsRestobarModuleEnabled && RestobarSetting.Default.ModeEnabledRestaurant && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RestaurantRegister);
                     // Bar access follows the same rule with bar mode and the BOT register
                     // privilege.
-                    bool barModuleRuntimeAccessAllowed = CachedCompanySetting.Default.IsRestobarModuleEnabled && RestobarSetting.Default.ModeEnabledBar && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.RESTOBAR_REGISTER_BOT);
+                    bool barModuleRuntimeAccessAllowed = CachedCompanySetting.Default.IsRestobarModuleEnabled && RestobarSetting.Default.ModeEnabledBar && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.BarRegister);
                     FrontDeskTransaction form = new FrontDeskTransaction(Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, restaurantModuleRuntimeAccessAllowed, barModuleRuntimeAccessAllowed);
                     // These events let Front Desk ask the main window to take focus or to open the
                     // restaurant or bar screen through the same menu handlers, so the
@@ -326,7 +326,7 @@ namespace WELMERIO.Forms
 
                 // Login settings point the report at the front-desk database, not at the main
                 // company database.
-                ReportCaller.CrystalReportDBLoginSetting(CachedCompanySetting.Default.FrontDeskDatabaseName, reservationSummaryReport);
+                WELMERIO.Core.Util.PrintSupport.ReportCaller.CrystalReportDBLoginSetting(CachedCompanySetting.Default.FrontDeskDatabaseName, reservationSummaryReport);
 
                 var crf = new WELMERIO.Core.Util.Forms.CrystalReportViewerForm();
                 crf.CrptViewer.ReportSource = reservationSummaryReport;
@@ -369,7 +369,7 @@ namespace WELMERIO.Forms
                 cancelledReservationSummaryReport.SetParameterValue(cancelledReservationSummaryReport.Parameter_FromDate.ParameterFieldName, fromDate);
                 cancelledReservationSummaryReport.SetParameterValue(cancelledReservationSummaryReport.Parameter_UptoDate.ParameterFieldName, toDate);
 
-                ReportCaller.CrystalReportDBLoginSetting(CachedCompanySetting.Default.FrontDeskDatabaseName, cancelledReservationSummaryReport);
+                WELMERIO.Core.Util.PrintSupport.ReportCaller.CrystalReportDBLoginSetting(CachedCompanySetting.Default.FrontDeskDatabaseName, cancelledReservationSummaryReport);
 
                 var crf = new WELMERIO.Core.Util.Forms.CrystalReportViewerForm();
                 crf.CrptViewer.ReportSource = cancelledReservationSummaryReport;
@@ -427,7 +427,7 @@ namespace WELMERIO.Forms
                 {
                     // Room-service billing from restaurant requires the Front Desk module to be
                     // enabled and the user to hold the room-service privilege.
-                    bool isAdditionalRoomServiceEnabled = CachedCompanySetting.Default.IsFrontDeskModuleEnabled && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FRONT_DESK_REGISTER_ROOM_SERVICE);
+                    bool isAdditionalRoomServiceEnabled = CachedCompanySetting.Default.IsFrontDeskModuleEnabled && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskTransaction);
 
                     var form = new RestobarTransaction(RestobarMode.Restaurant, Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, isAdditionalRoomServiceEnabled);
                     // This caption is the key the single-instance search above matches on; change
@@ -483,7 +483,7 @@ namespace WELMERIO.Forms
 
                 if (!childFound)
                 {
-                    bool isAdditionalRoomServiceEnabled = CachedCompanySetting.Default.IsFrontDeskModuleEnabled && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FRONT_DESK_REGISTER_ROOM_SERVICE);
+                    bool isAdditionalRoomServiceEnabled = CachedCompanySetting.Default.IsFrontDeskModuleEnabled && Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FrontDeskTransaction);
 
                     var form = new RestobarTransaction(RestobarMode.Bar, Program.Logger, Program.CurrentUser, Program.IsProgramReadOnly, isAdditionalRoomServiceEnabled);
                     // This caption is the key the Bar single-instance search matches on.
@@ -517,7 +517,7 @@ namespace WELMERIO.Forms
             if (e.DocType == DocumentType.Sale)
             {
                 // Without the sale/purchase register privilege the request is dropped silently.
-                if (!currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE_PURCHASE_REGISTER))
+                if (!currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     return;
 
                 var form = new SaleDoc(e.DocID);
@@ -533,7 +533,7 @@ namespace WELMERIO.Forms
 
             // Without the party master privilege the request returns silently and SavedPartyID is
             // left unset.
-            if (!currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PARTY_MASTER))
+            if (!currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster))
                 return;
 
             PartyMasterForm frm;

@@ -437,7 +437,7 @@ namespace WELMERIO.Forms
 
         void InitBackgroudModeWithPaintColors()
         {
-            // Before user settings are loaded, fixed colors are used with the transparent mode.
+            // Before user settings are loaded, fixed colors are used with the gradient mode.
             if (Core.SettingProvider.UserSetting.IsSettingInitialized()){
                 _primaryScreenBackgroundMode = PreferenceSetting.Default.PrimaryScreenBackgroundMode;
                 _colrBackground1 = PreferenceSetting.Default.PrimaryScreenBackgroundColor;

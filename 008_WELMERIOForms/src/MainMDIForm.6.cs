@@ -892,7 +892,7 @@ namespace WELMERIO.Forms
         /// <summary>
         /// Set progress bar status bar message
         /// </summary>
-        public void SetProgressMsg(string msg, bool bolShowProgress)
+        public void SetProgressMsg(string msg, bool bolShowProgress = false)
         {
             if (statusStrip.Visible)
             {

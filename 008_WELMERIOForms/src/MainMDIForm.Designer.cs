@@ -81,7 +81,7 @@ namespace WELMERIO.Forms
             bool IsAdminUser = Program.CurrentUser.IsAdminUser;
 
             //Code Section for Transaction Menu
-            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.FDParent_Transaction);
+            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.FrontDeskTransaction);
             this.mnuFrontDeskTran.Visible =
             this.mnuFrontDeskTran.Enabled = EnableParent;
             this.mnuCtxSepFrontDesk.Visible =
@@ -90,7 +90,7 @@ namespace WELMERIO.Forms
             this.tssFrontDeskTran.Visible = EnableParent;
 
             //Code Section for Masters Menu
-            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.FDParent_Masters);
+            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.FrontDeskMasters);
             this.mnuFrontDeskRoomCategoryMaster.Enabled =
             this.mnuFrontDeskRoomCategoryMaster.Visible = EnableParent;
             this.mnuFrontDeskRoomMaster.Enabled =
@@ -102,7 +102,7 @@ namespace WELMERIO.Forms
             this.tssFrontDeskMaster.Visible = EnableParent;
 
             //Code Section for Reports Menu
-            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.FDParent_Reports);
+            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.FrontDeskRegister);
             this.mnuFDRptReservationSummary.Visible =
             this.mnuFDRptReservationSummary.Enabled = EnableParent;
             this.mnuFDRptCancelledReservationSummary.Visible =
@@ -137,7 +137,7 @@ namespace WELMERIO.Forms
             }
 
             //Code Section for Masters Menu
-            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoParent_Masters);
+            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestobarMasters);
             this.mnuServicePlace.Enabled =
             this.mnuServicePlace.Visible = EnableParent;
             this.mnuRestobarTableMaster.Enabled =
@@ -151,7 +151,7 @@ namespace WELMERIO.Forms
             //Restaurant Tran Enable/Disable
             if (WELMERIO.Core.SettingProvider.RestobarSetting.Default.ModeEnabledRestaurant)
             {
-                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoParent_RestaurantTran);
+                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestaurantTransaction);
                 this.mnuRestaurantTran.Visible =
                 this.mnuRestaurantTran.Enabled = EnableParent;
                 this.mnuCtxRestaurantTran.Visible =
@@ -159,7 +159,7 @@ namespace WELMERIO.Forms
                 EnableTranMenu |= EnableParent;
 
                 //KOT Register (Query Section)
-                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoReport_RtKOTRegister);
+                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestaurantRegister);
                 this.mnuKOTRegister.Visible =
                 this.mnuKOTRegister.Enabled = EnableParent;
             }
@@ -177,7 +177,7 @@ namespace WELMERIO.Forms
             // Now Bar Tran Enable/Disable
             if (WELMERIO.Core.SettingProvider.RestobarSetting.Default.ModeEnabledBar)
             {
-                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoParent_BarTran);
+                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.BarTransaction);
                 this.mnuBarTran.Visible =
                 this.mnuBarTran.Enabled = EnableParent;
                 this.mnuCtxBarTran.Visible =
@@ -185,7 +185,7 @@ namespace WELMERIO.Forms
                 EnableTranMenu |= EnableParent;
 
                 //BOT Register (Query Section)
-                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoReport_RtBOTRegister);
+                EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.BarRegister);
                 this.mnuBOTRegister.Visible =
                 this.mnuBOTRegister.Enabled = EnableParent;
             }
@@ -202,8 +202,8 @@ namespace WELMERIO.Forms
             this.mnuCtxSepRestobar.Visible = EnableTranMenu;
 
             //Code Section for Queries
-            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoReport_RtKOTRegister) ||
-                           Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestoReport_RtBOTRegister);
+            EnableParent = Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.RestaurantRegister) ||
+                           Program.CurrentUser.GetPrivilege(WELMERIO.Core.SettingProvider.UserPrivilege.PrivilegeEnum.BarRegister);
             this.tssKBOTQueryGroup.Visible = EnableParent;
 
             this.mnuRestobarRegisterInventoryConsumptionSummary.Visible =

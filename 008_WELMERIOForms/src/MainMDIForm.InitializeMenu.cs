@@ -161,10 +161,10 @@ namespace WELMERIO.Forms
             mnuPartyMaster.Visible = enable;
             visible |= enable;
 
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyGroup);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyGroupMaster);
             mnuPartyGroup.Enabled = enable1;
             mnuPartyGroup.Visible = enable1;
-            bool enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyCategory);
+            bool enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyCategoryMaster);
             mnuPartyCategory.Enabled = enable2;
             mnuPartyCategory.Visible = enable2;
             // The party filters submenu shows if either the group or the category command is
@@ -180,7 +180,7 @@ namespace WELMERIO.Forms
             mnuAgentLedgerMaster.Enabled = enable;
             mnuAgentLedgerMaster.Visible = enable;
             // Cost center needs both the company feature and the user privilege.
-            enable = cset.FeatureEnabledCostCenter && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CostCenter);
+            enable = cset.FeatureEnabledCostCenter && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CostCenterMaster);
             mnuCostCenterMaster.Enabled = enable;
             mnuCostCenterMaster.Visible = enable;
 
@@ -193,7 +193,7 @@ namespace WELMERIO.Forms
             mnuStoreLocationMaster.Visible = enable;
             visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.Product);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster);
             mnuProduct.Enabled = enable;
             mnuProduct.Visible = enable;
             // The HSN commands also need GST to be on for the company. Without GST they stay
@@ -206,10 +206,10 @@ namespace WELMERIO.Forms
             mnuHSNSACMaster.Visible = enable && CachedCompanySetting.Default.IsGSTEnabled;
             visible |= enable;
 
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductGroup);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductGroupMaster);
             mnuProductGroup.Enabled = enable1;
             mnuProductGroup.Visible = enable1;
-            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductCategory);
+            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductCategoryMaster);
             mnuProductCategory.Enabled = enable2;
             mnuProductCategory.Visible = enable2;
             // enable1 keeps growing through the next lines. The product filters submenu shows if
@@ -217,7 +217,7 @@ namespace WELMERIO.Forms
             enable1 |= enable2;
             ttsChangeBulkProductsGroup.Visible = enable1;
 
-            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ChangeProductsGroup);
+            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterEdit);
             mnuChangeProductsGroup.Enabled = enable2;
             mnuChangeProductsGroup.Visible = enable2;
             mnuChangeProductsCategory.Enabled = enable2;
@@ -233,14 +233,14 @@ namespace WELMERIO.Forms
             mnuProductionFormula.Visible = enable1;
             visible |= enable1;
 
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.Unit);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.UnitMaster);
             mnuUnit.Enabled = enable1;
             mnuUnit.Visible = enable1;
             visible |= enable1;
 
             tssProductGroup.Visible = visible;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductOpeningBalance);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterEditOpening);
             mnuProductOpeningBalance.Enabled = enable;
             mnuProductOpeningBalance.Visible = enable;
 
@@ -330,7 +330,7 @@ namespace WELMERIO.Forms
             AdjustParentMenuAfterPrivilege(mnuMaster);
 
             // TRANSACTIONS _______________________________________________________________
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDocument);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc);
             mnuCashBookReceiptDoc.Enabled = enable;
             mnuCashBookReceiptDoc.Visible = enable;
             mnuCashBookPaymentDoc.Enabled = enable;
@@ -354,16 +354,16 @@ namespace WELMERIO.Forms
             // -------------------------------------------------------------------------
 
             // Purchase Documents
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseOrderDocument);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseOrderDoc);
             mnuPurchaseOrder.Enabled = enable;
             mnuPurchaseOrder.Visible = enable;
             // Challans need the company-wide challan feature as well as the user privilege, for
             // purchase here and for sale below.
             enable1 = CachedCompanySetting.Default.ChallanFeatureAvailable &&
-                usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseChallanDocument);
+                usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseChallanDoc);
             mnuPurchaseChallan.Enabled = enable1;
             mnuPurchaseChallan.Visible = enable1;
-            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseInvoiceDocument);
+            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc);
             mnuPurchaseBill.Enabled = visible;
             mnuPurchaseBill.Visible = visible;
             mnuCtxPurchaseBill.Enabled = visible;
@@ -371,7 +371,7 @@ namespace WELMERIO.Forms
             tsllblPurchase.Enabled = visible;
             tsllblPurchase.Visible = visible;
 
-            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocument);
+            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc);
             mnuPurchaseReturn.Enabled = enable2;
             mnuPurchaseReturn.Visible = enable2;
 
@@ -380,14 +380,14 @@ namespace WELMERIO.Forms
             tssPurchaseGroup.Visible = enable || enable1 || visible || enable2;
 
             // Sale Documents
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.QuotationDocument);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDoc);
             mnuSaleOrder.Enabled = enable;
             mnuSaleOrder.Visible = enable;
             enable1 = CachedCompanySetting.Default.ChallanFeatureAvailable &&
-                usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleChallanDocument);
+                usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleChallanDoc);
             mnuSaleChallan.Enabled = enable1;
             mnuSaleChallan.Visible = enable1;
-            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleInvoiceDocument);
+            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc);
             mnuSaleBill.Enabled = visible;
             mnuSaleBill.Visible = visible;
             mnuCtxSalesEntry.Enabled = visible;
@@ -395,36 +395,36 @@ namespace WELMERIO.Forms
             tsllblSale.Enabled = visible;
             tsllblSale.Visible = visible;
 
-            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocument);
+            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc);
             mnuSaleReturnDoc.Enabled = enable2;
             mnuSaleReturnDoc.Visible = enable2;
             tssSaleGroup.Visible = enable || enable1 || visible || enable2;
 
             // Inventory Documents
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalDocument);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc);
             mnuJournalVoucher.Enabled = enable;
             mnuJournalVoucher.Visible = enable;
 
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDocument);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDoc);
             mnuDebitNote.Enabled = enable1;
             mnuDebitNote.Visible = enable1;
 
-            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDocument);
+            enable2 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDoc);
             mnuCreditNote.Enabled = enable2;
             mnuCreditNote.Visible = enable2;
 
-            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDocument);
+            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc);
             mnuIssueVoucher.Enabled = visible;
             mnuIssueVoucher.Visible = visible;
 
             tssJournalGroup.Visible = enable || enable1 || enable2 || visible;
 
             //Stock Documents
-            enable = usr.GetPrivilege((UserPrivilege.PrivilegeEnum.InterStockTransferDocument));
+            enable = usr.GetPrivilege((UserPrivilege.PrivilegeEnum.InterStockTransferDoc));
             mnuInterStockTransfer.Enabled = enable;
             mnuInterStockTransfer.Visible = enable;
 
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDocument);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDoc);
             mnuProductionConsumptionDoc.Enabled = enable1;
             mnuProductionConsumptionDoc.Visible = enable1;
             mnuCtxStockAdjustment.Enabled = enable1;
@@ -439,11 +439,11 @@ namespace WELMERIO.Forms
 
             // Job work documents need job orders to be enabled for the company. With it off, both
             // commands and the separator stay hidden whatever the privileges.
-            enable = visible && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JobReceiveDocument);
+            enable = visible && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderDoc);
             mnuJobReceiveDocument.Enabled = enable;
             mnuJobReceiveDocument.Visible = enable;
 
-            visible1 = visible && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JobProcessDocument);
+            visible1 = visible && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderProcessDoc);
             mnuJobProcessDocument.Enabled = visible1;
             mnuJobProcessDocument.Visible = visible1;
 
@@ -480,7 +480,7 @@ namespace WELMERIO.Forms
             InitRestobarMenuSetting();
 
             // REPORTS
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleMainReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleRegister);
             // The combined sale-purchase report needs both the sale and purchase main report
             // privileges, so visible starts as the sale right and is AND-ed with the purchase
             // right.
@@ -490,7 +490,7 @@ namespace WELMERIO.Forms
             mnuReportsSaleReturn.Enabled = enable;
             mnuReportsSaleReturn.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseMainReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseRegister);
             visible &= enable;
             mnuReportsPurchaseMain.Enabled = enable;
             mnuReportsPurchaseMain.Visible = enable;
@@ -501,14 +501,14 @@ namespace WELMERIO.Forms
 
             // The same both-rights rule is applied again for the batch reports. The combined batch
             // report also needs product batches to be enabled.
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleMainReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleRegister);
             visible = enable;
             mnuBatchSale.Enabled = enable;
             mnuBatchSale.Visible = enable;
             mnuBatchSaleReturn.Enabled = enable;
             mnuBatchSaleReturn.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseMainReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseRegister);
             visible &= enable;
             mnuBatchPurchase.Enabled = enable;
             mnuBatchPurchase.Visible = enable;
@@ -519,7 +519,7 @@ namespace WELMERIO.Forms
             mnuReportsSalePurchaseBatch.Enabled = visible;
             mnuReportsSalePurchaseBatch.Visible = visible;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.DayBookRegister);
             mnuReportsCashBankRegister.Enabled = enable;
             mnuReportsCashBankRegister.Visible = enable;
             mnuReportsCashBankWithAgentRegister.Enabled = enable;
@@ -533,19 +533,19 @@ namespace WELMERIO.Forms
             mnuReportsCashBank.Enabled = enable;
             mnuReportsCashBank.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalRegister);
             mnuReportsJournalVoucher.Enabled = enable;
             mnuReportsJournalVoucher.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferRegister);
             mnuReportsStockTransfer.Enabled = enable;
             mnuReportsStockTransfer.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueRegister);
             mnuReportsStoreIssue.Enabled = enable;
             mnuReportsStoreIssue.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionRegister);
             mnuReportsProduction.Enabled = enable;
             mnuReportsProduction.Visible = enable;
             mnuReportsConsumption.Enabled = enable;
@@ -554,8 +554,8 @@ namespace WELMERIO.Forms
             // The job reports menu needs job orders enabled plus both the job receive and job
             // process report privileges. Having only one of the two hides it.
             enable = CachedCompanySetting.Default.JobOrderEnabled;
-            enable = enable && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JobReceiveReports);
-            enable = enable && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.JobProcessReports);
+            enable = enable && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderRegister);
+            enable = enable && usr.GetPrivilege(UserPrivilege.PrivilegeEnum.ProcessRegister);
 
             mnuReportsJobReports.Enabled = enable;
             mnuReportsJobReports.Visible = enable;
@@ -599,11 +599,11 @@ namespace WELMERIO.Forms
             mnuGSTReports.Visible = visible;
 
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CostCenterReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.MasterReport);
             mnuReportsCostCenter.Enabled = enable;
             mnuReportsCostCenter.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.DayBookReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerReport);
             mnuReportsGeneralLedger.Enabled = enable;
             mnuReportsGeneralLedger.Visible = enable;
             mnuReportsDebtorsCreditorsLedger.Enabled = enable;
@@ -615,7 +615,7 @@ namespace WELMERIO.Forms
             mnuCollectionRegister.Enabled = enable;
             mnuCollectionRegister.Visible = enable;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.InventoryReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.StockReport);
             mnuReportsStockLedger.Enabled = enable;
             mnuReportsStockLedger.Visible = enable;
             mnuReportsStockValuation.Enabled = enable;
@@ -639,8 +639,8 @@ namespace WELMERIO.Forms
             mnuReportsInventory.Enabled = enable;
             mnuReportsInventory.Visible = enable;
 
-            // The masters report and HSN tax setup follow the cost center report privilege.
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.CostCenterReports);
+            // The masters report and HSN tax setup follow the master report privilege, as the cost center report does.
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.MasterReport);
             mnuReportsMasters.Enabled = enable;
             mnuReportsMasters.Visible = enable;
             mnuHSNTaxSetup.Enabled = enable;
@@ -649,8 +649,8 @@ namespace WELMERIO.Forms
             // The HSN purchase-sale compare needs both the purchase and sale main report rights.
             // The HSN report parent shows if that compare or the HSN tax setup (enable, from the
             // cost center report right) is shown.
-            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseMainReports);
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleMainReports);
+            visible = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseRegister);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleRegister);
             visible &= enable1;
             mnuHSNPurcSaleCompare.Enabled = visible;
             mnuHSNPurcSaleCompare.Visible = visible;
@@ -679,8 +679,8 @@ namespace WELMERIO.Forms
             AdjustParentMenuAfterPrivilege(mnuReports);
 
             // Enquiries, _______________________________________________________
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerQueryReports);
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.DayBookReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyQuery);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerReport);
             // Ledger query needs both the ledger query and day book rights. Debtor and creditor
             // ledgers need only the ledger query right, and the separator shows if either right is
             // held.
@@ -694,7 +694,7 @@ namespace WELMERIO.Forms
             mnuCreditorLedgers.Visible = enable;
             tssLederQueryGroup.Visible = enable2;
 
-            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.InventoryReports);
+            enable = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.StockReport);
             mnuStockQueryMultiViewDrillableFullVirtualized.Enabled = enable;
             mnuStockQueryMultiViewDrillableFullVirtualized.Visible = enable;
             mnuStockQueryMultiViewDrillableVirtualizedByLocation.Enabled = enable;
@@ -720,7 +720,7 @@ namespace WELMERIO.Forms
             mnuTrialBalanceWithDateRange.Enabled = enable;
             mnuTrialBalanceWithDateRange.Visible = enable;
             
-            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.TradingProfitLossAndBalanceSheet);
+            enable1 = usr.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount);
 			mnuTradingAccount.Enabled = enable1;
 			mnuTradingAccount.Visible = enable1;
             mnuFinalAccount.Enabled = enable1;

@@ -8,6 +8,18 @@ namespace WELMERIO.Forms
 {
   public partial class MainMDIForm : WELMERIO.Core.Util.Forms.FormExtended
   {
+    // Primary screen background, read from the user's preference setting (see MainMDIForm.5.cs).
+    private WELMERIO.Data.Structure.BackgroundMode _primaryScreenBackgroundMode;
+    private System.Drawing.Color _colrBackground1;
+    private System.Drawing.Color _colrBackground2;
+    private System.Drawing.Color _colrBottomPaint;
+    // Edition text drawn on the MDI client area.
+    private string _sEdition;
+    // Counts deactivations of the main window; every 101st flushes the user settings.
+    private int _iDefocusCtrHelper;
+    // Seller text drawn under "Marketed by:" on the MDI client area; no setting supplies it.
+    private string _sMarketedBy = string.Empty;
+
     [System.Diagnostics.DebuggerNonUserCode()]
     private void Form_MdiClient_Paint(System.Object sender, System.Windows.Forms.PaintEventArgs e)
     {
@@ -166,6 +178,39 @@ namespace WELMERIO.Forms
       {
         _iDefocusCtrHelper = 0;
       }
+    }
+
+    private void Form_Load(System.Object sender, System.EventArgs e)
+    {
+      // The window opens in the state it was closed in (saved by Form_FormClosed), never
+      // minimized.
+      System.Windows.Forms.FormWindowState fwsSaved;
+      if (System.Enum.TryParse(System.Convert.ToString(WELMERIO.Core.RUtil.RegHandler.GetAppSetting(this.Name, "WinState", "")), out fwsSaved)
+        && fwsSaved != System.Windows.Forms.FormWindowState.Minimized)
+        this.WindowState = fwsSaved;
+
+      // The MDI client area paints the background and the product details.
+      foreach (System.Windows.Forms.Control ctrl in this.Controls)
+      {
+        if (ctrl is System.Windows.Forms.MdiClient)
+        {
+          ctrl.Paint += Form_MdiClient_Paint;
+          break;
+        }
+      }
+      InitBackgroudModeWithPaintColors();
+
+      LoadCompanyMRUListFromRegistry();
+
+      // The splash screen initialises the application; without it the program does not start.
+      if (!InitApplication())
+      {
+        this.Close();
+        return;
+      }
+
+      if (!bgwCrystalReportPreInit.IsBusy)
+        bgwCrystalReportPreInit.RunWorkerAsync();
     }
 
     private void Form_Shown(System.Object sender, System.EventArgs e)

@@ -1323,7 +1323,7 @@ namespace WELMERIO.Forms
 
             if (SELECTED_DOC_TYPE == DocumentType.CashBook)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CashBookDocument))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CashBookDoc))
                 {
                     CashBookDocument cashBookDocument = new CashBookDocument(iDocNo);
                     return cashBookDocument.ShowDialog() == DialogResult.OK;
@@ -1332,7 +1332,7 @@ namespace WELMERIO.Forms
 
             else if (SELECTED_DOC_TYPE == DocumentType.Purchase)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseBill))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseDoc))
                 {
                     PurchaseDoc purchaseDoc = new PurchaseDoc(iDocNo);
                     return purchaseDoc.ShowDialog() == DialogResult.OK;
@@ -1340,7 +1340,7 @@ namespace WELMERIO.Forms
             }
             else if (SELECTED_DOC_TYPE == DocumentType.PurchaseReturn)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseReturnBill))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                 {
                     PurchaseReturnDoc purchaseReturnDoc = new PurchaseReturnDoc(iDocNo);
                     return purchaseReturnDoc.ShowDialog() == DialogResult.OK;
@@ -1348,7 +1348,7 @@ namespace WELMERIO.Forms
             }
             else if (SELECTED_DOC_TYPE == DocumentType.Sale)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleBill))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleDoc))
                 {
                     SaleDoc saleDoc = new SaleDoc(iDocNo);
                     return saleDoc.ShowDialog() == DialogResult.OK;
@@ -1356,7 +1356,7 @@ namespace WELMERIO.Forms
             }
             else if (SELECTED_DOC_TYPE == DocumentType.SaleReturn)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleReturnBill))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                 {
                     SaleReturnDoc saleDoc = new SaleReturnDoc(iDocNo);
                     return saleDoc.ShowDialog() == DialogResult.OK;
@@ -1364,7 +1364,7 @@ namespace WELMERIO.Forms
             }
             else if (SELECTED_DOC_TYPE == DocumentType.JournalVoucher)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.JournalVoucher))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                 {
                     JournalVoucher journalVoucher = new JournalVoucher(iDocNo);
                     return journalVoucher.ShowDialog() == DialogResult.OK;
@@ -1372,7 +1372,7 @@ namespace WELMERIO.Forms
             }
             else if (SELECTED_DOC_TYPE == DocumentType.IssueVoucher)
             {
-                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.IssueVoucher))
+                if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.IssueVoucherDoc))
                 {
                     StockIssueVoucher issueVoucher = new StockIssueVoucher(iDocNo);
                     return issueVoucher.ShowDialog() == DialogResult.OK;

@@ -2883,16 +2883,16 @@ namespace WELMERIO.Forms
                     return;
                 }
 
-                this.Purchase = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseAdd);
-                this.PurchaseReturn = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PRBillAdd);
-                this.Sale = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleAdd);
-                this.SaleReturn = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SRBillAdd);
-                this.ProdCon = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionAdd);
-                this.StockTransfer = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferAdd);
-                this.PurchaseRate = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseRateModify);
-                this.SaleRate = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseRateModify);
-                this.PurchaseDiscount = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDiscountModify);
-                this.SaleDiscount = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDiscountModify);
+                this.Purchase = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDocAdd);
+                this.PurchaseReturn = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocAdd);
+                this.Sale = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocAdd);
+                this.SaleReturn = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocAdd);
+                this.ProdCon = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDocAdd);
+                this.StockTransfer = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDocAdd);
+                this.PurchaseRate = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDocRateChange);
+                this.SaleRate = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDocRateChange);
+                this.PurchaseDiscount = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDocDiscountChange);
+                this.SaleDiscount = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDocDiscountChange);
             }
         }
         #endregion

@@ -268,14 +268,14 @@ namespace WELMERIO.Forms
 			UserPrivilege objPrivilege = Program.CurrentUser;
 			// Entry groups on every tab, Opening included, are enabled or disabled together by one
 			// right; the list on the right is not governed by it.
-			bool bolPrivilge = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.EnableProductMaster);
+			bool bolPrivilge = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster);
 			this.gbEntryFormBasic.Enabled = bolPrivilge;
 			this.gbEntryFormOptional.Enabled = bolPrivilge;
 			this.gbEntryFormAdditional.Enabled = bolPrivilge;
 			this.gbEntryFormOpening.Enabled = bolPrivilge;
-			this._bolEditPrivilegeAvailable = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterEditPrivilege);
-			this._bolEditOpeningPrivilegeAvailabe = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductOpeningEditPrivilege);
-			this._bolDeletePrivilegeAvailable = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterDeletePrivilege);
+			this._bolEditPrivilegeAvailable = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterEdit);
+			this._bolEditOpeningPrivilegeAvailabe = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterEditOpening);
+			this._bolDeletePrivilegeAvailable = objPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMasterDelete);
 			// Without the opening-edit right the Opening tab is removed and its grid and page
 			// disposed, so later code must not assume dgvProductOpening or tbpOpening still exist.
 			if (!this._bolEditOpeningPrivilegeAvailabe)
@@ -286,10 +286,10 @@ namespace WELMERIO.Forms
 			}
 			// New group and category entries can be created from the filters only by users holding
 			// the matching create right.
-			this.rcmbProductGroupFilter.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductBrandMasterCreatePrivilege);
-			this.rcmbProductCategoryFilter.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductCategoryMasterCreatePrivilege);
+			this.rcmbProductGroupFilter.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductGroupMaster);
+			this.rcmbProductCategoryFilter.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductCategoryMaster);
 			// One unit-create right shows or hides both new-unit links.
-			bool bolMasterPrivilege = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductUnitMasterCreatePrivilege);
+			bool bolMasterPrivilege = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.UnitMaster);
 			this.lnkNewUnit1Master.Visible = bolMasterPrivilege;
 			this.lnkNewUnit2Master.Visible = bolMasterPrivilege;
 			// The FBD type field appears only when the restaurant module is enabled for the

@@ -161,17 +161,17 @@ namespace WELMERIO.Forms
 
         UserPrivilege privilege = Program.CurrentUser;
         //Locking of the form based on privilege
-        bool bolProductionConsumptionAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumption);
+        bool bolProductionConsumptionAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDoc);
         // Without the base ProductionConsumption right, the whole document is locked before the
         // finer rights are read.
         EnableDisableDocument(bolProductionConsumptionAvailable);
 
-        _bolDateChangePrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDateChange);
+        _bolDateChangePrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDteChange);
 
 
-        _bolAddPrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionAdd);
-        _bolEditPrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionEdit);
-        _bolDeletePrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDelete);
+        _bolAddPrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDocAdd);
+        _bolEditPrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDocEdit);
+        _bolDeletePrivilegeAvailable = privilege.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDocDelete);
 
 
         //-- override privilege if program in readonly mode

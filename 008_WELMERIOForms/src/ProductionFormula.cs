@@ -81,9 +81,9 @@ namespace WELMERIO.Forms
             // The create privilege decides whether the entry group is usable at all. The edit and
             // delete flags are kept in fields because the key handlers, the list menu and the
             // double-click handler check them again later.
-            this.gbEntryForm.Enabled = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreateFormula);
-            this._bolEditPrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.EditFormula);
-            this._bolDeletePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DeleteFormula);
+            this.gbEntryForm.Enabled = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionFormula);
+            this._bolEditPrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionFormulaEdit);
+            this._bolDeletePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionFormulaDelete);
             // Both pickers run in virtual mode, so their cells are filled on demand from the
             // product caches through these handlers.
             this.rcmbFormulaProduct.DataGridsObject.CellValueNeeded += new DataGridViewCellValueEventHandler(this.rcmbFormulaProduct_DataGridsObject_CellValueNeeded);

@@ -732,7 +732,7 @@ namespace WELMERIO.Forms
                     // Each type opens its editor only with the matching alter privilege;
                     // otherwise, or for any other type, nothing opens and the method returns
                     // false.
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                     {
                         PurchaseDoc twForm = new PurchaseDoc(iTranID);
                         // True only when the editor closes with OK, so the caller can tell that
@@ -742,7 +742,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.PurchaseReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                     {
                         PurchaseReturnDoc twForm = new PurchaseReturnDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -750,7 +750,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.Sale)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     {
                         SaleDoc twForm = new SaleDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -758,7 +758,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.SaleReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                     {
                         SaleReturnDoc twForm = new SaleReturnDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -766,7 +766,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.InterStockTransfer)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockTransfer_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDoc))
                     {
                         StockTransferDoc twForm = new StockTransferDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -774,7 +774,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.StockAdjustment)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDoc))
                     {
                         ProductionConsumptionDoc twForm = new ProductionConsumptionDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -782,7 +782,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.OrderReceive)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JobReceiveVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderDoc))
                     {
                         JobReceiveDoc twForm = new JobReceiveDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -790,7 +790,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.OrderProcess)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JobProcessVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderProcessDoc))
                     {
                         JobProcessDoc twForm = new JobProcessDoc(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -798,7 +798,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.JournalVoucher)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                     {
                         JournalVoucher twForm = new JournalVoucher(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -806,7 +806,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.CashBook)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                     {
                         CashBookDocument twForm = new CashBookDocument(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;
@@ -814,7 +814,7 @@ namespace WELMERIO.Forms
                 }
                 else if (currentDocType == DocumentType.IssueVoucher)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockIssueVoucher_Alter))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc))
                     {
                         StockIssueVoucher twForm = new StockIssueVoucher(iTranID);
                         if (twForm.ShowDialog() == DialogResult.OK) return true;

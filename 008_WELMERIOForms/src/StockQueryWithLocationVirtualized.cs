@@ -1410,7 +1410,7 @@ namespace WELMERIO.Forms
             DocumentType docType = (DocumentType)Enum.Parse(typeof(DocumentType), strVoucherType);
             if (docType == DocumentType.Purchase)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm0105Purchase))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                 {
                     Transaction.PurchaseDoc docPur = new Transaction.PurchaseDoc(iDocNo);
                     return docPur.ShowDialog() == DialogResult.OK;
@@ -1418,7 +1418,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.PurchaseReturn)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm0108Purchase))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                 {
                     Transaction.PurchaseReturnDoc docPurR = new Transaction.PurchaseReturnDoc(iDocNo);
                     return docPurR.ShowDialog() == DialogResult.OK;
@@ -1426,7 +1426,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.Sale)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SalesBill))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                 {
                     Transaction.SaleDoc docSale = new Transaction.SaleDoc(iDocNo);
                     return docSale.ShowDialog() == DialogResult.OK;
@@ -1434,7 +1434,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.SaleReturn)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.BillSaleReturn))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                 {
                     Transaction.SaleReturnDoc docSaleR = new Transaction.SaleReturnDoc(iDocNo);
                     return docSaleR.ShowDialog() == DialogResult.OK;
@@ -1442,7 +1442,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.InterStockTransfer)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm01050Bill))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDoc))
                 {
                     Transaction.StockTransferDoc docSt = new Transaction.StockTransferDoc(iDocNo);
                     return docSt.ShowDialog() == DialogResult.OK;
@@ -1450,7 +1450,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.StockAdjustment)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm01053Cancel))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductionConsumptionDoc))
                 {
                     ProductionConsumptionDoc docProdCon = new ProductionConsumptionDoc(iDocNo);
                     return docProdCon.ShowDialog() == DialogResult.OK;
@@ -1458,7 +1458,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.OrderReceive)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm05050Bill))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderDoc))
                 {
                     Transaction.JobReceiveDoc docJobR = new Transaction.JobReceiveDoc(iDocNo);
                     return docJobR.ShowDialog() == DialogResult.OK;
@@ -1466,7 +1466,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.OrderProcess)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm05053Cancel))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.OrderProcessDoc))
                 {
                     Transaction.JobProcessDoc docJobP = new Transaction.JobProcessDoc(iDocNo);
                     return docJobP.ShowDialog() == DialogResult.OK;
@@ -1474,7 +1474,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.JournalVoucher)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm0203AccJournal))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                 {
                     Transaction.JournalVoucher docJournalV = new Transaction.JournalVoucher(iDocNo);
                     return docJournalV.ShowDialog() == DialogResult.OK;
@@ -1482,7 +1482,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.CashBook)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm0201CashBook))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                 {
                     Transaction.CashBookDocument docCashBookV = new Transaction.CashBookDocument(iDocNo);
                     return docCashBookV.ShowDialog() == DialogResult.OK;
@@ -1490,7 +1490,7 @@ namespace WELMERIO.Forms
             }
             else if (docType == DocumentType.IssueVoucher)
             {
-                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Fm01056Bill))
+                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc))
                 {
                     Transaction.StockIssueVoucher docStockV = new Transaction.StockIssueVoucher(iDocNo);
                     return docStockV.ShowDialog() == DialogResult.OK;

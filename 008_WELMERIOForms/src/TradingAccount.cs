@@ -1825,7 +1825,7 @@ GROUP BY vLedgerName";
             {
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockValuation))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                     {
                         ShowAutoStockValuationDialog(true);
                     }
@@ -2027,7 +2027,7 @@ GROUP BY vLedgerName";
             {
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockValuation))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                     {
                         ShowAutoStockValuationDialog(true);
                     }
@@ -2158,7 +2158,7 @@ GROUP BY vLedgerName";
             {
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockValuation))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                     {
                         ShowAutoStockValuationDialog(true);
                     }
@@ -2297,7 +2297,7 @@ GROUP BY vLedgerName";
             {
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.StockValuation))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                     {
                         ShowAutoStockValuationDialog(true);
                     }
@@ -2864,7 +2864,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 Cursor.Current = Cursors.WaitCursor;
                 if (dcDocType == DocumentType.CashBook)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CachBook))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                     {
                         CashBookDocument formCB = new CashBookDocument(iActualDocID);
                         return (formCB.ShowDialog() == DialogResult.OK);
@@ -2872,7 +2872,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.Purchase)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Purchase))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                     {
                         PurchaseDoc formPurchase = new PurchaseDoc(iActualDocID);
                         return (formPurchase.ShowDialog() == DialogResult.OK);
@@ -2880,7 +2880,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.PurchaseReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturn))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                     {
                         PurchaseReturnDoc formPurchaseReturn = new PurchaseReturnDoc(iActualDocID);
                         return (formPurchaseReturn.ShowDialog() == DialogResult.OK);
@@ -2888,7 +2888,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.Sale)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Sale))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     {
                         SaleDoc formSale = new SaleDoc(iActualDocID);
                         return (formSale.ShowDialog() == DialogResult.OK);
@@ -2896,7 +2896,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.SaleReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturn))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                     {
                         SaleReturnDoc formSaleRetrun = new SaleReturnDoc(iActualDocID);
                         return (formSaleRetrun.ShowDialog() == DialogResult.OK);
@@ -2904,7 +2904,7 @@ WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <
                 }
                 else if (dcDocType == DocumentType.JournalVoucher)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucher))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                     {
                         JournalVoucher formJV = new JournalVoucher(iActualDocID);
                         return (formJV.ShowDialog() == DialogResult.OK);

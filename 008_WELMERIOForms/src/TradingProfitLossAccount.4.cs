@@ -551,7 +551,7 @@ namespace WELMERIO.Forms
                     // Under auto valuation, opening stock opens the valuation dialog only when the
                     // user holds the stock-valuation privilege. Closing stock opens it without
                     // that check.
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FIN_ACC_STOCK_VALUATION))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                         ShowAutoStockValuationDialog(true);
 
                     return;

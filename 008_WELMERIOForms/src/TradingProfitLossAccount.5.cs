@@ -63,7 +63,7 @@ namespace WELMERIO.Forms
                 // unchanged.
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ManageValuationOption))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                         ShowAutoStockValuationDialog(true);
                     return;
                 }
@@ -196,7 +196,7 @@ namespace WELMERIO.Forms
             {
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ManageValuationOption))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                         ShowAutoStockValuationDialog(true);
                     return;
                 }
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms
             {
                 if (CachedCompanySetting.Default.AutoStockValuationEnabled)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ManageValuationOption))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.FinalAccount))
                         ShowAutoStockValuationDialog(true);
                     return;
                 }

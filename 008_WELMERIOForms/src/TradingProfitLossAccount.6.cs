@@ -227,7 +227,7 @@ namespace WELMERIO.Forms
                 Cursor.Current = Cursors.WaitCursor;
                 if (dcDocType == DocumentType.CashBook)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewCashBookTransaction))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                     {
                         CashBookDocument cbk = new CashBookDocument(iActualDocID);
                         // The return passes through finally, so the cursor is reset once the
@@ -237,7 +237,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.Purchase)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewPurchaseTransaction))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                     {
                         PurchaseDoc cbk = new PurchaseDoc(iActualDocID);
                         return (cbk.ShowDialog() == DialogResult.OK);
@@ -245,7 +245,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.PurchaseReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewPurchaseReturnTransaction))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                     {
                         PurchaseReturnDoc cbk = new PurchaseReturnDoc(iActualDocID);
                         return (cbk.ShowDialog() == DialogResult.OK);
@@ -253,7 +253,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.Sale)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewSalesTransaction))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     {
                         SaleDoc cbk = new SaleDoc(iActualDocID);
                         return (cbk.ShowDialog() == DialogResult.OK);
@@ -261,7 +261,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.SaleReturn)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewSalesReturnTransaction))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                     {
                         SaleReturnDoc cbk = new SaleReturnDoc(iActualDocID);
                         return (cbk.ShowDialog() == DialogResult.OK);
@@ -269,7 +269,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.JournalVoucher)
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ViewJournalVoucherTransaction))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                     {
                         JournalVoucher cbk = new JournalVoucher(iActualDocID);
                         return (cbk.ShowDialog() == DialogResult.OK);

@@ -1767,7 +1767,7 @@ namespace WELMERIO.Forms
                 // nothing reloads.
                 if (dcDocType == DocumentType.CashBook) //Cash Book Transactions
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CASH_BOOK_TRANSACTIONS_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                     {
                         Transaction.CashBookDocument frmNew = new WELMERIO.Forms.Transaction.CashBookDocument(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);
@@ -1775,7 +1775,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.Purchase)//Purchase Invoice
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PURCHASE_INVOICE_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                     {
                         Transaction.PurchaseDoc frmNew = new WELMERIO.Forms.Transaction.PurchaseDoc(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);
@@ -1783,7 +1783,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.PurchaseReturn) //Purchase Return
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PURCHASE_RETURN_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                     {
                         Transaction.PurchaseReturnDoc frmNew = new WELMERIO.Forms.Transaction.PurchaseReturnDoc(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);
@@ -1791,7 +1791,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.Sale)//Sale Invoice
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE_INVOICE_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     {
                         Transaction.SaleDoc frmNew = new WELMERIO.Forms.Transaction.SaleDoc(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);
@@ -1799,7 +1799,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.SaleReturn)//Sale Return
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SALE_RETURN_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                     {
                         Transaction.SaleReturnDoc frmNew = new WELMERIO.Forms.Transaction.SaleReturnDoc(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);
@@ -1807,7 +1807,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.JournalVoucher)//Journal
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JOURNAL_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                     {
                         Transaction.JournalVoucher frmNew = new WELMERIO.Forms.Transaction.JournalVoucher(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);
@@ -1815,7 +1815,7 @@ namespace WELMERIO.Forms
                 }
                 else if (dcDocType == DocumentType.IssueVoucher)//Stock Issue
                 {
-                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.STOCK_ISSUE_VOUCHER_VIEW))
+                    if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc))
                     {
                         Transaction.StockIssueVoucher frmNew = new WELMERIO.Forms.Transaction.StockIssueVoucher(iActualDocID);
                         return (frmNew.ShowDialog() == DialogResult.OK);

@@ -1699,7 +1699,7 @@ GROUP BY vLedgerName
 
 				if (dcDocType == DocumentType.CashBook)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CASH_BOOK_ENTRY))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CashBookDoc))
 					{
 						CashBookDocument cbDocument = new CashBookDocument(iActualDocID);
 						return cbDocument.ShowDialog() == DialogResult.OK;
@@ -1707,7 +1707,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.Purchase)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PURCHASE_INVOICE))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseDoc))
 					{
 						PurchaseDoc purDocument = new PurchaseDoc(iActualDocID);
 						return purDocument.ShowDialog() == DialogResult.OK;
@@ -1715,7 +1715,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.PurchaseReturn)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PURCHASE_RETURN))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
 					{
 						PurchaseReturnDoc purDocument = new PurchaseReturnDoc(iActualDocID);
 						return purDocument.ShowDialog() == DialogResult.OK;
@@ -1723,7 +1723,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.Sale)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SALE_INVOICE))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleDoc))
 					{
 						SaleDoc purDocument = new SaleDoc(iActualDocID);
 						return purDocument.ShowDialog() == DialogResult.OK;
@@ -1731,7 +1731,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.SaleReturn)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SALE_RETURN))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.SaleReturnDoc))
 					{
 						SaleReturnDoc purDocument = new SaleReturnDoc(iActualDocID);
 						return purDocument.ShowDialog() == DialogResult.OK;
@@ -1739,7 +1739,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.JournalVoucher)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.JOURNAL_VOUCHER))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
 					{
 						JournalVoucher jvDocument = new JournalVoucher(iActualDocID);
 						return jvDocument.ShowDialog() == DialogResult.OK;
@@ -1747,7 +1747,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.IssueVoucher)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CONSUMPTION_ENTRY))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.IssueVoucherDoc))
 					{
 						StockIssueVoucher srfDocument = new StockIssueVoucher(iActualDocID);
 						return srfDocument.ShowDialog() == DialogResult.OK;
@@ -1755,7 +1755,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.DebitNote)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.DEBIT_NOTE))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.DebitNoteDoc))
 					{
 						DebitNoteVoucher dnDocument = new DebitNoteVoucher(iActualDocID);
 						return dnDocument.ShowDialog() == DialogResult.OK;
@@ -1763,7 +1763,7 @@ GROUP BY vLedgerName
 				}
 				else if (dcDocType == DocumentType.CreditNote)
 				{
-					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CREDIT_NOTE))
+					if (Program.CurrentUser.GetPrivilege(Core.SettingProvider.UserPrivilege.PrivilegeEnum.CreditNoteDoc))
 					{
 						CreditNoteVoucher cnDocument = new CreditNoteVoucher(iActualDocID);
 						return cnDocument.ShowDialog() == DialogResult.OK;

@@ -147,19 +147,18 @@ namespace WELMERIO.Forms
                 cmbSaleDefaultStoreLocation.SelectedIndex = MyItem.GetIndexOf(cmbSaleDefaultStoreLocation, PreferenceSetting.Default.SaleDocDefaultLocationID);
 
                 // Sale control
-                canDo = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChange_OnAdd);
+                canDo = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChangeOnAdd);
                 chkSaleEnableDocNoChangeOnAdd.Enabled = canDo;
                 // ANDed with the privilege, so a user without the right always sees the option
                 // unchecked and disabled, whatever was saved.
                 chkSaleEnableDocNoChangeOnAdd.Checked = PreferenceSetting.Default.SaleEnableDocNoChangeOnAdd & canDo;
 
-                canDo = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChange_OnEdit);
+                canDo = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChangeOnEdit);
                 chkSaleEnableDocNoChangeOnEdit.Enabled = canDo;
                 chkSaleEnableDocNoChangeOnEdit.Checked = PreferenceSetting.Default.SaleEnableDocNoChangeOnEdit & canDo;
 
-                canDo = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocTransfer);
-                // The document date option is gated by the SaleDocTransfer privilege, not by a
-                // date privilege.
+                canDo = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocDateChange);
+                // The document date option is gated by the sale document date change privilege.
                 chkSaleEnableDocDateChange.Enabled = canDo;
                 chkSaleEnableDocDateChange.Checked = PreferenceSetting.Default.SaleEnableDocDateChange & canDo;
 

@@ -44,7 +44,6 @@ CREATE OR REPLACE FUNCTION _tsql.tochar(text, text) RETURNS text LANGUAGE sql IM
 CREATE OR REPLACE FUNCTION _tsql.tochar(numeric, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CAST($1 AS text)';
 CREATE OR REPLACE FUNCTION _tsql.todt(timestamp, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1';
 CREATE OR REPLACE FUNCTION _tsql.todt(text, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT to_timestamp(btrim($1), $2)::timestamp';
-DROP FUNCTION IF EXISTS _tsql.likepat(text);
 CREATE OR REPLACE FUNCTION _tsql.likepat(p text) RETURNS text LANGUAGE plpgsql IMMUTABLE AS $f$
 DECLARE r text := ''; i int := 1; c text;
 BEGIN
@@ -73,13 +72,19 @@ SELECT to_char(v, replace(replace(replace(replace(f, 'yyyy', 'YYYY'), 'dd', 'DD'
 DO $$ DECLARE t text; BEGIN
   -- a string converts to the other operand's type, as in SQL Server's type precedence (one target per type
   -- family, so that operators stay unambiguous: integers compare through bigint, dates through timestamp)
-  FOREACH t IN ARRAY ARRAY['smallint', 'integer', 'real', 'date'] LOOP
-    EXECUTE format('DROP CAST IF EXISTS (public.citext AS %s)', t);
-  END LOOP;
   FOREACH t IN ARRAY ARRAY['bigint', 'numeric', 'double precision', 'timestamp', 'time', 'uuid'] LOOP
     BEGIN EXECUTE format('CREATE CAST (public.citext AS %s) WITH INOUT AS IMPLICIT', t); EXCEPTION WHEN duplicate_object THEN NULL; END;
   END LOOP;
 END $$;
+-- ROUND keeps its argument's type, as in SQL Server; a third argument other than 0 truncates
+CREATE OR REPLACE FUNCTION _tsql.round(x integer, n integer, f integer DEFAULT 0) RETURNS integer LANGUAGE sql IMMUTABLE AS
+  'SELECT (CASE WHEN f = 0 THEN round(x::numeric, n) ELSE trunc(x::numeric, n) END)::integer';
+CREATE OR REPLACE FUNCTION _tsql.round(x bigint, n integer, f integer DEFAULT 0) RETURNS bigint LANGUAGE sql IMMUTABLE AS
+  'SELECT (CASE WHEN f = 0 THEN round(x::numeric, n) ELSE trunc(x::numeric, n) END)::bigint';
+CREATE OR REPLACE FUNCTION _tsql.round(x numeric, n integer, f integer DEFAULT 0) RETURNS numeric LANGUAGE sql IMMUTABLE AS
+  'SELECT CASE WHEN f = 0 THEN round(x, n) ELSE trunc(x, n) END';
+CREATE OR REPLACE FUNCTION _tsql.round(x double precision, n integer, f integer DEFAULT 0) RETURNS double precision LANGUAGE sql IMMUTABLE AS
+  'SELECT (CASE WHEN f = 0 THEN round(x::numeric, n) ELSE trunc(x::numeric, n) END)::double precision';
 CREATE OR REPLACE FUNCTION _tsql.sum_i2(integer, smallint) RETURNS integer LANGUAGE sql IMMUTABLE AS
   'SELECT CASE WHEN $2 IS NULL THEN $1 ELSE coalesce($1, 0) + $2 END';
 DO $$ BEGIN
@@ -200,8 +205,7 @@ CREATE OR REPLACE VIEW _tsql.sys_databases AS
   SELECT d.name, d.database_id, d.create_date, 'SQL_Latin1_General_CP1_CI_AS'::public.citext AS collation_name,
     0::smallint AS state, 'ONLINE'::public.citext AS state_desc, 1::smallint AS owner_sid, 0::smallint AS is_read_only
   FROM _tsql.databases d;
-DROP VIEW IF EXISTS _tsql.sys_sysprocesses;
-CREATE VIEW _tsql.sys_sysprocesses AS
+CREATE OR REPLACE VIEW _tsql.sys_sysprocesses AS
   SELECT a.pid AS spid, coalesce((SELECT d.database_id FROM _tsql.databases d WHERE d.schema_name = split_part(a.application_name, '|', 1)), 0) AS dbid,
     split_part(a.application_name, '|', 3)::public.citext AS hostname, 'sa'::public.citext AS loginame,
     split_part(a.application_name, '|', 4)::public.citext AS program_name, a.state::public.citext AS status,

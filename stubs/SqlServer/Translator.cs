@@ -287,9 +287,7 @@ namespace SqlServerStandIn
                 case "eomonth": return "(date_trunc('month', " + Arg(f, 0) + ") + interval '1 month - 1 day')::date";
                 case "isdate": return "_tsql.isdate(CAST(" + Arg(f, 0) + " AS text))";
                 case "isnumeric": return "(CASE WHEN CAST(" + Arg(f, 0) + " AS text) ~ '^\\s*[-+]?[0-9]*\\.?[0-9]+\\s*$' THEN 1 ELSE 0 END)";
-                case "round":
-                    if (f.Parameters.Count > 2) return "trunc(CAST(" + Arg(f, 0) + " AS numeric), " + Arg(f, 1) + ")";
-                    return "round(CAST(" + Arg(f, 0) + " AS numeric), " + Arg(f, 1) + ")";
+                case "round": return "_tsql.round(" + args() + ")";
                 case "ceiling": case "floor": case "abs": case "power": case "sqrt": case "sign": case "exp": case "pi": case "square":
                     return (name == "square" ? "power" : name) + "(" + args() + (name == "square" ? ", 2" : "") + ")";
                 case "log": return "ln(" + args() + ")";

@@ -26,6 +26,23 @@ namespace WELMERIO.Forms.Transaction
     /// </summary>
     public partial class CashBookDocument : WELMERIO.Core.Util.Forms.FormExtended
     {
+        // Fields the other parts of this form use; declared as in the other document forms.
+        private AutoCompleteStringCollection _acscRemarks;
+        private bool _bolAddPrivilegeAvailable;
+        private bool _bolDateChangePrivilegeAvailable;
+        private bool _bolDeletePrivilegeAvailable;
+        private bool _bolEditPrivilegeAvailable;
+        private bool _bolSingleDocMode;
+        private DocSearchFilter _docSearchFilterDocDate;
+        private DocSearchFilter _docSearchFilterDocRemarks;
+        private DocSearchFilter _docSearchFilterShowDocNo;
+        private FormMode _fmCurrentFormMode;
+        private WELMERIO.Core.Util.Forms.NumberSelectionDialog _frmBillCopy = null;
+        private DocumentSearch _frmDocSearch;
+        private PartyAdjustmentDialog _frmPartyAdj;
+        private long _iSingleModeDocID;
+        private IDocumentTheme _theme;
+
         /// <summary>
         /// Loads the cash-book ledger list into its combo grid, marshalling to the UI thread when
         /// called from a worker thread. Returns false after showing and logging the error.

@@ -55,12 +55,12 @@ namespace WELMERIO.Forms.Transaction
             InitializeComponent();
             lblAgent.Text = CachedCompanySetting.Default.DocFieldAgentLabel;
             UserPrivilege CurrentUser = Program.CurrentUser;
-            bool AccessPrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CREDIT_NOTE_VOUCHER_ACCESS);
+            bool AccessPrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDoc);
             EnableDisableDocument(AccessPrivilegeAvailable);
-            _bolDateChangePrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CREDIT_NOTE_VOUCHER_DATE_CHANGE);
-            _bolAddPrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CREDIT_NOTE_VOUCHER_ADD);
-            _bolEditPrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CREDIT_NOTE_VOUCHER_EDIT);
-            _bolDeletePrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CREDIT_NOTE_VOUCHER_DELETE);
+            _bolDateChangePrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDocDateChange);
+            _bolAddPrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDocAdd);
+            _bolEditPrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDocEdit);
+            _bolDeletePrivilegeAvailable = CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CreditNoteDocDelete);
             // Read-only mode overrides the user's rights for add, edit and delete. The date-change
             // right is left as granted.
             _bolAddPrivilegeAvailable = _bolAddPrivilegeAvailable && !Program.IsProgramReadOnly;
@@ -276,7 +276,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // The insert button in the ledger lookup is offered only to users who may open the
                 // ledger master.
-                rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LEDGER_MASTER_ACCESS);
+                rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
                 rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.Type);
                 // The balance column goes into the default invisible list only when a balance
                 // display mode is set.

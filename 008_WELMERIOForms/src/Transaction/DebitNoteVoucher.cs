@@ -92,13 +92,13 @@ namespace WELMERIO.Forms.Transaction
             UserPrivilege up = Program.CurrentUser;
 
             //Privileges
-            bool bolGeneralTransactionOption = up.GetPrivilege(UserPrivilege.PrivilegeEnum.GeneralTransactionOption);
+            bool bolGeneralTransactionOption = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDoc);
             // The general transaction right decides whether the document can be used at all.
             EnableDisableDocument(bolGeneralTransactionOption);
-            _bolDateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DateChangePrivilege);
-            _bolAddPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.AddDocumentsPrivilege);
-            _bolEditPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.EditDocumentsPrivilege);
-            _bolDeletePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DeleteDocumentsPrivilege);
+            _bolDateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDocDateChange);
+            _bolAddPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDocAdd);
+            _bolEditPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDocEdit);
+            _bolDeletePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.DebitNoteDocDelete);
 
             // Read-only mode overrides every add, edit and delete right the user holds.
             _bolAddPrivilegeAvailable = _bolAddPrivilegeAvailable && !Program.IsProgramReadOnly;
@@ -209,7 +209,7 @@ namespace WELMERIO.Forms.Transaction
 
                 //Set Privileges and define Invisible columns
                 //Ledger
-                this.rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.InsertLedgerPrivilege);
+                this.rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
                 this.rcmbLedger.DefaultInvisibleColumns.Add(DGVLedger.Type);
                 if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
                 {

@@ -21,6 +21,26 @@ namespace WELMERIO.Forms.Transaction
 {
     public partial class JobProcessDoc : FormExtended
     {
+        // Fields the other parts of this form use; declared as in the other document forms.
+        private DBH _dbh;
+        private ProductCacheWithLocationBalance _productCache;
+        private AutoCompleteStringCollection _acscRemarks;
+        private bool _bolAddPrivilegeAvailable;
+        private bool _bolDateChangePrivilegeAvailable;
+        private bool _bolDeletePrivilegeAvailable;
+        private bool _bolDoNotReloadProductCacheValue;
+        private bool _bolEditPrivilegeAvailable;
+        private bool _bolShowProductBalance;
+        private bool _bolSingleDocMode;
+        private DocSearchFilter _docSearchFilterDocDate;
+        private DocSearchFilter _docSearchFilterDocNo;
+        private DocSearchFilter _docSearchFilterDocParty;
+        private FormMode _fmCurrentFormMode;
+        private DocumentSearch _frmDocSearch;
+        private long _iSingleModeDocID;
+        private string _sqlProductCacheFilter;
+        private IDocumentTheme _theme;
+
         #region Preference Style
         void SetPreferenceStyle()
         {

@@ -24,6 +24,27 @@ namespace WELMERIO.Forms.Transaction
 {
     public partial class JobReceiveDoc : FormExtended
     {
+        // Fields the other parts of this form use; declared as in the other document forms.
+        private DBH _dbh;
+        private ProductCacheWithLocationBalance _productCache;
+        private AutoCompleteStringCollection _acscRemarks;
+        private bool _bolAddPrivilegeAvailable;
+        private bool _bolDateChangePrivilegeAvailable;
+        private bool _bolDeletePrivilegeAvailable;
+        private bool _bolDoNotReloadProductCacheValue;
+        private bool _bolEditPrivilegeAvailable;
+        private bool _bolShowProductBalance;
+        private bool _bolSingleDocMode;
+        private DocSearchFilter _docSearchFilterDocDate;
+        private DocSearchFilter _docSearchFilterDocNo;
+        private DocSearchFilter _docSearchFilterDocParty;
+        private FormMode _fmCurrentFormMode;
+        private DocumentSearch _frmDocSearch;
+        private NumberSelectionDialog _frmPrintCopy;
+        private long _iSingleModeDocID;
+        private string _sqlProductCacheFilter;
+        private IDocumentTheme _theme;
+
         #region Save/Update
         /// <summary>
         /// Writes one JobOrderItems row for each grid line. The loop stops at NewRowIndex, so the

@@ -20,6 +20,23 @@ namespace WELMERIO.Forms.Transaction
 {
     public partial class JournalVoucher : WELMERIO.Core.Util.Forms.FormExtended
     {
+        // Fields the other parts of this form use; declared as in the other document forms.
+        private AutoCompleteStringCollection _acscRemarks;
+        private bool _bolAddPrivilegeAvailable;
+        private bool _bolDateChangePrivilegeAvailable;
+        private bool _bolDeletePrivilegeAvailable;
+        private bool _bolEditPrivilegeAvailable;
+        private bool _bolSingleDocMode;
+        private DocSearchFilter _docSearchFilterDocAmountAboveOrEqual;
+        private DocSearchFilter _docSearchFilterDocDate;
+        private DocSearchFilter _docSearchFilterDocRemarks;
+        private DocSearchFilter _docSearchFilterShowDocNo;
+        private FormMode _fmCurrentFormMode;
+        private DocumentSearch _frmDocSearch;
+        private long _iSingleModeDocID;
+        private LedgerBalanceDisplayMode _lbdmLedgerBalance;
+        private IDocumentTheme _theme;
+
         //Part-B: Control-Specific Metodss
 
 

@@ -381,7 +381,7 @@ namespace WELMERIO.Forms.Transaction {
 							// Start the Timer to re-select the Barcode cell
 							tmrReselectRowBarcode.Enabled = true;
 
-							if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductCreate)
+							if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster)
 								&& Msg.AskQuestion("No Product found with the Barcode\r\n\r\n" + sBarcodeCurr + "\r\n\r\nWould you like to add a new product with the Barcode?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1) == DialogResult.Yes
 								) {
 								ProductMasterForm frmProduct = new ProductMasterForm(true, dtpDocDate.Value);

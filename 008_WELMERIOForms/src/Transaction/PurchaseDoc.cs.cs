@@ -359,7 +359,7 @@ namespace WELMERIO.Forms.Transaction
             UserPrivilege currentUser = Program.CurrentUser;
             // This runs before the add, edit and delete flags below are assigned. Inside this call
             // those fields still hold their default false, so it must not rely on them.
-            EnableDisableDocument(currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDocAccess));
+            EnableDisableDocument(currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc));
 
             // Unlike add, edit and delete, these change privileges are not combined with the
             // read-only check. Read-only mode does not clear them here.

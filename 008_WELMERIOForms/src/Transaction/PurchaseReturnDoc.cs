@@ -335,19 +335,19 @@ namespace WELMERIO.Forms.Transaction {
             UserPrivilege up = Program.CurrentUser;
             // The view right decides whether the document is usable at all. The add, edit and
             // delete rights below only control individual actions on top of it.
-            bool bolViewPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote);
+            bool bolViewPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc);
             this.EnableDisableDocument(bolViewPrivilegeAvailable);
 
             //Edit Privilege
-            _bolDateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_AllowDocumentDateChange);
-            _bolRateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_AllowProductRateChange);
-            _bolDiscountChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_AllowDiscountChange);
-            _bolTaxChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_AllowTaxChange);
-            _bolTermChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_AllowTermChange);
+            _bolDateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocDateChange);
+            _bolRateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocRateChange);
+            _bolDiscountChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocDiscountChange);
+            _bolTaxChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocTaxChange);
+            _bolTermChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocTermChange);
 
-            _bolAddPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_Add);
-            _bolEditPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_Modify);
-            _bolDeletePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDebitNote_Delete);
+            _bolAddPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocAdd);
+            _bolEditPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocEdit);
+            _bolDeletePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDocDelete);
 
             // Read-only program mode overrides any granted right, so add, edit and delete can only
             // stay true when the program is writable. Later checks against these flags then need

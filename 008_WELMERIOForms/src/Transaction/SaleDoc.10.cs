@@ -62,7 +62,7 @@ namespace WELMERIO.Forms.Transaction
                             // Mark the barcode cell red. The timer is enabled so the barcode cell
                             // can be selected again later.
                             tmrReselectProductRowBarcode.Enabled = true;
-                            if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductPrivilege))
+                            if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster))
                             {
                                 if (Msg.AskQuestion("No Product found with the Barcode\r\n\r\n" + sBarcode + "\r\n\r\nWould you like to add a new product with the Barcode?",
                                     MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1) == DialogResult.Yes)

@@ -61,7 +61,7 @@ namespace WELMERIO.Forms.Transaction
                             dgvProductsEx[PDC.BarcodeSearch, row].Style.BackColor = Color.Red;
                             tmrReselectExchangeRowBarcode.Enabled = true;
 
-                            if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductCreate))
+                            if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster))
                             {
                                 if (Msg.AskQuestion("No Product found with the Barcode\r\n\r\n" + barcode + "\r\n\r\nWould you like to add a new product with the Barcode?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                                 {

@@ -554,7 +554,7 @@ namespace WELMERIO.Forms.Transaction
                                 txtBarcode.Focus();
                                 tmrAnimateBarcodeField.Enabled = true;
 
-                                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DataEntryProductMaster))
+                                if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster))
                                 {
                                     DialogResult dr = Msg.AskQuestion("No Product found with the Barcode" + "\r\n\r\n" +
                                         txtBarcode.Text + "\r\n\r\n" +

@@ -23,7 +23,7 @@ namespace WELMERIO.Forms.Transaction
             Cursor.Current = Cursors.WaitCursor;
             // The manual voucher number privilege also decides whether the document ledger insert
             // button and the term ledger details button appear.
-            bool bolManualVoucherNoChangeEnabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ManualVoucherNumberChange);
+            bool bolManualVoucherNoChangeEnabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
             _frmDiscDialog = new DiscountDialog("VW_DiscountAllowedLedger", "Discount Allowed");
             if (CachedCompanySetting.Default.IsGSTEnabled)
                 _frmTaxDialog = new TaxDialog();
@@ -267,8 +267,8 @@ namespace WELMERIO.Forms.Transaction
             PrefUtil.LoadDataGridViewColumnPreference(dgvProductsEx, _bolArrProductExchangeColSkip, "[SALE-DOC]PRODUCT_EXCHANGE_DGV_");
 
 
-            vcmbProducts.ButtonVisibleInsert = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductInfoInsert);
-            vcmbProducts.ButtonVisibleDetails = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleProductDetailsView);
+            vcmbProducts.ButtonVisibleInsert = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster);
+            vcmbProducts.ButtonVisibleDetails = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster);
 
             _prodListSQLProvider = new ProductListSQLProvider(DocumentType.Sale, PreferenceSetting.Default.SaleDocDefaultLocationID);
             // The order of these indices sets which provider columns the virtual combo uses for
@@ -296,7 +296,7 @@ namespace WELMERIO.Forms.Transaction
                 lblDocLedger.Dispose();
                 rcmbDocumentLedger.Dispose();
             }
-            rcmbPartyLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleLedgersCreate);
+            rcmbPartyLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster);
             rcmbPartyLedger.DefaultInvisibleColumns.Add(1);
             if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                 rcmbPartyLedger.DefaultInvisibleColumns.Add(2);
@@ -321,7 +321,7 @@ namespace WELMERIO.Forms.Transaction
                 this.lblPartyTag.Dispose();
                 this.rcmbPartyTag.Dispose();
             }
-            rcmbTDLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleLedgersCreate);
+            rcmbTDLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster);
             rcmbTDLedger.ShowDetailsButton = bolManualVoucherNoChangeEnabled;
             if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
                 rcmbTDLedger.DefaultInvisibleColumns.Add(2);

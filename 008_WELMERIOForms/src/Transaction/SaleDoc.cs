@@ -364,18 +364,18 @@ namespace WELMERIO.Forms.Transaction
             // made to the user while the form is open are not picked up until it is reopened.
             UserPrivilege usrPrivilege = Program.CurrentUser;
             // check for Sale privilege and enable/disable document accordingly
-            bool bolSaleEnabled = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.Sale);
+            bool bolSaleEnabled = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc);
             // The overall Sale privilege is applied before the finer privileges are read.
             EnableDisableDocument(bolSaleEnabled);
             // get privileges
-            _bolRateChangePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleRateChange);
+            _bolRateChangePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocRateChange);
             _bolDiscountChangePrivilegeAvailable =
-                usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDiscountChange);
-            _bolTaxChangePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleTaxChange);
-            _bolTermChangePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleTermChange);
-            _bolAddPrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleAdd);
-            _bolEditPrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleEdit);
-            _bolDeletePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDelete);
+                usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocDiscountChange);
+            _bolTaxChangePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocTaxChange);
+            _bolTermChangePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocTermChange);
+            _bolAddPrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocAdd);
+            _bolEditPrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocEdit);
+            _bolDeletePrivilegeAvailable = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocDelete);
             // check if readonly, then disable
             _bolAddPrivilegeAvailable = _bolAddPrivilegeAvailable && !Program.IsProgramReadOnly;
             _bolEditPrivilegeAvailable = _bolEditPrivilegeAvailable && !Program.IsProgramReadOnly;
@@ -395,9 +395,9 @@ namespace WELMERIO.Forms.Transaction
             // Changing the document number needs both the user privilege and the company
             // preference. Adding and editing are checked separately, so a user may renumber on add
             // but not on edit, or the other way round.
-            _bolDocNoChangePossibleOnAdd = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChangeAdd) &&
+            _bolDocNoChangePossibleOnAdd = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChangeOnAdd) &&
                                            PreferenceSetting.Default.SaleEnableDocNoChangeOnAdd;
-            _bolDocNoChangePossibleOnEdit = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChangeEdit) &&
+            _bolDocNoChangePossibleOnEdit = usrPrivilege.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDocNoChangeOnEdit) &&
                                             PreferenceSetting.Default.SaleEnableDocNoChangeOnEdit;
             // Changing the date likewise needs both the privilege and the preference. A single
             // flag covers add and edit.

@@ -15,6 +15,38 @@ namespace WELMERIO.Forms.Transaction
 {
     public partial class SaleOrderDoc : FormExtended
     {
+        // Fields the other parts of this form use; declared as in the other document forms.
+        private ProductCacheWithLocationBalance _productCache;
+        private WELMERIO.Core.Util.StructProvider.ProductDetailsGridColIndex PDC;
+        private AutoCompleteStringCollection _acscRemarks;
+        private bool _bolAddPrivilegeAvailable;
+        private bool[] _bolArrProductColSkip;
+        private bool[] _bolArrTabPageSkip;
+        private bool _bolDateChangePrivilegeAvailable;
+        private bool _bolDeletePrivilegeAvailable;
+        private bool _bolDisableRefreshDGVProduct;
+        private bool _bolDoNotReloadProductCacheValue;
+        private bool _bolDocumentBatchEnabled;
+        private bool _bolEditPrivilegeAvailable;
+        private bool _bolShowProductBalance;
+        private bool _bolShowQtyTotal;
+        private bool _bolSingleDocMode;
+        private DocSearchFilter _docSearchFilterDocAmountAboveOrEqual;
+        private DocSearchFilter _docSearchFilterDocDate;
+        private DocSearchFilter _docSearchFilterDocParty;
+        private DocSearchFilter _docSearchFilterShowDocNo;
+        private DataTable _dtPartyLedgerCache;
+        private FormMode _fmCurrentFormMode;
+        private DocumentSearch _frmDocSearch;
+        private NumberSelectionDialog _frmPrintCopy;
+        private long _iAdditionalDataTemplateID;
+        private long _iSingleModeDocID;
+        private LedgerBalanceDisplayMode _lbdmLedgerBalance;
+        private string _sqlPartyLedgerCache;
+        private string _sqlProductCacheFilter;
+        private IDocumentTheme _theme;
+        private System.ComponentModel.IContainer components = null;
+
         #region initialization
 
         /// <summary>

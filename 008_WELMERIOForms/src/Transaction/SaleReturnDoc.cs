@@ -275,16 +275,16 @@ namespace WELMERIO.Forms.Transaction
             UserPrivilege currentUser = Program.CurrentUser;
             // Document access enables or disables the whole form at once. The finer privileges
             // below are only cached here and applied to individual inputs and buttons elsewhere.
-            bool bolDocumentAccess = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocument);
+            bool bolDocumentAccess = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc);
             EnableDisableDocument(bolDocumentAccess);
-            _bolDateChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentDateChange);
-            _bolRateChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentRateChange);
-            _bolDiscountChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentDiscountChange);
-            _bolTaxChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentTaxChange);
-            _bolTermChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentTermChange);
-            _bolAddPrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentAdd);
-            _bolEditPrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentEdit);
-            _bolDeletePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocumentDelete);
+            _bolDateChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocDateChange);
+            _bolRateChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocRateChange);
+            _bolDiscountChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocDiscountChange);
+            _bolTaxChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocTaxChange);
+            _bolTermChangePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocTermChange);
+            _bolAddPrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocAdd);
+            _bolEditPrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocEdit);
+            _bolDeletePrivilegeAvailable = currentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDocDelete);
 
             // Read-only program mode removes add, edit and delete rights even when the user holds
             // the privileges. Later checks against these fields therefore see false while the

@@ -136,13 +136,13 @@ namespace WELMERIO.Forms.Transaction
             lblLocation.Text = CachedCompanySetting.Default.DocFieldLocationLabel;
             colCostCenter.Visible = CachedCompanySetting.Default.FeatureEnabledCostCenter;
             UserPrivilege uP = Program.CurrentUser;
-            bool bolForTran = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.ForTran_Stock);
+            bool bolForTran = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc);
             // Without the stock transaction privilege the document area is disabled.
             EnableDisableDocument(bolForTran);
-            _bolDateChangePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.DateChange_Stock);
-            _bolAddPrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.Add_Stock);
-            _bolEditPrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.Modify_Stock);
-            _bolDeletePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.Delete_Stock);
+            _bolDateChangePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDteChange);
+            _bolAddPrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDocAdd);
+            _bolEditPrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDocEdit);
+            _bolDeletePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDocDelete);
             // Read-only mode overrides every granted add, edit or delete privilege. The flags
             // below and the save paths see the combined value.
             _bolAddPrivilegeAvailable = _bolAddPrivilegeAvailable && !Program.IsProgramReadOnly;
@@ -207,11 +207,11 @@ namespace WELMERIO.Forms.Transaction
                 PrefUtil.LoadDataGridViewColumnPreference(dgvProducts, _bolArrIssueColSkip, "[ISSUE-VOUCHER]TRAN_DGV_");
                 // Alerts default to on when the user has no saved setting.
                 chkConfirmation.Checked = UserSetting.Setting.GetSetting("[ISSUE-VOUCHER]SHOW_ALERT", true);
-                rcmbLedger.ShowDetailsButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ForMst_Ledger);
-                rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.Add_Ledger);
+                rcmbLedger.ShowDetailsButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
+                rcmbLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
                 rcmbCostCenter.ShowInsertButton = CachedCompanySetting.Default.FeatureEnabledCostCenter &&
                                                   Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum
-                                                      .Add_MasterCostCenter);
+                                                      .CostCenterMaster);
                 rcmbDocumentLedger.DefaultInvisibleColumns.Add(1);
                 // Ledger column 2 is shown only when the balance display mode is All. The same
                 // rule applies to the row-level ledger combo below.

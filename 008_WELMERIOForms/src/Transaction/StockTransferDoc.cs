@@ -170,16 +170,16 @@ namespace WELMERIO.Forms.Transaction
 
             #region DOCUMENT PROGRAM ENABLE / DISABLE
             UserPrivilege up = Program.CurrentUser;
-            bool bolDocumentEnabled = up.GetPrivilege(UserPrivilege.PrivilegeEnum.INTER_STOCK_TRANSF_DOC_Module_Enabled);
+            bool bolDocumentEnabled = up.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDoc);
             // The module switch is applied before the individual add, edit, delete and date
             // privileges are read.
             EnableDisableDocument(bolDocumentEnabled);
             #endregion                                  
 
-            _bolDateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.INTER_STOCK_TRANSF_DOC_Date_Change_Enabled);
-            _bolAddPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.INTER_STOCK_TRANSF_DOC_Add_Enabled);
-            _bolEditPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.INTER_STOCK_TRANSF_DOC_Edit_Enabled);
-            _bolDeletePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.INTER_STOCK_TRANSF_DOC_Delete_Enabled);
+            _bolDateChangePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDocDteChange);
+            _bolAddPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDocAdd);
+            _bolEditPrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDocEdit);
+            _bolDeletePrivilegeAvailable = up.GetPrivilege(UserPrivilege.PrivilegeEnum.InterStockTransferDocDelete);
 
             // A read-only program removes add, edit and delete rights whatever the user's own
             // privileges are.

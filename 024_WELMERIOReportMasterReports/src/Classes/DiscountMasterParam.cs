@@ -46,7 +46,7 @@ namespace WELMERIO.Report.MasterReports.Classes
             // end from the document type.
             string strCommand = "";
 
-            if (_subReportType == eReportType.Discount_Party)
+            if (_subReportType == eReportType.PartyProductDiscountMaster)
             {
                 // A NULL discount ledger is shown as 'Cash Discount'. Dates are formatted with
                 // style 103, dd/mm/yyyy.
@@ -80,7 +80,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // party-by-product level on its own.
                 strCommand += strWhereCondition + " AND PSG.iPartySGroupID IS NULL AND ISG.iSGroupCode IS NULL "; 
             }
-            else if (_subReportType == eReportType.Discount_Party_Only)
+            else if (_subReportType == eReportType.PartyDiscountMaster)
             {
                 strCommand = "SELECT P.vContactName AS Group1, NULL AS Group2 ,"
                     + " CONVERT( nvarchar , MDM.dteStartDate, 103 ) AS StartDate, MDM.dPercent AS PercentAmount, MDM.dAmount AS Amount, "
@@ -102,7 +102,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // category.
                 strCommand += strWhereCondition + " AND PSG.iPartySGroupID IS NULL AND ISG.iSGroupCode IS NULL AND  MDM.iItemCode IS NULL ";
             }
-            else if (_subReportType == eReportType.Discount_PartyGroup)
+            else if (_subReportType == eReportType.PartyCategoryProductDiscountMaster)
             {
                 strCommand = "SELECT IT.vItemFullName AS Group2, PSG.vPartySGroupName AS Group1, "
                     + " CONVERT( nvarchar , MDM.dteStartDate, 103 ) AS StartDate, MDM.dPercent AS PercentAmount, MDM.dAmount AS Amount, MDM.iDiscountLedgerID, "
@@ -135,7 +135,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // product category are left out.
                 strCommand += strWhereCondition +  " AND  MDM.iPartyLedgerID IS NULL AND ISG.iSGroupCode IS NULL ";
             }
-            else if (_subReportType == eReportType.Discount_PartyGroup_Party)
+            else if (_subReportType == eReportType.PartyProductCategoryDiscountMaster)
             {
                 strCommand = "SELECT P.vContactName AS Group1, ISG.vSGroupName AS Group2, "
                     + " CONVERT( nvarchar , MDM.dteStartDate, 103 ) AS StartDate, MDM.dPercent AS PercentAmount, MDM.dAmount AS Amount, MDM.iDiscountLedgerID, "
@@ -167,7 +167,7 @@ namespace WELMERIO.Report.MasterReports.Classes
 
                 strCommand += strWhereCondition + " AND  MDM.iPartyLedgerID IS NULL AND MDM.iItemCode IS NULL ";
             }
-            else if (_subReportType == eReportType.PartyCategoryMaster)
+            else if (_subReportType == eReportType.PartyCategoryDiscountMaster)
             {
                 strCommand = "SELECT PSG.vPartySGroupName AS Group1, NULL AS Group2, "
                     + " CONVERT( nvarchar , MDM.dteStartDate, 103 ) AS StartDate, MDM.dPercent AS PercentAmount, MDM.dAmount AS Amount, MDM.iDiscountLedgerID, "
@@ -189,7 +189,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // Category-only schemes have all three other keys NULL.
                 strCommand += strWhereCondition + " AND  MDM.iPartyLedgerID IS NULL AND MDM.iItemCode IS NULL AND ISG.iSGroupCode  IS NULL ";
             }
-            else if (_subReportType == eReportType.Discount_Product)
+            else if (_subReportType == eReportType.ProductDiscountMaster)
             {
                 strCommand = "SELECT IT.vItemFullName AS Group1, NULL AS Group2, "
                     + " CONVERT( nvarchar , MDM.dteStartDate, 103 ) AS StartDate, MDM.dPercent AS PercentAmount, MDM.dAmount AS Amount, MDM.iDiscountLedgerID, "
@@ -211,7 +211,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // Product-only schemes have no party, no party category and no product category.
                 strCommand += strWhereCondition + " AND PSG.iPartySGroupID IS NULL AND ISG.iSGroupCode IS NULL AND  MDM.iPartyLedgerID IS NULL ";
             }
-            else if (_subReportType == eReportType.Discount_ProductGroup)
+            else if (_subReportType == eReportType.ProductCategoryDiscountMaster)
             {
                 strCommand = "SELECT ISG.vSGroupName AS Group1, NULL AS Group2, "
                     + " CONVERT( nvarchar , MDM.dteStartDate, 103 ) AS StartDate, MDM.dPercent AS PercentAmount, MDM.dAmount AS Amount, MDM.iDiscountLedgerID, "

@@ -60,7 +60,7 @@ namespace WELMERIO.Report.MasterReports.Classes
             // Any other literal brace added to the text would make string.Format fail.
             string strQuery = "";
             // Customer and product rules: the rule names both a customer and a product.
-            if ((int)_subReportType == 150)
+            if (_subReportType == eReportType.PartyProductMaster)
             {
                 // A rule with no tax account still prints a row, because the CASE shows 'Not
                 // Applicable' in place of the missing account name.
@@ -106,7 +106,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // each rule appears only under the grouping that matches its exact scope.
                 strQuery = strQuery + Where + " AND PSG.iPartySGroupID IS NULL AND ISG.iSGroupCode IS NULL ";
             }
-            else if ((int)_subReportType == 151)
+            else if (_subReportType == eReportType.PartyTaxMaster)
             {
                 strQuery = strQuery + "SELECT  PL.vContactName AS Group1,   NULL AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +
@@ -138,7 +138,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // out of this list.
                 strQuery = strQuery + Where + " AND PSG.iPartySGroupID IS NULL AND ISG.iSGroupCode IS NULL AND  PTM.iItemCode IS NULL ";
             }
-            else if ((int)_subReportType == 152)
+            else if (_subReportType == eReportType.PartyCategoryProductMaster)
             {
                 strQuery = strQuery + "SELECT  PSG.vPartySGroupName AS Group1,   IT.vItemFullName AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +
@@ -179,7 +179,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 // of the selected categories.
                 strQuery = strQuery + Where + " AND  PTM.iPartyLedgerID IS NULL AND ISG.iSGroupCode IS NULL ";
             }
-            else if ((int)_subReportType == 153)
+            else if (_subReportType == eReportType.PartyProductCategoryMaster)
             {
                 strQuery = strQuery + "SELECT  PSG.vPartySGroupName AS Group1,   IT.vItemFullName AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +
@@ -218,7 +218,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 }
                 strQuery = strQuery + Where + " AND  PTM.iPartyLedgerID IS NULL AND PTM.iItemCode IS NULL ";
             }
-            else if ((int)_subReportType == 137)
+            else if (_subReportType == eReportType.PartyCategoryTaxMaster)
             {
                 strQuery = strQuery + "SELECT  PSG.vPartySGroupName AS Group1,   NULL AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+
                                   "  CASE" +
@@ -249,7 +249,7 @@ namespace WELMERIO.Report.MasterReports.Classes
 
                 strQuery = strQuery + Where + " AND  PTM.iPartyLedgerID IS NULL AND PTM.iItemCode IS NULL AND ISG.iSGroupCode  IS NULL ";
             }
-            else if ((int)_subReportType == 155)
+            else if (_subReportType == eReportType.ProductTaxMaster)
             {
                 strQuery = strQuery + "SELECT  IT.vItemFullName AS Group1,   NULL AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +
@@ -279,7 +279,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 }
                 strQuery = strQuery + Where + " AND PSG.iPartySGroupID IS NULL AND ISG.iSGroupCode IS NULL AND  PTM.iPartyLedgerID IS NULL ";
             }
-            else if ((int)_subReportType == 156)
+            else if (_subReportType == eReportType.ProductCategoryTaxMaster)
             {
                 strQuery = strQuery + "SELECT  ISG.vSGroupName  AS Group1,   NULL AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +

@@ -45,11 +45,11 @@ namespace WELMERIO.Report.TaxRegister.Classes
         /// </summary>
         public List<TaxRegisterDTO> Process()
         {
-            if (_mainReportType == eMainReportType.SALE)
+            if (_mainReportType == eMainReportType.SaleReport)
             {
                 return ProcessForSaleBill("SaleTaxes", "SaleItems", "SaleBill", "SaleReturnTaxes", "SaleReturnItems", "SaleReturnBIll");
             }
-            else if (_mainReportType == eMainReportType.PURCHASE)
+            else if (_mainReportType == eMainReportType.PurchaseReport)
             {
                 return ProcessForSaleBill("PurchaseTaxes", "PurchaseItems", "PurchaseBill", "PurchaseReturnTaxes", "PurchaseReturnItems", "PurchaseReturnBIll");
             }

@@ -44,7 +44,7 @@ namespace WELMERIO.Report.TaxRegister.Services
         {
             SelectionHoster hoster = new SelectionHoster();
            
-            if (eSubReportType == eReportType.TaxRegister)
+            if (eSubReportType == eReportType.PurchaseTaxRegisterDatewise)
             {
                 string taxregisterDateWise = GuiDefinations.Default.XmlGuiString("TaxRegisterDateWise");
                 hoster.CreateUserCtrlFromXmlDefination(taxregisterDateWise);
@@ -55,13 +55,13 @@ namespace WELMERIO.Report.TaxRegister.Services
                 chk.SelectionLogic = taxLedgerSel;
                  
             }
-            else if (eSubReportType == eReportType.TaxRegisterDocNo)
+            else if (eSubReportType == eReportType.PurchaseTaxRegisterProduct)
             {
                 string taxregisterDocNo = GuiDefinations.Default.XmlGuiString("TAXRegister_DocNo_Return");
                 hoster.CreateUserCtrlFromXmlDefination(taxregisterDocNo);
                
             }
-            else if (eSubReportType == eReportType.TaxProductWiseDetailed || eSubReportType == eReportType.TaxProductWiseConsolidated)
+            else if (eSubReportType == eReportType.PurchaseTaxRegisterProductDetailed || eSubReportType == eReportType.PurchaseTaxRegisterDateProduct)
             {
                 string taxproductDateWIse = GuiDefinations.Default.XmlGuiString("TAXProductWiseDateWise");
                 hoster.CreateUserCtrlFromXmlDefination(taxproductDateWIse);
@@ -69,7 +69,7 @@ namespace WELMERIO.Report.TaxRegister.Services
                 ProductSelection productSel = new ProductSelection();
                 chk.SelectionLogic = productSel;
             }
-            else if (eSubReportType == eReportType.TaxProductGroupWiseDetailed || eSubReportType == eReportType.TaxProductGroupWiseConsolidated)
+            else if (eSubReportType == eReportType.PurchaseTaxRegisterProductGroup || eSubReportType == eReportType.PurchaseTaxRegisterDateProductGroup)
             {
                 string taxproductGrpDt = GuiDefinations.Default.XmlGuiString("TAXProductGroupDateWise");
                 hoster.CreateUserCtrlFromXmlDefination(taxproductGrpDt);
@@ -77,7 +77,7 @@ namespace WELMERIO.Report.TaxRegister.Services
                 ProductGroupSelection productGrpSel = new ProductGroupSelection();
                 chk.SelectionLogic = productGrpSel;
             }
-            else if (eSubReportType == eReportType.TaxProductCategoryWiseDetailed || eSubReportType == eReportType.TaxProductCategoryWiseConsolidated)
+            else if (eSubReportType == eReportType.PurchaseTaxRegisterProductCategory || eSubReportType == eReportType.PurchaseTaxRegisterDateProductCategory)
             {
                string taxProductCategoryDt = GuiDefinations.Default.XmlGuiString("TAXProductCategoryDateWise");
                 hoster.CreateUserCtrlFromXmlDefination(taxProductCategoryDt);
@@ -85,7 +85,7 @@ namespace WELMERIO.Report.TaxRegister.Services
                 ProductCategorySelection productCatSel = new ProductCategorySelection();
                 chk.SelectionLogic = productCatSel;
             }
-                else if (eSubReportType == eReportType.TaxTypeWise)
+                else if (eSubReportType == eReportType.PurchaseTaxRegisterTaxType)
             {
                string taxProductCategoryDt = GuiDefinations.Default.XmlGuiString("TAXRegister_TaxType");
                 hoster.CreateUserCtrlFromXmlDefination(taxProductCategoryDt);
@@ -113,33 +113,33 @@ namespace WELMERIO.Report.TaxRegister.Services
             CrystalReportCreator actualreport = new CrystalReportCreator(mainReportType, reportType, hoster);
             switch (reportType)
             {
-                case eReportType.TaxRegister:
+                case eReportType.PurchaseTaxRegisterDatewise:
                     model = new TaxRegisterDateReportHandler(mainReportType, reportType, settings, dbh);
                     break;
-                case eReportType.TaxRegisterDocNo:
+                case eReportType.PurchaseTaxRegisterProduct:
                     // This handler and TaxRegisterProductDateWise take settings before the report
                     // type. The others take the report type first.
                     model = new TaxRegisterDateDocNo(mainReportType, settings, reportType, dbh);
                     break;
-                case eReportType.TaxProductWiseDetailed:
+                case eReportType.PurchaseTaxRegisterProductDetailed:
                     model = new TaxRegisterProductDateWise(mainReportType, settings, reportType, dbh);
                     break;
-                case eReportType.TaxProductWiseConsolidated:
+                case eReportType.PurchaseTaxRegisterDateProduct:
                     model = new TaxRegisterProductDateWise(mainReportType, settings, reportType, dbh);
                     break;
-                case eReportType.TaxProductGroupWiseDetailed:
+                case eReportType.PurchaseTaxRegisterProductGroup:
                     model = new TaxProductGroupDateWise(mainReportType, reportType, settings, dbh);
                     break;
-                case eReportType.TaxProductGroupWiseConsolidated:
+                case eReportType.PurchaseTaxRegisterDateProductGroup:
                     model = new TaxProductGroupDateWise(mainReportType, reportType, settings, dbh);
                     break;
-                case eReportType.TaxProductCategoryWiseDetailed:
+                case eReportType.PurchaseTaxRegisterProductCategory:
                     model = new TaxProductCategoryDateWise(mainReportType, reportType, settings, dbh);
                     break;
-                 case eReportType.TaxProductCategoryWiseConsolidated:
+                 case eReportType.PurchaseTaxRegisterDateProductCategory:
                     model = new TaxProductCategoryDateWise(mainReportType, reportType, settings, dbh);
                     break;
-                     case eReportType.TaxTypeWise:
+                     case eReportType.PurchaseTaxRegisterTaxType:
                     model = new TaxRegisterTaxType(mainReportType, reportType, settings, dbh);
                     break;
 

@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using CrystalDecisions.CrystalReports.Engine;
+using WELMERIO.Report.ReportCtrls;
+using WELMERIO.Report.ReportCtrls.ExCtrls;
+using WELMERIO.Report.ReportCtrls.Forms;
+using WELMERIO.Report.ReportCtrls.Interfaces;
+using WELMERIO.Report.ReportingBase.Classes;
+using WELMERIO.Report.ReportingBase.Interfaces;
+using WELMERIO.Shared.SQLClient;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>
+    /// The report parts 029-033 (batch registers, sale/purchase registers, stock, tax register, tax reports): each part's
+    /// report service or parameter setter, as its report window runs it, checking the layout, parameters or rows it makes.
+    /// </summary>
+    public class ReportRegisterTests
+    {
+        private static CompanyInformation Company()
+        {
+            var settings = (CompanyInformation)FormatterServices.GetUninitializedObject(typeof(CompanyInformation));
+            settings.CompanyName = "Test Traders";
+            settings.WELMERIOVersion = "WELMERIO 16";
+            settings.DefaultLocationName = "Main Store";
+            return settings;
+        }
+
+        private static SelectionHoster Screen(string controls)
+        {
+            var hoster = new SelectionHoster();
+            hoster.CreateUserCtrlFromXmlDefination("<Selection ShowInfoPanel=\"No\"><Controls>"
+                + "<DateCtrl Name=\"From\" Text=\"From\" Value=\"01/04/2024\"/><DateCtrl Name=\"Upto\" Text=\"Upto\" Value=\"30/04/2024\"/>"
+                + controls + "</Controls></Selection>");
+            return hoster;
+        }
+
+        private static object Make(string assembly, string type, params object[] args)
+        {
+            Type t = Assembly.Load(assembly).GetType(type, true);
+            return System.Activator.CreateInstance(t, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        private static IReportService Service(string assembly, string type)
+        {
+            return (IReportService)System.Activator.CreateInstance(Assembly.Load(assembly).GetType(type, true), true);
+        }
+
+        private static object Param(ReportDocument report, string name)
+        {
+            return report.ParameterFields[name].Value;
+        }
+
+        private static void SetDates(SelectionHoster hoster)
+        {
+            ((ExDateCtrl)hoster.GetUserCtrlFromName("From")).DateValue = new DateTime(2024, 4, 1);
+            ((ExDateCtrl)hoster.GetUserCtrlFromName("Upto")).DateValue = new DateTime(2024, 4, 30);
+        }
+
+        /// <summary>Unticks a pick-list box and picks the given IDs in its list, as the user does.</summary>
+        private static void Pick(SelectionHoster hoster, string name, params object[] ids)
+        {
+            var chk = (ExCheckBox)hoster.GetUserCtrlFromName(name);
+            chk.SelectionLogic = new PickedList();
+            chk.ShowSelectionGui = false;
+            chk.SelectedValue = "UnChecked";
+            chk.InitiateSelectionGui();
+            foreach (object id in ids)
+                chk.SelectionGui.SelectionTable.Rows.Add(id);
+        }
+
+        [Fact]
+        public void BatchRegisterDateWiseScreenPicksTheLayoutForDetailOrSummary()
+        {
+            var service = (IReportService)Make("WELMERIO.Report.SalePurchaseBatchRegisters", "WELMERIO.Report.SalePurchaseBatchRegisters.Services.ReportService", false);
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.SaleBill, eReportType.DateWise);
+            Func<string> layout = () => ((ICrystalReportObject)Make("WELMERIO.Report.SalePurchaseBatchRegisters",
+                "WELMERIO.Report.SalePurchaseBatchRegisters.Services.CrystalReportCreator", eMainReportType.SaleBill, eReportType.DateWise, hoster))
+                .CreateCrystalReport().GetType().Name;
+            var show = (ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary");
+            var total = (ExMultipleChoiceBox)hoster.GetUserCtrlFromName("SummaryTotal");
+
+            show.Value = "s";
+            total.Value = "c";
+            Assert.Equal("BatchRegister_Date_String_Summary", layout());
+            total.Value = "d";
+            Assert.Equal("BatchRegister_Date_DOCNo_String_Summary", layout());
+            show.Value = "d";
+            Assert.Equal("BatchRegister_Date_DOCNo_String_Deatils", layout());
+        }
+
+        [Fact]
+        public void SaleRegisterByTaxTypeGroupsByDateAndTaxTypeWithDailyOrMonthlyTotals()
+        {
+            SelectionHoster hoster = Screen(
+                "<ExMultipleChoiceBox Name=\"DSummary\" Text=\"Show\" Value=\"s\"><Choice Value=\"d\" Text=\"Detail\"/><Choice Value=\"s\" Text=\"Summary\"/></ExMultipleChoiceBox>"
+                + "<ExMultipleChoiceBox Name=\"SummaryTotal\" Text=\"Summary\" Value=\"d\"><Choice Value=\"d\" Text=\"Daily\"/><Choice Value=\"m\" Text=\"Monthly\"/></ExMultipleChoiceBox>"
+                + "<ExCheck Name=\"ShowItemDetail\" Text=\"Show item detail\" Value=\"UnChecked\"/>");
+            var setter = (ICrystalReportParam)Make("WELMERIO.Report.SalePurchaseRegisters",
+                "WELMERIO.Report.SalePurchaseRegisters.Classes.DateWiseTaxTypeWiseParamSetter", eMainReportType.SALE, Company());
+            var report = new ReportClass();
+
+            setter.SetParametters(report, new ReportPresenter { ReportHeading = "Sale Register" }, hoster);
+
+            Assert.Equal("D", Param(report, "Group1"));
+            Assert.Equal("TAT", Param(report, "Group2"));
+            Assert.Equal(false, Param(report, "SuppDailyTotal"));
+            Assert.Equal(true, Param(report, "SuppMonthTot"));
+
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("SummaryTotal")).Value = "m";
+            setter.SetParametters(report, new ReportPresenter { ReportHeading = "Sale Register" }, hoster);
+            Assert.Equal(true, Param(report, "SuppDailyTotal"));
+            Assert.Equal(false, Param(report, "SuppMonthTot"));
+        }
+
+        [Fact]
+        public void BatchExpiryReportFiltersByThePickedProductsCategoriesGroupsAndBatches()
+        {
+            SelectionHoster hoster = Screen("<ExCheck Name=\"unitChk\" Text=\"Primary unit\" Value=\"Checked\"/>"
+                + "<ExCheck Name=\"ProductChk\" Text=\"All products\"/><ExCheck Name=\"CategoryChk\" Text=\"All categories\"/>"
+                + "<ExCheck Name=\"GroupChk\" Text=\"All groups\"/><ExCheck Name=\"ProductBatchChk\" Text=\"All batches\"/>");
+            var setter = (ICrystalReportParam)Make("WELMERIO.Report.StockReports",
+                "WELMERIO.Report.StockReports.Classes.Batch.StockProductBatchExpiry", null, Company(), false);
+            var report = new ReportClass();
+
+            setter.SetParametters(report, new ReportPresenter { ReportHeading = "Batch Expiry" }, hoster);
+            Assert.Equal("", Param(report, "ItemCondition"));
+            Assert.Equal("2024/05/01", Param(report, "Date1"));
+            Assert.Equal("PU", Param(report, "UTYPE"));
+
+            Pick(hoster, "ProductChk", 4, 8);
+            Pick(hoster, "CategoryChk", 2);
+            Pick(hoster, "GroupChk", 6);
+            Pick(hoster, "ProductBatchChk", "B-01");
+            setter.SetParametters(report, new ReportPresenter { ReportHeading = "Batch Expiry" }, hoster);
+            Assert.Equal(" AND IT.iItemCode IN (0,4,8) AND IT.iSGroupCode IN (0,2) AND IT.iPGroupCode IN (0,6) AND vBatchName IN ('<','B-01')",
+                Param(report, "ItemCondition"));
+            Assert.Equal(" AS ON 30/04/2024", ((TextObject)report.ReportDefinition.ReportObjects["txtFromToDate"]).Text);
+        }
+
+        [Fact]
+        public void SaleTaxSummaryScreenRunsTheSummaryOnTheSaleBillTables()
+        {
+            IReportService service = Service("WELMERIO.Report.TaxReports", "WELMERIO.Report.TaxReports.Services.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.TaxReports, eReportType.SaleTax);
+            SetDates(hoster);
+            ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value = "d";
+
+            IReportWorker worker = service.GetReportWorkerObj(eMainReportType.TaxReports, eReportType.SaleTax, Company(), null, hoster);
+            ReportClass report = worker.CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Sale Tax Summary" }, hoster);
+
+            Assert.Equal("TaxSummary", report.GetType().Name);
+            Assert.Equal("SaleBill", Param(report, "BILL_TABLE_NAME"));
+            Assert.Equal("SaleItems", Param(report, "BILL_ITEMS_TABLE_NAME"));
+            Assert.Equal("'2024/04/01' AND '2024/05/01'", Param(report, "dateCondition"));
+            Assert.Equal(true, Param(report, "showBillDetails"));
+            Assert.Equal("01/04/2024 To 30/04/2024", Param(report, "FromToDate"));
+        }
+
+        [Fact]
+        public void TaxRegisterDateWiseSumsTaxableValueAndTaxADayAndLedger()
+        {
+            const string db = "WELMERIO_ReportRegister";
+            var sqlcsb = DBH.GetSettingConStringBuilder();
+            sqlcsb.InitialCatalog = "master";
+            using (var dbh = new DBH("setup", sqlcsb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('" + db + "') IS NOT NULL DROP DATABASE " + db, true);
+                dbh.ExecuteNonQuery("CREATE DATABASE " + db, true);
+            }
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE SaleBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime, bolInclusiveTax bit, dTotalProductValue float, dDiscountTotal float, dTaxTotal float, dTermTotal float)",
+                    "CREATE TABLE SaleItems (iDocNo int, iSL int, dTaxableValue float)",
+                    "CREATE TABLE SaleTaxes (iDocNo int, iItemSL int, iTaxTypeID int, iLedgerID int, dAmount float)",
+                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType nvarchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName nvarchar(50))",
+                    "INSERT INTO TaxTypes VALUES (1, N'VAT')",
+                    "INSERT INTO GLedger VALUES (11, N'VAT 5%')",
+                    // Two taxed bills on 5 April (one late in the day), an untaxed one on 6 April, one after April.
+                    "INSERT INTO SaleBill VALUES (1, 101, '2024-04-05 10:00', 0, 100, 0, 5, 0), (2, 102, '2024-04-05 19:30', 0, 40, 0, 2, 1), (3, 103, '2024-04-06', 1, 70, 0, 0, 0), (4, 104, '2024-05-02', 0, 500, 0, 25, 0)",
+                    "INSERT INTO SaleItems VALUES (1, 1, 100), (2, 1, 40), (3, 1, 70), (4, 1, 500)",
+                    "INSERT INTO SaleTaxes VALUES (1, 1, 1, 11, 5), (2, 1, 1, 11, 2), (4, 1, 1, 11, 25)",
+                })
+                {
+                    dbh.ExecuteNonQuery(sql, true);
+                }
+
+                SelectionHoster hoster = Screen("<ExCheck Name=\"taxLedger\" Text=\"All tax ledgers\" Value=\"Checked\"/>"
+                    + "<ExCheck Name=\"includeReturn\" Text=\"Include returns\" Value=\"UnChecked\"/>");
+                var setter = (ICrystalReportParam)Make("WELMERIO.Report.TaxRegister", "WELMERIO.Report.TaxRegister.Classes.TaxRegisterDateReportHandler",
+                    eMainReportType.SaleReport, eReportType.PurchaseTaxRegisterDatewise, Company(), dbh);
+                var report = new ReportClass();
+
+                setter.SetParametters(report, new ReportPresenter { ReportHeading = "Sale Tax Register" }, hoster);
+
+                // A: taxable value, B: tax, C: bill totals, D: bill terms, each a day and tax ledger, with the day's first and last bill.
+                Assert.Equal(new[]
+                {
+                    "2024-04-05 A VAT 5% 140 101-102",
+                    "2024-04-05 B VAT 5% 7 101-102",
+                    "2024-04-05 C ~ 148 101-102",
+                    "2024-04-05 D ~ 1 101-102",
+                    "2024-04-06 A 0% Tax 70 103-103",
+                    "2024-04-06 B 0% Tax 0 103-103",
+                    "2024-04-06 C ~ 70 103-103",
+                    "2024-04-06 D ~ 0 103-103",
+                }, ReportRows(report));
+            }
+        }
+
+        private static string[] ReportRows(ReportDocument report)
+        {
+            var tables = (IList<System.Data.DataTable>)typeof(ReportDocument).GetProperty("Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report, null);
+            return tables[0].Rows.Cast<System.Data.DataRow>()
+                .Select(r => ((DateTime)r["dteDocDate"]).ToString("yyyy-MM-dd") + " " + r["vTypeAMT"] + " " + r["vTaxLedger"] + " " + Convert.ToDouble(r["dAmount"])
+                    + " " + r["iSBNO"] + "-" + r["iMBNO"])
+                .OrderBy(s => s, StringComparer.Ordinal).ToArray();
+        }
+
+        private class PickedList : SelectionBase
+        {
+            public override void SetDBH(DBH dbh) { }
+            public override System.Xml.XmlDocument GetColumnInfo()
+            {
+                var xDoc = new System.Xml.XmlDocument();
+                xDoc.LoadXml("<Columns><Column Type=\"TEXT\">Name</Column><Column Type=\"TEXT\" UserSelection=\"true\" Visibility=\"false\">ID</Column></Columns>");
+                return xDoc;
+            }
+            public override int TotalRowCount() { return 0; }
+            public override int RowNumberBasedOnID(int ID) { return -1; }
+            public override object GetCellValue(int rowIndex, int colIndex) { return null; }
+            protected override string GetBaseSQL() { return null; }
+            protected override string GetTotalRowCountSQL() { return null; }
+            public override void ResetCacheData() { }
+            public override void CreateCache() { }
+        }
+    }
+}
