@@ -22,11 +22,15 @@ using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Report.SalePurchaseRegisters.Services;
 using WELMERIO.Report.SalePurchaseBatchRegisters.Services;
 using WELMERIO.Report.CaskBankRegisters.Services;
+using WELMERIO.Report.OrderRegisters.Services;
 using WELMERIO.Report.TaxRegister.Services;
 using WELMERIO.Report.TaxReports.Services;
 using WELMERIO.Report.GSTReports.Services;
 using WELMERIO.Report.LedgerReports.Services;
 using WELMERIO.Report.StockReports.Services;
+using WELMERIO.Report.MiscellaneousRegisters.Services;
+using WELMERIO.Report.MasterReports.Services;
+using WELMERIO.Report.Reconciliation.Services;
 
 
 namespace WELMERIO.Forms

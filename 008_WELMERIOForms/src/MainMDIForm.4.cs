@@ -20,6 +20,7 @@ using WELMERIO.Module.Restobar;
 using WELMERIO.Module.POS;
 using WELMERIO.Report.Crystal.FrontDesk;
 using WELMERIO.Report.GSTReports.Services;
+using WELMERIO.Report.Reconciliation.Service;
 using WELMERIO.Report.TaxRegister.Services;
 using WELMERIO.Report.ReportCtrls.Classes;
 using WELMERIO.Shared.SQLClient;

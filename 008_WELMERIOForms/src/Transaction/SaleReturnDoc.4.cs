@@ -28,7 +28,7 @@ namespace WELMERIO.Forms.Transaction
         {
             String strCurSQL;
             String strUnitName;
-            SQLClient.DBH dbh;
+            Shared.SQLClient.DBH dbh;
             DataTable dt;
             DataGridViewRow oDGVRow;
             DataView dvDetails;
@@ -55,7 +55,7 @@ namespace WELMERIO.Forms.Transaction
 
             try
             {
-                dbh = new SQLClient.DBH(true);
+                dbh = new Shared.SQLClient.DBH(true);
                 try
                 {
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -703,7 +703,7 @@ namespace WELMERIO.Forms.Transaction
                 strQry = GetDocNevigationDataSQL(strQry);
 
                 DataTable dt;
-                using (SQLClient.DBH dbh = new SQLClient.DBH(true))
+                using (Shared.SQLClient.DBH dbh = new Shared.SQLClient.DBH(true))
                 {
                     dt = dbh.GetInitedDataTableObject(strQry, true);
                 }
