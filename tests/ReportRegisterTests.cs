@@ -118,6 +118,25 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void StockLedgerMenuButtonsOpenTheirScreenAndLayout()
+        {
+            IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+            Func<eReportType, string> layout = type =>
+            {
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, type);
+                Assert.NotNull(service.GetReportWorkerObj(eMainReportType.Stock, type, Company(), null, hoster));
+                return ((ICrystalReportObject)Make("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.CrystalReportCreator",
+                    eMainReportType.Stock, type, hoster)).CreateCrystalReport().GetType().Name;
+            };
+
+            // The report types the stock ledger, batch and expiry menus' buttons open.
+            Assert.Equal("StockLedgerSummaryReport", layout(eReportType.Product));
+            Assert.Equal("LOC_StockSummaryReportProductSU", layout(eReportType.locRwise));
+            Assert.Equal("StockBatchSummaryLocationWiseNEW", layout(eReportType.GRStockBatch));
+            Assert.Equal("StockBatchExpSummaryReport", layout(eReportType.StockBatchExpiryOne));
+        }
+
+        [Fact]
         public void BatchExpiryReportFiltersByThePickedProductsCategoriesGroupsAndBatches()
         {
             SelectionHoster hoster = Screen("<ExCheck Name=\"unitChk\" Text=\"Primary unit\" Value=\"Checked\"/>"
@@ -215,10 +234,67 @@ namespace WELMERIO.Tests
             }
         }
 
+        [Fact]
+        public void SaleAndSaleReturnRegistersDatePartyButtonListTheBillsOfTheDates()
+        {
+            const string db = "WELMERIO_SaleRegister";
+            var sqlcsb = DBH.GetSettingConStringBuilder();
+            sqlcsb.InitialCatalog = "master";
+            using (var dbh = new DBH("setup", sqlcsb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('" + db + "') IS NOT NULL DROP DATABASE " + db, true);
+                dbh.ExecuteNonQuery("CREATE DATABASE " + db, true);
+            }
+            using (var dbh = new DBH(true, db))
+            {
+                const string bill = " (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime, vRefNo nvarchar(20), iCRLedgerID int, iDRLedgerID int, vRemarks nvarchar(50),"
+                    + " dTotalProductValue float, dDiscountTotal float, dTaxableTotal float, dTaxTotal float, dTermTotal float, dNetBalance float,"
+                    + " vUserID nvarchar(20), bolInclusiveTax bit, dteDueDate datetime, vFormType nvarchar(10))";
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE SaleBill_VW" + bill,
+                    "CREATE TABLE SaleReturnBill_VW" + bill,
+                    "CREATE TABLE Users (vUserID nvarchar(20), vUserName nvarchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName nvarchar(50), iLedgerTypeID int, iPartyPGroupID int, iPartySGroupID int)",
+                    "CREATE TABLE LedgerType (iLedgerTypeID int PRIMARY KEY, vTypeName nvarchar(50), vLedgerNature nvarchar(10))",
+                    "CREATE TABLE PartyPGroup (iPartyPGroupID int PRIMARY KEY, vPartyPGroupName nvarchar(50))",
+                    "CREATE TABLE PartySGroup (iPartySGroupID int PRIMARY KEY, vPartySGroupName nvarchar(50))",
+                    "INSERT INTO GLedger VALUES (10, N'Sales', 0, 0, 0), (11, N'Ravi Stores', 0, 0, 0)",
+                    // A bill and a return in April, a bill in May; a sale bill credits Sales, a return debits it.
+                    "INSERT INTO SaleBill_VW VALUES (1, 101, '2024-04-05 10:00', N'', 10, 11, N'', 100, 0, 100, 5, 0, 105, N'ADMIN', 0, NULL, N''),"
+                        + " (2, 102, '2024-05-02', N'', 10, 11, N'', 40, 0, 40, 2, 0, 42, N'ADMIN', 0, NULL, N'')",
+                    "INSERT INTO SaleReturnBill_VW VALUES (1, 501, '2024-04-08', N'', 11, 10, N'', 20, 0, 20, 1, 0, 21, N'ADMIN', 0, NULL, N'')",
+                })
+                {
+                    dbh.ExecuteNonQuery(sql, true);
+                }
+
+                // Each register window: its main report type, and the Date/Party button's report type.
+                Func<eMainReportType, bool, string[]> rows = (main, isReturn) =>
+                {
+                    var service = (IReportService)Make("WELMERIO.Report.SalePurchaseRegisters", "WELMERIO.Report.SalePurchaseRegisters.Services.ReportService", isReturn);
+                    SelectionHoster hoster = service.GetSelectionHoster(main, eReportType.DocDate_Party);
+                    SetDates(hoster);
+                    ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value = "d";
+                    ReportClass report = service.GetReportWorkerObj(main, eReportType.DocDate_Party, Company(), dbh, hoster)
+                        .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Date Wise Party Wise" }, hoster);
+                    return Tables(report)[0].Rows.Cast<System.Data.DataRow>()
+                        .Select(r => ((DateTime)r["DocDate"]).ToString("yyyy-MM-dd") + " " + r["Group1"] + " " + r["BillType"] + " " + r["DOC"] + " " + Convert.ToDouble(r["Net"])).ToArray();
+                };
+
+                Assert.Equal(new[] { "2024-04-05 Ravi Stores SB 101 105" }, rows(eMainReportType.SALE, false));
+                Assert.Equal(new[] { "2024-04-08 Ravi Stores SBR 501 21" }, rows(eMainReportType.SaleReturn, true));
+            }
+        }
+
+        private static IList<System.Data.DataTable> Tables(ReportDocument report)
+        {
+            return (IList<System.Data.DataTable>)typeof(ReportDocument).GetProperty("Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report, null);
+        }
+
         private static string[] ReportRows(ReportDocument report)
         {
-            var tables = (IList<System.Data.DataTable>)typeof(ReportDocument).GetProperty("Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report, null);
-            return tables[0].Rows.Cast<System.Data.DataRow>()
+            return Tables(report)[0].Rows.Cast<System.Data.DataRow>()
                 .Select(r => ((DateTime)r["dteDocDate"]).ToString("yyyy-MM-dd") + " " + r["vTypeAMT"] + " " + r["vTaxLedger"] + " " + Convert.ToDouble(r["dAmount"])
                     + " " + r["iSBNO"] + "-" + r["iMBNO"])
                 .OrderBy(s => s, StringComparer.Ordinal).ToArray();

@@ -662,7 +662,7 @@ namespace WELMERIO.Forms
                             {
                                 // Starts the activator with the connection settings file and the
                                 // NODELICENSEREQUEST argument, then takes focus back.
-                                OSUtil.ExecuteFile("Activator.exe", OSUtil.GetFormattedArgument(Program.ConnectionSettingXMLFilePath, "NODELICENSEREQUEST"), true, Program.Path, true);
+                                OSUtil.ExecuteFile(Path.Combine(Program.Path, "Activator.exe"), OSUtil.GetFormattedArgument(Program.ConnectionSettingXMLFilePath, "NODELICENSEREQUEST"), true, Program.Path, true);
                                 Activate();
                             }
                         }

@@ -831,7 +831,7 @@ namespace WELMERIO.Forms
           sArgument += string.Format(" -UserID=\"{0}\" -Password=\"{1}\"", csb.UserID, csb.Password);
         }
 
-        Core.Util.OSUtil.ExecuteFile("DBCommand", sArgument, true, Program.Path, true, System.Diagnostics.ProcessWindowStyle.Normal);
+        Core.Util.OSUtil.ExecuteFile(System.IO.Path.Combine(Program.Path, "DBCommand.exe"), sArgument, true, Program.Path, true, System.Diagnostics.ProcessWindowStyle.Normal);
       }
       catch (Exception ex)
       {
@@ -856,7 +856,7 @@ namespace WELMERIO.Forms
 
       // A non-zero exit code means the configuration tool made no change and the app carries on.
       // Zero means a new connection was saved, and a restart is needed to pick it up.
-      if (Core.Util.OSUtil.ExecuteFile("DBConfig.exe", WELMERIO.Core.Util.OSUtil.GetFormattedArgument("support@vendor.example", sDatabaseVersion, Program.AppShortName, Program.ConnectionSettingXMLFilePath)
+      if (Core.Util.OSUtil.ExecuteFile(System.IO.Path.Combine(Program.Path, "DBConfig.exe"), WELMERIO.Core.Util.OSUtil.GetFormattedArgument("support@vendor.example", sDatabaseVersion, Program.AppShortName, Program.ConnectionSettingXMLFilePath)
           , true, Program.Path, true) != 0)
       {
         this.Activate();
@@ -870,7 +870,7 @@ namespace WELMERIO.Forms
 
     private void mnuNodeLicenseManagement_Click(object sender, EventArgs e)
     {
-      Core.Util.OSUtil.ExecuteFile("Activator.exe", Core.Util.OSUtil.GetFormattedArgument(Program.ConnectionSettingXMLFilePath, "NODELICENSEMANAGEMENT"), true, Program.Path, true);
+      Core.Util.OSUtil.ExecuteFile(System.IO.Path.Combine(Program.Path, "Activator.exe"), Core.Util.OSUtil.GetFormattedArgument(Program.ConnectionSettingXMLFilePath, "NODELICENSEMANAGEMENT"), true, Program.Path, true);
     }
 
     #endregion

@@ -35,7 +35,7 @@ namespace WELMERIO.Core.RUtil
             // including leap years, e.g. February 2024 gives the 29th.
             return dt.AddMonths(1).AddDays(-1);
         }
-        public static string GetSQLFormattedDate(DateTime dte)
+        public static string GetSQLFormattedDate(this DateTime dte)
         {
             // Month and day are zero-padded so the result reads yyyy-MM-dd, e.g. "2024-03-05", no
             // matter what culture the machine uses.

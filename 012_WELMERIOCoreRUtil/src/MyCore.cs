@@ -43,7 +43,7 @@ namespace WELMERIO.Core.RUtil
         /// culture it returns 0. Example: 12.75 gives ".75", converted to 0.75; sign is dropped, so
         /// -3.5 gives 0.5.
         /// </summary>
-        public static double GetDecimalPortion(double dVal)
+        public static double GetDecimalPortion(this double dVal)
         {
 			double dRet = 0;
             string s = dVal.ToString();
@@ -57,7 +57,7 @@ namespace WELMERIO.Core.RUtil
 			return dRet;
 		} 
 
-		public static double GetDouble(object obj) 
+		public static double GetDouble(this object obj) 
         { 			 
 			if (obj == null)
 				return 0;
@@ -84,7 +84,7 @@ namespace WELMERIO.Core.RUtil
 			return 0;
 		} 
 		
-        public static int GetInt(object obj) 
+        public static int GetInt(this object obj) 
         { 
 			if (obj == null)
 				return 0;
@@ -97,7 +97,7 @@ namespace WELMERIO.Core.RUtil
 			return 0;	
 		} 
 		
-        public static long GetLong(object obj) 
+        public static long GetLong(this object obj) 
         {
 			if (obj == null)
 				return 0;
@@ -121,7 +121,7 @@ namespace WELMERIO.Core.RUtil
 			return b;
 		} 
 		
-        public static bool IsLong(object obj) 
+        public static bool IsLong(this object obj) 
         {
 			if (obj == null)
 				return false;

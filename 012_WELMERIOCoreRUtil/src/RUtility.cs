@@ -546,7 +546,7 @@ namespace WELMERIO.Core.RUtil
         /// <summary>
         /// Never throws. Empty or unreadable input gives today's date.
         /// </summary>
-        public static DateTime GetValidDate(string sDateToValidate)
+        public static DateTime GetValidDate(this string sDateToValidate)
         {
             DateTime dte = DateTime.Today;
 
@@ -686,7 +686,7 @@ namespace WELMERIO.Core.RUtil
             return dte;
         }
 
-        public static DateTime GetUpdatedCurrentTime(DateTime dteDate)
+        public static DateTime GetUpdatedCurrentTime(this DateTime dteDate)
         {
             // This keeps the date and takes the hour, minute and second from now; milliseconds are
             // dropped.

@@ -12,7 +12,7 @@ namespace WELMERIO.Core.Util
         /// </summary>
         /// <param name="frm">The Form to center</param>
         /// <returns>the centered point of the Control</returns>
-        public static System.Drawing.Point CenterParentLocation(System.Windows.Forms.Form frm)
+        public static System.Drawing.Point CenterParentLocation(this System.Windows.Forms.Form frm)
         {
             Point ptParentLocation = new Point(0, 0);
             try
@@ -87,7 +87,7 @@ namespace WELMERIO.Core.Util
         /// </summary>
         /// <param name="frm">The current Form.</param>
         /// <param name="iPercent">The percentage value.</param>
-        public static Size GetLastOrNPercentParentSize(Form frm, int iPercent)
+        public static Size GetLastOrNPercentParentSize(this Form frm, int iPercent)
         {
             return GetLastOrNPercentParentSize(frm, iPercent, "WindowMatrix");
         }
@@ -185,7 +185,7 @@ namespace WELMERIO.Core.Util
         /// Saves the last size of the normal window.
         /// </summary>
         /// <param name="frm">The Form.</param>
-        public static void SaveLastSizeNormalWindow(Form frm)
+        public static void SaveLastSizeNormalWindow(this Form frm)
         {
             FormUtil.SaveLastSizeNormalWindow(frm, "WindowMatrix");
         }
@@ -373,7 +373,7 @@ namespace WELMERIO.Core.Util
             return ptScreen;
         }
 
-        public static Color GetInvertedColor(Color color)
+        public static Color GetInvertedColor(this Color color)
         {
             // Alpha is not kept; the result is always fully opaque.
             return Color.FromArgb(255 - color.R, 255 - color.G, 255 - color.B);

@@ -16,7 +16,8 @@ namespace WELMERIO.Core.Util
         /// <summary>
         /// Tells which control or action on a transaction document raised an event.
         /// </summary>
-        public enum TranDocControl { Party, PartyTag, DocLedger, TermLedger, OrderDetails, ProductSelected, BarcodeProductSelectedWithoutKnownBatchID, BarcodeEntered, ReloadProductCache, NewDocFocusSet, BulkOrderProductSelected, BulkProductSelected };
+        public enum TranDocControl { Party, PartyTag, DocLedger, TermLedger, OrderDetails, ProductSelected, BarcodeProductSelectedWithoutKnownBatchID, BarcodeEntered, ReloadProductCache, NewDocFocusSet, BulkOrderProductSelected, BulkProductSelected,
+            AddRowFromProductCode, Agent, AllLedger, Barcode, BulkProductDetailsCache, CBGetTagLedger, CashLedger, CurrentFormMode, DestinationLedger, DocumentLedger, DynamicFieldTemplate, FormMode, FormModeFinally, FormReset, ImportStock, LedgerDoc, LedgerMain, LedgerParty, LedgerPartyTag, LedgerTerm, MainLedger, MainLedgerCache, Misc, MyDocLedgerBalance, MyDocLedgerBalanceOldOutStanding, MyGridLocationBalance, MyPartyBalance, MyPartyBalanceOldOutStanding, NavigateRecord, OrderSelectionProductDetailsCache, PartyLedger, PartyLedgerCache, PartyTagCache, Product, ProductBalance, ProductCache, ProductCacheAfterSave, ProductCode, ProductDetails, ProductDetailsCache, ProductDetailsGrid, ProductList, ProductsList, SelectedProductDetails, SetFocusBackToDocument, SetFormMode, SourceLedger, StockBalance, TDLedger, TermLedgerCache, cmbProduct_View_SelectedProductDetail, productCacheWithLocationBalance_ReloadCache, rcmbMainLedger, rcmbPartyLedger, rcmbPartyTag, rcmbProducts_RefreshCache, rcmbProducts_Row, rcmbTDLedger, workerCompleted };
 
         public delegate void DocumentLoadRequested(object sender, DocumentLoadRequestedEventArgs e);
         /// <summary>

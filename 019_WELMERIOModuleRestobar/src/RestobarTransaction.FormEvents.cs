@@ -286,7 +286,7 @@ namespace WELMERIO.Module.Restobar
 
         /// <summary>
         /// Puts the profile's default party ledger into the bill party combo, taken from the loaded
-        /// party list (name in column 0, type in column 1, ID in column 4); without it the combo
+        /// party list data (name in column 0, type in column 1, ID in column 4); without it the combo
         /// shows the placeholder "A/C".
         /// </summary>
         private void SetDefaultPartyLedger()
@@ -294,13 +294,13 @@ namespace WELMERIO.Module.Restobar
             long iDefaultPartyLedgerID = _restProfileSetting.DefaultPartyLedgerID;
             if (iDefaultPartyLedgerID > 0)
             {
-                DataGridView dgv = rcmbPartyLedger.DataGridsObject;
-                for (int i = 0; i < dgv.Rows.Count; i++)
+                DataTable dt = rcmbPartyLedger.DataGridsObject.DataSource as DataTable;
+                for (int i = 0; dt != null && i < dt.Rows.Count; i++)
                 {
-                    if (MyCore.GetLong(dgv[4, i].Value) == iDefaultPartyLedgerID)
+                    if (MyCore.GetLong(dt.Rows[i][4]) == iDefaultPartyLedgerID)
                     {
-                        rcmbPartyLedger.Text1 = MyCore.Trim(dgv[0, i].FormattedValue);
-                        rcmbPartyLedger.Text2 = MyCore.Trim(dgv[1, i].FormattedValue);
+                        rcmbPartyLedger.Text1 = dt.Rows[i][0].ToString().Trim();
+                        rcmbPartyLedger.Text2 = dt.Rows[i][1].ToString().Trim();
                         rcmbPartyLedger.Text3 = iDefaultPartyLedgerID.ToString();
                         return;
                     }
@@ -499,12 +499,12 @@ namespace WELMERIO.Module.Restobar
             {
                 return false;
             }
-            DataGridView dgv = rcmbTermLedger.DataGridsObject;
-            for (int i = 0; i < dgv.Rows.Count; i++)
+            DataTable dt = rcmbTermLedger.DataGridsObject.DataSource as DataTable;
+            for (int i = 0; dt != null && i < dt.Rows.Count; i++)
             {
-                if (MyCore.GetLong(dgv[iIDColIndex, i].Value) == iRoundOffLedgerID)
+                if (MyCore.GetLong(dt.Rows[i][iIDColIndex]) == iRoundOffLedgerID)
                 {
-                    lblLedger.Text = MyCore.Trim(dgv[iNameColIndex, i].FormattedValue);
+                    lblLedger.Text = dt.Rows[i][iNameColIndex].ToString().Trim();
                     lblLedger.Tag = iRoundOffLedgerID;
                     return true;
                 }

@@ -106,7 +106,7 @@ namespace WELMERIO.Report.DBHelper.Classes
                 string bt = "";
                 returnValue = dailySummry(_billRegister, bt);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 string bt = "";
                 returnValue = dailySummry(_returnBillRegister, bt);
@@ -156,7 +156,7 @@ namespace WELMERIO.Report.DBHelper.Classes
                 // share a group key into one row.
                 returnValue = dailySummry(d2);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = dailySummry(_returnBillRegister, "");
             }
@@ -193,7 +193,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             {
                 returnValue = monthlySummry(_billRegister, "SB");
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = monthlySummry(_returnBillRegister, "SBR");
             }
@@ -234,7 +234,7 @@ namespace WELMERIO.Report.DBHelper.Classes
 
                 returnValue = monthlySummry(d2);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = monthlySummry(_returnBillRegister, "");
             }
@@ -272,7 +272,7 @@ namespace WELMERIO.Report.DBHelper.Classes
                 var bt = "";
                 returnValue = minimumSummry(_billRegister, bt);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 var bt = "";
                 returnValue = minimumSummry(_returnBillRegister, bt);
@@ -315,7 +315,7 @@ namespace WELMERIO.Report.DBHelper.Classes
 
                 returnValue = minimumSummry(d2);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = minimumSummry(_returnBillRegister, "");
             }
@@ -352,7 +352,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             {
                 returnValue = detailsWithoutItems(_billRegister, "SB");
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = detailsWithoutItems(_returnBillRegister, "SBR");
             }
@@ -390,7 +390,7 @@ namespace WELMERIO.Report.DBHelper.Classes
                 forBilledTo = detailsWithoutItems(_returnBillRegister, "SBR", fObj);
                 returnValue = d1.Union(forBilledTo);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = detailsWithoutItems(_returnBillRegister, "SBR");
             }
@@ -426,7 +426,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             {
                 returnValue = detailsWithItems(_billRegister, "SB");
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = detailsWithItems(_returnBillRegister, "SBR");
             }
@@ -464,7 +464,7 @@ namespace WELMERIO.Report.DBHelper.Classes
                 forBilledTo = detailsWithItems(_returnBillRegister, "SBR", fObj);
                 returnValue = d1.Union(forBilledTo);
             }
-            else if (_eMainReportType == eMainReportType.SaleReturnBill)
+            else if (_eMainReportType == eMainReportType.SaleReturn)
             {
                 returnValue = detailsWithItems(_returnBillRegister, "SBR");
             }

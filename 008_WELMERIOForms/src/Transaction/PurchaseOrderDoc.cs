@@ -19,7 +19,7 @@ namespace WELMERIO.Forms.Transaction
     {
         // Fields the other parts of this form use; declared as in the other document forms.
         private ProductCacheWithLocationBalance _productCache;
-        private WELMERIO.Core.Util.StructProvider.ProductDetailsGridColIndex PDC;
+        private WELMERIO.Core.Util.StructProvider.OrderProductDetailsGridColIndex PDC;
         private AutoCompleteStringCollection _acscRemarks;
         private bool _bolAddPrivilegeAvailable;
         private bool[] _bolArrProductColSkip;

@@ -42,13 +42,13 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
         {
             if (_mainReportType == eMainReportType.SaleRegister)
             {
-                _bill = new SaleRegisterBillDataWithBatch(eMainReportType.SaleRegister);
+                _bill = new SaleRegisterBillDataWithBatch(eMainReportType.Sale);
                 _returnBill = new SaleReturnRegisterBillDataWithBatch(eMainReportType.SaleReturnRegister);
             }
             else if (_mainReportType == eMainReportType.PurchaseRegister)
             {
-                _bill = new PurchaseRegisterBillDataWithBatch(eMainReportType.PurchaseRegister);
-                _returnBill = new PurchaseReturnRegisterBillDataWithBatch(eMainReportType.PurchaseRegister);
+                _bill = new PurchaseRegisterBillDataWithBatch(eMainReportType.Purchase);
+                _returnBill = new PurchaseReturnRegisterBillDataWithBatch(eMainReportType.PurchaseReturnRegister);
             }
             else if (_mainReportType == eMainReportType.SaleReturnRegister)
             {

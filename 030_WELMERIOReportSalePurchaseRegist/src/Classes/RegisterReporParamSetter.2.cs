@@ -59,7 +59,7 @@ namespace WELMERIO.Report.SalePurchaseRegisters.Classes
         {
             if (_mainReportType == eMainReportType.eSaleRegister)
             {
-                _bill = new SaleRegisterBillData(eMainReportType.eSaleRegister);
+                _bill = new SaleRegisterBillData(eMainReportType.Sale);
                 _returnBill = new SaleReturnRegisterBillData(eMainReportType.eSaleReturnRegister);
             }
             else if (_mainReportType == eMainReportType.eSaleReturnRegister)
@@ -68,7 +68,7 @@ namespace WELMERIO.Report.SalePurchaseRegisters.Classes
             }
             else if (_mainReportType == eMainReportType.ePurchaseRegister)
             {
-                _bill = new PurchaseRegisterBillData(eMainReportType.ePurchaseRegister);
+                _bill = new PurchaseRegisterBillData(eMainReportType.Purchase);
                 _returnBill = new PurchaseReturnRegisterBillData(eMainReportType.ePurchaseReturnRegister);
             }
             else if (_mainReportType == eMainReportType.ePurchaseReturnRegister)

@@ -56,7 +56,7 @@ namespace WELMERIO.Report.TaxRegister.Classes
         {
             if (_mainReportType == eMainReportType.SaleRegister)
             {
-                _bill = new SaleRegisterBillData(eMainReportType.SaleRegister);
+                _bill = new SaleRegisterBillData(eMainReportType.Sale);
                 _returnBill = new SaleReturnRegisterBillData(eMainReportType.SaleReturnRegister);
             }
             else if (_mainReportType == eMainReportType.SaleReturnRegister)
@@ -65,7 +65,7 @@ namespace WELMERIO.Report.TaxRegister.Classes
             }
             else if (_mainReportType == eMainReportType.PurchaseRegister)
             {
-                _bill = new PurchaseRegisterBillData(eMainReportType.PurchaseRegister);
+                _bill = new PurchaseRegisterBillData(eMainReportType.Purchase);
                 _returnBill = new PurchaseReturnRegisterBillData(eMainReportType.PurchaseReturnRegister);
             }
             else if (_mainReportType == eMainReportType.PurchaseReturnRegister)

@@ -429,7 +429,12 @@ CREATE TABLE [dbo].[ItemBatchTransaction] (
    [dAdjQty] float NULL DEFAULT (0),
    [dAmount] float NULL DEFAULT (0),
    [dMainQty] float NULL DEFAULT (0),
-   [dNum] float NULL DEFAULT (0),
+   [dNum1] float NULL DEFAULT (0),
+   [dNum2] float NULL DEFAULT (0),
+   [dNum3] float NULL DEFAULT (0),
+   [dNum4] float NULL DEFAULT (0),
+   [dNum5] float NULL DEFAULT (0),
+   [dRatePU] float NULL DEFAULT (0),
    [dRateSU] float NULL DEFAULT (0),
    [dteTranDate] datetime NULL,
    [dThirdQty] float NULL DEFAULT (0),
@@ -444,7 +449,11 @@ CREATE TABLE [dbo].[ItemBatchTransaction] (
    [iShowDocID] bigint NULL,
    [iSL] int NULL,
    [vDocType] nvarchar(50) NULL,
-   [vText] nvarchar(255) NULL
+   [vText1] nvarchar(255) NULL,
+   [vText2] nvarchar(255) NULL,
+   [vText3] nvarchar(255) NULL,
+   [vText4] nvarchar(255) NULL,
+   [vText5] nvarchar(255) NULL
 )
 GO
 
@@ -508,7 +517,9 @@ CREATE TABLE [dbo].[ItemsBatch] (
    [dMRP] float NULL DEFAULT (0),
    [dMRPPU] float NULL DEFAULT (0),
    [dMRPSU] float NULL DEFAULT (0),
-   [dNum] float NULL DEFAULT (0),
+   [dNum1] float NULL DEFAULT (0),
+   [dNum2] float NULL DEFAULT (0),
+   [dNum3] float NULL DEFAULT (0),
    [dPurRatePU] float NULL DEFAULT (0),
    [dPurRateSU] float NULL DEFAULT (0),
    [dSalRatePU] float NULL DEFAULT (0),
@@ -517,7 +528,9 @@ CREATE TABLE [dbo].[ItemsBatch] (
    [iItemCode] bigint NULL,
    [vBarcode] nvarchar(255) NULL,
    [vBatchName] nvarchar(255) NULL,
-   [vText] nvarchar(255) NULL,
+   [vText1] nvarchar(255) NULL,
+   [vText2] nvarchar(255) NULL,
+   [vText3] nvarchar(255) NULL,
    CONSTRAINT [PK_ItemsBatch] PRIMARY KEY ([iBatchID])
 )
 GO
@@ -1331,6 +1344,7 @@ CREATE TABLE [dbo].[SaleDiscountScheme] (
    [dRatePUStart] float NULL,
    [dteEndDate] datetime NULL,
    [dteStartDate] datetime NULL,
+   [iDiscountLedgerID] bigint NULL,
    [iItemCode] bigint NULL,
    [iPartyLedgerID] bigint NULL,
    [iPartySGroupID] bigint NULL,
@@ -1879,9 +1893,9 @@ SELECT B.iItemCode, BT.iBatchID, B.vBatchName, B.vBarcode, BT.iLocationID, L.vLo
        PG.vPGroupName, SG.vSGroupName, PU.vUnitName AS vPUnitName, SU.vUnitName AS vSUnitName,
        B.dPurRatePU, B.dPurRateSU, B.dSalRatePU, B.dSalRateSU, B.dMRP,
        BT.dteTranDate, BT.vDocType, BT.iDocIDRef, BT.iShowDocID, BT.dTotalQtyPU AS dQtyPU,
-       CASE WHEN BT.vDocType = N'OPNSTOCK' THEN BT.dTotalQtyPU ELSE 0 END AS dOpeningQty,
-       CASE WHEN BT.vDocType <> N'OPNSTOCK' AND BT.dTotalQtyPU > 0 THEN BT.dTotalQtyPU ELSE 0 END AS dInwardQty,
-       CASE WHEN BT.vDocType <> N'OPNSTOCK' AND BT.dTotalQtyPU < 0 THEN -BT.dTotalQtyPU ELSE 0 END AS dOutwardQty
+       CASE WHEN BT.vDocType = N'ProductBatchOpen' THEN BT.dTotalQtyPU ELSE 0 END AS dOpeningQty,
+       CASE WHEN BT.vDocType <> N'ProductBatchOpen' AND BT.dTotalQtyPU > 0 THEN BT.dTotalQtyPU ELSE 0 END AS dInwardQty,
+       CASE WHEN BT.vDocType <> N'ProductBatchOpen' AND BT.dTotalQtyPU < 0 THEN -BT.dTotalQtyPU ELSE 0 END AS dOutwardQty
 FROM ItemBatchTransaction AS BT
 INNER JOIN ItemsBatch AS B ON BT.iBatchID = B.iBatchID
 INNER JOIN Items AS I ON B.iItemCode = I.iItemCode
@@ -2227,11 +2241,20 @@ BEGIN
    LEFT OUTER JOIN LedgerType AS T ON G.iLedgerTypeID = T.iLedgerTypeID
 END
 GO
+-- A product's opening (Items.dOpeningQty) is the sum of its ItemOpening rows, or for a batch product of its
+-- ProductBatchOpen batch rows; the product master writes only those rows and then calls UpdateProductBalances,
+-- and the copy-company "balance to opening" fills ItemOpening and then calls UpdateAllProductBalances.
 CREATE PROCEDURE [dbo].[UpdateProductBalances]
    @iItemCode bigint
 AS
 BEGIN
    SET NOCOUNT ON
+   UPDATE Items
+      SET dOpeningQty = CASE WHEN bolBatchEnabled = 1
+         THEN ISNULL((SELECT SUM(BT.dTotalQtyPU) FROM ItemBatchTransaction AS BT INNER JOIN ItemsBatch AS B ON BT.iBatchID = B.iBatchID
+                      WHERE B.iItemCode = Items.iItemCode AND BT.vDocType = N'ProductBatchOpen'), 0)
+         ELSE ISNULL((SELECT SUM(dQtyPU) FROM ItemOpening WHERE ItemOpening.iItemCode = Items.iItemCode), 0) END
+   WHERE iItemCode = @iItemCode
    UPDATE Items
       SET dBalanceQty = ISNULL(dOpeningQty, 0) + ISNULL((
          SELECT SUM(dQtyPU) FROM ItemTransaction WHERE ItemTransaction.iItemCode = Items.iItemCode), 0)
@@ -2242,6 +2265,11 @@ CREATE PROCEDURE [dbo].[UpdateAllProductBalances]
 AS
 BEGIN
    SET NOCOUNT ON
+   UPDATE Items
+      SET dOpeningQty = CASE WHEN bolBatchEnabled = 1
+         THEN ISNULL((SELECT SUM(BT.dTotalQtyPU) FROM ItemBatchTransaction AS BT INNER JOIN ItemsBatch AS B ON BT.iBatchID = B.iBatchID
+                      WHERE B.iItemCode = Items.iItemCode AND BT.vDocType = N'ProductBatchOpen'), 0)
+         ELSE ISNULL((SELECT SUM(dQtyPU) FROM ItemOpening WHERE ItemOpening.iItemCode = Items.iItemCode), 0) END
    UPDATE Items
       SET dBalanceQty = ISNULL(dOpeningQty, 0) + ISNULL((
          SELECT SUM(dQtyPU) FROM ItemTransaction WHERE ItemTransaction.iItemCode = Items.iItemCode), 0)
