@@ -179,8 +179,12 @@ namespace WELMERIO.Forms
                 cmbLedgerType.DataSource = dbh.GetInitedDataTableObject(GetTypeFilteredCommand(
                     "SELECT LT.iLedgerTypeID, LT.vTypeName FROM LedgerType AS LT WHERE " + _sTypeFilter + " ORDER BY " + _sTypeOrder), true);
                 LoadExtraLists(dbh);
-                if (!_bolAddOneRecordOnly) LoadLedgers(dbh);
                 if (cmbLedgerType.Items.Count > 0) cmbLedgerType.SelectedIndex = 0;
+                if (!_bolAddOneRecordOnly)
+                {
+                    LoadLedgers(dbh);
+                    ClearEntry();
+                }
             }
             catch (Exception ex)
             {
@@ -226,7 +230,9 @@ namespace WELMERIO.Forms
 
         private void dgvLedgers_SelectionChanged(object sender, EventArgs e)
         {
-            if (dgvLedgers.SelectedRows.Count == 0) return;
+            // Only the user's own choice of a row loads it; the grid's automatic first selection
+            // on binding does not.
+            if (!dgvLedgers.Focused || dgvLedgers.SelectedRows.Count == 0) return;
             DataRow row = ((DataRowView)dgvLedgers.SelectedRows[0].DataBoundItem).Row;
             _lngEditLedgerID = Convert.ToInt64(row["iLedgerID"]);
             txtLedgerName.Text = row["Ledger"].ToString();

@@ -21,6 +21,7 @@ namespace WELMERIO.Forms
         private readonly string _sTable, _sIDColumn, _sNameColumn;
         private readonly bool _bolAddOneRecordOnly, _bolEditAllowed, _bolDeleteAllowed;
         private long _lngLastSavedID;
+        private DataRowView _drvEdit;
         private ListBox lstNames;
         protected TextBox txtName;
         private Button cmdSave, cmdDelete, cmdNew;
@@ -73,7 +74,7 @@ namespace WELMERIO.Forms
                 cmdDelete.Visible = false;
             }
             lstNames.SelectedIndexChanged += new EventHandler(lstNames_SelectedIndexChanged);
-            cmdNew.Click += delegate { lstNames.ClearSelected(); txtName.Clear(); SetExtraValues(null); txtName.Select(); };
+            cmdNew.Click += delegate { lstNames.ClearSelected(); _drvEdit = null; txtName.Clear(); SetExtraValues(null); txtName.Select(); };
             cmdSave.Click += new EventHandler(cmdSave_Click);
             cmdDelete.Click += new EventHandler(cmdDelete_Click);
             this.Controls.AddRange(new Control[] { lstNames, txtName, cmdNew, cmdSave, cmdDelete, cmdClose });
@@ -102,6 +103,7 @@ namespace WELMERIO.Forms
                 lstNames.DataSource = dbh.GetInitedDataTableObject(string.Format("SELECT {0} AS ID, {1} AS Name{3} FROM {2} ORDER BY {1}",
                     _sIDColumn, _sNameColumn, _sTable, sExtra), true);
                 lstNames.ClearSelected();
+                _drvEdit = null;
                 txtName.Clear();
                 SetExtraValues(null);
             }
@@ -117,7 +119,9 @@ namespace WELMERIO.Forms
 
         private void lstNames_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DataRowView drv = lstNames.SelectedItem as DataRowView;
+            // Only the user's own choice of a name loads it; the list's automatic first selection
+            // on binding does not.
+            DataRowView drv = _drvEdit = lstNames.Focused ? lstNames.SelectedItem as DataRowView : null;
             if (drv != null)
             {
                 txtName.Text = drv["Name"].ToString();
@@ -136,7 +140,7 @@ namespace WELMERIO.Forms
                 txtName.Select();
                 return;
             }
-            DataRowView drv = lstNames.SelectedItem as DataRowView;
+            DataRowView drv = _drvEdit;
             SqlCommand cmd = new SqlCommand();
             cmd.Parameters.Add("@vName", SqlDbType.NVarChar, 255).Value = sName;
             string sInsertColumns = "", sInsertValues = "", sUpdate = "";
@@ -169,7 +173,7 @@ namespace WELMERIO.Forms
 
         private void cmdDelete_Click(object sender, EventArgs e)
         {
-            DataRowView drv = lstNames.SelectedItem as DataRowView;
+            DataRowView drv = _drvEdit;
             if (drv == null || Msg.AskQuestion("Are you sure to delete " + drv["Name"] + "?", MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
             SqlCommand cmd = new SqlCommand(string.Format("DELETE FROM {0} WHERE {1} = @iID; SELECT @iID;", _sTable, _sIDColumn));
