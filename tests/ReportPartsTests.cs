@@ -57,9 +57,9 @@ namespace WELMERIO.Tests
         }
 
         /// <summary>The report a part's service makes for the screen it built, as the report window's Show button does.</summary>
-        private static ReportClass Run(IReportService service, eMainReportType main, eReportType type, SelectionHoster hoster, string heading)
+        private static ReportClass Run(IReportService service, eMainReportType main, eReportType type, SelectionHoster hoster, string heading, DBH dbh = null)
         {
-            IReportWorker worker = service.GetReportWorkerObj(main, type, Company(), null, hoster);
+            IReportWorker worker = service.GetReportWorkerObj(main, type, Company(), dbh, hoster);
             return worker.CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = heading }, hoster);
         }
 
@@ -67,6 +67,19 @@ namespace WELMERIO.Tests
         {
             ((ExDateCtrl)hoster.GetUserCtrlFromName(names[0])).DateValue = new DateTime(2024, 4, 1);
             ((ExDateCtrl)hoster.GetUserCtrlFromName(names[names.Length - 1])).DateValue = new DateTime(2024, 4, 30);
+        }
+
+        /// <summary>A fresh database on the SQL Server stand-in, with the tables a test creates.</summary>
+        private static DBH CompanyDatabase()
+        {
+            SqlConnectionStringBuilder sqlcsb = DBH.GetSettingConStringBuilder();
+            sqlcsb.InitialCatalog = "master";
+            using (DBH dbh = new DBH("setup", sqlcsb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('WELMERIO_ReportParts') IS NOT NULL DROP DATABASE WELMERIO_ReportParts", true);
+                dbh.ExecuteNonQuery("CREATE DATABASE WELMERIO_ReportParts", true);
+            }
+            return new DBH(true, "WELMERIO_ReportParts");
         }
 
         [Fact]
@@ -152,14 +165,7 @@ namespace WELMERIO.Tests
         [Fact]
         public void TaxReconciliationFindsDocumentsWithAnotherLedgerOrRate()
         {
-            SqlConnectionStringBuilder sqlcsb = DBH.GetSettingConStringBuilder();
-            sqlcsb.InitialCatalog = "master";
-            using (DBH dbh = new DBH("setup", sqlcsb, true))
-            {
-                dbh.ExecuteNonQuery("IF DB_ID('WELMERIO_ReportParts') IS NOT NULL DROP DATABASE WELMERIO_ReportParts", true);
-                dbh.ExecuteNonQuery("CREATE DATABASE WELMERIO_ReportParts", true);
-            }
-            using (DBH dbh = new DBH(true, "WELMERIO_ReportParts"))
+            using (DBH dbh = CompanyDatabase())
             {
                 foreach (string sql in new[]
                 {
@@ -195,6 +201,45 @@ namespace WELMERIO.Tests
                     .Select(r => r.GetType().GetProperty("iShowDocID").GetValue(r) + ": " + r.GetType().GetProperty("sDescription").GetValue(r)).ToList();
 
                 Assert.Equal(new[] { "102: CGST Input  Mismatched With Doc Ledger SGST Input", "103: 9% Mismatched With Doc 6%" }, rows);
+            }
+        }
+
+        [Fact]
+        public void PartyTaxMasterListsTheRulesSetForAPartyAlone()
+        {
+            using (DBH dbh = CompanyDatabase())
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE SaleTaxMaster (iPartyLedgerID int, iPartySGroupID int, iItemCode int, iSGroupCode int, iTaxLedgerID int, iTaxTypeID int, dPercent float, vBasedOn varchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100), vContactName varchar(100))",
+                    "CREATE TABLE PartySGroup (iPartySGroupID int PRIMARY KEY, vPartySGroupName varchar(100))",
+                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
+                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vItemFullName varchar(100))",
+                    "CREATE TABLE SGroup (iSGroupCode int PRIMARY KEY, vSGroupName varchar(100))",
+                    "INSERT INTO GLedger VALUES (10, 'Output GST', 'Output GST'), (20, 'Ajay Stores', 'Ajay Stores'), (21, 'Bina Traders', 'Bina Traders')",
+                    "INSERT INTO TaxTypes VALUES (1, 'GST')",
+                    "INSERT INTO Items VALUES (5, 'Pen')",
+                    // a party alone, a party with a product, the general rule, another party alone
+                    "INSERT INTO SaleTaxMaster VALUES (20, NULL, NULL, NULL, 10, 1, 5, 'Taxable Value'), (20, NULL, 5, NULL, 10, 1, 12, 'Taxable Value'), "
+                        + "(NULL, NULL, NULL, NULL, 10, 1, 18, 'Taxable Value'), (21, NULL, NULL, NULL, NULL, 1, 3, 'Taxable Value')",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.MasterReports", "WELMERIO.Report.MasterReports.Service.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MasterReport, eReportType.PartyTaxMaster);
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("docType")).Value = "s";
+
+                ReportClass report = Run(service, eMainReportType.MasterReport, eReportType.PartyTaxMaster, hoster, "Tax Party", dbh);
+
+                Assert.Equal("TaxMasterReport", report.GetType().Name);
+                string file = System.IO.Path.GetTempFileName();
+                report.ExportToDisk(CrystalDecisions.Shared.ExportFormatType.Text, file);
+                var rows = System.IO.File.ReadAllLines(file).SkipWhile(l => !l.StartsWith("Group1")).Skip(1)
+                    .Select(l => string.Join("|", l.Split('\t').Take(3))).OrderBy(l => l).ToList();
+                System.IO.File.Delete(file);
+                Assert.Equal(new[] { "Ajay Stores||5", "Bina Traders||3" }, rows);
             }
         }
 

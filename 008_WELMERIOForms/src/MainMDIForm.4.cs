@@ -19,6 +19,7 @@ using WELMERIO.Module.FrontDesk;
 using WELMERIO.Module.Restobar;
 using WELMERIO.Module.POS;
 using WELMERIO.Report.Crystal.FrontDesk;
+using WELMERIO.Report.GSTReports;
 using WELMERIO.Report.GSTReports.Services;
 using WELMERIO.Report.Reconciliation.Service;
 using WELMERIO.Report.TaxRegister.Services;

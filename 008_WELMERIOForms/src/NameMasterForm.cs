@@ -12,8 +12,9 @@ namespace WELMERIO.Forms
     /// <summary>
     /// Master of a table that holds an identity ID and a unique name (cost centers, units, store
     /// locations, party and product groups and categories): lists the names, adds, edits and deletes
-    /// them. Further columns are given as "column|Caption"; a bol... column is a check box, any
-    /// other a text box.
+    /// them. Further columns are given as "column|Caption"; a bol... column is a check box, a
+    /// column given as "column|Caption|SELECT ID, Name ..." a list of that query, any other a
+    /// text box.
     /// With bolAddOneRecordOnly it adds one name, closes with OK and gives its ID in LastSavedID.
     /// </summary>
     public class NameMasterForm : FormExtended
@@ -56,7 +57,10 @@ namespace WELMERIO.Forms
                 string[] sarrPart = sarrExtraColumns[i].Split('|');
                 _sarrExtraColumns[i] = sarrPart[0];
                 int y = 280 + 28 * i;
-                if (sarrPart[0].StartsWith("bol"))
+                if (sarrPart.Length > 2)
+                    _ctrlExtras[i] = new ComboBox() { Location = new Point(110, y), Width = 240, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name",
+                        ValueMember = "ID", Tag = sarrPart[2], Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
+                else if (sarrPart[0].StartsWith("bol"))
                     _ctrlExtras[i] = new CheckBox() { Text = sarrPart[1], Location = new Point(110, y), AutoSize = true, Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
                 else
                     _ctrlExtras[i] = new TextBox() { Location = new Point(110, y), Width = 240, MaxLength = 255, Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right };
@@ -97,6 +101,12 @@ namespace WELMERIO.Forms
             try
             {
                 dbh = new DBH(this.Text, true);
+                foreach (Control ctrl in _ctrlExtras)
+                {
+                    ComboBox cmb = ctrl as ComboBox;
+                    if (cmb != null && cmb.DataSource == null)
+                        cmb.DataSource = dbh.GetInitedDataTableObject(cmb.Tag.ToString(), true);
+                }
                 string sExtra = "";
                 foreach (string sColumn in _sarrExtraColumns)
                     sExtra += ", " + sColumn;
@@ -147,8 +157,11 @@ namespace WELMERIO.Forms
             for (int i = 0; i < _sarrExtraColumns.Length; i++)
             {
                 CheckBox chk = _ctrlExtras[i] as CheckBox;
+                ComboBox cmb = _ctrlExtras[i] as ComboBox;
                 if (chk != null)
                     cmd.Parameters.Add("@p" + i, SqlDbType.Bit).Value = chk.Checked;
+                else if (cmb != null)
+                    cmd.Parameters.Add("@p" + i, SqlDbType.BigInt).Value = cmb.SelectedValue ?? DBNull.Value;
                 else
                     cmd.Parameters.Add("@p" + i, SqlDbType.NVarChar, 255).Value = _ctrlExtras[i].Text.Trim();
                 sInsertColumns += ", " + _sarrExtraColumns[i];
@@ -187,8 +200,14 @@ namespace WELMERIO.Forms
             {
                 object obj = drv == null ? DBNull.Value : drv[_sarrExtraColumns[i]];
                 CheckBox chk = _ctrlExtras[i] as CheckBox;
+                ComboBox cmb = _ctrlExtras[i] as ComboBox;
                 if (chk != null)
                     chk.Checked = obj != DBNull.Value && Convert.ToBoolean(obj);
+                else if (cmb != null)
+                {
+                    if (obj == DBNull.Value) cmb.SelectedIndex = cmb.Items.Count > 0 ? 0 : -1;
+                    else cmb.SelectedValue = obj;
+                }
                 else
                     _ctrlExtras[i].Text = obj.ToString();
             }

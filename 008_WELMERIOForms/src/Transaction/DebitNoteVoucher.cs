@@ -4,8 +4,6 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
-using WELMERIO.Report.Crystal.CrystalOperations;
-using WELMERIO.Report.Crystal.PrintOperations;
 using WELMERIO.Report.MiscellaneousRegisters;
 using WELMERIO.Shared.SQLClient;
 using System;

@@ -22,7 +22,6 @@ using WELMERIO.Core.DocTran;
 using static WELMERIO.Core.Util.StructProvider;
 using String = System.String;
 using System.Linq;
-using static WELMERIO.Report.CPrint.CrystalTranReportControl;
 using CrystalDecisions.Shared;
 
 namespace WELMERIO.Forms.Transaction

@@ -4,10 +4,7 @@ using WELMERIO.Core.Util;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Windows.Native;
 using WELMERIO.Core.Util.Forms;
-using WELMERIO.CReports.FinalAccount.Transaction;
-using WELMERIO.CReports.BranchSelector;
 using WELMERIO.CReports.Stock;
-using WELMERIO.CReports.SalePurchase.ParentForms;
 using WELMERIO.CReports.FinalAccount;
 
 namespace WELMERIO.Forms.Transaction

@@ -14,7 +14,6 @@ using WELMERIO.Core.Util.Forms;
 using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.CReports.Registers.Transaction;
 
 
 namespace WELMERIO.Forms.Transaction

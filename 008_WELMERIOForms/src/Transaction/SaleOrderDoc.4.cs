@@ -13,7 +13,6 @@ using WELMERIO.Core.RUtil;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
 using static WELMERIO.Core.Util.StructProvider;
-using WELMERIO.CReports.Transaction.Orders;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Shared.SQLClient;

@@ -18,7 +18,6 @@ using WELMERIO.Data.Structure;
 using WELMERIO.JsEvaluator;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.SQL.Script;
-using static WELMERIO.Core.DocTran.DocumentConstant;
 
 namespace WELMERIO.Forms.Transaction
 {
