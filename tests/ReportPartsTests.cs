@@ -9,6 +9,7 @@ using WELMERIO.Report.ReportCtrls.ExCtrls;
 using WELMERIO.Report.ReportCtrls.Forms;
 using WELMERIO.Report.ReportCtrls.Interfaces;
 using WELMERIO.Report.ReportingBase.Classes;
+using WELMERIO.Report.ReportingBase.Interfaces;
 using WELMERIO.Shared.SQLClient;
 using Xunit;
 
@@ -80,6 +81,194 @@ namespace WELMERIO.Tests
                 dbh.ExecuteNonQuery("CREATE DATABASE WELMERIO_ReportParts", true);
             }
             return new DBH(true, "WELMERIO_ReportParts");
+        }
+
+        /// <summary>Unticks a pick-list box and picks the given IDs in its list, as the user does.</summary>
+        private static void Pick(SelectionHoster hoster, string name, params object[] ids)
+        {
+            var chk = (ExCheckBox)hoster.GetUserCtrlFromName(name);
+            chk.SelectionLogic = new PickedList();
+            chk.ShowSelectionGui = false;
+            chk.SelectedValue = "UnChecked";
+            chk.InitiateSelectionGui();
+            foreach (object id in ids)
+                chk.SelectionGui.SelectionTable.Rows.Add(id);
+        }
+
+        /// <summary>A pick list with no rows of its own: the test puts the picked IDs in its selection table.</summary>
+        private class PickedList : SelectionBase
+        {
+            public override void SetDBH(DBH dbh) { }
+            public override System.Xml.XmlDocument GetColumnInfo()
+            {
+                var xDoc = new System.Xml.XmlDocument();
+                xDoc.LoadXml("<Columns><Column Type=\"TEXT\">Name</Column><Column Type=\"TEXT\" UserSelection=\"true\" Visibility=\"false\">ID</Column></Columns>");
+                return xDoc;
+            }
+            public override int TotalRowCount() { return 0; }
+            public override int RowNumberBasedOnID(int ID) { return -1; }
+            public override object GetCellValue(int rowIndex, int colIndex) { return null; }
+            protected override string GetBaseSQL() { return null; }
+            protected override string GetTotalRowCountSQL() { return null; }
+            public override void ResetCacheData() { }
+            public override void CreateCache() { }
+        }
+
+        private static System.Data.DataTable Table(ReportDocument report)
+        {
+            return ((System.Collections.Generic.IList<System.Data.DataTable>)typeof(ReportDocument)
+                .GetProperty("Tables", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(report, null))[0];
+        }
+
+        private static IReportService Miscellaneous()
+        {
+            return Service("WELMERIO.Report.MiscellaneousRegisters", "WELMERIO.Report.MiscellaneousRegisters.Services.ReportService");
+        }
+
+        [Fact]
+        public void InterStockTransferRegisterTakesTransfersFromTheSourceToTheDestination()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.InterStockTransferRegister);
+            SetDates(hoster, "From", "Upto");
+            Pick(hoster, "sourceLocChk", 2);
+            Pick(hoster, "desLocChk", 3);
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.InterStockTransferRegister, hoster, "Inter-stock Transfer Register");
+
+            Assert.Equal("InterStockTransferRegisterReport", report.GetType().Name);
+            Assert.Equal(" AND ISDoc.iSourceLocationID IN (2) AND ISDoc.iDestinationLocationID IN (3)", Param(report, "LocationCondition"));
+            Assert.Equal("2024/05/01", Param(report, "Date2"));
+        }
+
+        [Fact]
+        public void StoreIssueRegisterJoinsTheChosenFilters()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.IssueRegister);
+            SetDates(hoster, "From", "Upto");
+            Pick(hoster, "costCenterChk", 4);
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.IssueRegister, hoster, "Store Issue Register");
+
+            Assert.Equal("StoreIssueRegisterReport", report.GetType().Name);
+            Assert.Contains("IVR.iCostCenterID", (string)Param(report, "WhereCondition"));
+            Assert.DoesNotContain("IT.iItemCode", (string)Param(report, "WhereCondition"));
+            Assert.Equal("2024/05/01", Param(report, "DateUpto"));
+        }
+
+        [Fact]
+        public void ProductionRegisterHidesTheConsumption()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.ProductionConsumptionDateWiseForm);
+            SetDates(hoster, "From", "Upto");
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.ProductionConsumptionDateWiseForm, hoster, "Production Register");
+
+            Assert.Equal("ProductionConsumptionDateWiseReport", report.GetType().Name);
+            Assert.Equal(false, Param(report, "ShowConsumption"));
+            Assert.Equal("Main Store", Param(report, "DefaultLocationName"));
+        }
+
+        [Fact]
+        public void ConsumptionRegisterShowsTheConsumptionOfTheChosenBatches()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.ProductConsumptionBatchDateWise);
+            SetDates(hoster, "From", "Upto");
+            Pick(hoster, "productBatchChk", 7);
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.ProductConsumptionBatchDateWise, hoster, "Consumption Register");
+
+            Assert.Equal("ProductionConsumptionBatchDateWiseReport", report.GetType().Name);
+            Assert.Equal(true, Param(report, "ShowConsumption"));
+            Assert.Contains("IB.iBatchID", (string)Param(report, "SubTableBatchCondition"));
+        }
+
+        [Fact]
+        public void CollectionRegisterScreenRunsTheReceiptsOnlyLayout()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.CollectionRegister);
+            SetDates(hoster, "From", "Upto");
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.CollectionRegister, hoster, "Collection Register");
+
+            Assert.Equal("CollectionRegisterReport", report.GetType().Name);
+            Assert.Equal(" AND vDocType IN ('Sale','JournalVoucher','CashBook') AND  vDrCr = 'Dr' ", Param(report, "WhereCondition"));
+        }
+
+        [Fact]
+        public void JournalRegisterTakesTheWholeUptoDay()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.JournalVoucher);
+            SetDates(hoster, "From", "Upto");
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.JournalVoucher, hoster, "Journal Voucher Report");
+
+            Assert.Equal("JournalVoucherRegisterReport", report.GetType().Name);
+            Assert.Equal("2024/04/01", Param(report, "Date1"));
+            Assert.Equal("2024/05/01", Param(report, "Date2"));
+        }
+
+        [Fact]
+        public void SaleTaxReconciliationFindsSaleLinesWithARateButNoTax()
+        {
+            using (DBH dbh = CompanyDatabase())
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE SaleBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime)",
+                    "CREATE TABLE SaleItems (iDocNo int, iSL int, iItemCode int, dTaxableValue float)",
+                    "CREATE TABLE SaleTaxes (iDocNo int, iItemSL int, iLedgerID int, iTaxTypeID int, dPercent float, dAmount float, vBasedOn varchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100))",
+                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
+                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vHSNCode varchar(20))",
+                    "CREATE TABLE GSTTaxRule (vHSNCode varchar(20), dteRuleStart datetime, dTaxPercent float)",
+                    "INSERT INTO GLedger VALUES (10, 'CGST Output')",
+                    "INSERT INTO TaxTypes VALUES (1, 'CGST')",
+                    "INSERT INTO Items VALUES (5, '8471')",
+                    "INSERT INTO GSTTaxRule VALUES ('8471', '2025-01-01', 18)",
+                    "INSERT INTO SaleBill VALUES (1, 201, '2024-04-02'), (2, 202, '2024-04-03')",
+                    "INSERT INTO SaleItems VALUES (1, 1, 5, 1000), (2, 1, 5, 500)",
+                    "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 9, 90, 'Taxable Value'), (2, 1, 10, 1, 9, 0, 'Taxable Value')",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.Reconciliation", "WELMERIO.Report.Reconciliation.Service.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO);
+                SetDates(hoster, "From", "Upto");
+
+                ReportClass report = Run(service, eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO, hoster, "Sale Reconciliation Report", dbh);
+
+                Assert.Equal("TaxReconciliationRpt", report.GetType().Name);
+                var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
+                Assert.Equal("202: SL NO 01 TaxPercentage is Present but Tax is 0", row["iShowDocID"] + ":" + row["sDescription"]);
+            }
+        }
+
+        [Fact]
+        public void GstSaleRegisterDocNoSummaryGetsTheSaleBillsAndTheDailyLayoutFlags()
+        {
+            new ReportDatabaseFixture();
+            using (DBH dbh = new DBH(true, ReportDatabaseFixture.DbName))
+            {
+                IReportService service = Service("WELMERIO.Report.GSTReports", "WELMERIO.Report.GSTReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.SaleBill, eReportType.GSTRateDocNo);
+                SetDates(hoster, "From", "Upto");
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value = "s";
+
+                ReportClass report = Run(service, eMainReportType.SaleBill, eReportType.GSTRateDocNo, hoster, "Sale Bill GST Register", dbh);
+
+                Assert.Equal("TAX_Date_String_GST_Bill", report.GetType().Name);
+                Assert.Equal("D-SD", Param(report, "Group1ValType"));
+                Assert.Equal(true, Param(report, "SUPPGROUP1HEAD"));
+                Assert.Equal(new[] { "2024-04-05 118", "2024-04-30 236" }, Table(report).Rows.Cast<System.Data.DataRow>()
+                    .Select(r => ((DateTime)r["DocDate"]).ToString("yyyy-MM-dd") + " " + Convert.ToDouble(r["Net"])).OrderBy(x => x).ToArray());
+            }
         }
 
         [Fact]

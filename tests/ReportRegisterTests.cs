@@ -118,7 +118,7 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
-        public void StockLedgerMenuButtonsOpenTheirScreenAndLayout()
+        public void StockMenuButtonsOpenTheirScreenAndLayout()
         {
             IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
             Func<eReportType, string> layout = type =>
@@ -129,11 +129,24 @@ namespace WELMERIO.Tests
                     eMainReportType.Stock, type, hoster)).CreateCrystalReport().GetType().Name;
             };
 
-            // The report types the stock ledger, batch and expiry menus' buttons open.
+            // The report types the stock ledger, batch and expiry menus' buttons open, and the group-category ledger screen.
             Assert.Equal("StockLedgerSummaryReport", layout(eReportType.Product));
             Assert.Equal("LOC_StockSummaryReportProductSU", layout(eReportType.locRwise));
             Assert.Equal("StockBatchSummaryLocationWiseNEW", layout(eReportType.GRStockBatch));
             Assert.Equal("StockBatchExpSummaryReport", layout(eReportType.StockBatchExpiryOne));
+            Assert.Equal("StockLedgerSummaryReport", layout(eReportType.PG));
+
+            // The valuation, batch valuation and average-rate menus' buttons (the batch MRP one of both windows last).
+            foreach (eReportType type in new[] { eReportType.ValuationOne, eReportType.ValuationPG, eReportType.ValuationPC, eReportType.ValuationBarcode,
+                eReportType.LocValuationOne, eReportType.LocValuationPG, eReportType.LocValuationPC })
+                Assert.Equal("StockValuationNEW", layout(type));
+            foreach (eReportType type in new[] { eReportType.StockBatchValuationOne, eReportType.StockBatchValuationPG, eReportType.StockBatchValuationPC,
+                eReportType.StockBatchValuationBarcode, eReportType.LocStockBatchValuationOne, eReportType.LocStockBatchValuationPG,
+                eReportType.LocStockBatchValuationPC, eReportType.Stock_ValuationWithBatchParam, eReportType.Stock_ValuationWithTransferBatchParam })
+                Assert.Equal("StockWithBatchValuation", layout(type));
+            foreach (eReportType type in new[] { eReportType.AVGRateProduct, eReportType.AVGRatePG, eReportType.AVGRatePC, eReportType.AVGRateBarcode,
+                eReportType.AVGRateLocProduct, eReportType.AVGRateLPG, eReportType.AVGRateLPC })
+                Assert.Equal("StockValuation_WithBill", layout(type));
         }
 
         [Fact]

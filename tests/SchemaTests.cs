@@ -19,7 +19,7 @@ namespace WELMERIO.Tests
     public class SchemaTests
     {
         /// <summary>CreateCompanyDialog.bgwCreateDBWithTemplate_DoWork: the database, the script split on GO lines, the dialog's own settings.</summary>
-        static void CreateCompany(string sDBName, string sScript)
+        internal static void CreateCompany(string sDBName, string sScript)
         {
             SqlConnectionStringBuilder sqlcsb = DBH.GetSettingConStringBuilder();
             sqlcsb.InitialCatalog = "master";

@@ -410,7 +410,7 @@ namespace WELMERIO.Forms
             var iLedgerID = _iSelectedLedgerID;
             var balanceResult = new BalanceResult(iLedgerID);
 
-            using (var dbh = new DBH(isSettingDB: true))
+            using (var dbh = new DBH(true))
             {
                 string strQuery;
                 double dbl;
@@ -430,7 +430,7 @@ namespace WELMERIO.Forms
                 sb.AppendFormat("WHERE GL.iLedgerID = {0}; \r\n", iLedgerID);
                 strQuery = sb.ToString();
                 sq.CommandText = strQuery;
-                var dtbl = dbh.GetInitedDataTableObject(sq, isReadOnly: true);
+                var dtbl = dbh.GetInitedDataTableObject(sq, true);
                 //Invalid ledgerID
                 if (dtbl.Rows.Count == 0)
                     return;

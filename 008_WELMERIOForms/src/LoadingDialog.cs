@@ -296,7 +296,7 @@ namespace WELMERIO.Forms
 					Thread.Sleep(500);
 					// This is a plain Thread, which is a foreground thread by default. It keeps
 					// running after the dialog closes and is not affected by Escape.
-					new Thread(delegate
+					new Thread(delegate()
 					{
 						DBOperation.PerformBalanceUpdate();
                     })
@@ -494,7 +494,7 @@ namespace WELMERIO.Forms
 				{
 					StringBuilder stringBuilder = new StringBuilder("Open connection exists with the target database it cannot be deleted\r\n");
 					stringBuilder.Append("You may review the following data and retry after rectification");
-					DataDialogBox dataDialogBox = new DataDialogBox(stringBuilder.ToString(), this._dtOpenConDetails, DataDialogBox.MessageType.Information, DataDialogBox.ButtonType.OK, true, false, FormUtil.GetNPercentScreenSize(this, 80.0), this.Font);
+					DataDialogBox dataDialogBox = new DataDialogBox(stringBuilder.ToString(), this._dtOpenConDetails, DataDialogBox.MessageType.Information, DataDialogBox.ButtonType.OK, true, false, FormUtil.GetNPercentScreenSize(this, 80), this.Font);
 					dataDialogBox.ShowDialog(this);
 				}
 				else

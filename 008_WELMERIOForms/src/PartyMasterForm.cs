@@ -12,12 +12,14 @@ namespace WELMERIO.Forms
 {
     /// <summary>
     /// Party ledgers (Sundry Debtors and Sundry Creditors) with their contact, address, province,
-    /// GSTIN, PAN, party group and category and credit limits.
+    /// GSTIN, PAN, GST tax scheme (iResvTag1: 1 composite), party group and category and credit
+    /// limits.
     /// </summary>
     public class PartyMasterForm : LedgerMasterBase
     {
         private TextBox txtContactName, txtAddress, txtCity, txtPhone, txtEmail, txtGSTNo, txtPAN, txtCreditLimitDay, txtCreditLimitAmount;
         private ComboBox cmbProvince, cmbPartyGroup, cmbPartyCategory;
+        private CheckBox chkCompositeScheme;
 
         public PartyMasterForm() : this(false) { }
 
@@ -37,6 +39,7 @@ namespace WELMERIO.Forms
             txtEmail = (TextBox)AddField("E-mail", new TextBox() { MaxLength = 255 });
             txtGSTNo = (TextBox)AddField("GSTIN", new TextBox() { MaxLength = 15, CharacterCasing = CharacterCasing.Upper });
             txtPAN = (TextBox)AddField("PAN", new TextBox() { MaxLength = 10, CharacterCasing = CharacterCasing.Upper });
+            chkCompositeScheme = (CheckBox)AddField("", new CheckBox() { Text = "GST Composite Scheme" });
             cmbPartyGroup = (ComboBox)AddField("Party Group", NewLookup());
             cmbPartyCategory = (ComboBox)AddField("Party Category", NewLookup());
             txtCreditLimitDay = (TextBox)AddField("Credit Limit Days", new TextBox() { Text = "0", TextAlign = HorizontalAlignment.Right });
@@ -79,7 +82,7 @@ namespace WELMERIO.Forms
             get
             {
                 return new string[] { "vContactName", "vAddress", "vCity", "iProvinceID", "vPhone", "vEmail", "vGSTNo", "vPAN",
-                    "iPartyPGroupID", "iPartySGroupID", "iCreditLimitDay", "dCreditLimitAmount" };
+                    "iPartyPGroupID", "iPartySGroupID", "iCreditLimitDay", "dCreditLimitAmount", "iResvTag1" };
             }
         }
 
@@ -92,6 +95,7 @@ namespace WELMERIO.Forms
             txtEmail.Text = row == null ? "" : row["vEmail"].ToString();
             txtGSTNo.Text = row == null ? "" : row["vGSTNo"].ToString();
             txtPAN.Text = row == null ? "" : row["vPAN"].ToString();
+            chkCompositeScheme.Checked = row != null && MyCore.GetLong(row["iResvTag1"]) == 1;
             txtCreditLimitDay.Text = row == null ? "0" : MyCore.GetLong(row["iCreditLimitDay"]).ToString();
             txtCreditLimitAmount.Text = row == null ? "0" : MyCore.GetDouble(row["dCreditLimitAmount"]).ToString();
             SelectLookup(cmbProvince, row == null ? DBNull.Value : row["iProvinceID"]);
@@ -135,6 +139,7 @@ namespace WELMERIO.Forms
             dic.Add("iPartySGroupID", LookupParam("@iPartySGroupID", cmbPartyCategory));
             dic.Add("iCreditLimitDay", new SqlParameter("@iCreditLimitDay", SqlDbType.BigInt) { Value = lngCreditLimitDay });
             dic.Add("dCreditLimitAmount", new SqlParameter("@dCreditLimitAmount", SqlDbType.Float) { Value = dCreditLimitAmount });
+            dic.Add("iResvTag1", new SqlParameter("@iResvTag1", SqlDbType.BigInt) { Value = chkCompositeScheme.Checked ? 1 : 0 });
             return dic;
         }
     }

@@ -76,7 +76,7 @@ namespace WELMERIO.Forms
                 Exception ex=null;
                 // A failed connection leaves the grid disabled and loads nothing. FormClosed still
                 // disposes dbh, which was created above.
-                if (dbh.GetConnection(out ex) == null)
+                if (dbh.GetConnection(ref ex) == null)
                 {
                     Msg.ShowError(ex.Message);
                     StringBuilder sb = new StringBuilder(ex.Message);

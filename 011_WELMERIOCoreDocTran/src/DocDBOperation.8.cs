@@ -20,7 +20,7 @@ namespace WELMERIO.Core.DocTran
         /// </summary>
         public static bool SaveNewPurcSaleOrderTranDocument(PurchaseSaleOrderTranDocData ndsp)
         {
-            if (ndsp.docType != DocumentType.Sale && ndsp.docType != DocumentType.Purchase)
+            if (ndsp.docType != DocumentType.SaleOrder && ndsp.docType != DocumentType.PurchaseOrder)
             {
                throw new Exception("Document type not supported");
             }
@@ -192,7 +192,7 @@ namespace WELMERIO.Core.DocTran
         /// </summary>
         public static bool UpdatePurcSaleOrderTranDocument(PurchaseSaleOrderTranDocData ndsp, List<string> lstRowIDListMarkDeleted)
         {
-            if (ndsp.docType != DocumentType.Sale && ndsp.docType != DocumentType.Purchase)
+            if (ndsp.docType != DocumentType.SaleOrder && ndsp.docType != DocumentType.PurchaseOrder)
             {
                 throw new Exception("Document type not supported");
             }
@@ -328,13 +328,13 @@ namespace WELMERIO.Core.DocTran
         public static void DeletePurcSaleOrderTranDocument(long iDocNo, DocumentType docType, DBH dbh)
         {
             string sDocType;
-            // The type name becomes the table prefix, so Purchase uses PurchaseOrder,
+            // Each order type gives the table prefix, so PurchaseOrder uses PurchaseOrder,
             // PurchaseOrderItems and PurchaseOrderBatch.
-            if (docType == DocumentType.Purchase)
+            if (docType == DocumentType.PurchaseOrder)
             {
                 sDocType = "Purchase";
             }
-            else if (docType == DocumentType.Sale)
+            else if (docType == DocumentType.SaleOrder)
             {
                 sDocType = "Sale";
             }

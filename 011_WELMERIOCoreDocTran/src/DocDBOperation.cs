@@ -606,12 +606,11 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Add("@iLocationID", SqlDbType.BigInt);
             sqlTranEnabledCmd.Parameters.Add("@dQtyPU", SqlDbType.Float);
 
-            // Every document type other than Sale and Restobar, including purchases and any returns,
-            // adds to stock.
+            // Purchases and sale returns add to stock; sales and purchase returns take from it.
             int iStockFlowFactor = 1; // + for non-sales types...
             
             // for sales types stock will reduce...
-            if (ndsp.docType == DocumentType.Sale || ndsp.docType == DocumentType.Restobar)
+            if (ndsp.docType == DocumentType.Sale || ndsp.docType == DocumentType.PurchaseReturn)
             {
                 iStockFlowFactor = -1;
             }
@@ -628,7 +627,7 @@ namespace WELMERIO.Core.DocTran
                 // AddRowLevelData.
                 sqlTranEnabledCmd.Parameters["@iLocationID"].Value = MyCore.GetObjectIf(seperator[1] == "0", DBNull.Value, seperator[1]);
                 sqlTranEnabledCmd.Parameters["@iItemCode"].Value = seperator[0];
-                // Sales and Pos entries are stored as negative quantities so that summing
+                // Sale and PurchaseReturn entries are stored as negative quantities so that summing
                 // ItemTransaction gives the stock on hand; e.g. a sale of 27 is stored as -27.
                 sqlTranEnabledCmd.Parameters["@dQtyPU"].Value = Math.Round(dicLocationStat[key] * iStockFlowFactor, 5);
                 sqlTranEnabledCmd.ExecuteNonQuery();

@@ -44,6 +44,9 @@ CREATE OR REPLACE FUNCTION _tsql.tochar(text, text) RETURNS text LANGUAGE sql IM
 CREATE OR REPLACE FUNCTION _tsql.tochar(numeric, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CAST($1 AS text)';
 CREATE OR REPLACE FUNCTION _tsql.todt(timestamp, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT $1';
 CREATE OR REPLACE FUNCTION _tsql.todt(text, text) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'SELECT to_timestamp(btrim($1), $2)::timestamp';
+-- ISNULL(x, ''): the empty string converted to x's type; as a date or datetime it is 1900-01-01
+CREATE OR REPLACE FUNCTION _tsql.isnull_blank(anyelement) RETURNS anyelement LANGUAGE plpgsql IMMUTABLE AS $f$
+BEGIN IF $1 IS NOT NULL THEN RETURN $1; ELSIF pg_typeof($1) IN ('timestamp'::regtype, 'date'::regtype) THEN RETURN '1900-01-01'; END IF; RETURN ''; END $f$;
 CREATE OR REPLACE FUNCTION _tsql.likepat(p text) RETURNS text LANGUAGE plpgsql IMMUTABLE AS $f$
 DECLARE r text := ''; i int := 1; c text;
 BEGIN

@@ -43,6 +43,7 @@ namespace SqlServerStandIn
         string Param(string key, object value, SqlType type)
         {
             if (key != null && _paramOf.TryGetValue(key, out int i)) return "$" + i;
+            // a date parameter's NULL keeps its type, so that ISNULL(@dte, '') gives a date
             if (value == null || value is DBNull) return "NULL";
             Params.Add((value ?? DBNull.Value, type));
             int n = Params.Count;
@@ -256,7 +257,9 @@ namespace SqlServerStandIn
             {
                 case "getdate": case "sysdatetime": case "current_timestamp": return "statement_timestamp()::timestamp(3)";
                 case "getutcdate": case "sysutcdatetime": return "(now() AT TIME ZONE 'utc')::timestamp(3)";
-                case "isnull": return "COALESCE(" + args() + ")";
+                case "isnull":   // ISNULL(x, ''): '' takes x's type, and an empty string as a date is 1900-01-01
+                    return f.Parameters[1] is StringLiteral { Value: "" } && !(f.Parameters[0] is Literal) && Arg(f, 0) != "NULL"
+                        ? "_tsql.isnull_blank(" + Arg(f, 0) + ")" : "COALESCE(" + args() + ")";
                 case "len": return "length(rtrim(CAST(" + Arg(f, 0) + " AS text)))";
                 case "datalength": return "octet_length(CAST(" + Arg(f, 0) + " AS text))";
                 case "ltrim": case "rtrim": case "upper": case "lower": case "reverse":

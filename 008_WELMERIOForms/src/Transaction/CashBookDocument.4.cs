@@ -281,7 +281,7 @@ namespace WELMERIO.Forms.Transaction
             DataTable dtLedger = null;
             using (DBH dbh = new DBH())
             {
-                dtLedger = dbh.GetInitedDataTableObject(cmdLedger);
+                dtLedger = dbh.GetInitedDataTableObject(cmdLedger, false);
             }
 
             if (dtLedger != null && dtLedger.Rows.Count > 0)
@@ -655,7 +655,7 @@ namespace WELMERIO.Forms.Transaction
 
                 using (DBH dbh = new DBH())
                 {
-                    dt = dbh.GetInitedDataTableObject(cmd);
+                    dt = dbh.GetInitedDataTableObject(cmd, false);
                 }
 
                 // The query returns one row per distinct flow, so the count is 0, 1 or 2 for a

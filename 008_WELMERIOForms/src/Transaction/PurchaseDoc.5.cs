@@ -616,7 +616,7 @@ namespace WELMERIO.Forms.Transaction
                 cmdPurchaseDocForExcel.Parameters.Add("@DefaultLocationName", SqlDbType.NVarChar, 50).Value
                     = CachedCompanySetting.Default.DefaultStoreLocationName;
 
-                DataTable dtPurchaseDoc = clsDBH.GetInitedDataTableObject(cmdPurchaseDocForExcel);
+                DataTable dtPurchaseDoc = clsDBH.GetInitedDataTableObject(cmdPurchaseDocForExcel, false);
                 // The table name becomes the worksheet name, for example "Doc#125".
                 dtPurchaseDoc.TableName = "Doc#" + this.txtDocNo.Text;
                 

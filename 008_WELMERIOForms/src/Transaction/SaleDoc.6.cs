@@ -476,8 +476,8 @@ namespace WELMERIO.Forms.Transaction
                 dgvcLocation.Style.BackColor = _theme.GridCellColorReadOnly;
                 dgvcLocation.ReadOnly = true;
 
-                ProductBatchTransaction pbt = new ProductBatchTransaction(dgvcTranQty, myitem.MyLong, myitem.MyString, mylocation.MyLong);
-                dgvcTranQty.Tag = pbt;
+                ProductBatchTransaction pbtNew = new ProductBatchTransaction(dgvcTranQty, myitem.MyLong, myitem.MyString, mylocation.MyLong);
+                dgvcTranQty.Tag = pbtNew;
 
                 dgvcTranQty.Style.BackColor = _theme.GridCellColorReadOnly;
                 dgvcTranQty.ReadOnly = true;
@@ -503,11 +503,11 @@ namespace WELMERIO.Forms.Transaction
 
                 // mylocation is reused here to hold the selected main unit, not a location.
                 mylocation = dgvcMainUnit.Value as MyItem;
-                bool bolBatchInPrimaryUnit = (mylocation.GetDicDoubleValue("ConvF") <= 1);
+                bool bolNewBatchInPrimaryUnit = (mylocation.GetDicDoubleValue("ConvF") <= 1);
 
-                if (AddBatchOrUpdateQty(pbt, iBatchID, Convert.ToDouble(dtbarcodeQueryResult.Rows[0]["dDefaultSaleTranQty"]) * iOperator, bolBatchInPrimaryUnit))
+                if (AddBatchOrUpdateQty(pbtNew, iBatchID, Convert.ToDouble(dtbarcodeQueryResult.Rows[0]["dDefaultSaleTranQty"]) * iOperator, bolNewBatchInPrimaryUnit))
                 {
-                    UpdateDocFromBatchTransaction(pbt, dgvCurrent);
+                    UpdateDocFromBatchTransaction(pbtNew, dgvCurrent);
                     return true;
                 }
                 else
@@ -682,8 +682,8 @@ namespace WELMERIO.Forms.Transaction
                     tnum[i++] = 0;
                 }
 
-                BatchRow br = new BatchRow(0, iBatchID, iSL, sBatch, sBarcode, odteBDate, dQty, dPurAmt, dPurTaxAmt, dPurRate, dSaleRate, dTaxableNet, dMRP,mtxt,mnum,ttxt,tnum);
-                batches.Add(br);
+                BatchRow brNew = new BatchRow(0, iBatchID, iSL, sBatch, sBarcode, odteBDate, dQty, dPurAmt, dPurTaxAmt, dPurRate, dSaleRate, dTaxableNet, dMRP,mtxt,mnum,ttxt,tnum);
+                batches.Add(brNew);
 
                 pbt.ProductValueTotal += dTaxableNet;
                 pbt.QuantityTotal += dQty;

@@ -37,19 +37,19 @@ namespace WELMERIO.Report.GSTReports.Classes
         /// </summary>
         protected void InitializeGSTRegisters()
         {
-            if(_mainReportType == eMainReportType.Sale)
+            if(_mainReportType == eMainReportType.SaleBill)
             {
                 _gstBill = new GSTSaleBill() ; return;
             }
-            if (_mainReportType == eMainReportType.Purchase)
+            if (_mainReportType == eMainReportType.PurchaseBill)
             {
                 _gstBill = new GSTPurchaseBill(); return;
             }
-            if (_mainReportType == eMainReportType.SaleReturn)
+            if (_mainReportType == eMainReportType.SaleReturnBill)
             {
                 _gstBill = new GSTSaleReturnBill(); return;
             }
-            if (_mainReportType == eMainReportType.PurchasseReturn)
+            if (_mainReportType == eMainReportType.PurchaseReturnBill)
             {
                 _gstBill = new GSTPurchaseReturnBill();return;
             }
@@ -155,8 +155,8 @@ namespace WELMERIO.Report.GSTReports.Classes
             var showItemChk = (ExCheckBox)hoster.GetUserCtrlFromName("ShowItemDetail");
             switch (reportType)
             {
-                case eReportType.GSTSalePurchaseRegister:
-                case eReportType.GSTLocalSalePurchaseRegister:
+                case eReportType.GSTRateDocNo:
+                case eReportType.GSTExchangeTaxRegister:
                 case eReportType.GSTSaleBillCashBillRegister:
                     if (dsummarybox.Value.ToLower() == "s")
                     {
@@ -256,8 +256,8 @@ namespace WELMERIO.Report.GSTReports.Classes
                         }
                     }
                     break;
-                case eReportType.GSTBillWiseSale:
-                case eReportType.GSTSaleReturnBillWiseRegister:
+                case eReportType.GSTRateDateWiseBilling:
+                case eReportType.GSTPartyDateHSNRegister:
                     if (dsummarybox.Value.ToLower() == "s")
                     {
                         crReport.SetParameterValue("DATEHEADASMONTH", false);
@@ -276,8 +276,8 @@ namespace WELMERIO.Report.GSTReports.Classes
                         }
                     }
                     break;
-                case eReportType.GSTPartyWiseSale:
-                case eReportType.GSTPartyWisePurchase:
+                case eReportType.GSTRateDateWise:
+                case eReportType.GSTDatePartyRegister:
                     if (dsummarybox.Value.ToLower() == "s")
                     {
                         crReport.SetParameterValue("DATEHEADASMONTH", false);
@@ -322,7 +322,8 @@ namespace WELMERIO.Report.GSTReports.Classes
                         }
                     }
                     break;
-                case eReportType.GROSSHSNRateWiseSaleSummary:
+                case eReportType.GSTDateHSNRegister:
+                case eReportType.GSTExchangeDateHSNRegister:
                     if (dsummarybox.Value.ToLower() == "s")
                     {
                         crReport.SetParameterValue("DATEHEADASMONTH", false);

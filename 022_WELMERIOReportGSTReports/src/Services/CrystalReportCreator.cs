@@ -140,6 +140,7 @@ namespace WELMERIO.Report.GSTReports.Services
                 // The party-wise HSN billing report uses the String_Date layouts, not the
                 // Date_String ones.
                 case eReportType.GSTRateDateWiseBilling:
+                case eReportType.GSTPartyDateHSNRegister:
                     if (searchBaseOption.Value.ToLower() == "s")
                     {
                         return new TAX_String_Date_GST_Bill();

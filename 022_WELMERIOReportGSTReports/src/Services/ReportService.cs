@@ -88,7 +88,7 @@ namespace WELMERIO.Report.GSTReports.Services
             // its party checkbox.
             if ((eSubReportType == eReportType.GSTRateDocNo) || (eSubReportType == eReportType.GSTRateDateWise)
                 || (eSubReportType == eReportType.GSTRateDateWiseBilling) || (eSubReportType == eReportType.GSTExchangeTaxRegister)
-                || (eSubReportType == eReportType.GSTDatePartyRegister))
+                || (eSubReportType == eReportType.GSTDatePartyRegister) || (eSubReportType == eReportType.GSTPartyDateHSNRegister))
             {
                 string uctrlXml = GuiDefinations.Default.XmlGuiString("GSTDateDocNoRegister");
                 hoster.CreateUserCtrlFromXmlDefination(uctrlXml);
@@ -200,6 +200,7 @@ namespace WELMERIO.Report.GSTReports.Services
                     paramObj = new GSTHSNRate(mainReportType, eReportType.GSTHSN, settings, dbh);
                     break;
                 case eReportType.GSTDateHSNRegister:
+                case eReportType.GSTExchangeDateHSNRegister:
                     paramObj = new GSTHSNDateDocNo(mainReportType, eReportType.GSTDateHSNRegister, settings, dbh);
                     break;
                 case eReportType.GSTHSNPurchaseSale:
@@ -209,6 +210,7 @@ namespace WELMERIO.Report.GSTReports.Services
                     paramObj = new GSTExchangeDocNoWise(mainReportType, eReportType.GSTExchangeTaxRegister, settings, dbh);
                     break;
                 case eReportType.GSTDatePartyRegister:
+                case eReportType.GSTPartyDateHSNRegister:
                     // From here on the report type is passed through rather than named again,
                     // which gives the same value inside each case.
                     paramObj = new GSTExchangeDateParty_PartyDateWise(mainReportType, reportType, settings, dbh);

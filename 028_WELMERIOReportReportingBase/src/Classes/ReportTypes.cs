@@ -450,6 +450,15 @@ namespace WELMERIO.Report.ReportingBase.Classes
         eCaskBankDayBookRegisterWithAgent,
         eCaskBankNegativeAnalysis,
         locRwise,
+        // The miscellaneous registers: inter-stock transfer, store issue, collection, and the
+        // consumption reports that show the consumption (their "Form" twins hide it).
+        InterStockTransferRegister,
+        IssueRegister,
+        CollectionRegister,
+        ProductionConsumptionDateWise,
+        ProductConsumptionBatchDateWise,
+        ProductConsumtionBatchProductWise,
+        ProductConsumtionProductWise,
         // The names the sale/purchase register service gives the register menu's groupings.
         DocNoWise = DocDate_DocNo,
         DateWisePartyWise = DocDate_Party,

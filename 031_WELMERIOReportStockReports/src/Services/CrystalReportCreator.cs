@@ -72,6 +72,13 @@ namespace WELMERIO.Report.StockReports.Services
                 case eReportType.StockValuationWithoutBatchNew:
                 case eReportType.StockWithBatchWithMRPNew:
                 case eReportType.StockWithBatchWithoutDetailMRPNew:
+                case eReportType.Stock_ValuationWithTransferProductWise:
+                case eReportType.Stock_ValuationWithTransferGroupCategoryWise:
+                case eReportType.Stock_ValuationWithTransferCategoryGroupWise:
+                case eReportType.Stock_ValuationWithTransferBarcodeWise:
+                case eReportType.Stock_ValuationWithTransferLocationWiseProductWise:
+                case eReportType.Stock_ValuationWithTransferLocationWiseProductGroupCategoryWise:
+                case eReportType.Stock_ValuationWithTransferLocationWiseProductCategoryGroupWise:
                 {
                     // Looked up here but not read in this branch; the layout depends only on the
                     // opening and method options below.
@@ -109,6 +116,15 @@ namespace WELMERIO.Report.StockReports.Services
                 // The batch valuation type has its own only-opening layout; otherwise it shares
                 // the batch valuation layout with the types below.
                 case eReportType.StockValuationWithBatchNew:
+                case eReportType.Stock_BatchValuationWithTransferProductWise:
+                case eReportType.Stock_BatchValuationWithTransferGroupCategoryWise:
+                case eReportType.Stock_BatchValuationWithTransferCategoryGroupWise:
+                case eReportType.Stock_BatchValuationWithTransferBarCodeWise:
+                case eReportType.Stock_BatchValuationWithTransferLocationWiseProductWise:
+                case eReportType.Stock_BatchValuationWithTransferLocationWiseProductGroupCategoryWise:
+                case eReportType.Stock_BatchValuationWithTransferLocationWiseProductCategoryGroupWise:
+                case eReportType.Stock_ValuationWithBatchParam:
+                case eReportType.Stock_ValuationWithTransferBatchParam:
                     {
                         ExCheckBox chkOnlyOpening = (_hoster.GetUserCtrlFromName("chkOnlyOpening") as ExCheckBox);
                         if (chkOnlyOpening != null && chkOnlyOpening.SelectedValue == "Checked")
@@ -134,6 +150,13 @@ namespace WELMERIO.Report.StockReports.Services
                 case eReportType.StockValuationWitBilladjust:
                 case eReportType.StockValuationWitBilladjustP:
                 case eReportType.StockValuationWitBilladjustMP:
+                case eReportType.Stock_ShowAverageRateProductWise:
+                case eReportType.Stock_ShowAverageRateGroupCategoryWise:
+                case eReportType.Stock_ShowAverageRateCategoryGroupWise:
+                case eReportType.Stock_ShowAverageRateBarcodeWise:
+                case eReportType.Stock_ShowAverageRateLocationWiseProductWise:
+                case eReportType.Stock_ShowAverageRateLocationWiseProductGroupCategoryWise:
+                case eReportType.Stock_ShowAverageRateLocationWiseProductCategoryGroupWise:
                 return new StockValuation_WithBill();
 
                 case eReportType.StockValuationMRPBatchPur:

@@ -111,6 +111,8 @@ namespace WELMERIO.Report.StockReports.Services
             //STOCK_BATCH_VALUATION 
             ResourceXMLdefination = GetResourceTextFile("StockBatchValuation_ProductWise.xml");
             GuiDefinations.Default.AddXMLString("StockBatchValuation_ProductWise", ResourceXMLdefination);
+            // The batch MRP button's screen (Stock_ValuationWithBatchParam) is the product-wise batch valuation screen.
+            GuiDefinations.Default.AddXMLString("StockValuation_ProductWithBatchWise", ResourceXMLdefination);
 
             ResourceXMLdefination = GetResourceTextFile("StockBatchValuation_GroupCategoryWise.xml");
             GuiDefinations.Default.AddXMLString("StockBatchValuation_GroupCategoryWise", ResourceXMLdefination);
@@ -712,7 +714,7 @@ namespace WELMERIO.Report.StockReports.Services
                 (pHoster.GetUserCtrlFromName("ProductBatchChk") as ExCheckBox).SelectionLogic = sBatchSel;
 
             }
-            else if (eSubReportType == eReportType.Stock_BatchValuationWithTransferLocationWiseProductWise)
+            else if (eSubReportType == eReportType.Stock_BatchValuationWithTransferLocationWiseProductWise || eSubReportType == eReportType.Stock_BatchValuationWithTransferBarCodeWise)
             {
                 //---------------------------------------------
                 //Produce an Xml Defination for Selection
@@ -1006,7 +1008,7 @@ namespace WELMERIO.Report.StockReports.Services
                 CategoryChk.SelectionLogic = pCategory;
             }
                
-            else if (eSubReportType == eReportType.Stock_ValuationWithBatchParam)
+            else if (eSubReportType == eReportType.Stock_ValuationWithBatchParam || eSubReportType == eReportType.Stock_ValuationWithTransferBatchParam)
             {
                 //---------------------------------------------
                 //Produce an Xml Defination for Selection

@@ -68,7 +68,7 @@ namespace WELMERIO.Report.StockReports.Services
                 // Reachable only when batches are enabled, because otherwise its button is removed
                 // above.
                 case "SVProductBatchMRP":
-                    this.IniitializeUserSelectionView(eReportType.AVGRateBatchMRP, "Stock AVG Rate Calculation ^1 Wise MRP Batch", "Stock AVG Rate Calculation ^1 Wise MRP Batch");
+                    this.IniitializeUserSelectionView(eReportType.Stock_ValuationWithBatchParam, "Stock AVG Rate Calculation ^1 Wise MRP Batch", "Stock AVG Rate Calculation ^1 Wise MRP Batch");
                     break;
                 case "SVProductBarcode":                    
                     this.IniitializeUserSelectionView(eReportType.AVGRateBarcode, "^1 Wise AVG Rate Calculation " , "^1 Wise AVG Rate Calculation");

@@ -39,6 +39,9 @@ namespace WELMERIO.Report.StockReports.Services
                 case "SVProductCategory":
                     this.IniitializeUserSelectionView(eReportType.ValuationPC, "Stock Valuation ^8 Wise", "Stock Valuation ^8 Wise");
                     break;
+                case "SVProductBatchMRP":
+                    this.IniitializeUserSelectionView(eReportType.Stock_ValuationWithTransferBatchParam, "Stock Valuation ^1 Wise MRP Batch", "Stock Valuation ^1 Wise MRP Batch");
+                    break;
                 case "SVProductBarcode":
                     // The first title ends with a trailing space; both strings are passed as
                     // written.

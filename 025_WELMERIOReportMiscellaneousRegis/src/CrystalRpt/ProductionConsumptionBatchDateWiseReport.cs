@@ -1,0 +1,11 @@
+using CrystalDecisions.CrystalReports.Engine;
+
+namespace WELMERIO.Report.MiscellaneousRegisters.CrystalRpt
+{
+    /// <summary>
+    /// Production/consumption layout by date with batches; ShowConsumption shows or hides the consumed lines.
+    /// </summary>
+    public class ProductionConsumptionBatchDateWiseReport : ReportClass
+    {
+    }
+}
