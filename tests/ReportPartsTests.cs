@@ -214,6 +214,21 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void JobRegisterTakesTheChosenProducts()
+        {
+            IReportService service = Miscellaneous();
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MiscellaneousRegisters, eReportType.OrderProcessRegister);
+            SetDates(hoster, "From", "Upto");
+            Pick(hoster, "productChk", 5);
+
+            ReportClass report = Run(service, eMainReportType.MiscellaneousRegisters, eReportType.OrderProcessRegister, hoster, "Job Register");
+
+            Assert.Equal("OrderProcessRegisterReport", report.GetType().Name);
+            Assert.Contains("IT.iItemCode", (string)Param(report, "ItemCondition"));
+            Assert.Equal("2024/05/01", Param(report, "Date2"));
+        }
+
+        [Fact]
         public void SaleTaxReconciliationFindsSaleLinesWithARateButNoTax()
         {
             using (DBH dbh = CompanyDatabase())

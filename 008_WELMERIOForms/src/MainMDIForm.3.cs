@@ -342,7 +342,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.Services.GSTSaleRegister();
+                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.GSTSaleRegister();
                     // Each GST report has its own service class under GSTReports.Services. The
                     // caption matches the menu text.
                     _services.ShowReport(objDBH, this, "GST Sale Register");
@@ -374,7 +374,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.Services.GSTSaleReturnRegister();
+                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.GSTSaleReturnRegister();
                     // Sale returns are a separate service class from sales, not a mode of
                     // GSTSaleRegister.
                     _services.ShowReport(objDBH, this, "GST Sale Return Register");
@@ -406,7 +406,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.Services.GSTSaleExchangeRegister();
+                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.GSTSaleExchangeRegister();
                     // Exchange sales also get their own service class and caption.
                     _services.ShowReport(objDBH, this, "GST Sale (Exchange) Register");
                 }
@@ -437,7 +437,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new Report.GSTReports.Services.GSTPurchaseRegister();
+                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new Report.GSTReports.GSTPurchaseRegister();
                     // The class is reached through the relative name Report.GSTReports rather than
                     // WELMERIO.Report.GSTReports. Both resolve inside namespace WELMERIO.
                     _services.ShowReport(objDBH, this, "GST Purchase Register");
@@ -469,7 +469,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.Services.GSTPurchaseReturnRegister();
+                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.GSTPurchaseReturnRegister();
                     _services.ShowReport(objDBH, this, "GST Purchase Return Register");
                 }
             }
@@ -499,7 +499,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-            Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.Services.GSTSaleComputation();
+            Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.GSTSaleComputation();
                     // A computation report, separate from the GST sale register service.
                     _services.ShowReport(objDBH, this, "GST Sale Computation");
                 }
@@ -530,7 +530,7 @@ namespace WELMERIO.Forms
                 using (DBH objDBH = new DBH())
                 {
                     // Report Instantiation
-                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.Services.GSTPurchaseComputation();
+                    Report.ReportCtrls.Classes.ReportingServiceBase _services = new WELMERIO.Report.GSTReports.GSTPurchaseComputation();
                     _services.ShowReport(objDBH, this, "GST Purchase Computation");
                 }
             }

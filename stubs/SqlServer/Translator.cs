@@ -44,7 +44,7 @@ namespace SqlServerStandIn
         {
             if (key != null && _paramOf.TryGetValue(key, out int i)) return "$" + i;
             // a date parameter's NULL keeps its type, so that ISNULL(@dte, '') gives a date
-            if (value == null || value is DBNull) return "NULL";
+            if (value == null || value is DBNull) return type.Kind is SqlKind.DateTime or SqlKind.Date ? "CAST(NULL AS " + type.PgType() + ")" : "NULL";
             Params.Add((value ?? DBNull.Value, type));
             int n = Params.Count;
             if (key != null) _paramOf[key] = n;

@@ -482,7 +482,7 @@ namespace WELMERIO.Forms.Transaction
                     Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
                     _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareRecordReadingMode();
-                    NavigateRecord(RecordNavigation.MoveLast);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
                 else if (chkConfirmation.Checked)
                 {
@@ -599,7 +599,7 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else
                 {
-                    NavigateRecord(RecordNavigation.MoveLast);
+                    NavigateRecord(RecordNavigation.MoveLast, false);
                 }
 
                 // The loader finishes at 100 and is hidden only on success. On failure it stays up

@@ -499,7 +499,7 @@ namespace WELMERIO.Forms.Transaction
                     // Only a positive ID loads a document. OK with no selection does nothing.
                     if (intDocID > 0)
                     {
-                        this.LoadDocumentByDocumentID(intDocID);
+                        this.LoadDocumentByDocumentID(intDocID, true);
                     }
                 }
             }

@@ -120,7 +120,7 @@ namespace WELMERIO.Forms.Transaction
                 bgwStartupInit.ReportProgress(70, "Loading Product...");
                 // The product cache keeps its own connection-backed data and can later be
                 // refreshed with ReloadCache after a save.
-                _productCache = new ProductCacheWithLocationBalance(itsDBH, _sqlProductCacheFilter, true, _bolShowProductBalance);
+                _productCache = new ProductCacheWithLocationBalance(itsDBH, _sqlProductCacheFilter, true, _bolShowProductBalance, 0);
 
                 bgwStartupInit.ReportProgress(80, "Loading Term Ledger...");
                 _dtTermLedgerCache = itsDBH.GetInitedDataTableObject(_sqlTermLedgerCache);
@@ -406,7 +406,7 @@ namespace WELMERIO.Forms.Transaction
                                 SelectedBulkOrderProductDetails sbopd = (SelectedBulkOrderProductDetails)dic[type];
                                 DataView dv = sbopd.OrderSelectionDataView;
                                 int iRowsCounts = dv.Count;
-                                List<WELMERIO.Core.Util.StructProvider.SelectedProductDetails> productDetailsList = sbopd.ProductSelectionDetailList;
+                                List<SelectedProductDetails> productDetailsList = sbopd.ProductSelectionDetailList;
                                 for (int i = 0; i < iRowsCounts; i++)
                                 {
                                     // Only order rows marked for taking are turned into bill rows.
@@ -417,8 +417,8 @@ namespace WELMERIO.Forms.Transaction
                                         LIDataCollection discDDC = new LIDataCollection(new List<LIDataRow>(), 0, 0, 0);
                                         LIDataCollection taxDDC = new LIDataCollection(new List<LIDataRow>(), 0, 0, 0, 0, 0);
                                         long prodID = Convert.ToInt64(dv[i]["iItemCode"]);
-                                        WELMERIO.Core.Util.StructProvider.SelectedProductDetails prodDetails = new
-                                            WELMERIO.Core.Util.StructProvider.SelectedProductDetails(
+                                        SelectedProductDetails prodDetails = new
+                                            SelectedProductDetails(
                                             discDDC, taxDDC, prodID,
                                             (long)sbopd.PartyID, PartyType.DebtorsCredits,
                                             sbopd.DocDate, sbopd.DiscountTableName, sbopd.TaxTableName,
@@ -471,7 +471,7 @@ namespace WELMERIO.Forms.Transaction
 
                                 int iRowCount = dt.Rows.Count;
 
-                                List<WELMERIO.Core.Util.StructProvider.SelectedProductDetails> productDetailsList = sbpd.ProductSelectionDetailList;
+                                List<SelectedProductDetails> productDetailsList = sbpd.ProductSelectionDetailList;
                                 for (int i = 0; i < iRowCount; i++)
                                 {
                                     //take only valid product
@@ -484,8 +484,8 @@ namespace WELMERIO.Forms.Transaction
                                         LIDataCollection discDDC = new LIDataCollection(new List<LIDataRow>(), 0, 0, 0);
                                         LIDataCollection taxDDC = new LIDataCollection(new List<LIDataRow>(), 0, 0, 0, 0, 0);
 
-                                        WELMERIO.Core.Util.StructProvider.SelectedProductDetails prodDetails = new
-                                                    WELMERIO.Core.Util.StructProvider.SelectedProductDetails(
+                                        SelectedProductDetails prodDetails = new
+                                                    SelectedProductDetails(
                                                     discDDC, taxDDC, prodID,
                                                     (long)sbpd.PartyID, sbpd.DocPartyType,
                                                     sbpd.DocDate, sbpd.DiscountTableName, sbpd.TaxTableName,

@@ -561,7 +561,7 @@ namespace WELMERIO.Forms.Transaction
                 // Products are loaded through a dedicated cache object rather than a plain
                 // DataTable. Its CacheDataTable and TotalRecordExists are used later to build the
                 // virtual suggestion grid.
-                _productCache = new ProductCacheWithLocationBalance(dbh, _sqlProductCacheFilter, true, _bolShowProductBalance);
+                _productCache = new ProductCacheWithLocationBalance(dbh, _sqlProductCacheFilter, true, _bolShowProductBalance, 0);
 
                 bgwStartupInit.ReportProgress(80, "Loading Term Ledger...");
                 _dtTermLedgerCache = dbh.GetInitedDataTableObject(_sqlTermLedgerCache, true);

@@ -592,7 +592,7 @@ namespace WELMERIO.Forms.Transaction
                 DataTable dtTaxLedger = dbMain.GetInitedDataTableObject(_sqlTaxLedgerCache);
 
                 bgwStartupInit.ReportProgress(55, "Loading Product...");
-                _productCache = new ProductCacheWithLocationBalance(dbMain, _sqlProductCacheFilter, true, _bolShowProductBalance);
+                _productCache = new ProductCacheWithLocationBalance(dbMain, _sqlProductCacheFilter, true, _bolShowProductBalance, 0);
 
                 bgwStartupInit.ReportProgress(80, "Loading Term Ledger...");
                 _dtTermLedgerCache = dbMain.GetInitedDataTableObject(_sqlTermLedgerCache);
@@ -748,7 +748,7 @@ namespace WELMERIO.Forms.Transaction
                     cmdGoLast.Enabled = false;
                     cmdFindTran.Enabled = false;
                     cmdAdd.Enabled = false;
-                    LoadDocumentByDocumentID(_iSingleModeDocID);
+                    LoadDocumentByDocumentID(_iSingleModeDocID, false);
                 }
                 else
                 {

@@ -46,6 +46,8 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Services
                     return new CollectionRegisterReport();
                 case eReportType.JournalVoucher:
                     return new JournalVoucherRegisterReport();
+                case eReportType.OrderProcessRegister:
+                    return new OrderProcessRegisterReport();
             }
             return null;
         }

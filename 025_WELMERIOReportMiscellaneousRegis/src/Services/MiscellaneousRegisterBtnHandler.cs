@@ -46,6 +46,8 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Services
                     IniitializeUserSelectionView(eReportType.CollectionRegister, "Collection Register", "Collection Register"); break;
                 case "journalRegister":
                     IniitializeUserSelectionView(eReportType.JournalVoucher, "Journal Register", "Journal Voucher Register"); break;
+                case "orderProcessRegister":
+                    IniitializeUserSelectionView(eReportType.OrderProcessRegister, "Job Register", "Job Register"); break;
             }
         }
     }

@@ -23,7 +23,7 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Services
         public void Initialize()
         {
             foreach (string name in new[] { "InterStockTransferMenu", "StoreIssueMenu", "ProductionRegisterMenu", "ConsumptionRegisterMenu",
-                "CollectionRegisterMenu", "JournalRegisterMenu", "InterStockTransfer", "StoreIssue", "ProductionProduct", "ProductionBatch",
+                "CollectionRegisterMenu", "JournalRegisterMenu", "OrderProcessRegisterMenu", "InterStockTransfer", "StoreIssue", "ProductionProduct", "ProductionBatch",
                 "CollectionRegister", "JournalRegister" })
             {
                 GuiDefinations.Default.AddXMLString(name, GetResourceTextFile(name + ".xml"));
@@ -58,6 +58,7 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Services
                 case eReportType.ProductionConsumptionDateWise:
                 case eReportType.ProductConsumtionProductWiseForm:
                 case eReportType.ProductConsumtionProductWise:
+                case eReportType.OrderProcessRegister:
                     hoster.CreateUserCtrlFromXmlDefination(GuiDefinations.Default.XmlGuiString("ProductionProduct"));
                     (hoster.GetUserCtrlFromName("productChk") as ExCheckBox).SelectionLogic = new ProductSelection();
                     (hoster.GetUserCtrlFromName("locChk") as ExCheckBox).SelectionLogic = new LocationSelection();
@@ -119,6 +120,9 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Services
                     break;
                 case eReportType.JournalVoucher:
                     crReportParamSetter = new JournalVoucherParam(settings);
+                    break;
+                case eReportType.OrderProcessRegister:
+                    crReportParamSetter = new OrderProcessRegisterParam(reportType, settings);
                     break;
             }
 

@@ -459,6 +459,8 @@ namespace WELMERIO.Report.ReportingBase.Classes
         ProductConsumptionBatchDateWise,
         ProductConsumtionBatchProductWise,
         ProductConsumtionProductWise,
+        // The job (order process) register.
+        OrderProcessRegister,
         // The names the sale/purchase register service gives the register menu's groupings.
         DocNoWise = DocDate_DocNo,
         DateWisePartyWise = DocDate_Party,
