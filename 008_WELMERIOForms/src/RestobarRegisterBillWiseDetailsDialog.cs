@@ -17,6 +17,7 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Controls.Extended;
 using WELMERIO.Report.Crystal.Restobar;
+using PrintSupport = WELMERIO.Core.Util.PrintSupport;
 
 #endregion
 

@@ -15,6 +15,10 @@ namespace WELMERIO.Core.SettingProvider
         string _sKOTPrinterName = "";
         string _sBOTPrinterName = "";
         string _sEstimatePrinterName = "";
+        // Label settings for the Godex barcode printer: label length and gap in mm, darkness,
+        // speed, print mode (0 direct thermal, 1 thermal transfer) and black-mark length (0 = gap labels).
+        int _iBarcodePrintLabelLength = 25, _iBarcodePrintDarkness = 10, _iBarcodePrintSpeed = 3,
+            _iBarcodePrintMode = 0, _iBarcodePrintGap = 3, _iBarcodePrintBlackMark = 0;
 
         private PrinterSetting()
         {
@@ -25,6 +29,12 @@ namespace WELMERIO.Core.SettingProvider
                 _sKOTPrinterName = RegHandler.GetAppSetting("Printer", "KOTPrinter", _sKOTPrinterName).ToString();
                 _sBOTPrinterName = RegHandler.GetAppSetting("Printer", "BOTPrinter", _sBOTPrinterName).ToString();
                 _sEstimatePrinterName = RegHandler.GetAppSetting("Printer", "EstimatePrinter", _sEstimatePrinterName).ToString();
+                _iBarcodePrintLabelLength = MyCore.GetInt(RegHandler.GetAppSetting("Printer", "BarcodePrintLabelLength", _iBarcodePrintLabelLength));
+                _iBarcodePrintDarkness = MyCore.GetInt(RegHandler.GetAppSetting("Printer", "BarcodePrintDarkness", _iBarcodePrintDarkness));
+                _iBarcodePrintSpeed = MyCore.GetInt(RegHandler.GetAppSetting("Printer", "BarcodePrintSpeed", _iBarcodePrintSpeed));
+                _iBarcodePrintMode = MyCore.GetInt(RegHandler.GetAppSetting("Printer", "BarcodePrintMode", _iBarcodePrintMode));
+                _iBarcodePrintGap = MyCore.GetInt(RegHandler.GetAppSetting("Printer", "BarcodePrintGap", _iBarcodePrintGap));
+                _iBarcodePrintBlackMark = MyCore.GetInt(RegHandler.GetAppSetting("Printer", "BarcodePrintBlackMark", _iBarcodePrintBlackMark));
             }
             catch { }
         }
@@ -46,5 +56,11 @@ namespace WELMERIO.Core.SettingProvider
         public string KOTPrinterName { get { return _sKOTPrinterName; } }
         public string BOTPrinterName { get { return _sBOTPrinterName; } }
         public string EstimatePrinterName { get { return _sEstimatePrinterName; } }
+        public int BarcodePrintLabelLength { get { return _iBarcodePrintLabelLength; } }
+        public int BarcodePrintDarkness { get { return _iBarcodePrintDarkness; } }
+        public int BarcodePrintSpeed { get { return _iBarcodePrintSpeed; } }
+        public int BarcodePrintMode { get { return _iBarcodePrintMode; } }
+        public int BarcodePrintGap { get { return _iBarcodePrintGap; } }
+        public int BarcodePrintBlackMark { get { return _iBarcodePrintBlackMark; } }
     }
 }

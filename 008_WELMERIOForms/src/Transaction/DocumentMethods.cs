@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
+using WELMERIO.Controls.Custom;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
@@ -557,5 +558,611 @@ namespace WELMERIO.Forms.Transaction
         }
 
         #endregion Lookups
+
+        #region Document helpers
+
+        /// <summary>
+        /// Writes a row's edited discount collection back into its discount cell: the collection
+        /// as the cell's Tag and its total as the value.
+        /// </summary>
+        public static void UpdateTranProductGridDiscounts(DataGridView dgv, int iRowIndex, ProductDetailsGridColIndex PDC, LIDataCollection lic)
+        {
+            dgv[PDC.Discount, iRowIndex].Tag = lic;
+            dgv[PDC.Discount, iRowIndex].Value = lic == null ? 0.0 : lic.TotalAmount;
+        }
+
+        /// <summary>
+        /// Prints (bolPrint) or previews the saved document through its crystal voucher template;
+        /// printing runs on a background thread.
+        /// </summary>
+        public static void PrintOrDisplayVoucher(long iDocNo, int iNoOfCopy, string sTemplateFile, DocumentType docType, bool bolPrint = true)
+        {
+            System.IO.FileInfo fi = new System.IO.FileInfo(sTemplateFile ?? string.Empty);
+            if (!fi.Exists)
+            {
+                Program.LogEvent("Template file, " + fi.FullName + " does not exist", REventType.iTError,
+                    System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                Msg.ShowError("Template file does not exist" + Environment.NewLine + Environment.NewLine
+                    + "You may need to change the default " + docType.ToString() + " voucher template file in the application setting");
+                return;
+            }
+            string sProgramIdentity = Program.AppShortName + " v" + Program.Version.ToString();
+            if (!bolPrint)
+            {
+                Core.Util.PrintSupport.DataPrinting.PrintDisplayCrystalVoucher(iDocNo, fi.FullName, true, iNoOfCopy, PrinterSetting.HKCU.VoucherPrinterName, sProgramIdentity);
+                return;
+            }
+            System.Threading.Thread threadPrint = new System.Threading.Thread(() =>
+            {
+                Core.Util.PrintSupport.DataPrinting.PrintDisplayCrystalVoucher(iDocNo, fi.FullName, false, iNoOfCopy, PrinterSetting.HKCU.VoucherPrinterName, sProgramIdentity);
+            });
+            threadPrint.Name = "Print Crystal " + docType.ToString() + " Voucher ID = " + iDocNo.ToString();
+            threadPrint.Start();
+        }
+
+        /// <summary>
+        /// The query of the party ledger list (PartyLedgerCols order: Ledger, Type, Balance,
+        /// Limit_Day, ID, Phone, GSTIN, Province-ID, Country-ID) for the list filter chosen
+        /// ("All" or types joined by " | "), the balance shown as the display mode says.
+        /// </summary>
+        public static string GetPartyLedgerCacheQuery(string sFilter, LedgerBalanceDisplayMode lbdmLedgerBalance)
+        {
+            System.Collections.Generic.List<string> lstNature = new System.Collections.Generic.List<string>();
+            foreach (string sPart in (sFilter ?? "All").Split('|'))
+            {
+                switch (sPart.Trim())
+                {
+                    case "Cash": lstNature.Add("N'Cash in Hand'"); break;
+                    case "Bank": lstNature.Add("N'Cash at Bank'"); break;
+                    case "Debtor": lstNature.Add("N'Sundry Debtors'"); break;
+                    case "Creditor": lstNature.Add("N'Sundry Creditors'"); break;
+                }
+            }
+            if (lstNature.Count == 0)
+                lstNature.AddRange(new string[] { "N'Cash in Hand'", "N'Cash at Bank'", "N'Sundry Debtors'", "N'Sundry Creditors'" });
+
+            System.Text.StringBuilder sbSql = new System.Text.StringBuilder();
+            sbSql.AppendLine("SELECT GL.vLedgerName AS Ledger,");
+            sbSql.AppendLine("       CASE LT.vLedgerNature WHEN N'Cash in Hand' THEN N'Cash' WHEN N'Cash at Bank' THEN N'Bank'");
+            sbSql.AppendLine("            WHEN N'Sundry Debtors' THEN N'Debtor' ELSE N'Creditor' END AS [Type],");
+            if (lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
+                sbSql.AppendLine("       NULL AS Balance,");
+            else if (lbdmLedgerBalance == LedgerBalanceDisplayMode.ExceptCashBank)
+                sbSql.AppendLine("       CASE WHEN LT.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank') THEN NULL ELSE GL.dBalance END AS Balance,");
+            else
+                sbSql.AppendLine("       GL.dBalance AS Balance,");
+            sbSql.AppendLine("       ISNULL(GL.iCreditLimitDay, 0) AS Limit_Day,");
+            sbSql.AppendLine("       GL.iLedgerID AS ID,");
+            sbSql.AppendLine("       GL.vPhone AS Phone,");
+            sbSql.AppendLine("       GL.vGSTNo AS GSTIN,");
+            sbSql.AppendLine("       GL.iProvinceID AS [Province-ID],");
+            sbSql.AppendLine("       PV.iCountryID AS [Country-ID]");
+            sbSql.AppendLine("FROM GLedger AS GL");
+            sbSql.AppendLine("INNER JOIN LedgerType AS LT ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+            sbSql.AppendLine("LEFT OUTER JOIN Province AS PV ON GL.iProvinceID = PV.iProvinceID");
+            sbSql.AppendLine("WHERE (GL.bolSuspend = 0) AND (LT.vLedgerNature IN (" + string.Join(", ", lstNature) + "))");
+            sbSql.AppendLine("ORDER BY Ledger;");
+            return sbSql.ToString();
+        }
+
+        /// <summary>
+        /// Shows in the party tag combo the tag row of the party (its ID in cell 4), or clears it
+        /// when the party has none.
+        /// </summary>
+        public static void SelectTagParty(RComboBox rcmbPartyTag, string sPartyID)
+        {
+            foreach (DataGridViewRow dgvr in rcmbPartyTag.DataGridsObject.Rows)
+            {
+                if (MyCore.Trim(dgvr.Cells[4].FormattedValue) == MyCore.Trim(sPartyID))
+                {
+                    rcmbPartyTag.Text1 = MyCore.Trim(dgvr.Cells[0].FormattedValue);
+                    rcmbPartyTag.Text2 = MyCore.Trim(dgvr.Cells[2].FormattedValue);
+                    rcmbPartyTag.Text3 = MyCore.Trim(dgvr.Cells[4].FormattedValue);
+                    return;
+                }
+            }
+            rcmbPartyTag.Text1 = "";
+            rcmbPartyTag.Text2 = "";
+            rcmbPartyTag.Text3 = "0";
+        }
+
+        /// <summary>The list item of a row-level ledger.</summary>
+        public static MyItem GetRowLevelLedgerDataElement(long iLedgerID, string sLedgerName)
+        {
+            return new MyItem(sLedgerName.Trim(), iLedgerID);
+        }
+
+        /// <summary>
+        /// Takes the automatic round-off ledger's row out of the term grid and shows its signed
+        /// amount in the round-off box instead.
+        /// </summary>
+        public static void ShiftAutoRoundOffLedgerFromGridToNumberBox(DataGridView dgvTerm, TermGridColIndex TDC, Controls.Extended.NumberBox numRoundOff, long iRoundOffLedgerID)
+        {
+            foreach (DataGridViewRow row in dgvTerm.Rows)
+            {
+                MyItem mi = row.IsNewRow ? null : row.Cells[TDC.Ledger].Value as MyItem;
+                if (mi == null || mi.MyLong != iRoundOffLedgerID) continue;
+                double dAmount = GetCellDouble(dgvTerm, TDC.Amount, row.Index);
+                if (Convert.ToString(row.Cells[TDC.Sign].FormattedValue).StartsWith("-"))
+                    dAmount = -dAmount;
+                numRoundOff.Text = dAmount.ToString("0.00");
+                dgvTerm.Rows.Remove(row);
+                DGVUtil.ResetSLNoColumeValue(dgvTerm, TDC.SL);
+                return;
+            }
+            numRoundOff.Text = "0.00";
+        }
+
+        /// <summary>
+        /// Fills the product row's discount collection from the discount master for its party and
+        /// date.
+        /// </summary>
+        internal static void InitAutoDiscount(SelectedProductDetails spd, DBH dbh)
+        {
+            DocDBOperation.InitAutoDiscount(spd.DiscountDataCollection, spd.ProductID, spd.PartyID, spd.SelectedPartyType,
+                spd.DocDate, dbh, spd.DiscountTableName);
+        }
+
+        /// <summary>
+        /// Fills the product row's tax collection from the GST rules (bolGST) or the VAT tax
+        /// master; the GST rate slab is taken on the product's purchase (input tax) or sale rate.
+        /// </summary>
+        internal static void InitAutoTax(SelectedProductDetails spd, bool bolGST, bool bolInputElseOutputTax, bool bolRCMApplicable, DBH dbh)
+        {
+            if (bolGST)
+            {
+                double dRatePU = 0;
+                if (spd.ProductDetailsCache != null && spd.ProductDetailsCache.Rows.Count > 0)
+                    dRatePU = MyCore.GetDouble(spd.ProductDetailsCache.Rows[0][bolInputElseOutputTax ? "dPurchaseRate" : "dItemRate"]);
+                DocDBOperation.InitAutoGSTTax(spd.TaxDataCollection, spd.ProductID, spd.PartyID, spd.DocDate, bolInputElseOutputTax,
+                    bolRCMApplicable, dRatePU, spd.SelectedPartyType, dbh);
+            }
+            else
+            {
+                DocDBOperation.InitAutoVATTax(spd.TaxDataCollection, spd.ProductID, spd.PartyID, spd.SelectedPartyType, dbh, spd.TaxTableName);
+            }
+        }
+
+        /// <summary>
+        /// The product's details (TransactionSQLHelper.GetDocSelectedProductDetails); with the
+        /// rate master on, its sale (or purchase) rate is the party's plan in force on the date, else
+        /// the product's own plan, turned to the primary unit.
+        /// </summary>
+        public static DataTable GetSelectedProductDetails(long iProductID, long iPartyID, PartyType ptParty, bool bolRateMasterEnabled,
+            DocumentType docType, DateTime dteDocDate, DBH dbh)
+        {
+            DataTable dt = dbh.GetInitedDataTableObject(TransactionSQLHelper.GetDocSelectedProductDetails(iProductID), true);
+            if (!bolRateMasterEnabled || dt.Rows.Count == 0)
+                return dt;
+            bool bolPurchase = docType == DocumentType.Purchase || docType == DocumentType.PurchaseOrder || docType == DocumentType.PurchaseReturn;
+            string sTable = bolPurchase ? "PurchaseRateMaster" : "SaleRateMaster";
+            DataTable dtRate = null;
+            if (ptParty == PartyType.DebtorsCredits && iPartyID > 0)
+                dtRate = GetRateMasterPlan(dbh, sTable, iProductID, iPartyID, dteDocDate);
+            if (dtRate == null || dtRate.Rows.Count == 0)
+                dtRate = GetRateMasterPlan(dbh, sTable, iProductID, 0, dteDocDate);
+            if (dtRate.Rows.Count == 0)
+                return dt;
+            double dRate = MyCore.GetDouble(dtRate.Rows[0]["dAmount"]);
+            if (!MyCore.GetBool(dtRate.Rows[0]["bolRateOnFirstUnit"]))
+            {
+                double dConvF = MyCore.GetDouble(dt.Rows[0]["dUnitConvFactor"]);
+                dRate = Math.Round(dRate * (dConvF == 0 ? 1 : dConvF), 2);
+            }
+            dt.Rows[0][bolPurchase ? "dPurchaseRate" : "dItemRate"] = dRate;
+            return dt;
+        }
+
+        // Party ledger 0 asks for the product's own plan (no party, group or service place).
+        private static DataTable GetRateMasterPlan(DBH dbh, string sTable, long iProductID, long iPartyLedgerID, DateTime dteDocDate)
+        {
+            string sParty = iPartyLedgerID > 0 ? "iPartyLedgerID = @iPartyLedgerID" : "iPartyLedgerID IS NULL";
+            string sWhere = "iItemCode = @iItemCode AND " + sParty
+                + " AND iPartyPGroupID IS NULL AND iPartySGroupID IS NULL AND iServicePlaceID IS NULL";
+            SqlCommand cmd = new SqlCommand("SELECT dAmount, bolRateOnFirstUnit FROM " + sTable + " WHERE " + sWhere
+                + " AND dteStartDate = (SELECT TOP 1 dteStartDate FROM " + sTable + " WHERE " + sWhere
+                + " AND dteStartDate <= @dteStartDate ORDER BY dteStartDate DESC)");
+            cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iProductID;
+            cmd.Parameters.Add("@iPartyLedgerID", SqlDbType.BigInt).Value = iPartyLedgerID;
+            cmd.Parameters.Add("@dteStartDate", SqlDbType.SmallDateTime).Value = dteDocDate;
+            return dbh.GetInitedDataTableObject(cmd, true);
+        }
+
+        /// <summary>
+        /// Asks which tab pages the Enter key passes over; the choices are written into
+        /// bolArrTabPageSkip (one per page).
+        /// </summary>
+        public static void ShowTabSkipSettingDialog(TabControl tabControl, bool[] bolArrTabPageSkip, System.Drawing.Font font)
+        {
+            Core.Util.Forms.FieldSelectionDialog.FieldData fdData = new Core.Util.Forms.FieldSelectionDialog.FieldData();
+            int iCount = Math.Min(tabControl.TabPages.Count, bolArrTabPageSkip.Length);
+            for (int i = 0; i < iCount; i++)
+            {
+                fdData.Add(tabControl.TabPages[i].Text, bolArrTabPageSkip[i], true);
+            }
+            Core.Util.Forms.FieldSelectionDialog frmSelectDlg = new Core.Util.Forms.FieldSelectionDialog("Configure skip ability of the tab pages", "Tab Pages", "Skip", fdData)
+            {
+                Font = font,
+            };
+            if (frmSelectDlg.ShowDialog() == DialogResult.OK)
+            {
+                for (int i = 0; i < iCount; i++)
+                {
+                    bolArrTabPageSkip[i] = fdData.GetCheck1ValueByRowIndex(i);
+                }
+            }
+            fdData.Dispose();
+        }
+
+        /// <summary>
+        /// Asks for the party's GSTIN, checks it and saves it to the ledger; true once saved.
+        /// </summary>
+        public static bool UpdatePartyGSTIN(IWin32Window owner, long iPartyLedgerID, string sPartyName)
+        {
+            string sGSTIN;
+            using (DBH dbh = new DBH(true))
+            {
+                SqlCommand cmd = new SqlCommand("SELECT vGSTNo FROM GLedger WHERE iLedgerID = @iLedgerID");
+                cmd.Parameters.Add("@iLedgerID", SqlDbType.BigInt).Value = iPartyLedgerID;
+                sGSTIN = MyCore.Trim(dbh.ExecuteScalarString(cmd));
+            }
+            using (Form frm = new Form())
+            {
+                TextBox txtGSTIN = new TextBox { Dock = DockStyle.Top, Text = sGSTIN, CharacterCasing = CharacterCasing.Upper, MaxLength = 15 };
+                Button cmdOK = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                frm.Text = "GSTIN of " + sPartyName;
+                frm.FormBorderStyle = FormBorderStyle.FixedDialog;
+                frm.StartPosition = FormStartPosition.CenterParent;
+                frm.ShowInTaskbar = false;
+                frm.ClientSize = new System.Drawing.Size(300, 60);
+                frm.Controls.Add(txtGSTIN);
+                frm.Controls.Add(cmdOK);
+                frm.AcceptButton = cmdOK;
+                while (true)
+                {
+                    if (frm.ShowDialog(owner) != DialogResult.OK)
+                        return false;
+                    string sParseResult;
+                    sGSTIN = txtGSTIN.Text.Trim();
+                    if (GenUtil.ValidateGSTIN(sGSTIN, out sParseResult))
+                        break;
+                    Msg.ShowWarning("Invalid GSTIN\r\n\r\n" + sParseResult);
+                }
+            }
+            using (DBH dbh = new DBH(true))
+            {
+                SqlCommand cmd = new SqlCommand("UPDATE GLedger SET vGSTNo = @vGSTNo WHERE iLedgerID = @iLedgerID");
+                cmd.Parameters.Add("@vGSTNo", SqlDbType.NVarChar, 15).Value = sGSTIN;
+                cmd.Parameters.Add("@iLedgerID", SqlDbType.BigInt).Value = iPartyLedgerID;
+                return dbh.ExecuteNonQuery(cmd, true);
+            }
+        }
+
+        /// <summary>
+        /// The product's stock (primary unit) at a location: opening plus every transaction,
+        /// leaving out those of the given document (the one being edited).
+        /// </summary>
+        public static double GetProductBalancePUByLocation(long iProductID, long iLocationID, string sDocType = null, long iDocID = 0)
+        {
+            using (DBH dbh = new DBH(true))
+            {
+                SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT SUM(dQtyPU) FROM ItemOpening WHERE iItemCode = @iItemCode AND iLocationID = @iLocationID), 0)"
+                    + " + ISNULL((SELECT SUM(dQtyPU) FROM ItemTransaction WHERE iItemCode = @iItemCode AND iLocationID = @iLocationID"
+                    + " AND NOT (vDocType = @vDocType AND iDocIDRef = @iDocIDRef)), 0)");
+                cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iProductID;
+                cmd.Parameters.Add("@iLocationID", SqlDbType.BigInt).Value = iLocationID;
+                cmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = sDocType ?? string.Empty;
+                cmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID;
+                return MyCore.GetDouble(dbh.ExecuteScalarObject(cmd));
+            }
+        }
+
+        /// <summary>
+        /// The product's stock over every location (leaving out the given document's own
+        /// transactions) with its reorder, minimum and maximum levels.
+        /// </summary>
+        public static void GetProductBusinessBalanceWithStockLevel(long iProductID, out double dBusinessBalance, out double dReorderLevel,
+            out double dMinLevel, out double dMaxLevel, string sDocType, long iDocID)
+        {
+            dBusinessBalance = dReorderLevel = dMinLevel = dMaxLevel = 0;
+            using (DBH dbh = new DBH(true))
+            {
+                SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT SUM(dQtyPU) FROM ItemOpening WHERE iItemCode = @iItemCode), 0)"
+                    + " + ISNULL((SELECT SUM(dQtyPU) FROM ItemTransaction WHERE iItemCode = @iItemCode"
+                    + " AND NOT (vDocType = @vDocType AND iDocIDRef = @iDocIDRef)), 0) AS dBalance,"
+                    + " dReorderLevel, dMinQty, dMaxQty FROM Items WHERE iItemCode = @iItemCode");
+                cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iProductID;
+                cmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = sDocType ?? string.Empty;
+                cmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID;
+                DataTable dt = dbh.GetInitedDataTableObject(cmd, true);
+                if (dt.Rows.Count == 0) return;
+                dBusinessBalance = MyCore.GetDouble(dt.Rows[0]["dBalance"]);
+                dReorderLevel = MyCore.GetDouble(dt.Rows[0]["dReorderLevel"]);
+                dMinLevel = MyCore.GetDouble(dt.Rows[0]["dMinQty"]);
+                dMaxLevel = MyCore.GetDouble(dt.Rows[0]["dMaxQty"]);
+            }
+        }
+
+        /// <summary>
+        /// Sets the average MRP of a batch transaction: the batches' MRPs weighted by their
+        /// quantities; 0 without quantity.
+        /// </summary>
+        public static void UpdateAverageMRP(ProductBatchTransaction pbt)
+        {
+            double dQty = 0, dMRPValue = 0;
+            foreach (BatchRow br in pbt.BatchRows)
+            {
+                dQty += br.TranQuantityTotal;
+                dMRPValue += br.MRP * br.TranQuantityTotal;
+            }
+            pbt.AverageMRP = dQty != 0 ? Math.Round(dMRPValue / dQty, 2) : 0;
+        }
+
+        /// <summary>
+        /// Fills a new batch transaction with the ordered batches (vBatchName, dQuantity) and
+        /// their quantity total.
+        /// </summary>
+        public static void UpdateBatchOrder(ProductBatchTransaction pbt, DataTable dtOrderBatch, int iMasterTxtCount, int iMasterNumCount, int iTranTxtCount, int iTranNumCount)
+        {
+            double dQtyTotal = 0;
+            foreach (DataRow dr in dtOrderBatch.Rows)
+            {
+                double dQty = MyCore.GetDouble(dr["dQuantity"]);
+                pbt.BatchRows.Add(new BatchRow(0, 0, pbt.BatchRows.Count + 1, MyCore.Trim(dr["vBatchName"]), string.Empty, null,
+                    dQty, 0, 0, 0, 0, 0, 0, new string[iMasterTxtCount], new double[iMasterNumCount], new string[iTranTxtCount], new double[iTranNumCount]));
+                dQtyTotal += dQty;
+            }
+            pbt.QuantityTotal = dQtyTotal;
+        }
+
+        /// <summary>
+        /// Builds the additional data form of a new document from the fields of its template, each
+        /// with the field's default value.
+        /// </summary>
+        public static bool InitDocumentDynamicFieldForNew(Controls.Extended.DataGridViewFormInput dgvfi, DBH dbh, long iTemplateID, DocumentType docType, bool bolThrowError)
+        {
+            SqlCommand cmd = new SqlCommand("SELECT tf.iFieldID, tf.vFieldLableText, dt.vDataTypeName, tf.iFieldDataLength, tf.vListValues,"
+                + " tf.iFieldDataDecimalPlace, tf.vFieldDefaultValue AS vFieldValue"
+                + " FROM TempleteField AS tf INNER JOIN TempleteDataType AS dt ON tf.iDataTypeID = dt.iDataTypeID"
+                + " WHERE tf.iTempleteID = @iTempleteID");
+            cmd.Parameters.Add("@iTempleteID", SqlDbType.BigInt).Value = iTemplateID;
+            return CreateDynamicFieldForm(dgvfi, dbh.GetInitedDataTableObject(cmd, bolThrowError));
+        }
+
+        /// <summary>
+        /// Builds the additional data form of a saved document: every field of the template with
+        /// the document's value (from its type's template data table), else the field's default.
+        /// </summary>
+        public static bool InitDynamicFieldForExisting(Controls.Extended.DataGridViewFormInput dgvfi, DBH dbh, long iTemplateID, long iDocID, DocumentType docType, bool bolThrowError)
+        {
+            SqlCommand cmd = new SqlCommand("SELECT T2.*, ISNULL(T1.vFieldValue, T2.vFieldDefaultValue) AS vFieldValue"
+                + " FROM (SELECT td.iFieldID, td.vFieldValue FROM " + DocDBOperation.GetTranDocumentAdditionalTableName(docType) + " AS td WHERE td.iDocID = @iDocID) T1"
+                + " RIGHT OUTER JOIN (SELECT tf.iFieldID, tf.vFieldLableText, dt.vDataTypeName, tf.iFieldDataLength, tf.vListValues,"
+                + " tf.iFieldDataDecimalPlace, tf.vFieldDefaultValue"
+                + " FROM TempleteField AS tf INNER JOIN TempleteDataType AS dt ON tf.iDataTypeID = dt.iDataTypeID"
+                + " WHERE tf.iTempleteID = @iTempleteID) T2 ON T1.iFieldID = T2.iFieldID");
+            cmd.Parameters.Add("@iDocID", SqlDbType.BigInt).Value = iDocID;
+            cmd.Parameters.Add("@iTempleteID", SqlDbType.BigInt).Value = iTemplateID;
+            return CreateDynamicFieldForm(dgvfi, dbh.GetInitedDataTableObject(cmd, bolThrowError));
+        }
+
+        // One form field a row (iFieldID, label, type name, length, list, decimals, value); a value
+        // no longer in a list field's choices is put first in the list so it stays selectable.
+        private static bool CreateDynamicFieldForm(Controls.Extended.DataGridViewFormInput dgvfi, DataTable dt)
+        {
+            if (dt == null || dt.Rows.Count == 0)
+                return false;
+            Controls.Extended.FormFieldTemplate[] fieldTemplates = new Controls.Extended.FormFieldTemplate[dt.Rows.Count];
+            for (int i = 0; i < fieldTemplates.Length; i++)
+            {
+                Controls.Extended.FormFieldTemplate fft = fieldTemplates[i] = new Controls.Extended.FormFieldTemplate();
+                fft.FieldLabelText = dt.Rows[i]["vFieldLableText"].ToString().Trim();
+                fft.FieldLabelTagObject = dt.Rows[i]["iFieldID"];
+                string sType = dt.Rows[i]["vDataTypeName"].ToString().Trim();
+                sType = sType.Length == 0 ? Controls.Extended.FormFieldTemplate.FieldDataType.Text.ToString() : sType;
+                fft.DataType = (Controls.Extended.FormFieldTemplate.FieldDataType)Enum.Parse(typeof(Controls.Extended.FormFieldTemplate.FieldDataType), sType);
+                string sValue = dt.Rows[i]["vFieldValue"].ToString().Trim();
+                fft.FieldDataDefaultValue = sValue;
+                fft.FieldHashSeparatedListValues = dt.Rows[i]["vListValues"].ToString().Trim();
+                if (fft.DataType == Controls.Extended.FormFieldTemplate.FieldDataType.List && MyCore.GetIndexOf(sValue, fft.FieldListValues) < 0)
+                {
+                    fft.FieldHashSeparatedListValues = sValue + "#" + dt.Rows[i]["vListValues"].ToString().Trim();
+                }
+                fft.FieldDataLength = Convert.ToUInt32(dt.Rows[i]["iFieldDataLength"]);
+                fft.FieldDataDecimalPlace = Convert.ToUInt32(dt.Rows[i]["iFieldDataDecimalPlace"]);
+            }
+            dgvfi.CreateTwoColumnForm(fieldTemplates, 80, 100);
+            dt.Dispose();
+            return true;
+        }
+
+        /// <summary>
+        /// Rebuilds the discount and tax summary grid from the product rows' discount ("-") and
+        /// tax ("+") collections, one row a sign, ledger and percent with the amounts summed. False,
+        /// after logging, when it fails.
+        /// </summary>
+        public static bool RefreshDiscountTaxGrid(DataGridView dgvProducts, DataGridView dgvDiscountTax, ProductDetailsGridColIndex PDC, DiscTaxGridColIndex DTC, DBH dbh)
+        {
+            return RefreshDiscountTaxGrid(dgvProducts, null, dgvDiscountTax, PDC, DTC, dbh);
+        }
+
+        public static bool RefreshDiscountTaxGrid(DataGridView dgvProducts, DataGridView dgvProductsEx, DataGridView dgvDiscountTax, ProductDetailsGridColIndex PDC, DiscTaxGridColIndex DTC, DBH dbh)
+        {
+            try
+            {
+                System.Collections.Generic.List<string> lstKeys = new System.Collections.Generic.List<string>();
+                System.Collections.Generic.Dictionary<string, object[]> dicLines = new System.Collections.Generic.Dictionary<string, object[]>();
+                foreach (DataGridView dgv in new DataGridView[] { dgvProducts, dgvProductsEx })
+                {
+                    if (dgv == null) continue;
+                    foreach (DataGridViewRow row in dgv.Rows)
+                    {
+                        if (row.IsNewRow) continue;
+                        AddDiscountTaxLines(row.Cells[PDC.Discount].Tag as LIDataCollection, '-', lstKeys, dicLines);
+                        AddDiscountTaxLines(row.Cells[PDC.Tax].Tag as LIDataCollection, '+', lstKeys, dicLines);
+                    }
+                }
+                dgvDiscountTax.Rows.Clear();
+                if (lstKeys.Count == 0) return true;
+                dgvDiscountTax.Rows.Add(lstKeys.Count);
+                for (int i = 0; i < lstKeys.Count; i++)
+                {
+                    object[] line = dicLines[lstKeys[i]];
+                    char cPlusMinus = (char)line[0];
+                    long iLedgerID = (long)line[1];
+                    string sLedgerName = iLedgerID > 0 ? GetLedgerName(dbh, iLedgerID) : (cPlusMinus == '-' ? "Cash Discount" : "Not Applicable");
+                    dgvDiscountTax.Rows[i].Cells[DTC.SL].Value = i + 1;
+                    dgvDiscountTax.Rows[i].Cells[DTC.Percent].Value = line[2];
+                    dgvDiscountTax.Rows[i].Cells[DTC.PlusMinus].Value = cPlusMinus.ToString();
+                    dgvDiscountTax.Rows[i].Cells[DTC.Amount].Value = Math.Round((double)line[3], 2);
+                    dgvDiscountTax.Rows[i].Cells[DTC.Ledger].Value = new MyItem(sLedgerName, iLedgerID);
+                    dgvDiscountTax.Rows[i].Cells[DTC.Description].Value = line[4];
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Program.LogEvent(ex.Message, REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+                return false;
+            }
+        }
+
+        private static void AddDiscountTaxLines(LIDataCollection lic, char cPlusMinus, System.Collections.Generic.List<string> lstKeys,
+            System.Collections.Generic.Dictionary<string, object[]> dicLines)
+        {
+            if (lic == null) return;
+            foreach (LIDataRow liRow in lic.LIDataList)
+            {
+                if (liRow.Amount == 0) continue;
+                string sKey = cPlusMinus + "|" + liRow.LedgerID + "|" + liRow.Percent.ToString("R");
+                object[] line;
+                if (!dicLines.TryGetValue(sKey, out line))
+                {
+                    dicLines.Add(sKey, line = new object[] { cPlusMinus, liRow.LedgerID, liRow.Percent, 0.0, liRow.CalcBase });
+                    lstKeys.Add(sKey);
+                }
+                line[3] = (double)line[3] + liRow.Amount;
+            }
+        }
+
+        private static string GetLedgerName(DBH dbh, long iLedgerID)
+        {
+            SqlCommand cmd = new SqlCommand("SELECT vLedgerName FROM GLedger WHERE iLedgerID = @iLedgerID");
+            cmd.Parameters.Add("@iLedgerID", SqlDbType.BigInt).Value = iLedgerID;
+            return MyCore.Trim(dbh.ExecuteScalarString(cmd));
+        }
+
+        /// <summary>
+        /// Shows the saved journal (ledger postings) of a document in the journal view, debits
+        /// first.
+        /// </summary>
+        public static void SetReadModeJournalViewData(DataGridView dgvJournal, JournalGridColIndex JDC, DBH dbh, long iDocID, DocumentType docType, bool bolThrowError)
+        {
+            SqlCommand cmd = new SqlCommand("SELECT GL.vLedgerName, LT.vDrCr, LT.dTranAmount, LT.vTranDescription"
+                + " FROM LedgerTransaction AS LT INNER JOIN GLedger AS GL ON LT.iLedgerID = GL.iLedgerID"
+                + " WHERE LT.iDocIDRef = @iDocIDRef AND LT.vDocType = @vDocType ORDER BY LT.vDrCr DESC, GL.vLedgerName");
+            cmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID;
+            cmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = docType.ToString();
+            DataTable dt = dbh.GetInitedDataTableObject(cmd, bolThrowError);
+            dgvJournal.Rows.Clear();
+            if (dt == null) return;
+            foreach (DataRow dr in dt.Rows)
+            {
+                AddJournalViewRow(dgvJournal, JDC, dr["vLedgerName"].ToString().Trim(), dr["vDrCr"].ToString().Trim() == "Dr",
+                    MyCore.GetDouble(dr["dTranAmount"]), dr["vTranDescription"].ToString());
+            }
+        }
+
+        private static void AddJournalViewRow(DataGridView dgvJournal, JournalGridColIndex JDC, string sLedger, bool bolDr, double dAmount, string sDescription)
+        {
+            if (Math.Round(dAmount, 2) == 0) return;
+            if (dAmount < 0)
+            {
+                bolDr = !bolDr;
+                dAmount = -dAmount;
+            }
+            int i = dgvJournal.Rows.Add();
+            dgvJournal[JDC.SL, i].Value = i + 1;
+            dgvJournal[JDC.Ledger, i].Value = sLedger;
+            dgvJournal[JDC.DrCr, i].Value = bolDr ? "Dr" : "Cr";
+            dgvJournal[JDC.Debit, i].Value = bolDr ? dAmount.ToString("0.00") : string.Empty;
+            dgvJournal[JDC.Credit, i].Value = bolDr ? string.Empty : dAmount.ToString("0.00");
+            dgvJournal[JDC.Description, i].Value = sDescription;
+        }
+
+        /// <summary>
+        /// Shows the journal the unsaved document would post: the party for the net amount, the
+        /// row ledgers for the product values (less tax in an inclusive-tax document), the discount
+        /// and tax ledgers of the summary grid, the terms and the added ledgers (round-off, RCM;
+        /// signed amounts), each on the side its flag names.
+        /// </summary>
+        public static void ShowJournalView(DataGridView dgvJournal, DataGridView dgvProducts, DataGridView dgvDiscountTax, DataGridView dgvTerm,
+            System.Collections.Generic.Dictionary<long, double> dicAddedLedgers, Label lblNetAmount, long iPartyLedgerID, DBH dbh, bool bolInclusiveTaxDocument,
+            ProductDetailsGridColIndex PDC, DiscTaxGridColIndex DTC, TermGridColIndex TDC, JournalGridColIndex JDC,
+            bool bolProductDr, bool bolDiscountDr, bool bolTaxDr, bool bolTermPlusDr, bool bolPartyDr)
+        {
+            ShowJournalView(dgvJournal, dgvProducts, null, dgvDiscountTax, dgvTerm, dicAddedLedgers, lblNetAmount, iPartyLedgerID, dbh, bolInclusiveTaxDocument,
+                PDC, DTC, TDC, JDC, bolProductDr, bolDiscountDr, bolTaxDr, bolTermPlusDr, bolPartyDr);
+        }
+
+        public static void ShowJournalView(DataGridView dgvJournal, DataGridView dgvProducts, DataGridView dgvProductsEx, DataGridView dgvDiscountTax, DataGridView dgvTerm,
+            System.Collections.Generic.Dictionary<long, double> dicAddedLedgers, Label lblNetAmount, long iPartyLedgerID, DBH dbh, bool bolInclusiveTaxDocument,
+            ProductDetailsGridColIndex PDC, DiscTaxGridColIndex DTC, TermGridColIndex TDC, JournalGridColIndex JDC,
+            bool bolProductDr, bool bolDiscountDr, bool bolTaxDr, bool bolTermPlusDr, bool bolPartyDr)
+        {
+            dgvJournal.Rows.Clear();
+            AddJournalViewRow(dgvJournal, JDC, iPartyLedgerID > 0 ? GetLedgerName(dbh, iPartyLedgerID) : string.Empty, bolPartyDr,
+                MyCore.GetDouble(lblNetAmount.Text), string.Empty);
+
+            System.Collections.Generic.List<MyItem> lstLedgers = new System.Collections.Generic.List<MyItem>();
+            System.Collections.Generic.Dictionary<long, double> dicProductValue = new System.Collections.Generic.Dictionary<long, double>();
+            foreach (DataGridView dgv in new DataGridView[] { dgvProducts, dgvProductsEx })
+            {
+                if (dgv == null) continue;
+                foreach (DataGridViewRow row in dgv.Rows)
+                {
+                    MyItem mi = row.IsNewRow ? null : row.Cells[PDC.Ledger].Value as MyItem;
+                    if (mi == null) continue;
+                    double dValue = GetCellDouble(dgv, PDC.ProductValue, row.Index);
+                    if (bolInclusiveTaxDocument)
+                        dValue -= GetCellDouble(dgv, PDC.Tax, row.Index);
+                    if (!dicProductValue.ContainsKey(mi.MyLong))
+                    {
+                        dicProductValue.Add(mi.MyLong, 0);
+                        lstLedgers.Add(mi);
+                    }
+                    dicProductValue[mi.MyLong] += dValue;
+                }
+            }
+            foreach (MyItem mi in lstLedgers)
+                AddJournalViewRow(dgvJournal, JDC, mi.MyString, bolProductDr, dicProductValue[mi.MyLong], string.Empty);
+
+            foreach (DataGridViewRow row in dgvDiscountTax.Rows)
+            {
+                if (row.IsNewRow) continue;
+                MyItem mi = row.Cells[DTC.Ledger].Value as MyItem;
+                bool bolDiscount = Convert.ToString(row.Cells[DTC.PlusMinus].FormattedValue) == "-";
+                AddJournalViewRow(dgvJournal, JDC, mi == null ? string.Empty : mi.MyString, bolDiscount ? bolDiscountDr : bolTaxDr,
+                    GetCellDouble(dgvDiscountTax, DTC.Amount, row.Index), Convert.ToString(row.Cells[DTC.Description].FormattedValue));
+            }
+
+            foreach (DataGridViewRow row in dgvTerm.Rows)
+            {
+                MyItem mi = row.IsNewRow ? null : row.Cells[TDC.Ledger].Value as MyItem;
+                if (mi == null) continue;
+                bool bolMinus = Convert.ToString(row.Cells[TDC.Sign].FormattedValue).StartsWith("-");
+                AddJournalViewRow(dgvJournal, JDC, mi.MyString, bolMinus ? !bolTermPlusDr : bolTermPlusDr,
+                    GetCellDouble(dgvTerm, TDC.Amount, row.Index), Convert.ToString(row.Cells[TDC.Description].FormattedValue));
+            }
+
+            if (dicAddedLedgers != null)
+            {
+                foreach (System.Collections.Generic.KeyValuePair<long, double> kv in dicAddedLedgers)
+                    AddJournalViewRow(dgvJournal, JDC, GetLedgerName(dbh, kv.Key), bolTermPlusDr, kv.Value, string.Empty);
+            }
+        }
+
+        #endregion Document helpers
     }
 }

@@ -254,7 +254,7 @@ namespace WELMERIO.Forms.Transaction
 				double minLevel;
 				double maxLevel;
 				DocumentMethods.GetProductBusinessBalanceWithStockLevel(rowLevelStockCheckParam.ProductID, out businessBalance, out reorderLevel, out minLevel, out maxLevel, DocumentType.Sale.ToString(), rowLevelStockCheckParam.DocID);
-				rowLevelStockCheckParam.SetStockLevelValues(businessBalance, reorderLevel, minLevel, maxLevel);
+				rowLevelStockCheckParam.SetStockLevelValues(businessBalance, maxLevel, reorderLevel, minLevel);
 			}
 			e.Result = rowLevelStockCheckParam;
 		}

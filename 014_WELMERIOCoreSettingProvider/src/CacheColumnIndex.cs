@@ -1,0 +1,26 @@
+namespace WELMERIO.Core.SettingProvider
+{
+    /// <summary>
+    /// Column positions in the party ledger selection list that the documents fill from the party
+    /// ledger cache query: name, type, city, balance, ledger ID, nature (Debtor/Creditor/...),
+    /// GSTIN, GST state ID and place-of-supply state ID.
+    /// </summary>
+    public static class LSMST
+    {
+        public const int NameIndex = 0;
+        public const int CityIndex = 2;
+        public const int IDIndex = 4;
+        public const int NatureIndex = 5;
+        public const int GSTINIndex = 6;
+        public const int GSTStateIDIndex = 7;
+        public const int PoSStateIDIndex = 8;
+    }
+
+    /// <summary>
+    /// Column positions in the party tag selection list: the tag ID is column 4.
+    /// </summary>
+    public static class TPTMST
+    {
+        public const int IDIndex = 4;
+    }
+}
