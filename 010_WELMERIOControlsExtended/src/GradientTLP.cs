@@ -24,6 +24,11 @@ namespace WELMERIO.Controls.Extended
             this.ResizeRedraw = true;
         }
 
+        public GradientTLP(System.ComponentModel.IContainer container) : this()
+        {
+            container.Add(this);
+        }
+
         [DefaultValue(typeof(Color), "White")]
         public Color GradientStartColor
         {

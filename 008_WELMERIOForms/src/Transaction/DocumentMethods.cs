@@ -1163,6 +1163,73 @@ namespace WELMERIO.Forms.Transaction
             }
         }
 
+        /// <summary>
+        /// The batch input dialog the company setting names (ProductBatchInputDialogID 1, else
+        /// the default one), built for the document type.
+        /// </summary>
+        public static ProductBatchDialogParentForm GetNewBatchDialogFormObj(DBH dbh, DocumentType docType, bool bolBatchLevelRate, bool bolBatchLevelMRP,
+            bool bolSingleBatchMode, IDocumentTheme theme, int iMasterTxtCount, int iMasterNumCount, int iTranTxtCount, int iTranNumCount,
+            string sQuantityFieldFormula, string sThirdQtyFieldFormula, string[] sarrTranNumFormula)
+        {
+            if (CachedCompanySetting.Default.ProductBatchInputDialogID == 1)
+                return new ProductBatchDialogID1(docType, bolBatchLevelRate, bolBatchLevelMRP, bolSingleBatchMode, theme, iMasterTxtCount, iMasterNumCount,
+                    iTranTxtCount, iTranNumCount, sQuantityFieldFormula, sThirdQtyFieldFormula, sarrTranNumFormula);
+            return new ProductBatchDialogDefault(docType, bolBatchLevelRate, bolBatchLevelMRP, bolSingleBatchMode, theme, iMasterTxtCount, iMasterNumCount,
+                iTranTxtCount, iTranNumCount, sQuantityFieldFormula, sThirdQtyFieldFormula, sarrTranNumFormula);
+        }
+
+        /// <summary>
+        /// The saved batch split of one product row (iDocRowSL) of a document: its batch rows
+        /// (rates and MRP in the row's unit, primary when bolMainUnitIsPrimary; the third quantity
+        /// unsigned by iStockFactor) with the row's totals.
+        /// </summary>
+        public static ProductBatchTransaction GetProductBatchTransaction(DBH dbh, long iDocID, DocumentType docType, long iProductID, string sProductName,
+            long iLocationID, bool bolBatchLevelRate, bool bolBatchLevelMRP, int iDocRowSL, DataGridViewCell dgvcTaggedCell, double dQty, double dAdjQty,
+            double dProductValue, double dRate, bool bolMainUnitIsPrimary, int iStockFactor, int iMasterTxtCount, int iMasterNumCount, int iTranTxtCount, int iTranNumCount)
+        {
+            ProductBatchTransaction pbt = new ProductBatchTransaction(dgvcTaggedCell, iProductID, sProductName, iLocationID);
+            string sUnit = bolMainUnitIsPrimary ? "PU" : "SU";
+            System.Text.StringBuilder sbSql = new System.Text.StringBuilder();
+            sbSql.Append("SELECT BT.*, B.vBatchName, B.vBarcode, B.dteDate, B.dPurRate" + sUnit + " AS dBatchPurRate, B.dSalRate" + sUnit + " AS dBatchSalRate,");
+            sbSql.Append(" B.dMRP" + sUnit + " AS dBatchMRP");
+            for (int i = 1; i <= iMasterTxtCount; i++) sbSql.AppendFormat(", B.vText{0} AS vMasterText{0}", i);
+            for (int i = 1; i <= iMasterNumCount; i++) sbSql.AppendFormat(", B.dNum{0} AS dMasterNum{0}", i);
+            sbSql.Append(" FROM ItemBatchTransaction AS BT INNER JOIN ItemsBatch AS B ON BT.iBatchID = B.iBatchID");
+            sbSql.Append(" WHERE BT.vDocType = @vDocType AND BT.iDocIDRef = @iDocIDRef AND BT.iDocRowSL = @iDocRowSL AND B.iItemCode = @iItemCode");
+            sbSql.Append(" ORDER BY BT.iSL");
+            SqlCommand cmd = new SqlCommand(sbSql.ToString());
+            cmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = docType.ToString();
+            cmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID;
+            cmd.Parameters.Add("@iDocRowSL", SqlDbType.BigInt).Value = iDocRowSL;
+            cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iProductID;
+            DataTable dt = dbh.GetInitedDataTableObject(cmd, true);
+            bool bolPurchaseRate = docType != DocumentType.Sale && docType != DocumentType.SaleReturn;
+            foreach (DataRow dr in dt.Rows)
+            {
+                string[] sarrMasterText = new string[iMasterTxtCount];
+                double[] darrMasterNum = new double[iMasterNumCount];
+                string[] sarrTranText = new string[iTranTxtCount];
+                double[] darrTranNum = new double[iTranNumCount];
+                for (int i = 0; i < iMasterTxtCount; i++) sarrMasterText[i] = MyCore.Trim(dr["vMasterText" + (i + 1)]);
+                for (int i = 0; i < iMasterNumCount; i++) darrMasterNum[i] = MyCore.GetDouble(dr["dMasterNum" + (i + 1)]);
+                for (int i = 0; i < iTranTxtCount; i++) sarrTranText[i] = MyCore.Trim(dr["vText" + (i + 1)]);
+                for (int i = 0; i < iTranNumCount; i++) darrTranNum[i] = MyCore.GetDouble(dr["dNum" + (i + 1)]);
+                double dTranRate = MyCore.GetDouble(dr["dRate" + sUnit]);
+                double dPurRate = bolPurchaseRate ? dTranRate : MyCore.GetDouble(dr["dBatchPurRate"]);
+                double dSalRate = bolPurchaseRate ? MyCore.GetDouble(dr["dBatchSalRate"]) : dTranRate;
+                pbt.BatchRows.Add(new BatchRow(0, MyCore.GetLong(dr["iBatchID"]), MyCore.GetInt(dr["iSL"]), MyCore.Trim(dr["vBatchName"]), MyCore.Trim(dr["vBarcode"]),
+                    dr["dteDate"], MyCore.GetDouble(dr["dMainQty"]), MyCore.GetDouble(dr["dAdjQty"]), MyCore.GetDouble(dr["dThirdQty"]) * iStockFactor,
+                    dPurRate, dSalRate, MyCore.GetDouble(dr["dAmount"]), MyCore.GetDouble(dr["dBatchMRP"]),
+                    sarrMasterText, darrMasterNum, sarrTranText, darrTranNum));
+            }
+            pbt.QuantityTotal = dQty;
+            pbt.AdjQuantityTotal = dAdjQty;
+            pbt.ProductValueTotal = dProductValue;
+            pbt.AverageRate = dRate;
+            UpdateAverageMRP(pbt);
+            return pbt;
+        }
+
         #endregion Document helpers
     }
 }
