@@ -573,5 +573,26 @@ namespace WELMERIO.Forms.Transaction
             sqlTranEnabledCmd.CommandText = sQry;
             sqlTranEnabledCmd.ExecuteNonQuery();
         }
+        /// <summary>
+        /// Enables or disables the whole document; the loader stays as it is, so a message it shows
+        /// stays readable.
+        /// </summary>
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
+        /// <summary>
+        /// After a save, offers the document's remarks among the remarks the box completes from.
+        /// </summary>
+        private void UpdateAutoCompleteSources()
+        {
+            string sRemarks = txtRemarks.Text.Trim();
+            if (_acscRemarks != null && sRemarks.Length > 0 && !_acscRemarks.Contains(sRemarks))
+                _acscRemarks.Add(sRemarks);
+        }
     }
 }

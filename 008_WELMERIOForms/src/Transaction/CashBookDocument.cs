@@ -42,6 +42,15 @@ namespace WELMERIO.Forms.Transaction
         private PartyAdjustmentDialog _frmPartyAdj;
         private long _iSingleModeDocID;
         private IDocumentTheme _theme;
+        private DataGridViewCell _dgvcDebtorCreditorLedger;
+        private DataTable _dtCashBookLedgerCache;
+        private DataTable _dtRowLedgerCache;
+        private DataTable _dtCostCenterCache;
+        private DataTable _dtTaxTypeCache;
+        private LedgerBalanceDisplayMode _lbdmCBLedgerBalance;
+        private DocumentMode _docMode;
+        private DocSearchFilter _docSearchFilterDocReceiveAmountAboveOrEqual;
+        private DocSearchFilter _docSearchFilterDocPaymentAmountAboveOrEqual;
 
         /// <summary>
         /// Loads the cash-book ledger list into its combo grid, marshalling to the UI thread when

@@ -740,5 +740,34 @@ namespace WELMERIO.Forms.Transaction
             MyItem.ResolveDGVMyItemComboIssue(sender, e);
         }
         #endregion
+        private void PrintOrDisplayVoucher(long iActualDoc, bool bolPreviewOnly = false)
+        {
+            int iCopyCount;
+
+            // When prompting is enabled, the copy count is asked for, prefilled with the configured
+            // count. Cancelling it aborts printing entirely.
+            if (CachedCompanySetting.Default.CreditNoteVoucherPromptPrintCopy)
+            {
+                if (_frmPrintCopy == null)
+                {
+                    _frmPrintCopy = new Core.Util.Forms.NumberSelectionDialog();
+                }
+
+                _frmPrintCopy.ResultValue = CachedCompanySetting.Default.CreditNoteVoucherPrintCopy;
+                if (_frmPrintCopy.ShowDialog(this) == DialogResult.OK)
+                {
+                    iCopyCount = Convert.ToInt32(_frmPrintCopy.ResultValue);
+                }
+                else
+                    return;
+            }
+            else
+                iCopyCount = CachedCompanySetting.Default.CreditNoteVoucherPrintCopy;
+
+            if (bolPreviewOnly)
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.CreditNoteVoucherTemplateFile, DocumentType.CreditNote, false);
+            else
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.CreditNoteVoucherTemplateFile, DocumentType.CreditNote);
+        }
     }
 }

@@ -731,9 +731,24 @@ namespace WELMERIO.Forms.Transaction
         public static DataTable GetSelectedProductDetails(long iProductID, long iPartyID, PartyType ptParty, bool bolRateMasterEnabled,
             DocumentType docType, DateTime dteDocDate, DBH dbh)
         {
-            DataTable dt = dbh.GetInitedDataTableObject(TransactionSQLHelper.GetDocSelectedProductDetails(iProductID), true);
+            return ApplyRateMaster(dbh.GetInitedDataTableObject(TransactionSQLHelper.GetDocSelectedProductDetails(iProductID), true),
+                iPartyID, ptParty, bolRateMasterEnabled, docType, dteDocDate, dbh);
+        }
+
+        /// <summary>As above, for the product of a product level barcode.</summary>
+        public static DataTable GetSelectedProductDetails(string sBarcode, long iPartyID, PartyType ptParty, bool bolRateMasterEnabled,
+            DocumentType docType, DateTime dteDocDate, DBH dbh)
+        {
+            return ApplyRateMaster(dbh.GetInitedDataTableObject(TransactionSQLHelper.GetDocSelectedProductDetails(sBarcode), true),
+                iPartyID, ptParty, bolRateMasterEnabled, docType, dteDocDate, dbh);
+        }
+
+        private static DataTable ApplyRateMaster(DataTable dt, long iPartyID, PartyType ptParty, bool bolRateMasterEnabled,
+            DocumentType docType, DateTime dteDocDate, DBH dbh)
+        {
             if (!bolRateMasterEnabled || dt.Rows.Count == 0)
                 return dt;
+            long iProductID = MyCore.GetLong(dt.Rows[0]["iItemCode"]);
             bool bolPurchase = docType == DocumentType.Purchase || docType == DocumentType.PurchaseOrder || docType == DocumentType.PurchaseReturn;
             string sTable = bolPurchase ? "PurchaseRateMaster" : "SaleRateMaster";
             DataTable dtRate = null;

@@ -746,6 +746,29 @@ namespace WELMERIO.Forms.Transaction
                 Cursor.Current = Cursors.Default;
             }
         }
+        /// <summary>
+        /// Enables or disables the whole document; the loader stays as it is, so a message it shows
+        /// stays readable.
+        /// </summary>
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
+        /// <summary>
+        /// Gives the product list's virtual grid the cache's row count; its rows are asked for
+        /// again from the cache, without reloading it meanwhile.
+        /// </summary>
+        private void SetVirtualProductGridRow(int iRowCount)
+        {
+            _bolDoNotReloadProductCacheValue = true;
+            rcmbProducts.DataGridsObject.Rows.Clear();
+            rcmbProducts.DataGridsObject.RowCount = iRowCount;
+            _bolDoNotReloadProductCacheValue = false;
+        }
     }
 
 }

@@ -902,5 +902,31 @@ namespace WELMERIO.Forms.Transaction
         {
             this.rcmbEmployee.ShowSelectionPopup();
         }      
+        private void PrintOrDisplayVoucher(long iActualDoc, bool bolPreviewOnly = false)
+        {
+            int iCopyCount;
+
+            // When prompting is enabled, the copy count is asked for, prefilled with the configured
+            // count. Cancelling it aborts printing entirely.
+            if (CachedCompanySetting.Default.ProcessVoucherPromptPrintCopy)
+            {
+                Core.Util.Forms.NumberSelectionDialog frmPrintCopy = new Core.Util.Forms.NumberSelectionDialog();
+
+                frmPrintCopy.ResultValue = CachedCompanySetting.Default.ProcessVoucherPrintCopy;
+                if (frmPrintCopy.ShowDialog(this) == DialogResult.OK)
+                {
+                    iCopyCount = Convert.ToInt32(frmPrintCopy.ResultValue);
+                }
+                else
+                    return;
+            }
+            else
+                iCopyCount = CachedCompanySetting.Default.ProcessVoucherPrintCopy;
+
+            if (bolPreviewOnly)
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.ProcessVoucherTemplateFile, DocumentType.OrderProcess, false);
+            else
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.ProcessVoucherTemplateFile, DocumentType.OrderProcess);
+        }
     }
 }

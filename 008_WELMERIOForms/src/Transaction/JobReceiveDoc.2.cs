@@ -738,5 +738,37 @@ namespace WELMERIO.Forms.Transaction
 
         #endregion
 
+        /// <summary>
+        /// Enables or disables the whole document; the loader stays as it is, so a message it shows
+        /// stays readable.
+        /// </summary>
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
+        /// <summary>
+        /// After a save, offers the document's remarks among the remarks the box completes from.
+        /// </summary>
+        private void UpdateAutoCompleteSources()
+        {
+            string sRemarks = txtRemarks.Text.Trim();
+            if (_acscRemarks != null && sRemarks.Length > 0 && !_acscRemarks.Contains(sRemarks))
+                _acscRemarks.Add(sRemarks);
+        }
+        /// <summary>
+        /// Gives the product list's virtual grid the cache's row count; its rows are asked for
+        /// again from the cache, without reloading it meanwhile.
+        /// </summary>
+        private void SetVirtualProductGridRow(int iRowCount)
+        {
+            _bolDoNotReloadProductCacheValue = true;
+            rcmbProducts.DataGridsObject.Rows.Clear();
+            rcmbProducts.DataGridsObject.RowCount = iRowCount;
+            _bolDoNotReloadProductCacheValue = false;
+        }
     }
 }

@@ -780,5 +780,43 @@ namespace WELMERIO.Forms.Transaction
         }
         
         #endregion
+        private void PrintOrDisplayVoucher(long iActualDoc, bool bolPreviewOnly = false)
+        {
+            int iCopyCount;
+
+            // When prompting is enabled, the copy count is asked for, prefilled with the configured
+            // count. Cancelling it aborts printing entirely.
+            if (CachedCompanySetting.Default.JournalVoucherPromptPrintCopy)
+            {
+                NumberSelectionDialog frmPrintCopy = new NumberSelectionDialog();
+
+                frmPrintCopy.ResultValue = CachedCompanySetting.Default.JournalVoucherPrintCopy;
+                if (frmPrintCopy.ShowDialog(this) == DialogResult.OK)
+                {
+                    iCopyCount = Convert.ToInt32(frmPrintCopy.ResultValue);
+                }
+                else
+                    return;
+            }
+            else
+                iCopyCount = CachedCompanySetting.Default.JournalVoucherPrintCopy;
+
+            if (bolPreviewOnly)
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.JournalVoucherTemplateFile, DocumentType.JournalVoucher, false);
+            else
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.JournalVoucherTemplateFile, DocumentType.JournalVoucher);
+        }
+        /// <summary>
+        /// Enables or disables the whole document; the loader stays as it is, so a message it shows
+        /// stays readable.
+        /// </summary>
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
     }
 }

@@ -36,6 +36,7 @@ namespace WELMERIO.Forms.Transaction
         private long _iSingleModeDocID;
         private LedgerBalanceDisplayMode _lbdmLedgerBalance;
         private IDocumentTheme _theme;
+        private DataGridViewCell _dgvcDebtorCreditorLedger;
 
         //Part-B: Control-Specific Metodss
 

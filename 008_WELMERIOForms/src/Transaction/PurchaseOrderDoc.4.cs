@@ -839,5 +839,63 @@ namespace WELMERIO.Forms.Transaction
         {
             SetPreferenceStyle();
         }
+        /// <summary>
+        /// Moves the focus from a top (document header) input control to the next one; after the
+        /// last, to the product grid.
+        /// </summary>
+        private void SelectNextTopInuptControl(Control ctlCurrent)
+        {
+            Control ctlParent = ctlCurrent == null ? null : ctlCurrent.Parent;
+            if (ctlParent == null || !ctlParent.SelectNextControl(ctlCurrent, true, true, true, false))
+            {
+                dgvProducts.Focus();
+            }
+        }
+        /// <summary>
+        /// Starts a background worker with its argument, unless it is already busy: shows the
+        /// progress message (bolShowProgressMsg) and disables the form (bolDisableForm) until the
+        /// worker's completion handler enables it again.
+        /// </summary>
+        private void RunBackgroundWorker(string sProgressMsg, bool bolShowProgressMsg, bool bolDisableForm,
+            System.ComponentModel.BackgroundWorker bgw, object oArgument)
+        {
+            if (bgw.IsBusy) return;
+            if (bolShowProgressMsg) Program.MDI.SetProgressMsg(sProgressMsg, true);
+            if (bolDisableForm) SetFormNativeEnableState(false);
+            Cursor.Current = Cursors.WaitCursor;
+            bgw.RunWorkerAsync(oArgument);
+        }
+        /// <summary>
+        /// Enables or disables the whole document; the loader stays as it is, so a message it shows
+        /// stays readable.
+        /// </summary>
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
+        /// <summary>
+        /// After a save, offers the document's remarks among the remarks the box completes from.
+        /// </summary>
+        private void UpdateAutoCompleteSources()
+        {
+            string sRemarks = txtRemarks.Text.Trim();
+            if (_acscRemarks != null && sRemarks.Length > 0 && !_acscRemarks.Contains(sRemarks))
+                _acscRemarks.Add(sRemarks);
+        }
+        /// <summary>
+        /// Gives the product list's virtual grid the cache's row count; its rows are asked for
+        /// again from the cache, without reloading it meanwhile.
+        /// </summary>
+        private void SetVirtualProductGridRow(int iRowCount)
+        {
+            _bolDoNotReloadProductCacheValue = true;
+            rcmbProducts.DataGridsObject.Rows.Clear();
+            rcmbProducts.DataGridsObject.RowCount = iRowCount;
+            _bolDoNotReloadProductCacheValue = false;
+        }
     }
 }

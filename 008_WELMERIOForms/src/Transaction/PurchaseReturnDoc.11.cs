@@ -798,5 +798,34 @@ namespace WELMERIO.Forms.Transaction
             }
             base.Dispose(disposing);
         }
+        private void PrintOrDisplayVoucher(long iActualDoc, bool bolPreviewOnly = false)
+        {
+            int iCopyCount;
+
+            // When prompting is enabled, the copy count is asked for, prefilled with the configured
+            // count. Cancelling it aborts printing entirely.
+            if (CachedCompanySetting.Default.PurchaseReturnVoucherPromptPrintCopy)
+            {
+                if (_frmPrintCopy == null)
+                {
+                    _frmPrintCopy = new NumberSelectionDialog();
+                }
+
+                _frmPrintCopy.ResultValue = CachedCompanySetting.Default.PurchaseReturnVoucherPrintCopy;
+                if (_frmPrintCopy.ShowDialog(this) == DialogResult.OK)
+                {
+                    iCopyCount = Convert.ToInt32(_frmPrintCopy.ResultValue);
+                }
+                else
+                    return;
+            }
+            else
+                iCopyCount = CachedCompanySetting.Default.PurchaseReturnVoucherPrintCopy;
+
+            if (bolPreviewOnly)
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.PurchaseReturnVoucherTemplateFile, DocumentType.PurchaseReturn, false);
+            else
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.PurchaseReturnVoucherTemplateFile, DocumentType.PurchaseReturn);
+        }
     }
 }

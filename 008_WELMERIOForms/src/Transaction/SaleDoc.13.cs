@@ -807,5 +807,88 @@ namespace WELMERIO.Forms.Transaction
             WELMERIO.Core.RUtil.DGVUtil.ExportGridData(ctxmnuExport.SourceControl as DataGridView);
         }
         #endregion
+        /// <summary>The party ledger of the document: the ID the party combo keeps in its Tag.</summary>
+        private long GetCurrentPartyLedgerID()
+        {
+            return MyCore.GetLong(rcmbPartyLedger.Tag);
+        }
+        /// <summary>
+        /// Moves the focus from a top (document header) input control to the next one; after the
+        /// last, to the product grid.
+        /// </summary>
+        private void SelectNextTopInuptControl(Control ctlCurrent)
+        {
+            Control ctlParent = ctlCurrent == null ? null : ctlCurrent.Parent;
+            if (ctlParent == null || !ctlParent.SelectNextControl(ctlCurrent, true, true, true, false))
+            {
+                dgvProducts.Focus();
+            }
+        }
+
+        /// <summary>
+        /// Opens the first tab page from iStartTabIndex that is not set to be skipped and focuses
+        /// its first input; with none left, the save or the save-and-print button.
+        /// </summary>
+        private void FocusNextTabPageOrSavePrintButton(int iStartTabIndex)
+        {
+            for (; iStartTabIndex >= 0 && iStartTabIndex < tabControl.TabPages.Count; iStartTabIndex++)
+            {
+                if (iStartTabIndex < _bolArrTabPageSkip.Length && _bolArrTabPageSkip[iStartTabIndex]) continue;
+                tabControl.SelectedIndex = iStartTabIndex;
+                tabControl.TabPages[iStartTabIndex].SelectNextControl(null, true, true, true, false);
+                return;
+            }
+            DocumentMethods.FocusSaveOrPrintButton(cmdSave, cmdSavePrint, PreferenceSetting.Default.SaleDefaultSaveActionIndex);
+        }
+        /// <summary>
+        /// Starts a background worker with its argument, unless it is already busy: shows the
+        /// progress message (bolShowProgressMsg) and disables the form (bolDisableForm) until the
+        /// worker's completion handler enables it again.
+        /// </summary>
+        private void RunBackgroundWorker(string sProgressMsg, bool bolShowProgressMsg, bool bolDisableForm,
+            System.ComponentModel.BackgroundWorker bgw, object oArgument)
+        {
+            if (bgw.IsBusy) return;
+            if (bolShowProgressMsg) Program.MDI.SetProgressMsg(sProgressMsg, true);
+            if (bolDisableForm) SetFormNativeEnableState(false);
+            Cursor.Current = Cursors.WaitCursor;
+            bgw.RunWorkerAsync(oArgument);
+        }
+        /// <summary>
+        /// Enables or disables the whole document; the loader stays as it is, so a message it shows
+        /// stays readable.
+        /// </summary>
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
+        /// <summary>
+        /// After a save, offers the document's remarks among the remarks the box completes from.
+        /// </summary>
+        private void UpdateAutoCompleteSources()
+        {
+            string sRemarks = txtRemarks.Text.Trim();
+            if (_acscRemarks != null && sRemarks.Length > 0 && !_acscRemarks.Contains(sRemarks))
+                _acscRemarks.Add(sRemarks);
+        }
+        /// <summary>
+        /// Loads the chosen product into a row of the product (or exchange) grid on the worker:
+        /// its details with the party's auto discount and tax, as a product code entry does.
+        /// </summary>
+        private void LoadProductRowDataByWorker(long iProductID, int iRowIndex, int iColIndex, string sGridName)
+        {
+            PartyType ptParty = (rcmbPartyLedger.TagInt1 == 1) ? PartyType.DebtorsCredits : PartyType.CashBank;
+            SelectedProductDetails spd = new SelectedProductDetails(new LIDataCollection(new List<LIDataRow>(), 0, 0, 0),
+                new LIDataCollection(new List<LIDataRow>(), 0, 0, 0, 0, 0), iProductID, GetCurrentPartyLedgerID(), ptParty,
+                dtpDocDate.Value, "SaleDiscountMaster", "SaleTaxMaster", iRowIndex, iColIndex);
+            spd.IsSecondGridProduct = sGridName == dgvProductsEx.Name;
+            Dictionary<TranDocControl, object> dicControlValues = new Dictionary<TranDocControl, object>();
+            dicControlValues.Add(TranDocControl.AddRowFromProductCode, spd);
+            RunBackgroundWorker("", false, true, bgwLoadControlData, dicControlValues);
+        }
     }
 }

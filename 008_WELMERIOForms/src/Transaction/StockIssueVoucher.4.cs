@@ -710,5 +710,34 @@ namespace WELMERIO.Forms.Transaction
         }
 
         #endregion
+        private void PrintOrDisplayVoucher(long iActualDoc, bool bolPreviewOnly = false)
+        {
+            int iCopyCount;
+
+            // When prompting is enabled, the copy count is asked for, prefilled with the configured
+            // count. Cancelling it aborts printing entirely.
+            if (CachedCompanySetting.Default.IssueVoucherPromptPrintCopy)
+            {
+                if (_frmPrintCopy == null)
+                {
+                    _frmPrintCopy = new NumberSelectionDialog();
+                }
+
+                _frmPrintCopy.ResultValue = CachedCompanySetting.Default.IssueVoucherPrintCopy;
+                if (_frmPrintCopy.ShowDialog(this) == DialogResult.OK)
+                {
+                    iCopyCount = Convert.ToInt32(_frmPrintCopy.ResultValue);
+                }
+                else
+                    return;
+            }
+            else
+                iCopyCount = CachedCompanySetting.Default.IssueVoucherPrintCopy;
+
+            if (bolPreviewOnly)
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.IssueVoucherTemplateFile, DocumentType.IssueVoucher, false);
+            else
+                DocumentMethods.PrintOrDisplayVoucher(iActualDoc, iCopyCount, CachedCompanySetting.Default.IssueVoucherTemplateFile, DocumentType.IssueVoucher);
+        }
     }
 }
