@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Data.Structure;
+using WELMERIO.Module.Restobar;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    public class RestobarTests
+    {
+        /// <summary>
+        /// Runs the dialog's OK handler; every message box it raises is counted and closed.
+        /// </summary>
+        private static int ClickOKCountingMessages(Form dlg)
+        {
+            int iMessages = 0;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                List<Form> frms = new List<Form>();
+                foreach (Form frm in Application.OpenForms)
+                {
+                    if (frm != dlg) frms.Add(frm);
+                }
+                foreach (Form frm in frms)
+                {
+                    iMessages++;
+                    frm.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                dlg.GetType().GetMethod("cmdOK_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return iMessages;
+        }
+
+        [Fact]
+        public void TableTransferIsRefusedOntoTheSameTableOrATableOfAnotherServicePlace()
+        {
+            using (TableTransferDialog dlg = new TableTransferDialog(new object[] { new MyItem("T1", 1), new MyItem("T2", 2), new MyItem("T3", 1) }, RestobarMode.Restaurant))
+            {
+                dlg.SetTableTransferMergeData("T1", "Hall", 1, true);
+                ComboBox cmbTableRef = (ComboBox)dlg.Controls.Find("cmbTableRef", true)[0];
+
+                // The source table itself, typed in another case, is refused before any database work.
+                cmbTableRef.Text = " t1 ";
+                Assert.Equal(1, ClickOKCountingMessages(dlg));
+
+                // A table of another service place is refused as well.
+                cmbTableRef.SelectedIndex = 1;
+                Assert.Equal(1, ClickOKCountingMessages(dlg));
+
+                Assert.Equal(DialogResult.None, dlg.DialogResult);
+            }
+        }
+    }
+}
