@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
@@ -11,7 +12,9 @@ using WELMERIO.Data.Structure;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;
+using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Controls.Custom;
+using WELMERIO.Forms.Transaction;
 
 namespace WELMERIO.Forms
 {
@@ -185,6 +188,387 @@ namespace WELMERIO.Forms
             {
                 Cursor.Current = Cursors.Default;
             }
+        }
+
+        private bool InitComponetFromDBIfRequired(FormMode fmInsertUpdate)
+        {
+            //Return if no need
+            if (fmInsertUpdate != FormMode.AddRecord)
+            {
+                return true;
+            }
+
+            txtDocNo.Text = "AUTO";
+
+            return true;
+        }
+
+        /// <summary>
+        /// Applies an info panel state kept in cmdInfoPanelController.Tag: N normal, H all hidden
+        /// (only the controller button stays), M basic info (product labels hidden, so no product
+        /// details are looked up), X detail info.
+        /// </summary>
+        private void LoadInfoPanelState(string sState)
+        {
+            cmdInfoPanelController.Tag = sState;
+            tlpInfoPan.Visible = (sState != "H");
+
+            bool bolProductInfo = (sState != "M");
+            lblInfoProdNameLabel.Visible = bolProductInfo;
+            lblInfoProdNameVal.Visible = bolProductInfo;
+            lblInfoGroupNameLabel.Visible = bolProductInfo;
+            lblInfoGroupVal.Visible = bolProductInfo;
+            lblInfoCategoryNameLabel.Visible = bolProductInfo;
+            lblInfoCategoryVal.Visible = bolProductInfo;
+            if (!bolProductInfo)
+                dgvBatchInfo.Visible = false;
+        }
+
+        private void EnableDisableDocument(bool bolEnable)
+        {
+            foreach (Control ctl in Controls)
+            {
+                if (ctl != ldrProgress)
+                    ctl.Enabled = bolEnable;
+            }
+        }
+
+        private void SetVirtualProductGridRow(int iRowCount)
+        {
+            _bolDoNotReloadProductCacheValue = true;
+            rcmbProducts.DataGridsObject.Rows.Clear();
+            rcmbProducts.DataGridsObject.RowCount = iRowCount;
+            _bolDoNotReloadProductCacheValue = false;
+        }
+
+        /// <summary>
+        /// Reloads the product cache's first page and selects the list's first product.
+        /// </summary>
+        private void ReloadFirstPageProductCache()
+        {
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                _productCache.ReloadCache();
+                SetVirtualProductGridRow(_productCache.TotalRecordExists);
+                if (_productCache.TotalRecordExists > 0)
+                {
+                    rcmbProducts.DataGridsObject[0, 0].Selected = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError,
+                                                  MethodBase.GetCurrentMethod().Name,
+                                                  MethodBase.GetCurrentMethod().DeclaringType.Name);
+                }
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        private void PrintOrDisplayVoucher(long iDocNo, bool bolPreviewOnly = false)
+        {
+            int iPrintCopy;
+
+            if (CachedCompanySetting.Default.ProdConsumVoucherPromptPrintCopy)
+            {
+                if (_frmPrintCopy == null) _frmPrintCopy = new NumberSelectionDialog();
+
+                _frmPrintCopy.ResultValue = CachedCompanySetting.Default.ProdConsumVoucherPrintCopy;
+                // Cancelling the copy-count prompt stops the print or preview entirely.
+                if (_frmPrintCopy.ShowDialog(this) == DialogResult.OK)
+                    iPrintCopy = Convert.ToInt32(_frmPrintCopy.ResultValue);
+                else
+                    return;
+            }
+            else
+                iPrintCopy = CachedCompanySetting.Default.ProdConsumVoucherPrintCopy;
+
+            if (bolPreviewOnly)
+                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.ProdConsumVoucherTemplateFile, DocumentType.StockAdjustment, false);
+            else
+                DocumentMethods.PrintOrDisplayVoucher(iDocNo, iPrintCopy, CachedCompanySetting.Default.ProdConsumVoucherTemplateFile, DocumentType.StockAdjustment);
+        }
+
+        private void SaveDocument(bool bolPrint)
+        {
+            long iInsertedDocNo;
+
+            if (_fmCurrentFormMode == FormMode.AddRecord)
+            {
+                iInsertedDocNo = SaveNewDocument();
+                // A positive document ID means the document was saved.
+                if (iInsertedDocNo > 0)
+                {
+                    if (bolPrint)
+                        PrintOrDisplayVoucher(iInsertedDocNo);
+
+                    PrepareComponentsCurrentMode();
+                    InitComponetFromDBIfRequired(FormMode.AddRecord);
+
+                    if (chkConfirmation.Checked)
+                        Msg.ShowInfo("The Production Consumption Document is saved");
+
+                    if (_bolSingleDocMode)
+                    {
+                        DialogResult = DialogResult.OK;
+                        Close();
+                    }
+                    else
+                    {
+                        //Reload Product Balance Cache Data - For Current Batch
+                        if (_bolShowProductBalance)
+                            ReloadFirstPageProductCache();
+
+                        if (_bolDateChangePrivilegeAvailable)
+                            dtpDocDate.Select();
+                        else
+                            cmbLocation.Select();
+                    }
+                }
+            }
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            {
+                // In edit mode txtDocNo shows the number of the loaded document.
+                iInsertedDocNo = MyCore.GetLong(txtDocNo.Text);
+
+                if (SaveExistingDocument(iInsertedDocNo))
+                {
+                    if (bolPrint)
+                        PrintOrDisplayVoucher(iInsertedDocNo);
+
+                    if (chkConfirmation.Checked)
+                        Msg.ShowInfo("The Production Consumption Document is updated");
+
+                    if (_bolSingleDocMode)
+                    {
+                        DialogResult = DialogResult.OK;
+                        Close();
+                    }
+                    else
+                    {
+                        if (_bolShowProductBalance)
+                            ReloadFirstPageProductCache();
+
+                        _fmCurrentFormMode = FormMode.ReadRecord;
+                        PrepareComponentsCurrentMode();
+                        LoadDocumentByDocumentID(iInsertedDocNo, true);
+                        cmdAdd.Focus();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Starts the row-level negative stock check of one row on bgwNegativeStockCheck; its
+        /// completion warns when the document's usage of the product exceeds the balance at the
+        /// location.
+        /// </summary>
+        private void CheckRowBalanceNegative(int iRowIndex)
+        {
+            if (!_bolCheckRowBalanceNegative || bgwNegativeStockCheck.IsBusy)
+                return;
+
+            MyItem miProduct = dgvConsumption[PDC.Product, iRowIndex].Value as MyItem;
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miProduct == null || miLocation == null)
+                return;
+
+            // The primary unit is the unit with conversion factor 1.
+            string sPrimaryUnitName = string.Empty;
+            foreach (object oUnit in ((DataGridViewComboBoxCell)dgvConsumption[PDC.Unit, iRowIndex]).Items)
+            {
+                MyItem miUnit = oUnit as MyItem;
+                if (miUnit != null && miUnit.GetDicDoubleValue("ConvF") <= 1)
+                {
+                    sPrimaryUnitName = miUnit.MyString;
+                    break;
+                }
+            }
+
+            bgwNegativeStockCheck.RunWorkerAsync(new RowLevelStockCheckParam(MyCore.GetLong(txtDocNo.Text), iRowIndex, miProduct.MyLong, miProduct.MyString,
+                miLocation.MyLong, miLocation.MyString, sPrimaryUnitName));
+        }
+
+        /// <summary>
+        /// Document-level negative stock check run before saving: the quantities of each product
+        /// (in primary units) are taken from its balance at the location, not counting this
+        /// document. Rows of products that would go negative are coloured, and the user decides
+        /// whether to save anyway.
+        /// </summary>
+        private bool CheckBalanceNegativeOnSave(long iDocNo)
+        {
+            if (!_bolCheckBalanceNegativeOnSave)
+                return true;
+
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miLocation == null)
+                return true;
+
+            Dictionary<long, DocTotalStockCheckParam> dicProductUsage = new Dictionary<long, DocTotalStockCheckParam>();
+            for (int i = 0; i < dgvConsumption.Rows.Count; i++)
+            {
+                if (dgvConsumption.Rows[i].IsNewRow)
+                    continue;
+                MyItem miProduct = dgvConsumption[PDC.Product, i].Value as MyItem;
+                MyItem miUnit = dgvConsumption[PDC.Unit, i].Value as MyItem;
+                if (miProduct == null || miUnit == null)
+                    continue;
+
+                double dQuantityPU = MyCore.GetDouble(dgvConsumption[PDC.QuantityValue, i].FormattedValue);
+                double dConvF = miUnit.GetDicDoubleValue("ConvF");
+                if (dConvF > 1)
+                    dQuantityPU = dQuantityPU * dConvF;
+
+                DocTotalStockCheckParam param;
+                if (dicProductUsage.TryGetValue(miProduct.MyLong, out param))
+                {
+                    param.BalancePU -= dQuantityPU;
+                    param.RowIndexList.Add(i);
+                }
+                else
+                    dicProductUsage.Add(miProduct.MyLong, new DocTotalStockCheckParam(miProduct.MyLong, miLocation.MyLong, i, -dQuantityPU));
+            }
+
+            StringBuilder sbNegative = new StringBuilder();
+            foreach (DocTotalStockCheckParam param in dicProductUsage.Values)
+            {
+                param.BalancePU = Math.Round(param.BalancePU + DocumentMethods.GetProductBalancePUByLocation(param.ProductID, param.LocationID,
+                    DocumentType.StockAdjustment.ToString(), iDocNo), 3);
+                if (param.BalancePU >= 0)
+                    continue;
+
+                foreach (int iRow in param.RowIndexList)
+                    DGVUtil.ApplyWarningCellColor(dgvConsumption[PDC.QuantityValue, iRow]);
+                sbNegative.AppendFormat("{0}: {1}\r\n", dgvConsumption[PDC.Product, param.RowIndexList[0]].FormattedValue, param.BalancePU);
+            }
+
+            if (sbNegative.Length == 0)
+                return true;
+
+            return Msg.AskQuestion("Balance getting Negative at location " + miLocation.MyString + "\r\n\r\n" + sbNegative.ToString() +
+                "\r\nDo you want to save the document?") == DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// Loads the details of the product chosen in a grid row on bgwLoadControlData; the second
+        /// grid is the consumption grid. Its completion fills the row.
+        /// </summary>
+        private void LoadProductRowDataByWorker(long iProductID, int iRowIndex, int iColIndex, bool bolSecondGrid)
+        {
+            if (bgwLoadControlData.IsBusy) return;
+            SelectedProductDetails spd = new SelectedProductDetails(iProductID, iRowIndex, iColIndex);
+            spd.IsSecondGridProduct = bolSecondGrid;
+            Dictionary<TranDocControl, object> dicControlValues = new Dictionary<TranDocControl, object>();
+            dicControlValues.Add(TranDocControl.cmbProduct_View_SelectedProductDetail, spd);
+            Cursor.Current = Cursors.WaitCursor;
+            bgwLoadControlData.RunWorkerAsync(dicControlValues);
+        }
+
+        /// <summary>
+        /// Shows the row's product in the info panel (name, group, category) and starts the
+        /// lookup of its balance at the location, which bgwProductBalByLocation shows on completion.
+        /// </summary>
+        private void DisplayInfo(int iRowIndex, DataGridView dgvGrid)
+        {
+            MyItem miProduct = (iRowIndex >= 0 && iRowIndex < dgvGrid.RowCount) ? dgvGrid[PDC.Product, iRowIndex].Value as MyItem : null;
+            lblInfoStoreLevel.Visible = false;
+            lblInfoStoreVal.Visible = false;
+            if (miProduct == null)
+            {
+                lblInfoProdNameVal.Text = "-";
+                lblInfoGroupVal.Text = "-";
+                lblInfoCategoryVal.Text = "-";
+                return;
+            }
+
+            lblInfoProdNameVal.Text = miProduct.MyString;
+            lblInfoGroupVal.Text = miProduct.GetDicStringValue("Group");
+            lblInfoCategoryVal.Text = miProduct.GetDicStringValue("Category");
+
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miLocation != null && !bgwProductBalByLocation.IsBusy)
+                bgwProductBalByLocation.RunWorkerAsync(new ProductBalByLocation(miProduct.MyLong, miLocation.MyLong, iRowIndex, dgvGrid == dgvConsumption));
+        }
+
+        /// <summary>
+        /// Adds the production formula's ingredients of a produced item to the consumption grid,
+        /// each with its per-unit quantity times the produced quantity (in primary units) and in
+        /// its primary unit. Returns false when the item has no formula.
+        /// </summary>
+        private bool AddProductionFormulaItems(long iItemID, double dForPUQty, Color clrBackColor)
+        {
+            StringBuilder strBuilder = new StringBuilder();
+            strBuilder.AppendLine("SELECT PF.iIngredientCode,");
+            strBuilder.AppendLine("   I.vBarcode,");
+            strBuilder.AppendLine("   I.vItemFullName,");
+            strBuilder.AppendLine("   I.iPUnitCode,");
+            strBuilder.AppendLine("   PUnits.vUnitName AS vPUnitName,");
+            strBuilder.AppendLine("   I.iSUnitCode,");
+            strBuilder.AppendLine("   SUnits.vUnitName AS vSUnitName,");
+            strBuilder.AppendLine("   PF.dPerUnitQty,");
+            strBuilder.AppendLine("   I.bolStockable,");
+            strBuilder.AppendLine("   I.dUnitConvFactor");
+            strBuilder.AppendLine("FROM ProductionFormula AS PF");
+            strBuilder.AppendLine("INNER JOIN Items AS I");
+            strBuilder.AppendLine("   ON PF.iIngredientCode = I.iItemCode");
+            strBuilder.AppendLine("INNER JOIN Units AS PUnits");
+            strBuilder.AppendLine("   ON I.iPUnitCode = PUnits.iUnitCode");
+            strBuilder.AppendLine("INNER JOIN Units AS SUnits");
+            strBuilder.AppendLine("   ON I.iSUnitCode = SUnits.iUnitCode");
+            strBuilder.AppendLine("WHERE PF.iItemCode = @iItemCode");
+
+            SqlCommand sqlCmd = new SqlCommand(strBuilder.ToString());
+            sqlCmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iItemID;
+            DataTable dtData = _dbh.GetInitedDataTableObject(sqlCmd, true);
+            int iRows;
+
+            if (dtData == null || (iRows = dtData.Rows.Count) < 1)
+            {
+                return false;
+            }
+
+            // The added rows are inserted at the new-row position, so ingredient i lands on row
+            // iStartRow + i.
+            int iStartRow = dgvConsumption.NewRowIndex;
+            dgvConsumption.Rows.Add(iRows);
+
+            for (int i = 0; i < iRows; i++)
+            {
+                int iCurRow = i + iStartRow;
+                dgvConsumption.Rows[iCurRow].DefaultCellStyle.BackColor = clrBackColor;
+                dgvConsumption.Rows[iCurRow].Cells[PDC.BarcodeSearch].Value = dtData.Rows[i]["vBarcode"];
+                MyItem miSelectedItem = new MyItem(dtData.Rows[i]["vItemFullName"].ToString(), Convert.ToInt64(dtData.Rows[i]["iIngredientCode"]));
+                miSelectedItem.SetDictionaryValue("Stockable", dtData.Rows[i]["bolStockable"]);
+                dgvConsumption.Rows[iCurRow].Cells[PDC.Product].Value = miSelectedItem;
+                dgvConsumption.Rows[iCurRow].Cells[PDC.QuantityValue].Value = Convert.ToDouble(dtData.Rows[i]["dPerUnitQty"]) * dForPUQty;
+
+                DataGridViewComboBoxCell dgvCboCell = (DataGridViewComboBoxCell)dgvConsumption[PDC.Unit, iCurRow];
+                miSelectedItem = new MyItem(dtData.Rows[i]["vPUnitName"].ToString(), Convert.ToInt64(dtData.Rows[i]["iPUnitCode"]));
+                miSelectedItem.SetDictionaryValue("ConvF", 1);
+                dgvCboCell.Items.Add(miSelectedItem);
+
+                long lngSUnitID = Convert.ToInt64(dtData.Rows[i]["iSUnitCode"]);
+                if (miSelectedItem.MyLong != lngSUnitID)
+                {
+                    miSelectedItem = new MyItem(dtData.Rows[i]["vSUnitName"].ToString(), lngSUnitID);
+                    miSelectedItem.SetDictionaryValue("ConvF", dtData.Rows[i]["dUnitConvFactor"]);
+                    dgvCboCell.Items.Add(miSelectedItem);
+                }
+
+                // Formula quantities are per primary unit, so rows start in the primary unit.
+                dgvCboCell.Value = dgvCboCell.Items[0];
+            }
+
+            DGVUtil.ResetSLNoColumeValue(dgvConsumption, PDC.SL);
+            dgvConsumption.FirstDisplayedCell = dgvConsumption[PDC.Product, dgvConsumption.NewRowIndex];
+            return true;
         }
 }
 }

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Shared.SQLClient;
+using WELMERIO.Core.DocTran;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -182,6 +183,248 @@ namespace WELMERIO.Forms.Transaction
             finally
             {
                 Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// A new note shows "AUTO" as its number until saved; other modes need no data from the
+        /// database.
+        /// </summary>
+        private bool InitComponetFromDBIfRequired(FormMode fmFormMode)
+        {
+            if (fmFormMode == FormMode.AddRecord)
+            {
+                txtDocNo.Text = "AUTO";
+                lblDocIDDisplay.Text = "";
+            }
+            return true;
+        }
+
+        private void SaveDocument(bool bolPrint)
+        {
+            long iShowDocNo;
+            long iPartyAdjTranID;
+            long iDocNo;
+
+            if (_fmCurrentFormMode == FormMode.AddRecord)
+            {
+                iShowDocNo = SaveNewDocument(out iPartyAdjTranID, out iDocNo);
+                // A number below 1 means the new document was not saved.
+                if (iShowDocNo < 1)
+                {
+                    return;
+                }
+
+                OnSuccessfulSave(iDocNo, iPartyAdjTranID, bolPrint);
+
+                if (_bolSingleDocMode)
+                {
+                    DialogResult = DialogResult.OK;
+                    Close();
+                    return;
+                }
+
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
+                    InitLedgerList();
+
+                PrepareComponentsCurrentMode();
+                InitComponetFromDBIfRequired(FormMode.AddRecord);
+
+                tabControl.SelectTab(tbpTranDetails);
+                if (_bolDateChangePrivilegeAvailable)
+                    dtpDocDate.Select();
+                else
+                    rcmbPartyLedger.TextBox1.Select();
+            }
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            {
+                // The Tag holds the internal document number, the text the zero-padded display number.
+                iDocNo = Convert.ToInt64(txtDocNo.Tag);
+                iShowDocNo = Convert.ToInt64(txtDocNo.Text);
+
+                if (!SaveExistingDocument(iDocNo, iShowDocNo, out iPartyAdjTranID))
+                {
+                    return;
+                }
+
+                OnSuccessfulSave(iDocNo, iPartyAdjTranID, bolPrint);
+
+                if (_bolSingleDocMode)
+                {
+                    DialogResult = DialogResult.OK;
+                    Close();
+                    return;
+                }
+
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
+                    InitLedgerList();
+
+                //go back to read mode
+                _fmCurrentFormMode = FormMode.ReadRecord;
+                PrepareComponentsCurrentMode();
+                LoadDocumentByDocumentID(iDocNo, true);
+                tabControl.SelectTab(tbpTranDetails);
+                cmdAdd.Focus();
+            }
+        }
+
+        /// <summary>
+        /// After a save: offers the party adjustment when the company setting allows it and there is
+        /// something to adjust, prints when asked, and reports the save.
+        /// </summary>
+        private void OnSuccessfulSave(long iDocNo, long iPartyAdjTranID, bool bolPrint)
+        {
+            StringBuilder sbMsg = new StringBuilder("The Credit Note Voucher is saved");
+
+            if (iPartyAdjTranID > 0 && CachedCompanySetting.Default.CreditNoteEnablePartyAdjustment)
+            {
+                bool bolProceed = true;
+
+                using (DBH dbh = new DBH())
+                {
+                    SqlCommand cmd = new SqlCommand();
+                    cmd.Connection = dbh.GetConnection();
+
+                    if (PartyAdjustment.GetUnadjustedAmount(cmd, iPartyAdjTranID) == 0)
+                    {
+                        bolProceed = false;
+                    }
+                    else if (PartyAdjustment.GetAdjustableDocumentCount(iPartyAdjTranID, cmd) < 1)
+                    {
+                        bolProceed = false;
+                    }
+                }
+
+                if (bolProceed)
+                {
+                    if (_frmPartyAdj == null)
+                    {
+                        _frmPartyAdj = new PartyAdjustmentDialog();
+                    }
+
+                    _frmPartyAdj.SetPartyAdjustmentData(iPartyAdjTranID, dtpDocDate.Value, chkConfirmation.Checked);
+                    if (_frmPartyAdj.ShowDialog(this) == DialogResult.OK)
+                    {
+                        if (_frmPartyAdj.TotalAdjustedAmount > 0)
+                        {
+                            sbMsg.AppendFormat(" and \r\n{0} document adjusted with total value {1:0.00}",
+                                                _frmPartyAdj.TotalDocAdjusted,
+                                                _frmPartyAdj.TotalAdjustedAmount);
+                        }
+                    }
+                }
+            }
+
+            if (bolPrint)
+            {
+                PrintOrDisplayVoucher(iDocNo);
+            }
+
+            if (chkConfirmation.Checked)
+            {
+                Msg.ShowInfo(sbMsg.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Fills the row-level ledger list (Ledger, Type, Balance, ID; see DGVLedger). The first
+        /// row is the ' -- EOF --' entry with ID 0, which ends the grid entry.
+        /// </summary>
+        private bool InitLedgerList()
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                StringBuilder sbSql = new StringBuilder();
+                sbSql.AppendLine("SELECT ' -- EOF --' AS Ledger,");
+                sbSql.AppendLine("       ' -- EOF --' AS [Type],");
+                sbSql.AppendLine("       0 AS Balance, ");
+                sbSql.AppendLine("       0 AS ID");
+                sbSql.AppendLine("UNION ");
+                sbSql.AppendLine("SELECT GL.vLedgerName AS Ledger, ");
+                sbSql.AppendLine("       LT.vTypeName AS [Type], ");
+                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
+                { sbSql.AppendLine("       NULL AS Balance, "); }
+                else
+                { sbSql.AppendLine("       GL.dBalance AS Balance, "); }
+                sbSql.AppendLine("       GL.iLedgerID AS ID");
+                sbSql.AppendLine("FROM GLedger AS GL");
+                sbSql.AppendLine("INNER JOIN LedgerType AS LT ");
+                sbSql.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+                sbSql.AppendLine("WHERE  (NOT (LT.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank')))");
+                sbSql.AppendLine("ORDER BY Ledger;");
+
+                DataGridView dgv = rcmbLedger.DataGridsObject;
+                using (DBH dbh = new DBH(true))
+                {
+                    dgv.DataSource = dbh.GetInitedDataTableObject(sbSql.ToString(), true);
+                }
+
+                DGVUtil.AlignFormatNumericColumn(dgv);
+                dgv.Columns[DGVLedger.Ledger].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                dgv.Columns[DGVLedger.Ledger].MinimumWidth = 60;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                StringBuilder errorLog = new StringBuilder(ex.Message);
+                if (ex.InnerException != null)
+                { errorLog.AppendLine(); errorLog.AppendLine(ex.InnerException.Message); }
+                Program.LogEvent(errorLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                return false;
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        private void DeleteSelectedRowEntry()
+        {
+            if ((chkConfirmation.Checked)
+                && (Msg.AskQuestion("Are you sure to delete the selected entry?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes))
+            {
+                return;//Confirmation to delete
+            }
+
+            // The ledger value is cleared before the row is removed so the totals are recalculated;
+            // this also covers the new row, which cannot be removed from the grid.
+            dgvTransaction.CurrentRow.Cells[colLedger.Index].Value = null;
+
+            if (!dgvTransaction.CurrentRow.IsNewRow)
+            {
+                dgvTransaction.Rows.Remove(dgvTransaction.CurrentRow);
+            }
+
+            DGVUtil.ResetSLNoColumeValue(dgvTransaction, colSL.Index);
+        }
+
+        private void InsertRowBeforeCurrentStockEntry()
+        {
+            if ((chkConfirmation.Checked) && (Msg.AskQuestion("Are you sure to insert a row before current row?") != DialogResult.Yes))
+            {
+                return;//Confirmation to Insert
+            }
+            dgvTransaction.Rows.Insert(dgvTransaction.CurrentRow.Index, 1);
+            DGVUtil.ResetSLNoColumeValue(dgvTransaction, colSL.Index);
+        }
+
+        private void lblUpdatePartyGSTIN_Click(object sender, System.EventArgs e)
+        {
+            long partyLedCode = WELMERIO.Core.RUtil.MyCore.GetLong(this.rcmbPartyLedger.Text3);
+            // A code below 1 means no usable party ledger is selected, so nothing is updated.
+            if (partyLedCode < 1)
+            {
+                return;
+            }
+
+            // The invoice type and place of supply indicators are refreshed only when the update
+            // returns true.
+            if (DocumentMethods.UpdatePartyGSTIN(this, partyLedCode, this.rcmbPartyLedger.Text1))
+            {
+                DocumentMethods.UpdateGSTInfoLinks(partyLedCode,
+                    this.lblUpdatePartyGSTIN, this.lblInvoiceType, this.lblPointOfSupply, null);
             }
         }
 }

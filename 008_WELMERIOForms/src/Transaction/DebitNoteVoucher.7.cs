@@ -1,3 +1,11 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Text;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Shared.SQLClient;
+using WELMERIO.Core.DocTran;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -135,6 +143,302 @@ namespace WELMERIO.Forms.Transaction
                         dgvCol.DefaultCellStyle.BackColor = _theme.GridDefaultRowColor;
                 }
             }
+        }
+
+        /// <summary>
+        /// Loads one document by its internal number (iDocNo) in read mode; the navigation label
+        /// shows its position when asked for.
+        /// </summary>
+        private void LoadDocumentByDocumentID(long iActualDocID, bool bolSetNavigationLocation)
+        {
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                SqlCommand sqlCmd = new SqlCommand(GetDocNevigationDataSQL("SELECT *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iDocNo = @iDocNo"));
+                sqlCmd.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iActualDocID;
+                DataTable dt;
+                using (DBH dbOps = new DBH(true))
+                    dt = dbOps.GetInitedDataTableObject(sqlCmd, true);
+                if (dt == null || dt.Rows.Count == 0)
+                {
+                    Msg.ShowWarning("The requested document could not be found");
+                    tlpTopButtons.Enabled = false;
+                    return;
+                }
+                SetReadModeData(dt);
+                if (bolSetNavigationLocation)
+                    lblNavigation.Text = dt.Rows[0]["SL"].ToString() + " of " + dt.Rows[0]["TOTAL"].ToString();
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                StringBuilder sb = new StringBuilder(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    sb.AppendLine();
+                    sb.AppendLine(ex.InnerException.Message);
+                }
+                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// A new note shows "AUTO" as its number until saved; other modes need no data from the
+        /// database.
+        /// </summary>
+        private bool InitComponetFromDBIfRequired(FormMode fmFormMode)
+        {
+            if (fmFormMode == FormMode.AddRecord)
+            {
+                txtDocNo.Text = "AUTO";
+                lblDocIDDisplay.Text = "";
+            }
+            return true;
+        }
+
+        private void SaveDocument(bool bolPrint)
+        {
+            long iShowDocNo;
+            long iPartyAdjTranID;
+            long iDocNo;
+
+            if (_fmCurrentFormMode == FormMode.AddRecord)
+            {
+                iShowDocNo = SaveNewDocument(out iPartyAdjTranID, out iDocNo);
+                // A number below 1 means the new document was not saved.
+                if (iShowDocNo < 1)
+                {
+                    return;
+                }
+
+                OnSuccessfulSave(iDocNo, iPartyAdjTranID, bolPrint);
+
+                if (_bolSingleDocMode)
+                {
+                    DialogResult = DialogResult.OK;
+                    Close();
+                    return;
+                }
+
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
+                    InitLedgerList();
+
+                PrepareComponentsCurrentMode();
+                InitComponetFromDBIfRequired(FormMode.AddRecord);
+
+                tabControl.SelectTab(tbpTranDetails);
+                if (_bolDateChangePrivilegeAvailable)
+                    dtpDocDate.Select();
+                else
+                    rcmbPartyLedger.TextBox1.Select();
+            }
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            {
+                // The Tag holds the internal document number, the text the zero-padded display number.
+                iDocNo = Convert.ToInt64(txtDocNo.Tag);
+                iShowDocNo = Convert.ToInt64(txtDocNo.Text);
+
+                if (!SaveExistingDocument(iDocNo, iShowDocNo, out iPartyAdjTranID))
+                {
+                    return;
+                }
+
+                OnSuccessfulSave(iDocNo, iPartyAdjTranID, bolPrint);
+
+                if (_bolSingleDocMode)
+                {
+                    DialogResult = DialogResult.OK;
+                    Close();
+                    return;
+                }
+
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
+                    InitLedgerList();
+
+                //go back to read mode
+                _fmCurrentFormMode = FormMode.ReadRecord;
+                PrepareComponentsCurrentMode();
+                LoadDocumentByDocumentID(iDocNo, true);
+                tabControl.SelectTab(tbpTranDetails);
+                cmdAdd.Focus();
+            }
+        }
+
+        /// <summary>
+        /// After a save: offers the party adjustment when the company setting allows it and there is
+        /// something to adjust, prints when asked, and reports the save.
+        /// </summary>
+        private void OnSuccessfulSave(long iDocNo, long iPartyAdjTranID, bool bolPrint)
+        {
+            StringBuilder sbMsg = new StringBuilder("The Debit Note Voucher is saved");
+
+            if (iPartyAdjTranID > 0 && CachedCompanySetting.Default.DebitNoteEnablePartyAdjustment)
+            {
+                bool bolProceed = true;
+
+                using (DBH dbh = new DBH())
+                {
+                    SqlCommand cmd = new SqlCommand();
+                    cmd.Connection = dbh.GetConnection();
+
+                    if (PartyAdjustment.GetUnadjustedAmount(cmd, iPartyAdjTranID) == 0)
+                    {
+                        bolProceed = false;
+                    }
+                    else if (PartyAdjustment.GetAdjustableDocumentCount(iPartyAdjTranID, cmd) < 1)
+                    {
+                        bolProceed = false;
+                    }
+                }
+
+                if (bolProceed)
+                {
+                    if (_frmPartyAdj == null)
+                    {
+                        _frmPartyAdj = new PartyAdjustmentDialog();
+                    }
+
+                    _frmPartyAdj.SetPartyAdjustmentData(iPartyAdjTranID, dtpDocDate.Value, chkConfirmation.Checked);
+                    if (_frmPartyAdj.ShowDialog(this) == DialogResult.OK)
+                    {
+                        if (_frmPartyAdj.TotalAdjustedAmount > 0)
+                        {
+                            sbMsg.AppendFormat(" and \r\n{0} document adjusted with total value {1:0.00}",
+                                                _frmPartyAdj.TotalDocAdjusted,
+                                                _frmPartyAdj.TotalAdjustedAmount);
+                        }
+                    }
+                }
+            }
+
+            if (bolPrint)
+            {
+                PrintOrDisplayVoucher(iDocNo);
+            }
+
+            if (chkConfirmation.Checked)
+            {
+                Msg.ShowInfo(sbMsg.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Fills the row-level ledger list (Ledger, Type, Balance, ID; see DGVLedger). The first
+        /// row is the ' -- EOF --' entry with ID 0, which ends the grid entry.
+        /// </summary>
+        private bool InitLedgerList()
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                StringBuilder sbSql = new StringBuilder();
+                sbSql.AppendLine("SELECT ' -- EOF --' AS Ledger,");
+                sbSql.AppendLine("       ' -- EOF --' AS [Type],");
+                sbSql.AppendLine("       0 AS Balance, ");
+                sbSql.AppendLine("       0 AS ID");
+                sbSql.AppendLine("UNION ");
+                sbSql.AppendLine("SELECT GL.vLedgerName AS Ledger, ");
+                sbSql.AppendLine("       LT.vTypeName AS [Type], ");
+                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
+                { sbSql.AppendLine("       NULL AS Balance, "); }
+                else
+                { sbSql.AppendLine("       GL.dBalance AS Balance, "); }
+                sbSql.AppendLine("       GL.iLedgerID AS ID");
+                sbSql.AppendLine("FROM GLedger AS GL");
+                sbSql.AppendLine("INNER JOIN LedgerType AS LT ");
+                sbSql.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+                sbSql.AppendLine("WHERE  (NOT (LT.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank')))");
+                sbSql.AppendLine("ORDER BY Ledger;");
+
+                DataGridView dgv = rcmbLedger.DataGridsObject;
+                using (DBH dbh = new DBH(true))
+                {
+                    dgv.DataSource = dbh.GetInitedDataTableObject(sbSql.ToString(), true);
+                }
+
+                DGVUtil.AlignFormatNumericColumn(dgv);
+                dgv.Columns[DGVLedger.Ledger].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                dgv.Columns[DGVLedger.Ledger].MinimumWidth = 60;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                StringBuilder errorLog = new StringBuilder(ex.Message);
+                if (ex.InnerException != null)
+                { errorLog.AppendLine(); errorLog.AppendLine(ex.InnerException.Message); }
+                Program.LogEvent(errorLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                return false;
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        private void DeleteSelectedRowEntry()
+        {
+            if ((chkConfirmation.Checked)
+                && (Msg.AskQuestion("Are you sure to delete the selected entry?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes))
+            {
+                return;//Confirmation to delete
+            }
+
+            // The ledger value is cleared before the row is removed so the totals are recalculated;
+            // this also covers the new row, which cannot be removed from the grid.
+            dgvTransaction.CurrentRow.Cells[colLedger.Index].Value = null;
+
+            if (!dgvTransaction.CurrentRow.IsNewRow)
+            {
+                dgvTransaction.Rows.Remove(dgvTransaction.CurrentRow);
+            }
+
+            DGVUtil.ResetSLNoColumeValue(dgvTransaction, colSL.Index);
+        }
+
+        private void InsertRowBeforeCurrentStockEntry()
+        {
+            if ((chkConfirmation.Checked) && (Msg.AskQuestion("Are you sure to insert a row before current row?") != DialogResult.Yes))
+            {
+                return;//Confirmation to Insert
+            }
+            dgvTransaction.Rows.Insert(dgvTransaction.CurrentRow.Index, 1);
+            DGVUtil.ResetSLNoColumeValue(dgvTransaction, colSL.Index);
+        }
+
+        /// <summary>
+        /// Column indexes of the party ledger list, as CreditNoteVoucher reads them.
+        /// </summary>
+        private enum DGVPartyLedger
+        {
+            Party = 0,
+            Code = 4,
+            GSTIN = 6,
+            State = 7,
+            DispatchState = 8
+        }
+
+        /// <summary>
+        /// Column indexes of the original invoice reference list.
+        /// </summary>
+        private enum DGVOriginalInvoice
+        {
+            SupplierInvNo = 0,
+            OurInvNo = 1,
+            InvoiceDate = 2
+        }
+
+        /// <summary>
+        /// Column indexes of the agent list loaded at start-up.
+        /// </summary>
+        private enum DGVAgent
+        {
+            ID = 0,
+            Name = 1
         }
     }
 }

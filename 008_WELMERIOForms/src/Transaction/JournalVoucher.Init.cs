@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
@@ -287,6 +288,91 @@ namespace WELMERIO.Forms.Transaction
                     Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                                      MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
+            }
+        }
+
+        private void SaveDocument(bool bolPrint)
+        {
+            long iDocNo;
+            long iShowDocNo;
+            long iPartyAdjTranID;
+
+            if (_fmCurrentFormMode == FormMode.AddRecord)
+            {
+                // SaveNewDocument returns the display number and hands back the record ID.
+                iShowDocNo = SaveNewDocument(out iPartyAdjTranID, out iDocNo);
+                if (iShowDocNo < 1)
+                    return;
+            }
+            else if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            {
+                iDocNo = Convert.ToInt64(txtDocNo.Tag);
+                iShowDocNo = Convert.ToInt64(txtDocNo.Text);
+                if (!SaveExistingDocument(iDocNo, iShowDocNo, out iPartyAdjTranID))
+                    return;
+            }
+            else
+            {
+                return;
+            }
+
+            StringBuilder sbMsg = new StringBuilder("The Journal Voucher is saved");
+            if (iPartyAdjTranID > 0 && CachedCompanySetting.Default.JournalVoucherEnablePartyAdjustment)
+            {
+                bool bolProceed;
+                using (DBH dbh = new DBH())
+                {
+                    SqlCommand cmd = new SqlCommand();
+                    cmd.Connection = dbh.GetConnection();
+                    bolProceed = PartyAdjustment.GetUnadjustedAmount(cmd, iPartyAdjTranID) != 0
+                                 && PartyAdjustment.GetAdjustableDocumentCount(iPartyAdjTranID, cmd) > 0;
+                }
+                if (bolProceed)
+                {
+                    using (PartyAdjustmentDialog frmPartyAdj = new PartyAdjustmentDialog())
+                    {
+                        frmPartyAdj.SetPartyAdjustmentData(iPartyAdjTranID, dtpDocDate.Value, chkConfirmation.Checked);
+                        if (frmPartyAdj.ShowDialog(this) == DialogResult.OK && frmPartyAdj.TotalAdjustedAmount > 0)
+                        {
+                            sbMsg.AppendFormat(" and \r\n{0} document adjusted with total value {1:0.00}",
+                                               frmPartyAdj.TotalDocAdjusted, frmPartyAdj.TotalAdjustedAmount);
+                        }
+                    }
+                }
+            }
+
+            if (bolPrint)
+                PrintOrDisplayVoucher(iDocNo);
+            if (chkConfirmation.Checked)
+                Msg.ShowInfo(sbMsg.ToString());
+
+            if (_bolSingleDocMode)
+            {
+                DialogResult = DialogResult.OK;
+                Close();
+                return;
+            }
+
+            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)
+                InitLedgerList();
+
+            if (_fmCurrentFormMode == FormMode.AddRecord)
+            {
+                // Add mode stays on for the next voucher.
+                PrepareComponentsCurrentMode();
+                txtDocNo.Text = "AUTO";
+                tabControl.SelectTab(tbpTranDetails);
+                if (_bolDateChangePrivilegeAvailable)
+                    dtpDocDate.Select();
+                else
+                    txtRemarks.Select();
+            }
+            else
+            {
+                _fmCurrentFormMode = FormMode.ReadRecord;
+                PrepareRecordReadingMode();
+                LoadDocumentByDocumentID(iDocNo, true);
+                cmdAdd.Focus();
             }
         }
     }

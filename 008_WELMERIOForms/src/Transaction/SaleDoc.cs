@@ -409,6 +409,12 @@ namespace WELMERIO.Forms.Transaction
             _iSingleModeDocID = iDocID;
             _bolSingleDocMode = iDocID > 0;
 
+            _docSearchFilterDocNo = new DocSearchFilter("Doc. No", DocSearchFilterType.Long);
+            _docSearchFilterDocDate = new DocSearchFilter("Date", DocSearchFilterType.Date);
+            _docSearchFilterDocParty = new DocSearchFilter("Party", DocSearchFilterType.Text);
+            _docSearchFilterDocRefNo = new DocSearchFilter("Ref. No", DocSearchFilterType.Text);
+            _docSearchFilterDocAmountAboveOrEqual = new DocSearchFilter("Net Amount >=", DocSearchFilterType.Double);
+
             AdditionalPartyDataControlSetting();
             // No mode is active until the user adds a document or one is loaded.
             _fmCurrentFormMode = FormMode.ReadRecord;

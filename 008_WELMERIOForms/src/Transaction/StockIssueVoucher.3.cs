@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using WELMERIO.Core.RUtil;
+using RUtil = WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
 using WELMERIO.Core.Util.Forms;

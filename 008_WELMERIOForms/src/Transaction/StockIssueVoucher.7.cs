@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
@@ -188,6 +189,247 @@ namespace WELMERIO.Forms.Transaction
             {
                 Cursor.Current = Cursors.Default;
             }
+        }
+
+        private void DeleteCurrentProductRow(bool bolShowWarning)
+        {
+            if (bolShowWarning)
+            {
+                if (Msg.AskQuestion("Are you sure to delete the selected entry?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+                {
+                    return;
+                }
+            }
+
+            // The trailing new row cannot be removed from the grid, so its product is cleared and
+            // its unit choices are emptied instead.
+            if (dgvProducts.CurrentRow.IsNewRow)
+            {
+                dgvProducts.CurrentRow.Cells[PDC.Product].Value = null;
+                ((DataGridViewComboBoxCell)dgvProducts.CurrentRow.Cells[PDC.Unit]).Items.Clear();
+            }
+            else
+            {
+                dgvProducts.Rows.Remove(dgvProducts.CurrentRow);
+                DGVUtil.ResetSLNoColumeValue(dgvProducts, PDC.SL);
+                UpdateDocTotals();
+            }
+        }
+
+        private void InsertRowBeforeCurrentStockEntry()
+        {
+            if (chkConfirmation.Checked)
+            {
+                if (Msg.AskQuestion("Are you sure to insert a row before current row?") != DialogResult.Yes)
+                    return;
+            }
+
+            // The inserted row takes the current index and pushes the current row down one place.
+            dgvProducts.Rows.Insert(dgvProducts.CurrentRow.Index, 1);
+            DGVUtil.ResetSLNoColumeValue(dgvProducts, PDC.SL);
+        }
+
+        #region Control data (read on the worker, bound on the UI thread)
+
+        /// <summary>
+        /// Ledger list query: Ledger, Type, Balance, [Cost-Center,] ID. The row ledger list has the
+        /// Cost-Center column (DGVLedger), the document ledger list has its ID in column 3. The
+        /// balance column holds NULL when balances are not displayed.
+        /// </summary>
+        private DataTable GetLedgerDataTable(string sWhereClause, bool bolCostCenterColumn)
+        {
+            StringBuilder sbSql = new StringBuilder();
+            sbSql.AppendLine("SELECT GL.vLedgerName AS Ledger, ");
+            sbSql.AppendLine("       LT.vTypeName AS [Type], ");
+            if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
+                sbSql.AppendLine("       NULL AS Balance, ");
+            else
+                sbSql.AppendLine("       GL.dBalance AS Balance, ");
+            if (bolCostCenterColumn)
+                sbSql.AppendLine("       GL.bolCostCenterEnabled AS [Cost-Center], ");
+            sbSql.AppendLine("       GL.iLedgerID AS ID");
+            sbSql.AppendLine("FROM GLedger AS GL");
+            sbSql.AppendLine("INNER JOIN LedgerType AS LT ");
+            sbSql.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+            sbSql.AppendLine(sWhereClause);
+            sbSql.AppendLine("ORDER BY Ledger;");
+            return _dbh.GetInitedDataTableObject(sbSql.ToString(), true);
+        }
+
+        /// <summary>
+        /// The document ledger is the purchase ledger the issued stock is taken from.
+        /// </summary>
+        private DataTable GetDocLevelLedgerDataTable()
+        {
+            return GetLedgerDataTable("WHERE LT.vLedgerNature = N'Purchases'", false);
+        }
+
+        /// <summary>
+        /// Row ledgers are the ledgers the issued stock is charged to: every ledger but cash, bank,
+        /// purchase and sales ledgers.
+        /// </summary>
+        private DataTable GetRowLevelLedgerDataTable()
+        {
+            return GetLedgerDataTable("WHERE (NOT (LT.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank', N'Purchases', N'Sales')))", true);
+        }
+
+        private DataTable GetCostCenterDataTable()
+        {
+            StringBuilder sbSql = new StringBuilder();
+            sbSql.AppendLine("SELECT N' Not Applicable' AS [Cost-Center], 0 AS ID ");
+            sbSql.AppendLine("UNION");
+            sbSql.AppendLine("SELECT vCostCenterName AS [Cost-Center], iCostCenterID AS ID ");
+            sbSql.AppendLine("FROM CostCenters ORDER BY 1");
+            return _dbh.GetInitedDataTableObject(sbSql.ToString(), true);
+        }
+
+        private DataTable GetLocationDataTable()
+        {
+            return _dbh.GetInitedDataTableObject("SELECT l.iLocationID, l.vLocationName FROM Location l ORDER BY l.vLocationName ASC;", true);
+        }
+
+        private void SetLedgerList(RComboBox rcmb, DataTable dtLedger)
+        {
+            DataGridView dgv = rcmb.DataGridsObject;
+            dgv.DataSource = dtLedger;
+            DGVUtil.AlignFormatNumericColumn(dgv);
+            dgv.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            dgv.Columns[0].MinimumWidth = 60;
+        }
+
+        private void SetDocumentLevelLedger(DataTable dtLedger)
+        {
+            SetLedgerList(rcmbDocumentLedger, dtLedger);
+        }
+
+        private void SetRowLevelLedger(DataTable dtLedger)
+        {
+            SetLedgerList(rcmbLedger, dtLedger);
+        }
+
+        private void SetCostCenterData(DataTable dtCostCenter)
+        {
+            DataGridView dgv = rcmbCostCenter.DataGridsObject;
+            dgv.DataSource = dtCostCenter;
+            dgv.Columns[DGVCostCenter.Name].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            dgv.Columns[DGVCostCenter.Name].MinimumWidth = 60;
+        }
+
+        /// <summary>
+        /// The default store is always the first entry and has ID 0; the save methods store ID 0 as
+        /// a NULL location.
+        /// </summary>
+        private void SetLocationList(DataTable dtLocation)
+        {
+            cmbLocation.Items.Clear();
+            cmbLocation.Items.Add(new MyItem(CachedCompanySetting.Default.DefaultStoreLocationName, 0));
+            for (int i = 0; i < dtLocation.Rows.Count; i++)
+            {
+                cmbLocation.Items.Add(new MyItem(Convert.ToString(dtLocation.Rows[i]["vLocationName"]), Convert.ToInt64(dtLocation.Rows[i]["iLocationID"])));
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Starts the row-level negative stock check of one row on bgwNegativeStockCheck; its
+        /// completion warns when the document's usage of the product exceeds the balance at the
+        /// location.
+        /// </summary>
+        private void CheckRowBalanceNegative(int iRowIndex)
+        {
+            if (!_bolCheckRowBalanceNegative || bgwNegativeStockCheck.IsBusy)
+                return;
+
+            MyItem miProduct = dgvProducts[PDC.Product, iRowIndex].Value as MyItem;
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miProduct == null || miLocation == null)
+                return;
+
+            // The primary unit is the unit with conversion factor 1.
+            string sPrimaryUnitName = string.Empty;
+            foreach (object oUnit in ((DataGridViewComboBoxCell)dgvProducts[PDC.Unit, iRowIndex]).Items)
+            {
+                MyItem miUnit = oUnit as MyItem;
+                if (miUnit != null && miUnit.GetDicDoubleValue("ConvF") <= 1)
+                {
+                    sPrimaryUnitName = miUnit.MyString;
+                    break;
+                }
+            }
+
+            bgwNegativeStockCheck.RunWorkerAsync(new RowLevelStockCheckParam(MyCore.GetLong(txtDocNo.Tag), iRowIndex, miProduct.MyLong, miProduct.MyString,
+                miLocation.MyLong, miLocation.MyString, sPrimaryUnitName));
+        }
+
+        /// <summary>
+        /// Document-level negative stock check run before saving: the quantities of each product
+        /// (in primary units) are taken from its balance at the location, not counting this
+        /// document. Rows of products that would go negative are coloured, and the user decides
+        /// whether to save anyway.
+        /// </summary>
+        private bool CheckBalanceNegativeOnSave(long iDocNo)
+        {
+            if (!_bolCheckBalanceNegativeOnSave)
+                return true;
+
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miLocation == null)
+                return true;
+
+            Dictionary<long, DocTotalStockCheckParam> dicProductUsage = new Dictionary<long, DocTotalStockCheckParam>();
+            for (int i = 0; i < dgvProducts.Rows.Count; i++)
+            {
+                if (dgvProducts.Rows[i].IsNewRow)
+                    continue;
+                MyItem miProduct = dgvProducts[PDC.Product, i].Value as MyItem;
+                MyItem miUnit = dgvProducts[PDC.Unit, i].Value as MyItem;
+                if (miProduct == null || miUnit == null)
+                    continue;
+
+                double dQuantityPU = MyCore.GetDouble(dgvProducts[PDC.QuantityValue, i].FormattedValue);
+                double dConvF = miUnit.GetDicDoubleValue("ConvF");
+                if (dConvF > 1)
+                    dQuantityPU = dQuantityPU * dConvF;
+
+                DocTotalStockCheckParam param;
+                if (dicProductUsage.TryGetValue(miProduct.MyLong, out param))
+                {
+                    param.BalancePU -= dQuantityPU;
+                    param.RowIndexList.Add(i);
+                }
+                else
+                    dicProductUsage.Add(miProduct.MyLong, new DocTotalStockCheckParam(miProduct.MyLong, miLocation.MyLong, i, -dQuantityPU));
+            }
+
+            StringBuilder sbNegative = new StringBuilder();
+            foreach (DocTotalStockCheckParam param in dicProductUsage.Values)
+            {
+                param.BalancePU = Math.Round(param.BalancePU + DocumentMethods.GetProductBalancePUByLocation(param.ProductID, param.LocationID,
+                    DocumentType.IssueVoucher.ToString(), iDocNo), 3);
+                if (param.BalancePU >= 0)
+                    continue;
+
+                foreach (int iRow in param.RowIndexList)
+                    DGVUtil.ApplyWarningCellColor(dgvProducts[PDC.QuantityValue, iRow]);
+                sbNegative.AppendFormat("{0}: {1}\r\n", dgvProducts[PDC.Product, param.RowIndexList[0]].FormattedValue, param.BalancePU);
+            }
+
+            if (sbNegative.Length == 0)
+                return true;
+
+            return Msg.AskQuestion("Balance getting Negative at location " + miLocation.MyString + "\r\n\r\n" + sbNegative.ToString() +
+                "\r\nDo you want to save the document?") == DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// Loads the details of the product chosen in a grid row on bgwLoadSelectedProduct; its
+        /// completion fills the row.
+        /// </summary>
+        private void LoadProductRowDataByWorker(long iProductID, int iRowIndex, int iColIndex)
+        {
+            if (bgwLoadSelectedProduct.IsBusy) return;
+            Cursor.Current = Cursors.WaitCursor;
+            bgwLoadSelectedProduct.RunWorkerAsync(new SelectedProductDetails(iProductID, iRowIndex, iColIndex));
         }
 }
 }

@@ -1,0 +1,327 @@
+using System;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Core.SettingProvider;
+using WELMERIO.Core.Util;
+using WELMERIO.Data.Structure;
+using WELMERIO.Shared.SQLClient;
+using static WELMERIO.Core.Util.StructProvider;
+
+namespace WELMERIO.Forms.Transaction
+{
+    public partial class SaleOrderDoc
+    {
+        private BatchOrderDialog _frmBatchOrderDlg;
+        // Row IDs of saved rows deleted while editing; the update removes them from the document.
+        private readonly List<string> _lstRowIDListMarkDeleted = new List<string>();
+
+        private void UpdateEstimateTotal()
+        {
+            lblEstimateAmount.Text = String.Format("{0:0.00}", DGVUtil.GetDGVColumnSum(dgvProducts, PDC.ProductValue));
+        }
+
+        private void FocusNextTabPageOrSavePrintButton(ControlBackwardMovementType cbmt)
+        {
+            // Both the remarks box and the end of product entry lie on the current tab page, so
+            // the move starts on the page after it.
+            FocusNextTabPageOrSavePrintButton(tabControl.SelectedIndex + 1);
+        }
+
+        private void FocusNextTabPageOrSavePrintButton(int iStartTabIndex)
+        {
+            for (; iStartTabIndex >= 0 && iStartTabIndex < tabControl.TabPages.Count; iStartTabIndex++)
+            {
+                if (iStartTabIndex < _bolArrTabPageSkip.Length && _bolArrTabPageSkip[iStartTabIndex]) continue;
+                tabControl.SelectedIndex = iStartTabIndex;
+                tabControl.TabPages[iStartTabIndex].SelectNextControl(null, true, true, true, false);
+                return;
+            }
+            DocumentMethods.FocusSaveOrPrintButton(cmdSave, cmdSavePrint, PreferenceSetting.Default.SaleOrderDefaultSaveActionIndex);
+        }
+
+        public SaleOrderDoc() : this(0) { }
+        public SaleOrderDoc(long iDocID)
+        {
+            InitializeComponent();
+            UserPrivilege uP = Program.CurrentUser;
+            EnableDisableDocument(uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDoc));
+            _bolDateChangePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDocDateChange);
+            _bolAddPrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDocAdd) && !Program.IsProgramReadOnly;
+            _bolEditPrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDocEdit) && !Program.IsProgramReadOnly;
+            _bolDeletePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDocDelete) && !Program.IsProgramReadOnly;
+            FormUtil.SetEnableVisible(_bolAddPrivilegeAvailable, cmdAdd);
+            FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
+            FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
+
+            _iSingleModeDocID = iDocID;
+            _bolSingleDocMode = iDocID > 0;
+            _fmCurrentFormMode = FormMode.ReadRecord;
+        }
+
+        private void Form_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                SetPreferenceStyle();
+                if (_bolSingleDocMode)
+                    WindowState = FormWindowState.Maximized;
+                else
+                    Size = Parent.ClientSize;
+
+                ldrProgress.Parent = this;
+                ldrProgress.BringToFront();
+                ldrProgress.Location = FormUtil.CenterParentLocation(ldrProgress);
+
+                PDC = new StructProvider.OrderProductDetailsGridColIndex(colSL.Index, colBarcodeSearch.Index, colProduct.Index,
+                    colQty.Index, colUnitQty.Index, colRate.Index, colProductValue.Index, colDescription.Index, colRowID.Index);
+                _lbdmLedgerBalance = CachedCompanySetting.Default.SaleOrderDocLedgerBalanceDisplayMode;
+                _bolShowProductBalance = CachedCompanySetting.Default.SaleOrderDocShowProductBalance;
+                _bolShowQtyTotal = CachedCompanySetting.Default.SaleOrderDocShowQtyTotal;
+                _iAdditionalDataTemplateID = CachedCompanySetting.Default.SaleOrderDocAdditionalDataTemplateID;
+                _bolDocumentBatchEnabled = CachedCompanySetting.Default.ProductBatchEnabled;
+                lblQtyTotalCaption.Visible = _bolShowQtyTotal;
+                lblQtyTotal.Visible = _bolShowQtyTotal;
+
+                _bolArrProductColSkip = new bool[dgvProducts.ColumnCount];
+                for (int i = 0; i < _bolArrProductColSkip.Length; i++)
+                    _bolArrProductColSkip[i] = dgvProducts.Columns[i].ReadOnly;
+                _bolArrProductColSkip[PDC.SL] = false;
+                _bolArrProductColSkip[PDC.Product] = false;
+                PrefUtil.LoadDataGridViewColumnPreference(dgvProducts, _bolArrProductColSkip, "[SALE-ORDER]PRODUCT_DGV_");
+
+                chkConfirmation.Checked = UserSetting.Setting.GetSetting("[SALE-ORDER]SHOW_ALERT", true);
+                rcmbPartyLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster);
+                string sDataFilterKey = UserSetting.Setting.GetSetting("[SALE-ORDER]PARTY_LEDGER_FILTER", "All");
+                rcmbPartyLedger.setDataFilterOptions(new string[] { "All", "Cash", "Bank", "Debtor", "Creditor", "Cash | Bank", "Cash | Bank | Debtor" }, sDataFilterKey);
+                _sqlPartyLedgerCache = DocumentMethods.GetPartyLedgerCacheQuery(rcmbPartyLedger.getSelectedFilter(), _lbdmLedgerBalance);
+
+                _bolArrTabPageSkip = new bool[tabControl.TabCount];
+                _bolArrTabPageSkip[tabControl.TabPages.IndexOf(tbpAdditional)] = (_iAdditionalDataTemplateID < 1L);
+                PrefUtil.TabPageSkipInit(tabControl, _bolArrTabPageSkip, "[SALE-ORDER]TABCONTROL_");
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                StringBuilder sbError = new StringBuilder(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    sbError.AppendLine();
+                    sbError.AppendLine(ex.InnerException.Message);
+                }
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                    MethodBase.GetCurrentMethod().DeclaringType.Name);
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        private void Form_Shown(object sender, EventArgs e)
+        {
+            RunBackgroundWorker("Initializing Sale Order Document...", true, true, bgwStartupInit, null);
+        }
+
+        private void Form_Resize(object sender, EventArgs e)
+        {
+            if (ldrProgress.Visible)
+                ldrProgress.Location = FormUtil.CenterParentLocation(ldrProgress);
+        }
+
+        private void Form_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
+            {
+                if (e.KeyCode == Keys.Escape)
+                {
+                    e.SuppressKeyPress = true;
+                    Close();
+                }
+                else if (e.KeyCode == Keys.Home && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoFirst.PerformClick();
+                }
+                else if (e.KeyCode == Keys.End && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoLast.PerformClick();
+                }
+                else if (e.KeyCode == Keys.PageUp && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoPrev.PerformClick();
+                }
+                else if (e.KeyCode == Keys.PageDown && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoNext.PerformClick();
+                }
+                else if (e.KeyCode == Keys.F && e.Control)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdFindTran.PerformClick();
+                }
+                else if (e.KeyCode == Keys.P && e.Control)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdReprintVoucher.PerformClick();
+                }
+            }
+            else
+            {
+                if (e.KeyCode == Keys.Escape && cmdCancel.Enabled)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdCancel.PerformClick();
+                }
+                else if (e.KeyCode == Keys.F6 && tabControl.Enabled)
+                {
+                    e.SuppressKeyPress = true;
+                    tabControl.SelectTab(tbpProductDetails);
+                    dgvProducts.Select();
+                }
+                else if (e.KeyCode == Keys.F10 || (e.KeyCode == Keys.S && e.Control))
+                {
+                    e.SuppressKeyPress = true;
+                    if (cmdSave.CanFocus)
+                    {
+                        cmdSave.Focus();
+                        cmdSave.PerformClick();
+                    }
+                }
+                else if (e.KeyCode == Keys.F11 || (e.KeyCode == Keys.P && e.Control))
+                {
+                    e.SuppressKeyPress = true;
+                    if (cmdSavePrint.CanFocus)
+                    {
+                        cmdSavePrint.Focus();
+                        cmdSavePrint.PerformClick();
+                    }
+                }
+            }
+        }
+
+        private void Form_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (bgwStartupInit.IsBusy)
+            {
+                e.Cancel = true;
+                return;
+            }
+            if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked
+                && _fmCurrentFormMode != FormMode.ReadRecord)
+            {
+                if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
+                    e.Cancel = true;
+            }
+        }
+
+        private void Form_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                if (_frmDocSearch != null)
+                    _frmDocSearch.Dispose();
+                if (_frmBatchOrderDlg != null)
+                    _frmBatchOrderDlg.Dispose();
+                if (_bolSingleDocMode)
+                    return;
+                UserSetting.Setting.SetSetting("[SALE-ORDER]SHOW_ALERT", chkConfirmation.Checked.ToString());
+                UserSetting.Setting.SetSetting("[SALE-ORDER]PARTY_LEDGER_FILTER", rcmbPartyLedger.getSelectedFilter());
+                PrefUtil.UpdateDataGridViewColumnPreference(dgvProducts, _bolArrProductColSkip, "[SALE-ORDER]PRODUCT_DGV_");
+                PrefUtil.TabPageSkipUpdate(tabControl, _bolArrTabPageSkip, "[SALE-ORDER]TABCONTROL_");
+            }
+            catch (Exception ex)
+            {
+                StringBuilder sbError = new StringBuilder(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    sbError.AppendLine();
+                    sbError.AppendLine(ex.InnerException.Message);
+                }
+                Program.LogEvent(sbError.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                    MethodBase.GetCurrentMethod().DeclaringType.Name);
+            }
+        }
+
+        private void DocSearch_DocSearchEventHandler(object sender, DocumentSearchEventArgs e)
+        {
+            try
+            {
+                DataGridView dgv = sender as DataGridView;
+                string sWhere;
+                SqlCommand cmdSearch = new SqlCommand();
+                if (e.SearchFilter.Filter == _docSearchFilterShowDocNo.Filter)
+                {
+                    sWhere = "iShowID = @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", MyCore.GetLong(e.SearchString));
+                }
+                else if (e.SearchFilter.Filter == _docSearchFilterDocDate.Filter)
+                {
+                    DateTime dteFrom;
+                    if (!DateTime.TryParse(e.SearchString, out dteFrom))
+                        dteFrom = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
+                    sWhere = "CONVERT(DATE, dteDocDate) = @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", dteFrom.Date);
+                }
+                else if (e.SearchFilter.Filter == _docSearchFilterDocParty.Filter)
+                {
+                    sWhere = "vPartyLedger LIKE @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", (e.SearchString ?? string.Empty) + "%");
+                }
+                else if (e.SearchFilter.Filter == _docSearchFilterDocAmountAboveOrEqual.Filter)
+                {
+                    sWhere = "dEstimate >= @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", MyCore.GetDouble(e.SearchString));
+                }
+                else
+                {
+                    return;
+                }
+
+                cmdSearch.Parameters.AddWithValue("@iLastShowID", e.LastDocOrShowIDFound);
+                cmdSearch.CommandText = GetDocNevigationDataSQL(
+                    "SELECT TOP 10 iShowID AS [Doc.No], dteDocDate AS [Date], vPartyLedger AS Party, " +
+                    "dEstimate AS Estimate, vRemarks AS Remarks, iDocNo AS ID " +
+                    "FROM DOC_DATA WHERE " + sWhere + " AND iShowID > @iLastShowID ORDER BY [Doc.No]");
+                using (DBH dbh = new DBH(true))
+                {
+                    dgv.DataSource = dbh.GetInitedDataTableObject(cmdSearch, true);
+                }
+
+                e.MoreRecordMayPresent = dgv.RowCount >= 10;
+                if (dgv.RowCount > 0)
+                {
+                    dgv.CurrentCell = dgv[0, 0];
+                    dgv.Columns[3].DefaultCellStyle.Format = "0.00";
+                    dgv.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                }
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                                     MethodBase.GetCurrentMethod().DeclaringType.Name);
+                }
+            }
+        }
+
+        private void LoadProductRowDataByWorker(long iProductID, int iRowIndex, int iColIndex)
+        {
+            PartyType ptParty = (rcmbPartyLedger.TagInt1 == 1) ? PartyType.DebtorsCredits : PartyType.CashBank;
+            SelectedProductDetails spd = new SelectedProductDetails(null, null, iProductID, MyCore.GetLong(rcmbPartyLedger.Text3),
+                ptParty, dtpDocDate.Value, null, null, iRowIndex, iColIndex);
+            Dictionary<TranDocControl, object> dicControlValues = new Dictionary<TranDocControl, object>();
+            dicControlValues.Add(TranDocControl.ProductDetails, spd);
+            RunBackgroundWorker("", false, true, bgwLoadControlData, dicControlValues);
+        }
+    }
+}
