@@ -15,6 +15,7 @@ using WELMERIO.Core.Util.Forms;
 using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Forms.Transaction;
+using WELMERIO.Core.DocTran;
 
 namespace WELMERIO.Forms
 {
@@ -569,6 +570,121 @@ namespace WELMERIO.Forms
             DGVUtil.ResetSLNoColumeValue(dgvConsumption, PDC.SL);
             dgvConsumption.FirstDisplayedCell = dgvConsumption[PDC.Product, dgvConsumption.NewRowIndex];
             return true;
+        }
+
+        /// <summary>
+        /// Fills a grid row from the loaded product details: product (with its batch, stock, group
+        /// and category flags), barcode, units with the default unit, default quantity, rate and
+        /// value. A row index below 0 adds a new row.
+        /// </summary>
+        private void LoadSelectedProductDetails(SelectedProductDetails spd)
+        {
+            DataTable dtProduct = spd.ProductDetailsCache;
+            if (dtProduct == null || dtProduct.Rows.Count == 0)
+            {
+                Msg.ShowWarning("Selected Product may no longer exists\r\n\r\nPlease refresh Product list and then try again");
+                return;
+            }
+            DataRow drProduct = dtProduct.Rows[0];
+            // The second grid is the consumption grid.
+            DataGridView dgvGrid = spd.IsSecondGridProduct ? dgvConsumption : dgvProduction;
+
+            int iRowIndex = spd.DGVRowIndex;
+            if (iRowIndex < 0)
+                iRowIndex = dgvGrid.Rows.Add();
+
+            MyItem miProduct = new MyItem(drProduct["vItemFullName"].ToString(), spd.ProductID);
+            miProduct.SetDictionaryValue("Batchable", drProduct["bolBatchEnabled"]);
+            miProduct.SetDictionaryValue("Stockable", drProduct["bolStockable"]);
+            miProduct.SetDictionaryValue("Group", drProduct["vPGroupName"]);
+            miProduct.SetDictionaryValue("Category", drProduct["vSGroupName"]);
+            dgvGrid[PDC.Product, iRowIndex].Value = miProduct;
+            dgvGrid[PDC.BarcodeSearch, iRowIndex].Value = drProduct["vBarcode"];
+
+            // Marking the new row's cell dirty and then clean makes the grid commit it as a real
+            // row and add a fresh new row below.
+            if (dgvGrid.CurrentRow != null && dgvGrid.CurrentRow.IsNewRow && dgvGrid.CurrentRow.Index == iRowIndex)
+            {
+                dgvGrid.NotifyCurrentCellDirty(true);
+                dgvGrid.NotifyCurrentCellDirty(false);
+            }
+
+            DataGridViewComboBoxCell cmbUnitsCell = (DataGridViewComboBoxCell)dgvGrid[PDC.Unit, iRowIndex];
+            cmbUnitsCell.Items.Clear();
+            // ConvF 1 marks the primary unit.
+            MyItem miPUnit = new MyItem(drProduct["vPUnitName"].ToString(), Convert.ToInt64(drProduct["iPUnitCode"]));
+            miPUnit.SetDictionaryValue("ConvF", 1);
+            cmbUnitsCell.Items.Add(miPUnit);
+            long lngSUnitCode = Convert.ToInt64(drProduct["iSUnitCode"]);
+            if (miPUnit.MyLong != lngSUnitCode)
+            {
+                MyItem miSUnit = new MyItem(drProduct["vSUnitName"].ToString(), lngSUnitCode);
+                miSUnit.SetDictionaryValue("ConvF", drProduct["dUnitConvFactor"]);
+                cmbUnitsCell.Items.Add(miSUnit);
+                cmbUnitsCell.Value = MyCore.GetBool(drProduct["bolPurDefaultUnitPrimary"]) ? cmbUnitsCell.Items[0] : cmbUnitsCell.Items[1];
+            }
+            else
+                cmbUnitsCell.Value = cmbUnitsCell.Items[0];
+
+            double dQuantity = MyCore.GetDouble(drProduct["dDefaultPurchaseTranQty"]);
+            double dRate = MyCore.GetDouble(drProduct["dPurchaseRate"]);
+            dgvGrid[PDC.QuantityValue, iRowIndex].Value = dQuantity;
+            dgvGrid[PDC.Rate, iRowIndex].Value = dRate.ToString("0.00");
+            dgvGrid[PDC.Amount, iRowIndex].Value = (dQuantity * dRate).ToString("0.00");
+
+            if (spd.DGVStartColIndex >= 0)
+                DocumentMethods.MoveFocusNextValidCell(dgvGrid, spd.DGVStartColIndex, iRowIndex);
+        }
+
+        /// <summary>
+        /// Opens the batch dialog for a row's batch allocation in the given grid and writes the
+        /// confirmed totals back to the row; the flag is the dialog's outward stock batch listing.
+        /// </summary>
+        private void ShowBatchDialog(ProductBatchTransaction pbt, int iCurrentRowIndex, DataGridView dgvGrid, bool bolOutwardStockBatchListing)
+        {
+            if (_frmProdBatchDlg.Visible) return;
+
+            _frmProdBatchDlg.Text = string.Format("[{0}]   at {1}",
+                dgvGrid[PDC.Product, iCurrentRowIndex].FormattedValue, cmbLocation.Text);
+
+            DataGridViewComboBoxCell cmbCellUnit = (DataGridViewComboBoxCell)dgvGrid[PDC.Unit, iCurrentRowIndex];
+            string sPrimaryUnitName, sSecondaryUnitName;
+            double dSecondaryUnitConvF;
+            if (cmbCellUnit.Items.Count <= 1)
+            {
+                sPrimaryUnitName = cmbCellUnit.Items[0].ToString();
+                sSecondaryUnitName = sPrimaryUnitName;
+                dSecondaryUnitConvF = 1;
+            }
+            else
+            {
+                sPrimaryUnitName = cmbCellUnit.Items[0].ToString();
+                MyItem miSecondaryUnit = (MyItem)cmbCellUnit.Items[1];
+                sSecondaryUnitName = miSecondaryUnit.MyString;
+                dSecondaryUnitConvF = miSecondaryUnit.GetDicDoubleValue("ConvF");
+            }
+
+            MyItem miSelectedUnit = dgvGrid[PDC.Unit, iCurrentRowIndex].Value as MyItem;
+
+            _frmProdBatchDlg.SetBatchData(pbt, _fmCurrentFormMode, chkConfirmation.Checked,
+                0, 0, 0,
+                sPrimaryUnitName, sSecondaryUnitName, dSecondaryUnitConvF,
+                miSelectedUnit.MyString, miSelectedUnit.GetDicDoubleValue("ConvF"), bolOutwardStockBatchListing);
+
+            if (_frmProdBatchDlg.ShowDialog(this) == DialogResult.OK)
+            {
+                ProductBatchTransaction pbTrans = _frmProdBatchDlg.BatchTransactionData;
+                // The row and column come back from the transaction itself, so the write-back goes
+                // to the cell that owns the batch.
+                dgvGrid[pbTrans.CellColIndex, pbTrans.CellRowIndex].Value = pbTrans.QuantityTotal;
+                if (_bolBatchLevelRate)
+                {
+                    dgvGrid[PDC.Rate, pbTrans.CellRowIndex].Value = pbTrans.AverageRate;
+                    dgvGrid[PDC.Amount, pbTrans.CellRowIndex].Value = pbTrans.ProductValueTotal;
+                }
+                if (_bolShowInfoPanel && cmdInfoPanelController.Tag.ToString() != "M")
+                    DisplayInfo(iCurrentRowIndex, dgvGrid);
+            }
         }
 }
 }

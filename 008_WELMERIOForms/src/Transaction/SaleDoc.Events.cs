@@ -1,5 +1,7 @@
 using System;
 using System.ComponentModel;
+using System.Data;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Reflection;
 using System.Text;
@@ -8,6 +10,7 @@ using WELMERIO.Core.DocTran;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util;
+using WELMERIO.Core.Util.Forms;
 using WELMERIO.Data.Structure;
 using WELMERIO.Shared.SQLClient;
 
@@ -157,6 +160,123 @@ namespace WELMERIO.Forms.Transaction
                 DocDBOperation.InitAutoGSTTax(lidcTax, mitProduct.MyLong, GetCurrentPartyLedgerID(), dtpDocDate.Value,
                     false, false, dRate, ptParty, dbh);
             }
+        }
+
+        /// <summary>
+        /// Save-time stock check (true lets the save go on). The quantities of each product and
+        /// location, in primary units, are taken from its balance there not counting this document
+        /// (lMasterID, 0 for a new one); exchange rows bring stock back. It runs only when the
+        /// prevent or the document-level alert setting is on. Rows going negative are coloured;
+        /// with the prevent setting the save is refused, otherwise the user decides.
+        /// </summary>
+        private bool CheckBalanceNegativeOnSave(List<ProductGridRowData> lstProductGridData, long lMasterID)
+        {
+            if (!(CachedCompanySetting.Default.SalePreventNegativeStockSave || CachedCompanySetting.Default.SaleNegativeStockAlertDocLevel)
+                || lstProductGridData == null || lstProductGridData.Count == 0)
+                return true;
+
+            Dictionary<string, DocTotalStockCheckParam> dicProductUsage = new Dictionary<string, DocTotalStockCheckParam>();
+            foreach (ProductGridRowData item in lstProductGridData)
+            {
+                if (!item.bolStockableProduct)
+                    continue;
+                // Two units and two quantities, e.g. 2 at factor 12 plus 3 at factor 1 gives 27.
+                double dQuantityPU = (item.dMainQuantityValue * item.dMainUnitConvFactor) + (item.dAdjustmentValue * item.dAdjustmentUnitConvFactor);
+                if (item.bolExchangeRow)
+                    dQuantityPU = -dQuantityPU;
+                string sKey = item.iProductID + "@" + item.iLocationID;
+                DocTotalStockCheckParam param;
+                if (dicProductUsage.TryGetValue(sKey, out param))
+                {
+                    param.BalancePU -= dQuantityPU;
+                    if (!item.bolExchangeRow)
+                        param.RowIndexList.Add(item.iSL - 1);
+                }
+                else
+                {
+                    param = new DocTotalStockCheckParam(item.iProductID, item.iLocationID, item.iSL - 1, -dQuantityPU);
+                    if (item.bolExchangeRow)
+                        param.RowIndexList.Clear();
+                    dicProductUsage.Add(sKey, param);
+                }
+            }
+
+            DataTable dtNegative = new DataTable();
+            dtNegative.Columns.Add(colSL.HeaderText, typeof(int));
+            dtNegative.Columns.Add(colProduct.HeaderText, typeof(string));
+            dtNegative.Columns.Add("Negative by", typeof(double));
+            foreach (DocTotalStockCheckParam param in dicProductUsage.Values)
+            {
+                double dBalancePU = Math.Round(param.BalancePU + DocumentMethods.GetProductBalancePUByLocation(param.ProductID, param.LocationID,
+                    DocumentType.Sale.ToString(), lMasterID), 3);
+                if (dBalancePU >= 0)
+                    continue;
+                foreach (int iRow in param.RowIndexList)
+                {
+                    DGVUtil.ApplyWarningCellColor(dgvProducts[PDC.QuantityValue, iRow]);
+                    dtNegative.Rows.Add(iRow + 1, dgvProducts[PDC.Product, iRow].FormattedValue.ToString(), dBalancePU);
+                }
+            }
+
+            if (dtNegative.Rows.Count == 0)
+                return true;
+
+            if (CachedCompanySetting.Default.SalePreventNegativeStockSave)
+            {
+                DataDialogBox dialog = new DataDialogBox("The operation causing NEGATIVE STOCK!\r\nYou cannot save the document",
+                    dtNegative, DataDialogBox.MessageType.Warning, DataDialogBox.ButtonType.OK, true, false)
+                {
+                    Size = new System.Drawing.Size(500, 500),
+                    DataFillColumnIndex = 1,
+                };
+                dialog.ShowDialog(this);
+                return false;
+            }
+            DataDialogBox dlgAsk = new DataDialogBox("The operation causing NEGATIVE STOCK!\r\nAre you sure to continue anyway?",
+                dtNegative, DataDialogBox.MessageType.Warning, DataDialogBox.ButtonType.Yes_No, false, false)
+            {
+                Size = new System.Drawing.Size(500, 500),
+                DataFillColumnIndex = 1,
+            };
+            return dlgAsk.ShowDialog(this) == DialogResult.Yes;
+        }
+
+        /// <summary>
+        /// Starts the row's stock check on bgwRowLevelStockBalanceCheck: the negative-stock check
+        /// at the row's location and/or the stock-level check of a decreasing stock; its completion
+        /// warns. Nothing runs when neither is asked for, the worker is busy, or the row has no
+        /// product or location.
+        /// </summary>
+        private void CheckRowLevelStockBalance(int iRowIndex, bool bolCheckNegativeStock, bool bolCheckStockLevel)
+        {
+            if ((!bolCheckNegativeStock && !bolCheckStockLevel) || bgwRowLevelStockBalanceCheck.IsBusy)
+                return;
+
+            MyItem miProduct = dgvProducts[PDC.Product, iRowIndex].Value as MyItem;
+            MyItem miLocation = dgvProducts[PDC.Location, iRowIndex].Value as MyItem;
+            if (miProduct == null || miLocation == null)
+                return;
+
+            // The primary unit is the unit with conversion factor 1.
+            string sPrimaryUnitName = string.Empty;
+            DataGridViewComboBoxCell dgvcUnit = dgvProducts[PDC.MainUnit, iRowIndex] as DataGridViewComboBoxCell;
+            if (dgvcUnit != null)
+            {
+                foreach (object oUnit in dgvcUnit.Items)
+                {
+                    MyItem miUnit = oUnit as MyItem;
+                    if (miUnit != null && miUnit.GetDicDoubleValue("ConvF") <= 1)
+                    {
+                        sPrimaryUnitName = miUnit.MyString;
+                        break;
+                    }
+                }
+            }
+
+            bgwRowLevelStockBalanceCheck.RunWorkerAsync(new RowLevelStockCheckParam(MyCore.GetLong(txtDocNo.Tag), iRowIndex,
+                miProduct.MyLong, miProduct.MyString, miLocation.MyLong, miLocation.MyString, sPrimaryUnitName,
+                bolCheckStockLevel ? RowLevelStockCheckParam.StockLevelCheck.StockDecreasing : RowLevelStockCheckParam.StockLevelCheck.DoNotCheck,
+                bolCheckNegativeStock));
         }
     }
 }

@@ -709,5 +709,121 @@ namespace WELMERIO.Forms.Transaction
                     DisplayInfo(iCurrentRowIndex);
             }
         }
+
+        /// <summary>
+        /// Fills a grid row from the loaded product details: product (with its batch, stock, group
+        /// and category flags), barcode, units with the default unit, default quantity, rate and
+        /// value. A row index below 0 (imported products) adds a new row.
+        /// </summary>
+        private void LoadSelectedProductDetails(SelectedProductDetails spd)
+        {
+            DataTable dtProduct = spd.ProductDetailsCache;
+            if (dtProduct == null || dtProduct.Rows.Count == 0)
+            {
+                Msg.ShowWarning("Selected Product may no longer exists\r\n\r\nPlease refresh Product list and then try again");
+                return;
+            }
+            DataRow drProduct = dtProduct.Rows[0];
+
+            int iRowIndex = spd.DGVRowIndex;
+            if (iRowIndex < 0)
+                iRowIndex = dgvProducts.Rows.Add();
+
+            MyItem miProduct = new MyItem(drProduct["vItemFullName"].ToString(), spd.ProductID);
+            miProduct.SetDictionaryValue("Batchable", drProduct["bolBatchEnabled"]);
+            miProduct.SetDictionaryValue("Stockable", drProduct["bolStockable"]);
+            miProduct.SetDictionaryValue("Group", drProduct["vPGroupName"]);
+            miProduct.SetDictionaryValue("Category", drProduct["vSGroupName"]);
+            dgvProducts[PDC.Product, iRowIndex].Value = miProduct;
+            dgvProducts[PDC.BarcodeSearch, iRowIndex].Value = drProduct["vBarcode"];
+
+            // Marking the new row's cell dirty and then clean makes the grid commit it as a real
+            // row and add a fresh new row below.
+            if (dgvProducts.CurrentRow != null && dgvProducts.CurrentRow.IsNewRow && dgvProducts.CurrentRow.Index == iRowIndex)
+            {
+                dgvProducts.NotifyCurrentCellDirty(true);
+                dgvProducts.NotifyCurrentCellDirty(false);
+            }
+
+            DataGridViewComboBoxCell cmbUnitsCell = (DataGridViewComboBoxCell)dgvProducts[PDC.Unit, iRowIndex];
+            cmbUnitsCell.Items.Clear();
+            // ConvF 1 marks the primary unit.
+            MyItem miPUnit = new MyItem(drProduct["vPUnitName"].ToString(), Convert.ToInt64(drProduct["iPUnitCode"]));
+            miPUnit.SetDictionaryValue("ConvF", 1);
+            cmbUnitsCell.Items.Add(miPUnit);
+            long lngSUnitCode = Convert.ToInt64(drProduct["iSUnitCode"]);
+            if (miPUnit.MyLong != lngSUnitCode)
+            {
+                MyItem miSUnit = new MyItem(drProduct["vSUnitName"].ToString(), lngSUnitCode);
+                miSUnit.SetDictionaryValue("ConvF", drProduct["dUnitConvFactor"]);
+                cmbUnitsCell.Items.Add(miSUnit);
+                cmbUnitsCell.Value = MyCore.GetBool(drProduct["bolPurDefaultUnitPrimary"]) ? cmbUnitsCell.Items[0] : cmbUnitsCell.Items[1];
+            }
+            else
+                cmbUnitsCell.Value = cmbUnitsCell.Items[0];
+
+            double dQuantity = MyCore.GetDouble(drProduct["dDefaultPurchaseTranQty"]);
+            double dRate = MyCore.GetDouble(drProduct["dPurchaseRate"]);
+            dgvProducts[PDC.QuantityValue, iRowIndex].Value = dQuantity;
+            dgvProducts[PDC.Rate, iRowIndex].Value = dRate.ToString("0.00");
+            dgvProducts[PDC.ProductValue, iRowIndex].Value = (dQuantity * dRate).ToString("0.00");
+            lblQtyTotal.Text = Math.Round(DGVUtil.GetDGVColumnSum(dgvProducts, PDC.QuantityValue), 3).ToString();
+
+            if (spd.DGVStartColIndex >= 0)
+                DocumentMethods.MoveFocusNextValidCell(dgvProducts, spd.DGVStartColIndex, iRowIndex);
+        }
+
+        private void bgwLoadControlData_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            try
+            {
+                if (e.Error != null) throw e.Error;
+
+                Dictionary<TranDocControl, object> workerData = e.Result as Dictionary<TranDocControl, object>;
+                foreach (TranDocControl wt in workerData.Keys)
+                {
+                    switch (wt)
+                    {
+                        case TranDocControl.ProductCache:
+                            SetVirtualProductGridRow(_productCache.TotalRecordExists);
+                            if (_productCache.TotalRecordExists > 0)
+                                rcmbProducts.DataGridsObject[0, 0].Selected = true;
+                            break;
+
+                        case TranDocControl.ImportStock:
+                            foreach (SelectedProductDetails details in (workerData[wt] as SelectedBulkProductDetails).ProductSelectionDetailList)
+                                LoadSelectedProductDetails(details);
+                            break;
+
+                        case TranDocControl.SelectedProductDetails:
+                            LoadSelectedProductDetails(workerData[wt] as SelectedProductDetails);
+                            break;
+
+                        case TranDocControl.ProductList:
+                            break;
+
+                        default:
+                            throw new Exception(wt.ToString() + " is not suppored in the worker");
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                StringBuilder sbErr = new StringBuilder(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    sbErr.AppendLine();
+                    sbErr.AppendLine(ex.InnerException.Message);
+                }
+                Program.LogEvent(sbErr.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+            }
+            finally
+            {
+                Program.MDI.SetProgressMsg("Ready", false);
+                SetFormNativeEnableState(true);
+                Cursor.Current = Cursors.Default;
+            }
+        }
 }
 }
