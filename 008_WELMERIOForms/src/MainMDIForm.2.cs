@@ -29,8 +29,6 @@ using WELMERIO.Report.GSTReports.Services;
 using WELMERIO.Report.LedgerReports.Services;
 using WELMERIO.Report.StockReports.Services;
 using WELMERIO.Report.MiscellaneousRegisters.Services;
-using WELMERIO.Report.MasterReports.Services;
-using WELMERIO.Report.Reconciliation.Services;
 
 
 namespace WELMERIO.Forms
