@@ -35,6 +35,9 @@ namespace CrystalDecisions.CrystalReports.Engine
         public string FileName { get; private set; }
         public virtual bool IsLoaded { get; private set; }
 
+        /// <summary>Raised once a report has been loaded.</summary>
+        public event EventHandler InitReport;
+
         /// <summary>The tables handed to SetDataSource, as the report shows them.</summary>
         public Database Database { get { return new Database(_tables); } }
 
@@ -43,6 +46,7 @@ namespace CrystalDecisions.CrystalReports.Engine
             if (!File.Exists(filename)) throw new LoadSaveReportException("Load report failed: " + filename);
             FileName = filename;
             IsLoaded = true;
+            InitReport?.Invoke(this, EventArgs.Empty);
         }
 
         public void SetDataSource(DataTable dataTable)
