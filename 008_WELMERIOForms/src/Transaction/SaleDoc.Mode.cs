@@ -44,6 +44,7 @@ namespace WELMERIO.Forms.Transaction
                     // into dgvProducts, and they should touch no rows left over from an earlier
                     // document.
                     dgvProducts.Rows.Clear();
+                    dgvProductsEx.Rows.Clear();
                     dgvDiscountTax.Rows.Clear();
                     dgvTermDetails.Rows.Clear();
                     dgvJournalView.Rows.Clear();
@@ -279,6 +280,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // 1.5.1.6 Q
                 dgvProducts.ReadOnly = false;
+                dgvProductsEx.ReadOnly = false;
                 dgvProducts.DefaultCellStyle.BackColor = _theme.GridDefaultRowColor;
 
                 dgvfiAdditionalData.ReadOnly = false;
@@ -478,6 +480,8 @@ namespace WELMERIO.Forms.Transaction
 
                 dgvProducts.Rows.Clear();
                 dgvProducts.ReadOnly = true;
+                dgvProductsEx.Rows.Clear();
+                dgvProductsEx.ReadOnly = true;
                 dgvProducts.DefaultCellStyle.BackColor = _theme.GridDefaultRowColorReadOnly;
 
                 dgvfiAdditionalData.ReadOnly = true;
