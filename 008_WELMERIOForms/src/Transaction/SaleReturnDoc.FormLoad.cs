@@ -1,0 +1,321 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using WELMERIO.Core.SettingProvider;
+using WELMERIO.Core.Util;
+using WELMERIO.Core.Util.Forms;
+using WELMERIO.Data.Structure;
+using static WELMERIO.Core.Util.StructProvider;
+
+namespace WELMERIO.Forms.Transaction
+{
+    public partial class SaleReturnDoc
+    {
+        private void Form_Load(object sender, EventArgs e)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            // The ledger master privilege also decides whether the document ledger insert button
+            // and the term ledger details button appear.
+            bool bolManualVoucherNoChangeEnabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.LedgerMaster);
+            _frmDiscDialog = new DiscountDialog("VW_DiscountAllowedLedger", "Discount Allowed");
+            if (CachedCompanySetting.Default.IsGSTEnabled)
+                _frmTaxDialog = new TaxDialog();
+            else
+                _frmTaxDialog = new TaxDialog("VW_SaleTaxLedger", "Output VAT");
+            SetPreferenceStyle();
+            var intTotalIndex = dgvProducts.Columns.Count;
+
+            if (_bolSingleDocMode)
+                WindowState = FormWindowState.Maximized;
+            else
+                Size = Parent.ClientSize;
+
+            ldrProgress.Parent = this;
+            ldrProgress.BringToFront();
+            ldrProgress.Location = FormUtil.CenterParentLocation(ldrProgress);
+
+            // A Free index of -1 means this document has no free-quantity column.
+            PDC = new ProductDetailsGridColIndex(
+                /* SL         = */ colSL.Index,
+                /* Location   = */ colLocation.Index,
+                /* Barcode    = */ colBarcodeSearch.Index,
+                /* Product    = */ colProduct.Index,
+                /* HSN        = */ colHSN.Index,
+                /* MRP        = */ colMRP.Index,
+                /* Qty        = */ colQty.Index,
+                /* UnitQty    = */ colUnitQty.Index,
+                /* QtyAdj     = */ colQtyAdj.Index,
+                /* UnitAdj    = */ colUnitAdj.Index,
+                /* Free       = */ -1,
+                /* Rate       = */ colRate.Index,
+                /* Amt        = */ colProductValue.Index,
+                /* Disc %age  = */ colCashDiscPercent.Index,
+                /* Disc Amt   = */ colCashDiscAmount.Index,
+                /* DiscAmt    = */ colDiscountAmount.Index,
+                /* Taxable    = */ colTaxable.Index,
+                /* Tax        = */ colTax.Index,
+                /* Net        = */ colNetAmt.Index,
+                /* Desc       = */ colDescription.Index,
+                /* Agent      = */ colAgent.Index,
+                /* Doc Ledger = */ colDocLedger.Index);
+            DTC = new DiscTaxGridColIndex(
+                /* SL         = */ colDiscTaxSL.Index,
+                /* Disc/Tax % = */ colDiscTaxPercent.Index,
+                /* +/–        = */ colDiscTaxPlusMinus.Index,
+                /* Amount     = */ colDiscTaxAmount.Index,
+                /* Ledger     = */ colDiscTaxLedger.Index,
+                /* Desc       = */ colDiscTaxDescription.Index,
+                /* Height Adj = */ colDiscHeightAdj.Index);
+            TDC = new TermGridColIndex(
+                /* SL         = */ colTDSL.Index,
+                /* Sign       = */ colTDSign.Index,
+                /* Percent    = */ colTDPercent.Index,
+                /* Amount     = */ colTDAmt.Index,
+                /* Ledger     = */ colTDLedger.Index,
+                /* Desc       = */ colTDDesc.Index);
+            JDC = new JournalGridColIndex(
+                /* SL         = */ colSLJournal.Index,
+                /* Ledger     = */ colLedgerJournal.Index,
+                /* Dr/Cr      = */ colDrCrJournal.Index,
+                /* Debit      = */ colDrJournal.Index,
+                /* Credit     = */ colCrJournal.Index,
+                /* Desc       = */ colDescriptionJournal.Index,
+                /* Height Adj = */ colHeightAdjJournal.Index);
+
+            // A ledger ID of 0 means round-off is off for sale return documents.
+            _iRoundOffLedgerID = CachedCompanySetting.Default.SaleReturnDocRoundOffEnabled ? CachedCompanySetting.Default.RoundOffLedgerID : 0L;
+            _bolTaxApplicationEnabled = CachedCompanySetting.Default.IsVATEnabled || CachedCompanySetting.Default.IsGSTEnabled;
+            _bolDocLevelLedgerEnabled = CachedCompanySetting.Default.DocLevelSaleReturnLedger;
+            _bolPartyTagEnabled = CachedCompanySetting.Default.SaleReturnEnablePartyTag;
+            _bolDocLevelLocation = CachedCompanySetting.Default.DocLevelSaleReturnLocation;
+            _bolDocLevelAgent = CachedCompanySetting.Default.DocLevelSaleReturnAgent;
+            _bolDocumentBatchEnabled = CachedCompanySetting.Default.ProductBatchEnabled;
+            // The default of 0 means no document ledger has been used yet.
+            this._iLastUsedDocLedgerID = UserSetting.Setting.GetSetting("[SALE-RETURN-DOC]LAST_USED_DOC_LEDGER_ID", 0L);
+            this._bolJobOrderEnabled = CachedCompanySetting.Default.JobOrderEnabled;
+            this._bolArrProductColSkip = new bool[intTotalIndex];
+            _bolShowQtyTotal = CachedCompanySetting.Default.SaleReturnDocShowQtyTotal;
+            _bolShowProductBalance = CachedCompanySetting.Default.SaleReturnDocShowProductBalance;
+            _lbdmLedgerBalance = CachedCompanySetting.Default.SaleReturnDocLedgerBalanceDisplayMode;
+            _iAdditionalDataTemplateID = CachedCompanySetting.Default.SaleReturnDocAdditionalDataTemplateID;
+            _bolShowInfoPanel = CachedCompanySetting.Default.SaleReturnDocShowInfoPanel;
+            if (_bolShowInfoPanel)
+            {
+                gbInfoPanel.Visible = true;
+                LoadInfoPanelState(UserSetting.Setting.GetSetting("[SALE-RETURN-DOC]INFO_PANEL_STATE", "N"));
+            }
+            else
+            {
+                gbInfoPanel.Visible = false;
+            }
+
+            lblQtyTotalCaption.Visible = _bolShowQtyTotal;
+            lblQtyTotal.Visible = _bolShowQtyTotal;
+
+            if (_bolDocLevelLocation)
+            {
+                colLocation.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
+                colLocation.ReadOnly = true;
+            }
+            else
+            {
+                // When the feature is off, its label and combo are disposed rather than hidden.
+                lblLocation.Dispose();
+                cmbLocation.Dispose();
+            }
+
+            if (_bolDocLevelAgent)
+            {
+                colAgent.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
+                colAgent.ReadOnly = true;
+            }
+            else
+            {
+                lblAgent.Dispose();
+                cmbAgent.Dispose();
+            }
+
+            if (!_bolDiscountChangePrivilegeAvailable)
+            {
+                colCashDiscPercent.ReadOnly = true;
+                colCashDiscPercent.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
+                colCashDiscAmount.ReadOnly = true;
+                colCashDiscAmount.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
+            }
+
+            if (!_bolTermChangePrivilegeAvailable)
+            {
+                dgvTermDetails.ReadOnly = true;
+                dgvTermDetails.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
+            }
+
+            ///////////// Show and Hide Product Columns ///////////////////////////
+            colLocation.Visible = false;
+            colBarcodeSearch.Visible = false;
+            colHSN.Visible = CachedCompanySetting.Default.IsGSTEnabled;
+            colQtyAdj.Visible = false;
+            colUnitAdj.Visible = false;
+            colDiscountAmount.Visible = false;
+            colTaxable.Visible = false;
+            colTax.Visible = false;
+            colAgent.Visible = false;
+            colDocLedger.Visible = false;
+
+            // Seed the skip flags from each column's current ReadOnly state, after the read-only
+            // changes above and before the overrides and the preference load below.
+            for (int i = 0; i < intTotalIndex; i++)
+            {
+                _bolArrProductColSkip[i] = dgvProducts.Columns[i].ReadOnly;
+            }
+            _bolArrProductColSkip[PDC.SL] = false;
+            _bolArrProductColSkip[PDC.Product] = false;
+            _bolArrProductColSkip[PDC.MainUnit] = true;
+            _bolArrProductColSkip[PDC.ProductValue] = true;
+            _bolArrProductColSkip[PDC.CashDiscAmount] = true;
+            PrefUtil.LoadDataGridViewColumnPreference(dgvProducts, _bolArrProductColSkip, "[SALE-RETURN-DOC]PRODUCT_DGV_");
+
+            rcmbProducts.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster);
+            rcmbProducts.ShowDetailsButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.ProductMaster);
+            // Products that can be sold; the product cache is built from this filter at startup.
+            _sqlProductCacheFilter = "PG.bolSale = 1";
+            // Parenting the combo to the grid lets it float over grid cells while editing.
+            rcmbProducts.Parent = dgvProducts;
+
+            if (_bolDocLevelLedgerEnabled)
+            {
+                rcmbDocumentLedger.ShowInsertButton = bolManualVoucherNoChangeEnabled;
+                rcmbDocumentLedger.DefaultInvisibleColumns.Add(1);
+                if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
+                    rcmbDocumentLedger.DefaultInvisibleColumns.Add(2);
+                rcmbDocumentLedger.DefaultInvisibleColumns.Add(3);
+                colDocLedger.DefaultCellStyle.BackColor = _theme.GridCellColorReadOnly;
+                colDocLedger.ReadOnly = true;
+            }
+            else
+            {
+                lblDocLedger.Dispose();
+                rcmbDocumentLedger.Dispose();
+            }
+            rcmbPartyLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(1);
+            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
+                rcmbPartyLedger.DefaultInvisibleColumns.Add(2);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(3);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(4);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(5);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(6);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(7);
+            rcmbPartyLedger.DefaultInvisibleColumns.Add(8);
+            // The default filter must match one of the option strings below exactly.
+            string strDataFilterKey = UserSetting.Setting.GetSetting("[SALE-RETURN-DOC]PARTY_LEDGER_FILTER", "Cash | Bank | Debtor");
+            string[] strArrDataFilterValues = new string[] { "All", "Cash", "Bank", "Debtor", "Creditor", "Cash | Bank", "Cash | Bank | Debtor" };
+            rcmbPartyLedger.setDataFilterOptions(strArrDataFilterValues, strDataFilterKey);
+            if (_bolPartyTagEnabled)
+            {
+                rcmbPartyTag.DefaultInvisibleColumns.Add(1);
+                rcmbPartyTag.DefaultInvisibleColumns.Add(2);
+                rcmbPartyTag.DefaultInvisibleColumns.Add(4);
+            }
+            else
+            {
+                this.lblPartyTag.Dispose();
+                this.rcmbPartyTag.Dispose();
+            }
+            rcmbTDLedger.ShowInsertButton = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PartyMaster);
+            rcmbTDLedger.ShowDetailsButton = bolManualVoucherNoChangeEnabled;
+            if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.Display)
+                rcmbTDLedger.DefaultInvisibleColumns.Add(2);
+            rcmbTDLedger.DefaultInvisibleColumns.Add(3);
+            // The term ledger combo is hosted inside the term grid so it can be placed over the
+            // ledger cell.
+            dgvTermDetails.Controls.Add(rcmbTDLedger);
+
+            chkConfirmation.Checked = UserSetting.Setting.GetSetting("[SALE-RETURN-DOC]SHOW_ALERT", true);
+
+            // Dialog sizes are stored as strings through the Size TypeConverter. The default is
+            // the dialog's current size, so the first run keeps the designer size.
+            TypeConverter SC = TypeDescriptor.GetConverter(typeof(System.Drawing.Size));
+            string strDefaultSize = SC.ConvertToString(_frmDiscDialog.Size);
+            var stddiscsize = (Size)SC.ConvertFromString(UserSetting.Setting.GetSetting("[SALE-RETURN-DOC]DISCOUNT_LEDGER_SIZE", strDefaultSize));
+            _frmDiscDialog.Size = stddiscsize;
+            strDefaultSize = SC.ConvertToString(_frmTaxDialog.Size);
+            var stdtaxsize = (Size)SC.ConvertFromString(UserSetting.Setting.GetSetting("[SALE-RETURN-DOC]TAX_LEDGER_SIZE", strDefaultSize));
+            _frmTaxDialog.Size = stdtaxsize;
+
+            this._bolArrTabPageSkip = new bool[tabControl.TabCount];
+            // All four pages must still be present in tabControl when this runs.
+            this._bolArrTabPageSkip[tabControl.TabPages.IndexOf(tbpTermDetails)] = !_bolTermChangePrivilegeAvailable;
+            // The Additional tab is skipped unless a template ID of 1 or more is configured.
+            this._bolArrTabPageSkip[tabControl.TabPages.IndexOf(tbpAdditional)] = (_iAdditionalDataTemplateID < 1L);
+            this._bolArrTabPageSkip[tabControl.TabPages.IndexOf(tbpDiscTax)] = true;
+            this._bolArrTabPageSkip[tabControl.TabPages.IndexOf(tbpJournal)] = true;
+            PrefUtil.TabPageSkipInit(tabControl, this._bolArrTabPageSkip, "[SALE-RETURN-DOC]TABCONTROL_");
+            // Get Ledger Cache Query
+            this._sqlPartyLedgerCache = DocumentMethods.GetPartyLedgerCacheQuery(rcmbPartyLedger.getSelectedFilter(), _lbdmLedgerBalance);
+            // The NoBalance queries return a NULL Balance column so that the result keeps the same
+            // column positions as the balance queries. The combos hide columns by these positions.
+            if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
+            {
+                _sqlMainLedgerCache = "SELECT Ledger, Type, NULL AS Balance, ID FROM VW_SaleLedgers ORDER BY 1";
+                _sqlTermLedgerCache = "SELECT [Ledger-Name], Type, NULL AS Balance, ID FROM VW_TermLedger ORDER BY 1";
+            }
+            else
+            {
+                _sqlMainLedgerCache = "SELECT * FROM VW_SaleLedgers ORDER BY 1";
+                _sqlTermLedgerCache = "SELECT [Ledger-Name], Type, Balance, ID FROM VW_TermLedger ORDER BY 1";
+            }
+            _sqlPartyTagCache = "SELECT * FROM VW_Party";
+            // The row with ID 0 stands for no agent. Its leading space in ' N/A' makes ORDER BY 2
+            // put it before real contact names.
+            _sqlAgentCache = "SELECT 0 AS iLedgerID, ' N/A' AS vContactName UNION SELECT iLedgerID, vContactName FROM GLedger WHERE (bolSuspend = 0) AND (bolIsAgent = 1) ORDER BY 2";
+            _sqlLocationCache = "SELECT l.iLocationID, l.vLocationName FROM Location l ORDER BY l.vLocationName";
+
+            _sqlDiscountLedgerCache = "SELECT * FROM VW_DiscountAllowedLedger";
+            if (CachedCompanySetting.Default.IsGSTEnabled)
+            {
+                var sbLedger = new StringBuilder();
+                sbLedger.AppendLine("SELECT iTaxTypeID,");
+                sbLedger.AppendLine("       vTaxType");
+                sbLedger.AppendLine("FROM TaxTypes");
+                sbLedger.AppendLine("WHERE(bolInputOutput = 1)");
+                sbLedger.AppendLine(" AND (vTag1 = N'GST')");
+                sbLedger.AppendLine("ORDER BY vTaxType;");
+                _sqlTaxTypeCache = sbLedger.ToString();
+                sbLedger.Length = 0;
+
+                sbLedger.AppendLine("SELECT GL.iLedgerID AS ID,");
+                sbLedger.AppendLine("       GL.vLedgerName AS Ledger");
+                sbLedger.AppendLine("FROM GLedger AS GL");
+                sbLedger.AppendLine("INNER JOIN LedgerType AS LT ");
+                sbLedger.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+                sbLedger.AppendLine("WHERE(LT.vLedgerNature = N'Integrated Tax')");
+                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'Central Tax')");
+                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'State / UT Tax')");
+                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'Cess')");
+                sbLedger.AppendLine("ORDER BY Ledger;");
+                _sqlTaxLedgerCache = sbLedger.ToString();
+            }
+            else
+            {
+                var sb1 = new StringBuilder();
+                sb1.AppendLine("SELECT ATT.iTaxTypeID,");
+                sb1.AppendLine("       TTT.vTaxType");
+                sb1.AppendLine("FROM (");
+                sb1.AppendLine(" SELECT P.iTaxTypeID FROM TaxTypes AS TT");
+                sb1.AppendLine(" INNER JOIN ProvinceTaxType AS P ON TT.iTaxTypeID = P.iTaxTypeID");
+                sb1.AppendFormat(" WHERE (TT.bolInputOutput = 1) AND (P.iProvinceID = {0}) \r\n", CachedCompanySetting.Default.CompanyProvinceID);
+                sb1.AppendLine("UNION ");
+                sb1.AppendLine(" SELECT iTaxTypeID FROM SaleReturnTaxes ");
+                sb1.AppendLine("UNION   ");
+                sb1.AppendLine(" SELECT iTaxTypeID FROM SaleTaxMaster");
+                sb1.AppendLine(" ) AS ATT");
+                sb1.AppendLine("INNER JOIN TaxTypes AS TTT ON ATT.iTaxTypeID = TTT.iTaxTypeID");
+                sb1.AppendLine("ORDER BY vTaxType");
+                _sqlTaxTypeCache = sb1.ToString();
+                _sqlTaxLedgerCache = "SELECT * FROM VW_SaleTaxLedger ORDER BY vLedgerName";
+            }
+        }
+    }
+}
