@@ -229,13 +229,15 @@ namespace WELMERIO.Controls.Custom
         #region Methods
         /// <summary>
         /// Sets the popup's query. Columns in irrHiddenColIndices start hidden, those in
-        /// irrFillColIndices fill the popup's width. The rows load when the popup next shows.
+        /// irrFillColIndices fill the popup's width, sqlParameters are the select's parameters.
+        /// The rows load when the popup next shows.
         /// </summary>
         public void InitVirtualDataQuery(string sConnectionString, string sSelectSQL, string sColumnNameToSortBy = "",
-            string sIndexColumnName = "", int iRowPerPage = 100, int[] irrHiddenColIndices = null, int[] irrFillColIndices = null)
+            string sIndexColumnName = "", int iRowPerPage = 100, int[] irrHiddenColIndices = null, int[] irrFillColIndices = null,
+            System.Data.SqlClient.SqlParameter[] sqlParameters = null)
         {
             _irrHiddenColIndices = irrHiddenColIndices;
-            _frmPopup.InitVirtualDataQuery(sConnectionString, sSelectSQL, sColumnNameToSortBy, sIndexColumnName, iRowPerPage, irrFillColIndices);
+            _frmPopup.InitVirtualDataQuery(sConnectionString, sSelectSQL, sColumnNameToSortBy, sIndexColumnName, iRowPerPage, irrFillColIndices, sqlParameters);
         }
 
         public void RefreshGridData()

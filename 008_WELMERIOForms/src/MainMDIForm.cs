@@ -20,6 +20,11 @@ namespace WELMERIO.Forms
     // Seller text drawn under "Marketed by:" on the MDI client area; no setting supplies it.
     private string _sMarketedBy = string.Empty;
 
+    public MainMDIForm()
+    {
+      InitializeComponent();
+    }
+
     [System.Diagnostics.DebuggerNonUserCode()]
     private void Form_MdiClient_Paint(System.Object sender, System.Windows.Forms.PaintEventArgs e)
     {

@@ -19,6 +19,7 @@ namespace WELMERIO.Controls.Custom
         private DataRetriever _dataRetriever;
         private string _sConnectionString;
         private string _sSelectSQL;
+        private SqlParameter[] _sqlParameters;
         private string _sColumnNameToSortBy;
         private string _sIndexColumnName;
         private int _iRowPerPage;
@@ -360,9 +361,10 @@ namespace WELMERIO.Controls.Custom
                , string sSelectSQL
                , string sColumnNameToSortBy
                , string sIndexColumnName
-               , int iRowPerPage, int[] irrFillColIndices)
+               , int iRowPerPage, int[] irrFillColIndices, SqlParameter[] sqlParameters = null)
         {
             _sConnectionString = sConnectionString;
+            _sqlParameters = sqlParameters;
 
             // The select is embedded inside the CTE parentheses, so a trailing semicolon would
             // break the generated statement.
@@ -405,7 +407,8 @@ namespace WELMERIO.Controls.Custom
                 return;
             }
 
-            if (_dataRetriever != null)
+            // After a new InitVirtualDataQuery the columns are gone, so the query loads afresh.
+            if (_dataRetriever != null && !_bolGridDisplayInitPending)
             {
                 _bolDisbaleSearchTriggerByTextChange = true;
                 txtSearch.Text = sSearchDisplayText;
@@ -749,7 +752,7 @@ namespace WELMERIO.Controls.Custom
 
             // The SQL is rebuilt each time because the sort column may have changed since the
             // retriever was created.
-            _dataRetriever.UpdateSQL(_sSelectSQL, _sColumnNameToSortBy, _sIndexColumnName);
+            _dataRetriever.UpdateSQL(_sSelectSQL, _sColumnNameToSortBy, _sIndexColumnName, _sqlParameters);
             _dataRetriever.SetWhereClauseOnAliseField(sSearchClause);
             // Typing is ignored until bgwSearch completes. Otherwise text changes during the query
             // would queue more searches.
@@ -1147,7 +1150,7 @@ namespace WELMERIO.Controls.Custom
 
         private void bgwInit_DoWork(object sender, DoWorkEventArgs e)
         {
-            _dataRetriever = new DataRetriever(_sConnectionString, _sSelectSQL, _sColumnNameToSortBy, _sIndexColumnName);
+            _dataRetriever = new DataRetriever(_sConnectionString, _sSelectSQL, _sColumnNameToSortBy, _sIndexColumnName, _sqlParameters);
             _memoryCache = new Cache(_dataRetriever, _iRowPerPage);
         }
 
@@ -1821,7 +1824,7 @@ namespace WELMERIO.Controls.Custom
             /// Opens the connection right away and keeps it open on one command for every later
             /// query. Dispose closes it.
             /// </summary>
-            internal DataRetriever(string sConnectionString, string sSelectSQL, string sColumnNameToSortBy, string sIndexColumnName)
+            internal DataRetriever(string sConnectionString, string sSelectSQL, string sColumnNameToSortBy, string sIndexColumnName, SqlParameter[] sqlParameters)
             {
                 _sConnectionString = sConnectionString;
                 SqlConnection sqlConn = new SqlConnection(_sConnectionString);
@@ -1830,15 +1833,21 @@ namespace WELMERIO.Controls.Custom
                 _sqldaAdapter = new SqlDataAdapter();
 
                 _sWhereClauseAliseField = string.Empty;
-                UpdateSQL(sSelectSQL, sColumnNameToSortBy, sIndexColumnName);
+                UpdateSQL(sSelectSQL, sColumnNameToSortBy, sIndexColumnName, sqlParameters);
             }
 
             /// <summary>
             /// Wraps the caller's select in a CTE named VW_TABLE. Every count, schema and page
             /// query is appended after it, and filters refer to its column aliases.
             /// </summary>
-            internal void UpdateSQL(string sSelectSQL, string sColumnNameToSortBy, string sIndexColumnName)
+            internal void UpdateSQL(string sSelectSQL, string sColumnNameToSortBy, string sIndexColumnName, SqlParameter[] sqlParameters)
             {
+                // The select's own parameters ride on the one command every later query uses.
+                _sqlCmd.Parameters.Clear();
+                if (sqlParameters != null)
+                {
+                    _sqlCmd.Parameters.AddRange(sqlParameters);
+                }
                 StringBuilder sb = new StringBuilder();
                 sb.AppendLine("WITH VW_TABLE  AS ");
                 sb.AppendLine("( ");

@@ -20,6 +20,15 @@ namespace WELMERIO.Forms.Transaction
     public partial class CreditNoteVoucher : FormExtended
     {
         /// <summary>
+        /// Points the original invoice lookup at the chosen party's bills of the chosen type.
+        /// </summary>
+        private void InvoiceRefControlQuery()
+        {
+            DocumentMethods.InitInvoiceRefQuery(vcmbOriginalInvoiceRef, cmbInvoiceRefType.SelectedIndex,
+                MyCore.GetLong(rcmbPartyLedger.Text3));
+        }
+
+        /// <summary>
         /// Applies the font sizes and the colour theme chosen in preferences, then the control
         /// colours for the current form mode.
         /// </summary>
