@@ -126,7 +126,14 @@ namespace WELMERIO.Tests
             SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
             string sSettingFile = DBH.OverwrittenSettingFilePath;
             string sFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DBConfigTests_DBLibSettings.xml");
-            System.IO.File.Copy(sSettingFile, sFile, true);
+            // A catalog name the server lacks: Save makes that catalog database.
+            const string sCatalog = "Master_WELMERIO_DBConfigTests";
+            System.IO.File.WriteAllText(sFile, System.IO.File.ReadAllText(sSettingFile).Replace("Initial Catalog=" + csb.InitialCatalog, "Initial Catalog=" + sCatalog));
+            csb.InitialCatalog = "master";
+            using (DBH dbh = new DBH("setup", csb, true))
+            {
+                dbh.ExecuteNonQuery("IF DB_ID('" + sCatalog + "') IS NOT NULL DROP DATABASE " + sCatalog, true);
+            }
             try
             {
                 string sShown;
@@ -142,6 +149,10 @@ namespace WELMERIO.Tests
                 Assert.DoesNotContain(csb.Password, sXml);
                 Assert.Equal(csb.Password, DBH.GetSettingConStringBuilder().Password);
                 Assert.Equal(csb.DataSource, DBH.GetSettingConStringBuilder().DataSource);
+                using (DBH dbh = new DBH("catalog", true))
+                {
+                    Assert.Equal(0, Convert.ToInt32(dbh.ExecuteScalarObject(new SqlCommand("SELECT COUNT(*) FROM CatalogMaster"))));
+                }
             }
             finally
             {

@@ -1,9 +1,11 @@
 using System;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WELMERIO.Shared.Encryption;
 using WELMERIO.Shared.SQLClient;
+using WELMERIO.SQL.Script;
 using DBConfig.Properties;
 
 namespace DBConfig
@@ -110,6 +112,41 @@ namespace DBConfig
             }
         }
 
+        /// <summary>
+        /// A server without the catalog database (the setting's Initial Catalog) gets it, made from the
+        /// newest catalog script, as the main program's first start needs it.
+        /// </summary>
+        private static void CreateCatalogIfMissing(SqlConnectionStringBuilder csb)
+        {
+            SqlConnectionStringBuilder csbMaster = new SqlConnectionStringBuilder(csb.ConnectionString);
+            string sCatalog = csbMaster.InitialCatalog.Length > 0 ? csbMaster.InitialCatalog : DBH.InitialCatalogNoOverwrite;
+            csbMaster.InitialCatalog = "master";
+            using (SqlConnection sqlCon = new SqlConnection(csbMaster.ConnectionString))
+            {
+                sqlCon.Open();
+                SqlCommand sqlCmd = new SqlCommand("SELECT DB_ID(@sCatalog)", sqlCon);
+                sqlCmd.Parameters.AddWithValue("@sCatalog", sCatalog);
+                if (sqlCmd.ExecuteScalar() != DBNull.Value)
+                {
+                    return;
+                }
+                sqlCmd.Parameters.Clear();
+                sqlCmd.CommandText = "CREATE DATABASE [" + sCatalog.Replace("]", "]]") + "]";
+                sqlCmd.ExecuteNonQuery();
+                sqlCon.ChangeDatabase(sCatalog);
+                Regex regSplitter = new Regex(@"^(\s|\t)*GO(\s\t)?.*", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+                foreach (string sBatch in regSplitter.Split(CompanyTemplate.GetCatalogMasterScriptHightVerAvailable()))
+                {
+                    if (sBatch.Trim().Length > 0)
+                    {
+                        sqlCmd.CommandText = sBatch.Trim();
+                        sqlCmd.ExecuteNonQuery();
+                    }
+                }
+            }
+            Program.Logger.LogEvent("Catalog database " + sCatalog + " created");
+        }
+
         private void cmdSave_Click(object sender, EventArgs e)
         {
             if (!TestConnection())
@@ -119,6 +156,7 @@ namespace DBConfig
             try
             {
                 SqlConnectionStringBuilder csb = GetConnectionStringBuilder();
+                CreateCatalogIfMissing(csb);
                 // DBH decrypts a password saved as encrypted with the same key.
                 bool bolEncryptedPassword = !csb.IntegratedSecurity;
                 if (bolEncryptedPassword)

@@ -24,11 +24,12 @@ fi
 
 dotnet build "$here/SqlServer.csproj" -p:BuildRoot="$build" -nologo >"$data/build.log" 2>&1 || { cat "$data/build.log" >&2; exit 1; }
 if [ -f "$data/standin.pid" ] && kill -0 "$(cat "$data/standin.pid")" 2>/dev/null; then exit 0; fi
-# The catalog database (DBLibSettings' Initial Catalog), as an installation provides it, is made from its script
-# when missing.
+# The program makes the catalog database (DBLibSettings' Initial Catalog) itself: DBConfig's Save, offered at the
+# first start. With SQLSTANDIN_INIT_CATALOG=1 (the tests) the stand-in makes it from the same script when missing.
+init=()
+[ -n "${SQLSTANDIN_INIT_CATALOG:-}" ] && init=(--init "Master_WELMERIO=$root/036_WELMERIOSQLScript/src/Scripts/CatalogMasterDBVer13.sql")
 nohup dotnet "${build}sqlserver/SqlServerStandIn.dll" --port "$port" --user sa --password "welmerio-standin" \
-    --pg "Host=127.0.0.1;Port=$pgport;Username=postgres;Database=postgres" \
-    --init "Master_WELMERIO=$root/036_WELMERIOSQLScript/src/Scripts/CatalogMasterDBVer13.sql" >"$data/standin.log" 2>&1 &
+    --pg "Host=127.0.0.1;Port=$pgport;Username=postgres;Database=postgres" "${init[@]}" >"$data/standin.log" 2>&1 &
 echo $! >"$data/standin.pid"
 for _ in $(seq 100); do
     grep -q "listening" "$data/standin.log" 2>/dev/null && exit 0

@@ -409,8 +409,9 @@ namespace WELMERIO.Forms.Transaction
         }
 
         /// <summary>
-        /// Loads the cached store locations (ID, name) into the location column and, with the
-        /// document-level location on, into its combo.
+        /// Loads the company's default store (ID 0, saved as no location) and the cached store
+        /// locations (ID, name) into the location column and, with the document-level location
+        /// on, into its combo.
         /// </summary>
         public static void SetLocationCache(DataGridViewComboBoxColumn colLocation, ComboBox cmbLocation, DataTable dtLocationCache)
         {
@@ -423,6 +424,9 @@ namespace WELMERIO.Forms.Transaction
         public static void SetLocationCache(DataGridViewComboBoxColumn colLocation, DataGridViewComboBoxColumn colLocationEx, ComboBox cmbLocation, DataTable dtLocationCache)
         {
             MyItem[] arrItems = GetMyItems(dtLocationCache, 1, 0);
+            Array.Resize(ref arrItems, arrItems.Length + 1);
+            Array.Copy(arrItems, 0, arrItems, 1, arrItems.Length - 1);
+            arrItems[0] = new MyItem(CachedCompanySetting.Default.DefaultStoreLocationName, 0);
             SetMyItemColumnItems(colLocation, cmbLocation, arrItems);
             SetMyItemColumnItems(colLocationEx, null, arrItems);
         }
