@@ -90,16 +90,50 @@ namespace WELMERIO.Tests
             }
         }
 
+        /// <summary>Company > Create Company: the dialog makes a company from each template it lists and enters it in the catalog.</summary>
         [Fact]
-        public void EveryTemplateAndTheEmptyScriptMakeACompanyWithEveryListedObject()
+        public void CreateCompanyDialogMakesACompanyFromEachTemplate()
         {
-            string[] templates = CompanyTemplate.GetTemplateList(16);
-            Assert.NotEmpty(templates);
-            for (int i = 0; i < templates.Length; i++)
+            typeof(WELMERIO.Forms.CreateCompanyDialog).Assembly.GetType("WELMERIO.Program").GetField("_sCatalogDatabaseName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, DBH.InitialCatalogNoOverwrite);
+            for (int i = 0; ; i++)
             {
-                CreateCompany("WELMERIO_SchemaT" + i, CompanyTemplate.GetScript(templates[i], 16));
-                AssertObjectsExist("WELMERIO_SchemaT" + i, "Company");
+                using (WELMERIO.Forms.CreateCompanyDialog dlg = new WELMERIO.Forms.CreateCompanyDialog())
+                {
+                    dlg.Show();
+                    System.Windows.Forms.ComboBox cmbTemplate = (System.Windows.Forms.ComboBox)dlg.Controls.Find("cmbTemplate", true)[0];
+                    if (i == cmbTemplate.Items.Count - 1) break;   // the last entry is the copy from a company
+                    cmbTemplate.SelectedIndex = i;
+                    dlg.Controls.Find("txtCompanyName", true)[0].Text = "Dialog Traders " + i;
+                    dlg.Controls.Find("txtCompanyAlias", true)[0].Text = "DT" + i;
+                    System.Windows.Forms.Button cmdNext = (System.Windows.Forms.Button)dlg.Controls.Find("cmdNext", true)[0];
+                    cmdNext.PerformClick();   // to the confirmation
+                    cmdNext.PerformClick();   // create
+                    DateTime dteGiveUp = DateTime.Now.AddMinutes(2);
+                    while (dlg.Controls.Find("cmdCancel", true)[0].Text != "Done" && DateTime.Now < dteGiveUp)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    Assert.NotEmpty(dlg.NewDBNameCreated);
+                    AssertObjectsExist(dlg.NewDBNameCreated, "Company");
+                    using (DBH dbh = new DBH("catalog", true))
+                    {
+                        SqlCommand cmd = new SqlCommand("SELECT vCompanyName FROM CatalogMaster WHERE vDatabaseName = @vDatabaseName");
+                        cmd.Parameters.AddWithValue("@vDatabaseName", dlg.NewDBNameCreated);
+                        Assert.Equal("Dialog Traders " + i, Convert.ToString(dbh.ExecuteScalarObject(cmd)));
+                        cmd.CommandText = "DELETE FROM CatalogMaster WHERE vDatabaseName = @vDatabaseName";
+                        dbh.ExecuteNonQuery(cmd, true);
+                        dbh.ExecuteNonQuery("DROP DATABASE [" + dlg.NewDBNameCreated + "]", true);
+                    }
+                }
             }
+        }
+
+        /// <summary>The empty script (the copy from a company starts from it) and the catalog hold every listed object.</summary>
+        [Fact]
+        public void TheEmptyScriptAndTheCatalogHoldEveryListedObject()
+        {
             CreateCompany("WELMERIO_SchemaEmpty", CompanyTemplate.GetEmptyDBScript(16));
             AssertObjectsExist("WELMERIO_SchemaEmpty", "Company");
             AssertObjectsExist(DBH.InitialCatalogNoOverwrite, "Catalog");
