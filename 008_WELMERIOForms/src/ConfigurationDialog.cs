@@ -20,14 +20,14 @@ namespace WELMERIO.Forms
         #region PRIVATE DATA DECLARATION
 
         /// <summary>
-        /// These text settings start as empty strings rather than null. Code that reads them before
-        /// they are loaded gets an empty value instead of a null reference.
+        /// The terms and the two lists start as null: their editors load the stored text on first
+        /// use when they find null. The e-mail message starts as an empty string.
         /// </summary>
-        private string _sSaleTermCondition = string.Empty,
+        private string _sSaleTermCondition = null,
                         _sSaleEmailMessage = string.Empty,
-                        _sOrderTermCondition = string.Empty,
-                        _sBillTemplateParagraphs = string.Empty,
-                        _sAddOnReportParagraphs = string.Empty;
+                        _sOrderTermCondition = null,
+                        _sBillTemplateParagraphs = null,
+                        _sAddOnReportParagraphs = null;
 
         /// <summary>
         /// All three flags start false, so the dialog begins in a state where nothing has been

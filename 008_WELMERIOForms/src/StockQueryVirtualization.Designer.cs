@@ -93,176 +93,233 @@ namespace WELMERIO.Forms
             this.picPhaseVoucher = new PictureBox();
             this.picPhaseMonth = new PictureBox();
             this.SuspendLayout();
-            this.pbLogo.Name = "pbLogo";
-            this.pbLogo.Location = new System.Drawing.Point(8, 8);
-            this.Controls.Add(this.pbLogo);
-            this.tlpBottom.Name = "tlpBottom";
-            this.tlpBottom.Location = new System.Drawing.Point(208, 8);
-            this.Controls.Add(this.tlpBottom);
-            this.chkSuppressZeros.Name = "chkSuppressZeros";
-            this.chkSuppressZeros.Location = new System.Drawing.Point(408, 8);
-            this.Controls.Add(this.chkSuppressZeros);
-            this.tlpTop.Name = "tlpTop";
-            this.tlpTop.Location = new System.Drawing.Point(608, 8);
-            this.Controls.Add(this.tlpTop);
-            this.lblProductName.Name = "lblProductName";
-            this.lblProductName.Location = new System.Drawing.Point(8, 38);
-            this.Controls.Add(this.lblProductName);
-            this.cmdRefresh.Name = "cmdRefresh";
-            this.cmdRefresh.Location = new System.Drawing.Point(208, 38);
-            this.Controls.Add(this.cmdRefresh);
-            this.lblMonthYear.Name = "lblMonthYear";
-            this.lblMonthYear.Location = new System.Drawing.Point(408, 38);
-            this.Controls.Add(this.lblMonthYear);
-            this.label1.Name = "label1";
-            this.label1.Location = new System.Drawing.Point(608, 38);
-            this.Controls.Add(this.label1);
-            this.label2.Name = "label2";
-            this.label2.Location = new System.Drawing.Point(8, 68);
-            this.Controls.Add(this.label2);
-            this.label3.Name = "label3";
-            this.label3.Location = new System.Drawing.Point(208, 68);
-            this.Controls.Add(this.label3);
-            this.label4.Name = "label4";
-            this.label4.Location = new System.Drawing.Point(408, 68);
-            this.Controls.Add(this.label4);
-            this.label5.Name = "label5";
-            this.label5.Location = new System.Drawing.Point(608, 68);
-            this.Controls.Add(this.label5);
-            this.label6.Name = "label6";
-            this.label6.Location = new System.Drawing.Point(8, 98);
-            this.Controls.Add(this.label6);
-            this.label7.Name = "label7";
-            this.label7.Location = new System.Drawing.Point(208, 98);
-            this.Controls.Add(this.label7);
-            this.label8.Name = "label8";
-            this.label8.Location = new System.Drawing.Point(408, 98);
-            this.Controls.Add(this.label8);
-            this.cmbStockView.Name = "cmbStockView";
-            this.cmbStockView.Location = new System.Drawing.Point(608, 98);
-            this.Controls.Add(this.cmbStockView);
-            this.lblGroupCategoryName.Name = "lblGroupCategoryName";
-            this.lblGroupCategoryName.Location = new System.Drawing.Point(8, 128);
-            this.Controls.Add(this.lblGroupCategoryName);
-            this.cmdDrillUp.Name = "cmdDrillUp";
-            this.cmdDrillUp.Location = new System.Drawing.Point(208, 128);
-            this.Controls.Add(this.cmdDrillUp);
-            this.mnuMonthExport.Name = "mnuMonthExport";
-            this.ctxmnuMonthDGV.Items.Add(this.mnuMonthExport);
-            this.cmdClose.Name = "cmdClose";
-            this.cmdClose.Location = new System.Drawing.Point(408, 128);
-            this.Controls.Add(this.cmdClose);
+            //
+            // panTop: logo, view and location choice, refresh and drill up
+            //
             this.panTop.Name = "panTop";
-            this.panTop.Location = new System.Drawing.Point(608, 128);
-            this.Controls.Add(this.panTop);
+            this.panTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panTop.Height = 36;
+            this.pbLogo.Name = "pbLogo";
+            this.pbLogo.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pbLogo.Width = 36;
+            this.tlpTop.Name = "tlpTop";
+            this.tlpTop.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tlpTop.ColumnCount = 8;
+            this.tlpTop.RowCount = 1;
+            this.label1.Name = "label1";
+            this.label1.Text = "View";
+            this.cmbStockView.Name = "cmbStockView";
+            this.cmbStockView.Size = new System.Drawing.Size(160, 22);
+            this.lblTitleLocation.Name = "lblTitleLocation";
+            this.lblTitleLocation.Text = "Location";
+            this.cmbLocation.Name = "cmbLocation";
+            this.cmbLocation.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbLocation.Size = new System.Drawing.Size(160, 22);
+            this.chkSuppressZeros.Name = "chkSuppressZeros";
+            this.chkSuppressZeros.Text = "Suppress zero balances";
+            this.chkSuppressZeros.AutoSize = true;
+            this.cmdRefresh.Name = "cmdRefresh";
+            this.cmdRefresh.Text = "&Refresh";
+            this.cmdRefresh.Size = new System.Drawing.Size(80, 26);
+            this.cmdDrillUp.Name = "cmdDrillUp";
+            this.cmdDrillUp.Text = "Drill &Up";
+            this.cmdDrillUp.Size = new System.Drawing.Size(80, 26);
+            foreach (System.Windows.Forms.Label lbl in new System.Windows.Forms.Label[] { this.label1, this.lblTitleLocation })
+            {
+                lbl.AutoSize = true;
+                lbl.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            }
+            this.tlpTop.Controls.Add(this.label1, 0, 0);
+            this.tlpTop.Controls.Add(this.cmbStockView, 1, 0);
+            this.tlpTop.Controls.Add(this.lblTitleLocation, 2, 0);
+            this.tlpTop.Controls.Add(this.cmbLocation, 3, 0);
+            this.tlpTop.Controls.Add(this.chkSuppressZeros, 4, 0);
+            this.tlpTop.Controls.Add(this.cmdRefresh, 5, 0);
+            this.tlpTop.Controls.Add(this.cmdDrillUp, 6, 0);
+            this.panTop.Controls.Add(this.tlpTop);
+            this.panTop.Controls.Add(this.pbLogo);
+            //
+            // tlpPhasePlan: the drill path, the current step is highlighted
+            //
+            this.tlpPhasePlan.Name = "tlpPhasePlan";
+            this.tlpPhasePlan.Dock = System.Windows.Forms.DockStyle.Top;
+            this.tlpPhasePlan.Height = 26;
+            this.tlpPhasePlan.ColumnCount = 14;
+            this.tlpPhasePlan.RowCount = 1;
+            this.tlpPhasePlan.BackColor = System.Drawing.Color.SteelBlue;
+            this.lblPhaseGroup.Name = "lblPhaseGroup";
+            this.lblPhaseGroup.Text = "Group";
+            this.lblPhaseCategory.Name = "lblPhaseCategory";
+            this.lblPhaseCategory.Text = "Category";
+            this.lblPhaseProduct.Name = "lblPhaseProduct";
+            this.lblPhaseProduct.Text = "Product";
+            this.lblPhaseMonth.Name = "lblPhaseMonth";
+            this.lblPhaseMonth.Text = "Month";
+            this.lblPhaseBatch.Name = "lblPhaseBatch";
+            this.lblPhaseBatch.Text = "Batch";
+            this.lblPhaseVoucher.Name = "lblPhaseVoucher";
+            this.lblPhaseVoucher.Text = "Voucher";
+            this.lblPhaseSrcDoc.Name = "lblPhaseSrcDoc";
+            this.lblPhaseSrcDoc.Text = "Source Document";
+            this.picPhaseGroup.Name = "picPhaseGroup";
+            this.picPhaseCategory.Name = "picPhaseCategory";
+            this.picPhaseProduct.Name = "picPhaseProduct";
+            this.picPhaseMonth.Name = "picPhaseMonth";
+            this.picPhaseBatch.Name = "picPhaseBatch";
+            this.picPhaseVoucher.Name = "picPhaseVoucher";
+            int iPhaseCol = 0;
+            foreach (System.Windows.Forms.Control ctl in new System.Windows.Forms.Control[] { this.lblPhaseGroup, this.picPhaseGroup, this.lblPhaseCategory, this.picPhaseCategory, this.lblPhaseProduct, this.picPhaseProduct, this.lblPhaseMonth, this.picPhaseMonth, this.lblPhaseBatch, this.picPhaseBatch, this.lblPhaseVoucher, this.picPhaseVoucher, this.lblPhaseSrcDoc })
+            {
+                if (ctl is System.Windows.Forms.Label)
+                {
+                    ((System.Windows.Forms.Label)ctl).AutoSize = true;
+                    ctl.ForeColor = System.Drawing.Color.LightGray;
+                }
+                else
+                {
+                    ctl.Size = new System.Drawing.Size(16, 16);
+                }
+                ctl.Anchor = System.Windows.Forms.AnchorStyles.Left;
+                this.tlpPhasePlan.Controls.Add(ctl, iPhaseCol++, 0);
+            }
+            //
+            // gbData: what the grids are showing
+            //
+            this.gbData.Name = "gbData";
+            this.gbData.Text = "Selection";
+            this.gbData.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbData.Height = 64;
+            this.label2.Name = "label2";
+            this.label2.Text = "Group / Category:";
+            this.label2.Location = new System.Drawing.Point(8, 18);
+            this.lblGroupCategoryName.Name = "lblGroupCategoryName";
+            this.lblGroupCategoryName.Location = new System.Drawing.Point(120, 18);
+            this.label3.Name = "label3";
+            this.label3.Text = "Product:";
+            this.label3.Location = new System.Drawing.Point(8, 40);
+            this.lblProductName.Name = "lblProductName";
+            this.lblProductName.Location = new System.Drawing.Point(120, 40);
+            this.label4.Name = "label4";
+            this.label4.Text = "Month:";
+            this.label4.Location = new System.Drawing.Point(420, 18);
+            this.lblMonthYear.Name = "lblMonthYear";
+            this.lblMonthYear.Location = new System.Drawing.Point(480, 18);
+            this.label5.Name = "label5";
+            this.label5.Text = "Batch:";
+            this.label5.Location = new System.Drawing.Point(420, 40);
+            this.lblBatchName.Name = "lblBatchName";
+            this.lblBatchName.Location = new System.Drawing.Point(480, 40);
+            foreach (System.Windows.Forms.Label lbl in new System.Windows.Forms.Label[] { this.label2, this.lblGroupCategoryName, this.label3, this.lblProductName, this.label4, this.lblMonthYear, this.label5, this.lblBatchName })
+            {
+                lbl.AutoSize = true;
+                this.gbData.Controls.Add(lbl);
+            }
+            //
+            // tabCtrl: one virtual grid a drill level
+            //
             this.tabCtrl.Name = "tabCtrl";
-            this.tabCtrl.Location = new System.Drawing.Point(8, 158);
-            this.Controls.Add(this.tabCtrl);
-            this.tpProduct.Name = "tpProduct";
-            this.tpProduct.Text = "Product";
-            this.tabCtrl.TabPages.Add(this.tpProduct);
+            this.tabCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tpGroup.Name = "tpGroup";
             this.tpGroup.Text = "Group";
-            this.tabCtrl.TabPages.Add(this.tpGroup);
             this.tpCategory.Name = "tpCategory";
             this.tpCategory.Text = "Category";
-            this.tabCtrl.TabPages.Add(this.tpCategory);
+            this.tpProduct.Name = "tpProduct";
+            this.tpProduct.Text = "Product";
             this.tpMonth.Name = "tpMonth";
             this.tpMonth.Text = "Month";
-            this.tabCtrl.TabPages.Add(this.tpMonth);
-            this.tpVoucher.Name = "tpVoucher";
-            this.tpVoucher.Text = "Voucher";
-            this.tabCtrl.TabPages.Add(this.tpVoucher);
             this.tpBatch.Name = "tpBatch";
             this.tpBatch.Text = "Batch";
+            this.tpVoucher.Name = "tpVoucher";
+            this.tpVoucher.Text = "Voucher";
+            this.tabCtrl.TabPages.Add(this.tpProduct);
+            this.tabCtrl.TabPages.Add(this.tpGroup);
+            this.tabCtrl.TabPages.Add(this.tpCategory);
+            this.tabCtrl.TabPages.Add(this.tpMonth);
+            this.tabCtrl.TabPages.Add(this.tpVoucher);
             this.tabCtrl.TabPages.Add(this.tpBatch);
             this.sgvProduct.Name = "sgvProduct";
             this.sgvProduct.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tpProduct.Controls.Add(this.sgvProduct);
-            this.gbData.Name = "gbData";
-            this.gbData.Location = new System.Drawing.Point(408, 158);
-            this.Controls.Add(this.gbData);
-            this.cmdCloseImagePreview.Name = "cmdCloseImagePreview";
-            this.cmdCloseImagePreview.Location = new System.Drawing.Point(608, 158);
-            this.Controls.Add(this.cmdCloseImagePreview);
-            this.picProduct.Name = "picProduct";
-            this.picProduct.Location = new System.Drawing.Point(8, 188);
-            this.Controls.Add(this.picProduct);
-            this.rchartView.Name = "rchartView";
-            this.rchartView.Location = new System.Drawing.Point(208, 188);
-            this.Controls.Add(this.rchartView);
             this.sgvGroup.Name = "sgvGroup";
             this.sgvGroup.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tpGroup.Controls.Add(this.sgvGroup);
             this.sgvCategory.Name = "sgvCategory";
             this.sgvCategory.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tpCategory.Controls.Add(this.sgvCategory);
-            this.sgvBatch.Name = "sgvBatch";
-            this.sgvBatch.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tpBatch.Controls.Add(this.sgvBatch);
+            this.dgvMonthView.Name = "dgvMonthView";
+            this.dgvMonthView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvMonthView.AllowUserToAddRows = false;
+            this.dgvMonthView.ContextMenuStrip = this.ctxmnuMonthDGV;
+            this.tpMonth.Controls.Add(this.dgvMonthView);
             this.sgvVoucher.Name = "sgvVoucher";
             this.sgvVoucher.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tpVoucher.Controls.Add(this.sgvVoucher);
-            this.lblTitleLocation.Name = "lblTitleLocation";
-            this.lblTitleLocation.Location = new System.Drawing.Point(408, 218);
-            this.Controls.Add(this.lblTitleLocation);
-            this.label10.Name = "label10";
-            this.label10.Location = new System.Drawing.Point(608, 218);
-            this.Controls.Add(this.label10);
+            this.sgvBatch.Name = "sgvBatch";
+            this.sgvBatch.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tpBatch.Controls.Add(this.sgvBatch);
+            this.mnuMonthExport.Name = "mnuMonthExport";
+            this.mnuMonthExport.Text = "&Export";
+            this.ctxmnuMonthDGV.Items.Add(this.mnuMonthExport);
+            //
+            // panProductThumbnail: the product picture beside the grids
+            //
             this.panProductThumbnail.Name = "panProductThumbnail";
-            this.panProductThumbnail.Location = new System.Drawing.Point(8, 248);
+            this.panProductThumbnail.Dock = System.Windows.Forms.DockStyle.Right;
+            this.panProductThumbnail.Width = 180;
+            this.panProductThumbnail.Visible = false;
+            this.cmdCloseImagePreview.Name = "cmdCloseImagePreview";
+            this.cmdCloseImagePreview.Text = "x";
+            this.cmdCloseImagePreview.Dock = System.Windows.Forms.DockStyle.Top;
+            this.picProduct.Name = "picProduct";
+            this.picProduct.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.picProduct.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+            this.panProductThumbnail.Controls.Add(this.picProduct);
+            this.panProductThumbnail.Controls.Add(this.cmdCloseImagePreview);
+            //
+            // rchartView: inward / outward a month
+            //
+            this.rchartView.Name = "rchartView";
+            this.rchartView.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.rchartView.Height = 150;
+            //
+            // tlpBottom: hints and close
+            //
+            this.tlpBottom.Name = "tlpBottom";
+            this.tlpBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.tlpBottom.Height = 34;
+            this.tlpBottom.ColumnCount = 6;
+            this.tlpBottom.RowCount = 1;
+            this.label6.Name = "label6";
+            this.label6.Text = "Enter: drill down";
+            this.label7.Name = "label7";
+            this.label7.Text = "Backspace: drill up";
+            this.label8.Name = "label8";
+            this.label8.Text = "F5: refresh";
+            this.label10.Name = "label10";
+            this.label10.Text = "Esc: close";
+            foreach (System.Windows.Forms.Label lbl in new System.Windows.Forms.Label[] { this.label6, this.label7, this.label8, this.label10 })
+            {
+                lbl.AutoSize = true;
+                lbl.Anchor = System.Windows.Forms.AnchorStyles.Left;
+            }
+            this.cmdClose.Name = "cmdClose";
+            this.cmdClose.Text = "&Close";
+            this.cmdClose.Size = new System.Drawing.Size(80, 26);
+            this.tlpBottom.Controls.Add(this.label6, 0, 0);
+            this.tlpBottom.Controls.Add(this.label7, 1, 0);
+            this.tlpBottom.Controls.Add(this.label8, 2, 0);
+            this.tlpBottom.Controls.Add(this.label10, 3, 0);
+            this.tlpBottom.Controls.Add(this.cmdClose, 5, 0);
+            //
+            // the form: fill first, then the docked edges
+            //
+            this.Controls.Add(this.tabCtrl);
             this.Controls.Add(this.panProductThumbnail);
-            this.lblBatchName.Name = "lblBatchName";
-            this.lblBatchName.Location = new System.Drawing.Point(208, 248);
-            this.Controls.Add(this.lblBatchName);
-            this.dgvMonthView.Name = "dgvMonthView";
-            this.dgvMonthView.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tpMonth.Controls.Add(this.dgvMonthView);
-            this.lblPhaseMonth.Name = "lblPhaseMonth";
-            this.lblPhaseMonth.Location = new System.Drawing.Point(608, 248);
-            this.Controls.Add(this.lblPhaseMonth);
-            this.lblPhaseBatch.Name = "lblPhaseBatch";
-            this.lblPhaseBatch.Location = new System.Drawing.Point(8, 278);
-            this.Controls.Add(this.lblPhaseBatch);
-            this.lblPhaseProduct.Name = "lblPhaseProduct";
-            this.lblPhaseProduct.Location = new System.Drawing.Point(208, 278);
-            this.Controls.Add(this.lblPhaseProduct);
-            this.lblPhaseCategory.Name = "lblPhaseCategory";
-            this.lblPhaseCategory.Location = new System.Drawing.Point(408, 278);
-            this.Controls.Add(this.lblPhaseCategory);
-            this.lblPhaseGroup.Name = "lblPhaseGroup";
-            this.lblPhaseGroup.Location = new System.Drawing.Point(608, 278);
-            this.Controls.Add(this.lblPhaseGroup);
-            this.cmbLocation.Name = "cmbLocation";
-            this.cmbLocation.Location = new System.Drawing.Point(8, 308);
-            this.Controls.Add(this.cmbLocation);
-            this.tlpPhasePlan.Name = "tlpPhasePlan";
-            this.tlpPhasePlan.Location = new System.Drawing.Point(208, 308);
+            this.Controls.Add(this.rchartView);
+            this.Controls.Add(this.gbData);
             this.Controls.Add(this.tlpPhasePlan);
-            this.picPhaseBatch.Name = "picPhaseBatch";
-            this.picPhaseBatch.Location = new System.Drawing.Point(408, 308);
-            this.Controls.Add(this.picPhaseBatch);
-            this.picPhaseProduct.Name = "picPhaseProduct";
-            this.picPhaseProduct.Location = new System.Drawing.Point(608, 308);
-            this.Controls.Add(this.picPhaseProduct);
-            this.picPhaseCategory.Name = "picPhaseCategory";
-            this.picPhaseCategory.Location = new System.Drawing.Point(8, 338);
-            this.Controls.Add(this.picPhaseCategory);
-            this.picPhaseGroup.Name = "picPhaseGroup";
-            this.picPhaseGroup.Location = new System.Drawing.Point(208, 338);
-            this.Controls.Add(this.picPhaseGroup);
-            this.lblPhaseSrcDoc.Name = "lblPhaseSrcDoc";
-            this.lblPhaseSrcDoc.Location = new System.Drawing.Point(408, 338);
-            this.Controls.Add(this.lblPhaseSrcDoc);
-            this.lblPhaseVoucher.Name = "lblPhaseVoucher";
-            this.lblPhaseVoucher.Location = new System.Drawing.Point(608, 338);
-            this.Controls.Add(this.lblPhaseVoucher);
-            this.picPhaseVoucher.Name = "picPhaseVoucher";
-            this.picPhaseVoucher.Location = new System.Drawing.Point(8, 368);
-            this.Controls.Add(this.picPhaseVoucher);
-            this.picPhaseMonth.Name = "picPhaseMonth";
-            this.picPhaseMonth.Location = new System.Drawing.Point(208, 368);
-            this.Controls.Add(this.picPhaseMonth);
+            this.Controls.Add(this.panTop);
+            this.Controls.Add(this.tlpBottom);
             this.sgvProduct.OnDgvDoubleClick += this.sgvProduct_OnDgvDoubleClick;
             this.sgvProduct.DataGridViewControl.KeyDown += this.sgvProduct_DataGridViewControl_KeyDown;
             this.sgvProduct.OnSearchTextChanged += this.sgvProduct_OnSearchTextChanged;
@@ -306,8 +363,8 @@ namespace WELMERIO.Forms
             this.lblMonthYear.TextChanged += this.headerLabels_TextChanged;
             this.lblGroupCategoryName.TextChanged += this.headerLabels_TextChanged;
             this.lblBatchName.TextChanged += this.headerLabels_TextChanged;
-            this.ClientSize = new System.Drawing.Size(820, 600);
-            this.AutoScroll = true;
+            this.ClientSize = new System.Drawing.Size(1000, 640);
+            this.Text = "Stock Query - Multi View Drillable";
             this.Name = "StockQueryVirtualization";
             this.ResumeLayout(false);
             this.PerformLayout();

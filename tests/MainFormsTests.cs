@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Core.SettingProvider;
+using WELMERIO.Forms;
+using WELMERIO.Shared.SQLClient;
+using WELMERIO.SQL.Script;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>A company loaded and the Administrator signed in, as MainMDIForm.LoadCompany and SigninDialog leave the program.</summary>
+    public sealed class MainFormsFixture : IDisposable
+    {
+        public const string DbName = "WELMERIO_forms";
+
+        public MainFormsFixture()
+        {
+            SchemaTests.CreateCompany(DbName, CompanyTemplate.GetScript(CompanyTemplate.GetTemplateList(16)[0], 16));
+            DBH.OverwrittenSettingDBName = DbName;
+            RawCompanySetting.Setting.InitSettings();
+            CachedCompanySetting.Default.InitSettings();
+            Type typeProgram = typeof(ProductMasterForm).Assembly.GetType("WELMERIO.Program");
+            typeProgram.GetField("_logHandler", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+                new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "MainFormsTests.rvs"), "WELMERIO", "1.0"));
+            UserPrivilege up = new UserPrivilege();
+            using (DBH dbh = new DBH(true, DbName)) up.InitUserPrivilege("Administrator", dbh);
+            typeProgram.GetField("_upCurrentUser", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, up);
+        }
+
+        public void Dispose()
+        {
+            DBH.OverwrittenSettingDBName = null;
+            RawCompanySetting.ClearSetting();
+        }
+    }
+
+    public class MainFormsTests : IClassFixture<MainFormsFixture>
+    {
+        public MainFormsTests(MainFormsFixture fx) { }
+
+        /// <summary>Closes every other window (message boxes) that opens while the form is up, and returns their texts.</summary>
+        internal static List<string> WithDialogsClosed(Form frmKeep, Action act)
+        {
+            List<string> seen = new List<string>();
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form frm in new List<Form>(OpenForms()))
+                {
+                    if (frm == frmKeep || frm.InvokeRequired || frm.IsDisposed) continue;
+                    string s = frm.GetType().Name + ": " + frm.Text;
+                    FieldInfo fi = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (fi != null) s += " | " + fi.GetValue(frm);
+                    seen.Add(s);
+                    frm.Close();
+                }
+            };
+            timer.Start();
+            try { act(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
+
+        static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        static T F<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static object Scalar(string sql)
+        {
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) return dbh.ExecuteScalarObject(new System.Data.SqlClient.SqlCommand(sql));
+        }
+
+        // Product master: a new product typed in and saved is in Items, and editing it from the list loads it back.
+        [Fact]
+        public void ProductMasterSavesANewProductAndLoadsItBack()
+        {
+            using (ProductMasterForm frm = new ProductMasterForm())
+            {
+                List<string> seen = WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    F<TextBox>(frm, "txtProduct").Text = "Forms Widget";
+                    F<Control>(frm, "vcmbHSNCode").Text = "8471";
+                    F<WELMERIO.Controls.Custom.RComboBox>(frm, "rcmbProductGroupFilter").Text2 = "1";
+                    F<WELMERIO.Controls.Custom.RComboBox>(frm, "rcmbProductCategoryFilter").Text2 = "1";
+                    F<Button>(frm, "cmdSave").PerformClick();
+                    Pump(500);
+                });
+                Assert.Empty(seen);
+                long lItem = Convert.ToInt64(Scalar("SELECT iItemCode FROM Items WHERE vItemFullName = N'Forms Widget'"));
+
+                DataGridView dgv = F<WELMERIO.Controls.Custom.SearchGridView>(frm, "sgvProducts").DataGridViewControl;
+                DataGridViewRow row = null;
+                foreach (DataGridViewRow r in dgv.Rows) if (Convert.ToInt64(r.Cells[5].Value) == lItem) row = r;
+                Assert.NotNull(row);
+                dgv.ClearSelection();
+                row.Selected = true;
+                frm.GetType().GetMethod("LoadUpdateData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { true });
+                Assert.Equal("Forms Widget", F<TextBox>(frm, "txtProduct").Text);
+                Assert.Equal("8471", F<Control>(frm, "vcmbHSNCode").Text);
+            }
+        }
+
+        // Configuration: the company's settings come into the dialog, and an edited one is saved back to the company.
+        [Fact]
+        public void ConfigurationDialogLoadsTheCompanySettingsAndSavesThemBack()
+        {
+            string sLoadedName = null;
+            using (ConfigurationDialog dlg = new ConfigurationDialog())
+            {
+                List<string> seen = WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(500);
+                    sLoadedName = F<TextBox>(dlg, "txtCompanyName").Text;
+                    F<TextBox>(dlg, "txtAddress1").Text = "7 Config Street";
+                    F<Button>(dlg, "cmdOK").PerformClick();
+                    Pump(300);
+                });
+                Assert.Empty(seen);
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            }
+            Assert.Equal("Schema Traders", sLoadedName);
+            RawCompanySetting.Setting.InitSettings();
+            CachedCompanySetting.Default.InitSettings();
+            Assert.Equal("7 Config Street", CachedCompanySetting.Default.AddressLine1);
+        }
+
+        // Stock query: the product view lists the company's products with their stock columns.
+        [Fact]
+        public void StockQueryListsTheCompanysProducts()
+        {
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName))
+                dbh.ExecuteNonQuery("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Stock Widget', N'SWG', 901, 1, 1, 1, 1, 1, 1, 1, 1)", true);
+            using (StockQueryVirtualization frm = new StockQueryVirtualization())
+            {
+                List<string> rows = new List<string>();
+                List<string> seen = WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    foreach (DataGridViewRow r in F<WELMERIO.Controls.Custom.SearchGridView>(frm, "sgvProduct").DataGridViewControl.Rows)
+                    {
+                        string sRow = "";
+                        foreach (DataGridViewCell c in r.Cells) sRow += Convert.ToString(c.Value) + "|";
+                        rows.Add(sRow);
+                    }
+                });
+                Assert.Empty(seen);
+                Assert.Contains(rows, r => r.Contains("Stock Widget"));
+            }
+        }
+
+        // Theme customizer: a colour changed in the property grid is applied to the preview, and OK reports the theme changed.
+        [Fact]
+        public void ThemeCustomizerAppliesAChangedColourAndAcceptsIt()
+        {
+            WELMERIO.CustomDocTheme cdt = new WELMERIO.CustomDocTheme("FORMS_TEST_THEME_");
+            using (ThemeCustomizerDialog dlg = new ThemeCustomizerDialog(cdt, "Purchase Doc Custom Theme"))
+            {
+                List<string> seen = WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(300);
+                    cdt.NavPanBack = System.Drawing.Color.Firebrick;
+                    dlg.GetType().GetMethod("progGridTheme_PropertyValueChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(dlg, new object[] { F<PropertyGrid>(dlg, "progGridTheme"), null });
+                    Assert.Equal(System.Drawing.Color.Firebrick, F<Control>(dlg, "tlpTopButtons").BackColor);
+                    F<Button>(dlg, "cmdPreviewOK").PerformClick();
+                    Pump(200);
+                });
+                Assert.Empty(seen);
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            }
+        }
+    }
+}
