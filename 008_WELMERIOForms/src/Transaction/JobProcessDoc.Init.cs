@@ -56,6 +56,8 @@ namespace WELMERIO.Forms.Transaction
                 ldrProgress.BringToFront();
                 ldrProgress.Location = FormUtil.CenterParentLocation(ldrProgress);
                 _bolShowProductBalance = CachedCompanySetting.Default.OrderProcessDocShowProductBalance;
+                // No product filter: the cache lists every product.
+                _sqlProductCacheFilter = "";
                 chkConfirmation.Checked = UserSetting.Setting.GetSetting("[JOB-PROCESS]SHOW_ALERT", true);
             }
             catch (Exception ex)

@@ -112,7 +112,9 @@ namespace WELMERIO.Forms.Transaction
                 DataTable dtDiscountLedgerCache = itsDBH.GetInitedDataTableObject(_sqlDiscountLedgerCache);
 
                 bgwStartupInit.ReportProgress(50, "Loading Tax Type...");
-                DataTable dtTaxTypeCache = itsDBH.GetInitedDataTableObject(_sqlTaxTypeCache);
+                SqlCommand cmdTaxTypeCache = new SqlCommand(_sqlTaxTypeCache);
+                cmdTaxTypeCache.Parameters.Add("@iProvinceID", SqlDbType.BigInt).Value = CachedCompanySetting.Default.CompanyProvinceID;
+                DataTable dtTaxTypeCache = itsDBH.GetInitedDataTableObject(cmdTaxTypeCache, false);
 
                 bgwStartupInit.ReportProgress(60, "Loading Tax Ledger...");
                 DataTable dtTaxLedgerCache = itsDBH.GetInitedDataTableObject(_sqlTaxLedgerCache);
@@ -362,15 +364,20 @@ namespace WELMERIO.Forms.Transaction
                     switch (type)
                     {
                         case TranDocControl.MainLedgerCache:
+                        case TranDocControl.LedgerDoc:
+                        case TranDocControl.DocumentLedger:
                             // Percent of steps done, e.g. step 2 of 4 gives 2 * 100 / 4 = 50.
                             bgwLoadControlData.ReportProgress((progress * 100 / maxProcess), "Loading Main Ledger...");
                             this._dtMainLedgerCache = itsDBH.GetInitedDataTableObject(_sqlMainLedgerCache);
                             break;
                         case TranDocControl.PartyLedgerCache:
+                        case TranDocControl.LedgerParty:
+                        case TranDocControl.PartyLedger:
                             bgwLoadControlData.ReportProgress((progress * 100 / maxProcess), "Loading Party Ledger...");
                             this._dtPartyLedgerCache = itsDBH.GetInitedDataTableObject(_sqlPartyLedgerCache);
                             break;
                         case TranDocControl.PartyTagCache:
+                        case TranDocControl.LedgerPartyTag:
                             // The party tag cache is reloaded only when party tags are enabled.
                             // Otherwise the key is accepted but nothing is loaded.
                             if (this._bolPartyTagEnabled)
@@ -380,6 +387,8 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.TermLedgerCache:
+                        case TranDocControl.LedgerTerm:
+                        case TranDocControl.AllLedger:
                             bgwLoadControlData.ReportProgress((progress * 100 / maxProcess), "Loading Term Ledger...");
                             this._dtTermLedgerCache = itsDBH.GetInitedDataTableObject(_sqlTermLedgerCache);
                             break;
@@ -514,6 +523,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.ProductCacheAfterSave:
+                        case TranDocControl.Product:
                             {
                                 // Runs after a save so newly created products and their changed
                                 // balances appear in the product picker.
@@ -523,6 +533,8 @@ namespace WELMERIO.Forms.Transaction
                         // No background work is needed for this step. Its effect happens only in
                         // the completion handler.
                         case TranDocControl.SetFocusBackToDocument:
+                        case TranDocControl.FormMode:
+                        case TranDocControl.CashLedger:
                             break;
                         default:
                             // An unrecognised key ends the worker, and the completion handler
@@ -556,6 +568,8 @@ namespace WELMERIO.Forms.Transaction
                     switch (type)
                     {
                         case TranDocControl.MainLedgerCache:
+                        case TranDocControl.LedgerDoc:
+                        case TranDocControl.DocumentLedger:
                             {
                                 DocumentMethods.SetDocumentMainLedgerCache(this.colDocLedger, this._bolDocLevelLedgerEnabled ? this.rcmbDocumentLedger.DataGridsObject : null, this._dtMainLedgerCache);
                                 // The dictionary value is the ledger ID to preselect after
@@ -570,6 +584,8 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.PartyLedgerCache:
+                        case TranDocControl.LedgerParty:
+                        case TranDocControl.PartyLedger:
                             {
                                 DocumentMethods.SetPartyLedgerCache(this.rcmbPartyLedger.DataGridsObject, this._dtPartyLedgerCache);
                                 long lPartyID = Convert.ToInt64(dicResult[type]);
@@ -583,6 +599,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.PartyTagCache:
+                        case TranDocControl.LedgerPartyTag:
                             {
                                 if (this._bolPartyTagEnabled)
                                 {
@@ -591,6 +608,8 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.TermLedgerCache:
+                        case TranDocControl.LedgerTerm:
+                        case TranDocControl.AllLedger:
                             {
                                 DocumentMethods.SetTermLedgerCache(this.rcmbTDLedger.DataGridsObject, this._dtTermLedgerCache);
                                 long lTDLedgerID = Convert.ToInt64(dicResult[type]);
@@ -653,6 +672,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.ProductCacheAfterSave:
+                        case TranDocControl.Product:
                             {
                                 this.SetVirtualProductGridRow(this._productCache.TotalRecordExists);
                                 // The first product cell is selected only when records exist. With
@@ -663,7 +683,10 @@ namespace WELMERIO.Forms.Transaction
                                 }
                             }
                             break;
+                        case TranDocControl.CashLedger:
+                            break;
                         case TranDocControl.SetFocusBackToDocument:
+                        case TranDocControl.FormMode:
                             {
                                 // After the reload, focus goes back according to the form mode.
                                 // Edit goes to the date, or to the reference number if the date

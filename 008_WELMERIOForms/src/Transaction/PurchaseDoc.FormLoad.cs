@@ -324,9 +324,8 @@ namespace WELMERIO.Forms.Transaction
                 sb1.AppendLine("FROM (");
                 sb1.AppendLine(" SELECT P.iTaxTypeID FROM TaxTypes AS TT");
                 sb1.AppendLine(" INNER JOIN ProvinceTaxType AS P ON TT.iTaxTypeID = P.iTaxTypeID");
-                // The company province ID (a number from the settings) is formatted into the SQL
-                // text, as the startup worker runs this query as plain text.
-                sb1.AppendFormat(" WHERE (TT.bolInputOutput = 0) AND (P.iProvinceID = {0}) \r\n", CachedCompanySetting.Default.CompanyProvinceID);
+                // The startup worker passes the company province ID as @iProvinceID.
+                sb1.AppendLine(" WHERE (TT.bolInputOutput = 0) AND (P.iProvinceID = @iProvinceID) ");
                 sb1.AppendLine("UNION ");
                 sb1.AppendLine(" SELECT iTaxTypeID FROM PurchaseTaxes ");
                 sb1.AppendLine("UNION   ");

@@ -186,8 +186,28 @@ namespace WELMERIO.Forms.Transaction
 
         private void Form_FormClosed(object sender, FormClosedEventArgs e)
         {
-            if (_frmDocSearch != null)
-                _frmDocSearch.Dispose();
+            try
+            {
+                if (_frmDocSearch != null)
+                    _frmDocSearch.Dispose();
+                // Single-document mode writes no user settings back; every key below is one Form_Load reads.
+                if (_bolSingleDocMode)
+                    return;
+                UserSetting.Setting.SetSetting("[PURCHASE-DOC]SHOW_ALERT", chkConfirmation.Checked.ToString());
+                UserSetting.Setting.SetSetting("[PURCHASE-DOC]LAST_USED_DOC_LEDGER_ID", _iLastUsedDocLedgerID.ToString());
+                UserSetting.Setting.SetSetting("[PURCHASE-DOC]PARTY_LEDGER_FILTER", rcmbPartyLedger.getSelectedFilter());
+                if (_bolShowInfoPanel)
+                    UserSetting.Setting.SetSetting("[PURCHASE-DOC]INFO_PANEL_STATE", cmdInfoPanelController.Tag.ToString());
+                System.ComponentModel.TypeConverter SC = System.ComponentModel.TypeDescriptor.GetConverter(typeof(System.Drawing.Size));
+                UserSetting.Setting.SetSetting("[PURCHASE-DOC]DISCOUNT_LEDGER_SIZE", SC.ConvertToString(_frmDiscDialog.Size));
+                UserSetting.Setting.SetSetting("[PURCHASE-DOC]TAX_LEDGER_SIZE", SC.ConvertToString(_frmTaxDialog.Size));
+                PrefUtil.UpdateDataGridViewColumnPreference(dgvProducts, _bolArrProductColSkip, "[PURCHASE-DOC]PRODUCT_DGV_");
+                PrefUtil.TabPageSkipUpdate(tabControl, _bolArrTabPageSkip, "[PURCHASE-DOC]TABCONTROL_");
+            }
+            catch (Exception ex)
+            {
+                Program.LogEvent(ex.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+            }
         }
 
         private void DocSearch_DocSearchEventHandler(object sender, DocumentSearchEventArgs e)

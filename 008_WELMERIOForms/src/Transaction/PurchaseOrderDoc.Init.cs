@@ -92,6 +92,8 @@ namespace WELMERIO.Forms.Transaction
                 string sDataFilterKey = UserSetting.Setting.GetSetting("[PURCHASE-ORDER]PARTY_LEDGER_FILTER", "All");
                 rcmbPartyLedger.setDataFilterOptions(new string[] { "All", "Cash", "Bank", "Debtor", "Creditor", "Cash | Bank", "Cash | Bank | Debtor" }, sDataFilterKey);
                 _sqlPartyLedgerCache = DocumentMethods.GetPartyLedgerCacheQuery(rcmbPartyLedger.getSelectedFilter(), _lbdmLedgerBalance);
+                // The product cache lists the products of purchase groups only.
+                _sqlProductCacheFilter = "PG.bolPurchase = 1";
 
                 _bolArrTabPageSkip = new bool[tabControl.TabCount];
                 _bolArrTabPageSkip[tabControl.TabPages.IndexOf(tbpAdditional)] = (_iAdditionalDataTemplateID < 1L);

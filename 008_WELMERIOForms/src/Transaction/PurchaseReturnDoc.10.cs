@@ -553,7 +553,9 @@ namespace WELMERIO.Forms.Transaction
                 DataTable dtDiscountLedgerCache = dbh.GetInitedDataTableObject(_sqlDiscountLedgerCache, true);
 
                 bgwStartupInit.ReportProgress(45, "Loading Tax Type...");
-                DataTable dtTaxTypeCache = dbh.GetInitedDataTableObject(_sqlTaxTypeCache, true);
+                SqlCommand cmdTaxTypeCache = new SqlCommand(_sqlTaxTypeCache);
+                cmdTaxTypeCache.Parameters.Add("@iProvinceID", SqlDbType.BigInt).Value = CachedCompanySetting.Default.CompanyProvinceID;
+                DataTable dtTaxTypeCache = dbh.GetInitedDataTableObject(cmdTaxTypeCache, true);
                 bgwStartupInit.ReportProgress(50, "Loading Tax Ledger...");
                 DataTable dtTaxLedgerCache = dbh.GetInitedDataTableObject(_sqlTaxLedgerCache, true);
 

@@ -38,14 +38,18 @@ namespace WELMERIO.Forms.Transaction
                     switch (tdc)
                     {
                         case TranDocControl.rcmbMainLedger:
+                        case TranDocControl.DocLedger:
                             bgwLoadControlData.ReportProgress(iCount * 100 / iTotal, "Loading Main Ledger...");
                             _dtMainLedgerCache = dbh.GetInitedDataTableObject(_sqlMainLedgerCache, true);
                             break;
                         case TranDocControl.rcmbPartyLedger:
+                        case TranDocControl.PartyLedger:
                             bgwLoadControlData.ReportProgress(iCount * 100 / iTotal, "Loading Party Ledger...");
                             _dtPartyLedgerCache = dbh.GetInitedDataTableObject(_sqlPartyLedgerCache, true);
                             break;
                         case TranDocControl.rcmbPartyTag:
+                        case TranDocControl.PartyTag:
+                        case TranDocControl.CBGetTagLedger:
                             // When party tags are disabled this key still counts toward progress
                             // but loads nothing; the completion handler checks the same flag
                             // before binding.
@@ -56,6 +60,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.rcmbTDLedger:
+                        case TranDocControl.TDLedger:
                             bgwLoadControlData.ReportProgress(iCount * 100 / iTotal, "Loading Term Ledger...");
                             _dtTermLedgerCache = dbh.GetInitedDataTableObject(_sqlTermLedgerCache, true);
                             break;
@@ -116,6 +121,7 @@ namespace WELMERIO.Forms.Transaction
                     switch (tdc)
                     {
                         case TranDocControl.rcmbMainLedger:
+                        case TranDocControl.DocLedger:
                             DocumentMethods.SetDocumentMainLedgerCache(colDocLedger, _bolDocLevelLedgerEnabled ? rcmbDocumentLedger.DataGridsObject : null, _dtMainLedgerCache);
                             // The value is the ledger ID to preselect after the cache is bound; 0
                             // means keep no selection. The column index passed to
@@ -128,6 +134,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.rcmbPartyLedger:
+                        case TranDocControl.PartyLedger:
                             DocumentMethods.SetPartyLedgerCache(rcmbPartyLedger.DataGridsObject, _dtPartyLedgerCache);
                             lResult = Convert.ToInt64(dicControlPair[tdc]);
                             if (lResult > 0)
@@ -137,12 +144,15 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.rcmbPartyTag:
+                        case TranDocControl.PartyTag:
+                        case TranDocControl.CBGetTagLedger:
                             if (_bolPartyTagEnabled)
                             {
                                 DocumentMethods.SetPartyTagCache(rcmbPartyTag.DataGridsObject, _dtPartyTagCache);
                             }
                             break;
                         case TranDocControl.rcmbTDLedger:
+                        case TranDocControl.TDLedger:
                             DocumentMethods.SetTermLedgerCache(rcmbTDLedger.DataGridsObject, _dtTermLedgerCache);
                             lResult = Convert.ToInt64(dicControlPair[tdc]);
                             if (lResult > 0)

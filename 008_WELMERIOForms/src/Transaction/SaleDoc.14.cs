@@ -301,6 +301,7 @@ namespace WELMERIO.Forms.Transaction
                     switch (tdc)
                     {
                         case TranDocControl.PartyLedger:
+                        case TranDocControl.MyPartyBalance:
                             // Progress is the share of keys processed so far. For example, the 2nd
                             // of 4 keys reports 2*100/4 = 50.
                             bgwLoadControlData.ReportProgress(
@@ -322,6 +323,8 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.MainLedger:
+                        case TranDocControl.DocumentLedger:
+                        case TranDocControl.MyDocLedgerBalance:
                             bgwLoadControlData.ReportProgress(
                                 ((i * 100) / totalSteps), "Loading Main Ledger...");
                             _dtMainLedgerCache = dbObj.GetInitedDataTableObject(_sqlMainLedgerCache, true);
@@ -369,6 +372,7 @@ namespace WELMERIO.Forms.Transaction
                         // The barcode is first matched against batch barcodes when batches are
                         // enabled, and then against product barcodes.
                         case TranDocControl.Barcode:
+                        case TranDocControl.ProductDetailsGrid:
                             SelectedProductDetails selectedItem = dicArg[tdc] as SelectedProductDetails;
                             string strBarCode = selectedItem.Barcode;
                             bgwLoadControlData.ReportProgress(
@@ -442,6 +446,10 @@ namespace WELMERIO.Forms.Transaction
                             //No need to do anything here - just make the progress
                             break;
                         case TranDocControl.NavigateRecord:
+                        case TranDocControl.CurrentFormMode:
+                        case TranDocControl.MyPartyBalanceOldOutStanding:
+                        case TranDocControl.MyDocLedgerBalanceOldOutStanding:
+                        case TranDocControl.MyGridLocationBalance:
                             //No need to do anything here - just make the progress
                             break;
                         // Any key not handled here aborts the whole batch. The exception reaches
@@ -479,6 +487,8 @@ namespace WELMERIO.Forms.Transaction
                     switch (tdc)
                     {
                         case TranDocControl.MainLedger:
+                        case TranDocControl.DocumentLedger:
+                        case TranDocControl.MyDocLedgerBalance:
                             DocumentMethods.SetDocumentMainLedgerCache(colDocLedger,
                             _bolDocLevelLedgerEnabled ? rcmbDocumentLedger.DataGridsObject : null, _dtMainLedgerCache);
                             DocumentMethods.SetDocumentMainLedgerCache(colDocLedgerEx,
@@ -497,6 +507,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.PartyLedger:
+                        case TranDocControl.MyPartyBalance:
                             DocumentMethods.SetPartyLedgerCache(rcmbPartyLedger.DataGridsObject, _dtPartyLedgerCache);
                             long iPartyID = Convert.ToInt64(dicArg[tdc]);
                             if (iPartyID > 0)
@@ -541,6 +552,7 @@ namespace WELMERIO.Forms.Transaction
                             vcmbProducts.RefreshGridData();
                             break;
                         case TranDocControl.Barcode:
+                        case TranDocControl.ProductDetailsGrid:
                             SelectedProductDetails productDetailsFromBarCode = dicArg[tdc] as SelectedProductDetails;
                             // The barcode counts as not found when any of these holds: no product
                             // ID, an empty barcode, or no detail rows. In that case the field is
@@ -602,7 +614,12 @@ namespace WELMERIO.Forms.Transaction
                                 AddProductOrUpdateQtyFromProductLevelBarcode(productDetailsFromBarCode);
                             }
                             break;
+                        case TranDocControl.MyPartyBalanceOldOutStanding:
+                        case TranDocControl.MyDocLedgerBalanceOldOutStanding:
+                        case TranDocControl.MyGridLocationBalance:
+                            break;
                         case TranDocControl.NavigateRecord:
+                        case TranDocControl.CurrentFormMode:
                             // The payload is the mode the form ended in after navigation. Edit
                             // mode picks the first focusable entry control in priority order;
                             // browse mode focuses Add.

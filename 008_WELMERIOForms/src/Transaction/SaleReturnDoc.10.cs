@@ -158,11 +158,13 @@ namespace WELMERIO.Forms.Transaction
                             break;
 
                         case TranDocControl.LedgerParty:
+                        case TranDocControl.rcmbPartyLedger:
                             bgwLoadControlData.ReportProgress(((iProgressIndex * 100) / iProgressTotal), "Loading Party Ledger...");
                             this._dtPartyLedgerCache = dbh.GetInitedDataTableObject(this._sqlPartyLedgerCache, true);
                             break;
 
                         case TranDocControl.PartyTag:
+                        case TranDocControl.rcmbPartyTag:
                             {
                                 // The party tag cache is filled only when party tags are enabled.
                                 // The completion handler checks the same flag before binding it.
@@ -265,6 +267,7 @@ namespace WELMERIO.Forms.Transaction
                                 break;
 
                             case TranDocControl.LedgerParty:
+                            case TranDocControl.rcmbPartyLedger:
                                 DocumentMethods.SetPartyLedgerCache(rcmbPartyLedger.DataGridsObject, this._dtPartyLedgerCache);
 
                                 Int64 lngPartyLedgerID = Convert.ToInt64(dicControlIDGrid[ctlDocControl]);
@@ -278,6 +281,7 @@ namespace WELMERIO.Forms.Transaction
                                 break;
 
                             case TranDocControl.PartyTag:
+                            case TranDocControl.rcmbPartyTag:
                                 if (this._bolPartyTagEnabled)
                                 {
                                     DocumentMethods.SetPartyTagCache(rcmbPartyTag.DataGridsObject, _dtPartyTagCache);

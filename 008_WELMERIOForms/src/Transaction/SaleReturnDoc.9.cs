@@ -586,7 +586,9 @@ namespace WELMERIO.Forms.Transaction
                 DataTable dtDiscountLedger = dbMain.GetInitedDataTableObject(_sqlDiscountLedgerCache);
 
                 bgwStartupInit.ReportProgress(45, "Loading Tax Type...");
-                DataTable dtTaxType = dbMain.GetInitedDataTableObject(_sqlTaxTypeCache);
+                SqlCommand cmdTaxTypeCache = new SqlCommand(_sqlTaxTypeCache);
+                cmdTaxTypeCache.Parameters.Add("@iProvinceID", SqlDbType.BigInt).Value = CachedCompanySetting.Default.CompanyProvinceID;
+                DataTable dtTaxType = dbMain.GetInitedDataTableObject(cmdTaxTypeCache, false);
 
                 bgwStartupInit.ReportProgress(50, "Loading Tax Ledger...");
                 DataTable dtTaxLedger = dbMain.GetInitedDataTableObject(_sqlTaxLedgerCache);

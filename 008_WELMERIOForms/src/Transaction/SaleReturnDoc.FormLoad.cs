@@ -305,7 +305,7 @@ namespace WELMERIO.Forms.Transaction
                 sb1.AppendLine("FROM (");
                 sb1.AppendLine(" SELECT P.iTaxTypeID FROM TaxTypes AS TT");
                 sb1.AppendLine(" INNER JOIN ProvinceTaxType AS P ON TT.iTaxTypeID = P.iTaxTypeID");
-                sb1.AppendFormat(" WHERE (TT.bolInputOutput = 1) AND (P.iProvinceID = {0}) \r\n", CachedCompanySetting.Default.CompanyProvinceID);
+                sb1.AppendLine(" WHERE (TT.bolInputOutput = 1) AND (P.iProvinceID = @iProvinceID) ");
                 sb1.AppendLine("UNION ");
                 sb1.AppendLine(" SELECT iTaxTypeID FROM SaleReturnTaxes ");
                 sb1.AppendLine("UNION   ");

@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Core.SettingProvider;
+using WELMERIO.Forms;
+using WELMERIO.Shared.SQLClient;
+using WELMERIO.SQL.Script;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>A company with two customers, two suppliers and a product, loaded and signed in as MainMDIForm leaves the program, and an MDI window for the documents.</summary>
+    public sealed class DocumentFormsFixture : IDisposable
+    {
+        public const string DbName = "WELMERIO_docforms";
+        public readonly long lPartyA, lPartyB, lSupplierC, lSupplierD, lItem;
+        public readonly Form frmHost;
+
+        public DocumentFormsFixture()
+        {
+            SchemaTests.CreateCompany(DbName, CompanyTemplate.GetScript(CompanyTemplate.GetTemplateList(16)[0], 16));
+            DBH.OverwrittenSettingDBName = DbName;
+            RawCompanySetting.Setting.InitSettings();
+            CachedCompanySetting.Default.InitSettings();
+            Type typeProgram = typeof(MainMDIForm).Assembly.GetType("WELMERIO.Program");
+            Action<string, object> setField = (n, v) => typeProgram.GetField(n, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, v);
+            setField("_logHandler", new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DocumentFormsTests.rvs"), "WELMERIO", "1.0"));
+            UserPrivilege up = new UserPrivilege();
+            using (DBH dbh = new DBH(true, DbName)) up.InitUserPrivilege("Administrator", dbh);
+            setField("_upCurrentUser", up);
+            setField("_mdiForm", new MainMDIForm());
+            foreach (string sParty in new[] { "Trader A|4", "Trader B|4", "Supplier C|5", "Supplier D|5" })   // 4 Debtor, 5 Creditor
+                Exec("INSERT INTO GLedger (vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (N'" + sParty.Replace("|", "', ") + ", 0, 0, 0, 0, 0)");
+            Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1)");
+            lPartyA = Scalar("SELECT iLedgerID FROM GLedger WHERE vLedgerName = N'Trader A'");
+            lPartyB = Scalar("SELECT iLedgerID FROM GLedger WHERE vLedgerName = N'Trader B'");
+            lSupplierC = Scalar("SELECT iLedgerID FROM GLedger WHERE vLedgerName = N'Supplier C'");
+            lSupplierD = Scalar("SELECT iLedgerID FROM GLedger WHERE vLedgerName = N'Supplier D'");
+            lItem = Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'WID'");
+            frmHost = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(1280, 900) };
+            frmHost.Show();
+        }
+
+        internal static long Scalar(string sql) { using (DBH dbh = new DBH(true, DbName)) return Convert.ToInt64(dbh.ExecuteScalarObject(new SqlCommand(sql))); }
+        internal static void Exec(string sql) { using (DBH dbh = new DBH(true, DbName)) dbh.ExecuteNonQuery(sql, true); }
+
+        public void Dispose()
+        {
+            frmHost.Dispose();
+            DBH.OverwrittenSettingDBName = null;
+            RawCompanySetting.ClearSetting();
+        }
+    }
+
+    /// <summary>The transaction document windows (008 Transaction) driven through their own handlers, as a user's picks call them.</summary>
+    public class DocumentFormsTests : IClassFixture<DocumentFormsFixture>
+    {
+        readonly DocumentFormsFixture fx;
+        readonly List<string> lstDialogs = new List<string>();
+        public DocumentFormsTests(DocumentFormsFixture fx) { this.fx = fx; }
+
+        static object Get(object o, string sName)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null) return fi.GetValue(o);
+            }
+            throw new MissingFieldException(sName);
+        }
+
+        static object Call(object o, string sName, params object[] args)
+        {
+            foreach (MethodInfo mi in o.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                if (mi.Name == sName && mi.GetParameters().Length == args.Length) return mi.Invoke(o, args);
+            throw new MissingMethodException(sName);
+        }
+
+        /// <summary>Closes and notes every message box that opens, also inside a handler's own modal loop, so no test waits on a dialog.</summary>
+        Timer StartDialogWatch()
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form frm in new List<Form>(OpenForms()))
+                {
+                    if (frm.GetType().Name != "MessageBoxForm" && !frm.Modal) continue;
+                    FieldInfo fi = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    lstDialogs.Add(frm.Text + ": " + (fi == null ? "" : fi.GetValue(frm)));
+                    frm.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static void Pump(int iMilliseconds)
+        {
+            DateTime dteEnd = DateTime.Now.AddMilliseconds(iMilliseconds);
+            while (DateTime.Now < dteEnd) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
+
+        void WaitIdle(Form frm, string sWorker)
+        {
+            BackgroundWorker bgw = (BackgroundWorker)Get(frm, sWorker);
+            for (int i = 0; i < 600 && (i < 10 || bgw.IsBusy); i++) Pump(50);
+            Pump(200);
+        }
+
+        Form Open(string sDocType, params object[] args)
+        {
+            Form frm = (Form)System.Activator.CreateInstance(typeof(MainMDIForm).Assembly.GetType("WELMERIO.Forms.Transaction." + sDocType), args);
+            frm.MdiParent = fx.frmHost;
+            frm.Show();
+            WaitIdle(frm, "bgwStartupInit");
+            ((CheckBox)Get(frm, "chkConfirmation")).Checked = false;
+            return frm;
+        }
+
+        /// <summary>Selects the row whose cell iCol reads sValue (null: the first row) in an RComboBox list, then runs the form's list-selected handler.</summary>
+        void Pick(Form frm, string sCombo, int iCol, string sValue)
+        {
+            object rcmb = Get(frm, sCombo);
+            DataGridView dgv = (DataGridView)rcmb.GetType().GetProperty("DataGridsObject").GetValue(rcmb);
+            dgv.ClearSelection();
+            foreach (DataGridViewRow row in dgv.Rows)
+                if (sValue == null ? row.Index == 0 : Convert.ToString(row.Cells[iCol].FormattedValue) == sValue) row.Selected = true;
+            Call(frm, sCombo + "_RComboBoxListSelected", rcmb, EventArgs.Empty);
+            Pump(200);
+        }
+
+        [Theory]
+        [InlineData("SaleDoc", "SELECT MAX(iDocNo) FROM SaleBill WHERE iDRLedgerID = ", "SaleItems")]
+        [InlineData("PurchaseDoc", "SELECT MAX(iDocNo) FROM PurchaseBill WHERE iCRLedgerID = ", "PurchaseItems")]
+        public void ABillOfOneProductLineIsSavedAndReopened(string sDocType, string sBillQuery, string sItemTable)
+        {
+            using (StartDialogWatch()) Bill(sDocType, sBillQuery, sItemTable);
+            Assert.Empty(lstDialogs);
+        }
+
+        void Bill(string sDocType, string sBillQuery, string sItemTable)
+        {
+            Form frm = Open(sDocType);
+            ((Button)Get(frm, "cmdAdd")).PerformClick();
+            Pump(300);
+            Pick(frm, "rcmbPartyLedger", 4, fx.lPartyA.ToString());
+            Pick(frm, "rcmbDocumentLedger", 0, null);
+            DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+            StructProviderIndex pdc = new StructProviderIndex(Get(frm, "PDC"));
+            dgv.Rows.Add();
+            dgv.CurrentCell = dgv.Rows[0].Cells[pdc.Product];
+            if (sDocType == "SaleDoc") Call(frm, "LoadProductRowDataByWorker", fx.lItem, 0, pdc.Product, dgv.Name);
+            else Call(frm, "LoadProductRowDataByWorker", fx.lItem, 0, pdc.Product);
+            WaitIdle(frm, "bgwLoadControlData");
+            dgv.Rows[0].Cells[pdc.Rate].Value = 10.0;
+            dgv.Rows[0].Cells[pdc.Qty].Value = 2.0;
+            Call(frm, "dgvProducts_CellEndEdit", dgv, new DataGridViewCellEventArgs(pdc.Qty, 0));
+            ((Button)Get(frm, "cmdSave")).PerformClick();
+            WaitIdle(frm, "bgwSaveNewDoc");
+            WaitIdle(frm, "bgwLoadControlData");
+            frm.Close();
+            Assert.Empty(lstDialogs);
+
+            long lDocNo = DocumentFormsFixture.Scalar(sBillQuery + fx.lPartyA);
+            Assert.Equal(2, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dMainQty) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + fx.lItem + " AND iDocNo = " + lDocNo));
+
+            // Reopened as the ledger and stock queries open a document: by its number, in read mode.
+            Form frmRead = Open(sDocType, lDocNo);
+            DataGridView dgvRead = (DataGridView)Get(frmRead, "dgvProducts");
+            Assert.Equal(fx.lPartyA, Convert.ToInt64(Call(frmRead, "GetCurrentPartyLedgerID")));
+            Assert.Equal("Widget", dgvRead.Rows[0].Cells[pdc.Product].FormattedValue);
+            Assert.Equal(2.0, Convert.ToDouble(dgvRead.Rows[0].Cells[pdc.Qty].Value));
+            frmRead.Close();
+        }
+
+        [Theory]
+        [InlineData("CreditNoteVoucher", 1, "SaleBill", "iDRLedgerID", false)]
+        [InlineData("DebitNoteVoucher", 0, "PurchaseBill", "iCRLedgerID", true)]
+        public void TheOriginalInvoicePopupListsOnlyTheChosenPartysBills(string sDocType, int iRefType, string sBillTable, string sPartyColumn, bool bolSuppliers)
+        {
+            // The notes' party lists open on their saved filter: Debtor for credit notes, Creditor for debit notes.
+            long[] arrParties = bolSuppliers ? new[] { fx.lSupplierC, fx.lSupplierD } : new[] { fx.lPartyA, fx.lPartyB };
+            using (StartDialogWatch()) InvoiceRef(sDocType, iRefType, sBillTable, sPartyColumn, arrParties);
+            Assert.Empty(lstDialogs);
+        }
+
+        void InvoiceRef(string sDocType, int iRefType, string sBillTable, string sPartyColumn, long[] arrParties)
+        {
+            foreach (long lParty in arrParties)
+                DocumentFormsFixture.Exec("INSERT INTO " + sBillTable + " (iShowID, vDocNo, dteDocDate, " + sPartyColumn + ") VALUES (90" + lParty + ", N'INV-" + lParty + "', '2026-12-01', " + lParty + ")");
+            Form frm = Open(sDocType);
+            ((Button)Get(frm, "cmdAdd")).PerformClick();
+            Pump(300);
+            Pick(frm, "rcmbPartyLedger", 4, arrParties[1].ToString());
+            ((ComboBox)Get(frm, "cmbInvoiceRefType")).DroppedDown = false;
+            ((ComboBox)Get(frm, "cmbInvoiceRefType")).SelectedIndex = iRefType;
+            Call(frm, "InvoiceRefControlQuery");
+
+            // The popup's own query and parameters, run as its data retriever runs them.
+            object popup = Get(Get(frm, "vcmbOriginalInvoiceRef"), "_frmPopup");
+            SqlCommand cmd = new SqlCommand((string)Get(popup, "_sSelectSQL"));
+            foreach (SqlParameter p in (SqlParameter[])Get(popup, "_sqlParameters"))
+                cmd.Parameters.Add(new SqlParameter(p.ParameterName, p.SqlDbType) { Value = p.Value });
+            List<string> lstInvoices = new List<string>();
+            using (DBH dbh = new DBH(true, DocumentFormsFixture.DbName))
+                foreach (DataRow row in dbh.GetInitedDataTableObject(cmd, true).Rows) lstInvoices.Add(row[0].ToString());
+            frm.Close();
+            Pump(200);
+            Assert.Equal(new[] { " NOT APPLICABLE", "INV-" + arrParties[1] }, lstInvoices.ToArray());
+        }
+
+        /// <summary>The column positions of a document's product grid (StructProvider.ProductDetailsGridColIndex).</summary>
+        sealed class StructProviderIndex
+        {
+            public readonly int Product, Qty, Rate;
+            public StructProviderIndex(object pdc)
+            {
+                Func<string, int> col = n => (int)pdc.GetType().GetProperty(n).GetValue(pdc);
+                Product = col("Product"); Qty = col("QuantityValue"); Rate = col("Rate");
+            }
+        }
+    }
+}
