@@ -260,8 +260,12 @@ namespace SqlServerStandIn
                         frame[args[i].name] = new Var { Type = args[i].type, Value = args[i].value };
                     if (args.Count > 1 && args[1].value is string decl && decl.Length > 0)
                         DeclareParams(decl, frame);
+                    // SET options set inside the dynamic SQL go back when it returns, as on SQL Server
+                    // (Mono's schema-only read sends SET FMTONLY ON without an OFF).
+                    bool fmtOnly = _fmtOnly, noCount = _noCount;
                     try { RunStatements(Parse((string)args[0].value).Batches.SelectMany(b => b.Statements).ToList()); }
                     catch (ReturnSignal) { }
+                    finally { _fmtOnly = fmtOnly; _noCount = noCount; }
                     for (int i = 2; i < args.Count; i++)
                         if (args[i].output) outs.Add((i, args[i].name, args[i].type, frame[args[i].name].Value));
                 }
@@ -488,6 +492,7 @@ namespace SqlServerStandIn
                 }
             var rs = new ResultSet();
             var origins = new List<(int idx, uint oid, short attnum)>();
+            var computed = new List<int>();
             using (var r = cmd.ExecuteReader())
             {
                 if (r.FieldCount > 0)
@@ -501,6 +506,7 @@ namespace SqlServerStandIn
                         var st = PgToSql(r.GetDataTypeName(i));
                         if (st.Kind == SqlKind.SmallInt && schema[i].TableOID != 0 && schema[i].ColumnAttributeNumber is short an)
                             origins.Add((i, schema[i].TableOID, an));
+                        else if (st.Kind == SqlKind.SmallInt) computed.Add(i);
                         rs.Columns.Add(new TdsColumn { Name = n, Type = st });
                     }
                     while (r.Read())
@@ -540,6 +546,10 @@ namespace SqlServerStandIn
                 if (dom == "tbit") rs.Columns[idx].Type = SqlType.Bit;
                 else if (dom == "tinyint") rs.Columns[idx].Type = SqlType.TinyInt;
             }
+            computed.RemoveAll(i => rs.Columns[i].Type.Kind != SqlKind.SmallInt);
+            if (computed.Count > 0 && rs.Rows.Count > 0 && (tr == null || tr.Params.Count == 0)
+                && System.Text.RegularExpressions.Regex.IsMatch(sql, @"^\s*\(*\s*(SELECT|WITH)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                DomainsOfComputedColumns(sql, rs, computed);
             foreach (var c in rs.Columns.Where(c => c.Type.Kind == SqlKind.Decimal && c.Type.Scale < 0).ToList())
             {
                 int idx = rs.Columns.IndexOf(c);
@@ -547,6 +557,34 @@ namespace SqlServerStandIn
                 c.Type = SqlType.Dec(38, Math.Min(scale, 20));
             }
             return rs;
+        }
+
+        /// <summary>
+        /// A computed column (a UNION's, a CASE's) has no table column to tell its bit or tinyint domain, which
+        /// PostgreSQL reports as smallint; a temporary view over the query keeps the domain.
+        /// </summary>
+        void DomainsOfComputedColumns(string sql, ResultSet rs, List<int> computed)
+        {
+            if (TranCount > 0) Exec("SAVEPOINT _tsql_desc");
+            try
+            {
+                Exec("CREATE TEMP VIEW _tsql_desc AS " + sql);
+                using (var q = new NpgsqlCommand("SELECT a.attnum, t.typname::text FROM pg_attribute a JOIN pg_type t ON t.oid = a.atttypid WHERE a.attrelid = 'pg_temp._tsql_desc'::regclass AND a.attnum > 0", Pg))
+                using (var r = q.ExecuteReader())
+                    while (r.Read())
+                    {
+                        int idx = r.GetInt16(0) - 1;
+                        if (!computed.Contains(idx)) continue;
+                        if (r.GetString(1) == "tbit") rs.Columns[idx].Type = SqlType.Bit;
+                        else if (r.GetString(1) == "tinyint") rs.Columns[idx].Type = SqlType.TinyInt;
+                    }
+                Exec("DROP VIEW pg_temp._tsql_desc");
+                if (TranCount > 0) Exec("RELEASE SAVEPOINT _tsql_desc");
+            }
+            catch (PostgresException)
+            {
+                if (TranCount > 0) Exec("ROLLBACK TO SAVEPOINT _tsql_desc");
+            }
         }
 
         static readonly Dictionary<(uint, short), string> _colTypes = new();
