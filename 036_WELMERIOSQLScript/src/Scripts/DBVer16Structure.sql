@@ -1920,7 +1920,7 @@ AS
 SELECT G.vLedgerName AS Ledger, T.vTypeName AS [Type], G.dBalance AS Balance, G.iLedgerID AS ID
 FROM GLedger AS G
 INNER JOIN LedgerType AS T ON G.iLedgerTypeID = T.iLedgerTypeID
-WHERE T.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank', N'Sundry Debtors', N'Sundry Creditors')
+WHERE T.vLedgerNature = N'Sales'
 GO
 CREATE VIEW [dbo].[VW_CashBookLedger]
 AS
