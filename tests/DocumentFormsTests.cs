@@ -194,7 +194,7 @@ namespace WELMERIO.Tests
         void InvoiceRef(string sDocType, int iRefType, string sBillTable, string sPartyColumn, long[] arrParties)
         {
             foreach (long lParty in arrParties)
-                DocumentFormsFixture.Exec("INSERT INTO " + sBillTable + " (iShowID, vDocNo, dteDocDate, " + sPartyColumn + ") VALUES (90" + lParty + ", N'INV-" + lParty + "', '2026-12-01', " + lParty + ")");
+                DocumentFormsFixture.Exec("INSERT INTO " + sBillTable + " (iShowID, vDocNo, vRefNo, dteDocDate, " + sPartyColumn + ") VALUES (90" + lParty + ", N'INV-" + lParty + "', N'INV-" + lParty + "', '2026-12-01', " + lParty + ")");
             Form frm = Open(sDocType);
             ((Button)Get(frm, "cmdAdd")).PerformClick();
             Pump(300);

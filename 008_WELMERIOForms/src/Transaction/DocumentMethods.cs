@@ -1251,20 +1251,21 @@ namespace WELMERIO.Forms.Transaction
 
         /// <summary>
         /// Lists the party's bills for a credit/debit note's original invoice reference: type 0
-        /// its purchase bills (party credited), 1 its sale bills (party debited). Columns: our
-        /// invoice no, the supplier's invoice no, the invoice date and, last, iDocNo; the first
-        /// row, NOT APPLICABLE, clears the reference.
+        /// its purchase bills (party credited), 1 its sale bills (party debited). Columns
+        /// (DGVOriginalInvoice): the supplier's invoice no (a sale's own number), our invoice no
+        /// (a purchase's), the invoice date and, last, iDocNo; the first row, NOT APPLICABLE,
+        /// clears the reference.
         /// </summary>
         public static void InitInvoiceRefQuery(VComboBox vcmbInvoiceRef, int iInvoiceRefType, long iPartyLedgerID)
         {
             bool bolPurchase = iInvoiceRefType == 0;
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            sb.AppendLine("SELECT N' NOT APPLICABLE' AS [Invoice-No], N'' AS [Supplier-Invoice-No], NULL AS [Invoice-Date], CAST(0 AS bigint) AS iDocNo");
+            sb.AppendLine("SELECT N' NOT APPLICABLE' AS [Supplier-Invoice-No], N'' AS [Our-Invoice-No], NULL AS [Invoice-Date], CAST(0 AS bigint) AS iDocNo");
             sb.AppendLine("UNION ALL");
-            sb.AppendLine("SELECT vDocNo, ISNULL(vRefNo, N''), " + (bolPurchase ? "ISNULL(dteRefDate, dteDocDate)" : "dteDocDate") + ", iDocNo");
-            sb.AppendLine(bolPurchase ? "FROM PurchaseBill WHERE iCRLedgerID = @iPartyLedgerID" : "FROM SaleBill WHERE iDRLedgerID = @iPartyLedgerID");
+            sb.AppendLine(bolPurchase ? "SELECT ISNULL(vRefNo, N''), vDocNo, ISNULL(dteRefDate, dteDocDate), iDocNo FROM PurchaseBill WHERE iCRLedgerID = @iPartyLedgerID"
+                : "SELECT vDocNo, N'', dteDocDate, iDocNo FROM SaleBill WHERE iDRLedgerID = @iPartyLedgerID");
             SqlParameter sqlParam = new SqlParameter("@iPartyLedgerID", SqlDbType.BigInt) { Value = iPartyLedgerID };
-            vcmbInvoiceRef.InitVirtualDataQuery(DBH.GetSettingConnectionString(), sb.ToString(), "Invoice-No", "iDocNo",
+            vcmbInvoiceRef.InitVirtualDataQuery(DBH.GetSettingConnectionString(), sb.ToString(), "Supplier-Invoice-No", "iDocNo",
                 Program.CacheSize, new int[] { 3 }, new int[] { 0 }, new SqlParameter[] { sqlParam });
             vcmbInvoiceRef.RefreshGridData();
         }
