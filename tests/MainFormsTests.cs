@@ -139,6 +139,39 @@ namespace WELMERIO.Tests
             Assert.Equal("7 Config Street", CachedCompanySetting.Default.AddressLine1);
         }
 
+        // Configuration, Documents tab: a document's stored setting shows in its panel, an edited one is saved back,
+        // and controls that follow a checkbox open in its state.
+        [Fact]
+        public void ConfigurationDialogLoadsAndSavesTheDocumentSettings()
+        {
+            CachedCompanySetting.Default.PurchaseDocLedgerBalanceDisplayMode = WELMERIO.Data.Structure.LedgerBalanceDisplayMode.ExceptCashBank;
+            CachedCompanySetting.Default.Save();
+            RawCompanySetting.Setting.InitSettings();
+            CachedCompanySetting.Default.InitSettings();
+            bool bolInfoPanel = CachedCompanySetting.Default.SaleDocShowInfoPanel, bolPicture = CachedCompanySetting.Default.IsProductPictureEnabled;
+            string sLedgerBalance = null;
+            bool bolImagePathEnabled = !bolPicture;
+            using (ConfigurationDialog dlg = new ConfigurationDialog())
+            {
+                List<string> seen = WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(500);
+                    sLedgerBalance = F<ComboBox>(dlg, "cmbPurchaseLedgerBalance").Text;
+                    bolImagePathEnabled = F<TextBox>(dlg, "txtProductImagePath").Enabled;
+                    F<CheckBox>(dlg, "chkSaleShowInfoPanel").Checked = !bolInfoPanel;
+                    F<Button>(dlg, "cmdOK").PerformClick();
+                    Pump(300);
+                });
+                Assert.Empty(seen);
+            }
+            Assert.Equal("Except Cash / Bank", sLedgerBalance);
+            Assert.Equal(bolPicture, bolImagePathEnabled);
+            RawCompanySetting.Setting.InitSettings();
+            CachedCompanySetting.Default.InitSettings();
+            Assert.Equal(!bolInfoPanel, CachedCompanySetting.Default.SaleDocShowInfoPanel);
+        }
+
         // Stock query: the product view lists the company's products with their stock columns.
         [Fact]
         public void StockQueryListsTheCompanysProducts()

@@ -466,7 +466,7 @@ namespace WELMERIO.Forms
 							sCmd.Parameters["@vFieldValue"].Value = this.dgvfiAdditionalData[1, i].Value;
 							sCmd.ExecuteNonQuery();
 						}
-						// In data-entry mode, columns 2 and 3 hold a second set of field ID and
+						// In four-column mode, columns 2 and 3 hold a second set of field ID and
 						// value pairs, which are saved the same way.
 						if(this.dgvfiAdditionalData.CurrentFormInputMode == DataGridViewFormInput.FormInputMode.FourColumn) {
 							for(int i = 0; i < (this.dgvfiAdditionalData.DataFieldCount - this.dgvfiAdditionalData.RowCount); i++) {
