@@ -40,19 +40,19 @@ namespace WELMERIO.Forms
                     {
                         if (bolHasNoAdminWord & bolHasModalWord)
                         {
-                            // "Tool.WELMERIO." is 11 characters and each marker ("NA." or "NM.") adds
+                            // "Tool.WELMERIO." is 14 characters and each marker ("NA." or "NM.") adds
                             // 3. The markers must come right after the prefix, e.g.
-                            // "Tool.WELMERIO.NA.NM.My Tool.exe" skips 17 characters and leaves "My
+                            // "Tool.WELMERIO.NA.NM.My Tool.exe" skips 20 characters and leaves "My
                             // Tool.exe".
-                            intWordLength = (11 + 3 + 3);
+                            intWordLength = (14 + 3 + 3);
                         }
                         else if (bolHasNoAdminWord | bolHasModalWord)
                         {
-                            intWordLength = (11 + 3);
+                            intWordLength = (14 + 3);
                         }
                         else
                         {
-                            intWordLength = 11;
+                            intWordLength = 14;
                         }
                         FileName = FileName.Substring(intWordLength);
                         // Doubled so a single '&' shows as text rather than as a menu shortcut

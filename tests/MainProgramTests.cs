@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Forms;
+using WELMERIO.Shared.SQLClient;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>
+    /// The main program WELMERIO.exe: its start through Program.Main, and the main window's own menu rules.
+    /// </summary>
+    public class MainProgramTests
+    {
+        private static readonly Type typeProgram = typeof(MainMDIForm).Assembly.GetType("WELMERIO.Program");
+
+        private static object GetProgramStatic(string sProperty)
+        {
+            return typeProgram.GetProperty(sProperty, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        private static T GetField<T>(MainMDIForm frm, string sName)
+        {
+            return (T)typeof(MainMDIForm).GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+        }
+
+        [Fact]
+        public void TheProgramStartsToItsMainWindowWithTheMenusBuilt()
+        {
+            // Main sets these for the whole process (registry root, connection name, this thread's culture, the program's
+            // statics such as the licence state): put back after, for the other tests.
+            FieldInfo[] fiStatics = typeProgram.GetFields(BindingFlags.Static | BindingFlags.NonPublic);
+            object[] objStatics = fiStatics.Select(fi => fi.GetValue(null)).ToArray();
+            string sRootKey = RegHandler.AppRootKey;
+            string sAppName = DBH.ConnectionApplicationName;
+            CultureInfo ciCulture = Thread.CurrentThread.CurrentCulture, ciUICulture = Thread.CurrentThread.CurrentUICulture;
+
+            string sTitle = null, sCatalog = null;
+            Dictionary<string, int> menus = null;
+            ToolStripItem mnuSelectCompany = null;
+            bool bolSelectCompanyEnabled = false, bolDone = false;
+            DateTime dteGiveUp = DateTime.Now.AddSeconds(90);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                // only the program's own windows: other tests' forms live on other threads
+                List<Form> frms = Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList();
+                foreach (Form frm in frms.Where(f => !(f is MainMDIForm) && !(f is SplashScreenForm)))
+                {
+                    // The exit question is answered Yes; the licence dialog and its warning are closed, so the
+                    // unactivated copy goes on in read-only mode.
+                    FieldInfo fiText = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (bolDone && fiText != null && Convert.ToString(fiText.GetValue(frm)).StartsWith("Are you sure to exit"))
+                        frm.DialogResult = DialogResult.Yes;
+                    else
+                        frm.Close();
+                }
+                MainMDIForm mdi = frms.OfType<MainMDIForm>().FirstOrDefault();
+                // Form_Shown ends by titling the window
+                if (!bolDone && frms.Count == 1 && mdi != null && mdi.Visible && mdi.Text == (string)GetProgramStatic("Title"))
+                {
+                    bolDone = true;
+                    sTitle = mdi.Text;
+                    sCatalog = (string)GetProgramStatic("CatalogDatabaseName");
+                    MenuStrip menuStrip = GetField<MenuStrip>(mdi, "menuStrip");
+                    menus = menuStrip.Items.OfType<ToolStripMenuItem>().Where(i => i.Visible && !string.IsNullOrEmpty(i.Text))
+                        .ToDictionary(i => i.Text.Replace("&", ""), i => i.DropDownItems.Count);
+                    mnuSelectCompany = GetField<ToolStripItem>(mdi, "mnuSelectCompany");
+                    bolSelectCompanyEnabled = mnuSelectCompany.Enabled;
+                    // the user closes the window, which ends Main (after this tick: the timer does not tick inside its own handler)
+                    mdi.BeginInvoke(new Action(mdi.Close));
+                }
+                else if (DateTime.Now > dteGiveUp)
+                {
+                    bolDone = true;
+                    mdi?.Dispose();
+                }
+            };
+            timer.Start();
+            try
+            {
+                typeProgram.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+                RegHandler.AppRootKey = sRootKey;
+                DBH.ConnectionApplicationName = sAppName;
+                Thread.CurrentThread.CurrentCulture = ciCulture;
+                Thread.CurrentThread.CurrentUICulture = ciUICulture;
+                for (int i = 0; i < fiStatics.Length; i++) fiStatics[i].SetValue(null, objStatics[i]);
+            }
+
+            Assert.NotNull(menus);
+            // no licence: the program runs as an unregistered, read-only copy
+            Assert.EndsWith(" (Unregistered Copy)", sTitle);
+            foreach (string sMenu in new[] { "Company", "View", "Master", "Transaction", "Reports", "Query", "Tools", "Help" })
+            {
+                Assert.True(menus.ContainsKey(sMenu), sMenu);
+                Assert.True(menus[sMenu] > 0, sMenu);
+            }
+            Assert.Equal("&Select Company", mnuSelectCompany.Text);
+            Assert.Equal("mnuCompany", mnuSelectCompany.OwnerItem.Name);
+            Assert.True(bolSelectCompanyEnabled);
+            Assert.Equal("Master_WELMERIO", sCatalog);
+        }
+
+        [Fact]
+        public void AddOnToolsMenuListsTheToolFilesBesideTheProgramAndShowsAdminToolsToAdminsOnly()
+        {
+            string sFolder = (string)GetProgramStatic("Path");
+            string[] files = { "Tool.WELMERIO.Stock Audit.exe", "Tool.WELMERIO.NA.Notes.exe", "Tool.WELMERIO.NA.NM.Price & Label.exe" };
+            foreach (string sFile in files)
+                File.WriteAllBytes(Path.Combine(sFolder, sFile), new byte[0]);
+            try
+            {
+                using (MainMDIForm frm = new MainMDIForm())
+                {
+                    MethodInfo miSetAddOnToolsMenu = typeof(MainMDIForm).GetMethod("SetAddOnToolsMenu", BindingFlags.Instance | BindingFlags.NonPublic);
+                    ToolStripMenuItem mnuAddOnTools = GetField<ToolStripMenuItem>(frm, "mnuAddOnTools");
+
+                    // a standard user gets only the tools marked .NA.
+                    miSetAddOnToolsMenu.Invoke(frm, new object[] { false });
+                    Assert.Equal(new[] { "Notes", "Price && Label" }, mnuAddOnTools.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).OrderBy(s => s, StringComparer.Ordinal));
+
+                    miSetAddOnToolsMenu.Invoke(frm, new object[] { true });
+                    Dictionary<string, string> items = mnuAddOnTools.DropDownItems.Cast<ToolStripItem>().ToDictionary(i => i.Text, i => (string)i.Tag);
+                    Assert.Equal(new[] { "Notes", "Price && Label", "Stock Audit" }, items.Keys.OrderBy(s => s, StringComparer.Ordinal));
+                    // the tool runs from its file; the main window waits for it ("#Modal") unless it is marked .NM.
+                    Assert.Equal(Path.Combine(sFolder, files[0]) + "#Modal", items["Stock Audit"]);
+                    Assert.Equal(Path.Combine(sFolder, files[1]) + "#Modal", items["Notes"]);
+                    Assert.Equal(Path.Combine(sFolder, files[2]), items["Price && Label"]);
+                }
+            }
+            finally
+            {
+                foreach (string sFile in files)
+                    File.Delete(Path.Combine(sFolder, sFile));
+            }
+        }
+    }
+}
