@@ -45,12 +45,13 @@ namespace WELMERIO.Tests
         internal static List<string> WithDialogsClosed(Form frmKeep, Action act)
         {
             List<string> seen = new List<string>();
+            HashSet<Form> frmsBefore = new HashSet<Form>(OpenForms());   // other tests' windows
             Timer timer = new Timer { Interval = 300 };
             timer.Tick += delegate
             {
                 foreach (Form frm in new List<Form>(OpenForms()))
                 {
-                    if (frm == frmKeep || frm.InvokeRequired || frm.IsDisposed) continue;
+                    if (frm == frmKeep || frmsBefore.Contains(frm) || frm.InvokeRequired || frm.IsDisposed) continue;
                     string s = frm.GetType().Name + ": " + frm.Text;
                     FieldInfo fi = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                     if (fi != null) s += " | " + fi.GetValue(frm);
