@@ -113,45 +113,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void SetControlColorByFormMode(FormMode fmMode)
         {
-            if (fmMode == FormMode.ReadRecord)
-            {
-                foreach (Control c in tlpTopInputs.Controls)
-                {
-                    if (c is TextBox || c is DateTimeWriterPicker || c is RComboBox || c is VComboBox || c is ComboBox)
-                    {
-                        c.BackColor = _theme.DocTopLevelControlBackReadOnly;
-                    }
-                }
-
-                foreach (DataGridViewColumn dgvCol in dgvTransaction.Columns)
-                {
-                    dgvCol.DefaultCellStyle.BackColor = _theme.GridDefaultRowColorReadOnly;
-                }
-            }
-            else
-            {
-                foreach (Control c in tlpTopInputs.Controls)
-                {
-                    if (c is TextBox)
-                        c.BackColor = ((TextBox)c).ReadOnly ? _theme.DocTopLevelControlBackReadOnly : _theme.DocTopLevelControlBack;
-                    else if (c is DateTimeWriterPicker)
-                        c.BackColor = ((DateTimeWriterPicker)c).ReadOnly ? _theme.DocTopLevelControlBackReadOnly : _theme.DocTopLevelControlBack;
-                    else if (c is RComboBox)
-                        c.BackColor = ((RComboBox)c).ReadOnlyMode ? _theme.DocTopLevelControlBackReadOnly : _theme.DocTopLevelControlBack;
-                    else if (c is VComboBox)
-                        c.BackColor = ((VComboBox)c).ReadOnlyMode ? _theme.DocTopLevelControlBackReadOnly : _theme.DocTopLevelControlBack;
-                    else if (c is ComboBox && c.Enabled)
-                        c.BackColor = _theme.DocTopLevelControlBack;
-                }
-
-                foreach (DataGridViewColumn dgvCol in dgvTransaction.Columns)
-                {
-                    if (dgvCol.ReadOnly)
-                        dgvCol.DefaultCellStyle.BackColor = _theme.GridDefaultRowColorReadOnly;
-                    else
-                        dgvCol.DefaultCellStyle.BackColor = _theme.GridDefaultRowColor;
-                }
-            }
+            DocumentMethods.SetNoteControlColorByFormMode(_theme, tlpTopInputs, dgvTransaction, fmMode);
         }
 
         /// <summary>
@@ -160,39 +122,8 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private void LoadDocumentByDocumentID(long iActualDocID, bool bolSetNavigationLocation)
         {
-            try
-            {
-                Cursor.Current = Cursors.WaitCursor;
-                SqlCommand sqlCmd = new SqlCommand(GetDocNevigationDataSQL("SELECT *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iDocNo = @iDocNo"));
-                sqlCmd.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iActualDocID;
-                DataTable dt;
-                using (DBH dbOps = new DBH(true))
-                    dt = dbOps.GetInitedDataTableObject(sqlCmd, true);
-                if (dt == null || dt.Rows.Count == 0)
-                {
-                    Msg.ShowWarning("The requested document could not be found");
-                    tlpTopButtons.Enabled = false;
-                    return;
-                }
-                SetReadModeData(dt);
-                if (bolSetNavigationLocation)
-                    lblNavigation.Text = dt.Rows[0]["SL"].ToString() + " of " + dt.Rows[0]["TOTAL"].ToString();
-            }
-            catch (Exception ex)
-            {
-                Msg.ShowError(ex.Message);
-                StringBuilder sb = new StringBuilder(ex.Message);
-                if (ex.InnerException != null)
-                {
-                    sb.AppendLine();
-                    sb.AppendLine(ex.InnerException.Message);
-                }
-                Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
-            }
-            finally
-            {
-                Cursor.Current = Cursors.Default;
-            }
+            DocumentMethods.LoadNoteByDocumentID(GetDocNevigationDataSQL("SELECT *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iDocNo = @iDocNo"),
+                iActualDocID, SetReadModeData, tlpTopButtons, bolSetNavigationLocation ? lblNavigation : null);
         }
 
         /// <summary>
@@ -286,43 +217,7 @@ namespace WELMERIO.Forms.Transaction
             StringBuilder sbMsg = new StringBuilder("The Debit Note Voucher is saved");
 
             if (iPartyAdjTranID > 0 && CachedCompanySetting.Default.DebitNoteEnablePartyAdjustment)
-            {
-                bool bolProceed = true;
-
-                using (DBH dbh = new DBH())
-                {
-                    SqlCommand cmd = new SqlCommand();
-                    cmd.Connection = dbh.GetConnection();
-
-                    if (PartyAdjustment.GetUnadjustedAmount(cmd, iPartyAdjTranID) == 0)
-                    {
-                        bolProceed = false;
-                    }
-                    else if (PartyAdjustment.GetAdjustableDocumentCount(iPartyAdjTranID, cmd) < 1)
-                    {
-                        bolProceed = false;
-                    }
-                }
-
-                if (bolProceed)
-                {
-                    if (_frmPartyAdj == null)
-                    {
-                        _frmPartyAdj = new PartyAdjustmentDialog();
-                    }
-
-                    _frmPartyAdj.SetPartyAdjustmentData(iPartyAdjTranID, dtpDocDate.Value, chkConfirmation.Checked);
-                    if (_frmPartyAdj.ShowDialog(this) == DialogResult.OK)
-                    {
-                        if (_frmPartyAdj.TotalAdjustedAmount > 0)
-                        {
-                            sbMsg.AppendFormat(" and \r\n{0} document adjusted with total value {1:0.00}",
-                                                _frmPartyAdj.TotalDocAdjusted,
-                                                _frmPartyAdj.TotalAdjustedAmount);
-                        }
-                    }
-                }
-            }
+                DocumentMethods.OfferNotePartyAdjustment(this, ref _frmPartyAdj, iPartyAdjTranID, dtpDocDate.Value, chkConfirmation.Checked, sbMsg);
 
             if (bolPrint)
             {
@@ -341,72 +236,12 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private bool InitLedgerList()
         {
-            Cursor.Current = Cursors.WaitCursor;
-            try
-            {
-                StringBuilder sbSql = new StringBuilder();
-                sbSql.AppendLine("SELECT ' -- EOF --' AS Ledger,");
-                sbSql.AppendLine("       ' -- EOF --' AS [Type],");
-                sbSql.AppendLine("       0 AS Balance, ");
-                sbSql.AppendLine("       0 AS ID");
-                sbSql.AppendLine("UNION ");
-                sbSql.AppendLine("SELECT GL.vLedgerName AS Ledger, ");
-                sbSql.AppendLine("       LT.vTypeName AS [Type], ");
-                if (_lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
-                { sbSql.AppendLine("       NULL AS Balance, "); }
-                else
-                { sbSql.AppendLine("       GL.dBalance AS Balance, "); }
-                sbSql.AppendLine("       GL.iLedgerID AS ID");
-                sbSql.AppendLine("FROM GLedger AS GL");
-                sbSql.AppendLine("INNER JOIN LedgerType AS LT ");
-                sbSql.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
-                sbSql.AppendLine("WHERE  (NOT (LT.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank')))");
-                sbSql.AppendLine("ORDER BY Ledger;");
-
-                DataGridView dgv = rcmbLedger.DataGridsObject;
-                using (DBH dbh = new DBH(true))
-                {
-                    dgv.DataSource = dbh.GetInitedDataTableObject(sbSql.ToString(), true);
-                }
-
-                DGVUtil.AlignFormatNumericColumn(dgv);
-                dgv.Columns[DGVLedger.Ledger].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                dgv.Columns[DGVLedger.Ledger].MinimumWidth = 60;
-                return true;
-            }
-            catch (Exception ex)
-            {
-                Msg.ShowError(ex.Message);
-                StringBuilder errorLog = new StringBuilder(ex.Message);
-                if (ex.InnerException != null)
-                { errorLog.AppendLine(); errorLog.AppendLine(ex.InnerException.Message); }
-                Program.LogEvent(errorLog.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
-                return false;
-            }
-            finally
-            {
-                Cursor.Current = Cursors.Default;
-            }
+            return DocumentMethods.InitNoteLedgerList(rcmbLedger, _lbdmLedgerBalance, DGVLedger.Ledger);
         }
 
         private void DeleteSelectedRowEntry()
         {
-            if ((chkConfirmation.Checked)
-                && (Msg.AskQuestion("Are you sure to delete the selected entry?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes))
-            {
-                return;//Confirmation to delete
-            }
-
-            // The ledger value is cleared before the row is removed so the totals are recalculated;
-            // this also covers the new row, which cannot be removed from the grid.
-            dgvTransaction.CurrentRow.Cells[colLedger.Index].Value = null;
-
-            if (!dgvTransaction.CurrentRow.IsNewRow)
-            {
-                dgvTransaction.Rows.Remove(dgvTransaction.CurrentRow);
-            }
-
-            DGVUtil.ResetSLNoColumeValue(dgvTransaction, colSL.Index);
+            DocumentMethods.DeleteNoteRowEntry(dgvTransaction, colLedger.Index, colSL.Index, chkConfirmation.Checked);
         }
 
         private void InsertRowBeforeCurrentStockEntry()

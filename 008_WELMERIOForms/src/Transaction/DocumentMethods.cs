@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Text;
 using System.Windows.Forms;
 using WELMERIO.Controls.Custom;
 using WELMERIO.Core.DocTran;
@@ -1271,5 +1273,732 @@ namespace WELMERIO.Forms.Transaction
         }
 
         #endregion Document helpers
+
+        #region Credit and debit notes
+
+        /// <summary>
+        /// Colours a note's top inputs and grid columns for the form mode: read mode shows them
+        /// all read-only, other modes follow each control's and column's own read-only state.
+        /// </summary>
+        public static void SetNoteControlColorByFormMode(IDocumentTheme theme, Control tlpTopInputs, DataGridView dgv, FormMode fmMode)
+        {
+            if (fmMode == FormMode.ReadRecord)
+            {
+                foreach (Control c in tlpTopInputs.Controls)
+                {
+                    if (c is TextBox || c is DateTimeWriterPicker || c is RComboBox || c is VComboBox || c is ComboBox)
+                    {
+                        c.BackColor = theme.DocTopLevelControlBackReadOnly;
+                    }
+                }
+
+                foreach (DataGridViewColumn dgvCol in dgv.Columns)
+                {
+                    dgvCol.DefaultCellStyle.BackColor = theme.GridDefaultRowColorReadOnly;
+                }
+            }
+            else
+            {
+                foreach (Control c in tlpTopInputs.Controls)
+                {
+                    if (c is TextBox)
+                        c.BackColor = ((TextBox)c).ReadOnly ? theme.DocTopLevelControlBackReadOnly : theme.DocTopLevelControlBack;
+                    else if (c is DateTimeWriterPicker)
+                        c.BackColor = ((DateTimeWriterPicker)c).ReadOnly ? theme.DocTopLevelControlBackReadOnly : theme.DocTopLevelControlBack;
+                    else if (c is RComboBox)
+                        c.BackColor = ((RComboBox)c).ReadOnlyMode ? theme.DocTopLevelControlBackReadOnly : theme.DocTopLevelControlBack;
+                    else if (c is VComboBox)
+                        c.BackColor = ((VComboBox)c).ReadOnlyMode ? theme.DocTopLevelControlBackReadOnly : theme.DocTopLevelControlBack;
+                    else if (c is ComboBox && c.Enabled)
+                        c.BackColor = theme.DocTopLevelControlBack;
+                }
+
+                foreach (DataGridViewColumn dgvCol in dgv.Columns)
+                {
+                    if (dgvCol.ReadOnly)
+                        dgvCol.DefaultCellStyle.BackColor = theme.GridDefaultRowColorReadOnly;
+                    else
+                        dgvCol.DefaultCellStyle.BackColor = theme.GridDefaultRowColor;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Loads one note by its internal number (iDocNo) from the navigation query sSql and hands
+        /// it to setReadModeData; lblNavigation, when given, shows its position. A note not found
+        /// disables the navigation buttons.
+        /// </summary>
+        public static void LoadNoteByDocumentID(string sSql, long iActualDocID, Action<DataTable> setReadModeData,
+            Control tlpTopButtons, Label lblNavigation)
+        {
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                SqlCommand sqlCmd = new SqlCommand(sSql);
+                sqlCmd.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iActualDocID;
+                DataTable dt;
+                using (DBH dbOps = new DBH(true))
+                    dt = dbOps.GetInitedDataTableObject(sqlCmd, true);
+                if (dt == null || dt.Rows.Count == 0)
+                {
+                    Msg.ShowWarning("The requested document could not be found");
+                    tlpTopButtons.Enabled = false;
+                    return;
+                }
+                setReadModeData(dt);
+                if (lblNavigation != null)
+                    lblNavigation.Text = dt.Rows[0]["SL"].ToString() + " of " + dt.Rows[0]["TOTAL"].ToString();
+            }
+            catch (Exception ex)
+            {
+                LogNoteError(ex, "LoadDocumentByDocumentID", setReadModeData.Target);
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Offers the party adjustment of a saved note when something is left to adjust and there
+        /// are documents to adjust it against; what was adjusted is added to sbMsg.
+        /// </summary>
+        public static void OfferNotePartyAdjustment(IWin32Window owner, ref PartyAdjustmentDialog frmPartyAdj, long iPartyAdjTranID,
+            DateTime dteDocDate, bool bolConfirm, System.Text.StringBuilder sbMsg)
+        {
+            using (DBH dbh = new DBH())
+            {
+                SqlCommand cmd = new SqlCommand();
+                cmd.Connection = dbh.GetConnection();
+
+                if (PartyAdjustment.GetUnadjustedAmount(cmd, iPartyAdjTranID) == 0
+                    || PartyAdjustment.GetAdjustableDocumentCount(iPartyAdjTranID, cmd) < 1)
+                {
+                    return;
+                }
+            }
+
+            if (frmPartyAdj == null)
+            {
+                frmPartyAdj = new PartyAdjustmentDialog();
+            }
+
+            frmPartyAdj.SetPartyAdjustmentData(iPartyAdjTranID, dteDocDate, bolConfirm);
+            if (frmPartyAdj.ShowDialog(owner) == DialogResult.OK && frmPartyAdj.TotalAdjustedAmount > 0)
+            {
+                sbMsg.AppendFormat(" and \r\n{0} document adjusted with total value {1:0.00}",
+                                    frmPartyAdj.TotalDocAdjusted,
+                                    frmPartyAdj.TotalAdjustedAmount);
+            }
+        }
+
+        /// <summary>
+        /// Fills a note's row-level ledger list (Ledger, Type, Balance, ID). The first row is the
+        /// ' -- EOF --' entry with ID 0, which ends the grid entry.
+        /// </summary>
+        public static bool InitNoteLedgerList(RComboBox rcmbLedger, LedgerBalanceDisplayMode lbdmLedgerBalance, int iLedgerColIndex)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            try
+            {
+                System.Text.StringBuilder sbSql = new System.Text.StringBuilder();
+                sbSql.AppendLine("SELECT ' -- EOF --' AS Ledger,");
+                sbSql.AppendLine("       ' -- EOF --' AS [Type],");
+                sbSql.AppendLine("       0 AS Balance, ");
+                sbSql.AppendLine("       0 AS ID");
+                sbSql.AppendLine("UNION ");
+                sbSql.AppendLine("SELECT GL.vLedgerName AS Ledger, ");
+                sbSql.AppendLine("       LT.vTypeName AS [Type], ");
+                if (lbdmLedgerBalance == LedgerBalanceDisplayMode.NoDisplay)
+                { sbSql.AppendLine("       NULL AS Balance, "); }
+                else
+                { sbSql.AppendLine("       GL.dBalance AS Balance, "); }
+                sbSql.AppendLine("       GL.iLedgerID AS ID");
+                sbSql.AppendLine("FROM GLedger AS GL");
+                sbSql.AppendLine("INNER JOIN LedgerType AS LT ");
+                sbSql.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+                sbSql.AppendLine("WHERE  (NOT (LT.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank')))");
+                sbSql.AppendLine("ORDER BY Ledger;");
+
+                DataGridView dgv = rcmbLedger.DataGridsObject;
+                using (DBH dbh = new DBH(true))
+                {
+                    dgv.DataSource = dbh.GetInitedDataTableObject(sbSql.ToString(), true);
+                }
+
+                DGVUtil.AlignFormatNumericColumn(dgv);
+                dgv.Columns[iLedgerColIndex].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+                dgv.Columns[iLedgerColIndex].MinimumWidth = 60;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogNoteError(ex, "InitLedgerList", rcmbLedger.FindForm());
+                return false;
+            }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
+        /// <summary>
+        /// Shows the error and logs it, with its inner error, under the note's method and class.
+        /// </summary>
+        private static void LogNoteError(Exception ex, string sMethod, object frmNote)
+        {
+            Msg.ShowError(ex.Message);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(ex.Message);
+            if (ex.InnerException != null)
+            {
+                sb.AppendLine();
+                sb.AppendLine(ex.InnerException.Message);
+            }
+            Program.LogEvent(sb.ToString(), REventType.iTError, sMethod, frmNote.GetType().Name);
+        }
+
+        /// <summary>
+        /// Removes a note's current grid entry after asking when bolConfirm is set. The ledger value
+        /// is cleared first so the totals are recalculated; this also covers the new row, which
+        /// cannot be removed from the grid.
+        /// </summary>
+        public static void DeleteNoteRowEntry(DataGridView dgv, int iLedgerColIndex, int iSLColIndex, bool bolConfirm)
+        {
+            if (bolConfirm
+                && (Msg.AskQuestion("Are you sure to delete the selected entry?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes))
+            {
+                return;//Confirmation to delete
+            }
+
+            dgv.CurrentRow.Cells[iLedgerColIndex].Value = null;
+
+            if (!dgv.CurrentRow.IsNewRow)
+            {
+                dgv.Rows.Remove(dgv.CurrentRow);
+            }
+
+            DGVUtil.ResetSLNoColumeValue(dgv, iSLColIndex);
+        }
+
+        #endregion Credit and debit notes
+
+        #region Document window keys and closing
+
+        /// <summary>
+        /// A document window's keys. In read mode: Escape closes frm; Shift+Home, End, PageUp and
+        /// PageDown go to the first, last, previous and next document; Ctrl+F finds and Ctrl+P
+        /// reprints. Otherwise: Escape cancels, F6 goes to the entry grid dgvEntry on tbpEntry,
+        /// F10 or Ctrl+S saves and F11 or Ctrl+P saves and prints.
+        /// </summary>
+        public static void DocumentFormKeyDown(Form frm, KeyEventArgs e, FormMode fmCurrentFormMode, Button cmdGoFirst, Button cmdGoLast,
+            Button cmdGoPrev, Button cmdGoNext, Button cmdFindTran, Button cmdReprintVoucher, Button cmdCancel, Button cmdSave,
+            Button cmdSavePrint, TabControl tabControl, TabPage tbpEntry, Control dgvEntry)
+        {
+            if (fmCurrentFormMode == FormMode.ReadRecord)
+            {
+                if (e.KeyCode == Keys.Escape)
+                {
+                    e.SuppressKeyPress = true;
+                    frm.Close();
+                }
+                else if (e.KeyCode == Keys.Home && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoFirst.PerformClick();
+                }
+                else if (e.KeyCode == Keys.End && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoLast.PerformClick();
+                }
+                else if (e.KeyCode == Keys.PageUp && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoPrev.PerformClick();
+                }
+                else if (e.KeyCode == Keys.PageDown && e.Shift)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdGoNext.PerformClick();
+                }
+                else if (e.KeyCode == Keys.F && e.Control)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdFindTran.PerformClick();
+                }
+                else if (e.KeyCode == Keys.P && e.Control)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdReprintVoucher.PerformClick();
+                }
+            }
+            else
+            {
+                if (e.KeyCode == Keys.Escape && cmdCancel.Enabled)
+                {
+                    e.SuppressKeyPress = true;
+                    cmdCancel.PerformClick();
+                }
+                else if (e.KeyCode == Keys.F6 && tabControl.Enabled)
+                {
+                    e.SuppressKeyPress = true;
+                    tabControl.SelectTab(tbpEntry);
+                    dgvEntry.Select();
+                }
+                else if (e.KeyCode == Keys.F10 || (e.KeyCode == Keys.S && e.Control))
+                {
+                    e.SuppressKeyPress = true;
+                    if (cmdSave.CanFocus)
+                    {
+                        cmdSave.Focus();
+                        cmdSave.PerformClick();
+                    }
+                }
+                else if (e.KeyCode == Keys.F11 || (e.KeyCode == Keys.P && e.Control))
+                {
+                    e.SuppressKeyPress = true;
+                    if (cmdSavePrint.CanFocus)
+                    {
+                        cmdSavePrint.Focus();
+                        cmdSavePrint.PerformClick();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Keeps a document window open while its start-up worker runs and, when the user closes
+        /// it during an entry with confirmations on, unless the user agrees to lose the changes.
+        /// </summary>
+        public static void DocumentFormClosing(FormClosingEventArgs e, System.ComponentModel.BackgroundWorker bgwStartupInit,
+            bool bolSingleDocMode, bool bolConfirm, FormMode fmCurrentFormMode)
+        {
+            if (bgwStartupInit.IsBusy)
+            {
+                e.Cancel = true;
+                return;
+            }
+            if (e.CloseReason == CloseReason.UserClosing && !bolSingleDocMode && bolConfirm
+                && fmCurrentFormMode != FormMode.ReadRecord)
+            {
+                if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
+                    e.Cancel = true;
+            }
+        }
+
+        #endregion Document window keys and closing
+
+        #region Order documents
+
+        /// <summary>
+        /// Fills an order window's find grid dgv with the next ten orders after e's last one found
+        /// that match the chosen filter: document number, date, party name start or an estimate
+        /// of at least the value given. getDocNevigationDataSQL wraps the query in the window's
+        /// navigation data.
+        /// </summary>
+        public static void OrderDocSearch(DataGridView dgv, DocumentSearchEventArgs e, DocSearchFilter showDocNo, DocSearchFilter docDate,
+            DocSearchFilter docParty, DocSearchFilter amountAboveOrEqual, Func<string, string> getDocNevigationDataSQL)
+        {
+            try
+            {
+                string sWhere;
+                SqlCommand cmdSearch = new SqlCommand();
+                if (e.SearchFilter.Filter == showDocNo.Filter)
+                {
+                    sWhere = "iShowID = @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", MyCore.GetLong(e.SearchString));
+                }
+                else if (e.SearchFilter.Filter == docDate.Filter)
+                {
+                    DateTime dteFrom;
+                    if (!DateTime.TryParse(e.SearchString, out dteFrom))
+                        dteFrom = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
+                    sWhere = "CONVERT(DATE, dteDocDate) = @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", dteFrom.Date);
+                }
+                else if (e.SearchFilter.Filter == docParty.Filter)
+                {
+                    sWhere = "vPartyLedger LIKE @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", (e.SearchString ?? string.Empty) + "%");
+                }
+                else if (e.SearchFilter.Filter == amountAboveOrEqual.Filter)
+                {
+                    sWhere = "dEstimate >= @vValue";
+                    cmdSearch.Parameters.AddWithValue("@vValue", MyCore.GetDouble(e.SearchString));
+                }
+                else
+                {
+                    return;
+                }
+
+                cmdSearch.Parameters.AddWithValue("@iLastShowID", e.LastDocOrShowIDFound);
+                cmdSearch.CommandText = getDocNevigationDataSQL(
+                    "SELECT TOP 10 iShowID AS [Doc.No], dteDocDate AS [Date], vPartyLedger AS Party, " +
+                    "dEstimate AS Estimate, vRemarks AS Remarks, iDocNo AS ID " +
+                    "FROM DOC_DATA WHERE " + sWhere + " AND iShowID > @iLastShowID ORDER BY [Doc.No]");
+                using (DBH dbh = new DBH(true))
+                {
+                    dgv.DataSource = dbh.GetInitedDataTableObject(cmdSearch, true);
+                }
+
+                e.MoreRecordMayPresent = dgv.RowCount >= 10;
+                if (dgv.RowCount > 0)
+                {
+                    dgv.CurrentCell = dgv[0, 0];
+                    dgv.Columns[3].DefaultCellStyle.Format = "0.00";
+                    dgv.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                }
+            }
+            catch (Exception ex)
+            {
+                Msg.ShowError(ex.Message);
+                if (ex.InnerException != null)
+                {
+                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, "DocSearch_DocSearchEventHandler",
+                                     getDocNevigationDataSQL.Target.GetType().Name);
+                }
+            }
+        }
+
+        #endregion Order documents
+
+        #region Purchase and return bills
+
+        /// <summary>
+        /// Rebuilds the per-line state that editing a saved bill needs but the grid cells do not
+        /// hold: batch splits, discount and tax breakdowns, group names and locked cells. The lines,
+        /// discounts and taxes are read from the sDocTable Items, Discounts and Taxes tables (e.g.
+        /// "Purchase"). Returns false if any step throws.
+        /// </summary>
+        public static bool InitControlDataOnEditDoc(string sDocTable, DocumentType docType, Control txtDocNo, long iPartyLedgerID,
+            RComboBox rcmbPartyLedger, DataGridView dgvProducts, ProductDetailsGridColIndex PDC, IDocumentTheme theme,
+            bool bolDocumentBatchEnabled, bool bolBatchLevelRate, bool bolBatchLevelMRP, bool bolRateChangePrivilegeAvailable,
+            int iMasterTxtCount, int iMasterNumCount, int iTranTxtCount, int iTranNumCount)
+        {
+            DBH dhbObj = null;
+            try
+            {
+
+                double dblNetAmt, dblQty, dblDiscountValue, dblTaxValue, dblValueChange, dblMRPLocal, dblMRPAtr;
+                DataView dvCurrent;
+                LIDataCollection LIDCollection;
+                List<LIDataRow> lstLIDRows;
+                bool bolFlagCostOnBatch;
+                MyItem mitProduct, mitLocation;
+
+                StringBuilder sbQuery = new StringBuilder();
+                dhbObj = new DBH(true);
+
+                Int64 iCurrDocNo = Convert.ToInt64(txtDocNo.Tag);
+                SqlCommand cmdQuery = new SqlCommand();
+                cmdQuery.Parameters.Add("@iLedgerID", SqlDbType.BigInt).Value = iPartyLedgerID;
+                cmdQuery.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iCurrDocNo;
+
+                #region Initiate Party Ledger.
+                sbQuery.Length = 0;
+                sbQuery.AppendLine("SELECT LT.vLedgerNature, iCreditLimitDay");
+                sbQuery.AppendLine("FROM GLedger AS GL");
+                sbQuery.AppendLine("INNER JOIN LedgerType AS LT");
+                sbQuery.AppendLine("   ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+                sbQuery.AppendLine("WHERE (GL.iLedgerID = @iLedgerID)");
+                cmdQuery.CommandText = sbQuery.ToString();
+
+                using (DataTable dtPLLedgerInf = dhbObj.GetInitedDataTableObject(cmdQuery, true))
+                {
+                    if (dtPLLedgerInf.Rows.Count > 0)
+                    {
+                        // Only debtor and creditor ledgers get credit terms: TagInt1 marks that,
+                        // and TagInt2 holds the credit days, with negative values clamped to 0.
+                        if (dtPLLedgerInf.Rows[0][0].ToString() == "Sundry Debtors" || dtPLLedgerInf.Rows[0][0].ToString() == "Sundry Creditors")
+                        {
+                            rcmbPartyLedger.TagInt1 = 1;
+                            var iCrDay = MyCore.GetInt(dtPLLedgerInf.Rows[0][1]);
+                            rcmbPartyLedger.TagInt2 = (iCrDay < 0) ? 0 : iCrDay;
+                        }
+                        else
+                        {
+                            rcmbPartyLedger.TagInt1 = 0;
+                            rcmbPartyLedger.TagInt2 = 0;
+                        }
+                    }
+                    else
+                    {
+                        rcmbPartyLedger.TagInt1 = 0;
+                        rcmbPartyLedger.TagInt2 = 0;
+                    }
+                }
+
+                #endregion Initiate Party Ledger
+
+                DataTable dtDDTrans, dtTaxTrans;
+                #region Select Query Options.
+
+                cmdQuery.CommandText = "SELECT * FROM " + sDocTable + "Discounts WHERE iDocNo=@iDocNo;";
+                dtDDTrans = dhbObj.GetInitedDataTableObject(cmdQuery, true);
+                cmdQuery.CommandText = "SELECT * FROM " + sDocTable + "Taxes WHERE iDocNo=@iDocNo;";
+                dtTaxTrans = dhbObj.GetInitedDataTableObject(cmdQuery, true);
+
+                #endregion Select Query Options.
+                sbQuery.Length = 0;
+                sbQuery.AppendLine("SELECT DISTINCT DI.iItemCode,");
+                sbQuery.AppendLine("   PGroup.vPGroupName,");
+                sbQuery.AppendLine("   SGroup.vSGroupName");
+                sbQuery.AppendLine("FROM " + sDocTable + "Items AS DI");
+                sbQuery.AppendLine("INNER JOIN Items");
+                sbQuery.AppendLine("   ON DI.iItemCode = Items.iItemCode");
+                sbQuery.AppendLine("INNER JOIN PGroup");
+                sbQuery.AppendLine("   ON Items.iPGroupCode = PGroup.iPGroupCode");
+                sbQuery.AppendLine("INNER JOIN SGroup");
+                sbQuery.AppendLine("   ON Items.iSGroupCode = SGroup.iSGroupCode");
+                sbQuery.AppendLine("WHERE (DI.iDocNo = @iDocNo)");
+                sbQuery.AppendLine("ORDER BY DI.iItemCode");
+
+                cmdQuery.CommandText = sbQuery.ToString();
+                DataTable dtProductGroup = dhbObj.GetInitedDataTableObject(cmdQuery, true);
+
+                // Grids are made editable before individual cells are locked; a grid left
+                // read-only would override the per-cell settings.
+                dgvProducts.ReadOnly = false;
+                foreach (DataGridViewRow rdrCurrentRow in dgvProducts.Rows)
+                {
+                    if (!rdrCurrentRow.IsNewRow)
+                    {
+                        bolFlagCostOnBatch = false;
+
+                        mitProduct = rdrCurrentRow.Cells[PDC.Product].Value as MyItem;
+                        if (bolDocumentBatchEnabled && mitProduct.GetDicBoolValue("Batchable"))
+                        {
+                            DataGridViewCell dgvcLocation = rdrCurrentRow.Cells[PDC.Location];
+                            DataGridViewCell dgvcMRP = rdrCurrentRow.Cells[PDC.MRP];
+                            DataGridViewCell dgvcQuantity = rdrCurrentRow.Cells[PDC.QuantityValue];
+                            DataGridViewCell dgvcUnit = rdrCurrentRow.Cells[PDC.MainUnit];
+                            DataGridViewCell dgvcAdjValue = rdrCurrentRow.Cells[PDC.AdjustmentValue];
+                            DataGridViewCell dgvcRate = rdrCurrentRow.Cells[PDC.Rate];
+                            DataGridViewCell dgvcAmount = rdrCurrentRow.Cells[PDC.ProductValue];
+
+                            bool bolIsConvertionOne = (dgvcUnit.Value as MyItem).GetDicDoubleValue("ConvF") <= 1;
+                            mitLocation = dgvcLocation.Value as MyItem;
+                            Int32 iItemSL = Convert.ToInt32(rdrCurrentRow.Cells[PDC.SL].FormattedValue);
+                            // The batch split for this line is kept on the quantity cell's Tag;
+                            // later code reads it from there.
+                            dgvcQuantity.Tag = DocumentMethods.GetProductBatchTransaction(dhbObj, iCurrDocNo, docType, mitProduct.MyLong, mitProduct.MyString,
+                                mitLocation.MyLong, bolBatchLevelRate, bolBatchLevelMRP, iItemSL, dgvcQuantity,
+                                Convert.ToDouble(dgvcQuantity.FormattedValue),
+                                Convert.ToDouble(dgvcAdjValue.FormattedValue), Convert.ToDouble(dgvcAmount.FormattedValue),
+                                Convert.ToDouble(dgvcRate.FormattedValue),
+                                bolIsConvertionOne, -1, iMasterTxtCount, iMasterNumCount, iTranTxtCount, iTranNumCount);
+
+                            // Once a line's quantities come from its batches, location, MRP,
+                            // quantity, unit and adjustment are locked so the cells cannot drift
+                            // from the batch total.
+                            dgvcLocation.Style.BackColor = theme.GridCellColorReadOnly;
+                            dgvcLocation.ReadOnly = true;
+
+                            dgvcMRP.Style.BackColor = theme.GridCellColorReadOnly;
+                            dgvcMRP.ReadOnly = true;
+
+                            dgvcQuantity.Style.BackColor = theme.GridCellColorReadOnly;
+                            dgvcQuantity.ReadOnly = true;
+
+                            dgvcUnit.Style.BackColor = theme.GridCellColorReadOnly;
+                            dgvcUnit.ReadOnly = true;
+
+                            dgvcAdjValue.Style.BackColor = theme.GridCellColorReadOnly;
+                            dgvcAdjValue.ReadOnly = true;
+
+                            // With rates kept per batch, rate and amount are locked as well, and
+                            // the flag below stops the privilege check from handling them a second
+                            // time.
+                            if (bolBatchLevelRate)
+                            {
+                                dgvcRate.Style.BackColor = theme.GridCellColorReadOnly;
+                                dgvcRate.ReadOnly = true;
+                                bolFlagCostOnBatch = true;
+
+                                dgvcAmount.Style.BackColor = theme.GridCellColorReadOnly;
+                                dgvcAmount.ReadOnly = true;
+                            }
+                        }
+
+                        #region Pass DataDetails to Tags
+
+                        dblNetAmt = Convert.ToDouble(rdrCurrentRow.Cells[PDC.ProductValue].FormattedValue);
+                        dblQty = Convert.ToDouble(rdrCurrentRow.Cells[PDC.QuantityValue].FormattedValue);
+
+                        dblDiscountValue = Convert.ToDouble(rdrCurrentRow.Cells[PDC.Discount].FormattedValue);
+                        dblTaxValue = Convert.ToDouble(rdrCurrentRow.Cells[PDC.Tax].FormattedValue);
+                        // The value the taxes are based on is the amount after discount, for
+                        // example 1000 net minus 50 discount gives 950.
+                        dblValueChange = dblNetAmt - dblDiscountValue;
+                        dblMRPLocal = Convert.ToDouble(rdrCurrentRow.Cells[PDC.MRP].FormattedValue);
+                        // The MRP passed in the second slot is the same as the line's own MRP, so
+                        // both MRP arguments start equal.
+                        dblMRPAtr = dblMRPLocal;
+
+                        // The group and category names are written into the product item so later
+                        // code can read them by key; a product with no match keeps whatever values
+                        // it already had.
+                        dvCurrent = new DataView(dtProductGroup, "iItemCode=" + mitProduct.MyLong, "iItemCode", DataViewRowState.CurrentRows);
+                        if (dvCurrent.Count > 0)
+                        {
+                            mitProduct.SetDictionaryValue("Group", dvCurrent[0]["vPGroupName"]);
+                            mitProduct.SetDictionaryValue("Category", dvCurrent[0]["vSGroupName"]);
+                        }
+
+                        #region Discount Tag.
+                        // Discount rows are matched to this line by its serial number and sorted
+                        // by their own iSL, so each line's collection lists its discounts in
+                        // stored order.
+                        dvCurrent = new DataView(dtDDTrans, "iItemSL=" + rdrCurrentRow.Cells[PDC.SL].FormattedValue, "iSL", DataViewRowState.CurrentRows);
+                        lstLIDRows = new List<LIDataRow>();
+                        for (int i = 0; i < dvCurrent.Count; i++)
+                        {
+                            lstLIDRows.Add(new LIDataRow(Convert.ToInt32(dvCurrent[i]["iSL"])
+                                , Convert.ToDouble(dvCurrent[i]["dPercent"]), Convert.ToDouble(dvCurrent[i]["dAmount"])
+                                , Convert.ToInt64(dvCurrent[i]["iLedgerID"].ToString().Length == 0 ? "0" : dvCurrent[i]["iLedgerID"].ToString()), dvCurrent[i]["vBasedOn"].ToString()));
+                        }
+                        LIDCollection = new LIDataCollection(lstLIDRows, dblDiscountValue, dblNetAmt, dblQty);
+                        rdrCurrentRow.Cells[PDC.Discount].Tag = LIDCollection;
+                        #endregion Discount Tag.
+
+                        #region Tax Tag.
+                        dvCurrent = new DataView(dtTaxTrans, "iItemSL=" + rdrCurrentRow.Cells[PDC.SL].FormattedValue, "iSL", DataViewRowState.CurrentRows);
+                        lstLIDRows = new List<LIDataRow>();
+                        for (int i = 0; i < dvCurrent.Count; i++)
+                        {
+                            string strTaxTypeID = dvCurrent[i]["iTaxTypeID"].ToString();
+                            // Tax type and ledger IDs may be null in the table; they become 0 so
+                            // the conversion succeeds.
+                            if (string.IsNullOrEmpty(strTaxTypeID))
+                            {
+                                strTaxTypeID = "0";
+                            }
+
+                            string strLedgerID = dvCurrent[i]["iLedgerID"].ToString();
+                            if (string.IsNullOrEmpty(strLedgerID))
+                            {
+                                strLedgerID = "0";
+                            }
+                            lstLIDRows.Add(new LIDataRow(Convert.ToInt32(dvCurrent[i]["iSL"])
+                                , Convert.ToDouble(dvCurrent[i]["dPercent"]),
+                                Convert.ToDouble(dvCurrent[i]["dAmount"])
+                                , Convert.ToInt64(strTaxTypeID), Convert.ToInt64(strLedgerID), dvCurrent[i]["vBasedOn"].ToString()));
+                        }
+
+                        LIDCollection = new LIDataCollection(lstLIDRows, dblTaxValue, dblNetAmt, dblValueChange, dblMRPLocal, dblMRPAtr);
+                        rdrCurrentRow.Cells[PDC.Tax].Tag = LIDCollection;
+                        #endregion Tax Tag.
+
+
+                        // Without the rate-change privilege, a line that already has a nonzero
+                        // rate gets its rate and amount locked; zero-rate lines stay editable so a
+                        // price can still be entered.
+                        if (!bolRateChangePrivilegeAvailable)
+                        {
+                            if (!bolFlagCostOnBatch && (Convert.ToDouble(rdrCurrentRow.Cells[PDC.Rate].FormattedValue) != 0))
+                            {
+                                DataGridViewCell dgvcRate = rdrCurrentRow.Cells[PDC.Rate];
+                                dgvcRate.Style.BackColor = theme.GridCellColorReadOnly;
+                                dgvcRate.ReadOnly = true;
+
+                                DataGridViewCell dgvcAmount = rdrCurrentRow.Cells[PDC.ProductValue];
+                                dgvcAmount.Style.BackColor = theme.GridCellColorReadOnly;
+                                dgvcAmount.ReadOnly = true;
+                            }
+                        }
+
+                        #endregion Pass DataDetails to Tags
+
+                    }
+                }
+                return true;
+            }
+            catch (Exception eatErrorArgs)
+            {
+                StringBuilder sbErrorLog = new StringBuilder(eatErrorArgs.Message);
+                if (eatErrorArgs.InnerException != null)
+                {
+                    sbErrorLog.AppendLine();
+                    sbErrorLog.AppendLine(eatErrorArgs.InnerException.Message);
+                }
+
+                Program.LogEvent(sbErrorLog.ToString(), REventType.iTError,
+                    System.Reflection.MethodBase.GetCurrentMethod().Name,
+                    dgvProducts.FindForm().GetType().Name);
+
+                Msg.ShowError("Could not initialize edit mode data!\r\n\r\n" + eatErrorArgs.Message);
+                // On failure the main grid goes back to read-only so a half-loaded bill cannot be
+                // edited; the method then returns false.
+                dgvProducts.ReadOnly = true;
+            }
+            finally
+            {
+                // The connection is released on both success and failure.
+                if (dhbObj != null)
+                {
+                    dhbObj.Dispose();
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A bill's tax type and tax ledger cache queries, for iInputOutput 0 (purchase side) or 1
+        /// (sale side). With GST: that side's GST tax types and the GST tax ledgers. Without: that
+        /// side's tax types of the company province (@iProvinceID, passed by the start-up worker)
+        /// together with those used in sDocTaxTable or sTaxMasterTable, and the ledgers of the
+        /// side's tax ledger view sTaxLedgerView.
+        /// </summary>
+        public static void GetTaxCacheQueries(int iInputOutput, string sDocTaxTable, string sTaxMasterTable, string sTaxLedgerView,
+            out string sqlTaxTypeCache, out string sqlTaxLedgerCache)
+        {
+            if (CachedCompanySetting.Default.IsGSTEnabled)
+            {
+                var sbLedger = new StringBuilder();
+                sbLedger.AppendLine("SELECT iTaxTypeID,");
+                sbLedger.AppendLine("       vTaxType");
+                sbLedger.AppendLine("FROM TaxTypes");
+                sbLedger.AppendLine("WHERE(bolInputOutput = " + iInputOutput + ")");
+                sbLedger.AppendLine(" AND (vTag1 = N'GST')");
+                sbLedger.AppendLine("ORDER BY vTaxType;");
+                sqlTaxTypeCache = sbLedger.ToString();
+                // Setting Length to 0 clears the builder so it can be reused for the tax ledger
+                // query.
+                sbLedger.Length = 0;
+
+                sbLedger.AppendLine("SELECT GL.iLedgerID AS ID,");
+                sbLedger.AppendLine("       GL.vLedgerName AS Ledger");
+                sbLedger.AppendLine("FROM GLedger AS GL");
+                sbLedger.AppendLine("INNER JOIN LedgerType AS LT ");
+                sbLedger.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
+                sbLedger.AppendLine("WHERE(LT.vLedgerNature = N'Integrated Tax')");
+                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'Central Tax')");
+                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'State / UT Tax')");
+                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'Cess')");
+                sbLedger.AppendLine("ORDER BY Ledger;");
+                sqlTaxLedgerCache = sbLedger.ToString();
+            }
+            else
+            {
+                var sb1 = new StringBuilder();
+                sb1.AppendLine("SELECT ATT.iTaxTypeID,");
+                sb1.AppendLine("       TTT.vTaxType");
+                sb1.AppendLine("FROM (");
+                sb1.AppendLine(" SELECT P.iTaxTypeID FROM TaxTypes AS TT");
+                sb1.AppendLine(" INNER JOIN ProvinceTaxType AS P ON TT.iTaxTypeID = P.iTaxTypeID");
+                sb1.AppendLine(" WHERE (TT.bolInputOutput = " + iInputOutput + ") AND (P.iProvinceID = @iProvinceID) ");
+                sb1.AppendLine("UNION ");
+                sb1.AppendLine(" SELECT iTaxTypeID FROM " + sDocTaxTable + " ");
+                sb1.AppendLine("UNION   ");
+                sb1.AppendLine(" SELECT iTaxTypeID FROM " + sTaxMasterTable);
+                sb1.AppendLine(" ) AS ATT");
+                sb1.AppendLine("INNER JOIN TaxTypes AS TTT ON ATT.iTaxTypeID = TTT.iTaxTypeID");
+                sb1.AppendLine("ORDER BY vTaxType");
+                sqlTaxTypeCache = sb1.ToString();
+                sqlTaxLedgerCache = "SELECT * FROM " + sTaxLedgerView + " ORDER BY vLedgerName";
+            }
+        }
+
+        #endregion Purchase and return bills
     }
 }

@@ -130,91 +130,13 @@ namespace WELMERIO.Forms.Transaction
 
         private void Form_KeyDown(object sender, KeyEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadRecord)
-            {
-                if (e.KeyCode == Keys.Escape)
-                {
-                    e.SuppressKeyPress = true;
-                    Close();
-                }
-                else if (e.KeyCode == Keys.Home && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoFirst.PerformClick();
-                }
-                else if (e.KeyCode == Keys.End && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoLast.PerformClick();
-                }
-                else if (e.KeyCode == Keys.PageUp && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoPrev.PerformClick();
-                }
-                else if (e.KeyCode == Keys.PageDown && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoNext.PerformClick();
-                }
-                else if (e.KeyCode == Keys.F && e.Control)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdFindTran.PerformClick();
-                }
-                else if (e.KeyCode == Keys.P && e.Control)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdReprintVoucher.PerformClick();
-                }
-            }
-            else
-            {
-                if (e.KeyCode == Keys.Escape && cmdCancel.Enabled)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdCancel.PerformClick();
-                }
-                else if (e.KeyCode == Keys.F6 && tabControl.Enabled)
-                {
-                    e.SuppressKeyPress = true;
-                    tabControl.SelectTab(tbpProductDetails);
-                    dgvProducts.Select();
-                }
-                else if (e.KeyCode == Keys.F10 || (e.KeyCode == Keys.S && e.Control))
-                {
-                    e.SuppressKeyPress = true;
-                    if (cmdSave.CanFocus)
-                    {
-                        cmdSave.Focus();
-                        cmdSave.PerformClick();
-                    }
-                }
-                else if (e.KeyCode == Keys.F11 || (e.KeyCode == Keys.P && e.Control))
-                {
-                    e.SuppressKeyPress = true;
-                    if (cmdSavePrint.CanFocus)
-                    {
-                        cmdSavePrint.Focus();
-                        cmdSavePrint.PerformClick();
-                    }
-                }
-            }
+            DocumentMethods.DocumentFormKeyDown(this, e, _fmCurrentFormMode, cmdGoFirst, cmdGoLast, cmdGoPrev, cmdGoNext, cmdFindTran,
+                cmdReprintVoucher, cmdCancel, cmdSave, cmdSavePrint, tabControl, tbpProductDetails, dgvProducts);
         }
 
         private void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (bgwStartupInit.IsBusy)
-            {
-                e.Cancel = true;
-                return;
-            }
-            if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked
-                && _fmCurrentFormMode != FormMode.ReadRecord)
-            {
-                if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
-                    e.Cancel = true;
-            }
+            DocumentMethods.DocumentFormClosing(e, bgwStartupInit, _bolSingleDocMode, chkConfirmation.Checked, _fmCurrentFormMode);
         }
 
         private void Form_FormClosed(object sender, FormClosedEventArgs e)
@@ -247,66 +169,8 @@ namespace WELMERIO.Forms.Transaction
 
         private void DocSearch_DocSearchEventHandler(object sender, DocumentSearchEventArgs e)
         {
-            try
-            {
-                DataGridView dgv = sender as DataGridView;
-                string sWhere;
-                SqlCommand cmdSearch = new SqlCommand();
-                if (e.SearchFilter.Filter == _docSearchFilterShowDocNo.Filter)
-                {
-                    sWhere = "iShowID = @vValue";
-                    cmdSearch.Parameters.AddWithValue("@vValue", MyCore.GetLong(e.SearchString));
-                }
-                else if (e.SearchFilter.Filter == _docSearchFilterDocDate.Filter)
-                {
-                    DateTime dteFrom;
-                    if (!DateTime.TryParse(e.SearchString, out dteFrom))
-                        dteFrom = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
-                    sWhere = "CONVERT(DATE, dteDocDate) = @vValue";
-                    cmdSearch.Parameters.AddWithValue("@vValue", dteFrom.Date);
-                }
-                else if (e.SearchFilter.Filter == _docSearchFilterDocParty.Filter)
-                {
-                    sWhere = "vPartyLedger LIKE @vValue";
-                    cmdSearch.Parameters.AddWithValue("@vValue", (e.SearchString ?? string.Empty) + "%");
-                }
-                else if (e.SearchFilter.Filter == _docSearchFilterDocAmountAboveOrEqual.Filter)
-                {
-                    sWhere = "dEstimate >= @vValue";
-                    cmdSearch.Parameters.AddWithValue("@vValue", MyCore.GetDouble(e.SearchString));
-                }
-                else
-                {
-                    return;
-                }
-
-                cmdSearch.Parameters.AddWithValue("@iLastShowID", e.LastDocOrShowIDFound);
-                cmdSearch.CommandText = GetDocNevigationDataSQL(
-                    "SELECT TOP 10 iShowID AS [Doc.No], dteDocDate AS [Date], vPartyLedger AS Party, " +
-                    "dEstimate AS Estimate, vRemarks AS Remarks, iDocNo AS ID " +
-                    "FROM DOC_DATA WHERE " + sWhere + " AND iShowID > @iLastShowID ORDER BY [Doc.No]");
-                using (DBH dbh = new DBH(true))
-                {
-                    dgv.DataSource = dbh.GetInitedDataTableObject(cmdSearch, true);
-                }
-
-                e.MoreRecordMayPresent = dgv.RowCount >= 10;
-                if (dgv.RowCount > 0)
-                {
-                    dgv.CurrentCell = dgv[0, 0];
-                    dgv.Columns[3].DefaultCellStyle.Format = "0.00";
-                    dgv.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                }
-            }
-            catch (Exception ex)
-            {
-                Msg.ShowError(ex.Message);
-                if (ex.InnerException != null)
-                {
-                    Program.LogEvent(ex.InnerException.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
-                                     MethodBase.GetCurrentMethod().DeclaringType.Name);
-                }
-            }
+            DocumentMethods.OrderDocSearch(sender as DataGridView, e, _docSearchFilterShowDocNo, _docSearchFilterDocDate,
+                _docSearchFilterDocParty, _docSearchFilterDocAmountAboveOrEqual, GetDocNevigationDataSQL);
         }
 
         private void LoadProductRowDataByWorker(long iProductID, int iRowIndex, int iColIndex)

@@ -117,91 +117,13 @@ namespace WELMERIO.Forms.Transaction
 
         private void Form_KeyDown(object sender, KeyEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.ReadRecord)
-            {
-                if (e.KeyCode == Keys.Escape)
-                {
-                    e.SuppressKeyPress = true;
-                    Close();
-                }
-                else if (e.KeyCode == Keys.Home && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoFirst.PerformClick();
-                }
-                else if (e.KeyCode == Keys.End && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoLast.PerformClick();
-                }
-                else if (e.KeyCode == Keys.PageUp && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoPrev.PerformClick();
-                }
-                else if (e.KeyCode == Keys.PageDown && e.Shift)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdGoNext.PerformClick();
-                }
-                else if (e.KeyCode == Keys.F && e.Control)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdFindTran.PerformClick();
-                }
-                else if (e.KeyCode == Keys.P && e.Control)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdReprintVoucher.PerformClick();
-                }
-            }
-            else
-            {
-                if (e.KeyCode == Keys.Escape && cmdCancel.Enabled)
-                {
-                    e.SuppressKeyPress = true;
-                    cmdCancel.PerformClick();
-                }
-                else if (e.KeyCode == Keys.F6 && tabControl.Enabled)
-                {
-                    e.SuppressKeyPress = true;
-                    tabControl.SelectTab(tbpProductDetails);
-                    dgvProducts.Select();
-                }
-                else if (e.KeyCode == Keys.F10 || (e.KeyCode == Keys.S && e.Control))
-                {
-                    e.SuppressKeyPress = true;
-                    if (cmdSave.CanFocus)
-                    {
-                        cmdSave.Focus();
-                        cmdSave.PerformClick();
-                    }
-                }
-                else if (e.KeyCode == Keys.F11 || (e.KeyCode == Keys.P && e.Control))
-                {
-                    e.SuppressKeyPress = true;
-                    if (cmdSavePrint.CanFocus)
-                    {
-                        cmdSavePrint.Focus();
-                        cmdSavePrint.PerformClick();
-                    }
-                }
-            }
+            DocumentMethods.DocumentFormKeyDown(this, e, _fmCurrentFormMode, cmdGoFirst, cmdGoLast, cmdGoPrev, cmdGoNext, cmdFindTran,
+                cmdReprintVoucher, cmdCancel, cmdSave, cmdSavePrint, tabControl, tbpProductDetails, dgvProducts);
         }
 
         private void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (bgwStartupInit.IsBusy)
-            {
-                e.Cancel = true;
-                return;
-            }
-            if (e.CloseReason == CloseReason.UserClosing && !_bolSingleDocMode && chkConfirmation.Checked
-                && _fmCurrentFormMode != FormMode.ReadRecord)
-            {
-                if (Msg.AskQuestion("Are you sure to close the form without saving changes?") == DialogResult.No)
-                    e.Cancel = true;
-            }
+            DocumentMethods.DocumentFormClosing(e, bgwStartupInit, _bolSingleDocMode, chkConfirmation.Checked, _fmCurrentFormMode);
         }
 
         private void Form_FormClosed(object sender, FormClosedEventArgs e)

@@ -273,49 +273,7 @@ namespace WELMERIO.Forms.Transaction
             _sqlLocationCache = "SELECT l.iLocationID, l.vLocationName FROM Location l ORDER BY l.vLocationName";
 
             _sqlDiscountLedgerCache = "SELECT * FROM VW_DiscountAllowedLedger";
-            if (CachedCompanySetting.Default.IsGSTEnabled)
-            {
-                var sbLedger = new StringBuilder();
-                sbLedger.AppendLine("SELECT iTaxTypeID,");
-                sbLedger.AppendLine("       vTaxType");
-                sbLedger.AppendLine("FROM TaxTypes");
-                sbLedger.AppendLine("WHERE(bolInputOutput = 1)");
-                sbLedger.AppendLine(" AND (vTag1 = N'GST')");
-                sbLedger.AppendLine("ORDER BY vTaxType;");
-                _sqlTaxTypeCache = sbLedger.ToString();
-                sbLedger.Length = 0;
-
-                sbLedger.AppendLine("SELECT GL.iLedgerID AS ID,");
-                sbLedger.AppendLine("       GL.vLedgerName AS Ledger");
-                sbLedger.AppendLine("FROM GLedger AS GL");
-                sbLedger.AppendLine("INNER JOIN LedgerType AS LT ");
-                sbLedger.AppendLine("ON GL.iLedgerTypeID = LT.iLedgerTypeID");
-                sbLedger.AppendLine("WHERE(LT.vLedgerNature = N'Integrated Tax')");
-                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'Central Tax')");
-                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'State / UT Tax')");
-                sbLedger.AppendLine("   OR (LT.vLedgerNature = N'Cess')");
-                sbLedger.AppendLine("ORDER BY Ledger;");
-                _sqlTaxLedgerCache = sbLedger.ToString();
-            }
-            else
-            {
-                var sb1 = new StringBuilder();
-                sb1.AppendLine("SELECT ATT.iTaxTypeID,");
-                sb1.AppendLine("       TTT.vTaxType");
-                sb1.AppendLine("FROM (");
-                sb1.AppendLine(" SELECT P.iTaxTypeID FROM TaxTypes AS TT");
-                sb1.AppendLine(" INNER JOIN ProvinceTaxType AS P ON TT.iTaxTypeID = P.iTaxTypeID");
-                sb1.AppendLine(" WHERE (TT.bolInputOutput = 1) AND (P.iProvinceID = @iProvinceID) ");
-                sb1.AppendLine("UNION ");
-                sb1.AppendLine(" SELECT iTaxTypeID FROM SaleReturnTaxes ");
-                sb1.AppendLine("UNION   ");
-                sb1.AppendLine(" SELECT iTaxTypeID FROM SaleTaxMaster");
-                sb1.AppendLine(" ) AS ATT");
-                sb1.AppendLine("INNER JOIN TaxTypes AS TTT ON ATT.iTaxTypeID = TTT.iTaxTypeID");
-                sb1.AppendLine("ORDER BY vTaxType");
-                _sqlTaxTypeCache = sb1.ToString();
-                _sqlTaxLedgerCache = "SELECT * FROM VW_SaleTaxLedger ORDER BY vLedgerName";
-            }
+            DocumentMethods.GetTaxCacheQueries(1, "SaleReturnTaxes", "SaleTaxMaster", "VW_SaleTaxLedger", out _sqlTaxTypeCache, out _sqlTaxLedgerCache);
         }
     }
 }
