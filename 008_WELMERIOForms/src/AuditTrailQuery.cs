@@ -59,10 +59,10 @@ namespace WELMERIO.Forms
                 Size = FormUtil.GetLastOrNPercentParentSize(this, 80);
                 Location = FormUtil.CenterParentLocation(this);
                 //Initialize date boundary
-                dtpFrom.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
-                dtpTo.MinDate = dtpFrom.MinDate;
                 dtpFrom.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
                 dtpTo.MaxDate = dtpFrom.MaxDate;
+                dtpFrom.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
+                dtpTo.MinDate = dtpFrom.MinDate;
                 // The default range runs from the first of the current month to today.
                 dtpFrom.Value = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
                 dtpTo.Value = DateTime.Today;

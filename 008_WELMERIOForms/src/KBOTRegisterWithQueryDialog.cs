@@ -81,10 +81,10 @@ namespace WELMERIO.Forms
 
                 // The range is set before Value, so today's date is placed within the current
                 // financial year's bounds.
-                dtpFrom.MinDate = Core.SettingProvider.CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
-                dtpTo.MinDate = dtpFrom.MinDate;
                 dtpFrom.MaxDate = Core.SettingProvider.CachedCompanySetting.Default.GetLastDateOfFinancialYear();
                 dtpTo.MaxDate = dtpFrom.MaxDate;
+                dtpFrom.MinDate = Core.SettingProvider.CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
+                dtpTo.MinDate = dtpFrom.MinDate;
                 dtpFrom.Value = Core.SettingProvider.SettingUtility.GetValidDateInCurrentFinancialYearForToday();
                 dtpTo.Value = Core.SettingProvider.SettingUtility.GetValidDateInCurrentFinancialYearForToday();
 

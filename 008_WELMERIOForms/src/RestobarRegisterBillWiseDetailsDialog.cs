@@ -77,12 +77,12 @@ namespace WELMERIO.Forms
                 this.Size = FormUtil.GetLastOrNPercentParentSize(this, 80);
                 this.Location = FormUtil.CenterParentLocation(this);
                 // set dtp
+                dtpFrom.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
+                dtpTo.MaxDate = dtpFrom.MaxDate;
                 dtpFrom.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 // The range is set before Value because DateTimePicker throws
                 // ArgumentOutOfRangeException for a Value outside MinDate..MaxDate.
                 dtpTo.MinDate = dtpFrom.MinDate;
-                dtpFrom.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
-                dtpTo.MaxDate = dtpFrom.MaxDate;
                 // default form date and todate value. users today's date if in current financial year else set last date of finanical year
                 dtpFrom.Value = SettingUtility.GetValidDateInCurrentFinancialYearForToday();
                 // Both pickers start on the same day, so the default report covers one day.

@@ -71,10 +71,10 @@ namespace WELMERIO.Forms
             // Both pickers get the same financial-year bounds. The bounds are set before any
             // Value, because a DateTimePicker throws ArgumentOutOfRangeException when Value falls
             // outside MinDate..MaxDate.
-            dtpFrom.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
-            dtpTo.MinDate = dtpFrom.MinDate;
             dtpFrom.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
             dtpTo.MaxDate = dtpFrom.MaxDate;
+            dtpFrom.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
+            dtpTo.MinDate = dtpFrom.MinDate;
             // From and To both start on the same day, so the first report covers one day unless
             // the user widens the range.
             dtpFrom.Value = SettingUtility.GetValidDateInCurrentFinancialYearForToday();

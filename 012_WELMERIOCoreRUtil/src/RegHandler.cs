@@ -93,8 +93,8 @@ namespace WELMERIO.Core.RUtil
                 }
 
                 // An exception here skips Close, leaving the key handle to be released by its
-                // finalizer.
-                keyReg.SetValue(sKey, sSetting, eRegDataType);
+                // finalizer. A String value is stored as the setting's text (a bool as "True").
+                keyReg.SetValue(sKey, eRegDataType == RegistryValueKind.String ? Convert.ToString(sSetting) : sSetting, eRegDataType);
                 keyReg.Close();
                 return 0; //success
             }

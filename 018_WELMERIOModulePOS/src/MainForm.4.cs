@@ -626,7 +626,6 @@ namespace WELMERIO.Module.POS
         {
             try
             {
-                Visible = false;
                 
                 Font baseFont = POSRegSetting.Default.DefaultFont;
 
