@@ -443,10 +443,12 @@ namespace WELMERIO.Forms.Transaction
                         // These keys do no background work. They are still listed so the progress
                         // advances and their UI steps run on completion.
                         case TranDocControl.ProductList:
+                        case TranDocControl.ProductBalance:
                             //No need to do anything here - just make the progress
                             break;
                         case TranDocControl.NavigateRecord:
                         case TranDocControl.CurrentFormMode:
+                        case TranDocControl.DynamicFieldTemplate:
                         case TranDocControl.MyPartyBalanceOldOutStanding:
                         case TranDocControl.MyDocLedgerBalanceOldOutStanding:
                         case TranDocControl.MyGridLocationBalance:
@@ -549,6 +551,7 @@ namespace WELMERIO.Forms.Transaction
                             }
                             break;
                         case TranDocControl.ProductList:
+                        case TranDocControl.ProductBalance:
                             vcmbProducts.RefreshGridData();
                             break;
                         case TranDocControl.Barcode:
@@ -620,6 +623,7 @@ namespace WELMERIO.Forms.Transaction
                             break;
                         case TranDocControl.NavigateRecord:
                         case TranDocControl.CurrentFormMode:
+                        case TranDocControl.DynamicFieldTemplate:
                             // The payload is the mode the form ended in after navigation. Edit
                             // mode picks the first focusable entry control in priority order;
                             // browse mode focuses Add.
