@@ -393,11 +393,12 @@ namespace WELMERIO.Forms
                     // and is deleted.
                     string[] reservedNames = new string[] { "", "General", "CacheProvidersSetting", "MiscSetting", "Printer", "Screen", "SigninDialog" };
                     // Array.BinarySearch needs a sorted array. Without this sort, reserved keys
-                    // could be missed and deleted.
-                    Array.Sort(reservedNames);
+                    // could be missed and deleted. Registry key names ignore case (Mono keeps
+                    // them in lower case).
+                    Array.Sort(reservedNames, StringComparer.OrdinalIgnoreCase);
                     string[] keyNames = key.GetSubKeyNames();
                     for(int i = 0; i < keyNames.Length; i++)
-                        if(Array.BinarySearch(reservedNames, keyNames[i]) < 0)
+                        if(Array.BinarySearch(reservedNames, keyNames[i], StringComparer.OrdinalIgnoreCase) < 0)
                             RegHandler.DelAppSetting(keyNames[i]);
 
                     // The key is opened read-only and only listed. Deletions go through
