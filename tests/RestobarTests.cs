@@ -17,13 +17,15 @@ namespace WELMERIO.Tests
         private static int ClickOKCountingMessages(Form dlg)
         {
             int iMessages = 0;
+            HashSet<Form> frmsBefore = new HashSet<Form>();   // other tests' windows
+            foreach (Form frm in Application.OpenForms) frmsBefore.Add(frm);
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += delegate
             {
                 List<Form> frms = new List<Form>();
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm != dlg) frms.Add(frm);
+                    if (frm != dlg && !frmsBefore.Contains(frm)) frms.Add(frm);
                 }
                 foreach (Form frm in frms)
                 {

@@ -24,6 +24,7 @@ namespace WELMERIO.Tests
             Type typeProgram = Assembly.Load(sAssembly).GetType(sAssembly + ".Program");
             Form frmSeen = null;
             string sSeen = null;
+            HashSet<Form> frmsBefore = new HashSet<Form>(Application.OpenForms.Cast<Form>());   // other tests' windows
             DateTime dteGiveUp = DateTime.Now.AddSeconds(60);
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
@@ -32,7 +33,7 @@ namespace WELMERIO.Tests
                 foreach (Form frm in Application.OpenForms)
                 {
                     // only the program's own windows: other tests' forms live on other threads
-                    if (!frm.InvokeRequired) frms.Add(frm);
+                    if (!frm.InvokeRequired && !frmsBefore.Contains(frm)) frms.Add(frm);
                 }
                 foreach (Form frm in frms)
                 {
