@@ -1272,6 +1272,93 @@ namespace WELMERIO.Forms.Transaction
             vcmbInvoiceRef.RefreshGridData();
         }
 
+        /// <summary>
+        /// Starts the row-level negative stock check of one grid row on bgw: the row's product,
+        /// the location chosen in cmbLocation and the product's primary unit (the unit with
+        /// conversion factor 1). The worker's completion warns when the document's usage of the
+        /// product exceeds its balance at the location.
+        /// </summary>
+        public static void StartRowLevelStockCheck(System.ComponentModel.BackgroundWorker bgw, DataGridView dgv, int iProductCol, int iUnitCol,
+            ComboBox cmbLocation, long iDocNo, int iRowIndex)
+        {
+            MyItem miProduct = dgv[iProductCol, iRowIndex].Value as MyItem;
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miProduct == null || miLocation == null)
+                return;
+
+            string sPrimaryUnitName = string.Empty;
+            foreach (object oUnit in ((DataGridViewComboBoxCell)dgv[iUnitCol, iRowIndex]).Items)
+            {
+                MyItem miUnit = oUnit as MyItem;
+                if (miUnit != null && miUnit.GetDicDoubleValue("ConvF") <= 1)
+                {
+                    sPrimaryUnitName = miUnit.MyString;
+                    break;
+                }
+            }
+
+            bgw.RunWorkerAsync(new RowLevelStockCheckParam(iDocNo, iRowIndex, miProduct.MyLong, miProduct.MyString,
+                miLocation.MyLong, miLocation.MyString, sPrimaryUnitName));
+        }
+
+        /// <summary>
+        /// Document-level negative stock check before saving: the quantities of each product (in
+        /// primary units) are taken from its balance at the location, not counting this document.
+        /// Rows of products that would go negative are coloured, and the user decides whether to
+        /// save anyway (true to save).
+        /// </summary>
+        public static bool ConfirmDocumentBalanceNegative(DataGridView dgv, int iProductCol, int iQtyCol, int iUnitCol, ComboBox cmbLocation,
+            DocumentType dtDocType, long iDocNo)
+        {
+            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
+            if (miLocation == null)
+                return true;
+
+            Dictionary<long, DocTotalStockCheckParam> dicProductUsage = new Dictionary<long, DocTotalStockCheckParam>();
+            for (int i = 0; i < dgv.Rows.Count; i++)
+            {
+                if (dgv.Rows[i].IsNewRow)
+                    continue;
+                MyItem miProduct = dgv[iProductCol, i].Value as MyItem;
+                MyItem miUnit = dgv[iUnitCol, i].Value as MyItem;
+                if (miProduct == null || miUnit == null)
+                    continue;
+
+                double dQuantityPU = MyCore.GetDouble(dgv[iQtyCol, i].FormattedValue);
+                double dConvF = miUnit.GetDicDoubleValue("ConvF");
+                if (dConvF > 1)
+                    dQuantityPU = dQuantityPU * dConvF;
+
+                DocTotalStockCheckParam param;
+                if (dicProductUsage.TryGetValue(miProduct.MyLong, out param))
+                {
+                    param.BalancePU -= dQuantityPU;
+                    param.RowIndexList.Add(i);
+                }
+                else
+                    dicProductUsage.Add(miProduct.MyLong, new DocTotalStockCheckParam(miProduct.MyLong, miLocation.MyLong, i, -dQuantityPU));
+            }
+
+            StringBuilder sbNegative = new StringBuilder();
+            foreach (DocTotalStockCheckParam param in dicProductUsage.Values)
+            {
+                param.BalancePU = Math.Round(param.BalancePU + GetProductBalancePUByLocation(param.ProductID, param.LocationID,
+                    dtDocType.ToString(), iDocNo), 3);
+                if (param.BalancePU >= 0)
+                    continue;
+
+                foreach (int iRow in param.RowIndexList)
+                    DGVUtil.ApplyWarningCellColor(dgv[iQtyCol, iRow]);
+                sbNegative.AppendFormat("{0}: {1}\r\n", dgv[iProductCol, param.RowIndexList[0]].FormattedValue, param.BalancePU);
+            }
+
+            if (sbNegative.Length == 0)
+                return true;
+
+            return Msg.AskQuestion("Balance getting Negative at location " + miLocation.MyString + "\r\n\r\n" + sbNegative.ToString() +
+                "\r\nDo you want to save the document?") == DialogResult.Yes;
+        }
+
         #endregion Document helpers
 
         #region Credit and debit notes

@@ -339,26 +339,7 @@ namespace WELMERIO.Forms.Transaction
         {
             if (!_bolCheckRowBalanceNegative || bgwNegativeStockCheck.IsBusy)
                 return;
-
-            MyItem miProduct = dgvProducts[PDC.Product, iRowIndex].Value as MyItem;
-            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
-            if (miProduct == null || miLocation == null)
-                return;
-
-            // The primary unit is the unit with conversion factor 1.
-            string sPrimaryUnitName = string.Empty;
-            foreach (object oUnit in ((DataGridViewComboBoxCell)dgvProducts[PDC.Unit, iRowIndex]).Items)
-            {
-                MyItem miUnit = oUnit as MyItem;
-                if (miUnit != null && miUnit.GetDicDoubleValue("ConvF") <= 1)
-                {
-                    sPrimaryUnitName = miUnit.MyString;
-                    break;
-                }
-            }
-
-            bgwNegativeStockCheck.RunWorkerAsync(new RowLevelStockCheckParam(MyCore.GetLong(txtDocNo.Tag), iRowIndex, miProduct.MyLong, miProduct.MyString,
-                miLocation.MyLong, miLocation.MyString, sPrimaryUnitName));
+            DocumentMethods.StartRowLevelStockCheck(bgwNegativeStockCheck, dgvProducts, PDC.Product, PDC.Unit, cmbLocation, MyCore.GetLong(txtDocNo.Tag), iRowIndex);
         }
 
         /// <summary>
@@ -369,56 +350,8 @@ namespace WELMERIO.Forms.Transaction
         /// </summary>
         private bool CheckBalanceNegativeOnSave(long iDocNo)
         {
-            if (!_bolCheckBalanceNegativeOnSave)
-                return true;
-
-            MyItem miLocation = cmbLocation.SelectedItem as MyItem;
-            if (miLocation == null)
-                return true;
-
-            Dictionary<long, DocTotalStockCheckParam> dicProductUsage = new Dictionary<long, DocTotalStockCheckParam>();
-            for (int i = 0; i < dgvProducts.Rows.Count; i++)
-            {
-                if (dgvProducts.Rows[i].IsNewRow)
-                    continue;
-                MyItem miProduct = dgvProducts[PDC.Product, i].Value as MyItem;
-                MyItem miUnit = dgvProducts[PDC.Unit, i].Value as MyItem;
-                if (miProduct == null || miUnit == null)
-                    continue;
-
-                double dQuantityPU = MyCore.GetDouble(dgvProducts[PDC.QuantityValue, i].FormattedValue);
-                double dConvF = miUnit.GetDicDoubleValue("ConvF");
-                if (dConvF > 1)
-                    dQuantityPU = dQuantityPU * dConvF;
-
-                DocTotalStockCheckParam param;
-                if (dicProductUsage.TryGetValue(miProduct.MyLong, out param))
-                {
-                    param.BalancePU -= dQuantityPU;
-                    param.RowIndexList.Add(i);
-                }
-                else
-                    dicProductUsage.Add(miProduct.MyLong, new DocTotalStockCheckParam(miProduct.MyLong, miLocation.MyLong, i, -dQuantityPU));
-            }
-
-            StringBuilder sbNegative = new StringBuilder();
-            foreach (DocTotalStockCheckParam param in dicProductUsage.Values)
-            {
-                param.BalancePU = Math.Round(param.BalancePU + DocumentMethods.GetProductBalancePUByLocation(param.ProductID, param.LocationID,
-                    DocumentType.IssueVoucher.ToString(), iDocNo), 3);
-                if (param.BalancePU >= 0)
-                    continue;
-
-                foreach (int iRow in param.RowIndexList)
-                    DGVUtil.ApplyWarningCellColor(dgvProducts[PDC.QuantityValue, iRow]);
-                sbNegative.AppendFormat("{0}: {1}\r\n", dgvProducts[PDC.Product, param.RowIndexList[0]].FormattedValue, param.BalancePU);
-            }
-
-            if (sbNegative.Length == 0)
-                return true;
-
-            return Msg.AskQuestion("Balance getting Negative at location " + miLocation.MyString + "\r\n\r\n" + sbNegative.ToString() +
-                "\r\nDo you want to save the document?") == DialogResult.Yes;
+            return !_bolCheckBalanceNegativeOnSave
+                || DocumentMethods.ConfirmDocumentBalanceNegative(dgvProducts, PDC.Product, PDC.QuantityValue, PDC.Unit, cmbLocation, DocumentType.IssueVoucher, iDocNo);
         }
 
         /// <summary>
