@@ -10,6 +10,7 @@ using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Data.Structure;
+using WELMERIO.Windows.Native;
 
 namespace WELMERIO.Forms.Transaction
 {
@@ -242,6 +243,8 @@ namespace WELMERIO.Forms.Transaction
                 // entered. Cancel is the only way out.
                 FormUtil.SetEnableVisible(false, cmdGoFirst, cmdGoPrev, cmdGoNext, cmdGoLast, cmdFindTran, cmdExportAsExcelDoc, cmdReprintVoucher, cmdVoucherPrintPreview, cmdAdd, cmdAddOption, cmdEdit);
                 FormUtil.SetEnableVisible(true, cmdCancel);
+                // The designer starts the tab control disabled; adding or editing enables it, as Cancel does.
+                NativeMethods.SetNativeEnabled(true, tabControl.Handle);
                 cmdImportRecord.Enabled = true;
                 
                 dgvProducts.ReadOnly = false;

@@ -11,6 +11,7 @@ using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Data.Structure;
+using WELMERIO.Windows.Native;
 
 namespace WELMERIO.Forms.Transaction
 {
@@ -280,6 +281,8 @@ namespace WELMERIO.Forms.Transaction
                 // entered. Cancel is the only way out.
                 FormUtil.SetEnableVisible(false, cmdGoFirst, cmdGoPrev, cmdGoNext, cmdGoLast, cmdFindTran, cmdReprintVoucher, cmdVoucherPrintPreview, cmdAdd, cmdEdit);
                 FormUtil.SetEnableVisible(true, cmdCancel);
+                // The designer starts the tab control disabled; adding or editing enables it, as Cancel does.
+                NativeMethods.SetNativeEnabled(true, tabControl.Handle);
                 
                 dgvProducts.ReadOnly = false;
                 dgvProducts.DefaultCellStyle.BackColor = _theme.GridDefaultRowColor; // Same For Add and Edit

@@ -9,6 +9,7 @@ using static WELMERIO.Core.Util.StructProvider;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Data.Structure;
 using WELMERIO.Core.SettingProvider;
+using WELMERIO.Windows.Native;
 
 namespace WELMERIO.Forms.Transaction
 {
@@ -277,6 +278,8 @@ namespace WELMERIO.Forms.Transaction
                 FormUtil.SetEnableVisible(false, cmdGoFirst, cmdGoPrev,
                     cmdGoNext, cmdGoLast, cmdFindTran, cmdReprintVoucher, cmdVoucherPrintPreview, cmdAdd, cmdEdit);
                 FormUtil.SetEnableVisible(true, cmdCancel);
+                // The designer starts the tab control disabled; adding or editing enables it, as Cancel does.
+                NativeMethods.SetNativeEnabled(true, tabControl.Handle);
 
                 // 1.5.1.6 Q
                 dgvProducts.ReadOnly = false;

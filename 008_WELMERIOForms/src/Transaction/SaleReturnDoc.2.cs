@@ -17,6 +17,7 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Report.ReportCtrls;
 using WELMERIO.Report.SalePurchaseRegisters;
 using WELMERIO.Report.Crystal.Restobar;
+using WELMERIO.Windows.Native;
 
 namespace WELMERIO.Forms.Transaction
 {
@@ -291,6 +292,8 @@ namespace WELMERIO.Forms.Transaction
                 FormUtil.SetEnableVisible(false, cmdGoFirst, cmdGoPrev,
                     cmdGoNext, cmdGoLast, cmdFindTran, cmdReprintVoucher, cmdVoucherPrintPreview, cmdAdd, cmdEdit);
                 FormUtil.SetEnableVisible(true, cmdCancel);
+                // The designer starts the tab control disabled; adding or editing enables it, as Cancel does.
+                NativeMethods.SetNativeEnabled(true, tabControl.Handle);
 
                 // 1.5.1.6 Q
                 dgvProducts.ReadOnly = false;
