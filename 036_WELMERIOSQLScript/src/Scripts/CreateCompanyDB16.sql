@@ -14,11 +14,11 @@ INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'IGST_LEDGER_ID', N'', N'8
 INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'CGST_LEDGER_ID', N'', N'9')
 INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'SGST_LEDGER_ID', N'', N'10')
 INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'CESS_LEDGER_ID', N'', N'11')
-INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'IGST_RCM_LEDGER_ID', N'', N'8')
-INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'CGST_RCM_LEDGER_ID', N'', N'9')
-INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'SGST_RCM_LEDGER_ID', N'', N'10')
-INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'CESS_RCM_LEDGER_ID', N'', N'11')
-INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'RCM_PAYABLE_LEDGER_ID', N'', N'12')
+INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'IGST_RCM_LEDGER_ID', N'', N'12')
+INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'CGST_RCM_LEDGER_ID', N'', N'13')
+INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'SGST_RCM_LEDGER_ID', N'', N'14')
+INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'CESS_RCM_LEDGER_ID', N'', N'15')
+INSERT INTO Settings (vKey, vUserID, vValue) VALUES (N'RCM_PAYABLE_LEDGER_ID', N'', N'16')
 GO
 SET IDENTITY_INSERT [dbo].[LedgerType] ON
 INSERT INTO LedgerType (iLedgerTypeID, vTypeName, vGroupName, vLedgerNature, cFinalAccountID, vDrCr, iShortIndex) VALUES (1, N'Capital', N'Capital Account', N'Capital Account', N'B', N'Cr', 1)
@@ -58,7 +58,11 @@ INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, 
 INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (9, N'CGST', 16, 0, 0, 0, 0, 0)
 INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (10, N'SGST', 17, 0, 0, 0, 0, 0)
 INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (11, N'Cess', 18, 0, 0, 0, 0, 0)
-INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (12, N'RCM Payable', 14, 0, 0, 0, 0, 0)
+INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (12, N'IGST RCM', 15, 0, 0, 0, 0, 0)
+INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (13, N'CGST RCM', 16, 0, 0, 0, 0, 0)
+INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (14, N'SGST RCM', 17, 0, 0, 0, 0, 0)
+INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (15, N'Cess RCM', 18, 0, 0, 0, 0, 0)
+INSERT INTO GLedger (iLedgerID, vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (16, N'RCM Payable', 14, 0, 0, 0, 0, 0)
 SET IDENTITY_INSERT [dbo].[GLedger] OFF
 GO
 INSERT INTO Users (vUserID, vUserName, bolAdmin, bolEnabled) VALUES (N'Administrator', N'Administrator', 1, 1)
