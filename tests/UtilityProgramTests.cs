@@ -204,6 +204,19 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void TheActivatorCountsTheLocalServerWithItsPortAsLocalhost()
+        {
+            // DBLibSettings names the stand-in as "127.0.0.1,port": only a local server lets the key be typed
+            Type typeForm = Assembly.Load("Activator").GetType("Activator.ActivatorForm");
+            using (Form frm = (Form)System.Activator.CreateInstance(typeForm))
+            {
+                typeForm.GetMethod("bgwConnectionInit_DoWork", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(frm, new object[] { null, new System.ComponentModel.DoWorkEventArgs(null) });
+                Assert.Equal(WELMERIO.Core.License.Topology.Localhost, typeForm.GetField("_dbHostToplogy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm));
+            }
+        }
+
+        [Fact]
         public void TheActivatorRefusesAMadeUpActivationCode()
         {
             Type typeForm = Assembly.Load("Activator").GetType("Activator.ActivatorForm");

@@ -515,10 +515,12 @@ namespace Activator{
 		private void bgwConnectionInit_DoWork(object sender, DoWorkEventArgs e){
 			_dbh = new DBH("Activation Form", true);
 			var sHostName = _dbh.Host;
-			// Cuts the host at the first ':', '\' or '/', dropping a port, instance or path. For
-			// example, "DBSRV\SQLEXPRESS" becomes "DBSRV". A separator at position 0 is left in
-			// place because the test is > 0.
-			int nSS2K = sHostName.IndexOf(':');
+			// Cuts the host at the first ',', ':', '\' or '/', dropping a port, instance or path. For
+			// example, "DBSRV\SQLEXPRESS" becomes "DBSRV" and "127.0.0.1,1433" becomes "127.0.0.1".
+			// A separator at position 0 is left in place because the test is > 0.
+			int nSS2K = sHostName.IndexOf(',');
+			if (nSS2K > 0) sHostName = sHostName.Substring(0, nSS2K);
+			nSS2K = sHostName.IndexOf(':');
 			if (nSS2K > 0) sHostName = sHostName.Substring(0, nSS2K);
 			nSS2K = sHostName.IndexOf('\\');
 			if (nSS2K > 0) sHostName = sHostName.Substring(0, nSS2K);

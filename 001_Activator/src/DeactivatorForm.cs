@@ -308,9 +308,11 @@ namespace Activator
 
             // Get host part if port number is included
             sHost = _dbh.Host;
-            // Strips a port, then an instance name, then a slash suffix, so "dbsrv:1433" and
-            // "dbsrv\SQLEXPRESS" both become "dbsrv". A separator at position 0 is left in place.
-            int iPos = sHost.IndexOf(':');
+            // Strips a port, then an instance name, then a slash suffix, so "dbsrv,1433", "dbsrv:1433"
+            // and "dbsrv\SQLEXPRESS" all become "dbsrv". A separator at position 0 is left in place.
+            int iPos = sHost.IndexOf(',');
+            if (iPos > 0) { sHost = sHost.Substring(0, iPos); }
+            iPos = sHost.IndexOf(':');
             if (iPos > 0) { sHost = sHost.Substring(0, iPos); }
 
             // Get host stripped from SQL instance name
