@@ -112,6 +112,25 @@ namespace WELMERIO.Tests
             Assert.Equal("Master_WELMERIO", sCatalog);
         }
 
+        /// <summary>Company > Create Company: the confirmation page shows each line of the summary in a row of its own.</summary>
+        [Fact]
+        public void CreateCompanyConfirmationShowsEachLineOfTheSummaryInARow()
+        {
+            typeProgram.GetField("_sCatalogDatabaseName", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, DBH.InitialCatalogNoOverwrite);
+            using (CreateCompanyDialog dlg = new CreateCompanyDialog())
+            {
+                dlg.Show();
+                dlg.Controls.Find("txtCompanyName", true)[0].Text = "Summary Traders";
+                dlg.Controls.Find("txtCompanyAlias", true)[0].Text = "SUM";
+                ((Button)dlg.Controls.Find("cmdNext", true)[0]).PerformClick();
+                List<string> lines = ((DataGridView)dlg.Controls.Find("dgvResult", true)[0]).Rows.Cast<DataGridViewRow>()
+                    .Select(r => Convert.ToString(r.Cells[1].Value)).ToList();
+                Assert.Equal("Company Name     : Summary Traders", lines[0]);
+                Assert.Equal("Company Alias    : SUM", lines[1]);
+                Assert.Equal("Database Version : 16", lines[6]);
+            }
+        }
+
         [Fact]
         public void AddOnToolsMenuListsTheToolFilesBesideTheProgramAndShowsAdminToolsToAdminsOnly()
         {

@@ -273,9 +273,9 @@ namespace WELMERIO.Forms
 
         private void ShowToResultGrid(string sMessage, GridMsgType gmt)
         {
-            // AppendLine ends lines with "\r\n", so a trailing newline gives an empty last element
-            // and a blank row; e.g. "A\r\nB\r\n" makes three rows.
-            string[] sarr = sMessage.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            // AppendLine ends lines with "\r\n" ("\n" under Mono), so a trailing newline gives an
+            // empty last element and a blank row; e.g. "A\r\nB\r\n" makes three rows.
+            string[] sarr = sMessage.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
             int iNoOfRow = sarr.Length;
 
             // Rows.Add(count) returns the index of the last row added; the loop counts back from
