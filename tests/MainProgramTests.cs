@@ -131,6 +131,38 @@ namespace WELMERIO.Tests
             }
         }
 
+        /// <summary>Tools > Customize...: "&lt;- Remove" moves each selected tool back to the available ones, every tool in turn.</summary>
+        [Fact]
+        public void CustomizeToolbarRemovesEveryToolBackToTheAvailableList()
+        {
+            FieldInfo fiUser = typeProgram.GetField("_upCurrentUser", BindingFlags.Static | BindingFlags.NonPublic);
+            object upBefore = fiUser.GetValue(null);
+            fiUser.SetValue(null, new WELMERIO.Core.SettingProvider.UserPrivilege());   // no stored lists: the default ones
+            try
+            {
+                using (CustomizeToolsDialog dlg = new CustomizeToolsDialog())
+                {
+                    dlg.Show();
+                    ListView lstSelected = (ListView)dlg.Controls.Find("lstViewSelCommands", true)[0];
+                    ListView lstAvailable = (ListView)dlg.Controls.Find("lstViewCommands", true)[0];
+                    Button cmdRemove = (Button)dlg.Controls.Find("cmdRemove", true)[0];
+                    // a removed separator is dropped, every other tool goes back
+                    int iTools = lstAvailable.Items.Count + lstSelected.Items.Cast<ListViewItem>().Count(i => !i.Tag.Equals(0));
+                    while (lstSelected.Items.Count > 0)
+                    {
+                        lstSelected.Items[0].Selected = true;   // as a click on it does
+                        cmdRemove.PerformClick();
+                        Application.DoEvents();
+                    }
+                    Assert.Equal(iTools, lstAvailable.Items.Count);
+                }
+            }
+            finally
+            {
+                fiUser.SetValue(null, upBefore);
+            }
+        }
+
         [Fact]
         public void AddOnToolsMenuListsTheToolFilesBesideTheProgramAndShowsAdminToolsToAdminsOnly()
         {

@@ -139,6 +139,18 @@ namespace WELMERIO.Forms
             return null;
         }
 
+        /// <summary>
+        /// A copy of the item for the other list, not selected there. Mono's Clone copies the
+        /// selection, and its ListView throws when a selected item is added beyond the rows it
+        /// has laid out.
+        /// </summary>
+        private static ListViewItem CloneUnselected(ListViewItem lvi)
+        {
+            ListViewItem lviClone = (ListViewItem)lvi.Clone();
+            lviClone.Selected = false;
+            return lviClone;
+        }
+
         private void InitToolItems(string sSelectedTools, string sUnSelectedTools)
         {
             try
@@ -224,10 +236,10 @@ namespace WELMERIO.Forms
                 // The separator is copied rather than moved, so it stays available and can be
                 // added any number of times.
                 if (lstViewCommands.SelectedItems[0].Tag.Equals(0))
-                    lstViewSelCommands.Items.Add((ListViewItem)lstViewCommands.SelectedItems[0].Clone());
+                    lstViewSelCommands.Items.Add(CloneUnselected(lstViewCommands.SelectedItems[0]));
                 else
                 {
-                    lstViewSelCommands.Items.Add((ListViewItem)lstViewCommands.SelectedItems[0].Clone());
+                    lstViewSelCommands.Items.Add(CloneUnselected(lstViewCommands.SelectedItems[0]));
                     lstViewCommands.SelectedItems[0].Remove();
                 }
                 bolDataChanged = true;
@@ -244,7 +256,7 @@ namespace WELMERIO.Forms
                     lstViewSelCommands.SelectedItems[0].Remove();
                 else
                 {
-                    lstViewCommands.Items.Add((ListViewItem)lstViewSelCommands.SelectedItems[0].Clone());
+                    lstViewCommands.Items.Add(CloneUnselected(lstViewSelCommands.SelectedItems[0]));
                     lstViewSelCommands.SelectedItems[0].Remove();
                 }
                 bolDataChanged = true;
