@@ -112,6 +112,43 @@ namespace WELMERIO.Tests
             Assert.Equal("Master_WELMERIO", sCatalog);
         }
 
+        /// <summary>
+        /// The main window's load, after Tools > Options asked for the debug log window on startup: the recent companies kept
+        /// under the database server are listed (Form_Shown loads the first when Options says so), and the debug log window is open.
+        /// </summary>
+        [Fact]
+        public void TheMainWindowListsTheRecentCompaniesOfItsServerAndOpensTheDebugLogWhenAsked()
+        {
+            FieldInfo[] fiStatics = typeProgram.GetFields(BindingFlags.Static | BindingFlags.NonPublic);
+            object[] objStatics = fiStatics.Select(fi => fi.GetValue(null)).ToArray();
+            typeProgram.GetField("_verAssemblyVersion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, typeof(MainMDIForm).Assembly.GetName().Version);
+            typeProgram.GetField("_logHandler", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+                new RLogHandler(Path.Combine(Path.GetTempPath(), "MainProgramTests.rvs"), "WELMERIO", "1.0"));
+            // DBLibSettings names the server "127.0.0.1,port": its recent companies are kept under its host
+            string sSection = @"MainMDIForm\CompanyMRU\127.0.0.1";
+            object objDebugBefore = RegHandler.GetAppSetting("MiscSetting", "DebugWindowShowOnStartup", "False");
+            RegHandler.SaveAppSetting(sSection, "Comp1", "Recent Traders|WELMERIO_RECENT");
+            RegHandler.SaveAppSetting("MiscSetting", "DebugWindowShowOnStartup", true);
+            try
+            {
+                using (MainMDIForm frm = new MainMDIForm())
+                {
+                    typeof(MainMDIForm).GetMethod("Form_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, EventArgs.Empty });
+                    ToolStripItem mnuRecent = GetField<ToolStripMenuItem>(frm, "mnuRecentCompanies").DropDownItems[0];
+                    Assert.Equal("Recent Traders", mnuRecent.Text);
+                    Assert.Equal("WELMERIO_RECENT", mnuRecent.Tag);
+                    Assert.Single(Application.OpenForms.OfType<DebugLogForm>(), f => !f.InvokeRequired);
+                }
+            }
+            finally
+            {
+                Application.OpenForms.OfType<DebugLogForm>().Where(f => !f.InvokeRequired).ToList().ForEach(f => f.Close());
+                RegHandler.DelAppSetting(sSection);
+                RegHandler.SaveAppSetting("MiscSetting", "DebugWindowShowOnStartup", objDebugBefore);
+                for (int i = 0; i < fiStatics.Length; i++) fiStatics[i].SetValue(null, objStatics[i]);
+            }
+        }
+
         /// <summary>Company > Create Company: the confirmation page shows each line of the summary in a row of its own.</summary>
         [Fact]
         public void CreateCompanyConfirmationShowsEachLineOfTheSummaryInARow()

@@ -187,6 +187,10 @@ namespace WELMERIO.Forms
 
     private void Form_Load(System.Object sender, System.EventArgs e)
     {
+      // Tools > Options > "Show Debug Log Window on Startup"
+      if (WELMERIO.Core.RUtil.MyCore.GetBool(WELMERIO.Core.RUtil.RegHandler.GetAppSetting("MiscSetting", "DebugWindowShowOnStartup", "False")))
+        Program.ShowDebugLogWindow();
+
       // The window opens in the state it was closed in (saved by Form_FormClosed), never
       // minimized.
       System.Windows.Forms.FormWindowState fwsSaved;
@@ -205,14 +209,15 @@ namespace WELMERIO.Forms
       }
       InitBackgroudModeWithPaintColors();
 
-      LoadCompanyMRUListFromRegistry();
-
       // The splash screen initialises the application; without it the program does not start.
       if (!InitApplication())
       {
         this.Close();
         return;
       }
+
+      // The recent companies are kept under the database server, which InitApplication sets.
+      LoadCompanyMRUListFromRegistry();
 
       if (!bgwCrystalReportPreInit.IsBusy)
         bgwCrystalReportPreInit.RunWorkerAsync();
