@@ -200,6 +200,70 @@ namespace WELMERIO.Tests
             }
         }
 
+        /// <summary>
+        /// Company > Delete Company, which this edition hides (so its handler is run as the menu item would run it): both
+        /// questions answered Yes and the company picked in the company list; its database and its catalog row are gone.
+        /// </summary>
+        [Fact]
+        public void DeleteCompanyDropsTheCompanyDatabaseAndItsCatalogRow()
+        {
+            const string sDBName = "WELMERIO_DeleteTest";
+            FieldInfo[] fiStatics = typeProgram.GetFields(BindingFlags.Static | BindingFlags.NonPublic);
+            object[] objStatics = fiStatics.Select(fi => fi.GetValue(null)).ToArray();
+            typeProgram.GetField("_sCatalogDatabaseName", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, DBH.InitialCatalogNoOverwrite);
+            typeProgram.GetField("_logHandler", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+                new RLogHandler(Path.Combine(Path.GetTempPath(), "MainProgramTests.rvs"), "WELMERIO", "1.0"));
+            // a company as Create Company makes it: its database and its catalog row
+            SchemaTests.CreateCompany(sDBName, WELMERIO.SQL.Script.CompanyTemplate.GetEmptyDBScript(16));
+            System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("DELETE FROM CatalogMaster WHERE vDatabaseName = @vDatabaseName; INSERT INTO CatalogMaster (vDatabaseName, vDBVer, vCompanyID, " +
+                "vCompanyName, vCompanyAlias, vFinancialYear, bolEnableSelection, dteLastBackup) VALUES (@vDatabaseName, N'16', N'DT01', N'Delete Traders', N'DT', N'2024-2025', 1, GETDATE())");
+            cmd.Parameters.AddWithValue("@vDatabaseName", sDBName);
+            using (DBH dbh = new DBH("catalog", true)) dbh.ExecuteNonQuery(cmd, true);
+            // the making's pooled connections are the test's, not the program's: the company is open nowhere
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+
+            List<string> messages = new List<string>();
+            HashSet<Form> frmsBefore = new HashSet<Form>(Application.OpenForms.Cast<Form>());   // other tests' windows
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && !frmsBefore.Contains(f)).ToList())
+                {
+                    FieldInfo fiText = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (frm is ChooseCompanyDialog)
+                    {
+                        // the company typed into the list's search, then picked
+                        WELMERIO.Controls.Custom.VDataGridView vdgv = frm.Controls.Find("vdgvCompany", true).OfType<WELMERIO.Controls.Custom.VDataGridView>().First();
+                        vdgv.Controls.OfType<TextBox>().First().Text = "Delete Traders";
+                        if (vdgv.GetCurrentRowCellText(5) == sDBName) vdgv.PerformCellDoubleClick();
+                    }
+                    else if (!(frm is LoadingDialog))
+                    {
+                        messages.Add(fiText != null ? Convert.ToString(fiText.GetValue(frm)) : frm.Text);
+                        if (messages.Last().Contains("Are you sure")) frm.DialogResult = DialogResult.Yes;
+                        else frm.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                using (MainMDIForm frm = new MainMDIForm())
+                    typeof(MainMDIForm).GetMethod("mnuDeleteCompany_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, EventArgs.Empty });
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+                for (int i = 0; i < fiStatics.Length; i++) fiStatics[i].SetValue(null, objStatics[i]);
+            }
+
+            Assert.Equal("The database is deleted successfully", messages.Last());
+            cmd.CommandText = "SELECT (SELECT COUNT(*) FROM CatalogMaster WHERE vDatabaseName = @vDatabaseName) + CASE WHEN DB_ID(@vDatabaseName) IS NULL THEN 0 ELSE 1 END";
+            using (DBH dbh = new DBH("catalog", true))
+                Assert.Equal(0, Convert.ToInt32(dbh.ExecuteScalarObject(cmd)));
+        }
+
         [Fact]
         public void AddOnToolsMenuListsTheToolFilesBesideTheProgramAndShowsAdminToolsToAdminsOnly()
         {

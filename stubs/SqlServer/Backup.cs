@@ -15,7 +15,12 @@ namespace SqlServerStandIn
         string DeviceOf(IList<DeviceInfo> devices)
         {
             if (devices.Count == 0 || devices[0].PhysicalDevice == null) throw new SqlError(3201, 16, "Cannot open backup device. Operating system error 2 (The system cannot find the file specified.).");
-            return Convert.ToString(Eval(devices[0].PhysicalDevice)).Replace('\\', '/');
+            string file = Convert.ToString(Eval(devices[0].PhysicalDevice)).Replace('\\', '/');
+            if (Path.IsPathRooted(file)) return file;
+            // A bare file name is in the server's default backup folder, as SQL Server's is: here Backup beside the stand-in.
+            string dir = Path.Combine(AppContext.BaseDirectory, "Backup");
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, file);
         }
 
         static string PgBin(string tool)
