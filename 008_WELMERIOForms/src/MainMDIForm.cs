@@ -216,6 +216,9 @@ namespace WELMERIO.Forms
         return;
       }
 
+      // The program starts with no company: menus in that state, settings on the catalog database.
+      CloseCompany();
+
       // The recent companies are kept under the database server, which InitApplication sets.
       LoadCompanyMRUListFromRegistry();
 
