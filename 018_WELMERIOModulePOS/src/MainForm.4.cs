@@ -391,7 +391,8 @@ namespace WELMERIO.Module.POS
                 // default.
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
-                // save the doc.
+                // save the doc, on a connection of its own that is closed once the save is over.
+                using (di.dbh = new Shared.SQLClient.DBH("Save Document", true))
                 if (!WELMERIO.Core.DocTran.DocDBOperation.SaveNewTransactionDocument(di))
                 {
                     dgvPreview.Focus();
