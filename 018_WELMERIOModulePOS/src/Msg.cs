@@ -41,8 +41,12 @@ namespace WELMERIO.Module.POS
         /// <param name="hwnd"></param>
         /// <param name="rect"></param>
         /// <returns></returns>
-        [DllImport("user32.dll")]
-        static extern bool GetWindowRect(System.IntPtr hwnd, out System.Drawing.Rectangle rect);
+        [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
+        static extern bool GetWindowRectUser32(System.IntPtr hwnd, out System.Drawing.Rectangle rect);
+
+        // Mono has no user32 window functions: there the box is left where Mono shows it.
+        static readonly bool _bolUser32 = Type.GetType("Mono.Runtime") == null;
+        static bool GetWindowRect(IntPtr hwnd, out Rectangle rect) { rect = new Rectangle(); return _bolUser32 && GetWindowRectUser32(hwnd, out rect); }
 
         #endregion
 
@@ -219,6 +223,7 @@ namespace WELMERIO.Module.POS
         /// <param name="title"></param>
         private static void FindAndMoveMsgBox(Rectangle c, bool repaint, string title)
         {
+            if (!_bolUser32) return;
             // Runs on a separate thread because the calling thread is blocked inside
             // MessageBox.Show while the box is open.
             Thread t = new Thread(new ThreadStart(delegate
@@ -278,6 +283,7 @@ namespace WELMERIO.Module.POS
         /// <param name="title"></param>
         private static void FindAndMoveMsgBox(int x, int y, bool repaint, string title)
         {
+            if (!_bolUser32) return;
             Thread t = new Thread(new ThreadStart(delegate
             {
                 // Same title search as the centring overload, and it also keeps polling until the
