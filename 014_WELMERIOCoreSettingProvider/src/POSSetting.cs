@@ -32,6 +32,8 @@ namespace WELMERIO.Core.SettingProvider
             {
                 if (_POSSettingObj == null)
                 {
+                    // The POS settings are the add-on app settings kept under the id POS.
+                    AddOnAppSetting.AddOnAppID = "POS";
                     _POSSettingObj = new POSSetting();
                     _POSSettingObj.InitSettings();
                 }
