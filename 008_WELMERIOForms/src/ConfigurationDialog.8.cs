@@ -180,6 +180,7 @@ namespace WELMERIO.Forms
                 chkModuleEnableFrontDesk.Checked = cs.IsFrontDeskModuleEnabled;
                 chkModuleEnableJobProcess.Checked = cs.JobOrderEnabled;
                 vcmbFrontDeskDB.Text = cs.FrontDeskDatabaseName;
+                vcmbFrontDeskDB.InitVirtualDataQuery(DBH.GetSettingConnectionString(), "SELECT name AS [Database] FROM sys.databases", "Database", "Database", Program.CacheSize);
                 txtFrontDeskDBVersion.Text = Convert.ToString(cs.FrontDeskDatabaseVersion);
 
                 // Misc
@@ -944,6 +945,8 @@ namespace WELMERIO.Forms
                 cs.IsFrontDeskModuleEnabled = chkModuleEnableFrontDesk.Checked;
                 cs.JobOrderEnabled = chkModuleEnableJobProcess.Checked;
                 cs.FrontDeskDatabaseName = vcmbFrontDeskDB.Text;
+                // DB_VER is a bare major number ("3"); Version reads it only with a minor part.
+                cs.FrontDeskDatabaseVersion = new Version(txtFrontDeskDBVersion.Text + (txtFrontDeskDBVersion.Text.Contains(".") ? "" : ".0"));
 
                 // Misc
                 cs.GridSearchResultSize = Convert.ToInt32(numudGridSearchCacheSize.Value);
