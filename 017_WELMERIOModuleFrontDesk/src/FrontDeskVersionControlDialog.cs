@@ -37,7 +37,8 @@ namespace WELMERIO.Module.FrontDesk
 
                 Version verLinked = CachedCompanySetting.Default.FrontDeskDatabaseVersion;
                 Version verFound;
-                if (Version.TryParse(sFoundVersion, out verFound) && verFound == verLinked)
+                // DB_VER is a bare major number ("3"); Version reads it only with a minor part.
+                if (Version.TryParse(sFoundVersion + (sFoundVersion.Contains(".") ? "" : ".0"), out verFound) && verFound == verLinked)
                 {
                     this.DialogResult = DialogResult.OK;
                     this.Close();
