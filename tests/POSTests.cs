@@ -1,7 +1,12 @@
 using System;
 using System.Data;
 using System.Data.SqlServerCe;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Core.SettingProvider;
 using WELMERIO.Module.POS;
+using WELMERIO.Shared.SQLClient;
+using WELMERIO.SQL.Script;
 using Xunit;
 
 namespace WELMERIO.Tests
@@ -47,6 +52,70 @@ namespace WELMERIO.Tests
                     Cmd("DELETE FROM HoldBill WHERE vHoldID = @vHoldID", sHoldID) }));
                 Assert.Equal(0, HoldRows(ldb, "HoldBill", sHoldID));
             }
+        }
+
+        // A sale of two scanned products, generated (F9) and saved (F10) through MainForm's own save, is in the
+        // company database, with POS Configuration's settings read back from the company.
+        [Fact]
+        public void ASaleOfTwoProductsIsSavedThroughMainFormsOwnSave()
+        {
+            const string sDB = "WELMERIO_pos";
+            SchemaTests.CreateCompany(sDB, CompanyTemplate.GetScript(CompanyTemplate.GetTemplateList(16)[0], 16));
+            DBH.OverwrittenSettingDBName = sDB;
+            try
+            {
+                using (DBH dbh = new DBH(true, sDB))
+                {
+                    // POS takes bills only on a date inside the company's financial year (April to March).
+                    int iYear = DateTime.Today.AddMonths(-3).Year;
+                    dbh.ExecuteNonQuery("UPDATE Settings SET vValue = N'" + iYear + "-" + (iYear + 1) + "' WHERE vKey = N'CURRENT_FINANCIAL_YEAR'", true);
+                    dbh.ExecuteNonQuery("INSERT INTO Location (vLocationName) VALUES (N'Counter')", true);
+                    foreach (string sItem in new[] { "N'Tea', N'T01', 1, 20, N'TEA'", "N'Toast', N'S01', 2, 50, N'TOAST'" })
+                        dbh.ExecuteNonQuery("INSERT INTO Items (vItemFullName, vBarcode, iItemUserGivenCode, dItemRate, vItemShortName, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, dDefaultSaleTranQty, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (" + sItem + ", 1, 1, 1, 1, 1, 1, 0, 1, 1)", true);
+                }
+                RawCompanySetting.Setting.InitSettings();
+                CachedCompanySetting.Default.InitSettings();
+                POSSetting.Default.SaleLedgerID = 5;   // Sale and Cash of the template
+                POSSetting.Default.PartyLedgerID = 2;
+                POSSetting.Default.LocationID = 1;
+                POSSetting.Default.Save();
+                UserPrivilege up = new UserPrivilege();
+                using (DBH dbh = new DBH(true, sDB)) up.InitUserPrivilege("Administrator", dbh);
+
+                GROSSPOS.Execute(up);
+                Form frm = (Form)typeof(GROSSPOS).GetField("_frmMainForm", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Func<string, object> field = n => frm.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    for (int i = 0; i < 600 && (i < 10 || ((System.ComponentModel.BackgroundWorker)field("bgwInit")).IsBusy); i++) Pump(50);
+                    WELMERIO.Controls.Custom.RComboBox rcmbProducts = (WELMERIO.Controls.Custom.RComboBox)field("rcmbProducts");
+                    foreach (string sBarcode in new[] { "T01", "S01" })
+                    {
+                        rcmbProducts.Text1 = sBarcode;
+                        frm.GetType().GetMethod("rcmbProducts_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { rcmbProducts, new KeyEventArgs(Keys.Return) });
+                    }
+                    ((WELMERIO.Controls.Extended.LabelButton)field("lbGenBill")).PerformClick();
+                    ((WELMERIO.Controls.Extended.LabelButton)field("lbSaveDoc")).PerformClick();
+                    Pump(500);
+                });
+                frm.Close();
+                using (DBH dbh = new DBH(true, sDB))
+                {
+                    Assert.Equal(70.0, Convert.ToDouble(dbh.ExecuteScalarObject(new System.Data.SqlClient.SqlCommand("SELECT SUM(dNetBalance) FROM SaleBill"))));
+                    Assert.Equal(2, Convert.ToInt32(dbh.ExecuteScalarObject(new System.Data.SqlClient.SqlCommand("SELECT COUNT(*) FROM SaleItems"))));
+                }
+            }
+            finally
+            {
+                DBH.OverwrittenSettingDBName = null;
+                RawCompanySetting.ClearSetting();
+            }
+        }
+
+        static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
     }
 }
