@@ -1,10 +1,17 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Core.SettingProvider;
+using WELMERIO.Forms;
 using WELMERIO.Module.FrontDesk;
+using WELMERIO.Shared.SQLClient;
+using WELMERIO.SQL.Script;
 using Xunit;
 
 namespace WELMERIO.Tests
 {
-    public class FrontDeskTests
+    public class FrontDeskTests : IClassFixture<MainFormsFixture>
     {
         // ---- FrontDesk: the day by day room rent a bill line is made of (GST off) ----
 
@@ -31,6 +38,58 @@ namespace WELMERIO.Tests
             rent.PopulateData(DateTime.Today, 1000M, 0, 0, 0, 0M, 0, 0, 0M, 0M, DateTime.Today, null);
             Assert.Equal(0, rent.RowCount);
             Assert.Equal(0M, rent.GetDailyTotal());
+        }
+
+        // ---- FrontDesk Transaction opens on a FrontDesk database made by Create Company's template and linked in
+        // Application Configuration (its DB_VER 3 kept as the linked version) ----
+
+        [Fact]
+        public void FrontDeskTransactionOpensOnTheLinkedFrontDeskDatabase()
+        {
+            const string sFrontDeskDB = "WELMERIO_frontdesk";
+            SchemaTests.CreateCompany(sFrontDeskDB, CompanyTemplate.GetScript("FrontDesk_Database", 16));
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName))
+            {
+                dbh.ExecuteNonQuery("INSERT INTO PartyPGroup (vPartyPGroupName) VALUES (N'Guests')", true);
+                dbh.ExecuteNonQuery("INSERT INTO PartySGroup (vPartySGroupName) VALUES (N'Walk In')", true);
+                dbh.ExecuteNonQuery("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Room Rent', N'RENT', 1, 1, 1, 1, 1, 1, 0, 1, 1)", true);
+            }
+            FrontDeskSettingsRaw.Setting.InitSettings();
+            FrontDeskSettings.Default.DefaultCashBookLedgerID = 2;   // Cash and Sale of the template
+            FrontDeskSettings.Default.DefaultSaleLedgerID = 5;
+            FrontDeskSettings.Default.DefaultStoreLocationID = 0;
+            FrontDeskSettings.Default.MappedPartyGroupID = 1;
+            FrontDeskSettings.Default.MappedPartyCategoryID = 1;
+            FrontDeskSettings.Default.MappedRoomRentToProductID = 1;
+            FrontDeskSettings.Default.Save();
+
+            using (ConfigurationDialog dlg = new ConfigurationDialog())
+            {
+                MainFormsTests.WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Application.DoEvents();
+                    Func<string, object> field = n => dlg.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+                    ((CheckBox)field("chkModuleEnableFrontDesk")).Checked = true;
+                    dlg.GetType().GetMethod("vcmbFrontDeskDB_RowSelected", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(dlg, new object[] { field("vcmbFrontDeskDB"), new WELMERIO.Controls.Custom.VCBDGVRowSelectedEvent(new[] { sFrontDeskDB }) });
+                    ((Button)field("cmdOK")).PerformClick();
+                });
+            }
+            Assert.Equal(sFrontDeskDB, CachedCompanySetting.Default.FrontDeskDatabaseName);
+
+            UserPrivilege up = new UserPrivilege();
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) up.InitUserPrivilege("Administrator", dbh);
+            using (FrontDeskTransaction frm = new FrontDeskTransaction(new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FrontDeskTests.rvs"), "WELMERIO", "1.0"), up, false, false, false))
+            {
+                MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                });
+                Assert.False(frm.IsDisposed);
+                Assert.Equal("Cash", ((Label)typeof(FrontDeskTransaction).GetField("lblCashBookLedgerValue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm)).Text);
+            }
         }
     }
 }
