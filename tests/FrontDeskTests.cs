@@ -6,7 +6,7 @@ using WELMERIO.Core.SettingProvider;
 using WELMERIO.Forms;
 using WELMERIO.Module.FrontDesk;
 using WELMERIO.Shared.SQLClient;
-using WELMERIO.SQL.Script;
+using System.Data.SqlClient;
 using Xunit;
 
 namespace WELMERIO.Tests
@@ -46,8 +46,20 @@ namespace WELMERIO.Tests
         [Fact]
         public void FrontDeskTransactionOpensOnTheLinkedFrontDeskDatabase()
         {
-            const string sFrontDeskDB = "WELMERIO_frontdesk";
-            SchemaTests.CreateCompany(sFrontDeskDB, CompanyTemplate.GetScript("FrontDesk_Database", 16));
+            // Made as the README says: the script beside the program run whole in DB Command.
+            const string sFrontDeskDB = "WELMERIO_FrontDesk";
+            SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
+            using (DBH dbh = new DBH(true, "master"))
+                dbh.ExecuteNonQuery("IF DB_ID('" + sFrontDeskDB + "') IS NOT NULL DROP DATABASE [" + sFrontDeskDB + "]", true);
+            string sScript = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", "FrontDeskDBVer3.sql"));
+            string sShown;
+            UtilityProgramTests.RunProgram("DBCommand", new[] { "-Host=" + csb.DataSource, "-Database=master", "-UserID=" + csb.UserID, "-Password=" + csb.Password }, f =>
+            {
+                if (f.GetType().Name != "CommandWindow" || !f.Text.Contains(" ~ ")) return false;
+                f.Controls.Find("txtInput", true)[0].Text = sScript;
+                ((Button)f.Controls.Find("cmdExecute", true)[0]).PerformClick();
+                return true;
+            }, out sShown);
             using (DBH dbh = new DBH(true, MainFormsFixture.DbName))
             {
                 dbh.ExecuteNonQuery("INSERT INTO PartyPGroup (vPartyPGroupName) VALUES (N'Guests')", true);

@@ -116,7 +116,7 @@ namespace WELMERIO.Tests
                         System.Threading.Thread.Sleep(20);
                     }
                     Assert.NotEmpty(dlg.NewDBNameCreated);
-                    AssertObjectsExist(dlg.NewDBNameCreated, cmbTemplate.Text == "FrontDesk Database" ? "FrontDesk" : "Company");
+                    AssertObjectsExist(dlg.NewDBNameCreated, "Company");
                     using (DBH dbh = new DBH("catalog", true))
                     {
                         SqlCommand cmd = new SqlCommand("SELECT vCompanyName FROM CatalogMaster WHERE vDatabaseName = @vDatabaseName");

@@ -19,7 +19,7 @@ namespace WELMERIO.Tests
         /// Runs the program's Main on this thread; the first window it shows that satisfies bolReady is recorded
         /// (its type and title), and its windows are closed, which ends the program.
         /// </summary>
-        private static object RunProgram(string sAssembly, string[] args, Func<Form, bool> bolReady, out string sShown)
+        internal static object RunProgram(string sAssembly, string[] args, Func<Form, bool> bolReady, out string sShown)
         {
             Type typeProgram = Assembly.Load(sAssembly).GetType(sAssembly + ".Program");
             Form frmSeen = null;

@@ -37,15 +37,14 @@ namespace WELMERIO.SQL.Script {
         }
 
         /// <summary>
-        /// The default DB16 script is emitted before a company template's text, so it can rely on
+        /// The default DB16 script is emitted before the template text, so a template can rely on
         /// objects it creates. For an unknown template name GetString returns null and only the
         /// default script is output.
         /// </summary>
         public static string GetScript(string sTemplateName, int iDBVersion) {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             if (iDBVersion == 16) {
-                // The FrontDesk database is no company database: its template makes it whole.
-                if (sTemplateName != "FrontDesk_Database") sb.AppendLine(GROSSDBMainScript.DBVer16Default);
+                sb.AppendLine(GROSSDBMainScript.DBVer16Default);
                 sb.AppendLine(CompanyTemplateScriptDB16.ResourceManager.GetString(sTemplateName));
             }
             return sb.ToString();

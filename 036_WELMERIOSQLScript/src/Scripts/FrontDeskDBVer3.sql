@@ -1,10 +1,13 @@
 -- FrontDeskDBVer3: the FrontDesk database (version 3, Settings DB_VER), the database of its own that the FrontDesk
--- module works on (company setting FRONTDESK_DATABASE_NAME, linked in Application Configuration, which keeps its
--- DB_VER as FRONTDESK_DATABASE_VERSION): the front-desk tables, function and procedure that 017 queries there. The
--- company's ledgers, products and bills stay in the company database, which 017 names in its queries. Company > Create
--- Company runs it as the template FrontDesk_Database, alone (not after DBVer16Default), split on GO lines as the
--- company scripts are; the dialog then adds its own Settings rows (company name, financial year), which FrontDesk
--- does not read.
+-- module works on (company setting FRONTDESK_DATABASE_NAME, default FrontDesk_WELMERIO, linked in Application
+-- Configuration, which keeps its DB_VER as FRONTDESK_DATABASE_VERSION): the front-desk tables, function and procedure
+-- that 017 queries there. The company's ledgers, products and bills stay in the company database, which 017 names in
+-- its queries. Run it whole in Tools > DB Command (it is split on its GO lines there): it makes WELMERIO_FrontDesk,
+-- the database then picked in Application Configuration.
+CREATE DATABASE [WELMERIO_FrontDesk]
+GO
+USE [WELMERIO_FrontDesk]
+GO
 CREATE TABLE [dbo].[BookCheckInOut] (
    [iRecordID] bigint IDENTITY(1,1) NOT NULL,
    [bolACRoom] bit NULL DEFAULT (0),
