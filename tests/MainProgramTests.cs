@@ -41,7 +41,7 @@ namespace WELMERIO.Tests
             string sAppName = DBH.ConnectionApplicationName;
             CultureInfo ciCulture = Thread.CurrentThread.CurrentCulture, ciUICulture = Thread.CurrentThread.CurrentUICulture;
 
-            string sTitle = null, sCatalog = null;
+            string sTitle = null, sCatalog = null, sSettingDB = null;
             Dictionary<string, int> menus = null;
             ToolStripItem mnuSelectCompany = null;
             bool bolSelectCompanyEnabled = false, bolDone = false;
@@ -68,6 +68,7 @@ namespace WELMERIO.Tests
                     bolDone = true;
                     sTitle = mdi.Text;
                     sCatalog = (string)GetProgramStatic("CatalogDatabaseName");
+                    sSettingDB = DBH.OverwrittenSettingDBName;
                     MenuStrip menuStrip = GetField<MenuStrip>(mdi, "menuStrip");
                     menus = menuStrip.Items.OfType<ToolStripMenuItem>().Where(i => i.Visible && !string.IsNullOrEmpty(i.Text))
                         .ToDictionary(i => i.Text.Replace("&", ""), i => i.DropDownItems.Count);
@@ -101,11 +102,15 @@ namespace WELMERIO.Tests
             Assert.NotNull(menus);
             // no licence: the program runs as an unregistered, read-only copy
             Assert.EndsWith(" (Unregistered Copy)", sTitle);
-            foreach (string sMenu in new[] { "Company", "View", "Master", "Transaction", "Reports", "Query", "Tools", "Help" })
+            // no company yet: the company, tools and help menus; the others wait for a company, and settings are the catalog's
+            foreach (string sMenu in new[] { "Company", "Tools", "Help" })
             {
                 Assert.True(menus.ContainsKey(sMenu), sMenu);
                 Assert.True(menus[sMenu] > 0, sMenu);
             }
+            foreach (string sMenu in new[] { "View", "Master", "Transaction", "Reports", "Query" })
+                Assert.False(menus.ContainsKey(sMenu), sMenu);
+            Assert.Equal("Master_WELMERIO", sSettingDB);
             Assert.Equal("&Select Company", mnuSelectCompany.Text);
             Assert.Equal("mnuCompany", mnuSelectCompany.OwnerItem.Name);
             Assert.True(bolSelectCompanyEnabled);
