@@ -40,6 +40,8 @@ namespace WELMERIO.Forms.Transaction
         public PurchaseOrderDoc(long iDocID)
         {
             InitializeComponent();
+            // The product picker's virtual grid asks its cells from the product cache.
+            rcmbProducts.DataGridsObject.CellValueNeeded += new DataGridViewCellValueEventHandler(rcmbProducts_DataGridsObject_CellValueNeeded);
             UserPrivilege uP = Program.CurrentUser;
             EnableDisableDocument(uP.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseOrderDoc));
             _bolDateChangePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseOrderDocDateChange);

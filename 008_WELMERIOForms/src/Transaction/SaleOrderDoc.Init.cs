@@ -47,6 +47,8 @@ namespace WELMERIO.Forms.Transaction
         public SaleOrderDoc(long iDocID)
         {
             InitializeComponent();
+            // The product picker's virtual grid asks its cells from the product cache.
+            rcmbProducts.DataGridsObject.CellValueNeeded += new DataGridViewCellValueEventHandler(rcmbProducts_DataGridsObject_CellValueNeeded);
             UserPrivilege uP = Program.CurrentUser;
             EnableDisableDocument(uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDoc));
             _bolDateChangePrivilegeAvailable = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleOrderDocDateChange);
