@@ -417,9 +417,9 @@ namespace WELMERIO.Forms.Transaction
 				/// <returns>mode</returns>
 
 				long lDocumentID, lDetailID;
-				// Edit mode creates a new document, so both IDs are 0. Modify reuses the loaded
+				// Add mode creates a new document, so both IDs are 0. Update reuses the loaded
 				// document's IDs, taken from txtDocNo's Tag and Text.
-				if (fmFormMode == FormMode.UpdateRecord)
+				if (fmFormMode == FormMode.AddRecord)
 				{
 					lDocumentID = 0;
 					lDetailID = 0;
@@ -706,8 +706,8 @@ namespace WELMERIO.Forms.Transaction
 		/// <param name="bolPrint">true if to print on save</param>
 		private void SaveDocument(bool bolPrint)
 		{
-			// if edit mode and your not busy with other insert
-			if (_fmCurrentFormMode == FormMode.UpdateRecord && bgwSaveNewDoc.IsBusy == false)
+			// if add mode and your not busy with other insert
+			if (_fmCurrentFormMode == FormMode.AddRecord && bgwSaveNewDoc.IsBusy == false)
 			{
 				// A save is started only when the matching worker is idle. Otherwise the press is
 				// ignored, which prevents duplicate inserts or updates.
