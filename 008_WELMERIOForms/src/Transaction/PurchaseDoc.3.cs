@@ -67,6 +67,13 @@ namespace WELMERIO.Forms.Transaction
 						dgcMRP.Style.BackColor = _theme.GridCellColorReadOnly;
 						dgcMRP.ReadOnly = true;
 
+						// Under Mono a cell of the uncommitted new row reads back null, so the row is
+						// made a row (as below) before its location is read.
+						if (dgvProducts.CurrentRow.IsNewRow)
+						{
+							dgvProducts.NotifyCurrentCellDirty(true);
+							dgvProducts.NotifyCurrentCellDirty(false);
+						}
 						MyItem mlLocn = dgcLocn.Value as MyItem;
 						dgcLocn.Style.BackColor = _theme.GridCellColorReadOnly;
 						dgcLocn.ReadOnly = true;
