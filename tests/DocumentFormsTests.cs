@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
 using System.Windows.Forms;
+using WELMERIO.Controls.Extended;
 using WELMERIO.Core.RUtil;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Forms;
@@ -124,59 +125,88 @@ namespace WELMERIO.Tests
             return frm;
         }
 
-        /// <summary>Selects the row whose cell iCol reads sValue (null: the first row) in an RComboBox list, then runs the form's list-selected handler.</summary>
+        /// <summary>The RComboBox's own selection, as its popup's Enter or double-click makes it: the row whose cell iCol reads sValue.</summary>
         void Pick(Form frm, string sCombo, int iCol, string sValue)
         {
             object rcmb = Get(frm, sCombo);
             DataGridView dgv = (DataGridView)rcmb.GetType().GetProperty("DataGridsObject").GetValue(rcmb);
             dgv.ClearSelection();
             foreach (DataGridViewRow row in dgv.Rows)
-                if (sValue == null ? row.Index == 0 : Convert.ToString(row.Cells[iCol].FormattedValue) == sValue) row.Selected = true;
-            Call(frm, sCombo + "_RComboBoxListSelected", rcmb, EventArgs.Empty);
+                if (Convert.ToString(row.Cells[iCol].FormattedValue) == sValue) row.Selected = true;
+            Assert.Single(dgv.SelectedRows);
+            Call(rcmb, "ListSelected_infc_Selection", dgv, EventArgs.Empty);
             Pump(200);
         }
 
-        [Theory]
-        [InlineData("SaleDoc", "SELECT MAX(iDocNo) FROM SaleBill WHERE iDRLedgerID = ", "SaleItems")]
-        [InlineData("PurchaseDoc", "SELECT MAX(iDocNo) FROM PurchaseBill WHERE iCRLedgerID = ", "PurchaseItems")]
-        public void ABillOfOneProductLineIsSavedAndReopened(string sDocType, string sBillQuery, string sItemTable)
+        /// <summary>Sale's VComboBox: its popup loads the products and selects the product's row (the ID is the last column) as Enter does.</summary>
+        void PickInPopup(object vcmb, long lItem)
         {
-            using (StartDialogWatch()) Bill(sDocType, sBillQuery, sItemTable);
+            Call(vcmb, "ShowSelectionPopup");
+            object popup = Get(vcmb, "_frmPopup");
+            DataGridView dgv = (DataGridView)Get(popup, "vdgvex");
+            for (int i = 0; i < 200 && dgv.RowCount < 2; i++) Pump(50);
+            foreach (DataGridViewRow row in dgv.Rows)
+                if (Convert.ToString(row.Cells[dgv.ColumnCount - 1].FormattedValue) == lItem.ToString()) dgv.CurrentCell = row.Cells[0];
+            Call(popup, "OnRowSelected");
+            Pump(200);
+        }
+
+        /// <summary>A product line typed into a new bill, order or return: the product picked on the grid's new row,
+        /// the quantity typed into its editing control; saved, then reopened by its number.</summary>
+        [Theory]
+        [InlineData("SaleDoc", "SaleBill", "iDRLedgerID", "SaleItems")]
+        [InlineData("SaleReturnDoc", "SaleReturnBill", "iCRLedgerID", "SaleReturnItems")]
+        [InlineData("SaleOrderDoc", "SaleOrder", "iPartyID", "SaleOrderItems")]
+        [InlineData("PurchaseDoc", "PurchaseBill", "iCRLedgerID", "PurchaseItems")]
+        [InlineData("PurchaseReturnDoc", "PurchaseReturnBill", "iDRLedgerID", "PurchaseReturnItems")]
+        [InlineData("PurchaseOrderDoc", "PurchaseOrder", "iPartyID", "PurchaseOrderItems")]
+        public void ALineTypedIntoTheGridIsSavedAndReopened(string sDocType, string sBillTable, string sPartyColumn, string sItemTable)
+        {
+            using (StartDialogWatch()) Bill(sDocType, sBillTable, sPartyColumn, sItemTable);
             Assert.Empty(lstDialogs);
         }
 
-        void Bill(string sDocType, string sBillQuery, string sItemTable)
+        void Bill(string sDocType, string sBillTable, string sPartyColumn, string sItemTable)
         {
             Form frm = Open(sDocType);
             ((Button)Get(frm, "cmdAdd")).PerformClick();
             Pump(300);
-            Pick(frm, "rcmbPartyLedger", 4, fx.lPartyA.ToString());
-            Pick(frm, "rcmbDocumentLedger", 0, null);
-            DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+            bool bolSale = sDocType.StartsWith("Sale");
+            long lParty = bolSale ? fx.lPartyA : fx.lSupplierC;
+            Pick(frm, "rcmbPartyLedger", 4, lParty.ToString());
+            RDataGridView dgv = (RDataGridView)Get(frm, "dgvProducts");
             StructProviderIndex pdc = new StructProviderIndex(Get(frm, "PDC"));
-            dgv.Rows.Add();
-            dgv.CurrentCell = dgv.Rows[0].Cells[pdc.Product];
-            if (sDocType == "SaleDoc") Call(frm, "LoadProductRowDataByWorker", fx.lItem, 0, pdc.Product, dgv.Name);
-            else Call(frm, "LoadProductRowDataByWorker", fx.lItem, 0, pdc.Product);
+            Assert.True(dgv.CanFocus, "the product grid takes no click or key");
+
+            // The product picked on the new row, as the picker opens on its cell.
+            dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[pdc.Product];
+            if (sDocType == "SaleDoc") PickInPopup(Get(frm, "vcmbProducts"), fx.lItem);
+            else Pick(frm, "rcmbProducts", 5, fx.lItem.ToString());
             WaitIdle(frm, "bgwLoadControlData");
-            dgv.Rows[0].Cells[pdc.Rate].Value = 10.0;
-            dgv.Rows[0].Cells[pdc.Qty].Value = 2.0;
-            Call(frm, "dgvProducts_CellEndEdit", dgv, new DataGridViewCellEventArgs(pdc.Qty, 0));
+
+            // The quantity typed into its cell.
+            dgv.CurrentCell = dgv.Rows[0].Cells[pdc.Qty];
+            Assert.True(dgv.BeginEdit(true));
+            dgv.EditingControl.Text = "3";
+            Assert.True(dgv.EndEdit());
+            Pump(200);
+            double dRate = Convert.ToDouble(dgv.Rows[0].Cells[pdc.Rate].FormattedValue);
+            Assert.Equal(3 * dRate, Convert.ToDouble(dgv.Rows[0].Cells[pdc.ProductValue].FormattedValue));
+
             ((Button)Get(frm, "cmdSave")).PerformClick();
             WaitIdle(frm, "bgwSaveNewDoc");
             WaitIdle(frm, "bgwLoadControlData");
             frm.Close();
             Assert.Empty(lstDialogs);
 
-            long lDocNo = DocumentFormsFixture.Scalar(sBillQuery + fx.lPartyA);
-            Assert.Equal(2, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dMainQty) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + fx.lItem + " AND iDocNo = " + lDocNo));
+            long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sBillTable + " WHERE " + sPartyColumn + " = " + lParty);
+            Assert.Equal(3, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dMainQty) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + fx.lItem + " AND iDocNo = " + lDocNo));
 
             // Reopened as the ledger and stock queries open a document: by its number, in read mode.
             Form frmRead = Open(sDocType, lDocNo);
             DataGridView dgvRead = (DataGridView)Get(frmRead, "dgvProducts");
-            Assert.Equal(fx.lPartyA, Convert.ToInt64(Call(frmRead, "GetCurrentPartyLedgerID")));
             Assert.Equal("Widget", dgvRead.Rows[0].Cells[pdc.Product].FormattedValue);
-            Assert.Equal(2.0, Convert.ToDouble(dgvRead.Rows[0].Cells[pdc.Qty].Value));
+            Assert.Equal(3.0, Convert.ToDouble(dgvRead.Rows[0].Cells[pdc.Qty].Value));
             frmRead.Close();
         }
 
@@ -219,11 +249,11 @@ namespace WELMERIO.Tests
         /// <summary>The column positions of a document's product grid (StructProvider.ProductDetailsGridColIndex).</summary>
         sealed class StructProviderIndex
         {
-            public readonly int Product, Qty, Rate;
+            public readonly int Product, Qty, Rate, ProductValue;
             public StructProviderIndex(object pdc)
             {
                 Func<string, int> col = n => (int)pdc.GetType().GetProperty(n).GetValue(pdc);
-                Product = col("Product"); Qty = col("QuantityValue"); Rate = col("Rate");
+                Product = col("Product"); Qty = col("QuantityValue"); Rate = col("Rate"); ProductValue = col("ProductValue");
             }
         }
     }
