@@ -138,7 +138,9 @@ namespace WELMERIO.Forms.Transaction
                         rcmbPartyLedger.Text1 = dgvPartyLedger.Rows[iIndex].Cells[0].FormattedValue.ToString();//S.No
                         rcmbPartyLedger.Text2 = dgvPartyLedger.Rows[iIndex].Cells[2].FormattedValue.ToString();//Balance
                         rcmbPartyLedger.Text3 = dgvPartyLedger.Rows[iIndex].Cells[4].FormattedValue.ToString(); // ID
-                        // The GST links are refreshed only after Text3 has been set, because
+                        // GetCurrentPartyLedgerID reads the ID from Tag, as the party picker leaves it.
+                        rcmbPartyLedger.Tag = MyCore.GetLong(rcmbPartyLedger.Text3);
+                        // The GST links are refreshed only after Tag has been set, because
                         // GetCurrentPartyLedgerID reads the party chosen here.
                         if (CachedCompanySetting.Default.IsGSTEnabled)
                         {
@@ -153,6 +155,7 @@ namespace WELMERIO.Forms.Transaction
                         rcmbPartyLedger.Text1 = "A/C";
                         rcmbPartyLedger.Text2 = "0.00";
                         rcmbPartyLedger.Text3 = "0";
+                        rcmbPartyLedger.Tag = (Int64)0;
                     }
                     #endregion
 
