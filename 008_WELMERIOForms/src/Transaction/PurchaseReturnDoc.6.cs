@@ -168,6 +168,13 @@ namespace WELMERIO.Forms.Transaction
                         dgvCellMRP.Style.BackColor = _theme.GridCellColorReadOnly;
                         dgvCellMRP.ReadOnly = true;
 
+                        // Under Mono a cell of the uncommitted new row reads back null, so the row
+                        // is made a row (as below) before its location is read.
+                        if (dgvProducts.CurrentRow.IsNewRow)
+                        {
+                            dgvProducts.NotifyCurrentCellDirty(true);
+                            dgvProducts.NotifyCurrentCellDirty(false);
+                        }
                         MyItem myItemLocation = dgvCellLocation.Value as MyItem;
                         dgvCellLocation.Style.BackColor = _theme.GridCellColorReadOnly;
                         dgvCellLocation.ReadOnly = true;

@@ -328,7 +328,13 @@ namespace WELMERIO.Forms.Transaction
 
                         // The location is read before locking. productLocationData.MyLong throws
                         // if the location cell has no MyItem value, so a location must already be
-                        // set on the row.
+                        // set on the row. Under Mono a cell of the uncommitted new row reads back
+                        // null, so the row is made a row (as below) first.
+                        if (dgvProducts.CurrentRow.IsNewRow)
+                        {
+                            dgvProducts.NotifyCurrentCellDirty(true);
+                            dgvProducts.NotifyCurrentCellDirty(false);
+                        }
                         var productLocationData = cellLocation.Value as MyItem;
 
                         cellLocation.Style.BackColor = _theme.GridCellColorReadOnly;

@@ -178,7 +178,14 @@ namespace WELMERIO.Forms.Transaction
                         cellMRP.ReadOnly = true;
 
                         // Captured before locking; the location must already be set, since a null
-                        // value throws when its id is read on the next lines.
+                        // value throws when its id is read on the next lines. Under Mono a cell of
+                        // the uncommitted new row reads back null, so the row is made a row (as
+                        // below) first.
+                        if (dgvProducts.CurrentRow.IsNewRow)
+                        {
+                            dgvProducts.NotifyCurrentCellDirty(true);
+                            dgvProducts.NotifyCurrentCellDirty(false);
+                        }
                         MyItem itmLocation = cellLocation.Value as MyItem;
                         cellLocation.Style.BackColor = _theme.GridCellColorReadOnly;
                         cellLocation.ReadOnly = true;
