@@ -27,9 +27,8 @@ namespace WELMERIO.Forms.Transaction
         /// <summary>
         /// Sets up the form for the current mode. Reading hands off to PrepareRecordReadingMode.
         /// Add clears the grids and fills defaults. Any other mode is treated as Edit and keeps the
-        /// loaded record's values. Whatever the mode, the common block after the branches then
-        /// unlocks the inputs for editing. So a Reading call also runs that unlock block after
-        /// PrepareRecordReadingMode has locked everything.
+        /// loaded record's values. For adding and editing, the common block after the branches then
+        /// unlocks the inputs.
         /// </summary>
         private void PrepareComponentsCurrentMode()
         {
@@ -45,7 +44,10 @@ namespace WELMERIO.Forms.Transaction
 
                 if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
+                    // Reading mode is laid out by PrepareRecordReadingMode alone; the unlock block
+                    // below is for adding and editing.
                     PrepareRecordReadingMode();
+                    return;
                 }
                 else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
