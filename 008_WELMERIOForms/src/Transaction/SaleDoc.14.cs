@@ -449,6 +449,9 @@ namespace WELMERIO.Forms.Transaction
                         case TranDocControl.NavigateRecord:
                         case TranDocControl.CurrentFormMode:
                         case TranDocControl.DynamicFieldTemplate:
+                        case TranDocControl.Agent:
+                        case TranDocControl.SourceLedger:
+                        case TranDocControl.DestinationLedger:
                         case TranDocControl.MyPartyBalanceOldOutStanding:
                         case TranDocControl.MyDocLedgerBalanceOldOutStanding:
                         case TranDocControl.MyGridLocationBalance:
@@ -617,6 +620,10 @@ namespace WELMERIO.Forms.Transaction
                                 AddProductOrUpdateQtyFromProductLevelBarcode(productDetailsFromBarCode);
                             }
                             break;
+                        // Refresh keys a delete sends that need no reload of the sale's lists.
+                        case TranDocControl.Agent:
+                        case TranDocControl.SourceLedger:
+                        case TranDocControl.DestinationLedger:
                         case TranDocControl.MyPartyBalanceOldOutStanding:
                         case TranDocControl.MyDocLedgerBalanceOldOutStanding:
                         case TranDocControl.MyGridLocationBalance:
