@@ -191,6 +191,20 @@ namespace WELMERIO.Controls.Extended
             return base.ProcessDialogKey(keyData);
         }
 
+        /// <summary>
+        /// .NET's grid takes the focus before its MouseDown runs, so the CellEnter a click raises
+        /// finds it focused; Mono's does not while a child of it (a picker shown over a cell) holds
+        /// the focus, and the grid then takes no key either.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && !this.Focused && this.CanFocus)
+            {
+                this.Focus();
+            }
+            base.OnMouseDown(e);
+        }
+
         protected override void OnEnter(EventArgs e)
         {
             if (this._bolShowHideCurrentCellFocusByRecolorOnEnterOrLeave)
