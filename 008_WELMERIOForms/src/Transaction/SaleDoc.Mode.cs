@@ -18,9 +18,8 @@ namespace WELMERIO.Forms.Transaction
         /// <summary>
         /// Sets up the form for the current mode. Reading hands off to PrepareRecordReadingMode.
         /// Add clears the grids and fills defaults. Any other mode is treated as Edit and keeps the
-        /// loaded record's values. Whatever the mode, the common block after the branches then
-        /// unlocks the inputs for editing. So a Reading call also runs that unlock block after
-        /// PrepareRecordReadingMode has locked everything.
+        /// loaded record's values. For adding and editing, the common block after the branches then
+        /// unlocks the inputs.
         /// </summary>
         private void PrepareComponentsCurrentMode()
         {
@@ -36,7 +35,10 @@ namespace WELMERIO.Forms.Transaction
 
                 if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
+                    // Reading mode is laid out by PrepareRecordReadingMode alone; the unlock block
+                    // below is for adding and editing.
                     PrepareRecordReadingMode();
+                    return;
                 }
                 else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
@@ -138,7 +140,9 @@ namespace WELMERIO.Forms.Transaction
                         rcmbPartyLedger.Text1 = dgvPartyLedger.Rows[iIndex].Cells[0].FormattedValue.ToString();//S.No
                         rcmbPartyLedger.Text2 = dgvPartyLedger.Rows[iIndex].Cells[2].FormattedValue.ToString();//Balance
                         rcmbPartyLedger.Text3 = dgvPartyLedger.Rows[iIndex].Cells[4].FormattedValue.ToString(); // ID
-                        // The GST links are refreshed only after Text3 has been set, because
+                        // GetCurrentPartyLedgerID reads the ID from Tag, as the party picker leaves it.
+                        rcmbPartyLedger.Tag = MyCore.GetLong(rcmbPartyLedger.Text3);
+                        // The GST links are refreshed only after Tag has been set, because
                         // GetCurrentPartyLedgerID reads the party chosen here.
                         if (CachedCompanySetting.Default.IsGSTEnabled)
                         {
@@ -153,6 +157,7 @@ namespace WELMERIO.Forms.Transaction
                         rcmbPartyLedger.Text1 = "A/C";
                         rcmbPartyLedger.Text2 = "0.00";
                         rcmbPartyLedger.Text3 = "0";
+                        rcmbPartyLedger.Tag = (Int64)0;
                     }
                     #endregion
 
