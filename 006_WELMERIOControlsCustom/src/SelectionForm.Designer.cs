@@ -797,7 +797,7 @@ namespace WELMERIO.Controls.Custom
 							txtSearch.Focus();
 							if (keyCode >= Keys.NumPad0 & keyCode <= Keys.NumPad9)
 							{
-								txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue - 48)));
+								txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode - 48)));
 							}
 							else if (e.Control & keyCode == Keys.V)
 							{
@@ -805,7 +805,7 @@ namespace WELMERIO.Controls.Custom
 							}
 							else
 							{
-								txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue)));
+								txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode)));
 							}
 							e.Handled = true;
 							e.SuppressKeyPress = true;
@@ -820,7 +820,7 @@ namespace WELMERIO.Controls.Custom
 						txtSearch.BackColor = _colorTxtSearchGreyBack;
 						if (keyCode >= Keys.NumPad0 & keyCode <= Keys.NumPad9)
 						{
-							txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue - 48)));
+							txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode - 48)));
 						}
 						else if (e.Control & keyCode == Keys.V)
 						{
@@ -828,7 +828,7 @@ namespace WELMERIO.Controls.Custom
 						}
 						else
 						{
-							txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue)));
+							txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode)));
 						}
 						e.Handled = true;
 						e.SuppressKeyPress = true;
