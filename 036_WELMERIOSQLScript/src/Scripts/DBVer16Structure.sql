@@ -487,7 +487,7 @@ CREATE TABLE [dbo].[Items] (
    [dReorderLevel] float NULL DEFAULT (0),
    [dteStartDate] datetime NULL,
    [dUnitConvFactor] float NULL DEFAULT (0),
-   [iFormulaType] int NULL,
+   [iFormulaType] int NULL DEFAULT (0),
    [iItemUserGivenCode] bigint NULL,
    [iPGroupCode] bigint NULL,
    [iPUnitCode] bigint NULL,
