@@ -25,7 +25,9 @@ namespace WELMERIO.Forms.Transaction
         private readonly DateTimePicker dtpDocDate;
         private readonly ComboBox cmbCashBookLedger;
         private readonly DataGridView dgvParties;
-        private readonly DataTable _dtRows = new DataTable();
+        // Party name -> ledger ID; the grid is unbound and its party column lists the names, since
+        // Mono's combo cell neither maps a ValueMember nor keeps a data-bound grid's new row.
+        private readonly System.Collections.Generic.Dictionary<string, long> _dicParties = new System.Collections.Generic.Dictionary<string, long>();
 
         public CashBookMultiParty(DocumentMode docMode)
         {
@@ -39,12 +41,7 @@ namespace WELMERIO.Forms.Transaction
             flpTop.Controls.AddRange(new Control[] { new Label() { Text = "Date", AutoSize = true }, dtpDocDate,
                 new Label() { Text = "Cash / Bank", AutoSize = true }, cmbCashBookLedger });
 
-            _dtRows.Columns.Add("iLedgerID", typeof(long));
-            _dtRows.Columns.Add("dAmount", typeof(double));
-            _dtRows.Columns.Add("vChequeNo", typeof(string));
-            _dtRows.Columns.Add("vBank", typeof(string));
-            _dtRows.Columns.Add("vDescription", typeof(string));
-            dgvParties = new DataGridView() { Dock = DockStyle.Fill, AutoGenerateColumns = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            dgvParties = new DataGridView() { Dock = DockStyle.Fill, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             dgvParties.DataError += (s, e) => { e.ThrowException = false; };
 
             FlowLayoutPanel flpBottom = new FlowLayoutPanel() { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
@@ -69,17 +66,18 @@ namespace WELMERIO.Forms.Transaction
                     cmbCashBookLedger.DataSource = dbh.GetInitedDataTableObject(
                         "SELECT G.vLedgerName AS Name, G.iLedgerID AS ID FROM GLedger AS G INNER JOIN LedgerType AS T ON G.iLedgerTypeID = T.iLedgerTypeID " +
                         "WHERE T.vLedgerNature IN (N'Cash in Hand', N'Cash at Bank') ORDER BY 1", true);
-                    dgvParties.Columns.Add(new DataGridViewComboBoxColumn()
+                    DataGridViewComboBoxColumn colParty = new DataGridViewComboBoxColumn() { HeaderText = "Party" };
+                    foreach (DataRow dr in dbh.GetInitedDataTableObject("SELECT Ledger AS Name, ID FROM VW_Party WHERE ID > 0 ORDER BY 1", true).Rows)
                     {
-                        HeaderText = "Party", DataPropertyName = "iLedgerID", DisplayMember = "Name", ValueMember = "ID",
-                        DataSource = dbh.GetInitedDataTableObject("SELECT Ledger AS Name, ID FROM VW_Party WHERE ID > 0 ORDER BY 1", true)
-                    });
+                        _dicParties[MyCore.Trim(dr["Name"])] = MyCore.GetLong(dr["ID"]);
+                        colParty.Items.Add(MyCore.Trim(dr["Name"]));
+                    }
+                    dgvParties.Columns.Add(colParty);
                 }
-                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Amount", DataPropertyName = "dAmount" });
-                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Cheque No", DataPropertyName = "vChequeNo" });
-                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Bank", DataPropertyName = "vBank" });
-                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Description", DataPropertyName = "vDescription" });
-                dgvParties.DataSource = _dtRows;
+                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Amount", ValueType = typeof(double) });
+                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Cheque No" });
+                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Bank" });
+                dgvParties.Columns.Add(new DataGridViewTextBoxColumn() { HeaderText = "Description" });
             }
             catch (Exception ex)
             {
@@ -109,19 +107,20 @@ namespace WELMERIO.Forms.Transaction
                     sqlTransaction = dbCon.BeginTransaction();
                     SqlCommand sqlCmd = dbCon.CreateCommand();
                     sqlCmd.Transaction = sqlTransaction;
-                    foreach (DataRow dr in _dtRows.Rows)
+                    foreach (DataGridViewRow dgvr in dgvParties.Rows)
                     {
-                        if (dr.RowState == DataRowState.Deleted || dr["iLedgerID"] == DBNull.Value) continue;
-                        long iPartyID = (long)dr["iLedgerID"];
-                        double dAmount = Math.Round(MyCore.GetDouble(dr["dAmount"]), 2);
+                        long iPartyID;
+                        if (dgvr.IsNewRow || !_dicParties.TryGetValue(MyCore.Trim(dgvr.Cells[0].Value), out iPartyID)) continue;
+                        double dAmount = Math.Round(MyCore.GetDouble(dgvr.Cells[1].Value), 2);
                         if (dAmount <= 0) continue;
+                        string sChequeNo = MyCore.Trim(dgvr.Cells[2].Value), sBank = MyCore.Trim(dgvr.Cells[3].Value), sRemarks = MyCore.Trim(dgvr.Cells[4].Value);
 
                         sqlCmd.Parameters.Clear();
                         sqlCmd.CommandText = "SELECT ISNULL(MAX(iShowID), 0)+1 FROM CashBookDoc;";
                         long iShowID = MyCore.GetLong(sqlCmd.ExecuteScalar());
                         string vDocNo = string.Format("{0:000000}", iShowID);
-                        string sDescription = (MyCore.Trim(dr["vChequeNo"]).Length > 0 ? "CQ. " + MyCore.Trim(dr["vChequeNo"]) + " " : "") +
-                                              (MyCore.Trim(dr["vBank"]).Length > 0 ? MyCore.Trim(dr["vBank"]) + " " : "") + MyCore.Trim(dr["vDescription"]);
+                        string sDescription = (sChequeNo.Length > 0 ? "CQ. " + sChequeNo + " " : "") +
+                                              (sBank.Length > 0 ? sBank + " " : "") + sRemarks;
 
                         sqlCmd.CommandText = "INSERT INTO CashBookDoc (vDocSeries, iSeriesSL, vDocNo, vRefNo, iShowID, dteDocDate, iCashBookLedger, vRemarks, " +
                                              "dReceiveTotal, dPaymentTotal, dAdjustableAmount, bolRegisteredParty, vUserID) VALUES (N'', @iShowID, @vDocNo, N'', @iShowID, " +
@@ -130,7 +129,7 @@ namespace WELMERIO.Forms.Transaction
                         sqlCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = vDocNo;
                         sqlCmd.Parameters.Add("@dteDocDate", SqlDbType.SmallDateTime).Value = dteDocDate;
                         sqlCmd.Parameters.Add("@iCashBookLedger", SqlDbType.BigInt).Value = iCashBookLedgerID;
-                        sqlCmd.Parameters.Add("@vRemarks", SqlDbType.NVarChar, 255).Value = MyCore.Trim(dr["vDescription"]);
+                        sqlCmd.Parameters.Add("@vRemarks", SqlDbType.NVarChar, 255).Value = sRemarks;
                         sqlCmd.Parameters.Add("@dReceiveTotal", SqlDbType.Float).Value = bolReceipt ? dAmount : 0;
                         sqlCmd.Parameters.Add("@dPaymentTotal", SqlDbType.Float).Value = bolReceipt ? 0 : dAmount;
                         sqlCmd.Parameters.Add("@dAmount", SqlDbType.Float).Value = dAmount;
@@ -143,9 +142,9 @@ namespace WELMERIO.Forms.Transaction
                         sqlCmd.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iDocNo;
                         sqlCmd.Parameters.Add("@vFlow", SqlDbType.NVarChar, 10).Value = bolReceipt ? "Receive" : "Payment";
                         sqlCmd.Parameters.Add("@iPartyID", SqlDbType.BigInt).Value = iPartyID;
-                        sqlCmd.Parameters.Add("@vChequeNo", SqlDbType.NVarChar, 255).Value = dr["vChequeNo"];
-                        sqlCmd.Parameters.Add("@vBank", SqlDbType.NVarChar, 255).Value = dr["vBank"];
-                        sqlCmd.Parameters.Add("@vDescription", SqlDbType.NVarChar, 256).Value = dr["vDescription"];
+                        sqlCmd.Parameters.Add("@vChequeNo", SqlDbType.NVarChar, 255).Value = sChequeNo;
+                        sqlCmd.Parameters.Add("@vBank", SqlDbType.NVarChar, 255).Value = sBank;
+                        sqlCmd.Parameters.Add("@vDescription", SqlDbType.NVarChar, 256).Value = sRemarks;
                         sqlCmd.ExecuteNonQuery();
 
                         // A receipt credits the party and debits the cash book ledger; a payment the reverse.
@@ -170,7 +169,7 @@ namespace WELMERIO.Forms.Transaction
                     sqlTransaction = null;
                 }
                 Msg.ShowInfo(string.Format("{0} voucher(s) saved", iSaved));
-                _dtRows.Rows.Clear();
+                dgvParties.Rows.Clear();
             }
             catch (Exception ex)
             {
