@@ -565,6 +565,14 @@ namespace WELMERIO.Forms
             dgvGrid[PDC.Rate, iRowIndex].Value = dRate.ToString("0.00");
             dgvGrid[PDC.Amount, iRowIndex].Value = (dQuantity * dRate).ToString("0.00");
 
+            // A produced product with a formula of stockable ingredients gets the formula button,
+            // as a loaded document's rows do, so its ingredients can be loaded to consumption.
+            if (!spd.IsSecondGridProduct && MyCore.GetBool(drProduct["bolFormulaEnabled"]) && MyCore.GetLong(drProduct["iFormulaItemCount"]) > 0)
+            {
+                dgvGrid[colProductionFormula.Index, iRowIndex] = new DataGridViewButtonCell() { Value = "è", ToolTipText = "Load formula items to consumption grid", Tag = 0 };
+                dgvGrid.Rows[iRowIndex].DefaultCellStyle.BackColor = RUtility.GetRandomFavoriteColor();
+            }
+
             if (spd.DGVStartColIndex >= 0)
                 DocumentMethods.MoveFocusNextValidCell(dgvGrid, spd.DGVStartColIndex, iRowIndex);
         }
