@@ -1909,7 +1909,7 @@ CREATE VIEW [dbo].[VW_Party]
 AS
 SELECT N'N/A' AS Party, N'N/A' AS Ledger, N'N/A' AS [Type], N'' AS City, CAST(0 AS bigint) AS ID
 UNION ALL
-SELECT ISNULL(G.vContactName, G.vLedgerName) AS Party, G.vLedgerName AS Ledger, T.vTypeName AS [Type],
+SELECT ISNULL(NULLIF(G.vContactName, N''), G.vLedgerName) AS Party, G.vLedgerName AS Ledger, T.vTypeName AS [Type],
        G.vCity AS City, G.iLedgerID AS ID
 FROM GLedger AS G
 INNER JOIN LedgerType AS T ON G.iLedgerTypeID = T.iLedgerTypeID
