@@ -30,6 +30,7 @@ namespace WELMERIO.Forms.Transaction
             FormUtil.SetEnableVisible(_bolAddPrivilegeAvailable, cmdAdd);
             FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
             FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
+            rcmbProducts.DataGridsObject.CellValueNeeded += new DataGridViewCellValueEventHandler(rcmbProducts_DataGridsObject_CellValueNeeded);
 
             _iSingleModeDocID = iDocID;
             _bolSingleDocMode = iDocID > 0;
