@@ -35,6 +35,10 @@ namespace WELMERIO.Controls.Custom
 			_dictVisibility = new System.Collections.Generic.Dictionary<int, bool>();
 			_sLastSearchedText = "";
 			InitializeComponent();
+			// Mono's DataGridView binds its DataSource again when its handle is made, making new
+			// columns without the formats, widths and alignment the callers set on the list before
+			// it first shows; the handle is made here, before any caller binds the list.
+			_ = dgvList.Handle;
 			_iAutoSearchColIndex = 0;
 			_bolAutoSearchEnabled = false;
 			this.infcSel = infcSel;
