@@ -861,14 +861,15 @@ namespace WELMERIO.Forms.Transaction
 
         /// <summary>
         /// The product's stock (primary unit) at a location: opening plus every transaction,
-        /// leaving out those of the given document (the one being edited).
+        /// leaving out those of the given document (the one being edited). The default location
+        /// (ID 0) is the one stored as a NULL location, as the product list counts it.
         /// </summary>
         public static double GetProductBalancePUByLocation(long iProductID, long iLocationID, string sDocType = null, long iDocID = 0)
         {
             using (DBH dbh = new DBH(true))
             {
-                SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT SUM(dQtyPU) FROM ItemOpening WHERE iItemCode = @iItemCode AND iLocationID = @iLocationID), 0)"
-                    + " + ISNULL((SELECT SUM(dQtyPU) FROM ItemTransaction WHERE iItemCode = @iItemCode AND iLocationID = @iLocationID"
+                SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT SUM(dQtyPU) FROM ItemOpening WHERE iItemCode = @iItemCode AND ISNULL(iLocationID, 0) = @iLocationID), 0)"
+                    + " + ISNULL((SELECT SUM(dQtyPU) FROM ItemTransaction WHERE iItemCode = @iItemCode AND ISNULL(iLocationID, 0) = @iLocationID"
                     + " AND NOT (vDocType = @vDocType AND iDocIDRef = @iDocIDRef)), 0)");
                 cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iProductID;
                 cmd.Parameters.Add("@iLocationID", SqlDbType.BigInt).Value = iLocationID;
