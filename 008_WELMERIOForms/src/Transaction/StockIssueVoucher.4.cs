@@ -521,6 +521,14 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
+            // As in the stock transfer and production windows, the product picker laid over the
+            // product cell goes as soon as another column is entered, so the picked name shows.
+            if (rcmbProducts.Visible && e.ColumnIndex != (int)PDC.Product)
+            {
+                rcmbProducts.SelectionFormObject.Visible = false;
+                rcmbProducts.Visible = false;
+            }
+
             // Pop-ups open only while editing and when the grid itself has focus, so cells entered
             // from code or in read mode show none.
             if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused)
