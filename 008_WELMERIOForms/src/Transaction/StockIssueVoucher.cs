@@ -135,6 +135,14 @@ namespace WELMERIO.Forms.Transaction
             InitializeComponent();
             lblLocation.Text = CachedCompanySetting.Default.DocFieldLocationLabel;
             colCostCenter.Visible = CachedCompanySetting.Default.FeatureEnabledCostCenter;
+            // Mono counts a hidden column's width among the displayed ones, so moving to the
+            // description column (Fill, last) scrolled SL and Barcode out of sight; hidden, the
+            // cost centre column takes the narrowest width.
+            if (!colCostCenter.Visible)
+            {
+                colCostCenter.MinimumWidth = 2;
+                colCostCenter.Width = 2;
+            }
             UserPrivilege uP = Program.CurrentUser;
             bool bolForTran = uP.GetPrivilege(UserPrivilege.PrivilegeEnum.IssueVoucherDoc);
             // Without the stock transaction privilege the document area is disabled.
