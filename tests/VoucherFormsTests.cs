@@ -1,0 +1,258 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
+using WELMERIO.Forms;
+using WELMERIO.Forms.Transaction;
+using Xunit;
+
+namespace WELMERIO.Tests
+{
+    /// <summary>
+    /// The voucher, cash book, stock and job windows (008) take a line as it is typed: the picker's own selection on
+    /// the grid's new row, the amount or quantity typed into the cell's editing control; saved, and reopened by its number.
+    /// </summary>
+    public class VoucherFormsTests : IClassFixture<DocumentFormsFixture>
+    {
+        readonly DocumentFormsFixture fx;
+        readonly List<string> lstDialogs = new List<string>();
+        public VoucherFormsTests(DocumentFormsFixture fx) { this.fx = fx; }
+
+        static object Get(object o, string sName)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (fi != null) return fi.GetValue(o);
+            }
+            throw new MissingFieldException(sName);
+        }
+
+        static int Col(Form frm, string sColumn) { return ((DataGridViewColumn)Get(frm, sColumn)).Index; }
+
+        static void Pump(int iMilliseconds)
+        {
+            DateTime dteEnd = DateTime.Now.AddMilliseconds(iMilliseconds);
+            while (DateTime.Now < dteEnd) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        /// <summary>Closes and notes every message box or modal dialog, so no test waits on one.</summary>
+        Timer StartDialogWatch()
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                foreach (Form frm in new List<Form>(OpenForms()))
+                {
+                    if (frm.GetType().Name != "MessageBoxForm" && !frm.Modal) continue;
+                    FieldInfo fi = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    lstDialogs.Add(frm.Text + ": " + (fi == null ? "" : fi.GetValue(frm)));
+                    frm.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
+
+        static void WaitIdle(Form frm, string sWorker)
+        {
+            BackgroundWorker bgw = (BackgroundWorker)Get(frm, sWorker);
+            for (int i = 0; i < 600 && (i < 10 || bgw.IsBusy); i++) Pump(50);
+            Pump(200);
+        }
+
+        Form Show(Form frm)
+        {
+            frm.MdiParent = fx.frmHost;
+            frm.Show();
+            Pump(300);
+            return frm;
+        }
+
+        Form Open(Type typeForm, params object[] args)
+        {
+            Form frm = Show((Form)System.Activator.CreateInstance(typeForm, args));
+            WaitIdle(frm, "bgwStartupInit");
+            ((CheckBox)Get(frm, "chkConfirmation")).Checked = false;
+            return frm;
+        }
+
+        /// <summary>The RComboBox's own selection, as its popup's Enter or double-click makes it: the row whose cell iCol reads sValue.</summary>
+        static void Pick(Form frm, string sCombo, int iCol, string sValue)
+        {
+            object rcmb = Get(frm, sCombo);
+            DataGridView dgv = (DataGridView)rcmb.GetType().GetProperty("DataGridsObject").GetValue(rcmb);
+            dgv.ClearSelection();
+            foreach (DataGridViewRow row in dgv.Rows)
+                if (Convert.ToString(row.Cells[iCol].FormattedValue).Trim() == sValue) row.Selected = true;
+            Assert.Single(dgv.SelectedRows);
+            rcmb.GetType().GetMethod("ListSelected_infc_Selection").Invoke(rcmb, new object[] { dgv, EventArgs.Empty });
+            Pump(200);
+        }
+
+        /// <summary>Types sText into a cell: it is made current, its edit begun, the editing control's text set, the edit ended.</summary>
+        static void Type(DataGridView dgv, int iRow, int iCol, string sText)
+        {
+            dgv.CurrentCell = dgv.Rows[iRow].Cells[iCol];
+            Assert.True(dgv.BeginEdit(true));
+            Assert.NotNull(dgv.EditingControl);
+            dgv.EditingControl.Text = sText;
+            Assert.True(dgv.EndEdit());
+            Pump(200);
+        }
+
+        /// <summary>A ledger line: the ledger picked on the new row, its amount typed; a journal's second line takes the balance.</summary>
+        [Theory]
+        [InlineData("CashBookDocument", CashBookDocument.DocumentMode.ReceiptOnly, "CashBookRows", "Receive")]
+        [InlineData("CashBookDocument", CashBookDocument.DocumentMode.PaymentOnly, "CashBookRows", "Payment")]
+        [InlineData("CashBookDocument", CashBookDocument.DocumentMode.Mixed, "CashBookRows", "Receive")]
+        [InlineData("JournalVoucher", null, "JournalVoucherRows", "Dr")]
+        [InlineData("CreditNoteVoucher", null, "CreditNoteRows", null)]
+        [InlineData("DebitNoteVoucher", null, "DebitNoteRows", null)]
+        public void ALedgerLineTypedIntoTheGridIsSavedAndReopened(string sDocType, object oMode, string sRowTable, string sFlow)
+        {
+            using (StartDialogWatch()) LedgerLine(typeof(MainMDIForm).Assembly.GetType("WELMERIO.Forms.Transaction." + sDocType), oMode, sRowTable, sFlow);
+            Assert.Empty(lstDialogs);
+        }
+
+        void LedgerLine(Type typeForm, object oMode, string sRowTable, string sFlow)
+        {
+            bool bolNote = typeForm.Name.EndsWith("NoteVoucher");
+            long lParty = typeForm == typeof(DebitNoteVoucher) ? fx.lSupplierC : fx.lPartyA;
+            string sParty = lParty == fx.lPartyA ? "Trader A" : "Supplier C";
+            Form frm = oMode == null ? Open(typeForm) : Open(typeForm, oMode);
+            ((Button)Get(frm, "cmdAdd")).PerformClick();
+            Pump(300);
+            if (bolNote) Pick(frm, "rcmbPartyLedger", 0, sParty);
+            else if (typeForm == typeof(CashBookDocument)) Pick(frm, "rcmbCashBookLedger", 0, "Cash");
+            DataGridView dgv = (DataGridView)Get(frm, "dgvTransaction");
+            int iLedger = Col(frm, "colLedger"), iAmount = Col(frm, "colAmount");
+
+            dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iLedger];
+            Pick(frm, "rcmbLedger", 0, bolNote ? (typeForm == typeof(DebitNoteVoucher) ? "Purchase" : "Sale") : sParty);
+            Type(dgv, 0, iAmount, "250");
+            if (typeForm == typeof(JournalVoucher))
+            {
+                dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iLedger];
+                Pick(frm, "rcmbLedger", 0, "Capital Account");
+            }
+            ((Button)Get(frm, "cmdSave")).PerformClick();
+            Pump(500);
+            frm.Close();
+            Assert.Empty(lstDialogs);
+
+            long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sRowTable);
+            string sLine = " FROM " + sRowTable + " WHERE iDocNo = " + lDocNo + " AND iSL = 1";
+            Assert.Equal(250, DocumentFormsFixture.Scalar("SELECT CAST(dAmount AS bigint)" + sLine));
+            if (!bolNote) Assert.Equal(lParty, DocumentFormsFixture.Scalar("SELECT iLedgerID" + sLine));
+            if (sFlow != null)
+                Assert.Equal(1, DocumentFormsFixture.Scalar("SELECT COUNT(*)" + sLine + " AND " + (sFlow.Length == 2 ? "vDrCr" : "vFlow") + " = N'" + sFlow + "'"));
+
+            // Reopened as the ledger queries open a document: by its number, in read mode.
+            Form frmRead = Open(typeForm, lDocNo);
+            DataGridView dgvRead = (DataGridView)Get(frmRead, "dgvTransaction");
+            Assert.Equal(bolNote ? (typeForm == typeof(DebitNoteVoucher) ? "Purchase" : "Sale") : sParty, Convert.ToString(dgvRead.Rows[0].Cells[iLedger].FormattedValue));
+            Assert.Equal(250.0, Convert.ToDouble(dgvRead.Rows[0].Cells[iAmount].Value));
+            frmRead.Close();
+        }
+
+        /// <summary>A product line: the product picked on the new row, its quantity typed (stock issue also picks its ledger).</summary>
+        [Theory]
+        [InlineData("StockIssueVoucher", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "IssueVoucherRows")]
+        [InlineData("StockTransferDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadControlData", "InterStockTransferItems")]
+        [InlineData("ProductionConsumptionDoc", "dgvProduction", "colProductionProduct", "colProductionQty", "bgwLoadControlData", "StockAdjustmentItems")]
+        [InlineData("JobReceiveDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "JobOrderItems")]
+        [InlineData("JobProcessDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "JobOrderProcessItems")]
+        public void AProductLineTypedIntoTheGridIsSavedAndReopened(string sDocType, string sGrid, string sProductCol, string sQtyCol, string sWorker, string sItemTable)
+        {
+            using (StartDialogWatch()) ProductLine(typeof(MainMDIForm).Assembly.GetTypes(), sDocType, sGrid, sProductCol, sQtyCol, sWorker, sItemTable);
+            Assert.Empty(lstDialogs);
+        }
+
+        void ProductLine(Type[] arrTypes, string sDocType, string sGrid, string sProductCol, string sQtyCol, string sWorker, string sItemTable)
+        {
+            Type typeForm = Array.Find(arrTypes, t => t.Name == sDocType && typeof(Form).IsAssignableFrom(t));
+            // Stock in hand at the default location (stored as no location), so no line goes negative, and a rate.
+            DocumentFormsFixture.Exec("UPDATE Items SET dPurchaseRate = 10 WHERE iItemCode = " + fx.lItem + "; DELETE FROM ItemOpening WHERE iItemCode = " + fx.lItem + "; INSERT INTO ItemOpening (iItemCode, iLocationID, dQtyPU) VALUES (" + fx.lItem + ", NULL, 100)");
+            if (sDocType == "StockTransferDoc")
+                DocumentFormsFixture.Exec("IF NOT EXISTS (SELECT * FROM Location) INSERT INTO Location (vLocationName) VALUES (N'Godown')");
+            long lOrder = 0;
+            if (sDocType == "JobProcessDoc")
+            {
+                DocumentFormsFixture.Exec("INSERT INTO JobOrder (dteDocDate, dteDeliveryDate, iPartyID, dAmount) VALUES (GETDATE(), GETDATE(), " + fx.lPartyA + ", 10)");
+                lOrder = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM JobOrder");
+                DocumentFormsFixture.Exec("INSERT INTO JobOrderItems (iDocNo, iSL, iItemCode, dQty, iUnitCode, dRate, dAmount, dNetQtyPU) VALUES (" + lOrder + ", 1, " + fx.lItem + ", 1, 1, 10, 10, 1)");
+            }
+
+            Form frm = Open(typeForm);
+            ((Button)Get(frm, "cmdAdd")).PerformClick();
+            Pump(300);
+            if (sDocType == "JobReceiveDoc") Pick(frm, "rcmbParty", 0, "Trader A");
+            if (sDocType == "JobProcessDoc") Pick(frm, "rcmbOrderNo", 0, string.Format("{0:'J'00000}", lOrder));
+            if (sDocType == "StockTransferDoc") ((ComboBox)Get(frm, "cmbDestinationLocation")).SelectedIndex = 1;
+            DataGridView dgv = (DataGridView)Get(frm, sGrid);
+            int iProduct = Col(frm, sProductCol), iQty = Col(frm, sQtyCol);
+
+            dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iProduct];
+            Pick(frm, "rcmbProducts", 0, "Widget");
+            WaitIdle(frm, sWorker);
+            Type(dgv, 0, iQty, "2");
+            if (sDocType == "StockIssueVoucher")
+            {
+                dgv.CurrentCell = dgv.Rows[0].Cells[Col(frm, "colLedger")];
+                Pick(frm, "rcmbLedger", 0, "Round Off");
+            }
+            Assert.Equal("Widget", Convert.ToString(dgv.Rows[0].Cells[iProduct].FormattedValue));
+            ((Button)Get(frm, "cmdSave")).PerformClick();
+            Pump(500);
+            frm.Close();
+            Assert.Empty(lstDialogs);
+
+            long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sItemTable);
+            Assert.Equal(2, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dQty) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + fx.lItem + " AND iDocNo = " + lDocNo));
+
+            // Reopened by its number, in read mode.
+            Form frmRead = Open(typeForm, lDocNo);
+            DataGridView dgvRead = (DataGridView)Get(frmRead, sGrid);
+            Assert.Equal("Widget", Convert.ToString(dgvRead.Rows[0].Cells[iProduct].FormattedValue));
+            Assert.Equal(2.0, Convert.ToDouble(dgvRead.Rows[0].Cells[iQty].Value));
+            frmRead.Close();
+        }
+
+        /// <summary>Multiple Party Receipts: an amount typed on the new row and the party chosen in its own combo make one cash book voucher.</summary>
+        [Fact]
+        public void AMultiplePartyReceiptTypedIntoTheGridIsSavedAsAVoucher()
+        {
+            using (StartDialogWatch())
+            {
+                Form frm = Show(new CashBookMultiParty(CashBookMultiParty.DocumentMode.MultiReceipt));
+                DataGridView dgv = (DataGridView)Get(frm, "dgvParties");
+                Type(dgv, dgv.NewRowIndex, 1, "150");
+                dgv.CurrentCell = dgv.Rows[0].Cells[0];
+                Assert.True(dgv.BeginEdit(true));
+                ComboBox cmbParty = (ComboBox)dgv.EditingControl;
+                cmbParty.SelectedIndex = cmbParty.Items.IndexOf("Trader B");
+                Assert.True(dgv.EndEdit());
+                foreach (Control c in frm.Controls)
+                    foreach (Control b in c.Controls)
+                        if (b.Text == "&Save") ((Button)b).PerformClick();
+                Pump(500);
+                frm.Close();
+            }
+            Assert.EndsWith(": 1 voucher(s) saved", Assert.Single(lstDialogs));
+            long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM CashBookRows WHERE iLedgerID = " + fx.lPartyB);
+            Assert.Equal(150, DocumentFormsFixture.Scalar("SELECT CAST(dReceiveTotal AS bigint) FROM CashBookDoc WHERE iDocNo = " + lDocNo));
+
+            // The voucher reopens in the cash book window.
+            lstDialogs.Clear();
+            Form frmRead = Open(typeof(CashBookDocument), lDocNo);
+            DataGridView dgvRead = (DataGridView)Get(frmRead, "dgvTransaction");
+            Assert.Equal("Trader B", Convert.ToString(dgvRead.Rows[0].Cells[Col(frmRead, "colLedger")].FormattedValue));
+            Assert.Equal(150.0, Convert.ToDouble(dgvRead.Rows[0].Cells[Col(frmRead, "colAmount")].Value));
+            frmRead.Close();
+        }
+    }
+}
