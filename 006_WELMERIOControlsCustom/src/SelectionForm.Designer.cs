@@ -35,6 +35,10 @@ namespace WELMERIO.Controls.Custom
 			_dictVisibility = new System.Collections.Generic.Dictionary<int, bool>();
 			_sLastSearchedText = "";
 			InitializeComponent();
+			// Mono's DataGridView binds its DataSource again when its handle is made, making new
+			// columns without the formats, widths and alignment the callers set on the list before
+			// it first shows; the handle is made here, before any caller binds the list.
+			_ = dgvList.Handle;
 			_iAutoSearchColIndex = 0;
 			_bolAutoSearchEnabled = false;
 			this.infcSel = infcSel;
@@ -797,7 +801,7 @@ namespace WELMERIO.Controls.Custom
 							txtSearch.Focus();
 							if (keyCode >= Keys.NumPad0 & keyCode <= Keys.NumPad9)
 							{
-								txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue - 48)));
+								txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode - 48)));
 							}
 							else if (e.Control & keyCode == Keys.V)
 							{
@@ -805,7 +809,7 @@ namespace WELMERIO.Controls.Custom
 							}
 							else
 							{
-								txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue)));
+								txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode)));
 							}
 							e.Handled = true;
 							e.SuppressKeyPress = true;
@@ -820,7 +824,7 @@ namespace WELMERIO.Controls.Custom
 						txtSearch.BackColor = _colorTxtSearchGreyBack;
 						if (keyCode >= Keys.NumPad0 & keyCode <= Keys.NumPad9)
 						{
-							txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue - 48)));
+							txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode - 48)));
 						}
 						else if (e.Control & keyCode == Keys.V)
 						{
@@ -828,7 +832,7 @@ namespace WELMERIO.Controls.Custom
 						}
 						else
 						{
-							txtSearch.AppendText(Conversions.ToString(Strings.Chr(e.KeyValue)));
+							txtSearch.AppendText(Conversions.ToString(Strings.Chr((int)keyCode)));
 						}
 						e.Handled = true;
 						e.SuppressKeyPress = true;
