@@ -94,6 +94,7 @@ namespace WELMERIO.Forms
             this.Controls.AddRange(new Control[] { dgvLedgers, panFields, flpButtons });
 
             cmdNew.Click += delegate { ClearEntry(); txtLedgerName.Select(); };
+            cmdClose.Click += delegate { this.Close(); };
             cmdSave.Click += new EventHandler(cmdSave_Click);
             cmdDelete.Click += new EventHandler(cmdDelete_Click);
             dgvLedgers.SelectionChanged += new EventHandler(dgvLedgers_SelectionChanged);

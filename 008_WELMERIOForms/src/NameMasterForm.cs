@@ -81,6 +81,7 @@ namespace WELMERIO.Forms
             cmdNew.Click += delegate { lstNames.ClearSelected(); _drvEdit = null; txtName.Clear(); SetExtraValues(null); txtName.Select(); };
             cmdSave.Click += new EventHandler(cmdSave_Click);
             cmdDelete.Click += new EventHandler(cmdDelete_Click);
+            cmdClose.Click += delegate { this.Close(); };
             this.Controls.AddRange(new Control[] { lstNames, txtName, cmdNew, cmdSave, cmdDelete, cmdClose });
             this.AcceptButton = cmdSave;
             this.CancelButton = cmdClose;
