@@ -95,6 +95,41 @@ namespace WELMERIO.Forms
             }
         }
 
+        private void rcmbProductGroupFilter_RComboBoxListSelected(object sender, EventArgs e)
+        {
+            TakeRComboSelectedRow(rcmbProductGroupFilter);
+        }
+
+        private void rcmbProductCategoryFilter_RComboBoxListSelected(object sender, EventArgs e)
+        {
+            TakeRComboSelectedRow(rcmbProductCategoryFilter);
+        }
+
+        /// <summary>
+        /// Takes the row picked in the picker's list: its name into Text1, its ID into Text2, and
+        /// moves on to the next field.
+        /// </summary>
+        private void TakeRComboSelectedRow(RComboBox rcmb)
+        {
+            DataGridView dgvx = rcmb.DataGridsObject;
+            if (dgvx.SelectedRows.Count > 0)
+            {
+                rcmb.Text1 = Convert.ToString(dgvx.SelectedRows[0].Cells[0].Value);
+                rcmb.Text2 = Convert.ToString(dgvx.SelectedRows[0].Cells[1].Value);
+                FocusNextControlOnEnterPressBasicTabControls(rcmb);
+            }
+        }
+
+        private void vcmbHSNCode_RowSelected(object sender, VCBDGVRowSelectedEvent e)
+        {
+            // Column 0 of the picker's row is the HSN/SAC-Code of the query built in Form_Load.
+            if (e.SelectedRowData != null && e.SelectedRowData.Length > 0)
+            {
+                vcmbHSNCode.Text = e.SelectedRowData[0];
+                FocusNextControlOnEnterPressBasicTabControls(vcmbHSNCode);
+            }
+        }
+
         private void sgvProducts_DataGridViewControl_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
         {
             try

@@ -372,6 +372,9 @@ namespace WELMERIO.Forms
             this.numCode.KeyDown += this.BasicTabSkipableControl_MoveFocusNext;
             this.rcmbProductGroupFilter.KeyDown += this.BasicTabSkipableControl_MoveFocusNext;
             this.rcmbProductCategoryFilter.KeyDown += this.BasicTabSkipableControl_MoveFocusNext;
+            this.rcmbProductGroupFilter.RComboBoxListSelected += this.rcmbProductGroupFilter_RComboBoxListSelected;
+            this.rcmbProductCategoryFilter.RComboBoxListSelected += this.rcmbProductCategoryFilter_RComboBoxListSelected;
+            this.vcmbHSNCode.RowSelected += this.vcmbHSNCode_RowSelected;
             this.cmbProductType.KeyDown += this.BasicTabSkipableControl_MoveFocusNext;
             this.cmbProductSize.KeyDown += this.BasicTabSkipableControl_MoveFocusNext;
             this.txtBarcode.KeyDown += this.BasicTabSkipableControl_MoveFocusNext;
