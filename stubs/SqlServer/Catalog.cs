@@ -39,6 +39,11 @@ CREATE OR REPLACE FUNCTION _tsql.trunc_num(numeric) RETURNS numeric LANGUAGE sql
 CREATE OR REPLACE FUNCTION _tsql.trunc_num(double precision) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'SELECT trunc($1)';
 CREATE OR REPLACE FUNCTION _tsql.trunc_num(text) RETURNS numeric LANGUAGE sql IMMUTABLE AS 'SELECT trunc(CAST(btrim($1) AS numeric))';
 CREATE OR REPLACE FUNCTION _tsql.trunc_num(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT $1::date - date ''1900-01-01''';
+-- CAST/CONVERT to bit: any non-zero number is 1, the strings TRUE and FALSE are 1 and 0
+CREATE OR REPLACE FUNCTION _tsql.tobit(numeric) RETURNS smallint LANGUAGE sql IMMUTABLE AS 'SELECT CAST(sign(abs($1)) AS smallint)';
+CREATE OR REPLACE FUNCTION _tsql.tobit(double precision) RETURNS smallint LANGUAGE sql IMMUTABLE AS 'SELECT CAST(sign(abs($1)) AS smallint)';
+CREATE OR REPLACE FUNCTION _tsql.tobit(text) RETURNS smallint LANGUAGE sql IMMUTABLE AS
+  'SELECT CAST(CASE upper(btrim($1)) WHEN ''TRUE'' THEN 1 WHEN ''FALSE'' THEN 0 ELSE sign(abs(CAST(btrim($1) AS numeric))) END AS smallint)';
 CREATE OR REPLACE FUNCTION _tsql.tochar(timestamp, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT to_char($1, $2)';
 CREATE OR REPLACE FUNCTION _tsql.tochar(text, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT $1';
 CREATE OR REPLACE FUNCTION _tsql.tochar(numeric, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'SELECT CAST($1 AS text)';

@@ -203,6 +203,8 @@ namespace SqlServerStandIn
                 return "left(CAST(" + x + " AS text), " + t.Length + ")::public.citext";
             if (t.Kind == SqlKind.Int || t.Kind == SqlKind.BigInt || t.Kind == SqlKind.SmallInt)
                 return "CAST(_tsql.trunc_num(" + x + ") AS " + t.PgType() + ")";
+            if (t.Kind == SqlKind.Bit)
+                return "CAST(_tsql.tobit(" + x + ") AS " + t.PgType() + ")";
             return "CAST(" + x + " AS " + t.PgType() + ")";
         }
 
