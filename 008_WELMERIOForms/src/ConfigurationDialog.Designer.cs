@@ -1678,7 +1678,7 @@ namespace WELMERIO.Forms
             this.cmbTranPeriodLockType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbTranPeriodLockType.Items.AddRange(new object[] { "Date", "Days" });
             this.cmbStockValuationMethod.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cmbStockValuationMethod.Items.AddRange(new object[] { "Stock Ledger", "Average Cost" });
+            this.cmbStockValuationMethod.Items.AddRange(new object[] { "Stock Ledger", "Average Cost", "Market Price" });
             this.cmbBarcodePrinterMode.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbBarcodePrinterMode.Items.AddRange(new object[] { BarcodePrinterMode.SUPPORTED_PRINTERS_DRAFT_MODE, BarcodePrinterMode.GODEX_PRINTER_WINDOW_MODE, BarcodePrinterMode.CRYSTAL_TEMPLATE_WINDOW_MODE, BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE, BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE_NATIVE_PRINT });
             this.cmbBatchInputDialog.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
