@@ -615,6 +615,7 @@ namespace WELMERIO.Forms
             this.label20.Text = "Unit";
             this.label26.Text = "Total Qty";
             this.cmdSave.Text = "&Save";
+            this.cmdSave.Tag = "Save";
             this.cmdSavePrintBarcode.Text = "Save && &Print Barcode";
             this.cmdDelete.Text = "&Delete";
             this.cmdBrowse.Text = "&Browse";
