@@ -4,6 +4,7 @@ namespace WELMERIO.Controls.Extended
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Drawing;
+    using System.Reflection;
     using System.Security.Permissions;
     using System.Windows.Forms;
     using WELMERIO.Core.RUtil;
@@ -211,5 +212,121 @@ namespace WELMERIO.Controls.Extended
             base.OnLeave(e);
         }
         #endregion Keys & Focus
+
+        #region New row under Mono
+        // Mono's DataGridView keeps its new row as an "editing row" in private fields that .NET's
+        // has not, so on .NET (the fields are null) nothing here acts. On Mono NotifyCurrentCellDirty
+        // only repaints, an edit makes the new row a row only when it ends (and then moves the
+        // current cell down), a cell of the new row reads back null till then, no new row raises
+        // RowsAdded, and Rows.Clear keeps the old new row with its values and Tags. As .NET does, a
+        // dirty current cell on the new row (NotifyCurrentCellDirty, or the editing control's text
+        // changing) makes that row a row and adds a fresh new row, and Clear leaves a fresh new
+        // row, each with its RowsAdded.
+        private const BindingFlags MonoPrivate = BindingFlags.Instance | BindingFlags.NonPublic;
+        private static readonly FieldInfo _fiEditingRow = typeof(DataGridView).GetField("editing_row", MonoPrivate);
+        private static readonly FieldInfo _fiNewRowEditing = typeof(DataGridView).GetField("new_row_editing", MonoPrivate);
+        private static readonly MethodInfo _miPrepareEditingRow = typeof(DataGridView).GetMethod("PrepareEditingRow", MonoPrivate);
+        private static readonly MethodInfo _miRemoveEditingRow = typeof(DataGridView).GetMethod("RemoveEditingRow", MonoPrivate);
+        private bool _bolBeginningEdit;
+        private object _dgvrNewRowAdded;
+
+        public override void NotifyCurrentCellDirty(bool dirty)
+        {
+            base.NotifyCurrentCellDirty(dirty);
+            if (dirty && _fiEditingRow != null && this.CurrentRow != null && this.CurrentRow == _fiEditingRow.GetValue(this))
+            {
+                this.RenewNewRow(false);
+            }
+        }
+
+        /// <summary>Adds a fresh new row; the old one stays as a row, or with bolDrop goes.</summary>
+        private void RenewNewRow(bool bolDrop)
+        {
+            _fiNewRowEditing.SetValue(this, false);
+            if (bolDrop)
+            {
+                _miRemoveEditingRow.Invoke(this, null);
+            }
+            else
+            {
+                _fiEditingRow.SetValue(this, null);
+            }
+            _miPrepareEditingRow.Invoke(this, new object[] { false, false });
+            this.RaiseNewRowAdded();
+        }
+
+        /// <summary>Raises RowsAdded for the new row once: Mono raises none for it.</summary>
+        private void RaiseNewRowAdded()
+        {
+            object dgvrNew = _fiEditingRow.GetValue(this);
+            if (dgvrNew != null && dgvrNew != this._dgvrNewRowAdded)
+            {
+                this._dgvrNewRowAdded = dgvrNew;
+                this.OnRowsAdded(new DataGridViewRowsAddedEventArgs(this.NewRowIndex, 1));
+            }
+        }
+
+        /// <summary>Mono calls this as the current cell enters the new row, also one its EndEdit made.</summary>
+        protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+        {
+            base.OnUserAddedRow(e);
+            if (_fiEditingRow != null)
+            {
+                this.RaiseNewRowAdded();
+            }
+        }
+
+        public override bool BeginEdit(bool selectAll)
+        {
+            this._bolBeginningEdit = true;
+            try
+            {
+                return base.BeginEdit(selectAll);
+            }
+            finally
+            {
+                this._bolBeginningEdit = false;
+            }
+        }
+
+        protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
+        {
+            if (_fiEditingRow != null)
+            {
+                e.Control.TextChanged -= this.EditingControl_TextChanged;
+                e.Control.TextChanged += this.EditingControl_TextChanged;
+            }
+            base.OnEditingControlShowing(e);
+        }
+
+        private void EditingControl_TextChanged(object sender, EventArgs e)
+        {
+            if (!this._bolBeginningEdit && this.IsCurrentCellInEditMode)
+            {
+                this.NotifyCurrentCellDirty(true);
+            }
+        }
+
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new NewRowRenewingCollection(this);
+        }
+
+        private sealed class NewRowRenewingCollection : DataGridViewRowCollection
+        {
+            public NewRowRenewingCollection(DataGridView dgv) : base(dgv)
+            {
+            }
+
+            public override void Clear()
+            {
+                base.Clear();
+                if (_fiEditingRow != null && _fiEditingRow.GetValue(this.DataGridView) != null)
+                {
+                    ((RDataGridView)this.DataGridView).RenewNewRow(true);
+                }
+            }
+        }
+        #endregion New row under Mono
     }
 }
