@@ -4,6 +4,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Windows.Forms;
+using WELMERIO.Controls.Extended;
+using WELMERIO.Core.RUtil;
 using WELMERIO.Shared.SQLClient;
 
 namespace WELMERIO.Core.Util.Forms
@@ -12,7 +14,8 @@ namespace WELMERIO.Core.Util.Forms
     /// Shared body of the rate, tax and discount-scheme masters. Each keeps its rules in one table,
     /// one layout (mode) a set of key columns: the keys picked at the top select the rows, the grid
     /// holds the rows (its own key column, e.g. the product, plus the values); the table's other key
-    /// columns stay NULL for the layout. Save replaces the selected rows in one transaction.
+    /// columns stay NULL for the layout. Save replaces the selected rows in one transaction. The grid
+    /// holds its rows itself (as the document grids do, list cells as MyItem), not bound to the table.
     /// </summary>
     public class KeyedMasterForm : FormExtended
     {
@@ -53,7 +56,10 @@ namespace WELMERIO.Core.Util.Forms
         /// </summary>
         protected string AfterSaveSQL;
         private readonly List<ComboBox> _lstKeyCombos = new List<ComboBox>();
-        private readonly DataGridView dgvGrid;
+        private readonly RDataGridView dgvGrid;
+        /// <summary>
+        /// The rows last loaded: their column types are the types the grid's values are saved as.
+        /// </summary>
         private DataTable _dtRows;
 
         /// <param name="sRowKeyColumn">the grid's own key column (rows without it are not kept), or null</param>
@@ -86,7 +92,7 @@ namespace WELMERIO.Core.Util.Forms
                 _lstKeyCombos.Add(cmbKey);
             }
 
-            dgvGrid = new DataGridView() { Dock = DockStyle.Fill, AutoGenerateColumns = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
+            dgvGrid = new RDataGridView() { Dock = DockStyle.Fill, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill };
             dgvGrid.DataError += (s, e) => { e.ThrowException = false; };
 
             FlowLayoutPanel flpBottom = new FlowLayoutPanel() { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
@@ -125,14 +131,19 @@ namespace WELMERIO.Core.Util.Forms
                     foreach (MasterColumn mc in _arrGridColumns)
                     {
                         DataGridViewColumn col;
-                        if (mc.LookupSQL != null)
-                        {
-                            col = new DataGridViewComboBoxColumn() { DataSource = GetLookup(dbh, mc.LookupSQL), DisplayMember = "Name", ValueMember = "ID" };
-                        }
-                        else if (mc.Items != null)
+                        if (mc.LookupSQL != null || mc.Items != null)
                         {
                             DataGridViewComboBoxColumn cmbCol = new DataGridViewComboBoxColumn();
-                            cmbCol.Items.AddRange(mc.Items);
+                            if (mc.LookupSQL != null)
+                            {
+                                foreach (DataRow drItem in GetLookup(dbh, mc.LookupSQL).Rows)
+                                    cmbCol.Items.Add(new MyItem(Convert.ToString(drItem["Name"]), Convert.ToInt64(drItem["ID"])));
+                            }
+                            else
+                            {
+                                foreach (string sItem in mc.Items)
+                                    cmbCol.Items.Add(new MyItem(sItem));
+                            }
                             col = cmbCol;
                         }
                         else if (mc.DBColumn.StartsWith("bol"))
@@ -144,7 +155,6 @@ namespace WELMERIO.Core.Util.Forms
                             col = new DataGridViewTextBoxColumn();
                         }
                         col.HeaderText = mc.Caption;
-                        col.DataPropertyName = mc.DBColumn;
                         dgvGrid.Columns.Add(col);
                     }
                 }
@@ -191,8 +201,9 @@ namespace WELMERIO.Core.Util.Forms
             {
                 SqlCommand cmd = new SqlCommand();
                 StringBuilder sbWhere = new StringBuilder();
+                dgvGrid.Rows.Clear();
                 dgvGrid.Enabled = BuildWhere(cmd, sbWhere);
-                if (!dgvGrid.Enabled) { dgvGrid.DataSource = null; return; }
+                if (!dgvGrid.Enabled) return;
                 List<string> lstCols = new List<string>();
                 foreach (MasterColumn mc in _arrGridColumns) lstCols.Add(mc.DBColumn);
                 cmd.CommandText = "SELECT " + string.Join(", ", lstCols) + " FROM " + _sTableName + sbWhere;
@@ -200,12 +211,49 @@ namespace WELMERIO.Core.Util.Forms
                 {
                     _dtRows = dbh.GetInitedDataTableObject(cmd, true);
                 }
-                dgvGrid.DataSource = _dtRows;
+                foreach (DataRow dr in _dtRows.Rows)
+                {
+                    int iRow = dgvGrid.Rows.Add();
+                    for (int i = 0; i < _arrGridColumns.Length; i++)
+                        dgvGrid[i, iRow].Value = ToCellValue(dgvGrid.Columns[i] as DataGridViewComboBoxColumn, dr[i]);
+                }
             }
             catch (Exception ex)
             {
                 Msg.ShowError(ex.Message);
             }
+        }
+
+        /// <summary>
+        /// A table value as the grid shows it: the list item with that ID (or text), a date as its short date.
+        /// </summary>
+        private static object ToCellValue(DataGridViewComboBoxColumn cmbCol, object oValue)
+        {
+            if (cmbCol == null)
+                return oValue is DateTime ? ((DateTime)oValue).ToString("d", Application.CurrentCulture) : oValue;
+            foreach (MyItem itm in cmbCol.Items)
+            {
+                if ((itm.MyLong >= 0 ? itm.MyLong.ToString() : itm.ToString()) == Convert.ToString(oValue)) return itm;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// A grid value as the table's column type takes it: a list item's ID (or text); blank is NULL.
+        /// A list cell holds the item picked, or under Mono its text: either is matched by its text.
+        /// </summary>
+        private static object ToDBValue(DataGridViewComboBoxColumn cmbCol, object oValue, Type tCol)
+        {
+            if (cmbCol != null)
+            {
+                foreach (MyItem itm in cmbCol.Items)
+                {
+                    if (itm.ToString() == Convert.ToString(oValue)) return itm.MyLong >= 0 ? (object)itm.MyLong : itm.ToString();
+                }
+                return DBNull.Value;
+            }
+            if (oValue == null || oValue == DBNull.Value || Convert.ToString(oValue).Trim().Length == 0) return DBNull.Value;
+            return Convert.ChangeType(oValue, tCol, Application.CurrentCulture);
         }
 
         private void cmdSave_Click(object sender, EventArgs e)
@@ -231,10 +279,17 @@ namespace WELMERIO.Core.Util.Forms
                 foreach (string sFixed in FixedValues.Keys) { lstCols.Add(sFixed); lstParams.Add("@f" + iFixed++); }
                 string sInsert = "INSERT INTO " + _sTableName + " (" + string.Join(", ", lstCols) + ") VALUES (" + string.Join(", ", lstParams) + ")";
 
-                foreach (DataRow dr in _dtRows.Rows)
+                for (int iRow = 0; iRow < dgvGrid.Rows.Count; iRow++)
                 {
-                    if (dr.RowState == DataRowState.Deleted) continue;
-                    if (_sRowKeyColumn != null && dr[_sRowKeyColumn] == DBNull.Value) continue;
+                    if (dgvGrid.Rows[iRow].IsNewRow) continue;
+                    object[] oarrValues = new object[_arrGridColumns.Length];
+                    bool bolKept = false;
+                    for (int i = 0; i < _arrGridColumns.Length; i++)
+                    {
+                        oarrValues[i] = ToDBValue(dgvGrid.Columns[i] as DataGridViewComboBoxColumn, dgvGrid[i, iRow].Value, _dtRows.Columns[i].DataType);
+                        if (oarrValues[i] != DBNull.Value && (_sRowKeyColumn == null || _arrGridColumns[i].DBColumn == _sRowKeyColumn)) bolKept = true;
+                    }
+                    if (!bolKept) continue;
                     SqlCommand cmdInsert = new SqlCommand(sInsert);
                     for (int i = 0; i < _arrTopKeys.Length; i++)
                         cmdInsert.Parameters.AddWithValue("@k" + i, Convert.ToInt64(_lstKeyCombos[i].SelectedValue));
@@ -247,7 +302,7 @@ namespace WELMERIO.Core.Util.Forms
                         Type tCol = _dtRows.Columns[_arrGridColumns[i].DBColumn].DataType;
                         SqlDbType sdt = tCol == typeof(long) ? SqlDbType.BigInt : tCol == typeof(double) ? SqlDbType.Float
                             : tCol == typeof(DateTime) ? SqlDbType.DateTime : tCol == typeof(bool) ? SqlDbType.Bit : SqlDbType.NVarChar;
-                        cmdInsert.Parameters.Add("@v" + i, sdt).Value = dr[_arrGridColumns[i].DBColumn];
+                        cmdInsert.Parameters.Add("@v" + i, sdt).Value = oarrValues[i];
                     }
                     lstCmds.Add(cmdInsert);
                 }
