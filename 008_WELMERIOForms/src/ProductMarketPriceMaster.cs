@@ -291,6 +291,10 @@ namespace WELMERIO.Forms
 			try
 			{
 				DataTable dataTable = dgvProducts.DataSource as DataTable;
+				// Mono's grid keeps the edited row's edit open as the focus moves to Save (.NET's
+				// ends it), so GetChanges would not see the typed rate.
+				dgvProducts.EndEdit();
+				if (dataTable != null) dgvProducts.BindingContext[dataTable].EndCurrentEdit();
 				if (dataTable != null && Msg.AskQuestion("Are you sure to save the changes made?", MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
 				{
 					Cursor.Current = Cursors.WaitCursor;
