@@ -167,6 +167,9 @@ namespace WELMERIO
                 _ciCulture.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
                 _ciCulture.DateTimeFormat.DateSeparator = "/";
                 Application.CurrentCulture = _ciCulture;
+                // Mono's Application.CurrentCulture leaves the thread's culture as it was (.NET's sets
+                // it), so dates would show month first where they are read day first.
+                Thread.CurrentThread.CurrentCulture = _ciCulture;
 
                 // Enables Visual Styles
                 Application.EnableVisualStyles();
