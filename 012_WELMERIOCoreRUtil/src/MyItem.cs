@@ -90,6 +90,13 @@ namespace WELMERIO.Core.RUtil
                         if (((MyItem)c.Items[i]).ToString().Equals(e.FormattedValue))
                         {
                             c.Value = c.Items[i];
+                            // Mono's grid stores the parsed text over the item once this event is
+                            // done, so the item is set again after that.
+                            MyItem itm = (MyItem)c.Items[i];
+                            dgv.BeginInvoke((MethodInvoker)delegate
+                            {
+                                if (c.Value != null && !(c.Value is MyItem) && c.Value.ToString() == itm.ToString()) c.Value = itm;
+                            });
                             break;
                         }
                     }
