@@ -1494,8 +1494,9 @@ namespace WELMERIO.Forms
         private void dgvGrid_KeyDown(object sender, KeyEventArgs e)
         {
             // Delete removes the current row after confirmation, but not while a cell is being
-            // edited and not on the blank new row.
-            if (e.KeyCode == Keys.Delete && !this.dgvGrid.IsCurrentCellInEditMode && this.dgvGrid.CurrentRow.Index != this.dgvGrid.NewRowIndex)
+            // edited and not on the blank new row. Mono's grid can take the focus with no current
+            // cell (.NET's makes the first one current).
+            if (e.KeyCode == Keys.Delete && !this.dgvGrid.IsCurrentCellInEditMode && this.dgvGrid.CurrentRow != null && this.dgvGrid.CurrentRow.Index != this.dgvGrid.NewRowIndex)
             {
                 if (Msg.AskQuestion("Are you sure to delete the current row?") == DialogResult.Yes)
                 {
@@ -1509,7 +1510,7 @@ namespace WELMERIO.Forms
                 {
                     // Tab or Enter on an empty date in the new row jumps to Save instead of
                     // starting another row. This only happens once something has changed.
-                    if (this.dgvGrid.CurrentCell.RowIndex == this.dgvGrid.NewRowIndex && this.dgvGrid.CurrentCell.ColumnIndex == this.colStartDate.Index)
+                    if (this.dgvGrid.CurrentCell != null && this.dgvGrid.CurrentCell.RowIndex == this.dgvGrid.NewRowIndex && this.dgvGrid.CurrentCell.ColumnIndex == this.colStartDate.Index)
                     {
                         if (this.dgvGrid.CurrentCell.Value == null || this.dgvGrid.CurrentCell.Value.ToString().Length == 0)
                         {
