@@ -1,12 +1,44 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using WELMERIO.Controls.Custom;
+using WELMERIO.Core.SettingProvider;
 using WELMERIO.Core.Util.Forms;
+using WELMERIO.Forms;
+using WELMERIO.Shared.SQLClient;
 using Xunit;
 
 namespace WELMERIO.Tests
 {
-    public class MasterFormsTests
+    public class MasterFormsTests : IClassFixture<MainFormsFixture>
     {
+        public MasterFormsTests(MainFormsFixture fx) { }
+
+        static void Pump(int ms)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        static T F<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static object Scalar(string sql)
+        {
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) return dbh.ExecuteScalarObject(new SqlCommand(sql));
+        }
+
+        static void Execute(string sql)
+        {
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) dbh.ExecuteNonQuery(sql, true);
+        }
+
         private static Button FindButton(Control parent, string sText)
         {
             foreach (Control c in parent.Controls)
@@ -37,6 +69,124 @@ namespace WELMERIO.Tests
                     Assert.Equal(answer.Result, dlg.DialogResult);
                 }
             }
+        }
+
+        // A name master opened in the main window, as its menu opens it: its Close button closes it.
+        [Fact]
+        public void NameMasterCloseButtonClosesTheWindow()
+        {
+            using (Form frmMain = new Form() { IsMdiContainer = true })
+            {
+                frmMain.Show();
+                UnitMasterForm frm = new UnitMasterForm() { MdiParent = frmMain };
+                frm.Show();
+                Pump(300);
+                FindButton(frm, "&Close").PerformClick();
+                Pump(300);
+                Assert.True(frm.IsDisposed);
+            }
+        }
+
+        // HSN / SAC Master in a new company: the chapter list is there, so the entry form can be used.
+        [Fact]
+        public void HSNSACMasterHasTheChapterListInANewCompany()
+        {
+            using (HSNSACMaster frm = new HSNSACMaster())
+            {
+                List<string> seen = MainFormsTests.WithDialogsClosed(frm, () => { frm.Show(); Pump(500); });
+                Assert.Empty(seen);
+                Assert.NotEmpty(F<ComboBox>(frm, "cmbHSNChapter").Items);
+                Assert.True(F<Control>(frm, "cmdSave").Enabled);
+            }
+        }
+
+        // Product master: the group picked in the group picker's list becomes the product's group.
+        [Fact]
+        public void ProductMasterTakesTheGroupPickedFromItsList()
+        {
+            Execute("INSERT INTO PGroup (vPGroupName, bolPurchase, bolSale, bolFormula) VALUES (N'Picked Group', 1, 1, 0)");
+            using (ProductMasterForm frm = new ProductMasterForm())
+            {
+                RComboBox rcmb = F<RComboBox>(frm, "rcmbProductGroupFilter");
+                List<string> seen = MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    DataGridView dgvList = rcmb.DataGridsObject;
+                    foreach (DataGridViewRow row in dgvList.Rows) row.Selected = Convert.ToString(row.Cells[0].Value) == "Picked Group";
+                    rcmb.ListSelected_infc_Selection(dgvList, EventArgs.Empty);
+                });
+                Assert.Empty(seen);
+                Assert.Equal("Picked Group", rcmb.Text1);
+                Assert.Equal(Convert.ToString(Scalar("SELECT iPGroupCode FROM PGroup WHERE vPGroupName = N'Picked Group'")), rcmb.Text2);
+            }
+        }
+
+        // Template Field: a field typed into the grid's new row is saved with the template.
+        [Fact]
+        public void TemplateFieldSavesAFieldTypedIntoTheGrid()
+        {
+            Execute("INSERT INTO TempleteMap (vTempleteName) VALUES (N'Typed Template')");
+            using (TemplateFieldMasterForm frm = new TemplateFieldMasterForm())
+            {
+                MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    ComboBox cmbTemplate = F<ComboBox>(frm, "cmbTemplate");
+                    cmbTemplate.SelectedIndex = cmbTemplate.FindStringExact("Typed Template");
+                    DataGridView dgv = F<DataGridView>(frm, "dgvFields");
+                    dgv.Focus();
+                    dgv.CurrentCell = dgv[0, dgv.NewRowIndex];
+                    dgv.BeginEdit(true);
+                    dgv.EditingControl.Text = "Colour";
+                    dgv.EndEdit();
+                    FindButton(frm, "&Save").PerformClick();
+                    Pump(300);
+                });
+            }
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM TempleteField AS F INNER JOIN TempleteMap AS M ON F.iTempleteID = M.iTempleteID "
+                + "WHERE F.vFieldLableText = N'Colour' AND M.vTempleteName = N'Typed Template'")));
+        }
+
+        // Regional Tax: Load lists the province's tax types (its query converts the tax type IDs to bits).
+        [Fact]
+        public void RegionalTaxLoadListsTheProvincesTaxTypes()
+        {
+            using (RegionalTaxType frm = new RegionalTaxType())
+            {
+                List<string> seen = MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    F<Button>(frm, "cmdLoad").PerformClick();
+                    Pump(500);
+                });
+                Assert.Empty(seen);
+                Assert.Equal(8, F<DataGridView>(frm, "dgvTaxType").Rows.Cast<DataGridViewRow>().Count(row => !row.IsNewRow));
+            }
+        }
+
+        // Application Configuration: Market Price can be chosen as the stock valuation (the Market Price master needs it).
+        [Fact]
+        public void ConfigurationDialogSavesMarketPriceValuation()
+        {
+            using (ConfigurationDialog dlg = new ConfigurationDialog())
+            {
+                List<string> seen = MainFormsTests.WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(500);
+                    ComboBox cmb = F<ComboBox>(dlg, "cmbStockValuationMethod");
+                    cmb.SelectedIndex = cmb.FindStringExact("Market Price");
+                    F<Button>(dlg, "cmdOK").PerformClick();
+                    Pump(300);
+                });
+                Assert.Empty(seen);
+            }
+            RawCompanySetting.Setting.InitSettings();
+            CachedCompanySetting.Default.InitSettings();
+            Assert.Equal("Market Price", CachedCompanySetting.Default.StockValuationMethod);
         }
     }
 }
