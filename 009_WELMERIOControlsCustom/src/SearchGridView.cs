@@ -249,13 +249,13 @@ namespace WELMERIO.Controls.Custom
                             {
                                 // Keypad keys are mapped onto the matching top-row digit codes:
                                 // NumPad3 gives D3, whose key code is the character '3'.
-                                S = Convert.ToChar(e.KeyValue - (int)(Keys.NumPad0) + (int)(Keys.D0)).ToString();
+                                S = Convert.ToChar((int)Key - (int)(Keys.NumPad0) + (int)(Keys.D0)).ToString();
                             }
                             else
                             {
                                 // Letter key codes match upper-case character codes, so typed
                                 // letters are always appended in upper case.
-                                S = Convert.ToChar(e.KeyValue).ToString();
+                                S = Convert.ToChar((int)Key).ToString();
                             }
                             // The first key after the box was shown starts a new search text;
                             // later keys append to it. After Escape the flag is false, and a key

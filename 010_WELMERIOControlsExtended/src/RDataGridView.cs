@@ -305,7 +305,8 @@ namespace WELMERIO.Controls.Extended
 
         protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
         {
-            if (_fiEditingRow != null)
+            // Mono hands no control the first time a combo cell's editing control is made.
+            if (_fiEditingRow != null && e.Control != null)
             {
                 e.Control.TextChanged -= this.EditingControl_TextChanged;
                 e.Control.TextChanged += this.EditingControl_TextChanged;
