@@ -71,14 +71,14 @@ SET IDENTITY_INSERT [dbo].[SGroup] ON
 INSERT INTO SGroup (iSGroupCode, vSGroupName) VALUES (1, N'General')
 SET IDENTITY_INSERT [dbo].[SGroup] OFF
 GO
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1, N'IGST Output', 1, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (2, N'CGST Output', 1, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (3, N'SGST Output', 1, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (4, N'Cess Output', 1, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (5, N'IGST Input', 0, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (6, N'CGST Input', 0, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (7, N'SGST Input', 0, N'GST')
-INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (8, N'Cess Input', 0, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1004, N'IGST Output', 1, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1005, N'CGST Output', 1, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1006, N'SGST Output', 1, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1007, N'Cess Output', 1, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1000, N'IGST Input', 0, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1001, N'CGST Input', 0, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1002, N'SGST Input', 0, N'GST')
+INSERT INTO TaxTypes (iTaxTypeID, vTaxType, bolInputOutput, vTag1) VALUES (1003, N'Cess Input', 0, N'GST')
 GO
 INSERT INTO TempleteDataType (iDataTypeID, vDataTypeName) VALUES (1, N'Text')
 INSERT INTO TempleteDataType (iDataTypeID, vDataTypeName) VALUES (2, N'Number')
