@@ -1039,7 +1039,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             sbResult.AppendLine("      [iOppLedgerID], ");
             sbResult.AppendLine("      [vOppLedgerName], ");
             sbResult.AppendLine("      [cFinalAccountID], ");
-            sbResult.AppendLine("      [iLedgerTypeID], ");
+            sbResult.AppendLine("      tr.[iLedgerTypeID], ");
             sbResult.AppendLine("      [iShortIndex], ");
             sbResult.AppendLine("      [vTypeDrCr], ");
             sbResult.AppendLine("      [vGroupName], ");
