@@ -249,6 +249,7 @@ namespace WELMERIO.Forms
             this.dgvMonthView.Name = "dgvMonthView";
             this.dgvMonthView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dgvMonthView.AllowUserToAddRows = false;
+            this.dgvMonthView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvMonthView.ContextMenuStrip = this.ctxmnuMonthDGV;
             this.tpMonth.Controls.Add(this.dgvMonthView);
             this.sgvVoucher.Name = "sgvVoucher";
