@@ -1309,7 +1309,7 @@ namespace WELMERIO.Forms
             // This starts at 1 because SizeCol-0 is already created above.
             int iSizeColumnsCounter = 1;
 
-            DataView dView = dtPrimary.AsDataView();
+            DataView dView = new DataView(dtPrimary);
             // The distinct category/group pairs come in the order of the query's ORDER BY, and
             // that order sets the block order in the grid.
             foreach (DataRow cg in dView.ToTable(true, new string[] { "Category", "Group" }).Rows)
