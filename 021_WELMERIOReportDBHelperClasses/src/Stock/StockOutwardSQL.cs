@@ -44,7 +44,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
             {
                 if (Upto.HasValue)
                 {
-                    _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, Upto.Value.ToString("MM/dd/yyyy")).AddClause(LogicOperator.And, Comparison.IsNull, null);
+                    _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, Upto.Value.ToString("MM/dd/yyyy")).AddClause(LogicOperator.And, Comparison.NotEquals, null);
                 }
             }
 
