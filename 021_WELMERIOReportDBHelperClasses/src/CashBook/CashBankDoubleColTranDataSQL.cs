@@ -24,7 +24,7 @@ namespace WELMERIO.Report.DBHelper.Classes.CashBook
             // "Master" rows are taken at any date but only when the amount is non-zero, so blank
             // openings drop out. In-period rows are taken with both date bounds inclusive and zero
             // amounts kept.
-            _builder.Where(" ( vDocType= @vDocType AND iLedgerID =  @iLedgerID AND dTranAmount <>  @amount )  OR  ( [dteTranDate] >= @dteDocDate1 AND [dteTranDate] <= @dteDocDate2  AND iLedgerID =  @iLedgerID ) ",
+            _builder.Where(" ( vDocType= @vDocType AND tr.iLedgerID =  @iLedgerID AND dTranAmount <>  @amount )  OR  ( [dteTranDate] >= @dteDocDate1 AND [dteTranDate] <= @dteDocDate2  AND tr.iLedgerID =  @iLedgerID ) ",
                 new { vDocType = "Master",  iLedgerID=LedgerID,amount=0 ,dteDocDate1=From,dteDocDate2=Upto});
         }
 
