@@ -1848,7 +1848,7 @@ FROM (
    UNION ALL
    SELECT OG.iLedgerID, NULL, N'Opening Balance', ABS(OG.dOpening),
           CASE WHEN (OG.dOpening >= 0 AND OT.vDrCr = N'Dr') OR (OG.dOpening < 0 AND OT.vDrCr = N'Cr') THEN N'Dr' ELSE N'Cr' END,
-          N'LedgerOpening', 0, 0, NULL, NULL, NULL, NULL, NULL
+          N'Master', 0, 0, NULL, NULL, NULL, NULL, NULL
    FROM GLedger AS OG
    INNER JOIN LedgerType AS OT ON OG.iLedgerTypeID = OT.iLedgerTypeID
    WHERE ISNULL(OG.dOpening, 0) <> 0
