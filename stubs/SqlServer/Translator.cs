@@ -407,7 +407,7 @@ namespace SqlServerStandIn
         public string Query(QueryExpression q, List<string> names, WithCtesAndXmlNamespaces ctes = null)
         {
             _depth++;
-            try { return With(ctes) + QueryBody(q, names); }
+            try { return With(ctes) + QueryBody(q, names) + (_depth == 1 && q is QuerySpecification qs ? GroupOrder(qs) : ""); }
             finally { _depth--; }
         }
 
@@ -443,8 +443,15 @@ namespace SqlServerStandIn
             q is QuerySpecification qs && (qs.TopRowFilter != null || qs.OrderByClause != null || qs.OffsetClause != null)
                 ? "(" + QueryBody(q, names) + ")" : QueryBody(q, names);
 
+        /// <summary>SQL Server hands a grouped SELECT without ORDER BY back in the order of its groups (NULL first), and
+        /// callers read running balances in that order; PostgreSQL's hash grouping has none, so the group keys order it.</summary>
+        string GroupOrder(QuerySpecification qs) =>
+            qs.GroupByClause == null || qs.GroupByClause.GroupByOption != GroupByOption.None || qs.OrderByClause != null || qs.TopRowFilter != null
+                || qs.UniqueRowFilter == UniqueRowFilter.Distinct ? ""
+                : " ORDER BY " + string.Join(", ", qs.GroupByClause.GroupingSpecifications.Select(g => Expr(((ExpressionGroupingSpecification)g).Expression) + " NULLS FIRST"));
+
         string OrderBy(OrderByClause o) =>
-            " ORDER BY " + string.Join(", ", o.OrderByElements.Select(e => Expr(e.Expression) + (e.SortOrder == SortOrder.Descending ? " DESC" : "")));
+            " ORDER BY " + string.Join(", ", o.OrderByElements.Select(e => Expr(e.Expression) + (e.SortOrder == SortOrder.Descending ? " DESC NULLS LAST" : " NULLS FIRST")));
 
         /// <summary>One SELECT. assign (when given) receives the variables of SELECT @v = ... items.</summary>
         public string Spec(QuerySpecification qs, List<string> names, List<string> assign)
