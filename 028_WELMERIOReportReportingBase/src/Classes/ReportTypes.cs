@@ -107,11 +107,8 @@ namespace WELMERIO.Report.ReportingBase.Classes
         CreditorLdger,
         CreditorLdgerWithGroup,
         CreditorLedger,
-        CreditorLedgerCreditBalanceOnly,
-        CreditorLedgerDebitBalanceOnly,
         CreditorLedgerWithCategory,
         CreditorLedgerWithGroup,
-        CreditorLedgerwithDailyBalance,
         CreditorOutstanding,
         CreditorOutstandingCategory,
         CreditorOutstandingGroup,
@@ -229,12 +226,9 @@ namespace WELMERIO.Report.ReportingBase.Classes
         HSNWiseDocNo,
         Item,
         JournalVoucher,
-        LedgerCreditBalanceOnly,
-        LedgerDebitBalanceOnly,
         LedgerMaster,
         LedgerWiseCostCenter,
         LedgerWithCostCenter,
-        LedgerwithDailyBalance,
         LocPC,
         LocPG,
         LocStockBatchValuationOne,
@@ -551,5 +545,13 @@ namespace WELMERIO.Report.ReportingBase.Classes
         BatchWiseExpSummaryP = StockBatchExpiryOne,
         BatchWiseExpSummaryG = StockBatchExpiryPG,
         StockStatus = StockLevel,
+        // The names the ledger report setter reads for the debtor and creditor ledger types the ledger
+        // report service gives (plain, with group, with category).
+        LedgerwithDailyBalance = DebtorLdger,
+        LedgerDebitBalanceOnly = DebtorLdgerWithGroup,
+        LedgerCreditBalanceOnly = DebtorLdgerWithCategory,
+        CreditorLedgerwithDailyBalance = CreditorLdger,
+        CreditorLedgerCreditBalanceOnly = CreditorLdgerWithGroup,
+        CreditorLedgerDebitBalanceOnly = CreditorLedgerWithCategory,
     }
 }
