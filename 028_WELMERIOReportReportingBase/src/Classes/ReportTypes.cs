@@ -243,14 +243,7 @@ namespace WELMERIO.Report.ReportingBase.Classes
         LocalGSTSaleReturnRegister,
         OrderItemWise,
         OrderRegister,
-        OutstandingWithDateAllCreditor,
-        OutstandingWithDateAllCreditorCreditOnly,
-        OutstandingWithDateAllCreditorDebitOnly,
-        OutstandingWithDateAllDebtor,
-        OutstandingWithDateAllDebtorCreditOnly,
-        OutstandingWithDateAllDebtorDebitOnly,
         OutstandingWithDayRangeCreditor,
-        OutstandingWithDayRangeDebtor,
         PC,
         PG,
         POrderItemWise,
@@ -553,5 +546,13 @@ namespace WELMERIO.Report.ReportingBase.Classes
         CreditorLedgerwithDailyBalance = CreditorLdger,
         CreditorLedgerCreditBalanceOnly = CreditorLdgerWithGroup,
         CreditorLedgerDebitBalanceOnly = CreditorLedgerWithCategory,
+        // The names the outstanding report setters read for the outstanding types the service gives.
+        OutstandingWithDateAllDebtor = DebitorOutstanding,
+        OutstandingWithDateAllDebtorDebitOnly = DebitorOutstandingWithGroup,
+        OutstandingWithDateAllDebtorCreditOnly = DebitorOutstandingWithCategory,
+        OutstandingWithDateAllCreditor = CreditorOutstanding,
+        OutstandingWithDateAllCreditorCreditOnly = CreditorOutstandingWithGroup,
+        OutstandingWithDateAllCreditorDebitOnly = CreditorOutstandingWithCategory,
+        OutstandingWithDayRangeDebtor = DebitorOutstandingAgeingAnalysis,
     }
 }
