@@ -17,7 +17,7 @@ namespace WELMERIO.Report.DBHelper.Classes
     /// </summary>
     public abstract class GenericTable : FastQueryBase
     {
-        protected SelectQueryBuilder _tableQuery;
+        protected SelectQueryBuilder _tableQuery = new SelectQueryBuilder();
         protected SelectQueryBuilder _tableItemsQuery;
 
         public DateTime? From { get; set; }
