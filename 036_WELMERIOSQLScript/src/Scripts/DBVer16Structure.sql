@@ -1876,7 +1876,7 @@ SELECT T.iItemCode, I.vItemFullName, I.iPGroupCode, I.iSGroupCode, PG.vPGroupNam
        CASE WHEN T.dQtyPU > 0 THEN T.dQtyPU ELSE 0 END AS dInwardQtyPU,
        CASE WHEN T.dQtyPU < 0 THEN -T.dQtyPU ELSE 0 END AS dOutwardQtyPU
 FROM (
-   SELECT iItemCode, iLocationID, NULL AS dteTranDate, NULL AS vDocType, NULL AS iShowDocID, NULL AS iDocIDRef, dQtyPU FROM ItemOpening
+   SELECT iItemCode, iLocationID, NULL AS dteTranDate, N'Master' AS vDocType, NULL AS iShowDocID, NULL AS iDocIDRef, dQtyPU FROM ItemOpening
    UNION ALL
    SELECT iItemCode, iLocationID, dteTranDate, vDocType, iShowDocID, iDocIDRef, dQtyPU FROM ItemTransaction
    ) AS T
