@@ -1892,7 +1892,7 @@ AS
 SELECT B.iItemCode, BT.iBatchID, B.vBatchName, B.vBarcode, BT.iLocationID, L.vLocationName,
        PG.vPGroupName, SG.vSGroupName, PU.vUnitName AS vPUnitName, SU.vUnitName AS vSUnitName,
        B.dPurRatePU, B.dPurRateSU, B.dSalRatePU, B.dSalRateSU, B.dMRP,
-       BT.dteTranDate, BT.vDocType, BT.iDocIDRef, BT.iShowDocID, BT.dTotalQtyPU AS dQtyPU,
+       BT.dteTranDate, BT.vDocType, BT.iDocIDRef, BT.iShowDocID, BT.dTotalQtyPU AS dQtyPU, BT.dTotalQtyPU, BT.dThirdQty,
        CASE WHEN BT.vDocType = N'ProductBatchOpen' THEN BT.dTotalQtyPU ELSE 0 END AS dOpeningQty,
        CASE WHEN BT.vDocType <> N'ProductBatchOpen' AND BT.dTotalQtyPU > 0 THEN BT.dTotalQtyPU ELSE 0 END AS dInwardQty,
        CASE WHEN BT.vDocType <> N'ProductBatchOpen' AND BT.dTotalQtyPU < 0 THEN -BT.dTotalQtyPU ELSE 0 END AS dOutwardQty
