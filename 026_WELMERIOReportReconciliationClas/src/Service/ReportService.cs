@@ -66,8 +66,12 @@ namespace WELMERIO.Report.Reconciliation.Service
 
         public IReportWorker GetReportWorkerObj(eMainReportType mainReportType, eReportType reportType, ICompanySettings settings, DBH dbh, SelectionHoster hoster)
         {
-            // Every check runs the one handler; the report type tells it what to compare.
-            return new ReportCtrls.Classes.ReportWorkerBase(settings, new CrystalReportCreator(), new TaxReconciliationHandler(mainReportType, reportType, settings, dbh));
+            // Every check runs the one handler; the report type tells it what to compare. The handler gets
+            // its worker back, which it marks when a check's selection is missing.
+            var handler = new TaxReconciliationHandler(mainReportType, reportType, settings, dbh);
+            var worker = new ReportCtrls.Classes.ReportWorkerBase(settings, new CrystalReportCreator(), handler);
+            handler.ReportWorker = worker;
+            return worker;
         }
         #endregion
 
