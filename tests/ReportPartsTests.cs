@@ -466,6 +466,19 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void DebtorLedgerTakesTheDebtorsOnly()
+        {
+            IReportService service = Service("WELMERIO.Report.LedgerReports", "WELMERIO.Report.LedgerReports.Services.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Ledger, eReportType.DebtorLdger);
+            SetDates(hoster, "From", "Upto");
+
+            ReportClass report = Run(service, eMainReportType.Ledger, eReportType.DebtorLdger, hoster, "Debtor Ledger");
+
+            Assert.Equal(" AND vTypeName=N'Debtor' ", Param(report, "WhereCondition"));
+            Assert.Equal("2024/05/01", Param(report, "DateUpto"));
+        }
+
+        [Fact]
         public void PartyMasterDetailsListsOnlySuspendedPartiesWhenAsked()
         {
             IReportService service = Service("WELMERIO.Report.MasterReports", "WELMERIO.Report.MasterReports.Service.ReportService");
