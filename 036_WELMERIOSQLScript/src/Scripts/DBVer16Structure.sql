@@ -1848,7 +1848,7 @@ FROM (
    UNION ALL
    SELECT OG.iLedgerID, NULL, N'Opening Balance', ABS(OG.dOpening),
           CASE WHEN (OG.dOpening >= 0 AND OT.vDrCr = N'Dr') OR (OG.dOpening < 0 AND OT.vDrCr = N'Cr') THEN N'Dr' ELSE N'Cr' END,
-          N'LedgerOpening', 0, 0, NULL, NULL, NULL, NULL, NULL
+          N'Master', 0, 0, NULL, NULL, NULL, NULL, NULL
    FROM GLedger AS OG
    INNER JOIN LedgerType AS OT ON OG.iLedgerTypeID = OT.iLedgerTypeID
    WHERE ISNULL(OG.dOpening, 0) <> 0
@@ -1876,7 +1876,7 @@ SELECT T.iItemCode, I.vItemFullName, I.iPGroupCode, I.iSGroupCode, PG.vPGroupNam
        CASE WHEN T.dQtyPU > 0 THEN T.dQtyPU ELSE 0 END AS dInwardQtyPU,
        CASE WHEN T.dQtyPU < 0 THEN -T.dQtyPU ELSE 0 END AS dOutwardQtyPU
 FROM (
-   SELECT iItemCode, iLocationID, NULL AS dteTranDate, NULL AS vDocType, NULL AS iShowDocID, NULL AS iDocIDRef, dQtyPU FROM ItemOpening
+   SELECT iItemCode, iLocationID, NULL AS dteTranDate, N'Master' AS vDocType, NULL AS iShowDocID, NULL AS iDocIDRef, dQtyPU FROM ItemOpening
    UNION ALL
    SELECT iItemCode, iLocationID, dteTranDate, vDocType, iShowDocID, iDocIDRef, dQtyPU FROM ItemTransaction
    ) AS T
@@ -1892,7 +1892,7 @@ AS
 SELECT B.iItemCode, BT.iBatchID, B.vBatchName, B.vBarcode, BT.iLocationID, L.vLocationName,
        PG.vPGroupName, SG.vSGroupName, PU.vUnitName AS vPUnitName, SU.vUnitName AS vSUnitName,
        B.dPurRatePU, B.dPurRateSU, B.dSalRatePU, B.dSalRateSU, B.dMRP,
-       BT.dteTranDate, BT.vDocType, BT.iDocIDRef, BT.iShowDocID, BT.dTotalQtyPU AS dQtyPU,
+       BT.dteTranDate, BT.vDocType, BT.iDocIDRef, BT.iShowDocID, BT.dTotalQtyPU AS dQtyPU, BT.dTotalQtyPU, BT.dThirdQty,
        CASE WHEN BT.vDocType = N'ProductBatchOpen' THEN BT.dTotalQtyPU ELSE 0 END AS dOpeningQty,
        CASE WHEN BT.vDocType <> N'ProductBatchOpen' AND BT.dTotalQtyPU > 0 THEN BT.dTotalQtyPU ELSE 0 END AS dInwardQty,
        CASE WHEN BT.vDocType <> N'ProductBatchOpen' AND BT.dTotalQtyPU < 0 THEN -BT.dTotalQtyPU ELSE 0 END AS dOutwardQty
