@@ -167,6 +167,37 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Discount Setup: a date typed into the grid's new row ends (Tab) with the focus kept in the grid;
+        // the product group picker above it is not entered (Mono took the editing control out while it was active).
+        [Fact]
+        public void DiscountMasterKeepsTheFocusInTheGridWhenATypedCellEnds()
+        {
+            using (DiscountMaster frm = new DiscountMaster(DiscountMaster.Mode.ProductGroup, DiscountMaster.Operation.Sale))
+            {
+                RComboBox rcmb = F<RComboBox>(frm, "rcmbProductGroup");
+                bool bolPickerEntered = false;
+                MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    while (F<System.ComponentModel.BackgroundWorker>(frm, "bgwStartupInit").IsBusy) Pump(50);
+                    DataGridView dgvList = rcmb.DataGridsObject;
+                    foreach (DataGridViewRow row in dgvList.Rows) row.Selected = Convert.ToString(row.Cells[0].Value) == "General";
+                    rcmb.ListSelected_infc_Selection(dgvList, EventArgs.Empty);
+                    Pump(300);
+                    rcmb.Enter += delegate { bolPickerEntered = true; };
+                    DataGridView dgv = F<DataGridView>(frm, "dgvGrid");
+                    dgv.Focus();
+                    dgv.CurrentCell = dgv[F<DataGridViewColumn>(frm, "colStartDate").Index, dgv.NewRowIndex];
+                    dgv.BeginEdit(true);
+                    dgv.EditingControl.Text = "01/05/2026";
+                    dgv.EndEdit();
+                    Pump(300);
+                });
+                Assert.False(bolPickerEntered);
+            }
+        }
+
         // Application Configuration: Market Price can be chosen as the stock valuation (the Market Price master needs it).
         [Fact]
         public void ConfigurationDialogSavesMarketPriceValuation()

@@ -322,6 +322,21 @@ namespace WELMERIO.Controls.Extended
             }
         }
 
+        /// <summary>
+        /// Mono's grid takes its editing control out of its controls when an edit ends; while that
+        /// control is the active control, the form then activates its first control (Tab after
+        /// typing into a cell left the grid). As .NET's grid does, the grid takes the focus first.
+        /// </summary>
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            IContainerControl icc = this.GetContainerControl();
+            if (_fiEditingRow != null && e.Control == this.EditingControl && icc != null && icc.ActiveControl == e.Control)
+            {
+                this.Focus();
+            }
+            base.OnControlRemoved(e);
+        }
+
         protected override DataGridViewRowCollection CreateRowsInstance()
         {
             return new NewRowRenewingCollection(this);
