@@ -198,6 +198,19 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Party Master: the party list's columns fill the list (Mono shared the width with the hidden columns).
+        [Fact]
+        public void PartyMasterListColumnsFillTheList()
+        {
+            using (PartyMasterForm frm = new PartyMasterForm())
+            {
+                MainFormsTests.WithDialogsClosed(frm, () => { frm.Show(); Pump(500); });
+                DataGridView dgv = (DataGridView)typeof(LedgerMasterBase).GetField("dgvLedgers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                int iWidth = dgv.Columns.Cast<DataGridViewColumn>().Where(col => col.Visible).Sum(col => col.Width);
+                Assert.True(iWidth >= dgv.ClientSize.Width * 9 / 10, iWidth + " of " + dgv.ClientSize.Width);
+            }
+        }
+
         // Application Configuration: Market Price can be chosen as the stock valuation (the Market Price master needs it).
         [Fact]
         public void ConfigurationDialogSavesMarketPriceValuation()

@@ -211,6 +211,8 @@ namespace WELMERIO.Forms
             dgvLedgers.DataSource = dt;
             foreach (DataGridViewColumn col in dgvLedgers.Columns)
                 col.Visible = col.Index < 5;
+            // Mono fills the width only on layout, not when columns are hidden.
+            dgvLedgers.PerformLayout();
             dgvLedgers.ClearSelection();
         }
 
