@@ -211,6 +211,35 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Application Configuration: each Tran Period Lock caption shows with its input, none without one.
+        [Fact]
+        public void ConfigurationDialogShowsTranPeriodLockCaptionsWithTheirInputs()
+        {
+            using (ConfigurationDialog dlg = new ConfigurationDialog())
+            {
+                MainFormsTests.WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(500);
+                    TabPage tp = F<TabPage>(dlg, "tpTransaction");
+                    ((TabControl)tp.Parent).SelectedTab = tp;
+                    Dictionary<string, Control> inputs = new Dictionary<string, Control>
+                    {
+                        { "Tran Period Lock Type", F<Control>(dlg, "cmbTranPeriodLockType") },
+                        { "Tran Period Lock Date", F<Control>(dlg, "dteTranPeriodLockDate") },
+                        { "Tran Period Lock Days", F<Control>(dlg, "numudTranPeriodLockDays") }
+                    };
+                    List<Label> captions = tp.Controls[0].Controls.OfType<Label>().Where(lbl => inputs.ContainsKey(lbl.Text)).ToList();
+                    Assert.Equal(3, captions.Count);
+                    foreach (bool bolLock in new[] { false, true })
+                    {
+                        F<CheckBox>(dlg, "chkEnableTranPeriodLock").Checked = bolLock;
+                        foreach (Label lbl in captions) Assert.Equal(inputs[lbl.Text].Visible, lbl.Visible);
+                    }
+                });
+            }
+        }
+
         // Application Configuration: Market Price can be chosen as the stock valuation (the Market Price master needs it).
         [Fact]
         public void ConfigurationDialogSavesMarketPriceValuation()
