@@ -167,6 +167,79 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Discount Setup: a date typed into the grid's new row ends (Tab) with the focus kept in the grid;
+        // the product group picker above it is not entered (Mono took the editing control out while it was active).
+        [Fact]
+        public void DiscountMasterKeepsTheFocusInTheGridWhenATypedCellEnds()
+        {
+            using (DiscountMaster frm = new DiscountMaster(DiscountMaster.Mode.ProductGroup, DiscountMaster.Operation.Sale))
+            {
+                RComboBox rcmb = F<RComboBox>(frm, "rcmbProductGroup");
+                bool bolPickerEntered = false;
+                MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(500);
+                    while (F<System.ComponentModel.BackgroundWorker>(frm, "bgwStartupInit").IsBusy) Pump(50);
+                    DataGridView dgvList = rcmb.DataGridsObject;
+                    foreach (DataGridViewRow row in dgvList.Rows) row.Selected = Convert.ToString(row.Cells[0].Value) == "General";
+                    rcmb.ListSelected_infc_Selection(dgvList, EventArgs.Empty);
+                    Pump(300);
+                    rcmb.Enter += delegate { bolPickerEntered = true; };
+                    DataGridView dgv = F<DataGridView>(frm, "dgvGrid");
+                    dgv.Focus();
+                    dgv.CurrentCell = dgv[F<DataGridViewColumn>(frm, "colStartDate").Index, dgv.NewRowIndex];
+                    dgv.BeginEdit(true);
+                    dgv.EditingControl.Text = "01/05/2026";
+                    dgv.EndEdit();
+                    Pump(300);
+                });
+                Assert.False(bolPickerEntered);
+            }
+        }
+
+        // Party Master: the party list's columns fill the list (Mono shared the width with the hidden columns).
+        [Fact]
+        public void PartyMasterListColumnsFillTheList()
+        {
+            using (PartyMasterForm frm = new PartyMasterForm())
+            {
+                MainFormsTests.WithDialogsClosed(frm, () => { frm.Show(); Pump(500); });
+                DataGridView dgv = (DataGridView)typeof(LedgerMasterBase).GetField("dgvLedgers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                int iWidth = dgv.Columns.Cast<DataGridViewColumn>().Where(col => col.Visible).Sum(col => col.Width);
+                Assert.True(iWidth >= dgv.ClientSize.Width * 9 / 10, iWidth + " of " + dgv.ClientSize.Width);
+            }
+        }
+
+        // Application Configuration: each Tran Period Lock caption shows with its input, none without one.
+        [Fact]
+        public void ConfigurationDialogShowsTranPeriodLockCaptionsWithTheirInputs()
+        {
+            using (ConfigurationDialog dlg = new ConfigurationDialog())
+            {
+                MainFormsTests.WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(500);
+                    TabPage tp = F<TabPage>(dlg, "tpTransaction");
+                    ((TabControl)tp.Parent).SelectedTab = tp;
+                    Dictionary<string, Control> inputs = new Dictionary<string, Control>
+                    {
+                        { "Tran Period Lock Type", F<Control>(dlg, "cmbTranPeriodLockType") },
+                        { "Tran Period Lock Date", F<Control>(dlg, "dteTranPeriodLockDate") },
+                        { "Tran Period Lock Days", F<Control>(dlg, "numudTranPeriodLockDays") }
+                    };
+                    List<Label> captions = tp.Controls[0].Controls.OfType<Label>().Where(lbl => inputs.ContainsKey(lbl.Text)).ToList();
+                    Assert.Equal(3, captions.Count);
+                    foreach (bool bolLock in new[] { false, true })
+                    {
+                        F<CheckBox>(dlg, "chkEnableTranPeriodLock").Checked = bolLock;
+                        foreach (Label lbl in captions) Assert.Equal(inputs[lbl.Text].Visible, lbl.Visible);
+                    }
+                });
+            }
+        }
+
         // Application Configuration: Market Price can be chosen as the stock valuation (the Market Price master needs it).
         [Fact]
         public void ConfigurationDialogSavesMarketPriceValuation()
