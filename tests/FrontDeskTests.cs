@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WELMERIO.Core.RUtil;
@@ -40,17 +43,20 @@ namespace WELMERIO.Tests
             Assert.Equal(0M, rent.GetDailyTotal());
         }
 
-        // ---- FrontDesk Transaction opens on a FrontDesk database made by Create Company's template and linked in
-        // Application Configuration (its DB_VER 3 kept as the linked version) ----
+        // ---- FrontDesk Transaction opens on a FrontDesk database made by DB Command from the script beside the program and
+        // linked in Application Configuration (its DB_VER 3 kept as the linked version) ----
 
-        [Fact]
-        public void FrontDeskTransactionOpensOnTheLinkedFrontDeskDatabase()
+        const string FrontDeskDB = "WELMERIO_FrontDesk";
+        static bool _bolFrontDeskLinked;
+
+        /// <summary>Makes the FrontDesk database as the README says and links it in the company, once for the class.</summary>
+        static void MakeAndLinkFrontDeskDatabase()
         {
+            if (_bolFrontDeskLinked) return;
             // Made as the README says: the script beside the program run whole in DB Command.
-            const string sFrontDeskDB = "WELMERIO_FrontDesk";
             SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
             using (DBH dbh = new DBH(true, "master"))
-                dbh.ExecuteNonQuery("IF DB_ID('" + sFrontDeskDB + "') IS NOT NULL DROP DATABASE [" + sFrontDeskDB + "]", true);
+                dbh.ExecuteNonQuery("IF DB_ID('" + FrontDeskDB + "') IS NOT NULL DROP DATABASE [" + FrontDeskDB + "]", true);
             string sScript = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", "FrontDeskDBVer3.sql"));
             string sShown;
             UtilityProgramTests.RunProgram("DBCommand", new[] { "-Host=" + csb.DataSource, "-Database=master", "-UserID=" + csb.UserID, "-Password=" + csb.Password }, f =>
@@ -84,12 +90,19 @@ namespace WELMERIO.Tests
                     Func<string, object> field = n => dlg.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
                     ((CheckBox)field("chkModuleEnableFrontDesk")).Checked = true;
                     dlg.GetType().GetMethod("vcmbFrontDeskDB_RowSelected", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(dlg, new object[] { field("vcmbFrontDeskDB"), new WELMERIO.Controls.Custom.VCBDGVRowSelectedEvent(new[] { sFrontDeskDB }) });
+                        .Invoke(dlg, new object[] { field("vcmbFrontDeskDB"), new WELMERIO.Controls.Custom.VCBDGVRowSelectedEvent(new[] { FrontDeskDB }) });
                     ((Button)field("cmdOK")).PerformClick();
                 });
             }
-            Assert.Equal(sFrontDeskDB, CachedCompanySetting.Default.FrontDeskDatabaseName);
+            Assert.Equal(FrontDeskDB, CachedCompanySetting.Default.FrontDeskDatabaseName);
 
+            _bolFrontDeskLinked = true;
+        }
+
+        [Fact]
+        public void FrontDeskTransactionOpensOnTheLinkedFrontDeskDatabase()
+        {
+            MakeAndLinkFrontDeskDatabase();
             UserPrivilege up = new UserPrivilege();
             using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) up.InitUserPrivilege("Administrator", dbh);
             using (FrontDeskTransaction frm = new FrontDeskTransaction(new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FrontDeskTests.rvs"), "WELMERIO", "1.0"), up, false, false, false))
@@ -101,6 +114,65 @@ namespace WELMERIO.Tests
                 });
                 Assert.False(frm.IsDisposed);
                 Assert.Equal("Cash", ((Label)typeof(FrontDeskTransaction).GetField("lblCashBookLedgerValue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm)).Text);
+            }
+        }
+
+        // ---- Billing: a room of an AC category is billed in the AC series of bill numbers (GetNextBillNumber(1)) ----
+
+        [Fact]
+        public void RoomBillOfAnACRoomTakesTheACSeriesBillNumber()
+        {
+            MakeAndLinkFrontDeskDatabase();
+            const string sResvNo = "RACBILL1";
+            using (DBH dbh = new DBH(true, FrontDeskDB))
+            {
+                dbh.ExecuteNonQuery("INSERT INTO RoomCategory (vRoomCategory, iAdultCapacity, iChildCapacity, bolACRoom) VALUES (N'Deluxe AC', 2, 0, 1)", true);
+                long iCategory = Convert.ToInt64(dbh.ExecuteScalarObject(new SqlCommand("SELECT iRoomCategoryID FROM RoomCategory WHERE vRoomCategory = N'Deluxe AC'")));
+                dbh.ExecuteNonQuery("INSERT INTO RoomMaster (iRoomNo, vRoomName, iFloorNo, iRoomCategoryID) VALUES (101, N'Room 101', 1, " + iCategory + ")", true);
+                dbh.ExecuteNonQuery("INSERT INTO RoomRentMaster (bolEnabled, dteStartsFrom, iRoomCategoryID, mRoomRent) VALUES (1, '2000-01-01', " + iCategory + ", 2000)", true);
+                dbh.ExecuteNonQuery("INSERT INTO GuestMaster (vFirstName, vLastName, vAddress) VALUES (N'Ravi', N'Kumar', N'Beach Road')", true);
+                dbh.ExecuteNonQuery("INSERT INTO Reservation (vReservationNo, iGuestID, dteTranDate) VALUES (N'" + sResvNo + "', (SELECT MAX(iGuestID) FROM GuestMaster), GETDATE())", true);
+                SqlCommand cmd = new SqlCommand("INSERT INTO BookCheckInOut (vReservationNo, iRoomNo, iRoomCategoryID, dteBookFrom, dteBookUpto, dteCheckIn, dteCheckOut, iHeadCountAdult, iHeadCountChild) " +
+                    "VALUES (N'" + sResvNo + "', 101, " + iCategory + ", @dteFrom, @dteUpto, @dteFrom, @dteUpto, 2, 0)");
+                cmd.Parameters.AddWithValue("@dteFrom", DateTime.Today.AddDays(-1).AddHours(14));
+                cmd.Parameters.AddWithValue("@dteUpto", DateTime.Today.AddHours(10));
+                dbh.ExecuteNonQuery(cmd, true);
+            }
+
+            UserPrivilege up = new UserPrivilege();
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) up.InitUserPrivilege("Administrator", dbh);
+            using (FrontDeskTransaction frm = new FrontDeskTransaction(new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FrontDeskTests.rvs"), "WELMERIO", "1.0"), up, false, false, false))
+            {
+                frm.Show();
+                Func<string, object> field = n => typeof(FrontDeskTransaction).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                ((TabControl)field("tabControl")).SelectedTab = (TabPage)field("tbpBilling");
+                Application.DoEvents();
+                // the reservation picked in the Billing tab's search list, then Save, its question answered Yes
+                Timer timer = new Timer { Interval = 300 };
+                timer.Tick += delegate
+                {
+                    foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+                        if (f != frm && !f.InvokeRequired && f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null)
+                        {
+                            if (Convert.ToString(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f)).StartsWith("Are you sure")) f.DialogResult = DialogResult.Yes;
+                            else f.Close();
+                        }
+                };
+                timer.Start();
+                try
+                {
+                    typeof(FrontDeskTransaction).GetMethod("LoadReservationToBilling", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { sResvNo });
+                    Application.DoEvents();
+                    ((Button)field("cmdBSSave")).PerformClick();
+                }
+                finally { timer.Stop(); timer.Dispose(); }
+            }
+
+            using (DBH dbh = new DBH(true, FrontDeskDB))
+            {
+                DataTable dt = dbh.GetInitedDataTableObject(new SqlCommand("SELECT bolACRoom, iACNonACBillNo FROM BookCheckInOut WHERE vReservationNo = N'" + sResvNo + "'"), true);
+                Assert.Equal(true, dt.Rows[0]["bolACRoom"]);
+                Assert.Equal(1L, Convert.ToInt64(dt.Rows[0]["iACNonACBillNo"]));
             }
         }
     }
