@@ -547,10 +547,10 @@ namespace SqlServerStandIn
                 else if (dom == "tinyint") rs.Columns[idx].Type = SqlType.TinyInt;
             }
             computed.RemoveAll(i => rs.Columns[i].Type.Kind != SqlKind.SmallInt);
-            // a view takes no parameters: each one ($n::type) stands there as a NULL of its type
+            // a view takes no parameters: each one ($n, typed where first used) stands there as a NULL
             if (computed.Count > 0 && rs.Rows.Count > 0
                 && System.Text.RegularExpressions.Regex.IsMatch(sql, @"^\s*\(*\s*(SELECT|WITH)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
-                DomainsOfComputedColumns(System.Text.RegularExpressions.Regex.Replace(sql, @"\$\d+(?=::)", "NULL"), rs, computed);
+                DomainsOfComputedColumns(System.Text.RegularExpressions.Regex.Replace(sql, @"\$\d+", "NULL"), rs, computed);
             foreach (var c in rs.Columns.Where(c => c.Type.Kind == SqlKind.Decimal && c.Type.Scale < 0).ToList())
             {
                 int idx = rs.Columns.IndexOf(c);
