@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.IO;
 
 namespace WELMERIO.Core.Util
 {
@@ -76,6 +77,11 @@ namespace WELMERIO.Core.Util
             try
             {
                 pro = new Process();
+
+                // Windows' shell finds a bare file name in the working folder too (Notepad.exe, a print batch file);
+                // Mono's looks only in the current folder and on PATH.
+                if (bolUseOS && Path.GetFileName(sFileToExecute) == sFileToExecute && File.Exists(Path.Combine(sWorkingDirectory, sFileToExecute)))
+                    sFileToExecute = Path.Combine(sWorkingDirectory, sFileToExecute);
 
                 pro.StartInfo.FileName = sFileToExecute;
                 pro.StartInfo.Arguments = sArgument;
