@@ -1,6 +1,8 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
+using WELMERIO.Core.Util.PrintSupport;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.Template.DraftBill;
 using Xunit;
@@ -154,6 +156,45 @@ namespace WELMERIO.Tests
             Assert.Contains(sSecondLineAmount, sText);
             Assert.Contains("157.00", sText);
             Assert.Contains("One Hundred Fifty Seven Only", sText);
+        }
+
+        /// <summary>
+        /// The sale window's preview: the program's DataPrinting call writes the plug-in's bill and starts Notepad.exe
+        /// beside the program with that file.
+        /// </summary>
+        [Fact]
+        public void ThePreviewStartsNotepadWithThePluginsBill()
+        {
+            string sCurrentDirectory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();   // started from another folder than the program's, as the README starts it
+            // An error box (Notepad.exe not started) is closed, so that the test fails rather than waits.
+            System.Windows.Forms.Timer tmrClose = new System.Windows.Forms.Timer { Interval = 500, Enabled = true };
+            tmrClose.Tick += delegate { System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault()?.Close(); };
+            using (DBH dbh = new DBH(true, DraftBillFixture.DbName))
+            {
+                DataPrinting.ExecuteBillFile(_fixture.DocNo, dbh, 1, Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "bin", "DraftBillFormat", "MedicineDraftBill.dll")));
+            }
+            tmrClose.Dispose();
+            Environment.CurrentDirectory = sCurrentDirectory;
+            // The bill file that the Notepad.exe beside the program was started with, from the started process's command line.
+            string sNotepad = Path.Combine(Path.GetDirectoryName(typeof(DataPrinting).Assembly.Location), "Notepad.exe");
+            string sPid = null, sFile = null;
+            for (int i = 0; i < 600 && sPid == null; i++, System.Threading.Thread.Sleep(50))
+            {
+                foreach (string sDir in Directory.GetDirectories("/proc").Where(s => char.IsDigit(Path.GetFileName(s)[0])))
+                {
+                    string[] sArgs;
+                    try { sArgs = File.ReadAllText(sDir + "/cmdline").Split('\0'); } catch (IOException) { continue; }
+                    int iAt = Array.IndexOf(sArgs, sNotepad);
+                    if (iAt >= 0) { sPid = Path.GetFileName(sDir); sFile = sArgs[iAt + 1]; }
+                }
+            }
+            Assert.NotNull(sPid);
+            System.Diagnostics.Process.GetProcessById(int.Parse(sPid)).Kill();
+            string sText = File.ReadAllText(sFile);
+            File.Delete(sFile);
+            Assert.Contains("Paracetamol", sText);
+            Assert.Contains("157.00", sText);
         }
 
         [Fact]
