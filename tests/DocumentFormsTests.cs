@@ -12,6 +12,7 @@ using WELMERIO.Forms;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.SQL.Script;
 using Xunit;
+using static WELMERIO.Tests.MainFormsTests;
 
 namespace WELMERIO.Tests
 {
@@ -100,13 +101,6 @@ namespace WELMERIO.Tests
             return timer;
         }
 
-        static void Pump(int iMilliseconds)
-        {
-            DateTime dteEnd = DateTime.Now.AddMilliseconds(iMilliseconds);
-            while (DateTime.Now < dteEnd) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-        }
-
-        static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
 
         void WaitIdle(Form frm, string sWorker)
         {

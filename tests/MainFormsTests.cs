@@ -65,20 +65,20 @@ namespace WELMERIO.Tests
             return seen;
         }
 
-        static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
+        internal static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
 
-        static void Pump(int ms)
+        internal static void Pump(int ms)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
             while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
 
-        static T F<T>(object o, string sName)
+        internal static T F<T>(object o, string sName)
         {
             return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
         }
 
-        static object Scalar(string sql)
+        internal static object Scalar(string sql)
         {
             using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) return dbh.ExecuteScalarObject(new System.Data.SqlClient.SqlCommand(sql));
         }

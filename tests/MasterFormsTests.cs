@@ -11,6 +11,7 @@ using WELMERIO.Core.Util.Forms;
 using WELMERIO.Forms;
 using WELMERIO.Shared.SQLClient;
 using Xunit;
+using static WELMERIO.Tests.MainFormsTests;
 
 namespace WELMERIO.Tests
 {
@@ -18,21 +19,6 @@ namespace WELMERIO.Tests
     {
         public MasterFormsTests(MainFormsFixture fx) { }
 
-        static void Pump(int ms)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-        }
-
-        static T F<T>(object o, string sName)
-        {
-            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        static object Scalar(string sql)
-        {
-            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) return dbh.ExecuteScalarObject(new SqlCommand(sql));
-        }
 
         static void Execute(string sql)
         {

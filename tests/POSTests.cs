@@ -8,6 +8,7 @@ using WELMERIO.Module.POS;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.SQL.Script;
 using Xunit;
+using static WELMERIO.Tests.MainFormsTests;
 
 namespace WELMERIO.Tests
 {
@@ -110,12 +111,6 @@ namespace WELMERIO.Tests
                 DBH.OverwrittenSettingDBName = null;
                 RawCompanySetting.ClearSetting();
             }
-        }
-
-        static void Pump(int ms)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using WELMERIO.Forms;
 using WELMERIO.Forms.Transaction;
 using Xunit;
+using static WELMERIO.Tests.MainFormsTests;
 
 namespace WELMERIO.Tests
 {
@@ -31,12 +32,6 @@ namespace WELMERIO.Tests
 
         static int Col(Form frm, string sColumn) { return ((DataGridViewColumn)Get(frm, sColumn)).Index; }
 
-        static void Pump(int iMilliseconds)
-        {
-            DateTime dteEnd = DateTime.Now.AddMilliseconds(iMilliseconds);
-            while (DateTime.Now < dteEnd) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-        }
-
         /// <summary>Closes and notes every message box or modal dialog, so no test waits on one.</summary>
         Timer StartDialogWatch()
         {
@@ -55,7 +50,6 @@ namespace WELMERIO.Tests
             return timer;
         }
 
-        static IEnumerable<Form> OpenForms() { foreach (Form f in Application.OpenForms) yield return f; }
 
         static void WaitIdle(Form frm, string sWorker)
         {
