@@ -156,7 +156,23 @@ namespace WELMERIO.Tests
         [InlineData("PurchaseOrderDoc", "PurchaseOrder", "iPartyID", "PurchaseOrderItems")]
         public void ALineTypedIntoTheGridIsSavedAndReopened(string sDocType, string sBillTable, string sPartyColumn, string sItemTable)
         {
-            using (StartDialogWatch()) Bill(sDocType, sBillTable, sPartyColumn, sItemTable);
+            // The return is made under GST, to Trader A in another state (Bihar) without a GSTIN, of Widget at 12%.
+            bool bolGST = sDocType == "SaleReturnDoc";
+            if (bolGST)
+                DocumentFormsFixture.Exec("UPDATE GLedger SET iProvinceID = 10 WHERE iLedgerID = " + fx.lPartyA + "; IF NOT EXISTS (SELECT * FROM HSNMaster WHERE vHSNCode = N'8471') BEGIN"
+                    + " INSERT INTO HSNMaster (vHSNCode) VALUES (N'8471'); INSERT INTO GSTTaxRule (vHSNCode, dTaxPercent, vBasedOn, dteRuleStart, dteRuleEnd, dRatePUStart, dRatePUEnd)"
+                    + " VALUES (N'8471', 12, N'Taxable Value', '2017-07-01', '9999-12-31', -1, 999999999) END; UPDATE Items SET vHSNCode = N'8471', dItemRate = 50 WHERE iItemCode = " + fx.lItem);
+            CachedCompanySetting.Default.IsGSTEnabled = bolGST;
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (StartDialogWatch()) Bill(sDocType, sBillTable, sPartyColumn, sItemTable);
+            }
+            finally
+            {
+                CachedCompanySetting.Default.IsGSTEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+            }
             Assert.Empty(lstDialogs);
         }
 
@@ -195,6 +211,8 @@ namespace WELMERIO.Tests
 
             long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sBillTable + " WHERE " + sPartyColumn + " = " + lParty);
             Assert.Equal(3, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dMainQty) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + fx.lItem + " AND iDocNo = " + lDocNo));
+            if (sDocType == "SaleReturnDoc")   // the inter-state party's tax is one IGST line at the full 12%, not CGST + SGST
+                Assert.Equal(1, DocumentFormsFixture.Scalar("SELECT COUNT(*) FROM SaleReturnTaxes WHERE dPercent = 12 AND iLedgerID = " + CachedCompanySetting.Default.IGSTLedgerID + " AND iDocNo = " + lDocNo));
 
             // Reopened as the ledger and stock queries open a document: by its number, in read mode.
             Form frmRead = Open(sDocType, lDocNo);

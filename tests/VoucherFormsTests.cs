@@ -173,7 +173,15 @@ namespace WELMERIO.Tests
             DocumentFormsFixture.Exec("UPDATE Items SET dPurchaseRate = 10 WHERE iItemCode = " + fx.lItem + "; DELETE FROM ItemOpening WHERE iItemCode = " + fx.lItem + "; INSERT INTO ItemOpening (iItemCode, iLocationID, dQtyPU) VALUES (" + fx.lItem + ", NULL, 100)");
             if (sDocType == "StockTransferDoc")
                 DocumentFormsFixture.Exec("IF NOT EXISTS (SELECT * FROM Location) INSERT INTO Location (vLocationName) VALUES (N'Godown')");
-            long lOrder = 0;
+            long lOrder = 0, lPart = 0;
+            if (sDocType == "ProductionConsumptionDoc")
+            {
+                // Widget's production formula: 3 Parts a Widget, Part bought at 4 and in stock.
+                DocumentFormsFixture.Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary, dPurchaseRate) VALUES (N'Part', N'PRT', 2, 1, 1, 1, 1, 1, 1, 1, 1, 4)");
+                lPart = DocumentFormsFixture.Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'PRT'");
+                DocumentFormsFixture.Exec("INSERT INTO ItemOpening (iItemCode, iLocationID, dQtyPU) VALUES (" + lPart + ", NULL, 100); UPDATE Items SET bolFormulaEnabled = 1 WHERE iItemCode = " + fx.lItem
+                    + "; INSERT INTO ProductionFormula (iItemCode, iSL, iIngredientCode, dQtyInput, dPerUnitQty) VALUES (" + fx.lItem + ", 1, " + lPart + ", 3, 3)");
+            }
             if (sDocType == "JobProcessDoc")
             {
                 DocumentFormsFixture.Exec("INSERT INTO JobOrder (dteDocDate, dteDeliveryDate, iPartyID, dAmount) VALUES (GETDATE(), GETDATE(), " + fx.lPartyA + ", 10)");
@@ -200,6 +208,8 @@ namespace WELMERIO.Tests
                 Pick(frm, "rcmbLedger", 0, "Round Off");
             }
             Assert.Equal("Widget", Convert.ToString(dgv.Rows[0].Cells[iProduct].FormattedValue));
+            if (lPart > 0)   // the formula button clicked: its Parts go to the consumption side
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(Col(frm, "colProductionFormula"), 0) });
             ((Button)Get(frm, "cmdSave")).PerformClick();
             Pump(500);
             frm.Close();
@@ -207,6 +217,8 @@ namespace WELMERIO.Tests
 
             long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sItemTable);
             Assert.Equal(2, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dQty) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + fx.lItem + " AND iDocNo = " + lDocNo));
+            if (lPart > 0)   // 6 Parts at 4, saved with the rate and amount the formula rows got
+                Assert.Equal(24, DocumentFormsFixture.Scalar("SELECT CAST(SUM(dAmount) AS bigint) FROM " + sItemTable + " WHERE iItemCode = " + lPart + " AND iDocNo = " + lDocNo));
 
             // Reopened by its number, in read mode.
             Form frmRead = Open(typeForm, lDocNo);

@@ -433,8 +433,9 @@ namespace WELMERIO.Forms
 
         /// <summary>
         /// Adds the production formula's ingredients of a produced item to the consumption grid,
-        /// each with its per-unit quantity times the produced quantity (in primary units) and in
-        /// its primary unit. Returns false when the item has no formula.
+        /// each with its per-unit quantity times the produced quantity (in primary units), in its
+        /// primary unit, with its purchase rate and amount as a picked row gets them. Returns false
+        /// when the item has no formula.
         /// </summary>
         private bool AddProductionFormulaItems(long iItemID, double dForPUQty, Color clrBackColor)
         {
@@ -448,7 +449,9 @@ namespace WELMERIO.Forms
             strBuilder.AppendLine("   SUnits.vUnitName AS vSUnitName,");
             strBuilder.AppendLine("   PF.dPerUnitQty,");
             strBuilder.AppendLine("   I.bolStockable,");
-            strBuilder.AppendLine("   I.dUnitConvFactor");
+            strBuilder.AppendLine("   I.dUnitConvFactor,");
+            // The purchase rate per primary unit, as the formula's cost (dFormulaRatePU) takes it.
+            strBuilder.AppendLine("   CASE WHEN I.bolPurDefaultUnitPrimary = 1 THEN I.dPurchaseRate ELSE ROUND(I.dPurchaseRate / I.dUnitConvFactor, 2) END AS dPurchaseRatePU");
             strBuilder.AppendLine("FROM ProductionFormula AS PF");
             strBuilder.AppendLine("INNER JOIN Items AS I");
             strBuilder.AppendLine("   ON PF.iIngredientCode = I.iItemCode");
@@ -481,7 +484,11 @@ namespace WELMERIO.Forms
                 MyItem miSelectedItem = new MyItem(dtData.Rows[i]["vItemFullName"].ToString(), Convert.ToInt64(dtData.Rows[i]["iIngredientCode"]));
                 miSelectedItem.SetDictionaryValue("Stockable", dtData.Rows[i]["bolStockable"]);
                 dgvConsumption.Rows[iCurRow].Cells[PDC.Product].Value = miSelectedItem;
-                dgvConsumption.Rows[iCurRow].Cells[PDC.QuantityValue].Value = Convert.ToDouble(dtData.Rows[i]["dPerUnitQty"]) * dForPUQty;
+                double dQuantity = Convert.ToDouble(dtData.Rows[i]["dPerUnitQty"]) * dForPUQty;
+                double dRate = MyCore.GetDouble(dtData.Rows[i]["dPurchaseRatePU"]);
+                dgvConsumption.Rows[iCurRow].Cells[PDC.QuantityValue].Value = dQuantity;
+                dgvConsumption.Rows[iCurRow].Cells[PDC.Rate].Value = dRate.ToString("0.00");
+                dgvConsumption.Rows[iCurRow].Cells[PDC.Amount].Value = (dQuantity * dRate).ToString("0.00");
 
                 DataGridViewComboBoxCell dgvCboCell = (DataGridViewComboBoxCell)dgvConsumption[PDC.Unit, iCurRow];
                 miSelectedItem = new MyItem(dtData.Rows[i]["vPUnitName"].ToString(), Convert.ToInt64(dtData.Rows[i]["iPUnitCode"]));
