@@ -198,6 +198,32 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Restobar > KOT Register with Query, Show Report [F3]: the register's report, its KOT label set, opens in the viewer.
+        [Fact]
+        public void KOTRegisterShowReportOpensTheRegisterInTheViewer()
+        {
+            RestobarSetting.Default.InitSettings();   // as the company's loading does with the Restobar module on
+            Type typeProgram = typeof(ProductMasterForm).Assembly.GetType("WELMERIO.Program");
+            using (KBOTRegisterWithQueryDialog dlg = new KBOTRegisterWithQueryDialog(WELMERIO.Data.Structure.RestobarMode.Restaurant,
+                (RLogHandler)typeProgram.GetProperty("Logger", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null),
+                (UserPrivilege)typeProgram.GetProperty("CurrentUser", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)))
+            {
+                List<string> seen = WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(300);
+                    F<Button>(dlg, "cmdShowCrystalReport").PerformClick();
+                });
+                Assert.Empty(seen);
+            }
+            WELMERIO.Core.Util.Forms.CrystalReportViewerForm frmViewer = null;
+            foreach (Form frm in OpenForms()) frmViewer = frmViewer ?? frm as WELMERIO.Core.Util.Forms.CrystalReportViewerForm;
+            Assert.NotNull(frmViewer);
+            WELMERIO.Report.Crystal.Restobar.KBOTRegister rpt = (WELMERIO.Report.Crystal.Restobar.KBOTRegister)frmViewer.CrptViewer.ReportSource;
+            frmViewer.Close();
+            Assert.Equal("KOT", ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.ReportDefinition.ReportObjects["KotIDLabelName"]).Text);
+        }
+
         // Theme customizer: a colour changed in the property grid is applied to the preview, and OK reports the theme changed.
         [Fact]
         public void ThemeCustomizerAppliesAChangedColourAndAcceptsIt()

@@ -2,7 +2,7 @@
 // There is no layout renderer: a report holds the tables handed to SetDataSource, its parameter values and the texts set on
 // its objects; the viewer shows the tables in a grid and ExportToDisk/PrintToPrinter write them out as plain text.
 // Sections, report objects and parameters that a report reads by index or name are made when first asked for
-// (an object named txt*/Text* is a TextObject, any other a FieldObject), since no .rpt layout declares them.
+// (an object named txt*/Text* or *Label* is a TextObject, any other a FieldObject), since no .rpt layout declares them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -225,7 +225,7 @@ namespace CrystalDecisions.CrystalReports.Engine
                 if (obj == null)
                 {
                     obj = name.StartsWith("txt", StringComparison.OrdinalIgnoreCase) || name.StartsWith("Text", StringComparison.OrdinalIgnoreCase)
-                        ? (ReportObject)new TextObject() : new FieldObject();
+                        || name.Contains("Label") ? (ReportObject)new TextObject() : new FieldObject();
                     obj.Name = name;
                     _items.Add(obj);
                 }
