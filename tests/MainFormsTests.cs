@@ -198,6 +198,30 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Tools > Customize as the Administrator: the toolbar chosen is the one the next sign-in reads.
+        [Fact]
+        public void CustomizeToolbarKeepsTheAdministratorsChoiceForTheNextSignIn()
+        {
+            string sSelected = "";
+            using (CustomizeToolsDialog dlg = new CustomizeToolsDialog())
+            {
+                List<string> seen = WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(300);
+                    ListView lstSelected = F<ListView>(dlg, "lstViewSelCommands");
+                    lstSelected.Items[0].Selected = true;
+                    F<Button>(dlg, "cmdRemove").PerformClick();
+                    foreach (ListViewItem lvi in lstSelected.Items) sSelected += (sSelected.Length > 0 ? "`" : "") + lvi.Tag;
+                    F<Button>(dlg, "cmdOK").PerformClick();
+                });
+                Assert.Empty(seen);
+            }
+            UserPrivilege up = new UserPrivilege();
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) Assert.True(up.InitUserPrivilege("Administrator", dbh));
+            Assert.Equal(sSelected, up.SelectedToolbars);
+        }
+
         // Restobar > KOT Register with Query, Show Report [F3]: the register's report, its KOT label set, opens in the viewer.
         [Fact]
         public void KOTRegisterShowReportOpensTheRegisterInTheViewer()

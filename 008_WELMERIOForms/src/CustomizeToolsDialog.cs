@@ -378,8 +378,9 @@ namespace WELMERIO.Forms
                     }
                     else
                     {
-                        // The administrator's choice is stored as the default setup with an empty
-                        // user ID. Any other user's choice goes only to that user's row.
+                        // The administrator's choice is also stored as the default setup with an
+                        // empty user ID. Every user's choice goes to that user's row, which sign-in
+                        // reads.
                         if (Program.CurrentUser.UserID.Equals("Administrator"))
                         {
                             SqlCommand sqlCommand = new SqlCommand("SaveSetting");
@@ -395,14 +396,11 @@ namespace WELMERIO.Forms
                             sqlCommand.Parameters["@i_vSettingValue"].Value = sSelected;
                             dbh.ExecuteNonQuery(sqlCommand, true);
                         }
-                        else
-                        {
-                            SqlCommand sqlUpdate = new SqlCommand("UPDATE Users SET vToolBarSelected = @vToolBarSelected, vToolBarUnselected = @vToolBarUnselected WHERE UPPER(vUserID)=@vUserID;");
-                            sqlUpdate.Parameters.Add("@vToolBarSelected", System.Data.SqlDbType.NVarChar).Value = sUnSelected;
-                            sqlUpdate.Parameters.Add("@vToolBarUnselected", System.Data.SqlDbType.NVarChar).Value = sSelected;
-                            sqlUpdate.Parameters.Add("@vUserID", System.Data.SqlDbType.NVarChar).Value = Program.CurrentUser.UserID;
-                            dbh.ExecuteNonQuery(sqlUpdate, true);
-                        }
+                        SqlCommand sqlUpdate = new SqlCommand("UPDATE Users SET vToolBarSelected = @vToolBarSelected, vToolBarUnselected = @vToolBarUnselected WHERE UPPER(vUserID)=@vUserID;");
+                        sqlUpdate.Parameters.Add("@vToolBarSelected", System.Data.SqlDbType.NVarChar).Value = sUnSelected;
+                        sqlUpdate.Parameters.Add("@vToolBarUnselected", System.Data.SqlDbType.NVarChar).Value = sSelected;
+                        sqlUpdate.Parameters.Add("@vUserID", System.Data.SqlDbType.NVarChar).Value = Program.CurrentUser.UserID;
+                        dbh.ExecuteNonQuery(sqlUpdate, true);
                     }
                 }
                 catch (Exception excDB)
