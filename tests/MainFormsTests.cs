@@ -198,6 +198,32 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Query > GST Queries > GSTR 1: a bill saved with its time on the To day is in the period.
+        [Fact]
+        public void Gstr1QueryTakesTheBillsOfTheWholeToDay()
+        {
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName))
+                dbh.ExecuteNonQuery("INSERT INTO SaleBill (dteDocDate, vGSTPoS, bolRegisteredParty, dTotalProductValue, dDiscountTotal, dTaxTotal, dNetBalance) VALUES ('2024-06-30 15:30', N'Intra-State', 0, 600, 0, 108, 708)", true);
+            using (GSTR1Query frm = new GSTR1Query())
+            {
+                Func<string, object> field = n => typeof(GSTRQueryBase).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                DataGridView dgv = (DataGridView)field("dgvData");
+                List<string> seen = WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(300);
+                    ((DateTimePicker)field("dtpFrom")).Value = new DateTime(2024, 6, 1);
+                    ((DateTimePicker)field("dtpTo")).Value = new DateTime(2024, 6, 30);
+                    ((ComboBox)field("cmbSection")).SelectedItem = "B2C Supplies";
+                    ((Button)((Control)field("dtpTo")).Parent.Controls[5]).PerformClick();
+                    Pump(300);
+                });
+                Assert.Empty(seen);
+                Assert.Equal(1, dgv.Rows.Count);
+                Assert.Equal("Intra-State 1 600 708", string.Join(" ", dgv.Rows[0].Cells[0].Value, dgv.Rows[0].Cells[1].Value, dgv.Rows[0].Cells[2].Value, dgv.Rows[0].Cells[4].Value));
+            }
+        }
+
         // Theme customizer: a colour changed in the property grid is applied to the preview, and OK reports the theme changed.
         [Fact]
         public void ThemeCustomizerAppliesAChangedColourAndAcceptsIt()

@@ -48,7 +48,8 @@ namespace WELMERIO.Forms
             {
                 SqlCommand cmd = new SqlCommand(_dicSectionSQL[cmbSection.SelectedItem.ToString()]);
                 cmd.Parameters.Add("@dteFrom", SqlDbType.Date).Value = dtpFrom.Value.Date;
-                cmd.Parameters.Add("@dteTo", SqlDbType.Date).Value = dtpTo.Value.Date;
+                // One day is added so the bound reaches past the whole of the To day.
+                cmd.Parameters.Add("@dteTo", SqlDbType.Date).Value = dtpTo.Value.Date.AddDays(1);
                 using (DBH dbh = new DBH(true))
                 {
                     dgvData.DataSource = dbh.GetInitedDataTableObject(cmd, true);
