@@ -150,6 +150,37 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void StockLedgerDailyBalancesOpenAProductWithNoStockBeforeFromAtZero()
+        {
+            const string db = "WELMERIO_StockDaily";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    // A purchase of 10 and a sale of 4 on 13 April, saved with their time; no opening stock.
+                    "INSERT INTO ItemTransaction (iItemCode, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, '2024-04-13 10:15', N'Purchase', 1, 1, 10 FROM Items",
+                    "INSERT INTO ItemTransaction (iItemCode, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, '2024-04-13 11:40', N'Sale', 1, 1, -4 FROM Items",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.Product);
+                SetDates(hoster);
+                ((ExCheckBox)hoster.GetUserCtrlFromName("ShowDaliyBalChk")).SelectedValue = "Checked";
+
+                ReportClass report = service.GetReportWorkerObj(eMainReportType.Stock, eReportType.Product, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Product Wise Stock" }, hoster);
+
+                // The opening row at From, then the day: opening, inward, outward, balance.
+                Assert.Equal(new[] { "01/04/2024 0 0 0 0", "13/04/2024 0 10 -4 6" }, Tables(report)[0].Rows.Cast<System.Data.DataRow>()
+                    .Select(r => r["TextTranDate"] + " " + r["Opening"] + " " + r["PosTran"] + " " + r["NegTran"] + " " + r["Balance"]).ToArray());
+            }
+        }
+
+        [Fact]
         public void BatchExpiryReportFiltersByThePickedProductsCategoriesGroupsAndBatches()
         {
             SelectionHoster hoster = Screen("<ExCheck Name=\"unitChk\" Text=\"Primary unit\" Value=\"Checked\"/>"

@@ -1313,7 +1313,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             // inward 10 and outward -4.
             sbResult.AppendLine("\t,SUM(CASE WHEN dQtyPU >=0 THEN dQtyPU ELSE 0 END) AS dInwardQty");
             sbResult.AppendLine("\t,SUM(CASE WHEN dQtyPU < 0 THEN dQtyPU ELSE 0 END) AS dOutwardQty");
-            sbResult.AppendLine("\t,SUM(CASE WHEN dQtyPU >=0 THEN dQtyPU ELSE 0 END) - ");
+            sbResult.AppendLine("\t,SUM(CASE WHEN dQtyPU >=0 THEN dQtyPU ELSE 0 END) + ");
             sbResult.AppendLine("\tSUM(CASE WHEN dQtyPU < 0 THEN dQtyPU ELSE 0 END) AS dBalanceQty");
             sbResult.AppendLine("\t,dateadd(dd, datediff(dd, 0, dteTranDate), 0) AS dteTranDate");
             sbResult.AppendLine("\t,ISNULL(CONVERT(VARCHAR(10), dteTranDate ,103),'')  AS TextTranDate");

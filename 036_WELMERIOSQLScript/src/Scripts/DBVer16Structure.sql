@@ -1677,7 +1677,8 @@ SELECT T.iItemCode, I.vItemFullName, I.iPGroupCode, I.iSGroupCode, PG.vPGroupNam
        CASE WHEN T.dQtyPU > 0 THEN T.dQtyPU ELSE 0 END AS dInwardQtyPU,
        CASE WHEN T.dQtyPU < 0 THEN -T.dQtyPU ELSE 0 END AS dOutwardQtyPU
 FROM (
-   SELECT iItemCode, iLocationID, NULL AS dteTranDate, N'Master' AS vDocType, NULL AS iShowDocID, NULL AS iDocIDRef, dQtyPU FROM ItemOpening
+   SELECT OI.iItemCode, O.iLocationID, NULL AS dteTranDate, N'Master' AS vDocType, NULL AS iShowDocID, NULL AS iDocIDRef, ISNULL(O.dQtyPU, 0) AS dQtyPU
+   FROM Items AS OI LEFT OUTER JOIN ItemOpening AS O ON OI.iItemCode = O.iItemCode
    UNION ALL
    SELECT iItemCode, iLocationID, dteTranDate, vDocType, iShowDocID, iDocIDRef, dQtyPU FROM ItemTransaction
    ) AS T
