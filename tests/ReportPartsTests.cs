@@ -229,7 +229,7 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
-        public void SaleTaxReconciliationFindsSaleLinesWithARateButNoTax()
+        public void SaleTaxReconciliationFindsSaleLinesWithARateButNoTaxToTheEndOfTheUptoDay()
         {
             using (DBH dbh = CompanyDatabase())
             {
@@ -246,7 +246,8 @@ namespace WELMERIO.Tests
                     "INSERT INTO TaxTypes VALUES (1, 'CGST')",
                     "INSERT INTO Items VALUES (5, '8471')",
                     "INSERT INTO GSTTaxRule VALUES ('8471', '2025-01-01', 18)",
-                    "INSERT INTO SaleBill VALUES (1, 201, '2024-04-02'), (2, 202, '2024-04-03')",
+                    // 202 is saved with its time on the Upto day
+                    "INSERT INTO SaleBill VALUES (1, 201, '2024-04-02'), (2, 202, '2024-04-30 18:30')",
                     "INSERT INTO SaleItems VALUES (1, 1, 5, 1000), (2, 1, 5, 500)",
                     "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 9, 90, 'Taxable Value'), (2, 1, 10, 1, 9, 0, 'Taxable Value')",
                 })

@@ -83,8 +83,8 @@ namespace WELMERIO.Report.Reconciliation.Classes
                 stb.AppendLine(@"                      TaxTypes AS TT ON PTAX.iTaxTypeID = TT.iTaxTypeID LEFT OUTER JOIN ");
                 stb.AppendLine(@"                      PurchaseItems AS PIT ON PTAX.iDocNo = PIT.iDocNo AND PTAX.iItemSL=PIT.iSL LEFT OUTER JOIN ");
                 stb.AppendLine(@"                      Items AS IT ON PIT.iItemCode = IT.iItemCode ");
-                // Both ends of the range are inclusive. If dteDocDate carries a time of day,
-                // documents later than UptoDate's time on the last day are excluded.
+                // Both ends of the range are inclusive; the handler passes the day after Upto, so
+                // the documents of the whole Upto day, saved with their time, are taken.
                 stb.AppendLine(@" WHERE dteDocDate >= @FROMDATE AND dteDocDate <=@UPTODATE ");
                 #endregion
 

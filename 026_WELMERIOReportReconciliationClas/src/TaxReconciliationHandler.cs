@@ -74,7 +74,8 @@ namespace WELMERIO.Report.Reconciliation.Classes
             ExDateCtrl upto = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
 
             taxReconciliation.FromDate = from.DateValue;
-            taxReconciliation.UptoDate = upto.DateValue;
+            // One day is added so the bound reaches past the whole of the Upto day.
+            taxReconciliation.UptoDate = upto.DateValue.AddDays(1);
 
             // This runs the database queries synchronously.
             List<TaxReconciliationReport> reportList = taxReconciliation.Process();
