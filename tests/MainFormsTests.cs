@@ -246,6 +246,7 @@ namespace WELMERIO.Tests
             WELMERIO.Report.Crystal.Restobar.KBOTRegister rpt = (WELMERIO.Report.Crystal.Restobar.KBOTRegister)frmViewer.CrptViewer.ReportSource;
             frmViewer.Close();
             Assert.Equal("KOT", ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.ReportDefinition.ReportObjects["KotIDLabelName"]).Text);
+        }
 
         // Query > GST Queries > GSTR 1: a bill saved with its time on the To day is in the period.
         [Fact]
