@@ -593,7 +593,7 @@ namespace WELMERIO.Forms
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM StockAdjustmentDoc) TT " +
                         "WHERE iDocNo < " + iID + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.MoveLast)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL " +
                         " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL " +

@@ -127,7 +127,7 @@ namespace WELMERIO.Forms.Transaction
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) TT" +
                         " WHERE iDocNo < " + lngDocNo.ToString() + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.MoveLast)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL " +
                         " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) NX" +

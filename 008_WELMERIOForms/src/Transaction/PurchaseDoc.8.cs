@@ -710,7 +710,7 @@ namespace WELMERIO.Forms.Transaction
                         Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
                         _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        this.NavigateRecord(RecordNavigation.MoveNextOrLast, false);
+                        this.NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked)
                     {

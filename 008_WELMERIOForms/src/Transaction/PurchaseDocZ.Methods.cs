@@ -238,7 +238,7 @@ namespace WELMERIO.Forms.Transaction
                                         ") TT " +
                              "WHERE iShowID < " + lSelectedShowID.ToString() + " ORDER BY iShowID DESC";
                 }
-                else if (Rec == RecordNavigation.MoveLast)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     sQuery = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                                  " FROM ( " +

@@ -59,7 +59,7 @@ namespace WELMERIO.Forms.Transaction {
                             "New document cannot be added");
                         _fmCurrentFormMode = FormMode.ReadRecord;
                         PrepareRecordReadingMode();
-                        NavigateRecord(RecordNavigation.MoveNextOrLast, false);
+                        NavigateRecord(RecordNavigation.MoveLast, false);
                     }
                     else if (chkConfirmation.Checked) {
                         Msg.ShowWarning("Transaction date in Locked Period\r\n\r\n" +
@@ -128,7 +128,7 @@ namespace WELMERIO.Forms.Transaction {
             if (_fmCurrentFormMode == FormMode.AddRecord) {
                 _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareRecordReadingMode();
-                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
+                NavigateRecord(RecordNavigation.MoveLast, false);
                 cmdAdd.Focus();
             }
             else if (_fmCurrentFormMode == FormMode.UpdateRecord) {

@@ -468,9 +468,9 @@ namespace WELMERIO.Forms.Transaction
 
                 string sQry;
                 bool bolDefault = false;
-                // Default loads the lowest iShowID and reports it as position 1 of the total
+                // First loads the lowest iShowID and reports it as position 1 of the total
                 // count.
-                if (Rec == RecordNavigation.MoveNextOrLast)
+                if (Rec == RecordNavigation.MoveFirst)
                 {
                     sQry = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL FROM DOC_DATA ORDER BY iShowID";
                     bolDefault = true;
@@ -483,10 +483,10 @@ namespace WELMERIO.Forms.Transaction
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                            " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT" +
                            " WHERE iShowID < " + iDocNo.ToString() + " ORDER BY iShowID DESC";
-                else if (Rec == RecordNavigation.MoveLast)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
-                    // Last, like Default and the final branch, sets bolDefault, so an empty result
-                    // clears the form and disables Edit and Delete.
+                    // Next-or-last, like First and the final branch, sets bolDefault, so an empty
+                    // result clears the form and disables Edit and Delete.
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                            " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX " +
                                     "WHERE iShowID > " + iDocNo.ToString() +

@@ -110,7 +110,7 @@ namespace WELMERIO.Forms.Transaction
 						Msg.ShowWarning("Transaction Period Locked\r\n\r\nNew document cannot be added");
 						_fmCurrentFormMode = FormMode.ReadRecord;
 						PrepareRecordReadingMode();
-						NavigateRecord(RecordNavigation.MoveNextOrLast, false);
+						NavigateRecord(RecordNavigation.MoveLast, false);
 					}
 					else if (chkConfirmation.Checked)
 					{ Msg.ShowWarning("Transaction date in Locked Period\r\n\r\nNew document cannot be saved without a valid date"); }
@@ -177,7 +177,7 @@ namespace WELMERIO.Forms.Transaction
 			{
 				_fmCurrentFormMode = FormMode.ReadRecord;
 				PrepareRecordReadingMode();
-				NavigateRecord(RecordNavigation.MoveNextOrLast, false);
+				NavigateRecord(RecordNavigation.MoveLast, false);
 				cmdAdd.Focus();
 			}
 

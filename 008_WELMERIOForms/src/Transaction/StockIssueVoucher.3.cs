@@ -442,7 +442,7 @@ namespace WELMERIO.Forms.Transaction {
           sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL " +
               " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM VW_IssueVoucher) TT" +
               " WHERE iShowID < " + iCurrentDocNo + " ORDER BY iShowID DESC";
-        } else if(Rec == RecordNavigation.MoveLast) {
+        } else if(Rec == RecordNavigation.MoveNextOrLast) {
           sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL " +
               " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL" +
               " FROM VW_IssueVoucher) NX WHERE iShowID > " + iCurrentDocNo + " UNION " +

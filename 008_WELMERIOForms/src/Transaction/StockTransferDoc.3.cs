@@ -602,7 +602,7 @@ namespace WELMERIO.Forms.Transaction
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) TT WHERE iDocNo < " + iCurrentDocNo.ToString() + " ORDER BY iDocNo DESC";
                 }
-                else if (Rec == RecordNavigation.MoveLast)
+                else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) NX WHERE iDocNo > " +

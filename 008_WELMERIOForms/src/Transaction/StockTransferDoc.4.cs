@@ -721,11 +721,11 @@ namespace WELMERIO.Forms.Transaction
                     _fmCurrentFormMode = FormMode.ReadRecord;
                     PrepareComponentsCurrentMode();
 
-                    // The deleted id is kept in the Tag so SearchFirst can find the neighbouring
+                    // The deleted id is kept in the Tag so next-or-last can find the neighbouring
                     // document from that position.
                     txtDocNo.Tag = lCurrentRecordID;//assign the deleted record no for navigation purpose
 
-                    NavigateRecord(RecordNavigation.MoveFirst, false);
+                    NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                     tabControl.SelectTab(tbpProductDetails);
                     cmdAdd.Focus();
                 }
