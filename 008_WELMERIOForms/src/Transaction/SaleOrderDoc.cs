@@ -183,7 +183,10 @@ namespace WELMERIO.Forms.Transaction
 
                 if (_fmCurrentFormMode == FormMode.ReadRecord)
                 {
+                    // Reading mode is laid out by PrepareRecordReadingMode alone; the unlock block
+                    // below is for adding and editing.
                     PrepareRecordReadingMode();
+                    return;
                 }
                 else if (_fmCurrentFormMode == FormMode.AddRecord)
                 {
