@@ -172,24 +172,44 @@ namespace WELMERIO.Tests
             StructProviderIndex pdc = new StructProviderIndex(Get(frm, "PDC"));
             Assert.True(dgv.CanFocus, "the product grid takes no click or key");
 
-            // The product picked on the new row, as the picker opens on its cell.
-            dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[pdc.Product];
-            if (sDocType == "SaleDoc") PickInPopup(Get(frm, "vcmbProducts"), fx.lItem);
-            else Pick(frm, "rcmbProducts", 5, fx.lItem.ToString());
-            WaitIdle(frm, "bgwLoadControlData");
+            // Sale saves two bills, so that Go to First has an earlier one to go to.
+            for (int i = 0; i < (sDocType == "SaleDoc" ? 2 : 1); i++)
+            {
+                if (i > 0) Pick(frm, "rcmbPartyLedger", 4, lParty.ToString());
+                // The product picked on the new row, as the picker opens on its cell.
+                dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[pdc.Product];
+                if (sDocType == "SaleDoc") PickInPopup(Get(frm, "vcmbProducts"), fx.lItem);
+                else Pick(frm, "rcmbProducts", 5, fx.lItem.ToString());
+                WaitIdle(frm, "bgwLoadControlData");
 
-            // The quantity typed into its cell.
-            dgv.CurrentCell = dgv.Rows[0].Cells[pdc.Qty];
-            Assert.True(dgv.BeginEdit(true));
-            dgv.EditingControl.Text = "3";
-            Assert.True(dgv.EndEdit());
-            Pump(200);
-            double dRate = Convert.ToDouble(dgv.Rows[0].Cells[pdc.Rate].FormattedValue);
-            Assert.Equal(3 * dRate, Convert.ToDouble(dgv.Rows[0].Cells[pdc.ProductValue].FormattedValue));
+                // The quantity typed into its cell.
+                dgv.CurrentCell = dgv.Rows[0].Cells[pdc.Qty];
+                Assert.True(dgv.BeginEdit(true));
+                dgv.EditingControl.Text = "3";
+                Assert.True(dgv.EndEdit());
+                Pump(200);
+                double dRate = Convert.ToDouble(dgv.Rows[0].Cells[pdc.Rate].FormattedValue);
+                Assert.Equal(3 * dRate, Convert.ToDouble(dgv.Rows[0].Cells[pdc.ProductValue].FormattedValue));
 
-            ((Button)Get(frm, "cmdSave")).PerformClick();
-            WaitIdle(frm, "bgwSaveNewDoc");
-            WaitIdle(frm, "bgwLoadControlData");
+                ((Button)Get(frm, "cmdSave")).PerformClick();
+                WaitIdle(frm, "bgwSaveNewDoc");
+                WaitIdle(frm, "bgwLoadControlData");
+            }
+            if (sDocType == "SaleDoc" || sDocType == "SaleOrderDoc")
+            {
+                // Cancel reads the last document; an order's edit, saved, reads again with its navigation.
+                ((Button)Get(frm, "cmdCancel")).PerformClick();
+                if (sDocType == "SaleOrderDoc")
+                {
+                    ((Button)Get(frm, "cmdEdit")).PerformClick();
+                    ((Button)Get(frm, "cmdSave")).PerformClick();
+                    WaitIdle(frm, "bgwUpdateDoc");
+                }
+                Button cmdGoFirst = (Button)Get(frm, "cmdGoFirst");
+                Assert.True(cmdGoFirst.Enabled, "no navigation in reading mode");
+                cmdGoFirst.PerformClick();
+                Assert.Equal(DocumentFormsFixture.Scalar("SELECT MIN(iShowID) FROM " + sBillTable), long.Parse(((TextBox)Get(frm, "txtDocNo")).Text));
+            }
             frm.Close();
             Assert.Empty(lstDialogs);
 
