@@ -211,11 +211,11 @@ namespace WELMERIO.Tests
                 WaitIdle(frm, "bgwSaveNewDoc");
                 WaitIdle(frm, "bgwLoadControlData");
             }
-            if (sDocType == "SaleDoc" || sDocType == "SaleOrderDoc")
+            if (sDocType == "SaleDoc" || sDocType == "SaleOrderDoc" || sDocType == "PurchaseReturnDoc")
             {
-                // Cancel reads the last document; an order's edit, saved, reads again with its navigation.
+                // Cancel reads the last document; an order's or a return's edit, saved, reads again with its navigation.
                 ((Button)Get(frm, "cmdCancel")).PerformClick();
-                if (sDocType == "SaleOrderDoc")
+                if (sDocType != "SaleDoc")
                 {
                     ((Button)Get(frm, "cmdEdit")).PerformClick();
                     ((Button)Get(frm, "cmdSave")).PerformClick();

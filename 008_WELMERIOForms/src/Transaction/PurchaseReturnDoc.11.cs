@@ -176,7 +176,7 @@ namespace WELMERIO.Forms.Transaction
                         case TranDocControl.FormReset:
                             // For FormReset the value is the mode the form was in when the batch
                             // was queued. New focuses the document date, or the reference document
-                            // when the date cannot be selected. Update focuses the Add button.
+                            // when the date cannot be selected. Reading focuses the Add button.
                             FormMode fmCurrentMode = (FormMode)dicControlPair[tdc];
 
                             SetFormNativeEnableState(true);
@@ -191,7 +191,7 @@ namespace WELMERIO.Forms.Transaction
                                     vcmbRefDoc.Select();
                                 }
                             }
-                            else if (fmCurrentMode == FormMode.UpdateRecord)
+                            else if (fmCurrentMode == FormMode.ReadRecord)
                             {
                                 if (cmdAdd.CanFocus)
                                 {
@@ -428,9 +428,9 @@ namespace WELMERIO.Forms.Transaction
                     return;
                 }
 
-                // After an update the form stays in Update mode and reloads the saved document by
+                // After an update the form returns to reading mode and reloads the saved document by
                 // its actual ID.
-                _fmCurrentFormMode = FormMode.UpdateRecord;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
                 LoadDocumentByDocumentID(tdData.iActualDocID, true);
                 tabControl.SelectTab(tbpProductDetails);
@@ -497,7 +497,7 @@ namespace WELMERIO.Forms.Transaction
                     Close();
                     return;
                 }
-                _fmCurrentFormMode = FormMode.UpdateRecord;
+                _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
                 txtDocNo.Text = strDocIDNow;
                 // Moves to the record after the deleted one.
@@ -530,10 +530,10 @@ namespace WELMERIO.Forms.Transaction
 
         private void tabControl_Selected(object sender, TabControlEventArgs e)
         {
-            // In Update mode the journal and additional data are loaded once per document. Each
+            // In reading mode the journal and additional data are loaded once per document. Each
             // tab's Tag holds the ID last loaded into it, and an ID below 1 means no document is
             // loaded.
-            if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 if (e.TabPage == tbpJournal)
                 {
@@ -646,8 +646,8 @@ namespace WELMERIO.Forms.Transaction
 
         private void TotalFieldTextChange_DiscountOrTax(object sender, EventArgs e)
         {
-            // Totals are not recalculated in Update mode.
-            if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            // Totals are not recalculated in reading mode.
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -703,7 +703,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvfiAdditionalData_RequestedToLeave(object sender, DataGridViewCellEventArgs e)
         {
-            if (_fmCurrentFormMode == FormMode.UpdateRecord)
+            if (_fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
@@ -751,8 +751,8 @@ namespace WELMERIO.Forms.Transaction
 
         private void chkRCMApplicable_CheckedChanged(object sender, EventArgs e)
         {
-            // RCM changes are ignored without a GST rule and for loaded documents in Update mode.
-            if (!_bolLoadGSTRule || _fmCurrentFormMode == FormMode.UpdateRecord)
+            // RCM changes are ignored without a GST rule and for loaded documents in reading mode.
+            if (!_bolLoadGSTRule || _fmCurrentFormMode == FormMode.ReadRecord)
             {
                 return;
             }
