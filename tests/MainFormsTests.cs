@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WELMERIO.Core.RUtil;
@@ -246,6 +247,49 @@ namespace WELMERIO.Tests
             WELMERIO.Report.Crystal.Restobar.KBOTRegister rpt = (WELMERIO.Report.Crystal.Restobar.KBOTRegister)frmViewer.CrptViewer.ReportSource;
             frmViewer.Close();
             Assert.Equal("KOT", ((CrystalDecisions.CrystalReports.Engine.TextObject)rpt.ReportDefinition.ReportObjects["KotIDLabelName"]).Text);
+        }
+
+        /// <summary>The main window open as in the program, without its start-up (the splash screen, the company closed).</summary>
+        private class ShownMainWindow : MainMDIForm
+        {
+            protected override void OnLoad(EventArgs e) { }
+            protected override void OnShown(EventArgs e) { }
+        }
+
+        // Reports > Reconciliation > Sale Tax: the tax ledger list opened in the report window goes with the window, so Close Company can close.
+        [Fact]
+        public void ReportWindowClosedWithItsSelectionListOpenLetsTheCompanyClose()
+        {
+            using (MainMDIForm mdi = new ShownMainWindow())
+            using (DBH dbh = new DBH())
+            {
+                mdi.Show();
+                // as ShowReport builds and shows the window (its version line needs the entry assembly, which the test host has not)
+                var service = new WELMERIO.Report.Reconciliation.Service.RenbeVoSaleTaxReconciliationReports();
+                Type typeService = typeof(WELMERIO.Report.ReportCtrls.Classes.ReportingServiceBase);
+                typeService.GetField("_CompanyInformation", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(service, new WELMERIO.Report.ReportCtrls.Forms.CompanyInformation(dbh));
+                typeService.GetMethod("Setparametters", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, new object[] { dbh });
+                Form frmReport = (Form)typeService.GetProperty("RptViewerWindow", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+                bool bolListOpened = false;
+                frmReport.Shown += delegate
+                {
+                    try
+                    {
+                        Func<Control, IEnumerable<Control>> all = null;
+                        all = c => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(all(k)));
+                        all(frmReport).OfType<CheckBox>().First(b => b.Text == "Tax Ledger And Rate").CheckState = CheckState.Checked;
+                        WELMERIO.Report.ReportCtrls.ExCheckBox chk = all(frmReport).OfType<WELMERIO.Report.ReportCtrls.ExCheckBox>().First(c => c.LabelText == "Tax ledger");
+                        chk.SelectedValue = "Checked";
+                        chk.SelectedValue = "UnChecked";
+                        bolListOpened = chk.SelectionGui.Visible;
+                        chk.SelectionGui.FindForm().Close();   // the list's close box hides it
+                    }
+                    finally { frmReport.Close(); }
+                };
+                frmReport.ShowDialog(mdi);
+                Assert.True(bolListOpened);
+                Assert.True((bool)typeof(MainMDIForm).GetMethod("CloseAllOpenForms", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(mdi, null));
+            }
         }
 
         // Query > GST Queries > GSTR 1: a bill saved with its time on the To day is in the period.

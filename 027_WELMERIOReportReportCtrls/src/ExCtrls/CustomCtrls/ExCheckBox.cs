@@ -174,5 +174,20 @@ namespace WELMERIO.Report.ReportCtrls
             }
             SelectionClosed?.Invoke(Name);
         }
+
+        /// <summary>
+        /// The selection list goes with the window that holds this control (closing the report
+        /// window takes its controls' handles); the picked rows stay in SelectionGui.
+        /// </summary>
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            if (_popup != null && !RecreatingHandle)
+            {
+                _popup.Controls.Remove(SelectionGui);
+                _popup.Dispose();
+                _popup = null;
+            }
+            base.OnHandleDestroyed(e);
+        }
     }
 }
