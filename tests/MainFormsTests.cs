@@ -260,6 +260,8 @@ namespace WELMERIO.Tests
         [Fact]
         public void ReportWindowClosedWithItsSelectionListOpenLetsTheCompanyClose()
         {
+            // as at the program's start, its main window comes first: other tests' windows left open (pop-ups) go
+            foreach (Form frm in OpenForms().ToList()) frm.Dispose();
             using (MainMDIForm mdi = new ShownMainWindow())
             using (DBH dbh = new DBH())
             {

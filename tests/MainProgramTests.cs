@@ -16,9 +16,12 @@ namespace WELMERIO.Tests
     /// <summary>
     /// The main program WELMERIO.exe: its start through Program.Main, and the main window's own menu rules.
     /// </summary>
-    public class MainProgramTests
+    public class MainProgramTests : IDisposable
     {
         private static readonly Type typeProgram = typeof(MainMDIForm).Assembly.GetType("WELMERIO.Program");
+
+        // The main window without a company points the setting database at the catalog for the whole process: none after each test.
+        public void Dispose() { DBH.OverwrittenSettingDBName = null; }
 
         private static object GetProgramStatic(string sProperty)
         {
