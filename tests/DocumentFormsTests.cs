@@ -93,7 +93,9 @@ namespace WELMERIO.Tests
                 {
                     if (frm.GetType().Name != "MessageBoxForm" && !frm.Modal) continue;
                     FieldInfo fi = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    lstDialogs.Add(frm.Text + ": " + (fi == null ? "" : fi.GetValue(frm)));
+                    string sText = fi == null ? "" : Convert.ToString(fi.GetValue(frm));
+                    if (sText.StartsWith("Are you sure to delete")) { frm.DialogResult = DialogResult.Yes; continue; }   // the delete a test asks for
+                    lstDialogs.Add(frm.Text + ": " + sText);
                     frm.Close();
                 }
             };
@@ -188,8 +190,8 @@ namespace WELMERIO.Tests
             StructProviderIndex pdc = new StructProviderIndex(Get(frm, "PDC"));
             Assert.True(dgv.CanFocus, "the product grid takes no click or key");
 
-            // Sale saves two bills, so that Go to First has an earlier one to go to.
-            for (int i = 0; i < (sDocType == "SaleDoc" ? 2 : 1); i++)
+            // Sale and the returns save two documents, so that Go to First has an earlier one to go to.
+            for (int i = 0; i < (sDocType == "SaleDoc" || sDocType.EndsWith("ReturnDoc") ? 2 : 1); i++)
             {
                 if (i > 0) Pick(frm, "rcmbPartyLedger", 4, lParty.ToString());
                 // The product picked on the new row, as the picker opens on its cell.
@@ -211,7 +213,7 @@ namespace WELMERIO.Tests
                 WaitIdle(frm, "bgwSaveNewDoc");
                 WaitIdle(frm, "bgwLoadControlData");
             }
-            if (sDocType == "SaleDoc" || sDocType == "SaleOrderDoc" || sDocType == "PurchaseReturnDoc")
+            if (sDocType == "SaleDoc" || sDocType == "SaleOrderDoc" || sDocType.EndsWith("ReturnDoc"))
             {
                 // Cancel reads the last document; an order's or a return's edit, saved, reads again with its navigation.
                 ((Button)Get(frm, "cmdCancel")).PerformClick();
@@ -225,6 +227,14 @@ namespace WELMERIO.Tests
                 Assert.True(cmdGoFirst.Enabled, "no navigation in reading mode");
                 cmdGoFirst.PerformClick();
                 Assert.Equal(DocumentFormsFixture.Scalar("SELECT MIN(iShowID) FROM " + sBillTable), long.Parse(((TextBox)Get(frm, "txtDocNo")).Text));
+                if (sDocType.EndsWith("ReturnDoc"))
+                {
+                    // The last return deleted: the one before it is shown, as no return follows.
+                    ((Button)Get(frm, "cmdGoLast")).PerformClick();
+                    ((Button)Get(frm, "cmdDelete")).PerformClick();
+                    WaitIdle(frm, "bgwDeleteDoc");
+                    Assert.Equal(DocumentFormsFixture.Scalar("SELECT MAX(iShowID) FROM " + sBillTable), long.Parse(((TextBox)Get(frm, "txtDocNo")).Text));
+                }
             }
             frm.Close();
             Assert.Empty(lstDialogs);

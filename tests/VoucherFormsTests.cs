@@ -98,6 +98,22 @@ namespace WELMERIO.Tests
             Pump(200);
         }
 
+        /// <summary>The lowest document rewritten, as saving its edit rewrites it, so that the database keeps it after the
+        /// others; then Cancel (the last document) and First: First loads the lowest number of the window's document table
+        /// ("table.number") again.</summary>
+        static void FirstAfterAnEdit(Form frm, string sDocument)
+        {
+            string[] arrDocument = sDocument.Split('.');
+            long lFirst = DocumentFormsFixture.Scalar("SELECT MIN(" + arrDocument[1] + ") FROM " + arrDocument[0]);
+            DocumentFormsFixture.Exec("UPDATE " + arrDocument[0] + " SET dteDocDate = dteDocDate WHERE " + arrDocument[1] + " = " + lFirst);
+            foreach (string sButton in new[] { "cmdCancel", "cmdGoFirst" })
+            {
+                ((Button)Get(frm, sButton)).PerformClick();
+                Pump(500);
+            }
+            Assert.Equal(lFirst, long.Parse(((TextBox)Get(frm, "txtDocNo")).Text.TrimStart('P', 'J')));
+        }
+
         /// <summary>A ledger line: the ledger picked on the new row, its amount typed; a journal's second line takes the balance.</summary>
         [Theory]
         [InlineData("CashBookDocument", CashBookDocument.DocumentMode.ReceiptOnly, "CashBookRows", "Receive")]
@@ -120,21 +136,25 @@ namespace WELMERIO.Tests
             Form frm = oMode == null ? Open(typeForm) : Open(typeForm, oMode);
             ((Button)Get(frm, "cmdAdd")).PerformClick();
             Pump(300);
-            if (bolNote) Pick(frm, "rcmbPartyLedger", 0, sParty);
-            else if (typeForm == typeof(CashBookDocument)) Pick(frm, "rcmbCashBookLedger", 0, "Cash");
             DataGridView dgv = (DataGridView)Get(frm, "dgvTransaction");
             int iLedger = Col(frm, "colLedger"), iAmount = Col(frm, "colAmount");
-
-            dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iLedger];
-            Pick(frm, "rcmbLedger", 0, bolNote ? (typeForm == typeof(DebitNoteVoucher) ? "Purchase" : "Sale") : sParty);
-            Type(dgv, 0, iAmount, "250");
-            if (typeForm == typeof(JournalVoucher))
+            // A journal saves two vouchers, so that First has a lower one to go to after the first is edited.
+            for (int i = 0; i < (typeForm == typeof(JournalVoucher) ? 2 : 1); i++)
             {
+                if (bolNote) Pick(frm, "rcmbPartyLedger", 0, sParty);
+                else if (typeForm == typeof(CashBookDocument)) Pick(frm, "rcmbCashBookLedger", 0, "Cash");
                 dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iLedger];
-                Pick(frm, "rcmbLedger", 0, "Capital Account");
+                Pick(frm, "rcmbLedger", 0, bolNote ? (typeForm == typeof(DebitNoteVoucher) ? "Purchase" : "Sale") : sParty);
+                Type(dgv, 0, iAmount, "250");
+                if (typeForm == typeof(JournalVoucher))
+                {
+                    dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iLedger];
+                    Pick(frm, "rcmbLedger", 0, "Capital Account");
+                }
+                ((Button)Get(frm, "cmdSave")).PerformClick();
+                Pump(500);
             }
-            ((Button)Get(frm, "cmdSave")).PerformClick();
-            Pump(500);
+            if (typeForm == typeof(JournalVoucher)) FirstAfterAnEdit(frm, "JournalVoucherDoc.iShowID");
             frm.Close();
             Assert.Empty(lstDialogs);
 
@@ -155,18 +175,18 @@ namespace WELMERIO.Tests
 
         /// <summary>A product line: the product picked on the new row, its quantity typed (stock issue also picks its ledger).</summary>
         [Theory]
-        [InlineData("StockIssueVoucher", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "IssueVoucherRows")]
-        [InlineData("StockTransferDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadControlData", "InterStockTransferItems")]
-        [InlineData("ProductionConsumptionDoc", "dgvProduction", "colProductionProduct", "colProductionQty", "bgwLoadControlData", "StockAdjustmentItems")]
-        [InlineData("JobReceiveDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "JobOrderItems")]
-        [InlineData("JobProcessDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "JobOrderProcessItems")]
-        public void AProductLineTypedIntoTheGridIsSavedAndReopened(string sDocType, string sGrid, string sProductCol, string sQtyCol, string sWorker, string sItemTable)
+        [InlineData("StockIssueVoucher", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "IssueVoucherRows", "IssueVoucherDoc.iShowID")]
+        [InlineData("StockTransferDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadControlData", "InterStockTransferItems", null)]
+        [InlineData("ProductionConsumptionDoc", "dgvProduction", "colProductionProduct", "colProductionQty", "bgwLoadControlData", "StockAdjustmentItems", "StockAdjustmentDoc.iDocNo")]
+        [InlineData("JobReceiveDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "JobOrderItems", "JobOrder.iDocNo")]
+        [InlineData("JobProcessDoc", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "JobOrderProcessItems", "JobOrderProcess.iDocNo")]
+        public void AProductLineTypedIntoTheGridIsSavedAndReopened(string sDocType, string sGrid, string sProductCol, string sQtyCol, string sWorker, string sItemTable, string sDocumentTable)
         {
-            using (StartDialogWatch()) ProductLine(typeof(MainMDIForm).Assembly.GetTypes(), sDocType, sGrid, sProductCol, sQtyCol, sWorker, sItemTable);
+            using (StartDialogWatch()) ProductLine(typeof(MainMDIForm).Assembly.GetTypes(), sDocType, sGrid, sProductCol, sQtyCol, sWorker, sItemTable, sDocumentTable);
             Assert.Empty(lstDialogs);
         }
 
-        void ProductLine(Type[] arrTypes, string sDocType, string sGrid, string sProductCol, string sQtyCol, string sWorker, string sItemTable)
+        void ProductLine(Type[] arrTypes, string sDocType, string sGrid, string sProductCol, string sQtyCol, string sWorker, string sItemTable, string sDocumentTable)
         {
             Type typeForm = Array.Find(arrTypes, t => t.Name == sDocType && typeof(Form).IsAssignableFrom(t));
             // Stock in hand at the default location (stored as no location), so no line goes negative, and a rate.
@@ -192,26 +212,30 @@ namespace WELMERIO.Tests
             Form frm = Open(typeForm);
             ((Button)Get(frm, "cmdAdd")).PerformClick();
             Pump(300);
-            if (sDocType == "JobReceiveDoc") Pick(frm, "rcmbParty", 0, "Trader A");
-            if (sDocType == "JobProcessDoc") Pick(frm, "rcmbOrderNo", 0, string.Format("{0:'J'00000}", lOrder));
-            if (sDocType == "StockTransferDoc") ((ComboBox)Get(frm, "cmbDestinationLocation")).SelectedIndex = 1;
             DataGridView dgv = (DataGridView)Get(frm, sGrid);
             int iProduct = Col(frm, sProductCol), iQty = Col(frm, sQtyCol);
-
-            dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iProduct];
-            Pick(frm, "rcmbProducts", 0, "Widget");
-            WaitIdle(frm, sWorker);
-            Type(dgv, 0, iQty, "2");
-            if (sDocType == "StockIssueVoucher")
+            // Two documents, so that First has a lower one to go to after the first is edited.
+            for (int i = 0; i < (sDocumentTable == null ? 1 : 2); i++)
             {
-                dgv.CurrentCell = dgv.Rows[0].Cells[Col(frm, "colLedger")];
-                Pick(frm, "rcmbLedger", 0, "Round Off");
+                if (sDocType == "JobReceiveDoc") Pick(frm, "rcmbParty", 0, "Trader A");
+                if (sDocType == "JobProcessDoc") Pick(frm, "rcmbOrderNo", 0, string.Format("{0:'J'00000}", lOrder));
+                if (sDocType == "StockTransferDoc") ((ComboBox)Get(frm, "cmbDestinationLocation")).SelectedIndex = 1;
+                dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[iProduct];
+                Pick(frm, "rcmbProducts", 0, "Widget");
+                WaitIdle(frm, sWorker);
+                Type(dgv, 0, iQty, "2");
+                if (sDocType == "StockIssueVoucher")
+                {
+                    dgv.CurrentCell = dgv.Rows[0].Cells[Col(frm, "colLedger")];
+                    Pick(frm, "rcmbLedger", 0, "Round Off");
+                }
+                Assert.Equal("Widget", Convert.ToString(dgv.Rows[0].Cells[iProduct].FormattedValue));
+                if (lPart > 0)   // the formula button clicked: its Parts go to the consumption side
+                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(Col(frm, "colProductionFormula"), 0) });
+                ((Button)Get(frm, "cmdSave")).PerformClick();
+                Pump(500);
             }
-            Assert.Equal("Widget", Convert.ToString(dgv.Rows[0].Cells[iProduct].FormattedValue));
-            if (lPart > 0)   // the formula button clicked: its Parts go to the consumption side
-                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dgv, new object[] { new DataGridViewCellEventArgs(Col(frm, "colProductionFormula"), 0) });
-            ((Button)Get(frm, "cmdSave")).PerformClick();
-            Pump(500);
+            if (sDocumentTable != null) FirstAfterAnEdit(frm, sDocumentTable);
             frm.Close();
             Assert.Empty(lstDialogs);
 

@@ -574,7 +574,7 @@ namespace WELMERIO.Forms
                 bool bolIncludeCurrent = false;
                 if (Rec == RecordNavigation.MoveFirst)
                 {
-                    strSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL FROM StockAdjustmentDoc";
+                    strSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL FROM StockAdjustmentDoc ORDER BY iDocNo";
                     bolIncludeCurrent = true;
                 }
                 else if (Rec == RecordNavigation.MoveNext)

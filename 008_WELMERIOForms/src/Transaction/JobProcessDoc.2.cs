@@ -648,7 +648,7 @@ namespace WELMERIO.Forms.Transaction
                 if (Rec == RecordNavigation.MoveFirst)
                 {
                     // The first document's position is always 1, so no ROW_NUMBER is computed.
-                    strCommand = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL FROM VW_OrderProcessDoc";
+                    strCommand = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL FROM VW_OrderProcessDoc ORDER BY iDocNo";
                     // For First, Goto and Last, an empty result means no documents exist at all,
                     // so the form is cleared. For Next and Prev, the current record stays on
                     // screen.

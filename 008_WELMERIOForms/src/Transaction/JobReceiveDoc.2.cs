@@ -112,7 +112,7 @@ namespace WELMERIO.Forms.Transaction
                 if (Rec == RecordNavigation.MoveFirst)
                 {
                     // The first document is always position 1, so no ROW_NUMBER is needed here.
-                    strSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL FROM VW_OrderReceiveDoc";
+                    strSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL FROM VW_OrderReceiveDoc ORDER BY iDocNo";
                     bolClearControl = true;
                 }
                 else if (Rec == RecordNavigation.MoveNext)

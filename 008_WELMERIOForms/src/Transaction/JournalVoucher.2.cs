@@ -138,10 +138,9 @@ namespace WELMERIO.Forms.Transaction
 
                 if (Rec == RecordNavigation.MoveFirst)
                 {
-                    // This has no ORDER BY, so the row returned is whichever one the server picks.
-                    // SL is fixed at 1 no matter which row that turns out to be.
+                    // The lowest iShowID, so SL is fixed at 1.
                     sqlStr = "SELECT TOP 1 *, 1 AS SL, " +
-                        "(SELECT COUNT(*) FROM JournalVoucherDoc) AS TOTAL FROM JournalVoucherDoc";
+                        "(SELECT COUNT(*) FROM JournalVoucherDoc) AS TOTAL FROM JournalVoucherDoc ORDER BY iShowID";
                     bolNewInitIfNoRecord = true;
                 }
                 else if (Rec == RecordNavigation.MoveNext)

@@ -500,8 +500,8 @@ namespace WELMERIO.Forms.Transaction
                 _fmCurrentFormMode = FormMode.ReadRecord;
                 PrepareComponentsCurrentMode();
                 txtDocNo.Text = strDocIDNow;
-                // Moves to the record after the deleted one.
-                NavigateRecord(RecordNavigation.MoveNext, false);
+                // Moves to the record after the deleted one, or to the last one when none follows.
+                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
                 tabControl.SelectTab(tbpProductDetails);
                 Dictionary<TranDocControl, object> dicControlLoad = new Dictionary<TranDocControl, object>();
                 if (_lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)

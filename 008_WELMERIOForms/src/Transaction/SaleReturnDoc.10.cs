@@ -768,8 +768,8 @@ namespace WELMERIO.Forms.Transaction
                 txtDocNo.Text = iDeletedDoc;
 
                 // txtDocNo is set back to the deleted number so navigation moves to the record
-                // after it.
-                NavigateRecord(RecordNavigation.MoveNext, false);
+                // after it, or to the last one when none follows.
+                NavigateRecord(RecordNavigation.MoveNextOrLast, false);
 
                 //Select the default tabpage
                 this.tabControl.SelectTab(tbpProductDetails);

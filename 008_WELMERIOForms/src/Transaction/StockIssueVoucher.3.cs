@@ -432,7 +432,7 @@ namespace WELMERIO.Forms.Transaction {
         //--SQLServer----
         if(Rec == RecordNavigation.MoveFirst) {
           // In the first-record query, position 1 is fixed rather than computed.
-          sSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL FROM VW_IssueVoucher";
+          sSQL = "SELECT TOP 1 *, 1 AS SL, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL FROM VW_IssueVoucher ORDER BY iShowID";
           bolCheckDocNoFirst = true;
         } else if(Rec == RecordNavigation.MoveNext) {
           sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL " +
