@@ -68,8 +68,18 @@ namespace WELMERIO.Tests
 
         Form Open(Type typeForm, params object[] args)
         {
-            Form frm = Show((Form)System.Activator.CreateInstance(typeForm, args));
+            Form frm = (Form)System.Activator.CreateInstance(typeForm, args);
+            // The ledger and cost center lists are filled on the window's own thread: a worker that fills one races its painting.
+            bool bolOtherThread = false;
+            System.Threading.Thread thread = System.Threading.Thread.CurrentThread;
+            foreach (string sCombo in new[] { "rcmbLedger", "rcmbCostCenter" })
+            {
+                FieldInfo fi = typeForm.GetField(sCombo, BindingFlags.Instance | BindingFlags.NonPublic);
+                if (fi != null) ((WELMERIO.Controls.Custom.RComboBox)fi.GetValue(frm)).DataGridsObject.DataSourceChanged += delegate { bolOtherThread |= System.Threading.Thread.CurrentThread != thread; };
+            }
+            Show(frm);
             WaitIdle(frm, "bgwStartupInit");
+            Assert.False(bolOtherThread);
             ((CheckBox)Get(frm, "chkConfirmation")).Checked = false;
             return frm;
         }

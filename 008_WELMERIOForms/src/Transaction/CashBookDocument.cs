@@ -175,7 +175,9 @@ namespace WELMERIO.Forms.Transaction
                     _dtRowLedgerCache = dbh.GetInitedDataTableObject(strRowLedgerQuery, true);
                 }
 
-                if (this.rcmbLedger.InvokeRequired)
+                // The form's own handle is asked: the grid's ledger combo is hidden and has no handle
+                // yet, so it answers false on the worker thread, which would then fill its list.
+                if (this.InvokeRequired)
                 {
                     base.Invoke(new SetGridDataCallback(this.SetRowLedger));
                 }
@@ -320,7 +322,8 @@ namespace WELMERIO.Forms.Transaction
                 {
                     _dtCostCenterCache = dbh.GetInitedDataTableObject(strInitCostCenterList, true);
                 }
-                if (rcmbCostCenter.InvokeRequired)
+                // The form's own handle, as for the row ledger list: the cost center combo is hidden.
+                if (InvokeRequired)
                 {
                     this.Invoke(new SetGridDataCallback(SetCostCenter));
                 }
