@@ -25,6 +25,8 @@ namespace DBCommand
                 // One part is a bare value, two is a switch with no value, and three is a switch
                 // with an inline value.
                 Parts = Spliter.Split(Txt, 3);
+                if (Parts[0].Length > 0)
+                    Parts = new string[] { Txt };
                 switch (Parts.Length)
                 {
                     case 1:
