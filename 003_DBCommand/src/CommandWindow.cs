@@ -245,7 +245,7 @@ namespace DBCommand
             {
                 // The combo shows at most 100 characters. The full text is kept in StrValue for
                 // Insert and for saving.
-                cmbRecentSQL.Items.Add(new StrStr(LeftSubstring(sH, 100), sH));
+                cmbRecentSQL.Items.Insert(Math.Min(cmbRecentSQL.Items.Count, 1), new StrStr(LeftSubstring(sH, 100), sH));
             }
 
             if (cmbRecentSQL.Items.Count > 0)
@@ -332,7 +332,7 @@ namespace DBCommand
 
                 // A line whose first non-blank text is GO ends a batch. The rest of that GO line
                 // goes with the separator and is never sent.
-                Regex rGo = new Regex("^(\\s|\\t)*GO(\\s\\t)?.*", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+                Regex rGo = new Regex("^(\\s|\\t)*GO(?:[^\\S\\n].*)?$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
 
                 // Regex.Split also returns the text of the capture groups, which here is
                 // whitespace, along with the pieces between GO lines. The trim and length test
