@@ -30,6 +30,8 @@ namespace DBConfig
                     if (args[0].ToUpper() == "MAINTAIN")
                     {
                         bIsRequestToMaintainDatabase = true;
+                        MainProjectShortName = "WELMERIO";
+                        DBH.ConnectionApplicationName = "WELMERIO Database Configuration Utility";
                     }
                     else
                     {
