@@ -720,7 +720,7 @@ namespace WELMERIO.Controls.Custom
 						e.SuppressKeyPress = true;
 						if (_bolHideAfterSelection)
 						{
-							Hide();
+							HideWithoutDefocusCallback();
 						}
 						infcSel.ListSelected_infc_Selection(dgvList, e);
 					}
@@ -740,7 +740,7 @@ namespace WELMERIO.Controls.Custom
 					}
 					else if (Visible)
 					{
-						Hide();
+						HideWithoutDefocusCallback();
 						infcSel.ListClosedUnselected_infc_Selection(dgvList, e);
 					}
 
@@ -932,7 +932,7 @@ namespace WELMERIO.Controls.Custom
 		{
 			if (_bolHideAfterSelection)
 			{
-				Hide();
+				HideWithoutDefocusCallback();
 			}
 			infcSel.ListSelected_infc_Selection(dgvList, e);
 		}
@@ -1018,7 +1018,7 @@ namespace WELMERIO.Controls.Custom
 					_bolEnterPressed = false;
 					if (_bolHideAfterSelection)
 					{
-						Hide();
+						HideWithoutDefocusCallback();
 					}
 
 					infcSel.ListSelected_infc_Selection(dgvList, e);
@@ -1146,6 +1146,7 @@ namespace WELMERIO.Controls.Custom
 			{
 				_ctxmnuColumnControl.Items.Clear();
 				_ctxmnuColumnControl.Dispose();
+				_ctxmnuColumnControl = null;
 			}
 		}
 
@@ -1675,13 +1676,31 @@ namespace WELMERIO.Controls.Custom
 		private bool _bolDoNotRaiseVirtualGridSearch;
 		private string _sLastSearchedText;
 
+		private bool _bolSelfHiding;
+
+		private void HideWithoutDefocusCallback()
+		{
+			_bolSelfHiding = true;
+			try
+			{
+				Hide();
+			}
+			finally
+			{
+				_bolSelfHiding = false;
+			}
+		}
+
 		private void Form_Deactivate(object sender, EventArgs e)
 		{
 			_bolDoNotRaiseVirtualGridSearch = false;
 			if (_bolHideOnDefocus)
 			{
 				Hide();
-				infcSel.ListClosedUnselected_infc_Selection(dgvList, e);
+				if (!_bolSelfHiding)
+				{
+					infcSel.ListClosedUnselected_infc_Selection(dgvList, e);
+				}
 			}
 		}
 
