@@ -178,7 +178,7 @@ namespace WELMERIO.Forms
                 // The nested right outer joins keep every deleted ledger row even when its ledger
                 // or opposite ledger no longer exists. Those names then come back null.
                 builder.AppendLine(" RIGHT OUTER JOIN LedgerTransactionDeleted AS LTD ON OGL.iLedgerID = LTD.iOppLedgerID ON GL.iLedgerID = LTD.iLedgerID ");
-                builder.AppendLine(" WHERE 	LTD.dteTranDate BETWEEN @dteFrom AND @dteTo ");
+                builder.AppendLine(" WHERE 	LTD.dteTranDate >= @dteFrom AND LTD.dteTranDate < @dteTo ");
                 sqlComm.Parameters.Add("@dteFrom", SqlDbType.DateTime).Value = dtpFrom.Value.Date;
                 // The upper bound is midnight after the To date, so the whole last day is
                 // included. For example, To = 15 March gives a bound of 16 March 00:00.
@@ -353,7 +353,7 @@ namespace WELMERIO.Forms
                 sBuilder.AppendLine(" INNER JOIN SGroup AS SG ON IT.iSGroupCode = SG.iSGroupCode ");
                 sBuilder.AppendLine(" RIGHT OUTER JOIN ItemTransactionDeleted AS ITD ");
                 sBuilder.AppendLine(" LEFT OUTER JOIN Location AS LO ON ITD.iLocationID = LO.iLocationID ON IT.iItemCode = ITD.iItemCode ");
-                sBuilder.AppendLine(" WHERE ITD.dteTranDate BETWEEN @dteFrom AND @dteTo ");
+                sBuilder.AppendLine(" WHERE ITD.dteTranDate >= @dteFrom AND ITD.dteTranDate < @dteTo ");
                 sqlComm.Parameters.Add("@dteFrom", SqlDbType.DateTime).Value = dtpFrom.Value.Date;
                 sqlComm.Parameters.Add("@dteTo", SqlDbType.DateTime).Value = dtpTo.Value.AddDays(1).Date;
                 sqlComm.Parameters.Add("@DefaultStoreLocation", SqlDbType.NVarChar, 50).Value =
@@ -556,10 +556,11 @@ namespace WELMERIO.Forms
                     // the items would remain.
                     sBuilder.AppendLine(" DELETE ");
                     sBuilder.AppendLine(" FROM ItemTransactionDeleted ");
-                    sBuilder.AppendLine(" WHERE iDocIDRef IN ");
+                    sBuilder.AppendLine(" WHERE EXISTS ");
                     sBuilder.AppendLine(" ( ");
-                    sBuilder.AppendLine(" SELECT iDocIDRef FROM LedgerTransactionDeleted WHERE ");
-                    sBuilder.AppendLine(" dteTranDate BETWEEN @dteFrom AND @dteTo ");
+                    sBuilder.AppendLine(" SELECT 1 FROM LedgerTransactionDeleted AS LTD WHERE ");
+                    sBuilder.AppendLine(" LTD.iDocIDRef = ItemTransactionDeleted.iDocIDRef AND LTD.vDocType = ItemTransactionDeleted.vDocType AND ");
+                    sBuilder.AppendLine(" LTD.dteTranDate >= @dteFrom AND LTD.dteTranDate < @dteTo ");
                     if (cmbUser.SelectedIndex > 0)
                     {
                         sBuilder.AppendLine("  AND ISNULL(vUserID, 'Administrator') = @vUserID ");
@@ -575,7 +576,7 @@ namespace WELMERIO.Forms
                     sBuilder.AppendLine(" ) ; ");
                     sBuilder.AppendLine("DELETE ");
                     sBuilder.AppendLine(" FROM LedgerTransactionDeleted ");
-                    sBuilder.AppendLine(" WHERE dteTranDate BETWEEN @dteFrom AND @dteTo ");
+                    sBuilder.AppendLine(" WHERE dteTranDate >= @dteFrom AND dteTranDate < @dteTo ");
                     if (cmbUser.SelectedIndex > 0)
                     {
                         // Reuses @vUserID added for the first statement.
@@ -599,7 +600,7 @@ namespace WELMERIO.Forms
                 // audit rows are untouched.
                 sBuilder.AppendLine(" DELETE ");
                 sBuilder.AppendLine(" FROM ItemTransactionDeleted ");
-                sBuilder.AppendLine(" WHERE dteTranDate BETWEEN @dteFrom AND @dteTo ");
+                sBuilder.AppendLine(" WHERE dteTranDate >= @dteFrom AND dteTranDate < @dteTo ");
                 if (cmbUser.SelectedIndex > 0)
                 {
                     sBuilder.AppendLine("  AND isnull(vUserID, 'Administrator') = @vUserID ");

@@ -70,7 +70,7 @@ namespace WELMERIO.Forms
                    "B.vGSTPoS AS [Place of Supply], B.vGSTInvoiceType AS [Invoice Type], " +
                    "ISNULL(B.dTotalProductValue, 0) - ISNULL(B.dDiscountTotal, 0) AS [Taxable Value], B.dTaxTotal AS Tax, B.dNetBalance AS [Invoice Value] " +
                    "FROM " + sBillTable + " AS B LEFT OUTER JOIN GLedger AS P ON B." + sPartyColumn + " = P.iLedgerID " +
-                   "WHERE B.dteDocDate BETWEEN @dteFrom AND @dteTo AND ISNULL(B.bolRegisteredParty, 0) = " + (bolRegistered ? "1" : "0") +
+                   "WHERE B.dteDocDate >= @dteFrom AND B.dteDocDate < @dteTo AND ISNULL(B.bolRegisteredParty, 0) = " + (bolRegistered ? "1" : "0") +
                    " ORDER BY B.dteDocDate, B.vDocNo";
         }
 
@@ -82,7 +82,7 @@ namespace WELMERIO.Forms
             return "SELECT ISNULL(IT.vHSNCode, N'') AS [HSN/SAC], SUM(IT.dMainQtyPU) AS Qty, SUM(IT.dTaxableValue) AS [Taxable Value], " +
                    "SUM(IT.dTaxTotal) AS Tax, SUM(IT.dNetTotal) AS [Total Value] " +
                    "FROM " + sItemsView + " AS IT INNER JOIN " + sBillTable + " AS B ON IT.iDocNo = B.iDocNo " +
-                   "WHERE B.dteDocDate BETWEEN @dteFrom AND @dteTo GROUP BY ISNULL(IT.vHSNCode, N'') ORDER BY 1";
+                   "WHERE B.dteDocDate >= @dteFrom AND B.dteDocDate < @dteTo GROUP BY ISNULL(IT.vHSNCode, N'') ORDER BY 1";
         }
     }
 
@@ -98,7 +98,7 @@ namespace WELMERIO.Forms
                 { "B2B Invoices", GetB2BSQL("SaleBill", "iDRLedgerID", true) },
                 { "B2C Supplies", "SELECT B.vGSTPoS AS [Place of Supply], COUNT(*) AS Invoices, SUM(ISNULL(B.dTotalProductValue, 0) - ISNULL(B.dDiscountTotal, 0)) AS [Taxable Value], " +
                                   "SUM(B.dTaxTotal) AS Tax, SUM(B.dNetBalance) AS [Invoice Value] FROM SaleBill AS B " +
-                                  "WHERE B.dteDocDate BETWEEN @dteFrom AND @dteTo AND ISNULL(B.bolRegisteredParty, 0) = 0 GROUP BY B.vGSTPoS ORDER BY 1" },
+                                  "WHERE B.dteDocDate >= @dteFrom AND B.dteDocDate < @dteTo AND ISNULL(B.bolRegisteredParty, 0) = 0 GROUP BY B.vGSTPoS ORDER BY 1" },
                 { "HSN Summary", GetHSNSQL("SaleBill", "VW_SaleItems") }
             })
         {
@@ -134,7 +134,7 @@ namespace WELMERIO.Forms
                 { "Inward Supplies from Registered", GetB2BSQL("PurchaseBill", "iCRLedgerID", true) },
                 { "Inward Supplies from Unregistered", GetB2BSQL("PurchaseBill", "iCRLedgerID", false) },
                 { "Outward Supplies", "SELECT COUNT(*) AS Invoices, SUM(ISNULL(B.dTotalProductValue, 0) - ISNULL(B.dDiscountTotal, 0)) AS [Turnover], " +
-                                      "SUM(B.dTaxTotal) AS Tax FROM SaleBill AS B WHERE B.dteDocDate BETWEEN @dteFrom AND @dteTo" }
+                                      "SUM(B.dTaxTotal) AS Tax FROM SaleBill AS B WHERE B.dteDocDate >= @dteFrom AND B.dteDocDate < @dteTo" }
             })
         {
         }
