@@ -116,7 +116,7 @@ namespace WELMERIO.Forms
                 // start of the year can be shown.
                 this.dtpDate.MinDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear().AddDays(-1.0);
                 this.dtpDate.MaxDate = CachedCompanySetting.Default.GetLastDateOfFinancialYear();
-                this.dtpDate.Value = DateTime.Today;
+                this.dtpDate.Value = DateTime.Today > this.dtpDate.MaxDate ? this.dtpDate.MaxDate : DateTime.Today;
 
                 // Index 0 is Ledger Group in the designer's list. Setting it from code does not
                 // raise SelectionChangeCommitted.
@@ -208,8 +208,11 @@ namespace WELMERIO.Forms
         {
             FormUtil.SaveLastSizeNormalWindow(this);
             RegHandler.SaveAppSetting(base.Name, "SuppressZeros", this.chkSuppressZeros.Checked);
-            // dbh was created in Form_Load and belongs to this form.
-            this.dbh.Dispose();
+            // dbh, when Form_Load created it, belongs to this form.
+            if (this.dbh != null)
+            {
+                this.dbh.Dispose();
+            }
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)
@@ -2418,8 +2421,8 @@ GROUP BY vLedgerName, iLedgerTypeID
             // sorts NULL dates first in ascending order, so that row leads the list.
             sQuery = "SELECT vOppLedgerName Particulars,        dteTranDate AS [Date],        vDocType AS [Tran-Type],        vLedgerNature AS Nature,        iShowDocID AS [Doc. No.],        vTranDescription AS Narration,        dTranAmount AS Amount,        vDrCr AS [ ],        iDocIDRef AS ID FROM   VW_LedgerTransaction WHERE  (vLedgerName = @LEDGER_NAME) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) " +
 (chkSuppressZeros.Checked ? "AND (dTranAmount <> 0) " : "") +
-(bolIsClosingStockRequired ? "    UNION \r\n    SELECT N'Closing Stock' AS Particulars, NULL AS [Date], NULL AS [Tran-Type], @STOCK_NATURE AS Nature, NULL AS [Doc. No.], 'Auto calculated stock' AS Narration, @CLOSING_STOCK AS Amount, NULL AS [ ], NULL AS ID " : "") +
-"ORDER BY dteTranDate";
+(bolIsClosingStockRequired ? "    UNION \r\n    SELECT N'Closing Stock' AS Particulars, NULL AS [Date], NULL AS [Tran-Type], @STOCK_NATURE AS Nature, NULL AS [Doc. No.], 'Auto calculated stock' AS Narration, @CLOSING_STOCK AS Amount, N'Dr' AS [ ], NULL AS ID " : "") +
+"ORDER BY [Date]";
 
             SqlCommand sqCommand = new SqlCommand(sQuery);
             sqCommand.Parameters.Add("@LEDGER_NAME", SqlDbType.NVarChar, 50).Value = sLedgerName;
