@@ -425,11 +425,11 @@ namespace WELMERIO.Forms
                 int iCurrentTotalQtyField = fieldTemplateList.Count;
 
                 // Create/Remove Third Qty
-                if (iCurrentTotalQtyField >= 2)
+                if (iCurrentTotalQtyField >= 1)
                 {
                     if (iIncludeThirdQtyField == 1)
                     {
-                        if (fieldTemplateList[1].FieldLabelTagObject.ToString() != "@QT")
+                        if ((fieldTemplateList.Count < 2) || (fieldTemplateList[1].FieldLabelTagObject.ToString() != "@QT"))
                         {
                             FormFieldTemplate oThirdQtyFieldTemplate = new FormFieldTemplate();
                             oThirdQtyFieldTemplate.DataType = FormFieldTemplate.FieldDataType.Text;
@@ -444,7 +444,7 @@ namespace WELMERIO.Forms
                     }
                     else
                     {
-                        if (fieldTemplateList[1].FieldLabelTagObject.ToString() == "@QT")
+                        if ((fieldTemplateList.Count >= 2) && (fieldTemplateList[1].FieldLabelTagObject.ToString() == "@QT"))
                         {
                             fieldTemplateList.RemoveAt(1);
                         }
