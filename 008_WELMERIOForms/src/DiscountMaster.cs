@@ -1813,7 +1813,7 @@ namespace WELMERIO.Forms
                 // The loader is disposed only on success. After a failure it stays on screen
                 // showing the warning.
                 ldrProgress.Dispose();
-                this.gbEntryForm.Enabled = true;
+                this.gbEntryForm.Enabled = Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.DiscountMaster);
                 this.panBottom.Enabled = true;
             }
             catch (Exception ex)
