@@ -54,7 +54,7 @@ namespace WELMERIO.Forms
             else
             {
                 sSQL = "";
-                sSQL = sSQL + "SELECT ISNULL(SUM(dTranAmount), 0) AS Stock" + " ";
+                sSQL = sSQL + "SELECT ISNULL(SUM(CASE WHEN vDrCr = N'Dr' THEN dTranAmount ELSE (dTranAmount * (-1)) END), 0) AS Stock" + " ";
                 sSQL = sSQL + "FROM VW_LedgerTransaction" + " ";
                 // Opening entries are the ledger rows with no transaction date.
                 sSQL = sSQL + "WHERE (vLedgerNature = N'Stock') AND (dteTranDate IS NULL)";
