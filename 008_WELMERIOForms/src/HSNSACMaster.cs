@@ -228,7 +228,9 @@ namespace WELMERIO.Forms
 
         private void Form_Shown(object sender, EventArgs e)
         {
+            string sDefaultHSNSACInput = txtHSNCode.Text;
             ResetFormInput();
+            txtHSNCode.Text = sDefaultHSNSACInput;
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)
