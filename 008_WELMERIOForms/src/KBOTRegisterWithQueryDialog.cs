@@ -81,10 +81,12 @@ namespace WELMERIO.Forms
 
                 // The range is set before Value, so today's date is placed within the current
                 // financial year's bounds.
-                dtpFrom.MaxDate = Core.SettingProvider.CachedCompanySetting.Default.GetLastDateOfFinancialYear();
-                dtpTo.MaxDate = dtpFrom.MaxDate;
+                dtpFrom.MaxDate = System.Windows.Forms.DateTimePicker.MaximumDateTime;
+                dtpTo.MaxDate = System.Windows.Forms.DateTimePicker.MaximumDateTime;
                 dtpFrom.MinDate = Core.SettingProvider.CachedCompanySetting.Default.GetFirstDateOfFinancialYear();
                 dtpTo.MinDate = dtpFrom.MinDate;
+                dtpFrom.MaxDate = Core.SettingProvider.CachedCompanySetting.Default.GetLastDateOfFinancialYear();
+                dtpTo.MaxDate = dtpFrom.MaxDate;
                 dtpFrom.Value = Core.SettingProvider.SettingUtility.GetValidDateInCurrentFinancialYearForToday();
                 dtpTo.Value = Core.SettingProvider.SettingUtility.GetValidDateInCurrentFinancialYearForToday();
 
@@ -167,7 +169,8 @@ namespace WELMERIO.Forms
             Core.Util.FormUtil.SaveLastSizeNormalWindow(this);
 
             // Close Database Connection
-            _dbh.CloseConnection();
+            if (_dbh != null)
+                _dbh.CloseConnection();
         }
 
         private void Form_KeyDown(object sender, KeyEventArgs e)
@@ -280,12 +283,13 @@ namespace WELMERIO.Forms
         /// </summary>
         private void SetReportParam(CrystalDecisions.CrystalReports.Engine.ReportClass rc, Core.RUtil.MyItem myiServicePlace)
         {
-            // BETWEEN includes both ends, so the upper bound is midnight after dtpTo. For example,
-            // 01/04/2011 to 30/04/2011 becomes BETWEEN '2011/04/01' AND '2011/05/01', covering the
-            // whole last day.
-            StringBuilder sbWhereClause = new StringBuilder(" WHERE KOT.dteKOTDate BETWEEN ");
-            sbWhereClause.AppendFormat("'{0}' AND '{1}'",
+            // The upper bound is midnight after dtpTo and is left out. For example, 01/04/2011 to
+            // 30/04/2011 becomes >= '2011/04/01' AND < '2011/05/01', covering the whole last day and
+            // nothing of the next.
+            StringBuilder sbWhereClause = new StringBuilder(" WHERE KOT.dteKOTDate >= ");
+            sbWhereClause.AppendFormat("'{0}' AND KOT.dteKOTDate < '{1}'",
                 dtpFrom.Value.ToString("yyyy/MM/dd"), dtpTo.Value.AddDays(1).ToString("yyyy/MM/dd"));
+            sbWhereClause.AppendFormat(" AND KOT.iMode = {0} \r\n", (int)_restobarMode);
             // The indexes must match the item order of cmbBillParam in InitializeComponent. Index
             // 0 (billed and unbilled) adds no condition.
             if (cmbBillParam.SelectedIndex == 1)
@@ -376,7 +380,7 @@ namespace WELMERIO.Forms
                 sbSqlString.AppendLine("LEFT OUTER JOIN SaleBill ON KOT.iSaleDocID = SaleBill.iDocNo");
                 sbSqlString.AppendLine("LEFT OUTER JOIN GLedger AS GL ON KOT.iAgentID = GL.iLedgerID");
                 sbSqlString.AppendLine("LEFT OUTER JOIN ServicePlace AS SP ON KOT.iServicePlaceID = SP.iID");
-                sbSqlString.AppendLine("WHERE KOT.dteKOTDate BETWEEN @FROM_DATE AND @TO_DATE");
+                sbSqlString.AppendLine("WHERE KOT.dteKOTDate >= @FROM_DATE AND KOT.dteKOTDate < @TO_DATE");
                 sbSqlString.AppendLine("  AND KOT.iMode = @iMode ");
                 if (cmbBillParam.SelectedIndex == 1)
                 {
@@ -404,8 +408,8 @@ namespace WELMERIO.Forms
                 System.Data.SqlClient.SqlCommand cmdSelect = new System.Data.SqlClient.SqlCommand(sbSqlString.ToString());
                 cmdSelect.Parameters.Add("@FROM_DATE", System.Data.SqlDbType.SmallDateTime).Value =
                     dtpFrom.Value;
-                // The day is added for the same reason as in the report filter: BETWEEN with the
-                // next midnight covers the whole of dtpTo's day. SmallDateTime keeps only minute
+                // The day is added for the same reason as in the report filter: below the next
+                // midnight covers the whole of dtpTo's day. SmallDateTime keeps only minute
                 // precision.
                 cmdSelect.Parameters.Add("@TO_DATE", System.Data.SqlDbType.SmallDateTime).Value =
                     dtpTo.Value.AddDays(1);
