@@ -23,6 +23,7 @@ namespace WELMERIO.Forms
         private bool _bolSingleLedgerQuery;
         private DateTime _dteFrom;
         private DateTime _dteUpto;
+        private bool _bolBalanceRerunPending;
 
         public LedgerQuery() : this(0) { }
 
@@ -232,9 +233,11 @@ namespace WELMERIO.Forms
             vdgvVoucher.SetGridColoumMinWidth(5, 120);
             vdgvVoucher.SetGridColoumMinWidth(6, 120);
 
-            // If a calculation is already running, no new one is started.
+            // If a calculation is already running, a new one is started when it finishes.
             if (!bgwBalance.IsBusy)
                 bgwBalance.RunWorkerAsync();
+            else
+                _bolBalanceRerunPending = true;
         }
 
         private void DrillDownVoucherGrid()
@@ -260,6 +263,8 @@ namespace WELMERIO.Forms
 
                     if (!bgwBalance.IsBusy)
                         bgwBalance.RunWorkerAsync();
+                    else
+                        _bolBalanceRerunPending = true;
                 }
             }
         }
@@ -536,6 +541,13 @@ namespace WELMERIO.Forms
 
         private void bgwBalance_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (_bolBalanceRerunPending)
+            {
+                _bolBalanceRerunPending = false;
+                bgwBalance.RunWorkerAsync();
+                return;
+            }
+
             //Error
             if (e.Error != null)
                 return;
