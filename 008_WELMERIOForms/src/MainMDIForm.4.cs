@@ -175,9 +175,10 @@ namespace WELMERIO.Forms
         {
             try
             {
-                // These handlers are added on every click, so each POS launch adds one more
-                // subscription to the static events; after three launches, one POS request runs
-                // the activate and party-ledger handlers three times each.
+                // Any earlier subscription is removed before adding, so the static events hold
+                // one subscription each however many times POS is launched.
+                GROSSPOS.POS_ActivateWELMERIOMainWindow -= new EventHandler(ModuleRequest_ActivateWELMERIOMainWindow);
+                GROSSPOS.POS_PartyLedgerCreateRequest -= new PartyLedgerCreateRequest(Module_PartyLedgerCreateRequest);
                 GROSSPOS.POS_ActivateWELMERIOMainWindow += new EventHandler(ModuleRequest_ActivateWELMERIOMainWindow);
                 GROSSPOS.POS_PartyLedgerCreateRequest += new PartyLedgerCreateRequest(Module_PartyLedgerCreateRequest);
                 GROSSPOS.Execute(Program.CurrentUser);
