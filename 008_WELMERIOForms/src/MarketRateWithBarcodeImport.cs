@@ -189,7 +189,7 @@ namespace WELMERIO.Forms
 		{
             try
             {
-                if (bgwImportProcess.IsBusy) return;
+                if (bgwImportProcess.IsBusy || bgwBrowse.IsBusy) return;
 
                 // Commits pending grid edits and removes rows deleted in the grid before
                 // validation and bulk copy.
