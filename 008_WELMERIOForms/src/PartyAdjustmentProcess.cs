@@ -755,7 +755,7 @@ namespace WELMERIO.Forms
                 if (chkAutoAdjustment.Checked)
                 {
                     // Auto mode receives two tables, debit first. Both grids are bound to the same
-                    // DataTables that the auto-adjust worker then fills in.
+                    // DataTables that the auto-adjust worker then fills in, while they are unbound.
                     rdgvDebit.DataSource = dsReceived.Tables[0];
                     rdgvCredit.DataSource = dsReceived.Tables[1];
 
@@ -781,6 +781,8 @@ namespace WELMERIO.Forms
 
                     //Let's begin automatic adjustment
                     cmdNext.Enabled = false;
+                    rdgvDebit.DataSource = null;
+                    rdgvCredit.DataSource = null;
                     bgwAutoProcessGridData.RunWorkerAsync(dsReceived);
                 }
                 else
@@ -1026,7 +1028,7 @@ namespace WELMERIO.Forms
                 catch { }
             }
 
-            e.Result = tblAutoAdjustments;
+            e.Result = dsReceived;
         }
 
         private void bgwAutoProcessGridData_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -1040,6 +1042,10 @@ namespace WELMERIO.Forms
                 {
                     throw e.Error;
                 }
+
+                DataSet dsProcessed = (DataSet)e.Result;
+                rdgvDebit.DataSource = dsProcessed.Tables[0];
+                rdgvCredit.DataSource = dsProcessed.Tables[1];
 
                 //Hide progress
                 tlpAdjustment.Visible = false;
