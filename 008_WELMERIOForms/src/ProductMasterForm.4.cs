@@ -430,8 +430,8 @@ namespace WELMERIO.Forms
                             double dUnitConvFactor = (strCode == this.cmbPrimaryUnit.Text) ? 1 : System.Convert.ToDouble(this.numUnitConvFactor.Text);
                             double dTotalDefaultOpenQty = 0;
 
-                            // The rate is saved only inside this block. A changed rate with an
-                            // unchanged balance therefore writes nothing here.
+                            // The rate is saved with the balance in this block, or on its own in
+                            // the else branch when only the rate changed.
                             if (_bolOpeningBalanceChanged == true)
                             {
                                 sbCommandText.Length = 0;
@@ -490,6 +490,14 @@ namespace WELMERIO.Forms
                                 // 10.00. A factor of 1 leaves the rate unchanged.
                                 double dRRate = Math.Round(System.Convert.ToDouble(this.numOpeningCostRate.Text) / dUnitConvFactor, 2);
                                 cmd.Parameters.Add("@dOpeningRate", SqlDbType.Float).Value = dRRate;
+                                cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iLastProcessedID;
+                                cmd.ExecuteNonQuery();
+                            }
+                            else
+                            {
+                                cmd.Parameters.Clear();
+                                cmd.CommandText = "UPDATE Items SET dOpeningRate = @dOpeningRate WHERE iItemCode = @iItemCode";
+                                cmd.Parameters.Add("@dOpeningRate", SqlDbType.Float).Value = Math.Round(System.Convert.ToDouble(this.numOpeningCostRate.Text) / dUnitConvFactor, 2);
                                 cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iLastProcessedID;
                                 cmd.ExecuteNonQuery();
                             }
