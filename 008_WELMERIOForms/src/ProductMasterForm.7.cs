@@ -36,7 +36,7 @@ namespace WELMERIO.Forms
             // Tag is cleared with the text, so no barcode from a product loaded earlier carries
             // over.
             txtBarcode.Tag = "";
-            if (!_bolFieldPresentProductSize)
+            if (_bolFieldPresentProductSize)
             {
                 if (cmbProductSize.DropDownStyle == ComboBoxStyle.DropDownList)
                 {
@@ -47,7 +47,7 @@ namespace WELMERIO.Forms
                     cmbProductSize.Text = "";
                 }
             }
-            if (!_bolFieldPresentProductNote)
+            if (_bolFieldPresentProductNote)
             {
                 if (cmbProductNote.DropDownStyle == ComboBoxStyle.DropDownList)
                 {
@@ -647,9 +647,9 @@ namespace WELMERIO.Forms
             if (e.KeyCode == Keys.Return)
             {
                 e.SuppressKeyPress = true;
-                // Convert.ToInt32 throws on a non-integer factor such as "1.5". When both units
-                // are the same and the factor is already 1, the factor field is skipped.
-                if (cmbPrimaryUnit.SelectedItem == cmbSecondaryUnit.SelectedItem && numUnitConvFactor.Text.Length > 0 && Convert.ToInt32(numUnitConvFactor.Text) == 1)
+                // The factor is read as a decimal, so a value such as "1.5" is accepted. When both
+                // units are the same and the factor is already 1, the factor field is skipped.
+                if (cmbPrimaryUnit.SelectedItem == cmbSecondaryUnit.SelectedItem && numUnitConvFactor.Text.Length > 0 && Convert.ToDecimal(numUnitConvFactor.Text) == 1)
                 {
                     FocusNextControlOnEnterPressBasicTabControls(numUnitConvFactor);
                 }
