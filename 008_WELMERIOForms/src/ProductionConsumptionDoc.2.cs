@@ -168,7 +168,7 @@ namespace WELMERIO.Forms
                 // series has no documents yet. It is read inside the open transaction, so the
                 // number is only claimed when the INSERT below commits.
                 sbCommandText.AppendLine("SELECT ISNULL(MAX(iSeriesSL), 0) + 1 AS iNextSeriesSL");
-                sbCommandText.AppendLine("FROM StockAdjustmentDoc");
+                sbCommandText.AppendLine("FROM StockAdjustmentDoc WITH (UPDLOCK, HOLDLOCK)");
                 sbCommandText.AppendLine("WHERE vDocSeries = @vDocSeries;");
 
                 strCommandText = sbCommandText.ToString();
