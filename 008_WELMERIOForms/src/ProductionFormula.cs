@@ -961,9 +961,11 @@ namespace WELMERIO.Forms
             {
                 DataGridView dgvObject = this.searchView.DataGridViewControl;
                 SqlCommand myCmd = new SqlCommand();
-                // The product ID is read from the last column of the list, which the list query
-                // keeps as ID.
-                object sItemID = dgvObject.SelectedRows[0].Cells[dgvObject.Columns.Count - 1].Value;
+                // In update mode the loaded product's ID is used. Otherwise the product ID is read
+                // from the last column of the list, which the list query keeps as ID.
+                object sItemID = this.cmdSave.Tag.Equals("Update")
+                    ? (object)this.rcmbFormulaProduct.Text3.Trim()
+                    : dgvObject.SelectedRows[0].Cells[dgvObject.Columns.Count - 1].Value;
                 myCmd.CommandText = "DELETE FROM ProductionFormula WHERE iItemCode = @iItemCode";
                 myCmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = sItemID;
                 try
