@@ -225,7 +225,10 @@ namespace WELMERIO.Forms
                 if (dircProductPicture.Exists && fileProductPicture.Exists)
                 {
                     fs = new FileStream(fileProductPicture.FullName, FileMode.Open, FileAccess.Read);
-                    picProduct.Image = Image.FromStream(fs);
+                    using (Image img = Image.FromStream(fs))
+                    {
+                        picProduct.Image = new Bitmap(img);
+                    }
                 }
             }
             catch (Exception ex)

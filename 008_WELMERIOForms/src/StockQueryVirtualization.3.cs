@@ -974,10 +974,13 @@ namespace WELMERIO.Forms
                     if (d.Exists && fi.Exists)
                     {
                         // The stream is closed in the finally block right after Image.FromStream.
-                        // Any later use of the image that needs its source stream has nothing to
-                        // read from.
+                        // The loaded image is copied into a new bitmap first, so later use of the
+                        // image does not need its source stream.
                         fs = new FileStream(fi.FullName, FileMode.Open, FileAccess.Read);
-                        picProduct.Image = Image.FromStream(fs);
+                        using (Image img = Image.FromStream(fs))
+                        {
+                            picProduct.Image = new Bitmap(img);
+                        }
                         picProduct.Tag = lngProductID;
                     }
                     else
