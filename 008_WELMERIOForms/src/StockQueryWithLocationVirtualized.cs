@@ -1516,11 +1516,11 @@ namespace WELMERIO.Forms
             {
                 if (cmbStockView.SelectedIndex == (int)DrillPhase.GroupListing - 1)
                 {
-                    tabControlExtended.SelectedTab = tpGroupListing;
+                    _currentPhase = DrillPhase.GroupListing; tabControlExtended.SelectedTab = tpGroupListing;
                 }
                 else if (cmbStockView.SelectedIndex == (int)DrillPhase.CategoryListing - 1)
                 {
-                    tabControlExtended.SelectedTab = tpCategoryListing;
+                    _currentPhase = DrillPhase.CategoryListing; tabControlExtended.SelectedTab = tpCategoryListing;
                 }
                 else
                 {
@@ -1662,6 +1662,7 @@ namespace WELMERIO.Forms
 
         private void rdgvMonthView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) { return; }
             MonthViewDrillDown(e.RowIndex);
         }
 
