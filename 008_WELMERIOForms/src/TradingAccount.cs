@@ -1327,16 +1327,16 @@ namespace WELMERIO.Forms
             dClosingStockValue = FinalAccount.GetClosingStockBalances(dbh, dteDate);
 
             // With Suppress Zero off, both stock rows are always added, even at zero or below.
-            // With it on, a stock value is shown only when above zero. Opening Stock goes first on
+            // With it on, a stock value is shown only when not zero. Opening Stock goes first on
             // the debit side and Closing Stock last on the credit side.
-            if (!chkSuppressZeros.Checked || (dOpeningStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dOpeningStockValue != 0))
             {
                 DataRow newRow = dtTradingDr.NewRow();
                 newRow["vGroupName"] = "Opening Stock";
                 newRow["dBalance"] = dOpeningStockValue;
                 dtTradingDr.Rows.InsertAt(newRow, 0);
             }
-            if (!chkSuppressZeros.Checked || (dClosingStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dClosingStockValue != 0))
             {
                 DataRow newRow = dtTradingCr.NewRow();
                 newRow["vGroupName"] = "Closing Stock";
@@ -1437,14 +1437,14 @@ namespace WELMERIO.Forms
             dOpeningStockValue = FinalAccount.GetOpeningStockBalances(dbh);
             dClosingStockValue = FinalAccount.GetClosingStockBalances(dbh, dteDate);
 
-            if (!chkSuppressZeros.Checked || (dOpeningStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dOpeningStockValue != 0))
             {
                 DataRow newRow = dtTradingDr.NewRow();
                 newRow["vLedgerNature"] = "Opening Stock";
                 newRow["dBalance"] = dOpeningStockValue;
                 dtTradingDr.Rows.InsertAt(newRow, 0);
             }
-            if (!chkSuppressZeros.Checked || (dClosingStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dClosingStockValue != 0))
             {
                 DataRow newRow = dtTradingCr.NewRow();
                 newRow["vLedgerNature"] = "Closing Stock";
@@ -1543,14 +1543,14 @@ namespace WELMERIO.Forms
             dOpeningStockValue = FinalAccount.GetOpeningStockBalances(dbh);
             dClosingStockValue = FinalAccount.GetClosingStockBalances(dbh, dteDate);
 
-            if (!chkSuppressZeros.Checked || (dOpeningStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dOpeningStockValue != 0))
             {
                 DataRow newRow = dtTradingDr.NewRow();
                 newRow["vTypeName"] = "Opening Stock";
                 newRow["dBalance"] = dOpeningStockValue;
                 dtTradingDr.Rows.InsertAt(newRow, 0);
             }
-            if (!chkSuppressZeros.Checked || (dClosingStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dClosingStockValue != 0))
             {
                 DataRow newRow = dtTradingCr.NewRow();
                 newRow["vTypeName"] = "Closing Stock";
@@ -1621,14 +1621,14 @@ GROUP BY vGroupName, vLedgerName, iShortIndex
                 double dOpeningStockValue = FinalAccount.GetOpeningStockBalances(dbh);
                 double dClosingStockValue = FinalAccount.GetClosingStockBalances(dbh, dteDate);
 
-                if (!chkSuppressZeros.Checked || (dOpeningStockValue > 0))
+                if (!chkSuppressZeros.Checked || (dOpeningStockValue != 0))
                 {
                     DataRow newRow = dtTradingDr.NewRow();
                     newRow["vGroupName"] = "Opening Stock";
                     newRow["dBalance"] = dOpeningStockValue;
                     dtTradingDr.Rows.InsertAt(newRow, 0);
                 }
-                if (!chkSuppressZeros.Checked || (dClosingStockValue > 0))
+                if (!chkSuppressZeros.Checked || (dClosingStockValue != 0))
                 {
                     DataRow newRow = dtTradingCr.NewRow();
                     newRow["vGroupName"] = "Closing Stock";
@@ -1780,14 +1780,14 @@ GROUP BY vLedgerName";
             dOpeningStockValue = FinalAccount.GetOpeningStockBalances(dbh);
             dClosingStockValue = FinalAccount.GetClosingStockBalances(dbh, dteDate);
 
-            if (!chkSuppressZeros.Checked || (dOpeningStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dOpeningStockValue != 0))
             {
                 DataRow newRow = dtTradingDr.NewRow();
                 newRow["vLedgerName"] = "Opening Stock";
                 newRow["dBalance"] = dOpeningStockValue;
                 dtTradingDr.Rows.InsertAt(newRow, 0);
             }
-            if (!chkSuppressZeros.Checked || (dClosingStockValue > 0))
+            if (!chkSuppressZeros.Checked || (dClosingStockValue != 0))
             {
                 DataRow newRow = dtTradingCr.NewRow();
                 newRow["vLedgerName"] = "Closing Stock";

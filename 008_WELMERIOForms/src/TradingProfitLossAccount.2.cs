@@ -304,10 +304,10 @@ namespace WELMERIO.Forms
             dblTmpBalance = FinalAccount.GetOpeningStockBalances(dbh);
             dblTmpClosingBalance = FinalAccount.GetClosingStockBalances(dbh, dtValuationBefore);
 
-            // When zeros are suppressed, opening stock is shown only if it is above zero. A
-            // negative value is then hidden as well as a zero. With suppression off, the row is
+            // When zeros are suppressed, opening stock is shown only if it is not zero. With
+            // suppression off, the row is
             // always shown.
-            if (!chkSuppressZeros.Checked || dblTmpBalance > 0)
+            if (!chkSuppressZeros.Checked || dblTmpBalance != 0)
             {
                 DataRow drTmp = dtTradingDr.NewRow();
                 drTmp["vGroupName"] = "Opening Stock";
@@ -316,7 +316,7 @@ namespace WELMERIO.Forms
                 dtTradingDr.Rows.InsertAt(drTmp, 0);
             }
 
-            if (!chkSuppressZeros.Checked || dblTmpClosingBalance > 0)
+            if (!chkSuppressZeros.Checked || dblTmpClosingBalance != 0)
             {
                 DataRow drTmp = dtTradingCr.NewRow();
                 drTmp["vGroupName"] = "Closing Stock";
@@ -646,9 +646,9 @@ namespace WELMERIO.Forms
             dblTmpBalance = FinalAccount.GetOpeningStockBalances(dbh);
             dblTmpClosingBalance = FinalAccount.GetClosingStockBalances(dbh, dtValuationBefore);
 
-            // With suppression on, only a stock value above zero is shown. With it off, the row
-            // always appears, even at zero or below.
-            if (!chkSuppressZeros.Checked || dblTmpBalance > 0)
+            // With suppression on, only a stock value other than zero is shown. With it off, the row
+            // always appears, even at zero.
+            if (!chkSuppressZeros.Checked || dblTmpBalance != 0)
             {
                 DataRow drTmp = dtTradingDr.NewRow();
                 drTmp["vLedgerNature"] = "Opening Stock";
@@ -656,7 +656,7 @@ namespace WELMERIO.Forms
                 dtTradingDr.Rows.InsertAt(drTmp, 0);
             }
 
-            if (!chkSuppressZeros.Checked || dblTmpClosingBalance > 0)
+            if (!chkSuppressZeros.Checked || dblTmpClosingBalance != 0)
             {
                 DataRow drTmp = dtTradingCr.NewRow();
                 drTmp["vLedgerNature"] = "Closing Stock";

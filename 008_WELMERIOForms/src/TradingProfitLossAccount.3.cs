@@ -250,7 +250,7 @@ namespace WELMERIO.Forms
             amount = FinalAccount.GetOpeningStockBalances(dbh);
             totalAmount = FinalAccount.GetClosingStockBalances(dbh, dayAfterBalance);
             ////Insert Opening Stock
-            if (!chkSuppressZeros.Checked || amount > 0)
+            if (!chkSuppressZeros.Checked || amount != 0)
             {
                 DataRow item = dtTradingDr.NewRow();
                 item["vTypeName"] = "Opening Stock";
@@ -258,7 +258,7 @@ namespace WELMERIO.Forms
                 dtTradingDr.Rows.InsertAt(item, 0);
             }
             ////Insert Closing Stock
-            if (!chkSuppressZeros.Checked || totalAmount > 0)
+            if (!chkSuppressZeros.Checked || totalAmount != 0)
             {
                 DataRow item = dtTradingCr.NewRow();
                 item["vTypeName"] = "Closing Stock";

@@ -76,9 +76,9 @@ namespace WELMERIO.Forms
                 double dOpeningStock = FinalAccount.GetOpeningStockBalances(dbh);
                 double dClosingStock = FinalAccount.GetClosingStockBalances(dbh, dtAsOn);
                 
-                // When zeros are suppressed, a stock row is shown only for a positive value, so a
-                // negative stock value is hidden as well as a zero one.
-                if (chkSuppressZeros.Checked == false || dOpeningStock > 0)
+                // When zeros are suppressed, a stock row is shown only for a value other than
+                // zero, so a negative stock value is still shown.
+                if (chkSuppressZeros.Checked == false || dOpeningStock != 0)
                 {
                     DataRow drOpeningStock = dtTradingDr.NewRow();
                     drOpeningStock["vGroupName"] = "Opening Stock";
@@ -86,7 +86,7 @@ namespace WELMERIO.Forms
                     dtTradingDr.Rows.InsertAt(drOpeningStock, 0);
                 }
 
-                if (chkSuppressZeros.Checked == false || dClosingStock > 0)
+                if (chkSuppressZeros.Checked == false || dClosingStock != 0)
                 {
                     DataRow drClosingStock = dtTradingCr.NewRow();
                     drClosingStock["vGroupName"] = "Closing Stock";
@@ -445,9 +445,9 @@ namespace WELMERIO.Forms
             double dOpeningStock = FinalAccount.GetOpeningStockBalances(dbh);
             double dClosingStock = FinalAccount.GetClosingStockBalances(dbh, dtAsOn);
             
-            // When zeros are suppressed, only positive stock values are shown. Opening stock is
+            // When zeros are suppressed, only nonzero stock values are shown. Opening stock is
             // inserted after the sign-flip passes, so it is never moved between sides.
-            if (chkSuppressZeros.Checked == false || dOpeningStock > 0)
+            if (chkSuppressZeros.Checked == false || dOpeningStock != 0)
             {
                 DataRow drOpeningStock = dtTradingDr.NewRow();
                 drOpeningStock["vLedgerName"] = "Opening Stock";
@@ -455,7 +455,7 @@ namespace WELMERIO.Forms
                 dtTradingDr.Rows.InsertAt(drOpeningStock, 0);
             }
 
-            if (chkSuppressZeros.Checked == false || dClosingStock > 0)
+            if (chkSuppressZeros.Checked == false || dClosingStock != 0)
             {
                 DataRow drClosingStock = dtTradingCr.NewRow();
                 drClosingStock["vLedgerName"] = "Closing Stock";
