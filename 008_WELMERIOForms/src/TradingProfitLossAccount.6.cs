@@ -656,8 +656,8 @@ namespace WELMERIO.Forms
                 if (dDr > dCr)
                 {
                     dtTable.Rows.Add(dtTable.NewRow());
-                    dtTable.Rows[dtTable.Rows.Count - 1][1] = _sNetLossString;
-                    dtTable.Rows[dtTable.Rows.Count - 1][2] = (dDr - dCr);
+                    dtTable.Rows[dtTable.Rows.Count - 1][4] = _sNetLossString;
+                    dtTable.Rows[dtTable.Rows.Count - 1][5] = (dDr - dCr);
 
                     dtTable.Rows.Add(dtTable.NewRow());
                     dtTable.Rows[dtTable.Rows.Count - 1][2] = dDr;
