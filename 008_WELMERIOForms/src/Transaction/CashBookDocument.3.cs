@@ -526,7 +526,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
-                        " FROM DOC_DATA) TT WHERE iShowID > " + iCurrentShowDocID;
+                        " FROM DOC_DATA) TT WHERE iShowID > " + iCurrentShowDocID + " ORDER BY iShowID";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -539,12 +539,12 @@ namespace WELMERIO.Forms.Transaction
                     // RefreshData chooses between the record after the current one and the last
                     // record, so after a delete the form moves forward or falls back to the end.
                     sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
-                        " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
-                        " FROM DOC_DATA) NX WHERE iShowID > " + iCurrentShowDocID +
+                        " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
+                        " FROM DOC_DATA) NX WHERE iShowID > " + iCurrentShowDocID + " ORDER BY iShowID ) NX1 " +
                         " UNION " +
-                        " SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
-                        " FROM DOC_DATA ORDER BY iShowID DESC " +
-                        " ) TT";
+                        " SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
+                        " FROM DOC_DATA ORDER BY iShowID DESC ) LS " +
+                        " ) TT ORDER BY iShowID";
 
                     bIssueMessageBox = true;
                 }
