@@ -116,7 +116,7 @@ namespace WELMERIO.Forms.Transaction
                         string sChequeNo = MyCore.Trim(dgvr.Cells[2].Value), sBank = MyCore.Trim(dgvr.Cells[3].Value), sRemarks = MyCore.Trim(dgvr.Cells[4].Value);
 
                         sqlCmd.Parameters.Clear();
-                        sqlCmd.CommandText = "SELECT ISNULL(MAX(iShowID), 0)+1 FROM CashBookDoc;";
+                        sqlCmd.CommandText = "SELECT ISNULL(MAX(iShowID), 0)+1 FROM CashBookDoc WITH (UPDLOCK, HOLDLOCK);";
                         long iShowID = MyCore.GetLong(sqlCmd.ExecuteScalar());
                         string vDocNo = string.Format("{0:000000}", iShowID);
                         string sDescription = (sChequeNo.Length > 0 ? "CQ. " + sChequeNo + " " : "") +

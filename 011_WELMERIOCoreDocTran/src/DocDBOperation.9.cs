@@ -37,7 +37,7 @@ namespace WELMERIO.Core.DocTran
             // The next display number is one more than the highest iShowID already in CashBookDoc,
             // or 1 when the table is empty (ISNULL turns the MAX of no rows into 0). This runs on
             // the caller's command, so it sees the caller's open transaction.
-            sqlCmd = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CashBookDoc";
+            sqlCmd = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CashBookDoc WITH (UPDLOCK, HOLDLOCK)";
             sqlTranEnabledCmd.CommandText = sqlCmd;
 
             iNextPossibleNo = 0;
@@ -319,7 +319,7 @@ namespace WELMERIO.Core.DocTran
             object objUserID = sUserID != "Administrator" ? sUserID : DBNull.Value as object;
 
             sqlTranEnabledCmd.Parameters.Clear();
-            sqlCmd = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CashBookDoc";
+            sqlCmd = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CashBookDoc WITH (UPDLOCK, HOLDLOCK)";
             sqlTranEnabledCmd.CommandText = sqlCmd;
 
             iNextPossibleNo = 0;

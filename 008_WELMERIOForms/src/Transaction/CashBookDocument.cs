@@ -613,7 +613,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // The next number is MAX(iShowID)+1 read inside the transaction; ISNULL makes the
                 // first document on an empty table get 1.
-                string queryGetNextMRNo = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CashBookDoc;";
+                string queryGetNextMRNo = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CashBookDoc WITH (UPDLOCK, HOLDLOCK);";
                 sqlCmd.CommandText = queryGetNextMRNo;
                 long iNextPossibleDocNoIndex = WELMERIO.Core.RUtil.MyCore.GetLong(sqlCmd.ExecuteScalar());
                 // A result below 1 means the scalar could not be read as a positive number, so no
