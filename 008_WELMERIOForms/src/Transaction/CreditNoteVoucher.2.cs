@@ -394,9 +394,9 @@ namespace WELMERIO.Forms.Transaction
                 taxData = (dgvTransaction[colTax.Index, iRow].Tag as LIDataCollection);
                 if (taxData == null)
                 {
-                    // The first row with no tax collection in its Tag ends tax insertion for all
-                    // later rows, not just this one.
-                    break;
+                    // A row with no tax collection in its Tag is skipped, and later rows are still
+                    // processed.
+                    continue;
                 }
 
                 object iItemSL = dgvTransaction.Rows[iRow].Cells[colSL.Index].Value;
