@@ -59,7 +59,7 @@ namespace WELMERIO.Forms.Transaction
                         // rows, so SL is the position in the full list, not in the filtered
                         // subset.
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
-                                                + " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iShowID > " + lngIDToCompare.ToString();
+                                                + " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iShowID > " + lngIDToCompare.ToString() + " ORDER BY iShowID";
                         break;
                     case WELMERIO.Data.Structure.RecordNavigation.MovePrevious:
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
@@ -209,7 +209,7 @@ namespace WELMERIO.Forms.Transaction
 
             // Notes dated inside a locked transaction period are view-only: Edit and Delete are
             // turned off whatever the user's privileges.
-            if (CachedCompanySetting.Default.IsTransactionPeriodLockEnabled && CachedCompanySetting.Default.IsDocDateInLockPeriod(dtpDocDate.Value))
+            if (CachedCompanySetting.Default.IsTransactionPeriodLockEnabled && CachedCompanySetting.Default.IsDocDateInLockPeriod(RUtility.GetValidDate(dtDocLevelNavigationData.Rows[0]["dteDocDate"].ToString())))
             {
                 lblTranPeriodLockMsg.Visible = true;
                 FormUtil.SetEnableVisible(false, cmdEdit, cmdDelete);
