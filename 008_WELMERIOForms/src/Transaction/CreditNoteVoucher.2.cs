@@ -220,10 +220,9 @@ namespace WELMERIO.Forms.Transaction
                 // uses them.
                 InsertRowLevelData(dbCmd, iLastInsertedDocNo, out dicTaxLedgers);
 
-                // Only the typed reference number is passed to the ledger entries. A reference
-                // generated from the format is stored on the header and in the party adjustment
-                // record, but not in the ledger entries.
-                InsertLedgerAccountValues(dbCmd, iLastInsertedDocNo, iShowDocNo, dicTaxLedgers, sFormattedDocNo, txtRefNo.Text);
+                // The ledger entries get the same reference as the header and the party adjustment
+                // record, the one generated from the format when none was typed.
+                InsertLedgerAccountValues(dbCmd, iLastInsertedDocNo, iShowDocNo, dicTaxLedgers, sFormattedDocNo, sRefNo);
 
                 #region Party Adjustment
                 // The ledger helper leaves its own parameters on the command, so they are cleared

@@ -161,7 +161,7 @@ namespace WELMERIO.Forms.Transaction
                     InsertRowLevelData(sqlCmd, iDocNo, out lclLedgerCachEnabledList);
                     // This must run after InsertRowLevelData, because the ledger postings use the
                     // per-ledger amounts that call collects in lclLedgerCachEnabledList.
-                    InsertLedgerAccountValues(sqlCmd, iDocNo, iShowDocNo, lclLedgerCachEnabledList, lclDocNoDisplay, txtRefNo.Text);
+                    InsertLedgerAccountValues(sqlCmd, iDocNo, iShowDocNo, lclLedgerCachEnabledList, lclDocNoDisplay, originalRefNo);
 
                     // Insert RefPayment Record, if required
                     double dblNetTotal = MyCore.GetDouble(lblNetTotalAmount.Text);

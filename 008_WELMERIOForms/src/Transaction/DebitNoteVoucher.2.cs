@@ -246,7 +246,7 @@ namespace WELMERIO.Forms.Transaction
                                                     iNextPossibleDocID,
                                                     dicTaxLedgers,
                                                     sFormattedDocID,
-                                                    txtRefNo.Text
+                                                    sRefNo
                                                 );
 
                 // Clears the ledger parameters so PartyAdjustment starts with an empty parameter
@@ -482,10 +482,9 @@ namespace WELMERIO.Forms.Transaction
 
                 if (items == null)
                 {
-                    // The first row with no tax collection stops the tax loop for all later rows
-                    // too, not just this one. Those later rows then get no DebitNoteTaxes records
-                    // and add nothing to the tax ledger sums.
-                    break;
+                    // A row with no tax collection is skipped. Later rows still get their
+                    // DebitNoteTaxes records and add to the tax ledger sums.
+                    continue;
                 }
 
                 // Tax lines point at their item through the row's serial number, the same value

@@ -179,7 +179,7 @@ namespace WELMERIO.Forms.Transaction
                 InsertRowLevelData(sqlCmd, iDocNo, out dictTaxValues);
 
                 // Insert ledger account values into respective tables
-                InsertLedgerAccountValues(sqlCmd, iDocNo, iShowDocNo, dictTaxValues, sDocNo, txtRefNo.Text);
+                InsertLedgerAccountValues(sqlCmd, iDocNo, iShowDocNo, dictTaxValues, sDocNo, strRefNo);
 
                 // The net total read here is the amount the party adjustable entry is checked and
                 // updated against.
