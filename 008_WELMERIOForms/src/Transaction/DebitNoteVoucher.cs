@@ -548,7 +548,7 @@ namespace WELMERIO.Forms.Transaction
                         "dDocTotal AS Net, " +
                         "vRemarks AS Remarks, " +
                         "iDocNo AS ID FROM DebitNoteDoc " +
-                        "WHERE CONVERT(NVARCHAR, dteDocDate, 103) = N'" + dteFrom.ToString("dd/MM/yyyy") + "'" +
+                        "WHERE CONVERT(NVARCHAR, dteDocDate, 103) = N'" + dteFrom.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'" +
                         " AND iShowID > " + e.LastDocOrShowIDFound + " ORDER BY [Doc.No]";
                 }
                 else if (e.SearchFilter.Filter == _docSearchFilterDocRemarks.Filter)
