@@ -35,9 +35,9 @@ namespace WELMERIO.Forms.Transaction
                 dtpDocDate.Value = RUtility.GetValidDate(dtDocLevelNavigationData.Rows[0]["dteDocDate"].ToString());
 
                 // The period-lock check runs before the finalized check below, and that later
-                // block sets the edit and delete buttons again. So when a document is inside the
-                // lock period but not finalized, its buttons get re-enabled from the user's
-                // privileges. Reordering these two blocks changes which state wins.
+                // block sets the edit and delete buttons again only when the document date is
+                // outside the lock period. So a document inside the lock period keeps its
+                // buttons disabled whether or not it is finalized.
                 if (CachedCompanySetting.Default.IsTransactionPeriodLockEnabled && CachedCompanySetting.Default.IsDocDateInLockPeriod(dtpDocDate.Value))
                 {
                     lblTranPeriodLockMsg.Visible = true;
@@ -87,8 +87,11 @@ namespace WELMERIO.Forms.Transaction
                 else
                 {
                     lblDocProcessed.Visible = false;
-                    cmdEdit.Enabled = _bolEditPrivilegeAvailable;
-                    FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
+                    if (!(CachedCompanySetting.Default.IsTransactionPeriodLockEnabled && CachedCompanySetting.Default.IsDocDateInLockPeriod(dtpDocDate.Value)))
+                    {
+                        cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                        FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
+                    }
                 }
 
                 strTemp = dtDocLevelNavigationData.Rows[0]["vUserID"].ToString().Trim(); lblDocUID.Text = strTemp;
