@@ -86,7 +86,7 @@ namespace WELMERIO.Forms.Transaction
                 }
 
                 //Insert the basic high-level Document Data
-                sSQL = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CreditNoteDoc;";
+                sSQL = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM CreditNoteDoc WITH (UPDLOCK, HOLDLOCK);";
                 dbCmd.CommandText = sSQL;
                 iShowDocNo = MyCore.GetLong(dbCmd.ExecuteScalar());
                 if (iShowDocNo < 1)

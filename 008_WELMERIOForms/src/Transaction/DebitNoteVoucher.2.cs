@@ -96,7 +96,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // The display number is one more than the highest iShowID so far, and starts at 1
                 // when the table is empty.
-                sQry = @"SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM DebitNoteDoc;";
+                sQry = @"SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM DebitNoteDoc WITH (UPDLOCK, HOLDLOCK);";
                 sqlCmd.CommandText = sQry;
 
                 iNextPossibleDocID = MyCore.GetLong(sqlCmd.ExecuteScalar());

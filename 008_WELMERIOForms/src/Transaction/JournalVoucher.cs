@@ -484,7 +484,7 @@ namespace WELMERIO.Forms.Transaction
 
                 //Part-B: Insert into Header Table
                 //Part-B-1: Generate New Serial No
-                strSql = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM JournalVoucherDoc;";
+                strSql = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM JournalVoucherDoc WITH (UPDLOCK, HOLDLOCK);";
                 // The next serial is MAX(iShowID)+1 read inside the open transaction, so the first
                 // voucher in an empty table gets 1. The value is computed here, not taken from an
                 // identity column.

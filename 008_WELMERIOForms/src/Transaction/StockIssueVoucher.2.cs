@@ -68,9 +68,9 @@ namespace WELMERIO.Forms.Transaction
                 sqlTranEnabledCmd.Transaction = sqlTranNow;
 
                 // The display number is MAX+1 read inside the transaction, starting at 1 on an
-                // empty table. Its uniqueness across concurrent saves rests on the transaction's
-                // isolation and locking, not on this code.
-                cmdText = @"SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM IssueVoucherDoc;";
+                // empty table. The lock hint holds the table until the transaction ends, so
+                // concurrent saves do not read the same number.
+                cmdText = @"SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM IssueVoucherDoc WITH (UPDLOCK, HOLDLOCK);";
                 sqlTranEnabledCmd.CommandText = cmdText;
                 long iNextPossibleID = MyCore.GetLong(sqlTranEnabledCmd.ExecuteScalar());
                 if (iNextPossibleID < 1)

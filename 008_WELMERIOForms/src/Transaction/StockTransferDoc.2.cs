@@ -357,7 +357,7 @@ namespace WELMERIO.Forms.Transaction
                     // plus one, or 1 when the series has no documents. With series disabled, all
                     // documents share the empty series.
                     sbSQL.AppendLine("SELECT ISNULL(MAX(iSeriesSL), 0) + 1 AS iNextSeriesSL");
-                    sbSQL.AppendLine("FROM InterStockTransferDoc");
+                    sbSQL.AppendLine("FROM InterStockTransferDoc WITH (UPDLOCK, HOLDLOCK)");
                     sbSQL.AppendLine("WHERE vDocSeries = @vDocSeries;");
                     sSQL = sbSQL.ToString();
                     objCommand.CommandText = sSQL;
