@@ -536,6 +536,7 @@ namespace WELMERIO.Forms.Transaction
                 lblQtyTotalAmount.Text = _dQtyTotal.ToString();
 
                 dgvBatchInput.Enabled = true;
+                cmdOK.Enabled = true;
 
 
                 //---------------------------------------------------------------------

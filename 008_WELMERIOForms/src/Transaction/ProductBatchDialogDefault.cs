@@ -1395,6 +1395,7 @@ namespace WELMERIO.Forms.Transaction
                 lblProdValueTotal.Text = _dProdValTotal.ToString("0.00");
 
                 dgvBatchInput.Enabled = true;
+                cmdOK.Enabled = true;
 
                 //First clear the rows one time
                 dgvBatchInput.Rows.Clear();

@@ -1111,6 +1111,7 @@ namespace WELMERIO.Forms.Transaction
 				lblProdValueTotal.Text = _dProdValTotal.ToString("0.00");
 
 				dgvBatchInput.Enabled = true;
+				cmdOK.Enabled = true;
 
 				// Rows left from a previous showing are discarded before loading.
 				dgvBatchInput.Rows.Clear();
