@@ -572,7 +572,7 @@ namespace WELMERIO.Forms.Transaction {
 					// The adjustment quantity is added to the base quantity only when the
 					// adjustment unit matches the main unit. Otherwise the adjusted catch quantity
 					// is the same as the plain one.
-					if (dgvProducts[PDC.MainUnit, iRowIndex].FormattedValue == dgvProducts[PDC.AdjustmentUnit, iRowIndex].FormattedValue) {
+					if (object.Equals(dgvProducts[PDC.MainUnit, iRowIndex].FormattedValue, dgvProducts[PDC.AdjustmentUnit, iRowIndex].FormattedValue)) {
 						dbProductBaseQty = dbProductBaseQty + Convert.ToDouble(dgvProducts[PDC.AdjustmentValue, iRowIndex].FormattedValue);
 						dbAdjustCatchQty = Math.Round(Convert.ToDouble(dgvProducts[PDC.MRP, iRowIndex].FormattedValue) * dbProductBaseQty, 2);
 					} else {
