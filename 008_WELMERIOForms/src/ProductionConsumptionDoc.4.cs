@@ -37,7 +37,7 @@ namespace WELMERIO.Forms
             else
             {
                 this.lblTranPeriodLockMsg.Visible = false;
-                cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                 FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
             }
 

@@ -46,7 +46,7 @@ namespace WELMERIO.Forms.Transaction
                 else
                 {
                     lblTranPeriodLockMsg.Visible = false;
-                    cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                    FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                     FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
                 }
 
@@ -89,7 +89,7 @@ namespace WELMERIO.Forms.Transaction
                     lblDocProcessed.Visible = false;
                     if (!(CachedCompanySetting.Default.IsTransactionPeriodLockEnabled && CachedCompanySetting.Default.IsDocDateInLockPeriod(dtpDocDate.Value)))
                     {
-                        cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                        FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                         FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
                     }
                 }

@@ -73,7 +73,7 @@ namespace WELMERIO.Forms.Transaction
                     lblTranPeriodLockMsg.Visible = false;
 
                     // Outside a lock, edit and delete follow the user's privileges.
-                    cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                    FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                     FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
                 }
 
@@ -474,7 +474,8 @@ namespace WELMERIO.Forms.Transaction
                 if (_bolShowQtyTotal)
                 {
                     // Total of main quantities in their own units, rounded to 3 decimals.
-                    total = Math.Round(Convert.ToDouble(dtblItems.Compute("SUM(dMainQty)", "")), 3);
+                    object qtySum = dtblItems.Compute("SUM(dMainQty)", "");
+                    total = Math.Round(qtySum == DBNull.Value ? 0d : Convert.ToDouble(qtySum), 3);
                     lblQtyTotal.Text = total.ToString();
                 }
 

@@ -651,7 +651,7 @@ namespace WELMERIO.Forms.Transaction
                 else
                 {
                     lblTranPeriodLockMsg.Visible = false;
-                    cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                    FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                     FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
                 }
                 //End Transaction Period Lock Implementation
