@@ -585,7 +585,7 @@ namespace WELMERIO.Forms
                     // 3.
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM StockAdjustmentDoc) TT " +
-                        "WHERE iDocNo > " + iID;
+                        "WHERE iDocNo > " + iID + " ORDER BY iDocNo";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -596,10 +596,10 @@ namespace WELMERIO.Forms
                 else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM StockAdjustmentDoc) AS TOTAL " +
-                        " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL " +
-                        "FROM StockAdjustmentDoc) NX WHERE iDocNo > " + iID +
-                        " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL " +
-                        "FROM StockAdjustmentDoc ORDER BY iDocNo DESC ) TT";
+                        " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL " +
+                        "FROM StockAdjustmentDoc) NX WHERE iDocNo > " + iID + " ORDER BY iDocNo ) NX1" +
+                        " UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL " +
+                        "FROM StockAdjustmentDoc ORDER BY iDocNo DESC ) LS ) TT ORDER BY iDocNo";
                     bolIncludeCurrent = true;
                 }
                 else

@@ -657,7 +657,7 @@ namespace WELMERIO.Forms.Transaction
                 else if (Rec == RecordNavigation.MoveNext)
                 {
                     strCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL " +
-                                 " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc) TT WHERE iDocNo > " + lngCurrentDocNo.ToString();
+                                 " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc) TT WHERE iDocNo > " + lngCurrentDocNo.ToString() + " ORDER BY iDocNo";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -671,12 +671,12 @@ namespace WELMERIO.Forms.Transaction
                     // from 7 it gives 9, and from 9 it gives 9.
                     strCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderProcessDoc) AS TOTAL " +
                                " FROM ( " +
-                               "       SELECT TOP 1 * FROM ( " + //UNION OPERATION STARTS
+                               "       SELECT * FROM ( SELECT TOP 1 * FROM ( " + //UNION OPERATION STARTS
                                "       SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc) NX " +
-                               "       WHERE iDocNo > " + lngCurrentDocNo.ToString() +
+                               "       WHERE iDocNo > " + lngCurrentDocNo.ToString() + " ORDER BY iDocNo ) NX1" +
                                "       UNION " +
-                               "       SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc ORDER BY iDocNo DESC " +
-                               "       ) TT"; //UNION OPERATION ENDS
+                               "       SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderProcessDoc ORDER BY iDocNo DESC ) LS" +
+                               "       ) TT ORDER BY iDocNo"; //UNION OPERATION ENDS
                     bolIncorrectNavigation = true;
                 }
                 else

@@ -119,7 +119,7 @@ namespace WELMERIO.Forms.Transaction
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL " +
                         " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) TT" +
-                        " WHERE iDocNo > " + lngDocNo.ToString();
+                        " WHERE iDocNo > " + lngDocNo.ToString() + " ORDER BY iDocNo";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -130,9 +130,9 @@ namespace WELMERIO.Forms.Transaction
                 else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_OrderReceiveDoc) AS TOTAL " +
-                        " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) NX" +
-                        " WHERE iDocNo > " + lngDocNo.ToString() + " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL" +
-                        " FROM VW_OrderReceiveDoc ORDER BY iDocNo DESC ) TT";
+                        " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM VW_OrderReceiveDoc) NX" +
+                        " WHERE iDocNo > " + lngDocNo.ToString() + " ORDER BY iDocNo ) NX1 UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL" +
+                        " FROM VW_OrderReceiveDoc ORDER BY iDocNo DESC ) LS ) TT ORDER BY iDocNo";
                     bolClearControl = true;
                 }
                 else

@@ -155,7 +155,7 @@ namespace WELMERIO.Forms.Transaction
                         "SELECT *, " +
                         "ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM JournalVoucherDoc" +
                         ") TT " +
-                        "WHERE iShowID > " + iDocNo.ToString();
+                        "WHERE iShowID > " + iDocNo.ToString() + " ORDER BY iShowID";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -177,17 +177,17 @@ namespace WELMERIO.Forms.Transaction
                         "(SELECT COUNT(*) FROM JournalVoucherDoc) AS TOTAL  " +
                         "FROM " +
                         "( " +
-                            "SELECT TOP 1 * FROM " +
+                            "SELECT * FROM ( SELECT TOP 1 * FROM " +
                                 "( " +
                                 "SELECT *, " +
                                 "ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM JournalVoucherDoc" +
                                 ") NX " +
-                            "WHERE iShowID > " + iDocNo.ToString() + " " +
+                            "WHERE iShowID > " + iDocNo.ToString() + " ORDER BY iShowID ) NX1 " +
                             "UNION " +
-                            "SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
+                            "SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
                             "FROM JournalVoucherDoc " +
-                            "ORDER BY iShowID DESC " +
-                        ") TT";
+                            "ORDER BY iShowID DESC ) LS " +
+                        ") TT ORDER BY iShowID";
                     bolNewInitIfNoRecord = true;
                 }
                 else

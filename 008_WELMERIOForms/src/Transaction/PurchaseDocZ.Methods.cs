@@ -226,7 +226,7 @@ namespace WELMERIO.Forms.Transaction
                                  " FROM ( " +
                                             "SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA" +
                                         ") TT " +
-                             "WHERE iShowID > " + lSelectedShowID.ToString();
+                             "WHERE iShowID > " + lSelectedShowID.ToString() + " ORDER BY iShowID";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -242,14 +242,14 @@ namespace WELMERIO.Forms.Transaction
                 {
                     sQuery = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                                  " FROM ( " +
-                                            "SELECT TOP 1 * " +
+                                            "SELECT * FROM ( SELECT TOP 1 * " +
                                             "FROM ( " +
                                                       "SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA" +
                                                   ") NX " +
-                                            "WHERE iShowID > " + lSelectedShowID.ToString() + " " +
+                                            "WHERE iShowID > " + lSelectedShowID.ToString() + " ORDER BY iShowID ) NX1 " +
                                             "UNION " +
-                                             "SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC" +
-                                        " ) TT";
+                                             "SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) LS" +
+                                        " ) TT ORDER BY iShowID";
                     bolStraightSelect = true;
                 }
                 else

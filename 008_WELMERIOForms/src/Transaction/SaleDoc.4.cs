@@ -478,7 +478,7 @@ namespace WELMERIO.Forms.Transaction
                 else if (Rec == RecordNavigation.MoveNext)
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                            " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT" +
-                           " WHERE iShowID > " + iDocNo.ToString();
+                           " WHERE iShowID > " + iDocNo.ToString() + " ORDER BY iShowID";
                 else if (Rec == RecordNavigation.MovePrevious)
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                            " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT" +
@@ -488,9 +488,9 @@ namespace WELMERIO.Forms.Transaction
                     // Next-or-last, like First and the final branch, sets bolDefault, so an empty
                     // result clears the form and disables Edit and Delete.
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
-                           " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX " +
-                                    "WHERE iShowID > " + iDocNo.ToString() +
-                                    " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) TT";
+                           " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX " +
+                                    "WHERE iShowID > " + iDocNo.ToString() + " ORDER BY iShowID ) NX1" +
+                                    " UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) LS ) TT ORDER BY iShowID";
                     bolDefault = true;
                 }
                 else

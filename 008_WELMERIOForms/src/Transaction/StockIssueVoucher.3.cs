@@ -437,17 +437,17 @@ namespace WELMERIO.Forms.Transaction {
         } else if(Rec == RecordNavigation.MoveNext) {
           sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL " +
               " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM VW_IssueVoucher) TT" +
-              " WHERE iShowID > " + iCurrentDocNo;
+              " WHERE iShowID > " + iCurrentDocNo + " ORDER BY iShowID";
         } else if(Rec == RecordNavigation.MovePrevious) {
           sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL " +
               " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM VW_IssueVoucher) TT" +
               " WHERE iShowID < " + iCurrentDocNo + " ORDER BY iShowID DESC";
         } else if(Rec == RecordNavigation.MoveNextOrLast) {
           sSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM VW_IssueVoucher) AS TOTAL " +
-              " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL" +
-              " FROM VW_IssueVoucher) NX WHERE iShowID > " + iCurrentDocNo + " UNION " +
-              "SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM VW_IssueVoucher" +
-              " ORDER BY iShowID DESC ) TT";
+              " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL" +
+              " FROM VW_IssueVoucher) NX WHERE iShowID > " + iCurrentDocNo + " ORDER BY iShowID ) NX1 UNION " +
+              "SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM VW_IssueVoucher" +
+              " ORDER BY iShowID DESC ) LS ) TT ORDER BY iShowID";
           bolCheckDocNoFirst = true;
         } else {
           // Any other direction loads the highest iShowID, which is the last voucher.
