@@ -449,11 +449,11 @@ namespace WELMERIO.Forms.Transaction
                 else if (Rec == RecordNavigation.MoveNext)
                 {
                     // ROW_NUMBER is worked out over the whole set before the WHERE filter, so SL
-                    // is the true position among all orders. This query has no outer ORDER BY, so
-                    // which row TOP 1 takes is not fixed by the query text.
+                    // is the true position among all orders. The outer ORDER BY makes TOP 1 the
+                    // nearest higher number.
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
                                 "FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
-                                "WHERE iShowID > " + lngDocNo;
+                                "WHERE iShowID > " + lngDocNo + " ORDER BY iShowID";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -468,10 +468,10 @@ namespace WELMERIO.Forms.Transaction
                     // This is the next order after the current number, joined by UNION with the
                     // last order as a fallback. TOP 1 then picks one of these candidate rows.
                     strSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
-                                "FROM ( SELECT TOP 1 * FROM " +
+                                "FROM ( SELECT * FROM ( SELECT TOP 1 * FROM " +
                                     "( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX " +
-                                            "WHERE iShowID > " + lngDocNo + " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
-                                           "FROM DOC_DATA ORDER BY iShowID DESC ) TT ";
+                                            "WHERE iShowID > " + lngDocNo + " ORDER BY iShowID ) NXT UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL " +
+                                           "FROM DOC_DATA ORDER BY iShowID DESC ) LST ) TT ORDER BY iShowID";
 
                     bolIgnoreShowID = true;
                 }
