@@ -78,9 +78,9 @@ namespace WELMERIO.Forms.Transaction
                 else
                 {
                     lblTranPeriodLockMsg.Visible = false;
-                    // Outside a locked period the buttons follow the user's privileges. Only
-                    // Delete is hidden as well as disabled when the privilege is missing.
-                    cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                    // Outside a locked period the buttons follow the user's privileges. Each is
+                    // hidden as well as disabled when its privilege is missing.
+                    FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                     FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
                 }
 
@@ -457,7 +457,8 @@ namespace WELMERIO.Forms.Transaction
                     #region "Qty Total"
                     if (_bolShowQtyTotal)
                     {
-                        getDbl = Math.Round(Convert.ToDouble(dt.Compute("SUM(dMainQty)", "")), 3);
+                        object qtySum = dt.Compute("SUM(dMainQty)", "");
+                        getDbl = qtySum == DBNull.Value ? 0 : Math.Round(Convert.ToDouble(qtySum), 3);
                         lblQtyTotal.Text = getDbl.ToString();
                     }
                     #endregion
