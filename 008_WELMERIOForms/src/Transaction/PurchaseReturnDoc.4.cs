@@ -748,11 +748,11 @@ namespace WELMERIO.Forms.Transaction
         }
         else if (Rec == RecordNavigation.MoveNext)
         {
-          // Next has no ORDER BY, so which row TOP 1 returns is left to the server.
+          // Next takes the lowest iShowID above the current one.
           strSQL =
             "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
             " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
-            "WHERE iShowID > " + docNo.ToString();
+            "WHERE iShowID > " + docNo.ToString() + " ORDER BY iShowID";
         }
         else if (Rec == RecordNavigation.MovePrevious)
         {
@@ -767,10 +767,10 @@ namespace WELMERIO.Forms.Transaction
           // last branch ROW_NUMBER is computed over that TOP 1 query.
           strSQL =
             "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
-            " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + docNo.ToString() + " " +
+            " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + docNo.ToString() + " ORDER BY iShowID ) NX1 " +
             "UNION " +
-            "SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC " +
-            ") TT";
+            "SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) LS " +
+            ") TT ORDER BY iShowID";
 
           isFirstLoad = true;
 
