@@ -311,7 +311,7 @@ namespace WELMERIO.Forms.Transaction {
                     // When the main and adjustment units match, the adjustment quantity is added
                     // before valuing at MRP. Example: MRP 50, quantity 4, adjustment 1 gives 250
                     // instead of 200. Otherwise both values equal the current-unit value.
-                    if (dgvProducts[PDC.MainUnit, rowIdx].FormattedValue == dgvProducts[PDC.AdjustmentUnit, rowIdx].FormattedValue) {
+                    if (object.Equals(dgvProducts[PDC.MainUnit, rowIdx].FormattedValue, dgvProducts[PDC.AdjustmentUnit, rowIdx].FormattedValue)) {
                         dblQuantity += Convert.ToDouble(dgvProducts[PDC.AdjustmentValue, rowIdx].FormattedValue);
                         dblValueMainUnit = Math.Round(Convert.ToDouble(dgvProducts[PDC.MRP, rowIdx].FormattedValue) * dblQuantity, 2);
                     }
