@@ -237,10 +237,9 @@ namespace WELMERIO.Forms.Transaction
                     double mRP = Convert.ToDouble(dgvProductsEx[PDC.QuantityValue, row].FormattedValue);
                     double Net = Math.Round(Convert.ToDouble(dgvProductsEx[PDC.MRP, row].FormattedValue) * mRP, 2);
                     double AdjustedNet = 0.0;
-                    // Both operands are typed as object, so == compares references, not the
-                    // displayed text. The adjusted branch runs only when both cells return the
-                    // same object.
-                    if(dgvProductsEx[PDC.MainUnit, row].FormattedValue == dgvProductsEx[PDC.AdjustmentUnit, row].FormattedValue)
+                    // The displayed unit texts are compared by value. The adjusted branch runs
+                    // only when both cells show the same unit.
+                    if(object.Equals(dgvProductsEx[PDC.MainUnit, row].FormattedValue, dgvProductsEx[PDC.AdjustmentUnit, row].FormattedValue))
                     {
                         // When the units match, the adjustment quantity is added before MRP is
                         // applied. For example, MRP 12.50 x (4 + 2) = 75.00, while Net stays at
