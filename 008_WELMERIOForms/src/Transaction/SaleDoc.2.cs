@@ -366,7 +366,7 @@ namespace WELMERIO.Forms.Transaction
                 Directory.SetCurrentDirectory(Program.Path);
                 _fiBillFormatFile = new FileInfo(strTemplateFile);
                 // The tooltip shows the template file name without its extension.
-                tooltipForm.SetToolTip(cmdChangeBillTemplate, "Change Bill Template [" + DBH.GetUserFriendlyDBColName(_fiBillFormatFile.Name.Replace(_fiBillFormatFile.Extension, "") + "]"));
+                tooltipForm.SetToolTip(cmdChangeBillTemplate, "Change Bill Template [" + DBH.GetUserFriendlyDBColName(Path.GetFileNameWithoutExtension(_fiBillFormatFile.Name)) + "]");
             }
 
             this._bolArrTabPageSkip = new bool[tabControl.TabCount];

@@ -282,7 +282,7 @@ namespace WELMERIO.Forms.Transaction
                                         _fiBillFormatFile = fi;
                                         // The tooltip shows the remembered template's file name
                                         // without its extension.
-                                        tooltipForm.SetToolTip(cmdChangeBillTemplate, "Change Bill Template [" + DBH.GetUserFriendlyDBColName(_fiBillFormatFile.Name.Replace(_fiBillFormatFile.Extension, "") + "]"));
+                                        tooltipForm.SetToolTip(cmdChangeBillTemplate, "Change Bill Template [" + DBH.GetUserFriendlyDBColName(Path.GetFileNameWithoutExtension(_fiBillFormatFile.Name)) + "]");
                                     }
                                     else
                                     {

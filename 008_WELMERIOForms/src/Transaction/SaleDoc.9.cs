@@ -807,7 +807,7 @@ namespace WELMERIO.Forms.Transaction
                             this._fiBillFormatFile = new System.IO.FileInfo(sSelectedBillFormat);
                             this.tooltipForm.SetToolTip(this.cmdChangeBillTemplate,
                                 "Change Bill Template [" + DBH.GetUserFriendlyDBColName(
-                                    this._fiBillFormatFile.Name.Replace(this._fiBillFormatFile.Extension, "") + "]"));
+                                    System.IO.Path.GetFileNameWithoutExtension(this._fiBillFormatFile.Name)) + "]");
                         }
                         else
                             this.tooltipForm.SetToolTip(this.cmdChangeBillTemplate, "Change Bill Template");
