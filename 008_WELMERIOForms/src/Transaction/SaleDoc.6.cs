@@ -271,9 +271,9 @@ namespace WELMERIO.Forms.Transaction
                 {
                     myitem = (MyItem)dgvCurrent.Rows[i].Cells[PDC.Product].Value;
 
-                    // myitem is used here without a null check, unlike in the product-level
+                    // Rows with an empty product cell are skipped, as in the product-level
                     // method.
-                    if (myitem.MyLong == iProductID)
+                    if (myitem != null && myitem.MyLong == iProductID)
                     {
                         ProductBatchTransaction pbt = dgvCurrent[PDC.QuantityValue, i].Tag as ProductBatchTransaction;
 
@@ -371,7 +371,7 @@ namespace WELMERIO.Forms.Transaction
                         DocDBOperation.InitAutoDiscount(liDiscounts, iProductID, iPartyLedgerID, ltypeParty,
                             dtpDocDate.Value, dbh, "SaleDiscountMaster");
                         dgvCurrent[PDC.Discount, iLastRowIndex].Value = liDiscounts.TotalAmount;
-                        DocumentMethods.SetNetDiscountTotal(dgvCurrent, dgvProductsEx, lblDiscountTotalAmount, PDC);
+                        DocumentMethods.SetNetDiscountTotal(dgvProducts, dgvProductsEx, lblDiscountTotalAmount, PDC);
                     }
 
                     if (_bolTaxApplicationEnabled)
