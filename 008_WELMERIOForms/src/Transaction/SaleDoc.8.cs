@@ -613,7 +613,7 @@ namespace WELMERIO.Forms.Transaction
                         var lbr = pgrd.pbt.BatchRows; int brCount = lbr.Count;
                         if (!_bolBatchLevelRate)
                         {
-                            d = pgrd.dRate;
+                            d = Math.Round(Convert.ToDouble(dgvProductsEx.Rows[i].Cells[PDC.Rate].FormattedValue), 2);
                             for (int j = 0; j < brCount; j++) lbr[j].SaleRate = d;
                         }
                         if (!_bolBatchLevelMRP)
