@@ -401,7 +401,7 @@ namespace WELMERIO.Forms.Transaction
                     // position in the full list. With 10 orders, moving to the 3rd one shows "3 of
                     // 10", not "1 of 10".
                     sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL  FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
-                        "WHERE iShowID > " + lDocNo.ToString();
+                        "WHERE iShowID > " + lDocNo.ToString() + " ORDER BY iShowID";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -414,7 +414,7 @@ namespace WELMERIO.Forms.Transaction
                     // comes after, so a row comes back whenever any order exists. UNION drops the
                     // duplicate when the next record is also the last. ROW_NUMBER is applied to
                     // the whole set before TOP 1, so SL stays the record's real position.
-                    sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL  FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + lDocNo.ToString() + " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) TT";
+                    sQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL  FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + lDocNo.ToString() + " ORDER BY iShowID ) N1 UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) L1 ) TT ORDER BY iShowID";
                     bolGetFirstDocID = true;
                 }
                 else
@@ -466,7 +466,7 @@ namespace WELMERIO.Forms.Transaction
                 // MoveLast and MoveNextOrLast return the current record again when it is already
                 // the last one. Matching IDs are treated as "no movement": the warning is shown
                 // and the form is not reloaded.
-                long iActualDocID = Convert.ToInt64(dt.Rows[0]["iDocNo"]);
+                long iActualDocID = Convert.ToInt64(dt.Rows[0]["iShowID"]);
                 if (lDocNo == iActualDocID)
                 {
                     if (bolShowMessageBox)
@@ -574,7 +574,7 @@ namespace WELMERIO.Forms.Transaction
                 DocumentMethods.SetGSTPoSText(lblPointOfSupply, dtDocLevelNavigationData.Rows[0]["vGSTPoS"].ToString());
                 // Pads to six digits, so 42 becomes "000042". Longer numbers are kept in full, so
                 // 1234567 stays "1234567". The numeric ID is kept separately in Tag.
-                txtDocNo.Text = String.Format("{0:000000}", Convert.ToInt64(dtDocLevelNavigationData.Rows[0]["iDocNo"]));
+                txtDocNo.Text = String.Format("{0:000000}", Convert.ToInt64(dtDocLevelNavigationData.Rows[0]["iShowID"]));
                 dtpDocDate.Value = RUtility.GetValidDate(dtDocLevelNavigationData.Rows[0]["dteDocDate"].ToString());
 
                 int iRefCount = MyCore.GetInt(dtDocLevelNavigationData.Rows[0]["iRefCount"]);
