@@ -577,6 +577,7 @@ namespace WELMERIO.Forms.Transaction
 
                 //resetting the allready loaded DOCs Tags to zero
                 tbpAdditional.Tag = 0;
+                tbpJournal.Tag = 0;
                 
 
                 // Only the tab that is showing now is filled. Its Tag records which document it

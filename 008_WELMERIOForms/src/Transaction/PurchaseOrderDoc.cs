@@ -786,7 +786,8 @@ namespace WELMERIO.Forms.Transaction
 
                 if (_bolShowQtyTotal)
                 {
-                    double dTotal = Math.Round(Convert.ToDouble(dtDocPurcOrderItem.Compute("SUM(dMainQty)", "")), 3);
+                    object objQtySum = dtDocPurcOrderItem.Compute("SUM(dMainQty)", "");
+                    double dTotal = objQtySum == DBNull.Value ? 0 : Math.Round(Convert.ToDouble(objQtySum), 3);
                     lblQtyTotal.Text = dTotal.ToString();
                 }
 

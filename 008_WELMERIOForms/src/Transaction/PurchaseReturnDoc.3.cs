@@ -612,9 +612,10 @@ namespace WELMERIO.Forms.Transaction
 
                     dt = null;
 
-                    // The additional tab's Tag is reset to 0 so that it is filled later if it is
-                    // not loaded now. A tab's Tag holds the document number it was loaded for.
+                    // The additional and journal tabs' Tags are reset to 0 so that each is filled
+                    // later if it is not loaded now. A tab's Tag holds the document number it was loaded for.
                     tbpAdditional.Tag = 0;
+                    tbpJournal.Tag = 0;
 
                     // Only the tab that is currently open is loaded, using the still-open
                     // connection helper. The other tab is left for later, and its Tag records what

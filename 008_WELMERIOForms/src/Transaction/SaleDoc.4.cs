@@ -433,9 +433,10 @@ namespace WELMERIO.Forms.Transaction
                 dtDocItemData = null;
 
                 // The tab Tags record which document each tab's data belongs to. Only the tab that
-                // is currently selected is filled here. Resetting the additional tab's Tag to 0
-                // marks its data as not loaded for this document.
+                // is currently selected is filled here. Resetting the additional and journal tabs'
+                // Tags to 0 marks their data as not loaded for this document.
                 tbpAdditional.Tag = 0;
+                tbpJournal.Tag = 0;
 
                 if (tabControl.SelectedTab == tbpJournal)
                 {

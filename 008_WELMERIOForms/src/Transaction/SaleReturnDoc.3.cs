@@ -147,9 +147,9 @@ namespace WELMERIO.Forms.Transaction
                 {
                     //enable edit & delete buttons as per privileges
                     lblTranPeriodLockMsg.Visible = false;
-                    // Outside the lock period the buttons follow privileges. Edit is only enabled
-                    // or disabled, while Delete is also shown or hidden.
-                    cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                    // Outside the lock period the buttons follow privileges. Edit and Delete are
+                    // both shown or hidden.
+                    FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                     FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
                 }
 
@@ -571,7 +571,8 @@ namespace WELMERIO.Forms.Transaction
                 {
                     // Sums main quantities in their own units and rounds to three decimals, e.g.
                     // 2.5 + 1.125 gives 3.625.
-                    dRes = Math.Round(Convert.ToDouble(dtItem.Compute("SUM(dMainQty)", "")), 3);
+                    object objQtySum = dtItem.Compute("SUM(dMainQty)", "");
+                    dRes = objQtySum == DBNull.Value ? 0 : Math.Round(Convert.ToDouble(objQtySum), 3);
                     lblQtyTotal.Text = dRes.ToString();
                 }
 
@@ -702,9 +703,10 @@ namespace WELMERIO.Forms.Transaction
 
                 dtItem = null;
 
-                // The additional tab's Tag marks which document it holds. It is reset to 0 here so
-                // that opening that tab later loads this document.
+                // The additional and journal tabs' Tags mark which document each holds. They are
+                // reset to 0 here so that opening either tab later loads this document.
                 tbpAdditional.Tag = 0;
+                tbpJournal.Tag = 0;
                 // Only the visible tab is loaded now, and its Tag is set to the loaded document
                 // number. The other tab is loaded when it is opened.
                 if (tabControl.SelectedTab == tbpJournal)
