@@ -669,11 +669,11 @@ namespace WELMERIO.Forms.Transaction
                 }
                 else if (Rec == RecordNavigation.MoveNext)
                 {
-                    // Next takes the rows after the current iShowID. The query has no ORDER BY on
-                    // the outer select, so the TOP 1 row it returns is not in a guaranteed order.
+                    // Next takes the rows after the current iShowID. The outer select is ordered
+                    // by iShowID, so the TOP 1 row it returns is the immediate next one.
                     strQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL  " +
                         "FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT " +
-                        "WHERE iShowID > " + iPrVNo.ToString();
+                        "WHERE iShowID > " + iPrVNo.ToString() + " ORDER BY iShowID";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -686,9 +686,9 @@ namespace WELMERIO.Forms.Transaction
                     // Wrap unions the next row after the current one with the last row by iShowID,
                     // and the outer TOP 1 picks one of them.
                     strQry = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL  FROM " +
-                    "( SELECT TOP 1 *" +
+                    "( SELECT * FROM ( SELECT TOP 1 *" +
                     " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX " +
-                    "WHERE iShowID > " + iPrVNo.ToString() + " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) TT";
+                    "WHERE iShowID > " + iPrVNo.ToString() + " ORDER BY iShowID ) NA UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) LA ) TT ORDER BY iShowID";
 
                     bolFirstORLastRecord = true;
                 }
