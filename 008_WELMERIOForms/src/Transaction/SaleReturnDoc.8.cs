@@ -52,12 +52,14 @@ namespace WELMERIO.Forms.Transaction
             else if (e.ColumnIndex == PDC.Rate)
             {
                 #region "RATE CHANGED"
-                // Returning here also skips the row and total updates, so a rate change
-                // recalculates nothing while GST rules are not loaded.
-                if (_bolLoadGSTRule == false) return;
-                // Re-evaluate the GST rule before the tax math, because the rule chosen can depend
-                // on the new rate.
-                ReinitGSTRule(e.RowIndex);
+                // Only the GST rule step is skipped while GST rules are not loaded. The row and
+                // total updates still run.
+                if (_bolLoadGSTRule)
+                {
+                    // Re-evaluate the GST rule before the tax math, because the rule chosen can depend
+                    // on the new rate.
+                    ReinitGSTRule(e.RowIndex);
+                }
 
                 // Order matters: the row's tax, taxable and net values are updated first, and the
                 // two footer totals are then summed from the updated rows.
