@@ -202,7 +202,7 @@ namespace WELMERIO.Forms.Transaction
                 lblTranPeriodLockMsg.Visible = false;
 
                 //NEW: Privilege
-                cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, new Control[] { cmdEdit });
                 FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, new Control[] { cmdDelete });
             }
 

@@ -217,7 +217,7 @@ namespace WELMERIO.Forms.Transaction
             else
             {
                 lblTranPeriodLockMsg.Visible = false;
-                cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                 FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
             }
 

@@ -42,7 +42,7 @@ namespace WELMERIO.Forms.Transaction
                 lblTranPeriodLockMsg.Visible = false;
                 // Outside a locked period the edit and delete buttons follow the user's
                 // privileges.
-                cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                 FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
             }
 
