@@ -460,7 +460,7 @@ namespace WELMERIO.Forms.Transaction
                     sbF2KeySearchQuery.AppendLine("FROM IssueVoucherDoc");
                     // The date is compared as a dd/MM/yyyy string using SQL Server style 103, so
                     // the time of day is dropped and any document stamped during that day matches.
-                    sbF2KeySearchQuery.AppendFormat("WHERE CONVERT(NVARCHAR, dteDocDate, 103) = N'{0}' \r\n", dtDocDate.ToString("dd/MM/yyyy"));
+                    sbF2KeySearchQuery.AppendFormat("WHERE CONVERT(NVARCHAR, dteDocDate, 103) = N'{0}' \r\n", dtDocDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
                     // Results come in pages of ten ordered by iShowID. Each call continues after
                     // the last ID already shown. For example, if a page ended at 57, the next call
                     // asks for iShowID > 57.
