@@ -70,8 +70,8 @@ namespace WELMERIO.Forms.Transaction
                         // note when none follows. After a delete this shows the note that followed
                         // the deleted one, or the new last note.
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
-                                                + " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + lngIDToCompare.ToString()
-                                                + " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) TT";
+                                                + " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + lngIDToCompare.ToString() + " ORDER BY iShowID ) NX1"
+                                                + " UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) LS ) TT ORDER BY iShowID";
                         isTotalCountSelect = true;
                         break;
                     default:

@@ -59,7 +59,7 @@ namespace WELMERIO.Forms.Transaction
                         // rows, so SL is the position in the full list, not in the filtered
                         // subset.
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
-                                                + " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iShowID > " + lngIDToCompare.ToString();
+                                                + " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) TT WHERE iShowID > " + lngIDToCompare.ToString() + " ORDER BY iShowID";
                         break;
                     case WELMERIO.Data.Structure.RecordNavigation.MovePrevious:
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
@@ -70,8 +70,8 @@ namespace WELMERIO.Forms.Transaction
                         // note when none follows. After a delete this shows the note that followed
                         // the deleted one, or the new last note.
                         strDocNavigationSQL = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL "
-                                                + " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + lngIDToCompare.ToString()
-                                                + " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) TT";
+                                                + " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA) NX WHERE iShowID > " + lngIDToCompare.ToString() + " ORDER BY iShowID ) NA"
+                                                + " UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iShowID) AS SL FROM DOC_DATA ORDER BY iShowID DESC ) LA ) TT ORDER BY iShowID";
                         isTotalCountSelect = true;
                         break;
                     default:

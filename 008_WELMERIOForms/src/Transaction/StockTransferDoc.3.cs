@@ -594,7 +594,7 @@ namespace WELMERIO.Forms.Transaction
                     // ROW_NUMBER is computed over all documents before filtering, so SL is the
                     // overall position and the "x of y" label is correct.
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
-                        " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) TT WHERE iDocNo > " + iCurrentDocNo.ToString();
+                        " FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) TT WHERE iDocNo > " + iCurrentDocNo.ToString() + " ORDER BY iDocNo";
                 }
                 else if (Rec == RecordNavigation.MovePrevious)
                 {
@@ -605,9 +605,9 @@ namespace WELMERIO.Forms.Transaction
                 else if (Rec == RecordNavigation.MoveNextOrLast)
                 {
                     sSqlCommand = "SELECT TOP 1 *, (SELECT COUNT(*) FROM DOC_DATA) AS TOTAL " +
-                        " FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) NX WHERE iDocNo > " +
-                            iCurrentDocNo.ToString() +
-                        " UNION SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA ORDER BY iDocNo DESC ) TT";
+                        " FROM ( SELECT * FROM ( SELECT TOP 1 * FROM ( SELECT *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA) NX WHERE iDocNo > " +
+                            iCurrentDocNo.ToString() + " ORDER BY iDocNo ) NA" +
+                        " UNION SELECT * FROM ( SELECT TOP 1 *, ROW_NUMBER() OVER (ORDER BY iDocNo) AS SL FROM DOC_DATA ORDER BY iDocNo DESC ) LA ) TT ORDER BY iDocNo";
                     bolIndexRequired = true;
                 }
                 else
