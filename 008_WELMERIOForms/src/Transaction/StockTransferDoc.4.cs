@@ -53,7 +53,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 lblTranPeriodLockMsg.Visible = false;
                 // Outside a locked period, Edit and Delete follow the user's privileges.
-                cmdEdit.Enabled = _bolEditPrivilegeAvailable;
+                FormUtil.SetEnableVisible(_bolEditPrivilegeAvailable, cmdEdit);
                 FormUtil.SetEnableVisible(_bolDeletePrivilegeAvailable, cmdDelete);
             }
 
