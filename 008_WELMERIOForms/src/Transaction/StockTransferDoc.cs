@@ -524,7 +524,7 @@ namespace WELMERIO.Forms.Transaction
                 else
                     return;
 
-                sqlQuery.AppendLine("ORDER BY [Doc. No];");
+                sqlQuery.AppendLine("ORDER BY IST.iDocNo;");
                 sqlcmd.CommandText = sqlQuery.ToString();
 
                 DataGridView dgvSearch = sender as DataGridView;
