@@ -161,7 +161,7 @@ namespace WELMERIO.Forms
 			WELMERIO.Core.Util.FormUtil.SaveLastSizeNormalWindow(this);
 
 			WELMERIO.Core.RUtil.RegHandler.SaveAppSetting(Name, "SuppressZeros", chkSuppressZeros.Checked);
-			_dbh.Dispose();
+			if (_dbh != null) { _dbh.Dispose(); }
 		}
 
 		private void Form_KeyDown(object sender, KeyEventArgs e)
