@@ -212,7 +212,7 @@ namespace WELMERIO.Controls.Custom
                     // the leading 3 differs from it, so the parts are swapped to give 3 April. If
                     // the parsed text has no separator, Substring throws and the outer catch
                     // returns the parsed value unchanged.
-                    if (dtmRet.Day <= 12 && int.TryParse(sDateToValidate.Substring(0, iIndex), out intConvert) && intConvert != dtmRet.Day)
+                    if (dtmRet.Day <= 12 && int.TryParse(sDateToValidate.Substring(0, iIndex), out intConvert) && intConvert != dtmRet.Day && intConvert <= 12)
                     {
                         //interchange
                         try
