@@ -347,12 +347,16 @@ namespace WELMERIO.Controls.Custom
         {
             get
             {
-                return _frmSel.tmrSearch.Interval;
+                return _frmSel._bolNoSearchDelay ? 0 : _frmSel.tmrSearch.Interval;
             }
 
             set
             {
-                _frmSel.tmrSearch.Interval = value;
+                if (value != 0)
+                {
+                    _frmSel.tmrSearch.Interval = value;
+                }
+                _frmSel._bolNoSearchDelay = value == 0;
             }
         }
 

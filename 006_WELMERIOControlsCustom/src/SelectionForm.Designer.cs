@@ -497,6 +497,7 @@ namespace WELMERIO.Controls.Custom
 
 		private bool _bolGreySearchEnabled;
 		private bool _bolHideOnDefocus;
+		internal bool _bolNoSearchDelay;
 
 		private bool _bolHideAfterSelection;
 
@@ -950,7 +951,7 @@ namespace WELMERIO.Controls.Custom
 			if (_bolGreySearch)
 			{
 				ShowMessage("Typing...", Color.Gray);
-				if (tmrSearch.Interval > 0)
+				if (!_bolNoSearchDelay)
 				{
 					tmrSearch.Stop();
 					_bolSuppressEnterPressed = true;

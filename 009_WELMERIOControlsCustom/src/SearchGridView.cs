@@ -91,6 +91,7 @@ namespace WELMERIO.Controls.Custom
         private bool _bolShowEditOption = false;
         private bool _bolShowDeleteOption = false;
         private bool _bolShowRefreshOption;
+        private bool _bolNoSearchDelay;
         #endregion
 
         #region Public Fields
@@ -266,6 +267,7 @@ namespace WELMERIO.Controls.Custom
                                 txtSearch.Text = "";
                                 txtSearch.BackColor = SystemColors.Control;
                             }
+                            txtSearch.Visible = true;
                             txtSearch.Focus();
                             txtSearch.AppendText(S);
                             return;
@@ -288,11 +290,15 @@ namespace WELMERIO.Controls.Custom
         {
             get
             {
-                return tmrSearch.Interval;
+                return _bolNoSearchDelay ? 0 : tmrSearch.Interval;
             }
             set
             {
-                tmrSearch.Interval = value;
+                if (value != 0)
+                {
+                    tmrSearch.Interval = value;
+                }
+                _bolNoSearchDelay = value == 0;
             }
         }
 
@@ -796,12 +802,13 @@ namespace WELMERIO.Controls.Custom
         /// </summary>
         private void UnsetAutoSearchIndexColSelContextMenu()
         {
-            // The disposed menu stays in the field, so cmdSearchSetting_Click can still call Show
-            // on it.
+            // The menu is disposed and the field cleared, so cmdSearchSetting_Click shows nothing
+            // until a new menu is built.
             if (_ctxmnuAutoSearchColSelection != null)
             {
                 _ctxmnuAutoSearchColSelection.Items.Clear();
                 _ctxmnuAutoSearchColSelection.Dispose();
+                _ctxmnuAutoSearchColSelection = null;
             }
         }
 
@@ -1249,7 +1256,7 @@ namespace WELMERIO.Controls.Custom
             // A positive interval debounces typing: each change restarts the timer, so the search
             // runs once, that many milliseconds after the last keystroke. An interval of 0
             // searches on every change.
-            if (tmrSearch.Interval > 0)
+            if (!_bolNoSearchDelay)
             {
                 this.ShowMessage("Typing...", Color.Gray);
                 tmrSearch.Stop();
@@ -1400,6 +1407,7 @@ namespace WELMERIO.Controls.Custom
         private void dgvList_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
             _bolSavableAttributeChanged = true;
+            _dicWidth[e.Column.Index] = e.Column.Width;
         }
 
         /// <summary>
