@@ -48,7 +48,10 @@ namespace WELMERIO.Controls.Extended
                     // Swatch starts 4 px from the left edge and is roughly square; for a 16 px row
                     // it is 16 wide, 12 high, 2 px below the row top.
                     Rectangle bounds = new Rectangle(4, e.Bounds.Top + 2, e.Bounds.Height, e.Bounds.Height - 4);
-                    e.Graphics.FillRectangle(new SolidBrush(c), bounds);
+                    using (SolidBrush brush = new SolidBrush(c))
+                    {
+                        e.Graphics.FillRectangle(brush, bounds);
+                    }
                     // Text starts 4 px past the swatch width, offset from the row's X.
                     e.Graphics.DrawString(name, font, Brushes.Black, new RectangleF((float) (e.Bounds.X + bounds.Width + 4), (float) e.Bounds.Y, (float) e.Bounds.Width, (float) e.Bounds.Height));
                     e.DrawFocusRectangle();
