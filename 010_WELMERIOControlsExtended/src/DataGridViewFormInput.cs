@@ -344,7 +344,7 @@ namespace WELMERIO.Controls.Extended
 			col0.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
 			if (iCol1MinWidth>0)
 			{col0.MinimumWidth = iCol1MinWidth;}
-			DataGridViewColumn col1 = new DataGridViewColumn();
+			DataGridViewColumn col1 = new DataGridViewColumn(new DataGridViewTextBoxCell());
 			// Set the properties of the columns
 			col1.Resizable = DataGridViewTriState.False; 
 			col1.SortMode = DataGridViewColumnSortMode.NotSortable;
@@ -407,7 +407,7 @@ namespace WELMERIO.Controls.Extended
 			if (iCol1n3MinWidth>0)
 			{col0.MinimumWidth = iCol1n3MinWidth;}
 			DataGridViewTextBoxColumn col2 = (DataGridViewTextBoxColumn)col0.Clone();
-			DataGridViewColumn col1 = new DataGridViewColumn();
+			DataGridViewColumn col1 = new DataGridViewColumn(new DataGridViewTextBoxCell());
 			// Set the properties of the columns
 			col1.Resizable = DataGridViewTriState.False; 
 			col1.SortMode = DataGridViewColumnSortMode.NotSortable;
