@@ -68,10 +68,10 @@ namespace WELMERIO.Core.DocTran
                     throw new Exception("Row Dr Cr string " + row.DrCr + " is not supported");
                 }
             }
-            // The totals are compared as doubles with exact equality. For example, Dr 100 + 50
-            // against Cr 150 passes, and any difference in the sum rejects the whole voucher
-            // before anything is written.
-            if (dTotalDrAmount != dTotalCrAmount)
+            // The totals are compared after conversion to decimal, which drops floating-point
+            // noise from the sums. For example, Dr 100 + 50 against Cr 150 passes, and any real
+            // difference rejects the whole voucher before anything is written.
+            if ((decimal)dTotalDrAmount != (decimal)dTotalCrAmount)
             {
                 throw new Exception("Document Debit total is not same as Credit total\r\nDr = " + dTotalDrAmount.ToString() + "  | Cr = " + dTotalCrAmount.ToString());
             }
@@ -362,7 +362,7 @@ namespace WELMERIO.Core.DocTran
                     throw new Exception("Row Dr Cr string " + row.DrCr + " is not supported");
                 }
             }
-            if (dTotalDrAmount != dTotalCrAmount)
+            if ((decimal)dTotalDrAmount != (decimal)dTotalCrAmount)
             {
                 throw new Exception("Document Debit total is not same as Credit total\r\nDr = " + dTotalDrAmount.ToString() + "  | Cr = " + dTotalCrAmount.ToString());
             }
