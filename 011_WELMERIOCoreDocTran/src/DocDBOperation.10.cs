@@ -89,7 +89,7 @@ namespace WELMERIO.Core.DocTran
             // The next display number is one more than the highest iShowID in the table, or 1 when
             // the table is empty. It runs on the caller's transaction, so it sees that
             // transaction's uncommitted inserts.
-            string sCommand = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM JournalVoucherDoc;";
+            string sCommand = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM JournalVoucherDoc WITH (UPDLOCK, HOLDLOCK);";
             sqlTranEnabledCmd.CommandText = sCommand;
             long iNextPossibleID = 0;
             object objNextPossibleID = sqlTranEnabledCmd.ExecuteScalar();

@@ -84,7 +84,7 @@ namespace WELMERIO.Core.DocTran
                 // Next Possible Show Document ID
                 if (ndsp.iShowDocID <= 0)
                 {
-                    tSQL = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM " + ndsp.DocTableName;
+                    tSQL = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM " + ndsp.DocTableName + " WITH (UPDLOCK, HOLDLOCK)";
                     Command.CommandText = tSQL;
 
                     tDocID = 0;

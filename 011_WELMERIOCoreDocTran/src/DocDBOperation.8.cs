@@ -41,7 +41,7 @@ namespace WELMERIO.Core.DocTran
                 cmd.Transaction = tran;
 
                 //Set headerdata into command and execute...
-                sqlText = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM " + ndsp.DocTableName + ";";
+                sqlText = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM " + ndsp.DocTableName + " WITH (UPDLOCK, HOLDLOCK);";
                 cmd.CommandText = sqlText;
                 newID = 0;
                 ret = cmd.ExecuteScalar();
