@@ -595,9 +595,9 @@ namespace WELMERIO.Core.DocTran
             sbSQL.AppendLine("SELECT dTaxPercent, vBasedOn");
             sbSQL.AppendLine("FROM GSTRule");
             sbSQL.AppendLine("WHERE iPartitionNo = 1");
-            // Lines are added in descending text order of vBasedOn. The sequence of ledgers in the
-            // list therefore depends on these text values.
-            sbSQL.AppendLine("ORDER BY vBasedOn DESC;");
+            // Cess rules are added first, then the other rules in descending text order of
+            // vBasedOn, so the sequence Cess -> IGST -> (CGST, SGST) holds.
+            sbSQL.AppendLine("ORDER BY CASE WHEN vBasedOn IN ('Cess', 'Cess Taxable') THEN 0 ELSE 1 END, vBasedOn DESC;");
             strSQLCommand = sbSQL.ToString();
             cmmd.CommandText = strSQLCommand;
             // The province query's parameters are removed first, because this query declares its
