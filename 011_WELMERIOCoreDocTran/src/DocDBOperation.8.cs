@@ -266,7 +266,7 @@ namespace WELMERIO.Core.DocTran
                 {
                     cmd.Parameters.Clear();
                     st.Length = 0;
-                    st.AppendLine("DELETE FROM " + ndsp.DocTableName);
+                    st.AppendLine("DELETE FROM " + ndsp.DocItemsTableName);
                     // Each row id gets its own parameter, @vOrderRowID0, @vOrderRowID1 and so on,
                     // so the IN list holds as many entries as the list has items.
                     st.Append("WHERE vOrderRowID IN (@vOrderRowID0");
