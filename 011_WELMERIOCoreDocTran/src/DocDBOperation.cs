@@ -233,9 +233,9 @@ namespace WELMERIO.Core.DocTran
 
                 if (lidcDiscount == null)
                 {
-                    // A row without a discount list ends the loop, so discount rows of every later
-                    // product row are skipped as well; rows with a list must come first.
-                    break;
+                    // A row without a discount list has no discount rows to write; the later
+                    // product rows are still handled.
+                    continue;
                 }
 
                 // For exchange rows discount entry must be considered
@@ -304,9 +304,9 @@ namespace WELMERIO.Core.DocTran
 
                 if (lidcTax == null)
                 {
-                    // As with discounts, the first row without a tax list stops the whole loop and
-                    // later rows write no tax entries.
-                    break;
+                    // As with discounts, a row without a tax list is skipped and later rows still
+                    // write their tax entries.
+                    continue;
                 }
 
                 // For exchange rows tax entry must be considered
