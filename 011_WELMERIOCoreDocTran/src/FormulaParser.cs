@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 
 namespace WELMERIO.Core.DocTran
 {
@@ -191,11 +192,11 @@ namespace WELMERIO.Core.DocTran
 				{
 					// Substitution is plain text replacement using the current values, so a node
 					// must come after its dependencies for their results to be used; run the list
-					// through GetNodeFormulaEvaluationSequence first. Values are written with
-					// ToString and the current culture, so a comma decimal separator would reach
-					// the evaluator.
+					// through GetNodeFormulaEvaluationSequence first. Values are written in
+					// parentheses with the invariant culture, so the evaluator always sees a
+					// dot as the decimal separator.
 					foreach(string sField in dictVarToValue.Keys) {
-						sExpr = sExpr.Replace(sField, dictVarToValue[sField].ToString());
+						sExpr = sExpr.Replace(sField, "(" + dictVarToValue[sField].ToString(CultureInfo.InvariantCulture) + ")");
 					}
 					double dEval = GetEvaluatedResult(oEvaluator, sExpr);
 					// The result is written back at once, so later formulas in the same pass see
@@ -216,9 +217,12 @@ namespace WELMERIO.Core.DocTran
 			try 
 			{
 				string sEvaluatedResult = evaluator.Eval(sExpr);
-				if(WELMERIO.Core.RUtil.MyCore.IsDouble(sEvaluatedResult)) {
+				// The evaluator writes numbers with a dot, so the text is read with the invariant
+				// culture.
+				double dResult;
+				if(double.TryParse(sEvaluatedResult, NumberStyles.Float, CultureInfo.InvariantCulture, out dResult) && !double.IsInfinity(dResult) && !double.IsNaN(dResult)) {
 					// The result is rounded to 5 decimals, for example 1.234567 becomes 1.23457.
-					dEvaluatedValue = Math.Round(Convert.ToDouble(sEvaluatedResult), 5);
+					dEvaluatedValue = Math.Round(dResult, 5);
 				}
 				else {
 					dEvaluatedValue = 0.0;

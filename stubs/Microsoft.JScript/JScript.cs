@@ -73,7 +73,7 @@ namespace Microsoft.JScript
         public static string ToString(object value, bool explicitOK)
         {
             if (value == null) return explicitOK ? "undefined" : null;
-            if (value is double d) return Jint.Native.JsValue.FromObject(new Jint.Engine(), d).ToString();
+            if (value is double d) return Jint.Runtime.TypeConverter.ToString(d);   // ECMAScript number text, whatever the culture
             if (value is bool b) return b ? "true" : "false";
             return System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
