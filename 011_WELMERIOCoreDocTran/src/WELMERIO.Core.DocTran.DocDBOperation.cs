@@ -493,7 +493,7 @@ namespace WELMERIO.Core.DocTran
             double dTotalDiscAmount = 0;
             double dDiscPercent = 0;
             double dDiscAmt = 0;
-            double dProdValueRunEffct = 0;
+            double dProdValueRunEffct = dProductValue;
             double dBaseDiscAmt = 0;
 
             string sCalcBase = "Product Value";
