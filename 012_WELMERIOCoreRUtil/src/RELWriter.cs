@@ -22,7 +22,8 @@ namespace WELMERIO.Core.RUtil
                 FileInfo objFileInfo = new FileInfo(sLogFile);
                 // FileShare.Read lets viewers read the log while it is open, but a second
                 // concurrent writer fails and ends up in the event log.
-                var objFileStream = objFileInfo.Open(FileMode.Append, FileAccess.Write, FileShare.Read);
+                using (var objFileStream = objFileInfo.Open(FileMode.Append, FileAccess.Write, FileShare.Read))
+                {
                 StreamWriter objStreamWriter = new StreamWriter(objFileStream);
                 // Appending positions the stream at the end, so Length is 0 only for a new or
                 // empty file.
@@ -41,6 +42,7 @@ namespace WELMERIO.Core.RUtil
                     rlm.sSourceModule, rlm.sSourceProcedure, rlm.sErrDescription.Replace('"', '\''));
                 objStreamWriter.Close();
                 objStreamWriter = null;
+                }
             }
             catch (Exception ex)
             {
@@ -56,7 +58,9 @@ namespace WELMERIO.Core.RUtil
                 FileInfo objFileInfo = new FileInfo(sLogFile);
                 // BinaryWriter writes each string with a length prefix, so readers must read
                 // fields in exactly this order.
-                BinaryWriter objBinWriter = new BinaryWriter(objFileInfo.Open(FileMode.Append, FileAccess.Write, FileShare.Read));
+                using (var objBinStream = objFileInfo.Open(FileMode.Append, FileAccess.Write, FileShare.Read))
+                {
+                BinaryWriter objBinWriter = new BinaryWriter(objBinStream);
                 // FileInfo caches its Length, taken before the open, so a file that did not exist
                 // throws here and the record lands in the event log instead.
                 if (objFileInfo.Length == 0)
@@ -77,6 +81,7 @@ namespace WELMERIO.Core.RUtil
 
                 objBinWriter.Close();
                 objBinWriter = null;
+                }
             }
             catch (Exception ex)
             {
