@@ -539,13 +539,14 @@ namespace WELMERIO.Core.RUtil
 				// write starts a new file under the original name.
 				if(fiLog.Length > 1048576)
 				{
-					// The name comes from the current local time. '/' and ':' are replaced because
-					// Windows does not allow them in file names.
+					// The name joins the log file name and the current local time. '/' and ':' are
+					// replaced because Windows does not allow them in file names.
 					LogArcName = DateTime.Now.ToString();
 					LogArcName = LogArcName.Replace("/", "-");
 					LogArcName = LogArcName.Replace(":", "-");
-					LogArcName = LogArcName.Substring(1, LogArcName.Length -5) + " " + LogArcName + ".rvb";
+					LogArcName = Path.Combine(fiLog.DirectoryName, Path.GetFileNameWithoutExtension(fiLog.Name) + " " + LogArcName + ".rvb");
 					fiLog.MoveTo(LogArcName);
+					RegHandler.SaveAppSetting("LogUpload", Path.GetFileName(sLogFile).ToUpper(), 0L);
 					// This entry goes into the newly started file and records where the old data
 					// went.
 					LogEvent("Log file size is about to exceed 1 MB, the old log data saved to a new log file, " + "\r\n" +LogArcName);
