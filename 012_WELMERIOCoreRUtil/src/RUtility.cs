@@ -138,6 +138,10 @@ namespace WELMERIO.Core.RUtil
                 // Populate the file with the DataGridView data
                 for (int i = 0; (i <= (dgv.Rows.Count - 1)); i++)
                 {
+                    if (dgv.Rows[i].IsNewRow)
+                    {
+                        continue;
+                    }
                     iIndex = 0;
                     while (iIndex < iVisibleColCount)
                     {
@@ -224,6 +228,10 @@ namespace WELMERIO.Core.RUtil
                 // Populate rows
                 for (int i = 0; (i <= (dgv.Rows.Count - 1)); i++)
                 {
+                    if (dgv.Rows[i].IsNewRow)
+                    {
+                        continue;
+                    }
                     DataRow dr = dt.NewRow();
                     iIndex = 0;
                     while (iIndex < iVisibleColCount)
