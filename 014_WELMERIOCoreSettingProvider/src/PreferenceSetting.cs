@@ -200,13 +200,13 @@ namespace WELMERIO.Core.SettingProvider
                 }
 
                 string sColor1Name = UserSetting.Setting.GetSetting("BACKGROUND_COLOR", PrimaryScreenBackgroundColor1_Default.Name);
-                // Color.FromName never throws. A name that is not a known colour still gives a
-                // Color carrying that name, with all ARGB components zero. The default
+                // GetColorFromName resolves a known colour name, or reads the hex ARGB text that
+                // Color.Name gives for any other colour. The default
                 // "DodgerBlue" resolves back to the same known colour.
-                _colorPrimaryScreenBackground = Color.FromName(sColor1Name);
+                _colorPrimaryScreenBackground = GetColorFromName(sColor1Name);
 
                 string sColor2Name = UserSetting.Setting.GetSetting("BACKGROUND_COLOR_SECOND", PrimaryScreenBackgroundColor2_Default.Name);
-                _colorPrimaryScreenBackgroundSecond = Color.FromName(sColor2Name);
+                _colorPrimaryScreenBackgroundSecond = GetColorFromName(sColor2Name);
 
                 ImageLayout iLayoutDefault = this.PrimaryScreenBackgroundImageLayout_Default;
                 string sPrimaryScreenBackgroundImageLayout = UserSetting.Setting.GetSetting("BACKGROUND_IMAGE_LAYOUT", iLayoutDefault.ToString());
@@ -230,15 +230,15 @@ namespace WELMERIO.Core.SettingProvider
                 // The default-row default is SystemColors.Window, stored by its name "Window".
                 // FromName maps that name back to the system colour, so rows follow the Windows
                 // colour scheme until another colour is chosen.
-                _colorDGVDefaultRow = Color.FromName(sDefaultRowColor);
+                _colorDGVDefaultRow = GetColorFromName(sDefaultRowColor);
 
                 string sAltRowColor = UserSetting.Setting.GetSetting("DGV_ALT_ROW_COLOR", this.DGVAltRowColor_Default.Name);
-                _colorDGVAltRow = Color.FromName(sAltRowColor);
+                _colorDGVAltRow = GetColorFromName(sAltRowColor);
 
                 // The total row takes the balance-row default; both refer to the one stored key
                 // DGV_TOTAL_ROW_COLOR.
                 string sBalanceRowColor = UserSetting.Setting.GetSetting("DGV_TOTAL_ROW_COLOR", this.DGVBalanceRowColor_Default.Name);
-                _colorDGVTotalRow = Color.FromName(sBalanceRowColor);
+                _colorDGVTotalRow = GetColorFromName(sBalanceRowColor);
 
                 // Save action indexes default to 1 when nothing is stored. Convert.ToInt32 returns
                 // 0 for a null string but throws on non-numeric text, which ends the whole load.
@@ -358,6 +358,21 @@ namespace WELMERIO.Core.SettingProvider
                 return 0;
             }
         }
+
+        /// <summary>
+        /// Rebuilds a colour from a stored Color.Name: a known colour name, or the hex ARGB text
+        /// that Color.Name gives for a colour without a known name.
+        /// </summary>
+        private static Color GetColorFromName(string sColorName)
+        {
+            Color color = Color.FromName(sColorName);
+            int iArgb;
+            if (!color.IsKnownColor && int.TryParse(sColorName, System.Globalization.NumberStyles.HexNumber, null, out iArgb))
+            {
+                color = Color.FromArgb(iArgb);
+            }
+            return color;
+        }
         # endregion
 
         # region theme change event
@@ -447,7 +462,7 @@ namespace WELMERIO.Core.SettingProvider
 
         /// <summary>
         /// Only Color.Name is written. InitSettings rebuilds the colour from that name with
-        /// Color.FromName.
+        /// GetColorFromName.
         /// </summary>
         public Color PrimaryScreenBackgroundColor
         {
