@@ -238,6 +238,7 @@ namespace WELMERIO.Core.SettingProvider
             }
             catch
             {
+                throw;
             }
             finally
             {

@@ -217,8 +217,7 @@ namespace WELMERIO.Core.SettingProvider
 
         /// <summary>
         /// Saves first and then reloads, so the getters show the saved values. If SaveSetting fails
-        /// it does not throw, and the reload reads back whatever the cache still holds, including
-        /// unsaved edits.
+        /// its exception reaches the caller and the reload does not run.
         /// </summary>
         public void Save()
         {
