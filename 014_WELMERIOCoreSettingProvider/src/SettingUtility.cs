@@ -33,6 +33,11 @@ namespace WELMERIO.Core.SettingProvider
 			{
 				// For April-to-March the string holds two years, and the year after the fifth
 				// character is the end year; "2023-2024" gives 31 Mar 2024 23:59:59.
+				// An empty string falls back to 31 March of the next year.
+				if (sFinancialYearString.Length == 0)
+				{
+					return new DateTime(DateTime.Today.Year + 1, 3, 31, 23, 59, 59);
+				}
 				return new DateTime(Convert.ToInt32(sFinancialYearString.Substring(5)), 3, 31, 23, 59, 59);
 			}
 		}
