@@ -224,6 +224,9 @@ namespace WELMERIO.Core.SettingProvider
                 cm.Parameters.Add("@i_vSettingValue", SqlDbType.VarChar, 255);
                 cm.Parameters.Add("@i_vUserID", SqlDbType.VarChar, 15).Value = _sUserID;
 
+                // The overall flag is cleared before the writes, so a change made while saving sets
+                // it again; after an exception it is set back so a later save retries.
+                _bolSettingChanged = false;
                 // Only entries flagged as changed are sent, one stored-procedure call each,
                 // reusing the same command with new parameter values.
                 foreach (KeyValuePair<string, StringBool> kp in _dicSetting)
@@ -239,11 +242,8 @@ namespace WELMERIO.Core.SettingProvider
                         sb.Bool = false;
                     }
                 }
-                // Reached only when every changed entry was written; after an exception the
-                // overall flag stays set so a later save retries.
-                _bolSettingChanged = false;
             }
-            catch { }
+            catch { _bolSettingChanged = true; }
             finally
             {
                 if (dbh != null) dbh.CloseConnection();
