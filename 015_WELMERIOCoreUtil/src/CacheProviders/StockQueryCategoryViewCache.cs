@@ -208,7 +208,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 SqlDataAdapter adptr = new SqlDataAdapter(new SqlCommand(sDBQuery, _dbh.GetConnection()));
                 adptr.Fill(_dtCachedData);
             }
-            catch { }
+            catch { throw; }
 
             return (0);
         }

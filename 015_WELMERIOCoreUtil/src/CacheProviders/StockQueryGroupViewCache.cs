@@ -206,6 +206,7 @@ namespace WELMERIO.Core.Util.CacheProviders
             }
             catch
             {
+                throw;
             }
 
             return 0;

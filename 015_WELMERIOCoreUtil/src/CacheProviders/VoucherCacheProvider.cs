@@ -514,6 +514,7 @@ namespace WELMERIO.Core.Util.CacheProviders
             }
             catch
             {
+                throw;
             }               
             return 0;
 		}
