@@ -275,7 +275,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 {
                     _totalRecordExist = _dtSearchResult.Rows.Count;
 
-                    _dtCachedData = _dtSearchResult;
+                    _dtCachedData = _dtSearchResult.Copy();
 
                     iReturnValue = 0; //start at the top of this temporary grid view         
                 }
