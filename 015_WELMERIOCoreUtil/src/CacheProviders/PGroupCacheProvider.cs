@@ -263,7 +263,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                     SqlCommand cmd = new SqlCommand(_sSelectQuery + " WHERE " + sSearchColumn + " = @PARAM", _dbh.GetConnection());
                     cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sFullSearchString;
                     SqlDataAdapter da = new SqlDataAdapter(cmd);
-                    _dtSearchResult.Rows.Clear();
+                    _dtSearchResult = new DataTable();
                     da.Fill(0, 1, _dtSearchResult);
 
                     if (_dtSearchResult.Rows.Count == 1)
@@ -303,7 +303,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sPattern + sSearchString + "%";
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
 
-                _dtSearchResult.Rows.Clear();                
+                _dtSearchResult = new DataTable();
                 da.Fill(_dtSearchResult);
                 if (_dtSearchResult.Rows.Count > 0)
                 {
