@@ -606,7 +606,7 @@ namespace WELMERIO.Core.DocTran
                     cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sFullSearchString;
 
                     SqlDataAdapter da = new SqlDataAdapter(cmd);
-                    _dtSearchResult.Rows.Clear();
+                    _dtSearchResult = new DataTable();
                     // Only the first match is fetched.
                     da.Fill(0, 1, _dtSearchResult);
 
@@ -648,7 +648,7 @@ namespace WELMERIO.Core.DocTran
                 cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sPattern + sSearchString + "%";
 
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
-                _dtSearchResult.Rows.Clear();
+                _dtSearchResult = new DataTable();
                 da.Fill(_dtSearchResult);
 
                 if (_bolIncludeEOFRow)

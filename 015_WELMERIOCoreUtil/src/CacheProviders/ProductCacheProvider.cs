@@ -333,7 +333,7 @@ namespace WELMERIO.Core.Util.CacheProviders
             }
             // Fill errors are swallowed and leave the page empty.
             string sQuerry = _sSelectQuery +
-                " WHERE SL BETWEEN " + iStartRowNumber + " AND " + iEndRowNumber;
+                " WHERE SL BETWEEN " + iStartRowNumber + " AND " + iEndRowNumber + " ORDER BY SL";
             try
             {
                 SqlDataAdapter cmd = new SqlDataAdapter(new SqlCommand(sQuerry, _dbh.GetConnection()));
@@ -415,7 +415,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                     SqlCommand cmd = new SqlCommand(_sSelectQuery + " WHERE " + sSearchColumn + " = @PARAM", _dbh.GetConnection());
                     cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sFullSearchString;
                     SqlDataAdapter da = new SqlDataAdapter(cmd);
-                    _dtSearchResult.Rows.Clear();
+                    _dtSearchResult = new DataTable();
                     da.Fill(0, 1, _dtSearchResult);
 
                     if (_dtSearchResult.Rows.Count == 1)
@@ -455,7 +455,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sPattern + sSearchString + "%";
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
 
-                _dtSearchResult.Rows.Clear();                
+                _dtSearchResult = new DataTable();
                 da.Fill(_dtSearchResult);
                 // With the sentinel row, the result always holds at least that row. Index 1
                 // selects the first real match, which follows the sentinel at SL 0.
