@@ -383,10 +383,11 @@ namespace WELMERIO.Core.Util.CacheProviders
                 cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = wildCardPrefix + sSearchString + "%";
 
                 SqlDataAdapter adptr = new SqlDataAdapter(cmd);
-                _dtSearchResult.Rows.Clear();
-                adptr.Fill(_dtSearchResult);
-                if (_dtSearchResult.Rows.Count > 0)
+                DataTable dtResult = new DataTable();
+                adptr.Fill(dtResult);
+                if (dtResult.Rows.Count > 0)
                 {
+                    _dtSearchResult = dtResult;
                     // Once this assignment is made, the cache table and the search table are the
                     // same object, and the total becomes the match count. Later paging clears and
                     // refills that shared table, and ReloadCache is what returns to full paging.
