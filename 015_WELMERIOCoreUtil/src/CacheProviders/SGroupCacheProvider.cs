@@ -297,6 +297,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 {
                     _totalRecordExist = _dtSearchResult.Rows.Count;
                     _dtCachedData = _dtSearchResult;
+                    _dtSearchResult = new DataTable();
                     iReturn = 0;
                 }
             }
