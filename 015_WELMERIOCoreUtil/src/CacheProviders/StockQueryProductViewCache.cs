@@ -170,7 +170,7 @@ namespace WELMERIO.Core.Util.CacheProviders
         SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(query, this._dbh.GetConnection()));
         da.Fill(this._dtCachedData);
       }
-      catch { }
+      catch { throw; }
 
       return 0;
     }
