@@ -259,7 +259,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 // for the count.
                 cmd.CommandText = sSQL;
 
-                _dtSearchResult.Rows.Clear();
+                _dtSearchResult = new DataTable();
                 adptr.Fill(_dtSearchResult);
                 if (_dtSearchResult.Rows.Count > 0)
                 {

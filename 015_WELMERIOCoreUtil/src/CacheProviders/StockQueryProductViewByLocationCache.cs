@@ -259,7 +259,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                         this._sDBSearchQuery + "   AND (" + colName + " LIKE @PARAM)";
 
                 cmd.CommandText = seqQuery;
-                this._dtSearchResult.Rows.Clear();
+                this._dtSearchResult = new DataTable();
                 sda.Fill(this._dtSearchResult);
 
                 if (this._dtSearchResult.Rows.Count > 0)

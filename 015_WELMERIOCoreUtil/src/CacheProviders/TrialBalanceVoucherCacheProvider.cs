@@ -192,7 +192,7 @@ namespace WELMERIO.Core.Util.CacheProviders
         string sSearchQuery = "SELECT TOP " + CachedCompanySetting.Default.GridSearchResultSize.ToString() + " \r\n" + this._sDBSearchQuery
           + "   AND (" + sProgSearchColumn + " LIKE @PARAM)";
         cmd.CommandText = sSearchQuery;
-        this._dtSearchResult.Rows.Clear();
+        this._dtSearchResult = new DataTable();
         da.Fill(this._dtSearchResult);
 
         if (this._dtSearchResult.Rows.Count > 0)

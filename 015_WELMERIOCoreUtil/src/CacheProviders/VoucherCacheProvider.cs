@@ -556,7 +556,7 @@ namespace WELMERIO.Core.Util.CacheProviders
                 cmd.Parameters.Add("@PARAM", SqlDbType.NVarChar, 50).Value = sPattern + sSearchString + "%";
                 SqlDataAdapter da = new SqlDataAdapter(cmd);
                 
-                _dtSearchResult.Rows.Clear();
+                _dtSearchResult = new DataTable();
                 da.Fill(_dtSearchResult);
                 if (_dtSearchResult.Rows.Count > 0)
                 {
