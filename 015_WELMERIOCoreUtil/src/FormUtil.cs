@@ -292,9 +292,10 @@ namespace WELMERIO.Core.Util
             {
                 Rectangle rect = Screen.FromControl(frmForm).WorkingArea;
                 Size szScreenSize = rect.Size;
-                // The default is centered on the working area size and is not offset by the area's
+                // The default is centered on the working area size and offset by the area's
                 // location.
                 ptDefaultLocation = new Point((szScreenSize.Width - frmForm.Width) / 2, (szScreenSize.Height - frmForm.Height) / 2);
+                ptDefaultLocation.Offset(rect.Location);
 
                 string sSizeString = szScreenSize.Width.ToString() + "X" + szScreenSize.Height.ToString();
 
