@@ -133,6 +133,8 @@ namespace WELMERIO.Core.Util.Forms
         private void cmdOK_Click(object sender, EventArgs e)
         {
             // GetChanges returns null when no row was edited, so OK without edits ends as Cancel.
+            dgvData.EndEdit();
+            BindingContext[_fdData].EndCurrentEdit();
             DataTable dtData = _fdData.GetChanges();
             if (dtData != null && dtData.Rows.Count > 0)
             {
