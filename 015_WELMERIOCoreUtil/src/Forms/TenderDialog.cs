@@ -577,13 +577,10 @@ namespace WELMERIO.Core.Util.Forms
 
 		private void cmdSavePrint_Click(object sender, EventArgs e)
 		{
-			// The cash figures are read before the next lines reset both boxes to 0.00. Swapping
-			// the order would report zero received and zero refund.
+			// The cash figures are read before both boxes are reset to 0.00 on a successful save
+			// below. Swapping the order would report zero received and zero refund.
 			this._dCashReceived = numAmountReceived.Value;
 			this._dCashRefund = numAmountRefund.Value;
-
-			numAmountReceived.Text = "0.00";
-			numAmountRefund.Text = "0.00";
 
 			double dAmount1 = Convert.ToDouble(numLedgerAmount1.Text);
 			double dAmount2 = Convert.ToDouble(numLedgerAmount2.Text);
@@ -595,6 +592,13 @@ namespace WELMERIO.Core.Util.Forms
 			long iLedgerID3 = Convert.ToInt64(rcmbLedger3.Text3);
 			long iLedgerID4 = Convert.ToInt64(rcmbLedger4.Text3);
 			long iLedgerID5 = Convert.ToInt64(rcmbLedger5.Text3);
+
+			if (!this._bolAllowZeroAmoutBill && (this._dBillAmount == 0))
+			{
+				Msg.ShowWarning("A bill with zero amount is not allowed");
+				numLedgerAmount1.Select();
+				return;
+			}
 
 			// Both sides are at two decimals (_dBillAmount is rounded when it is set), so binary
 			// drift cannot fail the check. For example, 33.33 + 33.33 + 33.34 compares as exactly
@@ -691,6 +695,9 @@ namespace WELMERIO.Core.Util.Forms
 			// new rows.
 			_lstPartyLedgerResult.Clear();
 			_lstPartyLedgerResult.AddRange(lstTenderLedger);
+
+			numAmountReceived.Text = "0.00";
+			numAmountRefund.Text = "0.00";
 
 			this.DialogResult = DialogResult.OK;
 
