@@ -96,6 +96,9 @@ namespace WELMERIO.Core.Util
             catch (Exception e)
             {
                 if (bolShowErrorDialog) Msg.ShowError(e.Message);
+
+                if (pro != null) pro.Close();
+                pro = null;
             }
         }
 
