@@ -71,8 +71,7 @@ namespace WELMERIO.Core.Util
                 throw new Exception("Invalid default property name " + clrColorPropertlyNameToAnimate + "\n\nRequire any read and writable color property such as BackColor, ForeColor etc.");
             this.piColorToProp = pInfo;
             // The default colour is captured when this constructor runs. Setting
-            // AnimationOnProperty later does not update it, so a restore writes this value to the
-            // new property.
+            // AnimationOnProperty later captures the new property's current value instead.
             this.clrControlPropDefaultColor = (Color)this.piColorToProp.GetValue(this.ctrlToApply, null);
         }
 
@@ -123,6 +122,7 @@ namespace WELMERIO.Core.Util
                 if (pInfo == null || (!pInfo.PropertyType.Name.Equals("Color")))
                     throw new Exception("Invalid property name " + value + "\n\nRequire any read and writable color property such as BackColor, ForeColor etc.");
                 this.piColorToProp = pInfo;
+                this.clrControlPropDefaultColor = (Color)this.piColorToProp.GetValue(this.ctrlToApply, null);
             }
         }
         #endregion
