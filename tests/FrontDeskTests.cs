@@ -35,12 +35,13 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
-        public void NoDaysGiveAnEmptyBreakupAndZeroTotal()
+        public void NoDaysCountAsOneDayOfRent()
         {
             var rent = new DailyRoomRentDetails();
+            // 0 days means the date range is unknown, and one day is assumed.
             rent.PopulateData(DateTime.Today, 1000M, 0, 0, 0, 0M, 0, 0, 0M, 0M, DateTime.Today, null);
-            Assert.Equal(0, rent.RowCount);
-            Assert.Equal(0M, rent.GetDailyTotal());
+            Assert.Equal(1, rent.RowCount);
+            Assert.Equal(1000M, rent.GetDailyTotal());
         }
 
         // ---- FrontDesk Transaction opens on a FrontDesk database made by DB Command from the script beside the program and

@@ -167,7 +167,10 @@ namespace WELMERIO.Module.FrontDesk
         {
             // Any earlier breakup is discarded; calling again rebuilds from scratch.
             dtData.Rows.Clear();
-            // Zero or negative days leave an empty table, and totals then return 0.
+            // Zero days means the date range is unknown and counts as one day.
+            if (iDays == 0)
+                iDays = 1;
+            // Negative days leave an empty table, and totals then return 0.
             if (iDays < 1)
             {
                 dtData.AcceptChanges();
