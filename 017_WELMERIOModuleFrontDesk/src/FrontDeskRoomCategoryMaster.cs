@@ -650,10 +650,11 @@ namespace WELMERIO.Module.FrontDesk
             {
                 // Cancel is set only for the call below, so that a successful delete ends in
                 // cmdClose_Click resetting the form instead of closing it. Close is restored
-                // whatever the result.
+                // afterwards unless a record is still loaded for update.
                 cmdClose.Text = "Cancel";
                 cmdDelete_Click(sender, e);
-                cmdClose.Text = "Close";
+                if (!cmdSave.Tag.ToString().Equals("Update"))
+                    cmdClose.Text = "Close";
             }
         }
 
