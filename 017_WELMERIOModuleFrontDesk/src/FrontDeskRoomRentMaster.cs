@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -213,7 +214,7 @@ namespace WELMERIO.Module.FrontDesk {
                 DateTime dteTime;
                 dgvCell = dgvInputGrid[colPlanDate.Index, iRowIndex];
                 strValue = MyCore.Trim(dgvCell.Value);
-                if (!DateTime.TryParse(strValue, out dteTime)) {
+                if (!DateTime.TryParseExact(strValue, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out dteTime)) {
                     Msg.ShowWarning("Rent start date is not valid");
                     dgvInputGrid.Select();
                     dgvCell.Selected = true;
