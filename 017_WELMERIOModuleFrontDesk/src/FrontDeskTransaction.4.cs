@@ -471,6 +471,11 @@ namespace WELMERIO.Module.FrontDesk
                 }
                 catch { }
 
+                if (dbhFD != null)
+                {
+                    dbhFD.CloseConnection(); dbhFD = null;
+                }
+
                 Cursor.Current = Cursors.Default;
                 this.SetProgressMsg("Ready", false);
             }
