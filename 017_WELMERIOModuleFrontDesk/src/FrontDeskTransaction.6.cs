@@ -573,14 +573,14 @@ namespace WELMERIO.Module.FrontDesk
                 if (dtbGuestLedgers.Rows.Count == 0)
                 {
                     // When no ledger exists yet, a proposed name is built from the guest's name
-                    // plus the reservation number in brackets. It is marked with "*" and given ID
+                    // plus the separator and reservation number. It is marked with "*" and given ID
                     // 0.
                     sSQLCommand = (dtbReservationDetails.Rows[0]["vFirstName"].ToString() + " " +
                        dtbReservationDetails.Rows[0]["vLastName"].ToString()).ToString().Trim();
                     // The name part is cut to 47 minus the length of the reservation number. For a
-                    // 10-character number that leaves 37 characters, and " [" and "]" are added
-                    // around the number.
-                    sSQLCommand = (MyCore.SubString(sSQLCommand, (47 - sReservationNo.Length)) + " [" + sReservationNo + "]");
+                    // 10-character number that leaves 37 characters, and " ¦ " is added before
+                    // the number.
+                    sSQLCommand = (MyCore.SubString(sSQLCommand, (47 - sReservationNo.Length)) + " ¦ " + sReservationNo);
                     mi = new MyItem("*" + sSQLCommand, 0);
                 }
                 else

@@ -426,11 +426,11 @@ namespace WELMERIO.Module.FrontDesk
                     sTmpQuery = (dtbGuestDetails.Rows[0]["vFirstName"].ToString() + " "
                                      + dtbGuestDetails.Rows[0]["vLastName"].ToString()).ToString().Trim();
 
-                    // The guest name is cut so that the name plus the bracketed reservation number
-                    // fits a fixed length. For example, a 10-character number leaves 37 characters
-                    // for the name, and the total is 37 + 2 + 10 + 1 = 50.
+                    // The guest name is cut so that the name plus the separator and reservation
+                    // number fits a fixed length. For example, a 10-character number leaves 37
+                    // characters for the name, and the total is 37 + 3 + 10 = 50.
                     sTmpQuery = MyCore.SubString(sTmpQuery, 47 - sReservationNo.Length)
-                                                + " [" + sReservationNo + "]";
+                                                + " ¦ " + sReservationNo;
 
                     // ID 0 marks a ledger that doesn't exist yet, and the label shows "*" for it.
                     objLedger = new MyItem(sTmpQuery, 0);
