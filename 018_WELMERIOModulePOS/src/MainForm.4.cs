@@ -399,21 +399,30 @@ namespace WELMERIO.Module.POS
                     return;
                 }
 
-                // Send SMS
-                WELMERIO.Core.Util.SMSHelper.SendSMSOnSale(Program.Logger, 
-                    di.iShowDocID.ToString("000000"), di.dteDocDate.ToString("dd/MM/yyyy"), 
-                    di.dTotalNetAmount.ToString("0.00"), 
-                    di.oDBNullableAdditionalPartyPhone.ToString()
-                );
-
-                // this event performed only once.
-                if (di.bolPrintRequested)
+                try
                 {
-                    // The copy count is read from company settings at print time and stored on di
-                    // before printing.
-                    di.PrintCopyNumber = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.SaleBillPrintCopy;
+                    // Send SMS
+                    WELMERIO.Core.Util.SMSHelper.SendSMSOnSale(Program.Logger, 
+                        di.iShowDocID.ToString("000000"), di.dteDocDate.ToString("dd/MM/yyyy"), 
+                        di.dTotalNetAmount.ToString("0.00"), 
+                        di.oDBNullableAdditionalPartyPhone.ToString()
+                    );
 
-                    POS.Classes.POSSaleDoc.PrintOrDisplayBill(di.iActualDocID, di.PrintCopyNumber);
+                    // this event performed only once.
+                    if (di.bolPrintRequested)
+                    {
+                        // The copy count is read from company settings at print time and stored on di
+                        // before printing.
+                        di.PrintCopyNumber = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.SaleBillPrintCopy;
+
+                        POS.Classes.POSSaleDoc.PrintOrDisplayBill(di.iActualDocID, di.PrintCopyNumber);
+                    }
+                }
+                catch (Exception exAfterSave)
+                {
+                    // The bill is already saved, so the form is still reset below.
+                    Msg.ShowError(exAfterSave.Message);
+                    Program.Logger.LogException(exAfterSave);
                 }
                 // The success message comes after printing, so any print preview or print dialog
                 // appears before it.
@@ -429,7 +438,7 @@ namespace WELMERIO.Module.POS
             }
             catch (Exception ex)
             {
-                // Any exception from the credit check, save, SMS or print is shown and logged. The
+                // Any exception from the credit check or save is shown and logged. The
                 // bill is then not reset.
                 Msg.ShowError(ex.Message);
                 Program.Logger.LogException(ex);

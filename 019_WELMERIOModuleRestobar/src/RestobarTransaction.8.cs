@@ -108,16 +108,25 @@ namespace WELMERIO.Module.Restobar
                 //-------------- SAVING DATA IN RESPECTIVE TABLES --------------- //
                 if (DocDBOperation.SaveNewTransactionDocument(m_oTranDocData))
                 {
-                    //---------------- SMS HANDLING SERVICE ON_SALE EVENT ------------//
-                    SMSHelper.SendSMSOnSale(_logHandler, m_oTranDocData.iShowDocID.ToString("000000"), 
-                        m_oTranDocData.dteDocDate.ToString("dd/MM/yyyy"), m_oTranDocData.dTotalNetAmount.ToString("0.00"),
-                        m_oTranDocData.oDBNullableAdditionalPartyPhone.ToString());
-
-                    // Printing follows the flag carried in the validated data, not the bolPrint
-                    // argument directly.
-                    if (m_oTranDocData.bolPrintRequested)
+                    try
                     {
-                        PrintOrDisplayBill(m_oTranDocData.iActualDocID);
+                        //---------------- SMS HANDLING SERVICE ON_SALE EVENT ------------//
+                        SMSHelper.SendSMSOnSale(_logHandler, m_oTranDocData.iShowDocID.ToString("000000"), 
+                            m_oTranDocData.dteDocDate.ToString("dd/MM/yyyy"), m_oTranDocData.dTotalNetAmount.ToString("0.00"),
+                            m_oTranDocData.oDBNullableAdditionalPartyPhone.ToString());
+
+                        // Printing follows the flag carried in the validated data, not the bolPrint
+                        // argument directly.
+                        if (m_oTranDocData.bolPrintRequested)
+                        {
+                            PrintOrDisplayBill(m_oTranDocData.iActualDocID);
+                        }
+                    }
+                    catch (Exception exAfterSave)
+                    {
+                        // The bill is already saved, so the form is still made ready for a new bill below.
+                        Msg.ShowError(exAfterSave.Message);
+                        _logHandler.LogException(exAfterSave);
                     }
 
                     if (chkWarnBillGenerate.Checked)
