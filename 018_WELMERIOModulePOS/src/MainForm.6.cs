@@ -159,7 +159,7 @@ namespace WELMERIO.Module.POS
             // Ascending rate makes the cheapest lines free first.
             foreach(ItemGridRow eachItem in drsItems.OrderBy(qty => qty.Field<double>("dRate")))
             {
-                double iRow_AvailableQty = Convert.ToDouble(eachItem["dMainQuantityValue"]);
+                double iRow_AvailableQty = Convert.ToDouble(eachItem["dMainQuantityPU"]);
 
                 // Once the free quantity is used up, the leftover quantity is released back as
                 // unflagged lines so another scheme can still use it. All other lines are flagged
