@@ -333,7 +333,6 @@ namespace WELMERIO.Module.POS
                 {
                     //The data exists in Cached data
                     iRowSL = Convert.ToInt32(drow[0]["SL"]);
-                    iRowSL--; //Because the recordset is array
                 }
                 else
                 {
@@ -350,7 +349,6 @@ namespace WELMERIO.Module.POS
                         //The data exists in the table
                         //Return the appropriate SL
                         iRowSL = Convert.ToInt32(_dtSearchResult.Rows[0]["SL"]);
-                        iRowSL--; //Because the recordset is array
                     }
                 }
 
@@ -411,15 +409,15 @@ namespace WELMERIO.Module.POS
                 {
                     //The data exists in the table
                     this._totalRecordExist = this._dtSearchResult.Rows.Count;
-                    // The cache now shares its table with _dtSearchResult, so the next search
-                    // clears both.
-                    this._dtCachedData = _dtSearchResult;
+                    // The cache takes its own copy of the search results, so later searches leave
+                    // it intact.
+                    this._dtCachedData = _dtSearchResult.Copy();
                     iRowSL = 1;
                 }
                 else if (this._dtSearchResult.Rows.Count > 0)
                 {
                     this._totalRecordExist = this._dtSearchResult.Rows.Count;
-                    this._dtCachedData = _dtSearchResult;
+                    this._dtCachedData = _dtSearchResult.Copy();
                     iRowSL = 0;
                 }
             }
