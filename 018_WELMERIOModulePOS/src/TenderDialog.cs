@@ -505,9 +505,9 @@ namespace WELMERIO.Module.POS
                 numLedgerAmount2.Select();
                 return;
             }
-            // An unused slot has ID 0, so a positive amount typed against an empty row is rejected
+            // An unused slot has ID 0, so a non-zero amount typed against an empty row is rejected
             // here.
-            if (dLedgerAmount2 > 0 && iLedgerID2 <= 0)
+            if (dLedgerAmount2 != 0 && iLedgerID2 <= 0)
             {
                 Msg.ShowWaring("Amount cannot be distributed without ledger");
                 numLedgerAmount2.Select();
@@ -529,7 +529,7 @@ namespace WELMERIO.Module.POS
                 numLedgerAmount3.Select();
                 return;
             }
-            if (dLedgerAmount3 > 0 && iLedgerID3 <= 0)
+            if (dLedgerAmount3 != 0 && iLedgerID3 <= 0)
             {
                 Msg.ShowWaring("Amount cannot be distributed without ledger");
                 numLedgerAmount3.Select();
@@ -549,7 +549,7 @@ namespace WELMERIO.Module.POS
                 numLedgerAmount4.Select();
                 return;
             }
-            if (dLedgerAmount4 > 0 && iLedgerID4 <= 0)
+            if (dLedgerAmount4 != 0 && iLedgerID4 <= 0)
             {
                 Msg.ShowWaring("Amount cannot be distributed without ledger");
                 numLedgerAmount4.Select();
@@ -569,7 +569,7 @@ namespace WELMERIO.Module.POS
                 numLedgerAmount5.Select();
                 return;
             }
-            if (dLedgerAmount5 > 0 && iLedgerID5 <= 0)
+            if (dLedgerAmount5 != 0 && iLedgerID5 <= 0)
             {
                 Msg.ShowWaring("Amount cannot be distributed without ledger");
                 numLedgerAmount5.Select();
@@ -587,27 +587,27 @@ namespace WELMERIO.Module.POS
             int i = 1;
 
             // Ledger 1 is always added, even at zero. Ledgers 2 to 5 are added only when their
-            // amount is positive.
+            // amount is non-zero.
             ptld = new PartyTenderLedgerData(iLedgerID1, dLedgerAmount1, txtDescription1.Text + "»" + i);
             lstParties.Add(ptld);
-            if (dLedgerAmount2 > 0)
+            if (dLedgerAmount2 != 0)
             {
                 // The number after the separator counts entries as they are added, not slot
                 // positions. For example, ledgers 1 and 4 give »1 and »2.
                 ++i; ptld = new PartyTenderLedgerData(iLedgerID2, dLedgerAmount2, txtDescription2.Text + "»" + i);
                 lstParties.Add(ptld);
             }
-            if (dLedgerAmount3 > 0)
+            if (dLedgerAmount3 != 0)
             {
                 ++i; ptld = new PartyTenderLedgerData(iLedgerID3, dLedgerAmount3, txtDescription3.Text + "»" + i);
                 lstParties.Add(ptld);
             }
-            if (dLedgerAmount4 > 0)
+            if (dLedgerAmount4 != 0)
             {
                 ++i; ptld = new PartyTenderLedgerData(iLedgerID4, dLedgerAmount4, txtDescription4.Text + "»" + i);
                 lstParties.Add(ptld);
             }
-            if (dLedgerAmount5 > 0)
+            if (dLedgerAmount5 != 0)
             {
                 ++i; ptld = new PartyTenderLedgerData(iLedgerID5, dLedgerAmount5, txtDescription5.Text + "»" + i);
                 lstParties.Add(ptld);
