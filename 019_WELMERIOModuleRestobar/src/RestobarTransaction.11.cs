@@ -275,13 +275,13 @@ namespace WELMERIO.Module.Restobar
                 return;
             }
             // Column 6 holds the line amount. The welmerio total is reduced by it, then rounded to
-            // whole units with Math.Round, which rounds a .5 to the nearest even number. For
-            // example, 125.50 - 40.25 = 85.25, which is shown as 85.00.
+            // two decimals with Math.Round. For
+            // example, 125.50 - 40.25 = 85.25, which is shown as 85.25.
             double dWelmerioAmount;
             double.TryParse(txtWelmerioKBOTAmount.Text, out dWelmerioAmount); // Reset welmerio amount before deleting the selected record
             dWelmerioAmount -= Convert.ToDouble(dgvSelectedKBOTItems.SelectedRows[0].Cells[6].Value);
             dgvSelectedKBOTItems.Rows.Remove(dgvSelectedKBOTItems.SelectedRows[0]);
-            dWelmerioAmount = Math.Round(dWelmerioAmount);
+            dWelmerioAmount = Math.Round(dWelmerioAmount, 2);
             txtWelmerioKBOTAmount.Text = string.Format("{0:0.00}", dWelmerioAmount);
 
             // Re-calculate the S. Nos
