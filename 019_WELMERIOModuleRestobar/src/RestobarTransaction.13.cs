@@ -149,18 +149,17 @@ namespace WELMERIO.Module.Restobar
                     cm.CommandType = CommandType.Text;
                     cm.Parameters.Clear();
 
-                    // The else-if chain adds at most one tender. Cash takes precedence, then bank,
-                    // then gift card.
+                    // Every non-zero tender is added, in the order cash, bank, then gift card.
                     var lstTenders = new List<PartyTenderLedgerData>();
                     if (numSMAmountCash.Value > 0)
                     {
                         lstTenders.Add(new PartyTenderLedgerData(_iDefaultCashLedgerID, numSMAmountCash.Value, txtSMDescCash.Text));
                     }
-                    else if (numSMAmountBank.Value > 0)
+                    if (numSMAmountBank.Value > 0)
                     {
                         lstTenders.Add(new PartyTenderLedgerData(_iDefaultBankCardLedgerID, numSMAmountBank.Value, txtSMDescBank.Text));
                     }
-                    else if (numSMAmountGiftCard.Value > 0)
+                    if (numSMAmountGiftCard.Value > 0)
                     {
                         lstTenders.Add(new PartyTenderLedgerData(_iDefaultGiftCardBankLedgerID, numSMAmountGiftCard.Value, txtSMDescGiftCard.Text));
                     }
