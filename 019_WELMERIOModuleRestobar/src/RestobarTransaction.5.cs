@@ -384,7 +384,7 @@ namespace WELMERIO.Module.Restobar
                     if (dtbServPlace.Rows.Count == 1)
                     {
                         dgvTermDetails.Rows.Add(1);
-                        dgvTermDetails[_TDC.SL, 1].Value = 2;
+                        dgvTermDetails[_TDC.SL, 0].Value = 2;
                         dgvTermDetails[_TDC.Sign, 0].Value = ((DataGridViewComboBoxCell)dgvTermDetails[_TDC.Sign, 0]).Items[0];
 
                         dgvTermDetails[_TDC.Percent, 0].Value = dblServiceCharge;
