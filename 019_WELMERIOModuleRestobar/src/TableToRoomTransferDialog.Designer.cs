@@ -249,6 +249,12 @@ namespace WELMERIO.Module.Restobar
             }
         }
 
+        private void txtRoomNoOrName_TextChanged(object sender, EventArgs e)
+        {
+            lblRoomGuestIdentityValue.Tag = null;
+            lblRoomGuestIdentityValue.Text = _sDefault_Guest_Identity_Text;
+        }
+
         #region Windows Form Designer generated code
         private System.ComponentModel.IContainer components;
         private PanelExtended panTop;
@@ -329,6 +335,7 @@ namespace WELMERIO.Module.Restobar
             this.txtRoomNoOrName.TabIndex = 7;
             this.txtRoomNoOrName.TrimTextOnLeave = true;
             this.txtRoomNoOrName.KeyDown += new KeyEventHandler(this.txtRoomNoOrName_KeyDown);
+            this.txtRoomNoOrName.TextChanged += new EventHandler(this.txtRoomNoOrName_TextChanged);
             // 
             // lblDestRoomServicePlace
             // 
