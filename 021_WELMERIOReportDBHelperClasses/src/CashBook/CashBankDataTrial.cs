@@ -56,10 +56,10 @@ namespace WELMERIO.Report.DBHelper.Classes.CashBook
                 int rowIndex = aDayRow.RowNumber;
 
                 // The opening balance is the sum of TranBalance over earlier rows with the same
-                // LedgerID. LedgerID is never set in the projection above, so every row keeps -1
-                // and the balance runs across all rows.
+                // Ledger. LedgerID is never set in the projection above, so rows are matched by
+                // ledger name and the balance runs per ledger.
                 var openingBalance = (from ac in DayRegisterLst
-                                      where ac.RowNumber < rowIndex && ac.LedgerID == aDayRow.LedgerID
+                                      where ac.RowNumber < rowIndex && ac.Ledger == aDayRow.Ledger
                                       group ac by ac.LedgerID into ac
                                       select new DayBookCrystalData()
                                       {
