@@ -115,9 +115,9 @@ namespace WELMERIO.Report.DBHelper.Classes.CashBook {
                             doubleColumnCashData.Add(doubleCol);
                             continue;
                         } else {
-                            // Same pairing on the debit side: the first row of the date with no
-                            // cash or bank debit receives this entry.
-                            var add1 = tt.Where(it => it.CashDebit == 0 && it.BankDebit == 0).OrderBy(it => it.RowNumber);
+                            // Same pairing on the debit side: the first row of the date whose
+                            // slot on the side this entry is written to is free receives it.
+                            var add1 = tt.Where(it => data.Debit > 0 ? (it.CashDebit == 0 && it.BankDebit == 0) : (it.CashCredit == 0 && it.BankCredit == 0)).OrderBy(it => it.RowNumber);
                             if (add1 == null || add1.Count() < 1) {
                                 CrystalDoubleColumnCashBank doubleCol = new CrystalDoubleColumnCashBank();
                                 TransFormData(doubleCol, data, true, true);
@@ -166,7 +166,7 @@ namespace WELMERIO.Report.DBHelper.Classes.CashBook {
                             doubleColumnCashData.Add(doubleCol);
                             continue;
                         } else {
-                            var add1 = tt.Where(it => it.BankDebit == 0 && it.CashDebit == 0);
+                            var add1 = tt.Where(it => data.Debit > 0 ? (it.BankDebit == 0 && it.CashDebit == 0) : (it.BankCredit == 0 && it.CashCredit == 0));
                             if (add1 == null || add1.Count() < 1) {
                                 CrystalDoubleColumnCashBank doubleCol = new CrystalDoubleColumnCashBank();
                                 TransFormData(doubleCol, data, false, true);
