@@ -50,7 +50,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Agent
                 Group1 = it.Key.vAgentName,
                 Group2 = it.Key.vItemFullName,
                 BillType = billtype,
-                Qty = (!IsReportInSecUnit ? it.Sum(ac => ac.dMainQty) * mulobj.GetQtyMultipliyer(it.Sum(ac => ac.dMainQty)) : it.Sum(ac => ac.dMainQtySU) * mulobj.GetQtyMultipliyer(it.Sum(ac => ac.dMainQtySU))),
+                Qty = (!IsReportInSecUnit ? it.Sum(ac => ac.dMainQtyPU) * mulobj.GetQtyMultipliyer(it.Sum(ac => ac.dMainQtyPU)) : it.Sum(ac => ac.dMainQtySU) * mulobj.GetQtyMultipliyer(it.Sum(ac => ac.dMainQtySU))),
                 UnitName = (!IsReportInSecUnit ? it.Key.vPUnitName : it.Key.vSUnitName),
                 Rate = (it.Sum(ac => ac.dMainQty) == 0 ? 0 :
                        (it.Sum(ac => ac.dMainQty) == 0 ? 0 :
