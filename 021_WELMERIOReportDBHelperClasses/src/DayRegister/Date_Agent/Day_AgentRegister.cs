@@ -54,13 +54,13 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Agent
         /// </summary>
         protected override IEnumerable<CrystalRegisterBillDTO> monthlySummry<T>(T dailyDto, string billtype, FieldMultipliyers mulobj)
         {
-            // Uses the same day-and-agent key and the same sums as dailySummry, so each row still
-            // covers one day per agent.
+            // Uses a month-and-agent key and the same sums as dailySummry, so each row covers one
+            // month per agent, dated on the first day of that month.
             return
-                ((object)dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName })
+                ((object)dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName })
                     .Select(it => new CrystalRegisterBillDTO()
                     {
-                        DocDate = new DateTime(it.Key.Year, it.Key.Month, it.Key.Day),
+                        DocDate = new DateTime(it.Key.Year, it.Key.Month, 1),
                         Group1 = it.Key.vAgentName,
                         BillType = billtype,
 
