@@ -41,11 +41,11 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product
 
         protected override IEnumerable<CrystalRegisterBillDTO> minimumSummry<T>(T dailyDto, string billtype, FieldMultipliyers mulobj)
         {
-            // Lines are still grouped by day, but every row gets DocDate = new DateTime(), which
-            // is DateTime.MinValue. The same item on different days therefore yields separate rows
-            // with identical dates. Because the dates always tie, the ordering effectively falls
+            // Lines are grouped by item and unit pair only, and every row gets DocDate = new DateTime(),
+            // which is DateTime.MinValue. The same item on different days therefore yields one row.
+            // Because the dates always tie, the ordering effectively falls
             // to Group1 alone.
-            var lst = (dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { Day = it.dteBillDocDate.Day, Month = it.dteBillDocDate.Month, Year = it.dteBillDocDate.Year, vItemFullName = it.vItemFullName, vPUnitName = it.vPUnitName, vSUnitName = it.vSUnitName }).Select(it => new CrystalRegisterBillDTO
+            var lst = (dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { vItemFullName = it.vItemFullName, vPUnitName = it.vPUnitName, vSUnitName = it.vSUnitName }).Select(it => new CrystalRegisterBillDTO
             {
                 DocDate = new DateTime(),
                 Group1 = it.Key.vItemFullName,

@@ -56,12 +56,11 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category
         protected override IEnumerable<CrystalRegisterBillDTO> minimumSummry<T>(T dailyDto, string billtype, FieldMultipliyers mulobj)
         {
             return (from it in dailyDto as IEnumerable<BillItemDTO>
-                    group it by new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vSGroupName } into it
+                    group it by new { it.vSGroupName } into it
                     select new CrystalRegisterBillDTO
                     {
-                        // The category is still grouped per calendar day, so the same category can
-                        // appear once per day, each row with the same default date; days are not
-                        // merged into one category row.
+                        // The category is grouped across all days, so each category gives one
+                        // row with the default date.
                         DocDate = new DateTime(),
                         Group1 = it.Key.vSGroupName,
                         BillType = billtype,
