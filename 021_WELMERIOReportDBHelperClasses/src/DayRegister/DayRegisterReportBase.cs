@@ -152,18 +152,21 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister
             this.Upto = rhs.Upto;
             this.AdjustBill = rhs.AdjustBill;
             this.ExcludeCashBankParty = rhs.ExcludeCashBankParty;
+            this.IsCashBillOnly = rhs.IsCashBillOnly;
 
             this.SelectedItem = rhs.SelectedItem;
             this.SelectedProductGroup = rhs.SelectedProductGroup;
             this.SelectedProductCategory = rhs.SelectedProductCategory;
             this.SelectedItemLvlLedger = rhs.SelectedItemLvlLedger;
             this.SelectedItemLvlAgent = rhs.SelectedItemLvlAgent;
+            this.SelectedItemLvlLocation = rhs.SelectedItemLvlLocation;
             this.SelectedTaxType = rhs.SelectedTaxType;
             this.SelectedParty = rhs.SelectedParty;
             this.SelectedPartyType = rhs.SelectedPartyType;
             this.SelectedUser = rhs.SelectedUser;
             this.SelectedPartyCategory = rhs.SelectedPartyCategory;
             this.SelectedPartyGroup = rhs.SelectedPartyGroup;
+            this.SelectedProductBatch = rhs.SelectedProductBatch;
             this.IncludeItemExchange = rhs.IncludeItemExchange;
             this.OnlyExchangeItems = rhs.OnlyExchangeItems;
         }
