@@ -177,7 +177,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
                      Taxable = Math.Abs(grp.Sum(ac => ac.dTaxableValue)),
                      UnitName=grp.Key.UnitName,
                      Qty = Math.Abs(grp.Sum(ac => ac.dQty)),
-                     Rate = grp.Sum(ac => ac.dRate),
+                     Rate = grp.Average(ac => ac.dRate),
                      CGST = Math.Abs(grp.Sum(ac => ac.dCGSTAmount)),
                      SGST = Math.Abs(grp.Sum(ac => ac.dSGSTAmount)),
                      IGST = Math.Abs(grp.Sum(ac => ac.dIGSTAmount)),
