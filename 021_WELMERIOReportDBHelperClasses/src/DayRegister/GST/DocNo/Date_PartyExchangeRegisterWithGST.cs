@@ -114,9 +114,9 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
                         });
         }
         /// <summary>
-        /// Summing dRate within a group adds the rates of every line that shares the same document,
-        /// item and unit, so two lines of one item on a bill print a combined rate (two lines at 50
-        /// and 60 show 110), while Qty is summed in the same way.
+        /// Averaging dRate within a group takes the mean rate of every line that shares the same document,
+        /// item and unit, so two lines of one item on a bill print a single rate (two lines at 50
+        /// and 60 show 55), while Qty is summed.
         /// </summary>
         public IEnumerable<CrystalRegisterBillWithGSTDTO> DetailsWithItems()
         {
@@ -144,7 +144,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
                             BillType = "",
                             UnitName = it.Key.vUnitName,
                             Qty = it.Sum(ac => ac.dQty),
-                            Rate = it.Sum(ac => ac.dRate),
+                            Rate = it.Average(ac => ac.dRate),
                             Welmerio = it.Sum(ac => ac.dProductValue),
                             Discount = it.Sum(ac => ac.dDiscountTotal),
                             Taxable = it.Sum(ac => ac.dTaxableValue),
