@@ -122,8 +122,8 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
 
         /// <summary>
         /// Groups rows by bill and also by item name and unit, so the same item on one bill in two
-        /// units gives two rows. Rate is summed, not averaged: an item that appears in two lines at
-        /// rate 50 shows Rate 100.
+        /// units gives two rows. Rate is averaged: an item that appears in two lines at rate 50
+        /// shows Rate 50.
         /// </summary>
         public IEnumerable<CrystalRegisterBillWithGSTDTO> DetailsWithItems()
         {
@@ -154,7 +154,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
                 Taxable = it.Sum(ac => ac.dTaxableValue),
                 UnitName = it.Key.vUnitName,
                 Qty = it.Sum(ac => ac.dQty),
-                Rate = it.Sum(ac => ac.dRate),
+                Rate = it.Average(ac => ac.dRate),
                 CGST = it.Sum(ac => ac.dCGSTAmount),
                 SGST = it.Sum(ac => ac.dSGSTAmount),
                 IGST = it.Sum(ac => ac.dIGSTAmount),

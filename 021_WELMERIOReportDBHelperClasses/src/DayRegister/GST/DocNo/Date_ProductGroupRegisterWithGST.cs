@@ -121,7 +121,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo
                                 Discount = it.Sum(ac => ac.dDiscountTotal),
                                 Taxable = it.Sum(ac => ac.dTaxableValue),
                                 UnitName = it.Key.vUnitName,
-                                Qty = it.Sum(ac => ac.dQty), Rate = it.Sum(ac => ac.dRate),
+                                Qty = it.Sum(ac => ac.dQty), Rate = it.Average(ac => ac.dRate),
                                 CGST = it.Sum(ac => ac.dCGSTAmount),
                                 SGST = it.Sum(ac => ac.dSGSTAmount),
                                 IGST = it.Sum(ac => ac.dIGSTAmount),
