@@ -101,7 +101,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.PartyGroup
              Taxable = it.Sum(ac => ac.dTaxableTotal) * mulobj.GetTaxableMultipliyer(it.Sum(ac => ac.dTaxableTotal)),
              Tax = it.Sum(ac => ac.dTaxTotal) * mulobj.GetTaxMultipliyer(it.Sum(ac => ac.dTaxTotal)),
              Term = it.Sum(ac => ac.dTermTotal) * mulobj.GetTermMultipliyer(it.Sum(ac => ac.dTermTotal)),
-             Net = it.Sum(ac => ac.dNetBalance) * mulobj.NetMultipliyer(it.Sum(ac => ac.dNetBalance)),
+             Net = it.Sum(ac => ac.dNetBalance) * mulobj.GetNetMultipliyer(it.Sum(ac => ac.dNetBalance)),
 
          }).OrderBy(it=>it.Group1,new CrystalRegisterBillDTOGroupSorter()).ThenBy(it=>it.DOC,new CrystalRegisterBillDTO_DOCSorter());
         }
