@@ -136,6 +136,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister
             // Rebuilds both queries so the group, category and negative-balance settings made
             // after construction take effect; the constructor's build sees them all unset.
             this.initialize();
+            this.AddDateCondition();
             var strMtrQuery = this.MainQuery.BuildQuery();
             var balances = this.GetInitializedObject<StockStatusDTO>(dbh, strMtrQuery);
             strMtrQuery = this.SubQuery.BuildQuery();
@@ -239,19 +240,19 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister
         /// </summary>
         protected double MarkedBalance(double minQty, double maxQty, double reorderLvl)
         {
-            // Tests only whether a flag is set, so a flag set to false still picks its level.
+            // Tests whether a flag is true, so a flag set to false does not pick its level.
             // Precedence is reorder, then min, then max, then negative balance, which compares
             // against zero.
-            if (UseReorderLevel.HasValue)
+            if (UseReorderLevel == true)
                 return reorderLvl;
 
-            else if (UseMinLevel.HasValue)
+            else if (UseMinLevel == true)
                 return minQty;
 
-            else if (UseMaxLevel.HasValue)
+            else if (UseMaxLevel == true)
                 return maxQty;
 
-            else if (UseNegtiveBalanceLevel.HasValue)
+            else if (UseNegtiveBalanceLevel == true)
                 return 0;
 
             return 0;
