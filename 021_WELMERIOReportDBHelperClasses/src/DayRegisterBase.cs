@@ -245,7 +245,7 @@ namespace WELMERIO.Report.DBHelper.Classes
 
         /// <summary>
         /// Dates are sent as yyyy/MM/dd strings and both bounds are inclusive. A date condition is
-        /// added only when Upto has a value. With From alone, no date condition is applied.
+        /// added for whichever of From and Upto has a value.
         /// </summary>
         protected override void AddDateFromUptoCondition()
         {
@@ -263,6 +263,11 @@ namespace WELMERIO.Report.DBHelper.Classes
             {
                 this.MainQuery.AddWhere("BILL.dteDocDate", Comparison.LessOrEquals, this.Upto.Value.ToString("yyyy/MM/dd"), 1);
                 this.SubQuery.AddWhere("BILL.dteDocDate", Comparison.LessOrEquals, this.Upto.Value.ToString("yyyy/MM/dd"), 1);
+            }
+            else if (this.From.HasValue && !this.Upto.HasValue)
+            {
+                this.MainQuery.AddWhere("BILL.dteDocDate", Comparison.GreaterOrEquals, this.From.Value.ToString("yyyy/MM/dd"), 1);
+                this.SubQuery.AddWhere("BILL.dteDocDate", Comparison.GreaterOrEquals, this.From.Value.ToString("yyyy/MM/dd"), 1);
             }
         }
 
