@@ -1109,6 +1109,9 @@ namespace WELMERIO.Report.DBHelper.Classes
                 Itm_TaxMultipliyer = (a) => -1,
                 Itm_NetMultipliyer = (a) => -1,
 
+                CalculatedNetMultipliyer = (a) => -1,
+                CalculatedTermMultipliyer = (a) => -1,
+
                 QtyMultipliyer = (a) => -1,
             };
         }
