@@ -94,9 +94,9 @@ namespace WELMERIO.Report.DBHelper.Classes
             sbConds.AppendLine("BILLITEMS.iUnitCode >");
             sbConds.AppendLine("U.vUnitName >");
             // The adjusted quantity is brought into the purchase unit. If it was entered in
-            // another unit it is divided by the item's conversion factor. For example, 24 with a
-            // factor of 12 gives 2.
-            sbConds.AppendLine(" CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty/IT.dUnitConvFactor END AS dAdjQtyPU  >");
+            // another unit it is multiplied by the item's conversion factor. For example, 2 with a
+            // factor of 12 gives 24.
+            sbConds.AppendLine(" CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty*IT.dUnitConvFactor END AS dAdjQtyPU  >");
             sbConds.AppendLine("BILLITEMS.dMainQtyPU >");
             sbConds.AppendLine("(BILLITEMS.dMainQtyPU / IT.dUnitConvFactor) AS dMainQtySU  >");
             // Gives the rate per purchase unit, rounded to 2 places. A zero quantity divides by 1,
