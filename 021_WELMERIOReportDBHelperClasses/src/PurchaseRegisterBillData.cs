@@ -94,9 +94,9 @@ namespace WELMERIO.Report.DBHelper.Classes
             subheader.AppendLine("U.vUnitName >");
             subheader.AppendLine("BILLITEMS.dMainQtyPU >");
             // The adjustment quantity is given in the primary unit. It is used as is when it is
-            // already in that unit, and otherwise divided by the item's conversion factor. For
-            // example, dAdjQty 24 with dUnitConvFactor 12 gives dAdjQtyPU 2.
-            subheader.AppendLine(" CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty/IT.dUnitConvFactor END AS dAdjQtyPU  >");
+            // already in that unit, and otherwise multiplied by the item's conversion factor. For
+            // example, dAdjQty 2 with dUnitConvFactor 12 gives dAdjQtyPU 24.
+            subheader.AppendLine(" CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty*IT.dUnitConvFactor END AS dAdjQtyPU  >");
             // Converts the primary-unit quantity to the secondary unit. For example, dMainQtyPU 24
             // with factor 12 gives dMainQtySU 2.
             subheader.AppendLine("(BILLITEMS.dMainQtyPU / IT.dUnitConvFactor ) AS dMainQtySU >");

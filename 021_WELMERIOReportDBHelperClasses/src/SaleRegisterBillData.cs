@@ -106,9 +106,9 @@ namespace WELMERIO.Report.DBHelper.Classes
             stTemp.Add("BILLITEMS.iUnitCode ");
             stTemp.Add("U.vUnitName ");
             // The adjusted quantity is reported in the primary unit: it passes through as is when
-            // already in that unit, otherwise it is divided by the conversion factor. A factor of
-            // 0 or NULL raises an error or yields NULL.
-            stTemp.Add(" CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty/IT.dUnitConvFactor END AS dAdjQtyPU ");
+            // already in that unit, otherwise it is multiplied by the conversion factor. A NULL
+            // factor yields NULL.
+            stTemp.Add(" CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty*IT.dUnitConvFactor END AS dAdjQtyPU ");
             stTemp.Add("BILLITEMS.dMainQtyPU ");
             // Primary-unit quantity divided by the conversion factor gives the secondary-unit
             // quantity; for example, 24 units with a factor of 12 gives 2.
