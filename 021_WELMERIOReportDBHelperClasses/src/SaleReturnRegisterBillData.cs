@@ -92,9 +92,9 @@ namespace WELMERIO.Report.DBHelper.Classes
             query2Columns.AppendLine("BILLITEMS.iUnitCode >");
             query2Columns.AppendLine("U.vUnitName >");
             // The adjusted quantity is reported in the primary unit. When the adjustment was
-            // entered in another unit, it is divided by dUnitConvFactor. For example, a dAdjQty of
-            // 24 with a factor of 12 gives 2.
-            query2Columns.AppendLine("CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty/IT.dUnitConvFactor END AS dAdjQtyPU  >");
+            // entered in another unit, it is multiplied by dUnitConvFactor. For example, a dAdjQty of
+            // 2 with a factor of 12 gives 24.
+            query2Columns.AppendLine("CASE WHEN BILLITEMS.iUnitCodeAdj=IT.iPUnitCode THEN BILLITEMS.dAdjQty ELSE BILLITEMS.dAdjQty*IT.dUnitConvFactor END AS dAdjQtyPU  >");
             query2Columns.AppendLine("BILLITEMS.dMainQtyPU >");
             // dMainQtySU divides by dUnitConvFactor with no zero guard, unlike dRatePU. For
             // example, a dMainQtyPU of 10 with a factor of 5 gives 2.
