@@ -237,12 +237,14 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
             if (From.HasValue && Upto.HasValue)
             {
                 // Dates are passed as MM/dd/yyyy text, which relies on the database reading that
-                // order; with only From set, no date filter is added.
+                // order; with only one bound set, only that bound is applied.
                 _tableQuery.AddWhere("dteTranDate", Comparison.MoreThanEqualTo, From.Value.ToString("MM/dd/yyyy"), JoiningOperator.AND);
                 _tableQuery.AddWhere("dteTranDate", Comparison.LessThanEqualTo, Upto.Value.ToString("MM/dd/yyyy"), JoiningOperator.AND);
             }
             else if (!From.HasValue && Upto.HasValue)
                 _tableQuery.AddWhere("dteTranDate", Comparison.LessThanEqualTo, Upto.Value.ToString("MM/dd/yyyy"), JoiningOperator.AND);
+            else if (From.HasValue && !Upto.HasValue)
+                _tableQuery.AddWhere("dteTranDate", Comparison.MoreThanEqualTo, From.Value.ToString("MM/dd/yyyy"), JoiningOperator.AND);
 
 
             _tableQuery.AddWhere("vDocType", Comparison.EqualTo, "ProductBatchOpen");

@@ -67,17 +67,13 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
 
         protected override void AddWhereClasues()
         {
-            // Only a range with both From and Upto filters by date; with only From set, no date or
-            // document type condition is added here.
+            // With From set, the opening takes rows up to From whether or not Upto is set.
             if (From.HasValue)
             {
-                if (Upto.HasValue)
-                {
-                    WhereClause pw = _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, From.Value.ToString("MM/dd/yyyy"));
-                    // Rows with no transaction date also count towards opening.
-                    pw.AddClause(LogicOperator.Or, Comparison.Equals, null);
-                    _tableQuery.AddWhere("vDocType", Comparison.Equals, "ProductBatchOpen");
-                }
+                WhereClause pw = _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, From.Value.ToString("MM/dd/yyyy"));
+                // Rows with no transaction date also count towards opening.
+                pw.AddClause(LogicOperator.Or, Comparison.Equals, null);
+                _tableQuery.AddWhere("vDocType", Comparison.Equals, "ProductBatchOpen");
             }
             else if (!From.HasValue)
             {

@@ -64,11 +64,10 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
         {
             if (From.HasValue)
             {
+                // From and Upto bound the range; with only From set, only From is applied.
+                _tableQuery.AddWhere("dteTranDate", Comparison.Greaterdatediv, From.Value.ToString("MM/dd/yyyy"));
                 if (Upto.HasValue)
                 {
-                    // From and Upto bound the range; with only From set, no date filter is
-                    // applied.
-                    _tableQuery.AddWhere("dteTranDate", Comparison.Greaterdatediv, From.Value.ToString("MM/dd/yyyy"));
                     _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, Upto.Value.ToString("MM/dd/yyyy"));
                 }
             }
