@@ -77,6 +77,13 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
                         _builder.Where("where2",
                         @"(  dteTranDate > @dteDocDate2 AND dteTranDate <= @dteDocDate3 ) ", new { dteDocDate2 = From, dteDocDate3 = Upto });
                     }
+                    else
+                    {
+                        _builder.Where("where1",
+                        @"(vDocType =@vDocType OR dteTranDate IS NULL OR  dteTranDate<= @dteDocDate1) ", new { vDocType = "Master", dteDocDate1 = From });
+                        _builder.Where("where2",
+                        @"(  dteTranDate > @dteDocDate2 ) ", new { dteDocDate2 = From });
+                    }
                 }
                 else if (!From.HasValue)
                 {
@@ -201,9 +208,9 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
 
             // For each item the rows are taken again from the full list in query order; the first
             // row seeds the balance and later rows chain from the previous one.
-            foreach (var it in queryresults.GroupBy(it => it.iItemCode))
+            foreach (var it in queryresults.GroupBy(it => new { it.iItemCode, Loc = _withLocationGroup ? it.vLocationName : null }))
             {
-                List<StockDTO> varitems = queryresults.Where(ac => ac.iItemCode == it.First().iItemCode).ToList();
+                List<StockDTO> varitems = queryresults.Where(ac => ac.iItemCode == it.Key.iItemCode && (!_withLocationGroup || ac.vLocationName == it.Key.Loc)).ToList();
                 foreach (var item in varitems)
                 {
                     if (!key)
