@@ -32,11 +32,11 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
         {
             if (From.HasValue)
             {
+                // The range excludes the From day itself, which belongs to opening, and
+                // includes Upto.
+                _tableQuery.AddWhere("dteTranDate", Comparison.Greater, From.Value.ToString("MM/dd/yyyy"));
                 if (Upto.HasValue)
                 {
-                    // The range excludes the From day itself, which belongs to opening, and
-                    // includes Upto.
-                    _tableQuery.AddWhere("dteTranDate", Comparison.Greater, From.Value.ToString("MM/dd/yyyy"));
                     _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, Upto.Value.ToString("MM/dd/yyyy"));
                 }
             }

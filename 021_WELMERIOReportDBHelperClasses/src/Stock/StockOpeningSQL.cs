@@ -47,12 +47,9 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
         {
             if (From.HasValue)
             {
-                if (Upto.HasValue)
-                {
-                    WhereClause pw = _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, From.Value.ToString("MM/dd/yyyy"));
-                    // Undated rows, compared to null, also count as opening.
-                    pw.AddClause(LogicOperator.Or, Comparison.Equals, null);
-                }
+                WhereClause pw = _tableQuery.AddWhere("dteTranDate", Comparison.Lessdatediv, From.Value.ToString("MM/dd/yyyy"));
+                // Undated rows, compared to null, also count as opening.
+                pw.AddClause(LogicOperator.Or, Comparison.Equals, null);
             }
             else if (!From.HasValue)
             {
