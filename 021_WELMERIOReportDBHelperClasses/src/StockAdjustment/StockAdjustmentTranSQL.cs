@@ -87,6 +87,12 @@ namespace WELMERIO.Report.DBHelper.Classes.StockAdjustment
                
             } 
 
+            if (From != null && Upto == null)
+            {
+                _tableQuery.AddWhere("SADD.dteDocDate", Comparison.GreaterThanOrEqual, From.Value.ToString("yyyy/MM/dd"));
+                _tableItemsQuery.AddWhere("SADD.dteDocDate", Comparison.GreaterThanOrEqual, From.Value.ToString("yyyy/MM/dd"));
+            }
+
             if (SelectedLocation != null)
             {
                 // -1 selects lines with no location (NULL) alongside the listed ids.
