@@ -98,6 +98,11 @@ namespace WELMERIO.Report.DBHelper.Classes.StockAdjustment
                 _tableItemsQuery.AddWhere("SADD.dteDocDate", Comparison.SmallerThanOrEqual, Upto.Value.ToString("yyyy/MM/dd"));
                
             } 
+            if (From != null && Upto == null)
+            {
+                _tableQuery.AddWhere("SADD.dteDocDate", Comparison.GreaterThanOrEqual, From.Value.ToString("yyyy/MM/dd"));
+                _tableItemsQuery.AddWhere("SADD.dteDocDate", Comparison.GreaterThanOrEqual, From.Value.ToString("yyyy/MM/dd"));
+            }
 
             if (SelectedLocation != null)
             {
