@@ -58,8 +58,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockIssue
         /// </summary>
         private StringBuilder sb = new StringBuilder();
         /// <summary>
-        /// Where clauses pile up on this builder and are never cleared, so every call adds another
-        /// copy of the same conditions.
+        /// Where clauses are collected on this builder; Initialize replaces it before each query.
         /// </summary>
         protected SqlBuilder _builder = new SqlBuilder();
         protected SqlBuilder.Template _sqlTemplate; 
@@ -71,6 +70,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockIssue
         protected override void Initialize()
         {
             sb.Length = 0;
+            _builder = new SqlBuilder();
             sb.AppendLine("SELECT ");
             sb.AppendLine("  IVD.iDocNo");
             sb.AppendLine("	,IVD.iShowID");
