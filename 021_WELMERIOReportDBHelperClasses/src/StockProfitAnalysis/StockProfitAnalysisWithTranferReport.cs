@@ -83,13 +83,14 @@ namespace WELMERIO.Report.DBHelper.Classes.StockProfitAnalysis
                             into ac
                         select new BillItemDTO
                         {
-                            // This branch leaves dMainQty unset, so SoldQty is 0 when grouping by
+                            // This branch also sums dMainQty, so SoldQty is filled when grouping by
                             // location.
                             iItemCode = ac.Key.iItemCode,
                             vItemFullName = ac.Key.vItemFullName,
                             iLocationID = ac.Key.iLocationID,
                             vLocationName = ac.Key.vLocationName,
                             dMainQtyPU = ac.Sum(tt => tt.dMainQtyPU),
+                            dMainQty = ac.Sum(tt => tt.dMainQty),
                             dProductValue = ac.Sum(tt => tt.dProductValue),
                             dTaxableValue = ac.Sum(tt => tt.dTaxableValue),
                             dNetTotal = ac.Sum(tt => tt.dNetTotal),
@@ -185,6 +186,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockProfitAnalysis
             foreach (var t in items)
             {
                 t.dMainQtyPU = t.dMainQtyPU*-1;
+                t.dMainQty = t.dMainQty*-1;
                 t.dMainQtySU = t.dMainQtySU*-1;
                 t.dProductValue = t.dProductValue*-1;
                 t.dTaxableValue = t.dTaxableValue*-1;
