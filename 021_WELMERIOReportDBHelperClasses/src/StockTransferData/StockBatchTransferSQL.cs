@@ -101,8 +101,8 @@ namespace WELMERIO.Report.DBHelper.Classes.StockTransferData
                 {
                     // Dates are sent as yyyy/MM/dd text; the final true argument is passed to
                     // AddWhere unchanged.
-                    _tableQuery.AddWhere("ISDOC.dteDocDate", Comparison.GreaterThanOrEqualTo, From.Value.ToString("yyyy/MM/dd"), true);
-                    _tableQuery.AddWhere("ISDOC.dteDocDate", Comparison.SmallerThanOrEqualTo, Upto.Value.ToString("yyyy/MM/dd"), true);
+                    _tableQuery.AddWhere("IST.dteDocDate", Comparison.GreaterThanOrEqualTo, From.Value.ToString("yyyy/MM/dd"), true);
+                    _tableQuery.AddWhere("IST.dteDocDate", Comparison.SmallerThanOrEqualTo, Upto.Value.ToString("yyyy/MM/dd"), true);
 
                     _tableItemsQuery.AddWhere("ISDOC.dteDocDate", Comparison.GreaterThanOrEqualTo, From.Value.ToString("yyyy/MM/dd"), true);
                     _tableItemsQuery.AddWhere("ISDOC.dteDocDate", Comparison.SmallerThanOrEqualTo, Upto.Value.ToString("yyyy/MM/dd"), true);
@@ -130,6 +130,21 @@ namespace WELMERIO.Report.DBHelper.Classes.StockTransferData
                 {
                     _tableItemsQuery
                         .AddWhere("ISDOC.iDestinationLocationID", Comparison.In, new SqlLiteral(GetIntToParam(DestinationLocationID)), true);
+                }
+            }
+
+            if (SourceLocationID != null)
+            {
+                if (SourceLocationID.Contains(-1))
+                {
+                    _tableItemsQuery
+                        .AddWhere("ISDOC.iSourceLocationID", Comparison.Equals, null, true)
+                        .AddClause(LogicOperator.Or, Comparison.In, new SqlLiteral(GetIntToParam(SourceLocationID)));
+                }
+                else
+                {
+                    _tableItemsQuery
+                        .AddWhere("ISDOC.iSourceLocationID", Comparison.In, new SqlLiteral(GetIntToParam(SourceLocationID)), true);
                 }
             }
 
