@@ -85,20 +85,24 @@ namespace WELMERIO.Report.DBHelper.Classes.StockTransferData
         {
             if (From != null && Upto != null)
             {
-                // The document query selects from alias IST only, while these conditions name
-                // ISDOC.
-                _tableQuery.AddWhere("ISDOC.dteDocDate", Comparison.GreaterOrEquals, From.Value.ToString("yyyy/MM/dd"), 1);
-                _tableQuery.AddWhere("ISDOC.dteDocDate", Comparison.LessOrEquals, Upto.Value.ToString("yyyy/MM/dd"), 1);
+                // The document query selects from alias IST only, so its conditions name IST.
+                _tableQuery.AddWhere("IST.dteDocDate", Comparison.GreaterOrEquals, From.Value.ToString("yyyy/MM/dd"), 1);
+                _tableQuery.AddWhere("IST.dteDocDate", Comparison.LessOrEquals, Upto.Value.ToString("yyyy/MM/dd"), 1);
                 _tableItemsQuery.AddWhere("ISDOC.dteDocDate", Comparison.GreaterOrEquals, From.Value.ToString("yyyy/MM/dd"), 1);
                 _tableItemsQuery.AddWhere("ISDOC.dteDocDate", Comparison.LessOrEquals, Upto.Value.ToString("yyyy/MM/dd"), 1);
             }
             else
             {
-                // With only an end date, only the item query is limited; a lone start date adds no
-                // date filter to either query.
+                // With only one date given, both queries are limited on that side alone.
                 if (Upto != null)
                 {
+                    _tableQuery.AddWhere("IST.dteDocDate", Comparison.LessOrEquals, Upto.Value.ToString("yyyy/MM/dd"), 1);
                     _tableItemsQuery.AddWhere("ISDOC.dteDocDate", Comparison.LessOrEquals, Upto.Value.ToString("yyyy/MM/dd"), 1);
+                }
+                if (From != null)
+                {
+                    _tableQuery.AddWhere("IST.dteDocDate", Comparison.GreaterOrEquals, From.Value.ToString("yyyy/MM/dd"), 1);
+                    _tableItemsQuery.AddWhere("ISDOC.dteDocDate", Comparison.GreaterOrEquals, From.Value.ToString("yyyy/MM/dd"), 1);
                 }
                 
             }
@@ -115,6 +119,16 @@ namespace WELMERIO.Report.DBHelper.Classes.StockTransferData
                 }
                 
                
+            }
+
+            if (SourceLocationID != null)
+            {
+                if (SourceLocationID.Contains(-1))
+                { _tableItemsQuery.AddWhere("ISDOC.iSourceLocationID", Comparison.Equals, null, 1).AddClause(LogicOperator.Or, Comparison.In, new SqlLiteral(GetIntToParam(SourceLocationID))); }
+                else
+                {
+                    _tableItemsQuery.AddWhere("ISDOC.iSourceLocationID", Comparison.In, new SqlLiteral(GetIntToParam(SourceLocationID)), 1);
+                }
             }
 
             if (ItemSelected != null)
