@@ -430,9 +430,8 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
                     else
                     {
                         o.BalanceValue = opening1.dOpeningValue;
-                        // A zero opening quantity leads to the same division problem as the other
-                        // actual-price branches.
-                        o.Rate = o.BalanceValue / o.BalanceQty;
+                        // A zero opening quantity gives a rate of 0 instead of a division by zero.
+                        o.Rate = o.BalanceQty == 0 ? 0 : o.BalanceValue / o.BalanceQty;
                     }
                     if (_eValType == eStockValuatiionType.PRODUCTGROUP)
                     {
@@ -506,9 +505,9 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
                     billObj.BalanceValue = _stockValuationBeforeTax ? t.dTaxableValue : t.dTaxableValue + t.dTaxTotal;
                 }
                 
-                // Rate is value over quantity, so a bill line with zero quantity cannot be priced
-                // this way.
-                billObj.Rate = billObj.BalanceValue / billObj.BalanceQty;
+                // Rate is value over quantity, and a bill line with zero quantity gets a rate
+                // of 0.
+                billObj.Rate = billObj.BalanceQty == 0 ? 0 : billObj.BalanceValue / billObj.BalanceQty;
             }
             if (_eValType == eStockValuatiionType.PRODUCTGROUP)
             {
