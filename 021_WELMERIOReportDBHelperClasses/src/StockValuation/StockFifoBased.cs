@@ -463,8 +463,8 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
                         }
 
                         // Each issue row consumes receipt rows from the top of SaleStack.
-                        // Stack.Pop throws InvalidOperationException on an empty stack, so total
-                        // issues for an item must not exceed its total receipts. Example: receipts
+                        // Matching stops once the stack is empty, so issues beyond an item's total
+                        // receipts are left unmatched. Example: receipts
                         // 10 @ 5.00 then 8 @ 6.00, and an issue of 12. The 10 is used up and the
                         // issue drops to 2. Then 2 is taken from the 8, leaving 6 @ 6.00 on the
                         // stack.
@@ -472,7 +472,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
                         {
                             var aStackItem = buyStack.Pop();
                             bool fLoop = true;
-                            while (fLoop)
+                            while (fLoop && SaleStack.Count > 0)
                             {
                                 var topItem = SaleStack.Pop();
                                 // A receipt fully used up (remainder 0) is not pushed back. A
@@ -598,10 +598,10 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
                         {
                             var aStackItem = buyStack.Pop();
                             bool fLoop = true;
-                            while (fLoop)
+                            while (fLoop && SaleStack.Count > 0)
                             {
-                                // SaleStack holds only this item and location's receipts. Issues
-                                // at the location must not exceed its receipts, or Pop throws.
+                                // SaleStack holds only this item and location's receipts. Matching
+                                // stops once those receipts run out.
                                 var topItem = SaleStack.Pop();
                                 if (topItem.dQtyPU >= aStackItem.dQtyPU)
                                 {
