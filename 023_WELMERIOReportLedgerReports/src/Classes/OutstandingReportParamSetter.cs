@@ -197,7 +197,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
 
                     // @QueryDate is the day after the chosen date, so every document dated on the
                     // chosen date passes this test whatever its time part.
-                    sbQ.AppendLine(" WHERE  (dteDocDate <= @QueryDate) "+selectionCond);
+                    sbQ.AppendLine(" WHERE  (dteDocDate < @QueryDate) "+selectionCond);
                     sbQ.AppendLine(") final");
                     // Fully settled documents give 0 and are dropped. A document that is
                     // over-adjusted gives a negative value and is dropped as well.
