@@ -156,7 +156,8 @@ namespace WELMERIO.Report.LedgerReports.Classes
             sbQ.AppendLine("GROUP BY iPartyTranIDCr");
             sbQ.AppendLine(") CRTRAN ON PAD.iPartyTranID = CRTRAN.iPartyTranIDCr");
 
-            sbQ.AppendLine(" WHERE  (dteDocDate <= @QueryDate) "+selectionCond);
+            // Documents keep their time of day, so the bound is the midnight after the as-on date.
+            sbQ.AppendLine(" WHERE  (dteDocDate < DATEADD(dd, 1, @QueryDate)) "+selectionCond);
             sbQ.AppendLine(") final");
             sbQ.AppendLine(" WHERE  ( (Debit + Credit) > 0 ) ");
             // {0} and {1} are filled in below with string.Format, once for each range. Any other
@@ -178,7 +179,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
             SqlCommand cmd1 = new SqlCommand(sSQL1, _dbh.GetConnection());
             // Each command gets the same @QueryDate as the other queries, so all four ranges
             // measure age from one fixed date.
-            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate.AddDays(1);
+            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate;
             DataTable oht1 = _dbh.GetInitedDataTableObject(cmd1, true);
 
             string sSQL2 = string.Format(basicQuery, temp1+1, temp2);
@@ -186,7 +187,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
             cmd1 = null;
 
             cmd1 = new SqlCommand(sSQL2, _dbh.GetConnection());
-            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate.AddDays(1);
+            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate;
 
             DataTable oht2 = _dbh.GetInitedDataTableObject(cmd1, true);
 
@@ -196,7 +197,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
             cmd1 = null;
 
             cmd1 = new SqlCommand(sSQL3, _dbh.GetConnection());
-            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate.AddDays(1);
+            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate;
 
             DataTable oht3 = _dbh.GetInitedDataTableObject(cmd1, true);
 
@@ -205,7 +206,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
             cmd1.Dispose();
             cmd1 = null;
             cmd1 = new SqlCommand(sSQL4, _dbh.GetConnection());
-            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate.AddDays(1);
+            cmd1.Parameters.Add("@QueryDate", SqlDbType.SmallDateTime).Value = asDate;
 
             DataTable oht4 = _dbh.GetInitedDataTableObject(cmd1, true);
 
@@ -220,16 +221,16 @@ namespace WELMERIO.Report.LedgerReports.Classes
             dt.Columns.Add("#Total", typeof(double));
             dt.Columns.Add("doctype", typeof(string));
 
-            // Sets the opening date to 1 April of the as-on year. For an as-on date of 15 Feb 2024
-            // this gives 1 Apr 2024, and t.Days is -45.
-            DateTime OpeningDate = new DateTime(asDate.Year, 4, 1);
+            // Sets the opening date to the latest 1 April on or before the as-on date. For an as-on
+            // date of 15 Feb 2024 this gives 1 Apr 2023.
+            DateTime OpeningDate = new DateTime(asDate.Month >= 4 ? asDate.Year : asDate.Year - 1, 4, 1);
 
 
             int days = 0;
 
             TimeSpan t = asDate.Subtract(OpeningDate);
-            // The absolute value is taken because the as-on date can fall before 1 April. In that
-            // case the subtraction is negative.
+            // The absolute value is taken so the gap is never negative. The opening date does not
+            // fall after the as-on date.
             days = System.Math.Abs(t.Days);
 
 
