@@ -117,7 +117,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
 
                     ExCheckBox chk1 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("creditorChk");
-                    chk1.SelectionLogic = new SelectionHandler.DebtorSelection();
+                    chk1.SelectionLogic = new SelectionHandler.CreditorSelection();
                     ExCheckBox chk2 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("groupChk");
                     chk2.SelectionLogic = new SelectionHandler.PartyGroupSelection();
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("categoryChk");
@@ -129,7 +129,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
 
                     ExCheckBox chk1 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("creditorChk");
-                    chk1.SelectionLogic = new SelectionHandler.DebtorSelection();
+                    chk1.SelectionLogic = new SelectionHandler.CreditorSelection();
                     ExCheckBox chk2 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("groupChk");
                     chk2.SelectionLogic = new SelectionHandler.PartyGroupSelection();
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("categoryChk");
@@ -203,7 +203,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
 
                     ExCheckBox chk1 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("creditorChk");
-                    chk1.SelectionLogic = new SelectionHandler.DebtorSelection();
+                    chk1.SelectionLogic = new SelectionHandler.CreditorSelection();
                     ExCheckBox chk2 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyGroupChk");
                     chk2.SelectionLogic = new SelectionHandler.PartyGroupSelection();
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyCategoryChk");
@@ -215,7 +215,7 @@ namespace WELMERIO.Report.LedgerReports.Services
                     ctrlHoster.CreateUserCtrlFromXmlDefination(xmlString);
 
                     ExCheckBox chk1 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("creditorChk");
-                    chk1.SelectionLogic = new SelectionHandler.DebtorSelection();
+                    chk1.SelectionLogic = new SelectionHandler.CreditorSelection();
                     ExCheckBox chk2 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyGroupChk");
                     chk2.SelectionLogic = new SelectionHandler.PartyGroupSelection();
                     ExCheckBox chk3 = (ExCheckBox)ctrlHoster.GetUserCtrlFromName("partyCategoryChk");
