@@ -148,15 +148,15 @@ namespace WELMERIO.Report.MasterReports.Classes
 
                 string strWhereCondition = " WHERE ";
 
-                // The partyChk ids are matched against PSG.iPartySGroupID, a party category id,
-                // not a party ledger id.
+                // The partyChk ids are party ledger ids, so they are matched against
+                // MDM.iPartyLedgerID.
                 string partyCondt = UserSelectionSupport.GetSimpleSelectionConditionOnlyIds(hoster, "partyChk");
                 string productCondt = UserSelectionSupport.GetSimpleSelectionConditionOnlyIds(hoster, "productCategoryChk");
 
                 if (partyCondt.Length == 0)
-                    strWhereCondition += " PSG.iPartySGroupID IS NOT NULL ";
+                    strWhereCondition += "  MDM.iPartyLedgerID IS NOT NULL ";
                 else
-                    strWhereCondition += "  PSG.iPartySGroupID IN (" + partyCondt + ") ";
+                    strWhereCondition += "  MDM.iPartyLedgerID IN (" + partyCondt + ") ";
 
                 // The product filter here applies to product categories (ISG), not to single
                 // items.
@@ -165,7 +165,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 else
                     strWhereCondition += " AND ISG.iSGroupCode IN (" + productCondt + ")";
 
-                strCommand += strWhereCondition + " AND  MDM.iPartyLedgerID IS NULL AND MDM.iItemCode IS NULL ";
+                strCommand += strWhereCondition + " AND PSG.iPartySGroupID IS NULL AND MDM.iItemCode IS NULL ";
             }
             else if (_subReportType == eReportType.PartyCategoryDiscountMaster)
             {

@@ -181,7 +181,7 @@ namespace WELMERIO.Report.MasterReports.Classes
             }
             else if (_subReportType == eReportType.PartyProductCategoryMaster)
             {
-                strQuery = strQuery + "SELECT  PSG.vPartySGroupName AS Group1,   IT.vItemFullName AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
+                strQuery = strQuery + "SELECT  PL.vContactName AS Group1,   IT.vItemFullName AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +
                                   "  WHEN" +
                                   "  TL.vLedgerName IS NULL THEN 'Not Applicable'" +
@@ -202,11 +202,11 @@ namespace WELMERIO.Report.MasterReports.Classes
 
                 if (partyCategories.Length == 0)
                 {
-                    Where = Where + " PSG.iPartySGroupID IS NOT NULL ";
+                    Where = Where + "  PTM.iPartyLedgerID IS NOT NULL ";
                 }
                 else
                 {
-                    Where = Where + "  PSG.iPartySGroupID IN (" + partyCategories + ") ";
+                    Where = Where + "  PTM.iPartyLedgerID IN (" + partyCategories + ") ";
                 }
                 if (productCategories.Length == 0)
                 {
@@ -216,7 +216,7 @@ namespace WELMERIO.Report.MasterReports.Classes
                 {
                     Where = Where + " AND ISG.iSGroupCode IN (" + productCategories + ")";
                 }
-                strQuery = strQuery + Where + " AND  PTM.iPartyLedgerID IS NULL AND PTM.iItemCode IS NULL ";
+                strQuery = strQuery + Where + " AND PSG.iPartySGroupID IS NULL AND PTM.iItemCode IS NULL ";
             }
             else if (_subReportType == eReportType.PartyCategoryTaxMaster)
             {
