@@ -67,13 +67,12 @@ namespace WELMERIO.Report.Reconciliation.Classes
                 stb.AppendLine(@"           PTAX.iTaxTypeID, ");
                 stb.AppendLine(@"           TT.vTaxType, ");
                 stb.AppendLine(@"           IT.iItemCode, ");
-                // Both rule lookups match the item's HSN code with dteRuleStart on or after the
-                // document date. When no rule matches, the code comes back as '' and the
+                // Both rule lookups match the item's HSN code with the latest dteRuleStart on or
+                // before the document date. When no rule matches, the code comes back as '' and the
                 // percentage as -1.
-                stb.AppendLine(@"           ISNULL((SELECT TOP 1 vHSNCode from GSTTaxRule AS GST WHERE GST.dteRuleStart >= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode),'') AS vTAXHSNCode, ");
-                // MAX collapses all matching rules to one value, so TOP 1 never chooses between
-                // rows here.
-                stb.AppendLine(@"           ISNULL((SELECT TOP 1 MAX(dTaxPercent) from GSTTaxRule AS GST WHERE GST.dteRuleStart >= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode) ,-1) AS dTAXHSNPercentage,");
+                stb.AppendLine(@"           ISNULL((SELECT TOP 1 vHSNCode from GSTTaxRule AS GST WHERE GST.dteRuleStart <= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode ORDER BY GST.dteRuleStart DESC),'') AS vTAXHSNCode, ");
+                // Among rules starting on the same date, the highest percentage is taken.
+                stb.AppendLine(@"           ISNULL((SELECT TOP 1 dTaxPercent from GSTTaxRule AS GST WHERE GST.dteRuleStart <= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode ORDER BY GST.dteRuleStart DESC, dTaxPercent DESC) ,-1) AS dTAXHSNPercentage,");
                 stb.AppendLine(@"           GL.iLedgerID AS iTaxLedgerID  ");
                 // Every join is LEFT OUTER, so a tax line with no ledger, type or item still
                 // returns a row. Those columns come back as NULL.
@@ -108,8 +107,8 @@ namespace WELMERIO.Report.Reconciliation.Classes
                 stb.AppendLine(@"           PTAX.iTaxTypeID, ");
                 stb.AppendLine(@"           TT.vTaxType, ");
                 stb.AppendLine(@"           IT.iItemCode, ");
-                stb.AppendLine(@"           ISNULL((SELECT TOP 1 vHSNCode from GSTTaxRule AS GST WHERE GST.dteRuleStart >= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode),'') AS vTAXHSNCode, ");
-                stb.AppendLine(@"           ISNULL((SELECT TOP 1 MAX(dTaxPercent) from GSTTaxRule AS GST WHERE GST.dteRuleStart >= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode) ,-1) AS dTAXHSNPercentage,");
+                stb.AppendLine(@"           ISNULL((SELECT TOP 1 vHSNCode from GSTTaxRule AS GST WHERE GST.dteRuleStart <= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode ORDER BY GST.dteRuleStart DESC),'') AS vTAXHSNCode, ");
+                stb.AppendLine(@"           ISNULL((SELECT TOP 1 dTaxPercent from GSTTaxRule AS GST WHERE GST.dteRuleStart <= PB.dteDocDate AND IT.vHSNCode= GST.VHSNCode ORDER BY GST.dteRuleStart DESC, dTaxPercent DESC) ,-1) AS dTAXHSNPercentage,");
                 stb.AppendLine(@"           GL.iLedgerID AS iTaxLedgerID  ");
                 stb.AppendLine(@" FROM         SaleTaxes AS PTAX LEFT OUTER JOIN ");
                 stb.AppendLine(@"                      SaleBill AS PB ON PTAX.iDocNo = PB.iDocNo LEFT OUTER JOIN ");
@@ -243,7 +242,7 @@ namespace WELMERIO.Report.Reconciliation.Classes
                  //detect documents with tax percent specified but tax is 0
 
 
-                var mismatches = needed.Where(it => it.dTaxAmount == 0 && it.dTAXHSNPercentage != 0);
+                var mismatches = needed.Where(it => it.dTaxAmount == 0 && it.dTAXHSNPercentage > 0);
 
                 // iSL formats with two digits minimum, for example 3 becomes "03".
                 foreach (var item in mismatches)
