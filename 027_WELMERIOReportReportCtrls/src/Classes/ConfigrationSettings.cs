@@ -263,9 +263,9 @@ namespace WELMERIO.Report.ReportCtrls.Classes
             //Exclude first and last chars
             str = str.Substring(nTrim + 1, nTrim2 - nTrim - 1);
 
-            // An empty name or value leaves one part, so strs[1] throws; '^' inside a value splits
+            // An empty name or value is kept as an empty part; '^' inside a value splits
             // it too.
-            string[] strs = str.Split(new char[] {'^'},StringSplitOptions.RemoveEmptyEntries);
+            string[] strs = str.Split(new char[] {'^'},StringSplitOptions.None);
             
             useroption.ParameName = strs[0];
             useroption.ParamValue = strs[1];
