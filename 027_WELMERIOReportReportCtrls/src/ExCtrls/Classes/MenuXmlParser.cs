@@ -86,10 +86,9 @@ namespace WELMERIO.Report.ReportCtrls.ExCtrls.Classes
                     {
                         if (xnd2.NodeType == XmlNodeType.Comment) continue;
                         MenuObj mObj2 = new MenuObj();
-                        // Unlike first-level entries, sub-entries take the size as is, so an unset
-                        // size gives them 0 by 0.
-                        mObj2.Width = nMenuWidth;
-                        mObj2.Height = nMenuHeight;
+                        // Like first-level entries, zero means not set, so the MenuObj defaults stay.
+                        if (nMenuWidth != 0) mObj2.Width = nMenuWidth;
+                        if (nMenuHeight != 0) mObj2.Height = nMenuHeight;
 
                         foreach (XmlAttribute attr in xnd2.Attributes)
                         {
