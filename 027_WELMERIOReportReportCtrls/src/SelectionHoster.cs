@@ -172,7 +172,7 @@ namespace WELMERIO.Report.ReportCtrls
             List<Control> controls = new List<Control>();
             
             //Check for panel settings if 
-            foreach ( XmlAttribute attrib in xDoc.FirstChild.Attributes )
+            foreach ( XmlAttribute attrib in xDoc.DocumentElement.Attributes )
             {
                 //check if info panel is needed
                 if ( attrib.Name == "ShowInfoPanel" )
@@ -199,7 +199,7 @@ namespace WELMERIO.Report.ReportCtrls
             }
             
             // Controls and Rules are handled in document order, so either section may come first.
-            foreach ( XmlNode node in xDoc.FirstChild.ChildNodes )
+            foreach ( XmlNode node in xDoc.DocumentElement.ChildNodes )
             {
                 if ( node.Name == "Controls" )
                 {
@@ -400,6 +400,8 @@ namespace WELMERIO.Report.ReportCtrls
         /// </summary>
         public void ClearAllCtrl()
         {
+            _processRules = false;
+            _listOfRules.Clear();
             _controlCollectionBackUp.Clear();
             _controlInfoText.Clear();
             // Clearing this.Controls also removes pnlGradient, so it is added back as the only
@@ -762,6 +764,7 @@ namespace WELMERIO.Report.ReportCtrls
                     dctrl = ctrl as ExDateCtrl;
                     mc = ctrl as ExMultipleChoiceBox;
                     checkBox = ctrl as ExCheckBox;
+                    tb = ctrl as ExTextBox;
                     if ( ctrl != null )
                     {
                         if(dctrl != null)
@@ -775,6 +778,10 @@ namespace WELMERIO.Report.ReportCtrls
                             SetTargerCtrlValue( rule.Target, rule.TargerAction, rule.TargetValue );
                         }
                         else if (mc != null && mc.Value.ToLower() == rule.SourceValue.ToLower())
+                        {
+                            SetTargerCtrlValue( rule.Target, rule.TargerAction, rule.TargetValue );
+                        }
+                        else if (tb != null && tb.Value.ToLower() == rule.SourceValue.ToLower())
                         {
                             SetTargerCtrlValue( rule.Target, rule.TargerAction, rule.TargetValue );
                         }
