@@ -263,6 +263,11 @@ namespace WELMERIO.Report.ReportCtrls
             // value. Unticking leaves it empty.
             if (!_enbaleMultipleSelection) { 
                 _dtUserSelected.Rows.Clear();
+                if (!this.dgvMain.VirtualMode)
+                {
+                    foreach (DataGridViewRow row in this.dgvMain.Rows)
+                        row.Cells[0].Value = false;
+                }
                 this.dgvMain.Invalidate();
             }
             if (chkValue)
