@@ -8,13 +8,13 @@ using WELMERIO.Report.ReportCtrls.ExCtrls.Classes;
 namespace WELMERIO.Report.SalePurchaseBatchRegisters.Services
 {
     /// <summary>
-    /// Purchase return register; this service is also created with false, so the returns checkbox
-    /// is kept.
+    /// Purchase return register; this service is created with true, so the include-returns controls
+    /// are removed.
     /// </summary>
     public class RenbeVoBatchPurchaseReturnRegister : ReportingServiceBase
     {
         public RenbeVoBatchPurchaseReturnRegister()
-            : base(new ReportService(false))
+            : base(new ReportService(true))
         {
 
         }

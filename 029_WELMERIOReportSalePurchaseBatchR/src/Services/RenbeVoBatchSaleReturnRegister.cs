@@ -8,13 +8,13 @@ using WELMERIO.Report.ReportCtrls.ExCtrls.Classes;
 namespace WELMERIO.Report.SalePurchaseBatchRegisters.Services
 {
     /// <summary>
-    /// Sale return register; this service is also created with false, so the returns checkbox is
-    /// kept.
+    /// Sale return register; this service is created with true, so the include-returns controls are
+    /// removed.
     /// </summary>
     public class RenbeVoBatchSaleReturnRegister : ReportingServiceBase
     {
         public RenbeVoBatchSaleReturnRegister()
-            : base(new ReportService(false))
+            : base(new ReportService(true))
         {
 
         }
