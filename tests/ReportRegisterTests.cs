@@ -181,6 +181,42 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void StockLedgerDailyBalancesByLocationRunEachLocationsBalanceOnItsOwn()
+        {
+            const string db = "WELMERIO_StockDailyLoc";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    "INSERT INTO Location (vLocationName) VALUES (N'North')",
+                    "INSERT INTO Location (vLocationName) VALUES (N'South')",
+                    // 10 in at North, 3 in at South, then 4 out at North.
+                    "INSERT INTO ItemTransaction (iItemCode, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, (SELECT iLocationID FROM Location WHERE vLocationName = N'North'), '2024-04-05', N'Purchase', 1, 1, 10 FROM Items",
+                    "INSERT INTO ItemTransaction (iItemCode, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, (SELECT iLocationID FROM Location WHERE vLocationName = N'South'), '2024-04-06', N'Purchase', 2, 2, 3 FROM Items",
+                    "INSERT INTO ItemTransaction (iItemCode, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, (SELECT iLocationID FROM Location WHERE vLocationName = N'North'), '2024-04-10', N'Sale', 1, 1, -4 FROM Items",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.Stock_LocationProduct);
+                SetDates(hoster);
+                ((ExCheckBox)hoster.GetUserCtrlFromName("ShowDaliyBalChk")).SelectedValue = "Checked";
+
+                ReportClass report = service.GetReportWorkerObj(eMainReportType.Stock, eReportType.Stock_LocationProduct, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Location Wise Stock" }, hoster);
+
+                // Each location's days: date, opening, inward, outward, balance (a location's first row shows its
+                // balance as its opening).
+                string[] rows = Tables(report)[0].Rows.Cast<System.Data.DataRow>().Where(r => r["Location"].ToString() != "Main Store")
+                    .Select(r => r["Location"] + " " + r["TextTranDate"] + " " + r["Opening"] + " " + r["PosTran"] + " " + r["NegTran"] + " " + r["Balance"]).ToArray();
+                Assert.Equal(new[] { "North 05/04/2024 10 10 0 10", "North 10/04/2024 10 0 -4 6", "South 06/04/2024 3 3 0 3" }, rows);
+            }
+        }
+
+        [Fact]
         public void BatchExpiryReportFiltersByThePickedProductsCategoriesGroupsAndBatches()
         {
             SelectionHoster hoster = Screen("<ExCheck Name=\"unitChk\" Text=\"Primary unit\" Value=\"Checked\"/>"
