@@ -189,6 +189,23 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void SelectionScreenWithAnXmlDeclarationBuildsItsControlsAndTextRules()
+        {
+            var hoster = new SelectionHoster();
+            hoster.CreateUserCtrlFromXmlDefination(
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?>"
+                + "<Selection ShowInfoPanel=\"No\"><Controls>"
+                + "<ExTextBox Name=\"daysExText\" Text=\"Days\" Value=\"30\"/>"
+                + "<ExMultipleChoiceBox Name=\"DSummary\" Text=\"Show\" Value=\"s\"><Choice Value=\"d\" Text=\"Detail\"/><Choice Value=\"s\" Text=\"Summary\"/></ExMultipleChoiceBox>"
+                + "</Controls><Rules><Rule Target=\"DSummary\" Action=\"Value\" Value=\"d\"><Condition Source=\"daysExText\" Value=\"0\"/></Rule></Rules></Selection>");
+
+            Assert.Equal("30", ((ExTextBox)hoster.GetUserCtrlFromName("daysExText")).Value);
+            // Typing 0 days asks for the detail.
+            ((ExTextBox)hoster.GetUserCtrlFromName("daysExText")).Value = "0";
+            Assert.Equal("d", ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value);
+        }
+
+        [Fact]
         public void SelectionListPagesAndSearchesTheMasterByName()
         {
             using (var dbh = new WELMERIO.Shared.SQLClient.DBH(true, ReportDatabaseFixture.DbName))

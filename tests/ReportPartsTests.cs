@@ -245,7 +245,7 @@ namespace WELMERIO.Tests
                     "INSERT INTO GLedger VALUES (10, 'CGST Output')",
                     "INSERT INTO TaxTypes VALUES (1, 'CGST')",
                     "INSERT INTO Items VALUES (5, '8471')",
-                    "INSERT INTO GSTTaxRule VALUES ('8471', '2025-01-01', 18)",
+                    "INSERT INTO GSTTaxRule VALUES ('8471', '2024-01-01', 18)",
                     // 202 is saved with its time on the Upto day
                     "INSERT INTO SaleBill VALUES (1, 201, '2024-04-02'), (2, 202, '2024-04-30 18:30')",
                     "INSERT INTO SaleItems VALUES (1, 1, 5, 1000), (2, 1, 5, 500)",
@@ -406,6 +406,123 @@ namespace WELMERIO.Tests
                     .Select(r => r.GetType().GetProperty("iShowDocID").GetValue(r) + ": " + r.GetType().GetProperty("sDescription").GetValue(r)).ToList();
 
                 Assert.Equal(new[] { "102: CGST Input  Mismatched With Doc Ledger SGST Input", "103: 9% Mismatched With Doc 6%" }, rows);
+            }
+        }
+
+        [Fact]
+        public void SaleTaxReconciliationTakesTheGstRuleInForceOnTheBillDate()
+        {
+            using (DBH dbh = CompanyDatabase())
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE SaleBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime)",
+                    "CREATE TABLE SaleItems (iDocNo int, iSL int, iItemCode int, dTaxableValue float)",
+                    "CREATE TABLE SaleTaxes (iDocNo int, iItemSL int, iLedgerID int, iTaxTypeID int, dPercent float, dAmount float, vBasedOn varchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100))",
+                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
+                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vHSNCode varchar(20))",
+                    "CREATE TABLE GSTTaxRule (vHSNCode varchar(20), dteRuleStart datetime, dTaxPercent float)",
+                    "INSERT INTO GLedger VALUES (10, 'CGST Output')",
+                    "INSERT INTO TaxTypes VALUES (1, 'CGST')",
+                    // 5 is exempt until a rate starts next year, 6 has no rule, 7 has a rate
+                    "INSERT INTO Items VALUES (5, '0401'), (6, '9999'), (7, '8471')",
+                    "INSERT INTO GSTTaxRule VALUES ('0401', '2024-01-01', 0), ('0401', '2025-01-01', 5), ('8471', '2024-01-01', 18)",
+                    "INSERT INTO SaleBill VALUES (1, 301, '2024-04-10'), (2, 302, '2024-04-11'), (3, 303, '2024-04-12')",
+                    "INSERT INTO SaleItems VALUES (1, 1, 5, 100), (2, 1, 6, 100), (3, 1, 7, 100)",
+                    "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 0, 0, 'Taxable Value'), (2, 1, 10, 1, 0, 0, 'Taxable Value'), (3, 1, 10, 1, 9, 0, 'Taxable Value')",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.Reconciliation", "WELMERIO.Report.Reconciliation.Service.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO);
+                SetDates(hoster, "From", "Upto");
+
+                ReportClass report = Run(service, eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO, hoster, "Sale Reconciliation Report", dbh);
+
+                var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
+                Assert.Equal("303: SL NO 01 TaxPercentage is Present but Tax is 0", row["iShowDocID"] + ":" + row["sDescription"]);
+            }
+        }
+
+        [Fact]
+        public void PartyProductCategoryDiscountAndTaxMastersListThePartyRulesOfAProductCategory()
+        {
+            using (DBH dbh = CompanyDatabase())
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE SaleDiscountMaster (iPartyLedgerID int, iPartySGroupID int, iItemCode int, iSGroupCode int, iDiscountLedgerID int, dteStartDate datetime, dPercent float, dAmount float, vBasedOn varchar(50))",
+                    "CREATE TABLE SaleTaxMaster (iPartyLedgerID int, iPartySGroupID int, iItemCode int, iSGroupCode int, iTaxLedgerID int, iTaxTypeID int, dPercent float, vBasedOn varchar(50))",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100), vContactName varchar(100))",
+                    "CREATE TABLE PartySGroup (iPartySGroupID int PRIMARY KEY, vPartySGroupName varchar(100))",
+                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
+                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vItemFullName varchar(100))",
+                    "CREATE TABLE SGroup (iSGroupCode int PRIMARY KEY, vSGroupName varchar(100))",
+                    "INSERT INTO GLedger VALUES (10, 'Output GST', 'Output GST'), (20, 'Ajay Stores', 'Ajay Stores'), (21, 'Bina Traders', 'Bina Traders')",
+                    "INSERT INTO PartySGroup VALUES (7, 'Retail')",
+                    "INSERT INTO TaxTypes VALUES (1, 'GST')",
+                    "INSERT INTO Items VALUES (5, 'Pen')",
+                    "INSERT INTO SGroup VALUES (3, 'Stationery')",
+                    // as the masters' Party + Product Category screens save them: two parties with a product category;
+                    // then a party with a product, a party category with a product category
+                    "INSERT INTO SaleDiscountMaster VALUES (20, NULL, NULL, 3, NULL, '2024-04-01', 5, 0, 'Taxable Value'), (21, NULL, NULL, 3, NULL, '2024-04-01', 2, 0, 'Taxable Value'), "
+                        + "(20, NULL, 5, NULL, NULL, '2024-04-01', 9, 0, 'Taxable Value'), (NULL, 7, NULL, 3, NULL, '2024-04-01', 4, 0, 'Taxable Value')",
+                    "INSERT INTO SaleTaxMaster VALUES (20, NULL, NULL, 3, 10, 1, 5, 'Taxable Value'), (21, NULL, NULL, 3, 10, 1, 12, 'Taxable Value'), "
+                        + "(20, NULL, 5, NULL, 10, 1, 18, 'Taxable Value'), (NULL, 7, NULL, 3, 10, 1, 28, 'Taxable Value')",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.MasterReports", "WELMERIO.Report.MasterReports.Service.ReportService");
+                foreach (var type in new[] { eReportType.PartyProductCategoryDiscountMaster, eReportType.PartyProductCategoryMaster })
+                {
+                    SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.MasterReport, type);
+                    ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("docType")).Value = "s";
+                    Pick(hoster, "partyChk", 20);
+
+                    ReportClass report = Run(service, eMainReportType.MasterReport, type, hoster, "Party Product Category", dbh);
+
+                    var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
+                    Assert.Equal("Ajay Stores 5", row["Group1"] + " " + Convert.ToDouble(row[type == eReportType.PartyProductCategoryMaster ? "Percentage" : "PercentAmount"]));
+                }
+            }
+        }
+
+        [Fact]
+        public void DebtorAgeingAnalysisAgesFromTheAsOnDateAndStopsAtItsEnd()
+        {
+            using (DBH dbh = CompanyDatabase())
+            {
+                foreach (string sql in new[]
+                {
+                    "CREATE TABLE PartyAdjustable (iPartyTranID int PRIMARY KEY, iPartyLedgerID int, iDocSrcID int, vRefNo nvarchar(50), vTranDrCr nvarchar(2), dteDocDate datetime, dteDueDate datetime,"
+                        + " vDocType nvarchar(50), dPartyAmount float, iShowDocID int, bolOpeningDoc bit)",
+                    "CREATE TABLE PartyAdjustment (iPartyTranIDDr int, iPartyTranIDCr int, dAdjAmount float)",
+                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName nvarchar(50), vContactName nvarchar(50), iPartyPGroupID int, iPartySGroupID int, iLedgerTypeID int)",
+                    "CREATE TABLE PartyPGroup (iPartyPGroupID int PRIMARY KEY, vPartyPGroupName nvarchar(50))",
+                    "CREATE TABLE PartySGroup (iPartySGroupID int PRIMARY KEY, vPartySGroupName nvarchar(50))",
+                    "CREATE TABLE LedgerType (iLedgerTypeID int PRIMARY KEY, vTypeName nvarchar(50))",
+                    "INSERT INTO LedgerType VALUES (1, N'Debtor')",
+                    "INSERT INTO GLedger VALUES (20, N'Ravi Stores', N'Ravi Stores', NULL, NULL, 1)",
+                    // saved with their time of day: one on the as-on day, one 30 days before it, one the next day
+                    "INSERT INTO PartyAdjustable VALUES (1, 20, 1, N'', N'Dr', '2024-04-30 10:15', NULL, N'Sale', 100, 401, 0),"
+                        + " (2, 20, 2, N'', N'Dr', '2024-03-31 11:00', NULL, N'Sale', 200, 402, 0),"
+                        + " (3, 20, 3, N'', N'Dr', '2024-05-01 00:00', NULL, N'Sale', 300, 403, 0)",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.LedgerReports", "WELMERIO.Report.LedgerReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Ledger, eReportType.DebitorOutstandingAgeingAnalysis);
+                ((ExDateCtrl)hoster.GetUserCtrlFromName("asOn")).DateValue = new DateTime(2024, 4, 30);
+
+                ReportClass report = Run(service, eMainReportType.Ledger, eReportType.DebitorOutstandingAgeingAnalysis, hoster, "Debtor Ageing Analysis", dbh);
+
+                // the 0 - 30 column holds both; the bill of the next day is not yet outstanding
+                Assert.Equal(new[] { "401 100 0", "402 200 0" }, Table(report).Rows.Cast<System.Data.DataRow>()
+                    .Select(r => r["docno"] + " " + Convert.ToDouble(r["#1"]) + " " + Convert.ToDouble(r["#2"])).OrderBy(x => x).ToArray());
             }
         }
 

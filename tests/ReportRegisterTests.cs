@@ -94,6 +94,21 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void BatchReturnRegistersLeaveOutTheIncludeReturnsChoice()
+        {
+            Func<string, bool> hasIncludeReturns = name =>
+            {
+                object register = Make("WELMERIO.Report.SalePurchaseBatchRegisters", "WELMERIO.Report.SalePurchaseBatchRegisters.Services." + name);
+                var service = (IReportService)register.GetType().GetProperty("RptService", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(register);
+                return service.GetSelectionHoster(eMainReportType.SaleBill, eReportType.DateWise).GetUserCtrlFromName("IncReturnChk") != null;
+            };
+
+            Assert.True(hasIncludeReturns("RenbeVoBatchSaleRegister"));
+            Assert.False(hasIncludeReturns("RenbeVoBatchSaleReturnRegister"));
+            Assert.False(hasIncludeReturns("RenbeVoBatchPurchaseReturnRegister"));
+        }
+
+        [Fact]
         public void SaleRegisterByTaxTypeGroupsByDateAndTaxTypeWithDailyOrMonthlyTotals()
         {
             SelectionHoster hoster = Screen(
