@@ -86,6 +86,18 @@ namespace WELMERIO.Tests
             }
         }
 
+        // GST Tax Rule Master, a new HSN code: the HSN / SAC Master opens with the code typed there.
+        [Fact]
+        public void HSNSACMasterOpensWithTheCodeItIsGiven()
+        {
+            using (HSNSACMaster frm = new HSNSACMaster(true, "8471"))
+            {
+                List<string> seen = MainFormsTests.WithDialogsClosed(frm, () => { frm.Show(); Pump(500); });
+                Assert.Empty(seen);
+                Assert.Equal("8471", F<TextBox>(frm, "txtHSNCode").Text);
+            }
+        }
+
         // Product master: the group picked in the group picker's list becomes the product's group.
         [Fact]
         public void ProductMasterTakesTheGroupPickedFromItsList()
