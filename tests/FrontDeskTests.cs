@@ -44,6 +44,33 @@ namespace WELMERIO.Tests
             Assert.Equal(1000M, rent.GetDailyTotal());
         }
 
+        // ---- Room Rent Master: a plan's start date is kept as day/month/year ----
+
+        [Fact]
+        public void RentPlanDateWrittenDayFirstIsValid()
+        {
+            using (FrontDeskRoomRentMaster frm = new FrontDeskRoomRentMaster(new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FrontDeskTests.rvs"), "WELMERIO", "1.0"), new UserPrivilege()))
+            {
+                DataTable dtCategories = new DataTable();
+                dtCategories.Columns.Add("Category");
+                dtCategories.Columns.Add("ID", typeof(long));
+                dtCategories.Rows.Add("Deluxe", 1L);
+                bool bolValid = false;
+                List<string> seen = MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.CreateControl();
+                    DataGridView dgvCategories = MainFormsTests.F<DataGridView>(frm, "rdgvRoomCategoryListing");
+                    dgvCategories.DataSource = dtCategories;
+                    dgvCategories.Rows[0].Selected = true;
+                    // 25 December, as the grid writes every date it takes.
+                    MainFormsTests.F<DataGridView>(frm, "dgvInputGrid").Rows.Add("25/12/2026", "1000.00", "0.00", "0.00", true);
+                    bolValid = (bool)typeof(FrontDeskRoomRentMaster).GetMethod("ValidateFormInput", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { 0L });
+                });
+                Assert.Empty(seen);
+                Assert.True(bolValid);
+            }
+        }
+
         // ---- FrontDesk Transaction opens on a FrontDesk database made by DB Command from the script beside the program and
         // linked in Application Configuration (its DB_VER 3 kept as the linked version) ----
 

@@ -259,5 +259,51 @@ namespace WELMERIO.Tests
             CachedCompanySetting.Default.InitSettings();
             Assert.Equal("Market Price", CachedCompanySetting.Default.StockValuationMethod);
         }
+
+        // The column choice of a grid: a tick still being edited in the list counts when OK is clicked.
+        [Fact]
+        public void FieldSelectionDialogKeepsATickStillBeingEdited()
+        {
+            FieldSelectionDialog.FieldData fdData = new FieldSelectionDialog.FieldData();
+            fdData.Add("Rate", false);
+            using (FieldSelectionDialog dlg = new FieldSelectionDialog("Configure visibility of grid columns", "Columns", "Visible", fdData))
+            {
+                dlg.Show();
+                DataGridView dgv = F<DataGridView>(dlg, "dgvData");
+                dgv.CurrentCell = dgv[F<DataGridViewColumn>(dlg, "colCheck1").Index, 0];
+                dgv.BeginEdit(false);
+                ((DataGridViewCheckBoxCell)dgv.CurrentCell).EditingCellFormattedValue = true;
+                dgv.NotifyCurrentCellDirty(true);
+                F<Button>(dlg, "cmdOK").PerformClick();
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+                Assert.True(fdData.GetCheck1ValueByRowIndex(0));
+            }
+        }
+
+        // The tender dialog of a bill: a zero bill is refused where the company doesn't allow one, and the cash
+        // received typed by the cashier is still there.
+        [Fact]
+        public void TenderDialogRefusesAZeroBillAndKeepsTheCashReceived()
+        {
+            DataTable dtLedgers = new DataTable();
+            dtLedgers.Columns.Add("Ledger");
+            dtLedgers.Columns.Add("Type");
+            dtLedgers.Columns.Add("ID", typeof(long));
+            using (TenderDialog dlg = new TenderDialog())
+            {
+                dlg.SetDialogData(dtLedgers, "Cash", "Cash", 2, 0, "Save", Keys.F11, null, false);
+                List<string> seen = WithDialogsClosed(dlg, () =>
+                {
+                    dlg.Show();
+                    Pump(200);
+                    F<Control>(dlg, "numAmountReceived").Text = "50.00";
+                    F<Button>(dlg, "cmdSavePrint").PerformClick();
+                    Pump(500);
+                });
+                Assert.Single(seen);
+                Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
+                Assert.Equal("50.00", F<Control>(dlg, "numAmountReceived").Text);
+            }
+        }
     }
 }
