@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Module.POS;
+using WELMERIO.Module.POS.Controls;
 using WELMERIO.Shared.SQLClient;
 using WELMERIO.SQL.Script;
 using Xunit;
@@ -111,6 +112,44 @@ namespace WELMERIO.Tests
                 DBH.OverwrittenSettingDBName = null;
                 RawCompanySetting.ClearSetting();
             }
+        }
+
+        // A group scheme Buy 2 Get 1 on one pack of 3 pieces sold by the pack: one piece is free, the other two are
+        // charged.
+        [Fact]
+        public void GroupSchemeMakesOnlyTheFreePiecesOfAPackFree()
+        {
+            GridDataDS.ItemGridDataTable dtItems = new GridDataDS.ItemGridDataTable();
+            GridDataDS.ItemGridRow row = dtItems.NewItemGridRow();
+            row["iGridRowIndex"] = 0;
+            row["iProductID"] = 1L;
+            row["iPGroupID"] = 1L;
+            row["iSGroupID"] = 1L;
+            row["dMainQuantityValue"] = 1.0;
+            row["dMainQuantityPU"] = 3.0;
+            row["dItemUnitConvFactor"] = 3.0;
+            row["dRate"] = 30.0;
+            row["sSchemeDetails"] = "";
+            row["bolPromotionApplied"] = false;
+            dtItems.AddItemGridRow(row);
+            DataTable dtScheme = new DataTable();
+            foreach (string sCol in new[] { "iSchemeID", "iItemCode", "iPGroupCode", "iSGroupCode", "iQtyPUBuy", "iQtyPUFree" })
+                dtScheme.Columns.Add(sCol, typeof(long));
+            dtScheme.Rows.Add(1L, DBNull.Value, 1L, DBNull.Value, 2L, 1L);
+
+            // Only the scheme step is run, on a POS window that is not opened.
+            object frm = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MainForm));
+            GC.SuppressFinalize(frm);
+            typeof(MainForm).GetMethod("ApplyPromotionSchemeGroupWise", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { dtItems, dtScheme });
+
+            double dFreePU = 0, dChargedPU = 0;
+            foreach (DataRow dr in dtItems.Rows)
+            {
+                if (Convert.ToDouble(dr["dRate"]) == 0) dFreePU += Convert.ToDouble(dr["dMainQuantityPU"]);
+                else dChargedPU += Convert.ToDouble(dr["dMainQuantityPU"]);
+            }
+            Assert.Equal(1.0, dFreePU);
+            Assert.Equal(2.0, dChargedPU);
         }
     }
 }
