@@ -288,6 +288,69 @@ namespace WELMERIO.Tests
             Assert.Equal(new[] { " NOT APPLICABLE", "INV-" + arrParties[1] }, lstInvoices.ToArray());
         }
 
+        /// <summary>Credit notes with the period locked to the end of 2025: Next from a locked note to a later one opens its Edit again.</summary>
+        [Fact]
+        public void NextFromALockedCreditNoteToAnOpenOneEnablesEdit()
+        {
+            DocumentFormsFixture.Exec("INSERT INTO CreditNoteDoc (iShowID, vDocNo, dteDocDate, iPartyLedgerID) VALUES (9101, N'009101', '2025-01-10', " + fx.lPartyA + "), (9102, N'009102', '2026-12-01', " + fx.lPartyA + ")");
+            CachedCompanySetting.Default.IsTransactionPeriodLockEnabled = true;
+            CachedCompanySetting.Default.TransactionPeriodLockType = WELMERIO.Data.Structure.TranPeriodLockType.Date;
+            CachedCompanySetting.Default.TransactionPeriodLockDate = new DateTime(2025, 12, 31);
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open("CreditNoteVoucher");
+                    TextBox txtDocNo = (TextBox)Get(frm, "txtDocNo");
+                    Button cmdEdit = (Button)Get(frm, "cmdEdit");
+                    ((Button)Get(frm, "cmdGoPrev")).PerformClick();
+                    Assert.Equal("009101", txtDocNo.Text);
+                    Assert.False(cmdEdit.Enabled, "a note in the locked period can be edited");
+                    ((Button)Get(frm, "cmdGoNext")).PerformClick();
+                    Assert.Equal("009102", txtDocNo.Text);
+                    Assert.True(cmdEdit.Enabled, "a note after the locked period can't be edited");
+                    frm.Close();
+                }
+            }
+            finally
+            {
+                CachedCompanySetting.Default.IsTransactionPeriodLockEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+                DocumentFormsFixture.Exec("DELETE FROM CreditNoteDoc WHERE iShowID IN (9101, 9102)");
+            }
+            Assert.Empty(lstDialogs);
+        }
+
+        /// <summary>Production formula: Delete on a formula loaded through the product picker removes that product's formula, whatever row the list has selected.</summary>
+        [Fact]
+        public void DeleteRemovesTheFormulaLoadedThroughThePicker()
+        {
+            DocumentFormsFixture.Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary)"
+                + " VALUES (N'Gizmo A', N'GZA', 9201, 1, 1, 1, 1, 1, 1, 1, 1), (N'Gizmo B', N'GZB', 9202, 1, 1, 1, 1, 1, 1, 1, 1)");
+            long lA = DocumentFormsFixture.Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'GZA'");
+            long lB = DocumentFormsFixture.Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'GZB'");
+            DocumentFormsFixture.Exec("INSERT INTO ProductionFormula (iItemCode, iSL, iIngredientCode, dQtyInput, dPerUnitQty) VALUES (" + lA + ", 1, " + fx.lItem + ", 2, 2), (" + lB + ", 1, " + fx.lItem + ", 2, 2)");
+            using (StartDialogWatch())
+            using (ProductionFormula frm = new ProductionFormula())
+            {
+                frm.Show();
+                Pump(500);
+                // Gizmo B's row selected in the list, Gizmo A picked in the product picker.
+                object searchView = Get(frm, "searchView");
+                DataGridView dgvList = (DataGridView)searchView.GetType().GetProperty("DataGridViewControl").GetValue(searchView);
+                dgvList.ClearSelection();
+                foreach (DataGridViewRow row in dgvList.Rows) row.Selected = Convert.ToInt64(row.Cells[dgvList.ColumnCount - 1].Value) == lB;
+                Assert.Single(dgvList.SelectedRows);
+                Pick(frm, "rcmbFormulaProduct", 5, lA.ToString());
+                ((Button)Get(frm, "cmdDelete")).PerformClick();
+                Pump(300);
+            }
+            Assert.All(lstDialogs, s => Assert.EndsWith("deleted successfully", s));
+            Assert.Equal(0, DocumentFormsFixture.Scalar("SELECT COUNT(*) FROM ProductionFormula WHERE iItemCode = " + lA));
+            Assert.Equal(1, DocumentFormsFixture.Scalar("SELECT COUNT(*) FROM ProductionFormula WHERE iItemCode = " + lB));
+        }
+
         /// <summary>The column positions of a document's product grid (StructProvider.ProductDetailsGridColIndex).</summary>
         sealed class StructProviderIndex
         {

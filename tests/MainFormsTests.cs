@@ -342,5 +342,70 @@ namespace WELMERIO.Tests
                 Assert.Equal(DialogResult.OK, dlg.DialogResult);
             }
         }
+
+        // Product master: the same unit on both sides and a factor of 1.5, Enter on the second unit goes to the factor.
+        [Fact]
+        public void ProductMasterTakesAFractionalFactorOnTheSecondUnitsEnter()
+        {
+            // The second unit is shown when the company has double units on.
+            CachedCompanySetting.Default.IsProductDoubleUnitEnabled = true;
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (ProductMasterForm frm = new ProductMasterForm())
+                {
+                    List<string> seen = WithDialogsClosed(frm, () =>
+                    {
+                        frm.Show();
+                        Pump(500);
+                        ComboBox cmbPrimary = F<ComboBox>(frm, "cmbPrimaryUnit"), cmbSecondary = F<ComboBox>(frm, "cmbSecondaryUnit");
+                        cmbPrimary.SelectedIndex = 0;
+                        cmbSecondary.SelectedItem = cmbPrimary.SelectedItem;
+                        Assert.NotNull(cmbSecondary.SelectedItem);
+                        F<Control>(frm, "numUnitConvFactor").Text = "1.5";
+                        frm.GetType().GetMethod("cmbSecondaryUnit_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { cmbSecondary, new KeyEventArgs(Keys.Return) });
+                    });
+                    Assert.Empty(seen);
+                    Assert.Equal("1.5", F<Control>(frm, "numUnitConvFactor").Text);
+                }
+            }
+            finally
+            {
+                CachedCompanySetting.Default.IsProductDoubleUnitEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+            }
+        }
+
+        // Product master with the size and note fields shown: a new entry starts with both empty.
+        [Fact]
+        public void ProductMasterClearsSizeAndNoteForANewEntry()
+        {
+            CachedCompanySetting.Default.ProductShowSizeField = true;
+            CachedCompanySetting.Default.ProductShowNoteField = true;
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (ProductMasterForm frm = new ProductMasterForm())
+                {
+                    List<string> seen = WithDialogsClosed(frm, () =>
+                    {
+                        frm.Show();
+                        Pump(500);
+                        F<ComboBox>(frm, "cmbProductSize").Text = "XL";
+                        F<ComboBox>(frm, "cmbProductNote").Text = "Boxed";
+                        frm.GetType().GetMethod("ResetFormToAddNew", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, null);
+                    });
+                    Assert.Empty(seen);
+                    Assert.Equal("", F<ComboBox>(frm, "cmbProductSize").Text);
+                    Assert.Equal("", F<ComboBox>(frm, "cmbProductNote").Text);
+                }
+            }
+            finally
+            {
+                CachedCompanySetting.Default.ProductShowSizeField = false;
+                CachedCompanySetting.Default.ProductShowNoteField = false;
+                CachedCompanySetting.Default.InitSettings();
+            }
+        }
     }
 }
