@@ -183,6 +183,19 @@ namespace WELMERIO.Tests
             frmRead.Close();
         }
 
+        /// <summary>A debit note saved with its reference left blank takes a reference made from the company's format; its ledger entries carry that reference too.</summary>
+        [Fact]
+        public void ADebitNoteWithABlankReferenceGivesItsLedgerEntriesTheMadeReference()
+        {
+            using (StartDialogWatch()) LedgerLine(typeof(DebitNoteVoucher), null, "DebitNoteRows", null);
+            Assert.Empty(lstDialogs);
+            long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM DebitNoteDoc");
+            string sEntries = " FROM LedgerTransaction L INNER JOIN DebitNoteDoc D ON D.iDocNo = L.iDocIDRef WHERE L.vDocType = N'DebitNote' AND D.iDocNo = " + lDocNo;
+            long lEntries = DocumentFormsFixture.Scalar("SELECT COUNT(*)" + sEntries);
+            Assert.True(lEntries >= 2);
+            Assert.Equal(lEntries, DocumentFormsFixture.Scalar("SELECT COUNT(*)" + sEntries + " AND D.vRefNo <> N'' AND L.vRefNo = D.vRefNo"));
+        }
+
         /// <summary>A product line: the product picked on the new row, its quantity typed (stock issue also picks its ledger).</summary>
         [Theory]
         [InlineData("StockIssueVoucher", "dgvProducts", "colProduct", "colQty", "bgwLoadSelectedProduct", "IssueVoucherRows", "IssueVoucherDoc.iShowID")]
