@@ -252,6 +252,64 @@ namespace WELMERIO.Tests
             frmRead.Close();
         }
 
+        /// <summary>Two purchase bills typed in, the first dated inside a locked period: moving on from it to the second
+        /// shows Edit again, as the user may edit that bill.</summary>
+        [Fact]
+        public void EditComesBackOnAPurchaseBillAfterALockedOne()
+        {
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open("PurchaseDoc");
+                    ((Button)Get(frm, "cmdAdd")).PerformClick();
+                    Pump(300);
+                    RDataGridView dgv = (RDataGridView)Get(frm, "dgvProducts");
+                    StructProviderIndex pdc = new StructProviderIndex(Get(frm, "PDC"));
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Pick(frm, "rcmbPartyLedger", 4, fx.lSupplierC.ToString());
+                        dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[pdc.Product];
+                        Pick(frm, "rcmbProducts", 5, fx.lItem.ToString());
+                        WaitIdle(frm, "bgwLoadControlData");
+                        dgv.CurrentCell = dgv.Rows[0].Cells[pdc.Qty];
+                        Assert.True(dgv.BeginEdit(true));
+                        dgv.EditingControl.Text = "1";
+                        Assert.True(dgv.EndEdit());
+                        Pump(200);
+                        ((Button)Get(frm, "cmdSave")).PerformClick();
+                        WaitIdle(frm, "bgwSaveNewDoc");
+                        WaitIdle(frm, "bgwLoadControlData");
+                    }
+                    // The period is locked up to the day before the second bill's date; the first bill is dated back into it.
+                    long lLast = DocumentFormsFixture.Scalar("SELECT MAX(iShowID) FROM PurchaseBill");
+                    long lDays = DocumentFormsFixture.Scalar("SELECT DATEDIFF(day, '2000-01-01', dteDocDate) FROM PurchaseBill WHERE iShowID = " + lLast);
+                    DocumentFormsFixture.Exec("UPDATE PurchaseBill SET dteDocDate = DATEADD(day, -30, dteDocDate) WHERE iShowID = " + (lLast - 1));
+                    CachedCompanySetting.Default.TransactionPeriodLockType = WELMERIO.Data.Structure.TranPeriodLockType.Date;
+                    CachedCompanySetting.Default.TransactionPeriodLockDate = new DateTime(2000, 1, 1).AddDays(lDays - 1);
+                    CachedCompanySetting.Default.IsTransactionPeriodLockEnabled = true;
+                    CachedCompanySetting.Default.InitSettings();
+                    ((Button)Get(frm, "cmdCancel")).PerformClick();
+                    Pump(300);
+                    Button cmdEdit = (Button)Get(frm, "cmdEdit");
+                    ((Button)Get(frm, "cmdGoPrev")).PerformClick();
+                    Pump(300);
+                    Assert.False(cmdEdit.Visible);
+                    ((Button)Get(frm, "cmdGoNext")).PerformClick();
+                    Pump(300);
+                    Assert.Equal(lLast, long.Parse(((TextBox)Get(frm, "txtDocNo")).Text));
+                    Assert.True(cmdEdit.Visible && cmdEdit.Enabled, "Edit stays hidden");
+                    frm.Close();
+                }
+            }
+            finally
+            {
+                CachedCompanySetting.Default.IsTransactionPeriodLockEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+            }
+            Assert.Empty(lstDialogs);
+        }
+
         [Theory]
         [InlineData("CreditNoteVoucher", 1, "SaleBill", "iDRLedgerID", false)]
         [InlineData("DebitNoteVoucher", 0, "PurchaseBill", "iCRLedgerID", true)]
