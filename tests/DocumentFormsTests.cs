@@ -310,6 +310,72 @@ namespace WELMERIO.Tests
             Assert.Empty(lstDialogs);
         }
 
+        /// <summary>With the transaction period locked up to 30 June 2024, a return or order of April 2024 shows without Edit
+        /// and Delete; moving on to one of March 2025 shows Edit again.</summary>
+        [Theory]
+        [InlineData("SaleReturnDoc", "SaleReturnBill", "iCRLedgerID")]
+        [InlineData("SaleOrderDoc", "SaleOrder", "iPartyID")]
+        public void EditShowsAgainOnADocumentAfterALockedOne(string sDocType, string sBillTable, string sPartyColumn)
+        {
+            foreach (string sShowIDDate in new[] { "9001, N'9001', '2024-04-02'", "9002, N'9002', '2025-03-30'" })
+                DocumentFormsFixture.Exec("INSERT INTO " + sBillTable + " (iShowID, vDocNo, dteDocDate, " + sPartyColumn + ") VALUES (" + sShowIDDate + ", " + fx.lPartyB + ")");
+            CachedCompanySetting.Default.IsTransactionPeriodLockEnabled = true;
+            CachedCompanySetting.Default.TransactionPeriodLockType = WELMERIO.Data.Structure.TranPeriodLockType.Date;
+            CachedCompanySetting.Default.TransactionPeriodLockDate = new DateTime(2024, 6, 30);
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open(sDocType);
+                    Button cmdEdit = (Button)Get(frm, "cmdEdit");
+                    Assert.True(cmdEdit.Visible);
+                    ((Button)Get(frm, "cmdGoPrev")).PerformClick();
+                    Pump(300);
+                    Assert.False(cmdEdit.Visible);
+                    ((Button)Get(frm, "cmdGoNext")).PerformClick();
+                    Pump(300);
+                    Assert.True(cmdEdit.Visible && cmdEdit.Enabled, "no Edit on the open document");
+                    frm.Close();
+                }
+                Assert.Empty(lstDialogs);
+            }
+            finally
+            {
+                CachedCompanySetting.Default.IsTransactionPeriodLockEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+                DocumentFormsFixture.Exec("DELETE FROM " + sBillTable + " WHERE iShowID IN (9001, 9002)");
+            }
+        }
+
+        /// <summary>Sale orders numbered 8001 and 8002 for the user (their IDs are lower): the window shows the number,
+        /// and Previous goes from it to the order before.</summary>
+        [Fact]
+        public void SaleOrdersShowTheirNumberAndNavigateByIt()
+        {
+            foreach (int iShowID in new[] { 8001, 8002 })
+                DocumentFormsFixture.Exec("INSERT INTO SaleOrder (iShowID, vDocNo, dteDocDate, dteDelivery, iPartyID, bolDocClosed, dEstimate) VALUES ("
+                    + iShowID + ", N'" + iShowID + "', '2025-03-30', '2025-03-31', " + fx.lPartyB + ", 0, 0)");
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open("SaleOrderDoc");
+                    TextBox txtDocNo = (TextBox)Get(frm, "txtDocNo");
+                    Assert.Equal("008002", txtDocNo.Text);
+                    ((Button)Get(frm, "cmdGoPrev")).PerformClick();
+                    Pump(300);
+                    Assert.Equal("008001", txtDocNo.Text);
+                    frm.Close();
+                }
+                Assert.Empty(lstDialogs);
+            }
+            finally
+            {
+                DocumentFormsFixture.Exec("DELETE FROM SaleOrder WHERE iShowID IN (8001, 8002)");
+            }
+        }
+
         [Theory]
         [InlineData("CreditNoteVoucher", 1, "SaleBill", "iDRLedgerID", false)]
         [InlineData("DebitNoteVoucher", 0, "PurchaseBill", "iCRLedgerID", true)]

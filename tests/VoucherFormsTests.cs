@@ -275,6 +275,45 @@ namespace WELMERIO.Tests
             frmRead.Close();
         }
 
+        /// <summary>With the transaction period locked up to 30 June 2024, a document of April 2024 shows without Edit and Delete;
+        /// moving on to one of March 2025 shows Edit again.</summary>
+        [Theory]
+        [InlineData("StockIssueVoucher", "IssueVoucherDoc", "iShowID, ")]
+        [InlineData("StockTransferDoc", "InterStockTransferDoc", "")]
+        public void EditShowsAgainOnADocumentAfterALockedOne(string sDocType, string sDocTable, string sShowID)
+        {
+            DocumentFormsFixture.Exec("INSERT INTO " + sDocTable + " (" + sShowID + "vDocNo, dteDocDate) VALUES (" + (sShowID == "" ? "" : "9001, ") + "N'LOCK-1', '2024-04-02')");
+            DocumentFormsFixture.Exec("INSERT INTO " + sDocTable + " (" + sShowID + "vDocNo, dteDocDate) VALUES (" + (sShowID == "" ? "" : "9002, ") + "N'LOCK-2', '2025-03-30')");
+            WELMERIO.Core.SettingProvider.CachedCompanySetting cs = WELMERIO.Core.SettingProvider.CachedCompanySetting.Default;
+            cs.IsTransactionPeriodLockEnabled = true;
+            cs.TransactionPeriodLockType = WELMERIO.Data.Structure.TranPeriodLockType.Date;
+            cs.TransactionPeriodLockDate = new DateTime(2024, 6, 30);
+            cs.InitSettings();
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open(Array.Find(typeof(MainMDIForm).Assembly.GetTypes(), t => t.Name == sDocType && typeof(Form).IsAssignableFrom(t)));
+                    Button cmdEdit = (Button)Get(frm, "cmdEdit");
+                    Assert.True(cmdEdit.Visible);
+                    ((Button)Get(frm, "cmdGoPrev")).PerformClick();
+                    Pump(300);
+                    Assert.False(cmdEdit.Visible);
+                    ((Button)Get(frm, "cmdGoNext")).PerformClick();
+                    Pump(300);
+                    Assert.True(cmdEdit.Visible && cmdEdit.Enabled, "no Edit on the open document");
+                    frm.Close();
+                }
+                Assert.Empty(lstDialogs);
+            }
+            finally
+            {
+                cs.IsTransactionPeriodLockEnabled = false;
+                cs.InitSettings();
+                DocumentFormsFixture.Exec("DELETE FROM " + sDocTable + " WHERE vDocNo LIKE N'LOCK-%'");
+            }
+        }
+
         /// <summary>Multiple Party Receipts: an amount typed on the new row and the party chosen in its own combo make one cash book voucher.</summary>
         [Fact]
         public void AMultiplePartyReceiptTypedIntoTheGridIsSavedAsAVoucher()
