@@ -33,6 +33,19 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void DiscountedValueAfterAnEmptyFirstRowIsAShareOfTheProductValue()
+        {
+            // An empty cash discount row comes first, as UpdateCashDiscountToCollectionAndRefresh inserts it.
+            LIDataCollection disc = Lines(
+                new LIDataRow(1, 0, 0, 0, "Discounted Value"),
+                new LIDataRow(2, 10, 0, 7, "Discounted Value"));
+            DocDBOperation.UpdateLIDiscountData(disc, 1000, 1);
+
+            Assert.Equal(new[] { 0.0, 100.0 }, disc.LIDataList.ConvertAll(r => r.Amount));
+            Assert.Equal(100.0, disc.TotalAmount);
+        }
+
+        [Fact]
         public void DiscountWithZeroProductValueIsCleared()
         {
             LIDataCollection disc = Lines(new LIDataRow(1, 0, 50, 7, "Product Value"));
@@ -120,6 +133,29 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void FormulasTakeNegativeAndFractionalValuesInAnyCulture()
+        {
+            // A negative transaction value after a minus sign.
+            var minus = new List<FormulaTreeNode> { new FormulaTreeNode("@T2", "@M1-@T1", "Net") };
+            var batch = new BatchRow(0, 3, 0, 0, 0, 0, new double[] { 4 }, new double[] { -2 }, 1, 1);
+            Assert.Equal(6.0, FormulaParser.ExecuteFormula(minus, batch)["@T2"]);
+
+            // A fractional value on a machine whose culture writes a decimal comma.
+            var times = new List<FormulaTreeNode> { new FormulaTreeNode("@T2", "@T1*3", "Total") };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                batch = new BatchRow(0, 3, 0, 0, 0, 0, new double[0], new double[] { 2.5 }, 1, 1);
+                Assert.Equal(7.5, FormulaParser.ExecuteFormula(times, batch)["@T2"]);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void FormulaErrorsAreReported()
         {
             Assert.Throws<FormatException>(() => FormulaParser.ParseSymbols("@XX+1"));
@@ -159,6 +195,13 @@ namespace WELMERIO.Tests
             Assert.Equal(new DateTime(2024, 1, 1), cs.GetFirstDateOfFinancialYear());
             Assert.Equal(new DateTime(2024, 12, 31, 23, 59, 59), cs.GetLastDateOfFinancialYear());
             Assert.Equal("2024", CachedCompanySetting.GetFinancialYear(new DateTime(2024, 2, 15), true));
+        }
+
+        [Fact]
+        public void AnEmptyAprilToMarchYearEndsOnTheMarchAfterItsStart()
+        {
+            DateTime dteFirst = SettingUtility.GetFirstDateOfFinancialYear("", false);
+            Assert.Equal(dteFirst.AddYears(1).AddSeconds(-1), SettingUtility.GetLastDateOfFinancialYear("", false));
         }
 
         [Fact]

@@ -85,6 +85,37 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void ARowDeletedFromASavedSaleOrderIsRemovedOnUpdate()
+        {
+            using (DBH dbh = new DBH(true, DocTranFixture.DbName))
+            {
+                var rows = new List<PurcSaleOrderProductGridRowData>();
+                for (int i = 1; i <= 2; i++)
+                    rows.Add(new PurcSaleOrderProductGridRowData { sOrderRowID = "", iSL = i, iProductID = fx.lItem, iMainUnitID = 1, dMainQuantityValue = i,
+                                                                   dMainUnitConvFactor = 1, dItemUnitConvFactor = 1, dRate = 5, dProductValue = 5 * i, sDescription = "row " + i });
+                var doc = new PurchaseSaleOrderTranDocData(dbh, DocumentType.SaleOrder, FormMode.AddRecord, 0, 0, "", new DateTime(2024, 6, 7), fx.lParty, 0,
+                    new DateTime(2024, 6, 20), "", "Administrator", false, 15, false, false, rows, new List<MyItem>(), "", "", false);
+                Assert.True(DocDBOperation.SaveNewPurcSaleOrderTranDocument(doc));
+                Assert.Equal(2, Scalar("SELECT COUNT(*) FROM SaleOrderItems WHERE iDocNo = " + doc.iActualDocID));
+
+                // The second row is taken out of the order and the order is saved again.
+                string sKept, sDeleted;
+                using (DBH dbhRead = new DBH(true, DocTranFixture.DbName))
+                {
+                    sKept = dbhRead.ExecuteScalarObject(new SqlCommand("SELECT vOrderRowID FROM SaleOrderItems WHERE iSL = 1 AND iDocNo = " + doc.iActualDocID)).ToString();
+                    sDeleted = dbhRead.ExecuteScalarObject(new SqlCommand("SELECT vOrderRowID FROM SaleOrderItems WHERE iSL = 2 AND iDocNo = " + doc.iActualDocID)).ToString();
+                }
+                rows[0].sOrderRowID = sKept;
+                var docEdit = new PurchaseSaleOrderTranDocData(dbh, DocumentType.SaleOrder, FormMode.UpdateRecord, doc.iActualDocID, doc.iShowDocID, "", new DateTime(2024, 6, 7), fx.lParty, 0,
+                    new DateTime(2024, 6, 20), "", "Administrator", false, 5, false, false, new List<PurcSaleOrderProductGridRowData> { rows[0] }, new List<MyItem>(), "", "", false);
+                Assert.True(DocDBOperation.UpdatePurcSaleOrderTranDocument(docEdit, new List<string> { sDeleted }));
+
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM SaleOrderItems WHERE iDocNo = " + doc.iActualDocID));
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM SaleOrderItems WHERE vOrderRowID = '" + sKept + "'"));
+            }
+        }
+
+        [Fact]
         public void APurchaseReturnTakesItsQuantityOutOfStock()
         {
             Assert.True(SaveBill(DocumentType.Purchase, fx.lItem, 10, null));

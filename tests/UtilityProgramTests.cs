@@ -85,6 +85,16 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void DBCommandTakesASeparateValueThatHoldsAColon()
+        {
+            DBCommand.Arguments args = new DBCommand.Arguments(new[] { "-Host", "srv", "-Database", @"D:\Data\Company.mdf", "-UserID", "sa" });
+            Assert.Equal("srv", args["Host"]);
+            Assert.Equal(@"D:\Data\Company.mdf", args["Database"]);
+            Assert.Equal("sa", args["UserID"]);
+            Assert.Equal(3, args.Count);
+        }
+
+        [Fact]
         public void DBCommandOpensItsWindowOnTheConnectionItIsGiven()
         {
             SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
