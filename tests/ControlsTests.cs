@@ -119,6 +119,19 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void DateTimeWriterPickerKeepsAYearFirstDateAsTyped()
+        {
+            using (DateTimeWriterPicker dtwp = new DateTimeWriterPicker())
+            {
+                Control txtDate = dtwp.Controls.Find("txtDate", true)[0];
+                txtDate.Text = "2024-04-03";
+                // the user leaves the date box
+                typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(txtDate, new object[] { EventArgs.Empty });
+                Assert.Equal(new DateTime(2024, 4, 3), dtwp.Value.Date);
+            }
+        }
+
+        [Fact]
         public void RDataGridViewTypingMovesToTheRowThatStartsWithTheTypedText()
         {
             using (Form frm = new Form())
