@@ -116,6 +116,30 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void AJournalVoucherWithFractionalAmountsThatBalanceIsSaved()
+        {
+            using (DBH dbh = new DBH(true, DocTranFixture.DbName))
+            {
+                SqlConnection conn = dbh.GetConnection();
+                SqlTransaction tran = conn.BeginTransaction();
+                SqlCommand cmd = conn.CreateCommand();
+                cmd.Transaction = tran;
+                long iDocID, iShowDocID;
+                // 0.1 + 0.2 against 0.3
+                DocDBOperation.SaveNewJournalVoucherTran(cmd, new DateTime(2024, 6, 8), "", new List<JournalVoucherRow>
+                {
+                    new JournalVoucherRow(fx.lParty, "Dr", 0.1, 0, ""),
+                    new JournalVoucherRow(fx.lParty, "Dr", 0.2, 0, ""),
+                    new JournalVoucherRow(4, "Cr", 0.3, 0, ""),
+                }, "Administrator", out iDocID, out iShowDocID, "", "", false);
+                tran.Commit();
+
+                Assert.True(iDocID > 0);
+                Assert.Equal(3, Scalar("SELECT COUNT(*) FROM JournalVoucherRows WHERE iDocNo = " + iDocID));
+            }
+        }
+
+        [Fact]
         public void APurchaseReturnTakesItsQuantityOutOfStock()
         {
             Assert.True(SaveBill(DocumentType.Purchase, fx.lItem, 10, null));
