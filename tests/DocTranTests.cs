@@ -140,6 +140,25 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void AutoGSTPutsTheCessLineBeforeTheGSTLine()
+        {
+            // A product whose HSN code carries an 18% GST rule and a 12% cess rule.
+            Exec("INSERT INTO HSNMaster (vHSNCode) VALUES (N'2402'); INSERT INTO GSTTaxRule (vHSNCode, dTaxPercent, vBasedOn, dteRuleStart, dteRuleEnd, dRatePUStart, dRatePUEnd)"
+                + " VALUES (N'2402', 18, N'Taxable Value', '2017-07-01', '9999-12-31', -1, 999999999), (N'2402', 12, N'Cess', '2017-07-01', '9999-12-31', -1, 999999999)");
+            Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary, vHSNCode) VALUES (N'Cigars', N'CIG', 3, 1, 1, 1, 1, 1, 1, 1, 1, N'2402')");
+            long lCessItem = Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'CIG'");
+            using (DBH dbh = new DBH(true, DocTranFixture.DbName))
+            {
+                var liDC = new LIDataCollection(new List<LIDataRow>(), 0, 100, 1);
+                DocDBOperation.InitAutoGSTTax(liDC, lCessItem, fx.lParty, new DateTime(2024, 6, 8), false, 100, PartyType.CashBank, dbh);
+
+                Assert.Equal(new[] { "Cess", "Taxable Value", "Taxable Value" }, liDC.LIDataList.ConvertAll(r => r.CalcBase));
+                Assert.Equal(new[] { 1, 2, 3 }, liDC.LIDataList.ConvertAll(r => r.SL));
+                Assert.Equal(new[] { 12.0, 9.0, 9.0 }, liDC.LIDataList.ConvertAll(r => r.Percent));
+            }
+        }
+
+        [Fact]
         public void APurchaseReturnTakesItsQuantityOutOfStock()
         {
             Assert.True(SaveBill(DocumentType.Purchase, fx.lItem, 10, null));
