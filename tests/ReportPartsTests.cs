@@ -233,37 +233,42 @@ namespace WELMERIO.Tests
         {
             using (DBH dbh = CompanyDatabase())
             {
-                foreach (string sql in new[]
-                {
-                    "CREATE TABLE SaleBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime)",
-                    "CREATE TABLE SaleItems (iDocNo int, iSL int, iItemCode int, dTaxableValue float)",
-                    "CREATE TABLE SaleTaxes (iDocNo int, iItemSL int, iLedgerID int, iTaxTypeID int, dPercent float, dAmount float, vBasedOn varchar(50))",
-                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100))",
-                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
-                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vHSNCode varchar(20))",
-                    "CREATE TABLE GSTTaxRule (vHSNCode varchar(20), dteRuleStart datetime, dTaxPercent float)",
-                    "INSERT INTO GLedger VALUES (10, 'CGST Output')",
-                    "INSERT INTO TaxTypes VALUES (1, 'CGST')",
+                ReportClass report = RunSaleTaxReconciliation(dbh,
                     "INSERT INTO Items VALUES (5, '8471')",
                     "INSERT INTO GSTTaxRule VALUES ('8471', '2024-01-01', 18)",
                     // 202 is saved with its time on the Upto day
                     "INSERT INTO SaleBill VALUES (1, 201, '2024-04-02'), (2, 202, '2024-04-30 18:30')",
                     "INSERT INTO SaleItems VALUES (1, 1, 5, 1000), (2, 1, 5, 500)",
-                    "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 9, 90, 'Taxable Value'), (2, 1, 10, 1, 9, 0, 'Taxable Value')",
-                })
-                {
-                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
-                }
-                IReportService service = Service("WELMERIO.Report.Reconciliation", "WELMERIO.Report.Reconciliation.Service.ReportService");
-                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO);
-                SetDates(hoster, "From", "Upto");
-
-                ReportClass report = Run(service, eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO, hoster, "Sale Reconciliation Report", dbh);
+                    "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 9, 90, 'Taxable Value'), (2, 1, 10, 1, 9, 0, 'Taxable Value')");
 
                 Assert.Equal("TaxReconciliationRpt", report.GetType().Name);
                 var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
                 Assert.Equal("202: SL NO 01 TaxPercentage is Present but Tax is 0", row["iShowDocID"] + ":" + row["sDescription"]);
             }
+        }
+
+        /// <summary>The sale, tax and GST rule tables the tax reconciliation reads, with the rows given; then the report is run.</summary>
+        private ReportClass RunSaleTaxReconciliation(DBH dbh, params string[] rows)
+        {
+            foreach (string sql in new[]
+            {
+                "CREATE TABLE SaleBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime)",
+                "CREATE TABLE SaleItems (iDocNo int, iSL int, iItemCode int, dTaxableValue float)",
+                "CREATE TABLE SaleTaxes (iDocNo int, iItemSL int, iLedgerID int, iTaxTypeID int, dPercent float, dAmount float, vBasedOn varchar(50))",
+                "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100))",
+                "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
+                "CREATE TABLE Items (iItemCode int PRIMARY KEY, vHSNCode varchar(20))",
+                "CREATE TABLE GSTTaxRule (vHSNCode varchar(20), dteRuleStart datetime, dTaxPercent float)",
+                "INSERT INTO GLedger VALUES (10, 'CGST Output')",
+                "INSERT INTO TaxTypes VALUES (1, 'CGST')",
+            }.Concat(rows))
+            {
+                Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+            }
+            IReportService service = Service("WELMERIO.Report.Reconciliation", "WELMERIO.Report.Reconciliation.Service.ReportService");
+            SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO);
+            SetDates(hoster, "From", "Upto");
+            return Run(service, eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO, hoster, "Sale Reconciliation Report", dbh);
         }
 
         [Fact]
@@ -414,32 +419,13 @@ namespace WELMERIO.Tests
         {
             using (DBH dbh = CompanyDatabase())
             {
-                foreach (string sql in new[]
-                {
-                    "CREATE TABLE SaleBill (iDocNo int PRIMARY KEY, iShowID int, dteDocDate datetime)",
-                    "CREATE TABLE SaleItems (iDocNo int, iSL int, iItemCode int, dTaxableValue float)",
-                    "CREATE TABLE SaleTaxes (iDocNo int, iItemSL int, iLedgerID int, iTaxTypeID int, dPercent float, dAmount float, vBasedOn varchar(50))",
-                    "CREATE TABLE GLedger (iLedgerID int PRIMARY KEY, vLedgerName varchar(100))",
-                    "CREATE TABLE TaxTypes (iTaxTypeID int PRIMARY KEY, vTaxType varchar(50))",
-                    "CREATE TABLE Items (iItemCode int PRIMARY KEY, vHSNCode varchar(20))",
-                    "CREATE TABLE GSTTaxRule (vHSNCode varchar(20), dteRuleStart datetime, dTaxPercent float)",
-                    "INSERT INTO GLedger VALUES (10, 'CGST Output')",
-                    "INSERT INTO TaxTypes VALUES (1, 'CGST')",
+                ReportClass report = RunSaleTaxReconciliation(dbh,
                     // 5 is exempt until a rate starts next year, 6 has no rule, 7 has a rate
                     "INSERT INTO Items VALUES (5, '0401'), (6, '9999'), (7, '8471')",
                     "INSERT INTO GSTTaxRule VALUES ('0401', '2024-01-01', 0), ('0401', '2025-01-01', 5), ('8471', '2024-01-01', 18)",
                     "INSERT INTO SaleBill VALUES (1, 301, '2024-04-10'), (2, 302, '2024-04-11'), (3, 303, '2024-04-12')",
                     "INSERT INTO SaleItems VALUES (1, 1, 5, 100), (2, 1, 6, 100), (3, 1, 7, 100)",
-                    "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 0, 0, 'Taxable Value'), (2, 1, 10, 1, 0, 0, 'Taxable Value'), (3, 1, 10, 1, 9, 0, 'Taxable Value')",
-                })
-                {
-                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
-                }
-                IReportService service = Service("WELMERIO.Report.Reconciliation", "WELMERIO.Report.Reconciliation.Service.ReportService");
-                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO);
-                SetDates(hoster, "From", "Upto");
-
-                ReportClass report = Run(service, eMainReportType.POST_REP_SALES, eReportType.REPORT_TYPE_TAXRECONCILIATION_TAXPERCENTAGEZERO, hoster, "Sale Reconciliation Report", dbh);
+                    "INSERT INTO SaleTaxes VALUES (1, 1, 10, 1, 0, 0, 'Taxable Value'), (2, 1, 10, 1, 0, 0, 'Taxable Value'), (3, 1, 10, 1, 9, 0, 'Taxable Value')");
 
                 var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
                 Assert.Equal("303: SL NO 01 TaxPercentage is Present but Tax is 0", row["iShowDocID"] + ":" + row["sDescription"]);
