@@ -36,7 +36,7 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
             crReport.SetParameterValue("hideLocation", true);
             // The date is sent as a "yyyy/MM/dd" string, one day after the chosen date, so the
             // whole chosen day is included.
-            crReport.SetParameterValue("Date1", Upto.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", Upto.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             crReport.SetParameterValue("GTYPE", "");
             crReport.SetParameterValue("hideCategory", true );
             crReport.SetParameterValue("hideGroup", true);
