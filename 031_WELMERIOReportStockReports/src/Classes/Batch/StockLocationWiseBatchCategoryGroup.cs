@@ -42,8 +42,7 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
             ExDateCtrl Upto = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
             ExCheckBox LocationChk = (ExCheckBox)hoster.GetUserCtrlFromName("LocationChk");
             ExCheckBox SuppressZero = (ExCheckBox)hoster.GetUserCtrlFromName("SuppressZero");
-            // Unlike the other boxes, this one is compared with "Selected", not "Checked".
-            bool isChecked = unitChk.SelectedValue == "Selected" ? true : false;
+            bool isChecked = unitChk.SelectedValue == "Checked" ? true : false;
             StockBatchReport report = null;
             if (_forGroup)
             {

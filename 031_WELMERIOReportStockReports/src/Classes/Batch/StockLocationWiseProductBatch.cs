@@ -41,8 +41,7 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
             ExDateCtrl From = (ExDateCtrl)hoster.GetUserCtrlFromName("From");
             ExDateCtrl Upto = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
             ExCheckBox SuppressZero = (ExCheckBox)hoster.GetUserCtrlFromName("SuppressZero");
-            // This report's unit box is tested for "Selected", not "Checked".
-            bool isChecked = unitChk.SelectedValue == "Selected" ? true : false;
+            bool isChecked = unitChk.SelectedValue == "Checked" ? true : false;
             StockBatchReport report = new StockBatchReport(eReportType.StockProductWiseBatchWiseSummary, _dbh, true, isChecked);
             report.From = From.DateValue;
             // Adding one day makes the chosen end day inclusive.

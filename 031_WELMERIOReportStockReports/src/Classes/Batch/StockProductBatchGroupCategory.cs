@@ -43,9 +43,9 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
 
             String sumflag = string.Empty;
             string includeCondition = string.Empty;
-            // This compares with "Selected", while the other check boxes here compare with
-            // "Checked"; the result is passed to StockBatchReport as given.
-            bool unitWise = (mUnitWise.SelectedValue == "Selected") ? true : false;
+            // This compares with "Checked", like the other check boxes here; the result is
+            // passed to StockBatchReport as given.
+            bool unitWise = (mUnitWise.SelectedValue == "Checked") ? true : false;
                 WELMERIO.Report.DBHelper.Classes.Stock.StockBatchReport batchReport = null;
             // The group flag from the constructor picks which report type StockBatchReport builds;
             // all other inputs are the same.
