@@ -45,7 +45,7 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
          ExCheckBox suppressZeroBalance = (ExCheckBox)hoster.GetUserCtrlFromName("SuppressZero");
          string reportUnit = "";
          bool isItemSelected = true;
-         if (unit.SelectedValue == "Selected")
+         if (unit.SelectedValue == "Checked")
          {
             isItemSelected = true;
          }
@@ -402,7 +402,8 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
          sb.Append(UserSelectionSupport.GetSimpleStringSelectionCondition(hoster, "ProductBatchChk", "IB.vBatchName"));
 
          sb.AppendLine(groupByBuilder.ToString());
-         if (pChk.SelectedValue == "Checked")
+         ExCheckBox zeroChk = (ExCheckBox)hoster.GetUserCtrlFromName("SuppressZero");
+         if (zeroChk.SelectedValue == "Checked")
          {
             sb.AppendLine(" HAVING SUM(IBT.dTotalQtyPU) > 0 ");
          }
