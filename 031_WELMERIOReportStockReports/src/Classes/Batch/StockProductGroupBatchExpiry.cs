@@ -39,7 +39,7 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
             crReport.SetParameterValue("hideLocation", true);
             // The upto date is pushed forward one day so that entries made on the chosen date
             // itself are counted, since the bound is exclusive of the next midnight.
-            crReport.SetParameterValue("Date1", To.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", To.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             crReport.SetParameterValue("GTYPE", "PG");
             crReport.SetParameterValue("hideCategory", true);
             crReport.SetParameterValue("hideGroup", false);
