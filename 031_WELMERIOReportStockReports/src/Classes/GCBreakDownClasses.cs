@@ -62,7 +62,7 @@ namespace WELMERIO.Report.StockReports.Classes
                 stb.AppendLine("        SUM(ISNULL(dQtyPU,0)) AS dQtyPU ");
                 // Rows with no transaction date count toward opening, so stock entries without a
                 // date are treated as existing before the range.
-                stb.AppendLine(" FROM    VW_StockTranLocation AS STL WHERE (dteTranDate IS NULL OR dteTranDate <= @FROMDATE ) ");
+                stb.AppendLine(" FROM    VW_StockTranLocation AS STL WHERE (dteTranDate IS NULL OR dteTranDate < @FROMDATE ) ");
                 // The NULL check keeps rows without a document type, which NOT IN alone would drop
                 // because a NULL comparison is never true.
                 stb.AppendLine("        AND (vDocType IS NULL OR vDocType NOT IN ('InterStockTransfer'))   ");
@@ -101,12 +101,11 @@ namespace WELMERIO.Report.StockReports.Classes
                 stb.AppendLine("           ELSE ");
                 stb.AppendLine("           0 ");
                 stb.AppendLine("           END) AS dOutwardQtyPU ");
-                // BETWEEN includes both ends, so a transaction dated exactly Fromdate is counted
-                // in opening as well as in movement.
+                // BETWEEN includes both ends; opening stops before Fromdate, so a transaction dated
+                // exactly Fromdate is counted only in movement.
                 stb.AppendLine(" FROM    VW_StockTranLocation AS STL WHERE (dteTranDate IS NOT NULL AND dteTranDate BETWEEN @FROMDATE AND @UPTODATE) ");
-                // Here a NULL vDocType fails NOT IN, so undated-type rows are left out of movement
-                // though they are kept in opening.
-                stb.AppendLine("   AND  vDocType NOT IN ('InterStockTransfer')    ");
+                // The NULL check keeps rows without a document type in movement, as in opening.
+                stb.AppendLine("   AND  (vDocType IS NULL OR vDocType NOT IN ('InterStockTransfer'))    ");
                 stb.AppendLine(GroupCondition());
                 stb.AppendLine(CategoryCondition());
                 stb.AppendLine(" GROUP BY  ");
@@ -129,7 +128,7 @@ namespace WELMERIO.Report.StockReports.Classes
                 stb.AppendLine("        SUM(ISNULL(dQtyPU,0)) AS dQtyPU ");
                 // Same opening rule as the summary query, with item columns added to the grouping
                 // so each item gets its own opening.
-                stb.AppendLine(" FROM    VW_StockTranLocation AS STL WHERE (dteTranDate IS NULL OR dteTranDate <= @FROMDATE ) ");
+                stb.AppendLine(" FROM    VW_StockTranLocation AS STL WHERE (dteTranDate IS NULL OR dteTranDate < @FROMDATE ) ");
                 stb.AppendLine("        AND (vDocType IS NULL OR vDocType NOT IN ('InterStockTransfer'))   ");
                 stb.AppendLine(GroupCondition());
                 stb.AppendLine(CategoryCondition());
@@ -164,7 +163,7 @@ namespace WELMERIO.Report.StockReports.Classes
                 stb.AppendLine("           0 ");
                 stb.AppendLine("           END) AS dOutwardQtyPU ");
                 stb.AppendLine(" FROM    VW_StockTranLocation AS STL WHERE (dteTranDate IS NOT NULL AND dteTranDate BETWEEN @FROMDATE AND @UPTODATE) ");
-                stb.AppendLine("   AND  vDocType NOT IN ('InterStockTransfer')    ");
+                stb.AppendLine("   AND  (vDocType IS NULL OR vDocType NOT IN ('InterStockTransfer'))    ");
                 stb.AppendLine(GroupCondition());
                 stb.AppendLine(CategoryCondition());
                 stb.AppendLine(" GROUP BY  ");
