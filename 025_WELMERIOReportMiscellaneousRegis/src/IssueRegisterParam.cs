@@ -32,10 +32,10 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
             condition += UserSelectionSupport.GetSimpleSelectionCondition(hoster, "categoryChk", "IT.iSGroupCode");
             condition += UserSelectionSupport.GetSimpleSelectionCondition(hoster, "costCenterChk", "IVR.iCostCenterID");
             crReport.SetParameterValue("WhereCondition", condition);
-            crReport.SetParameterValue("FromDate", fromDate.DateValue.ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("FromDate", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // Adds a day so the whole Upto day is included, on the reading that the report treats
             // DateUpto as an exclusive upper bound. For example, Upto on the 5th passes the 6th.
-            crReport.SetParameterValue("DateUpto", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("DateUpto", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             this.SetReportCommonBasicInfo(crReport, reportPresenter.ReportHeading.ToUpper(), "");
             base.SetParametters(crReport, reportPresenter, hoster);
 
@@ -73,9 +73,9 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
             crReport.SetParameterValue("DefaultLocationName", this._settings.DefaultLocationName);
             ////
 
-            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // Same one-day shift as the other registers, so the Upto day is fully covered.
-            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // The Form variant hides consumption figures, and every other sub report type shows
             // them.
             if (this._subReportType == eReportType.ProductionConsumptionDateWiseForm)
@@ -104,8 +104,8 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
         {
             ExDateCtrl fromDate = (ExDateCtrl)hoster.GetUserCtrlFromName("From");
             ExDateCtrl uptoDate = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
-            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd"));
-            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
+            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             crReport.SetParameterValue("DefaultLocationName", this._settings.DefaultLocationName);
             ////////////
             string itemCondition = UserSelectionSupport.GetSimpleSelectionCondition(hoster, "productChk",  "IT.iItemCode");
@@ -188,8 +188,8 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
             crReport.SetParameterValue("LocationCondition", locCondition);
             crReport.SetParameterValue("DefaultLocationName", this._settings.DefaultLocationName);
             /////
-            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd"));
-            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
+            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             if (this._subReportType == eReportType.ProductConsumtionProductWiseForm)
             {
                 crReport.SetParameterValue("ShowConsumption", false);
@@ -238,8 +238,8 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
             crReport.SetParameterValue("ItemCondition", prodCondition);
             crReport.SetParameterValue("LocationCondition", whereCondition);
             crReport.SetParameterValue("DefaultLocationName", this._settings.DefaultLocationName);
-            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd"));
-            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
+            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             this.SetReportCommonBasicInfo(crReport, reportPresenter.ReportHeading.ToUpper(), "");
             base.SetParametters(crReport, reportPresenter, hoster);
         }

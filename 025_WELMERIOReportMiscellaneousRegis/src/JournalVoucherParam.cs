@@ -31,10 +31,10 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
 
             // Dates go to the report as yyyy/MM/dd, a sortable form, while the displayed period
             // label uses dd/MM/yyyy.
-            crReport.SetParameterValue("Date1", dtpFrom.DateValue.ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", dtpFrom.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // The upper date is pushed one day forward, e.g. an Upto of 2024/03/31 is passed as
             // 2024/04/01, so an exclusive end bound still takes in the whole last day.
-            crReport.SetParameterValue("Date2", dtpUpto.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date2", dtpUpto.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             
             // An empty period string is set here; the base call below sets common info again with
             // the real period label.

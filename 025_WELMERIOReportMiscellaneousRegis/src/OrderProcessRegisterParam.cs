@@ -24,8 +24,8 @@ namespace WELMERIO.Report.MiscellaneousRegisters.Classes
             crReport.SetParameterValue("ItemCondition", UserSelectionSupport.GetSimpleSelectionCondition(hoster, "productChk", "IT.iItemCode"));
             crReport.SetParameterValue("LocationCondition", UserSelectionSupport.GetSimpleSelectionConditionFirstIdIsNull(hoster, "locChk", "LO.iLocationID"));
             crReport.SetParameterValue("DefaultLocationName", this._settings.DefaultLocationName);
-            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd"));
-            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
+            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             this.SetReportCommonBasicInfo(crReport, reportPresenter.ReportHeading.ToUpper(), "");
             base.SetParametters(crReport, reportPresenter, hoster);
         }

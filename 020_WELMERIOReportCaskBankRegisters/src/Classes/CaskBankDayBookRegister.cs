@@ -14,11 +14,11 @@ namespace WELMERIO.Report.CaskBankRegisters.Classes
         {
             ExDateCtrl fromDate = (ExDateCtrl)hoster.GetUserCtrlFromName("From");
             ExDateCtrl uptoDate = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
-            crReport.SetParameterValue("OPDate1", fromDate.DateValue.ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("OPDate1", fromDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // The day after the upto date is passed, so a report comparing Date2 with less-than
             // still covers the whole upto day; an upto of the 31st passes the 1st of the next
             // month.
-            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date2", uptoDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             string cashLedgerID = UserSelectionSupport.GetSimpleSelectionConditionFirstId(hoster, "cashBankLedgerChk");
             ExCheckBox chkDoc = (ExCheckBox)hoster.GetUserCtrlFromName("withdocno");
 

@@ -202,10 +202,10 @@ namespace WELMERIO.Report.LedgerReports.Classes
 			}
 			crReport.SetParameterValue("SuppressCondition", condition);
 			crReport.SetParameterValue("ShowTotal", true);
-			crReport.SetParameterValue("FromDate", fromDateCtrl.DateValue.ToString("yyyy/MM/dd"));
+			crReport.SetParameterValue("FromDate", fromDateCtrl.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
 			// DateUpto is one day past Upto, matching the range used in the suppression clause.
 			// Both dates are sent as yyyy/MM/dd strings.
-			crReport.SetParameterValue("DateUpto", uptoDateCtrl.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+			crReport.SetParameterValue("DateUpto", uptoDateCtrl.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
 			base.SetReportCommonBasicInfo(crReport, reportPresenter.ReportHeading.ToUpper(), "");
 			base.SetParametters(crReport, reportPresenter, hoster);
 		}

@@ -24,7 +24,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
             time = userCtrlFromName.DateValue;
             // Report parameters get year-first dates, while the printed period text uses day-first
             // dates.
-            fromReport.SetParameterValue(name, time.ToString("yyyy/MM/dd"));
+            fromReport.SetParameterValue(name, time.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             userCtrlFromName = (ExDateCtrl) hoster.GetUserCtrlFromName("Upto");
             string fromText = str;
             string separator = " To ";
@@ -36,7 +36,7 @@ namespace WELMERIO.Report.LedgerReports.Classes
             // DateUpto is sent as the day after the chosen Upto date, so a Upto of day D is passed
             // as D+1.
             time = time.AddDays(1.0);
-            uptoReport.SetParameterValue(uptoName, time.ToString("yyyy/MM/dd"));
+            uptoReport.SetParameterValue(uptoName, time.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // The period text takes the form "From To Upto", both dates day-first.
             crReport.SetParameterValue("FromToDate", str);
             ((CrystalDecisions.CrystalReports.Engine.TextObject) crReport.ReportDefinition.ReportObjects["txtApplication"]).Text = this._settings.WELMERIOVersion;

@@ -70,11 +70,11 @@ namespace WELMERIO.Report.SalePurchaseRegisters.Classes
 
                 // The same variable is reused for the Upto control.
                 ExDateCtrl _fromDateCtrl = (ExDateCtrl)hoster.GetUserCtrlFromName("From");
-                crReport.SetParameterValue("Date1", _fromDateCtrl.DateValue.ToString("yyyy/MM/dd"));
+                crReport.SetParameterValue("Date1", _fromDateCtrl.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
                 _fromDateCtrl = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
                 // Adding one day makes Date2 an exclusive bound that still covers the whole Upto
                 // day; an Upto of 2020/03/31 gives 2020/04/01.
-                crReport.SetParameterValue("Date2", _fromDateCtrl.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+                crReport.SetParameterValue("Date2", _fromDateCtrl.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
                 // Defaults to "N" and is changed to "D" only when the tax term detail box is
                 // checked.
                 crReport.SetParameterValue("Aggregation", "N");

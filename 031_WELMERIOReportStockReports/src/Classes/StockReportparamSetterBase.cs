@@ -32,7 +32,7 @@ namespace WELMERIO.Report.StockReports.Classes
             strFromToDate = from.DateValue.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             
             // Year-first order, so the value sorts and compares in date order.
-            crReport.SetParameterValue("Date1", from.DateValue.ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", from.DateValue.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
             crReport.SetParameterValue("DefaultLocationName", _settings.DefaultLocationName);
             crReport.SetParameterValue("SuppressCondition", "");
 
@@ -42,7 +42,7 @@ namespace WELMERIO.Report.StockReports.Classes
             // Date2 is one day past "Upto", so the report can filter with an exclusive bound and
             // still include the whole last day: Upto on the 31st gives Date2 on the 1st of the
             // next month.
-            crReport.SetParameterValue("Date2", to.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date2", to.DateValue.AddDays(1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture));
             
 
             ((TextObject)crReport.ReportDefinition.ReportObjects["txtCompanyName"]).Text = _settings.CompanyName;

@@ -24,10 +24,10 @@ namespace WELMERIO.Report.TaxReports.Classes
             ExDateCtrl startDate = (ExDateCtrl)hoster.GetUserCtrlFromName("From");
             ExDateCtrl endDate = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
 
-            crReport.SetParameterValue("Date1", startDate.DateValue.ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date1", startDate.DateValue.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             // The end date is moved one day on so that a filter on the later date still includes
             // the whole last day; Upto 30/06 is sent as 2015/07/01.
-            crReport.SetParameterValue("Date2", endDate.DateValue.AddDays(1).ToString("yyyy/MM/dd"));
+            crReport.SetParameterValue("Date2", endDate.DateValue.AddDays(1).ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
             crReport.SetParameterValue("CompanyName", _settings.CompanyName);
             crReport.SetParameterValue("ReportName", reportPresenter.ReportHeading);
             string sFromToDate = startDate.DateValue.ToString("dd/MM/yyyy") + " To " + endDate.DateValue.ToString("dd/MM/yyyy");
