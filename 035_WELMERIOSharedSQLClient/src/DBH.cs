@@ -792,6 +792,15 @@ namespace WELMERIO.Shared.SQLClient
             #region...Exception...
             catch
             {
+                try
+                {
+                    if (sqlTran != null)
+                    {
+                        sqlTran.Rollback();
+                    }
+                }
+                catch { }
+
                 // Other exceptions, including the DBLibWarning for an invalid command, are
                 // rethrown unchanged or turned into false.
                 if (bolThrowError)
