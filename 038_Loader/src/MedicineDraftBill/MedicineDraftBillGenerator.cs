@@ -849,6 +849,7 @@ namespace MedicineDraftBill
                         printString.AppendLine();
 
                     printString.Append(GenerateLastPageItemFooterIfAny(iPageCounter));
+                    printString.Append(_formFeedChar);
                     printString.Append(sbCompanyHeader);
 
                     iPrintedInTheLastPage = iLinePrintSoFar;

@@ -754,6 +754,7 @@ namespace MedicineRetailDraft
                         sbMainBillContent.AppendLine();
 
                     sbMainBillContent.Append(GenerateLastPageItemFooterIfAny(currentPageNumber));
+                    sbMainBillContent.Append(_formFeedChar);
                     // Only the company header is repeated on the overflow page, not the party
                     // block or item heading.
                     sbMainBillContent.Append(sbTemp);	
