@@ -108,6 +108,13 @@ namespace WELMERIO.Tests
                 Assert.False(dbh.ExecuteNonQueriesInTransaction(new[] { cmdFirst, cmdDuplicate }, false));
                 Assert.False(dbh.IsTupleExist("SELECT 1 FROM TestParty WHERE PartyName = 'Rolled Back Party'"));
 
+                // A failure that is no SqlException (a value the client can't convert) also rolls back, and the
+                // shared connection is left without a pending transaction.
+                SqlCommand cmdUnconvertible = new SqlCommand("INSERT INTO TestParty (PartyID) VALUES (@PartyID)");
+                cmdUnconvertible.Parameters.Add("@PartyID", SqlDbType.Int).Value = "not a number";
+                Assert.False(dbh.ExecuteNonQueriesInTransaction(new[] { cmdFirst, cmdUnconvertible }, false));
+                Assert.False(dbh.IsTupleExist("SELECT 1 FROM TestParty WHERE PartyName = 'Rolled Back Party'"));
+
                 SqlCommand cmdSecond = new SqlCommand("INSERT INTO TestParty (PartyName) VALUES ('Committed Party')");
                 Assert.True(dbh.ExecuteNonQueriesInTransaction(new[] { cmdSecond }, true));
                 Assert.True(dbh.IsTupleExist("SELECT 1 FROM TestParty WHERE PartyName = 'Committed Party'"));
