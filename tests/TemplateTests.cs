@@ -119,7 +119,7 @@ namespace WELMERIO.Tests
             public string CompanyServiceTaxNo => "";
             public string CompanyDrugLicenseNo => "DL-1";
             public string CompanyBabyFoodLicenseNo => "";
-            public int TotalNumberOfLinesInBill => 0;
+            public int TotalNumberOfLinesInBill { get; set; }
             public string BillTermCondition => "Goods once sold are not taken back";
             public bool PrintCustomerInfo => true;
         }
@@ -195,6 +195,26 @@ namespace WELMERIO.Tests
             File.Delete(sFile);
             Assert.Contains("Paracetamol", sText);
             Assert.Contains("157.00", sText);
+        }
+
+        /// <summary>
+        /// A 12-line page holds the items but not the bill footer: the last item page closes with its page total and a
+        /// form feed, and the footer goes on the next sheet under the company header.
+        /// </summary>
+        [Theory]
+        [InlineData("MedicineDraftBill.dll")]
+        [InlineData("MedicineRetailDraft.dll")]
+        public void AFooterThatDoesNotFitTheLastPageGoesOnTheNextSheet(string sFileName)
+        {
+            string sText;
+            using (DBH dbh = new DBH(true, DraftBillFixture.DbName))
+            {
+                string sFile = LoadPlugin(sFileName).GetCustomBillObj(new CompanyBillSetting { TotalNumberOfLinesInBill = 12 }, dbh, _fixture.DocNo).GetProcessedBillFilePath(1);
+                sText = File.ReadAllText(sFile);
+                File.Delete(sFile);
+            }
+
+            Assert.Matches(@"Total :150\.00\r?\n\f[^\f]*Sunrise Pharma[^\f]*157\.00", sText);
         }
 
         [Fact]
