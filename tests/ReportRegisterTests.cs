@@ -232,6 +232,42 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void BatchStockReportShowsTheTickedUnitAndSuppressesZeroBatches()
+        {
+            const string db = "WELMERIO_StockBatchUnit";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // Boxes of 10 pieces; batch B-1 keeps the 3 boxes it was opened with, batch B-2 is sold out.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolBatchEnabled, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 5, 1, 10, 1, 1, 1, 1)",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName) SELECT iItemCode, N'B-1' FROM Items",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName) SELECT iItemCode, N'B-2' FROM Items",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, '2024-04-05', N'ProductBatchOpen', 1, 1, 3 FROM ItemsBatch WHERE vBatchName = N'B-1'",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, '2024-04-05', N'ProductBatchOpen', 1, 1, 2 FROM ItemsBatch WHERE vBatchName = N'B-2'",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, '2024-04-09', N'Sale', 1, 1, -2 FROM ItemsBatch WHERE vBatchName = N'B-2'",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.Stock_ProductBatchWise);
+                SetDates(hoster);
+                Func<System.Data.DataTable> run = () => Tables(service.GetReportWorkerObj(eMainReportType.Stock, eReportType.Stock_ProductBatchWise, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Batch Stock" }, hoster))[0];
+
+                // "Primary unit" is ticked as the screen opens: the batches are shown in boxes.
+                Assert.Equal(new[] { "B-1 Box", "B-2 Box" }, run().Rows.Cast<System.Data.DataRow>().Select(r => r["vBatchName"] + " " + r["vReportUnit"]).OrderBy(s => s).ToArray());
+
+                // With the batch fields shown, "Suppress zero balances" leaves the sold-out batch out.
+                ((ExCheckBox)hoster.GetUserCtrlFromName("IFBChk")).SelectedValue = "Checked";
+                ((ExCheckBox)hoster.GetUserCtrlFromName("SuppressZero")).SelectedValue = "Checked";
+                Assert.Equal(new[] { "B-1" }, run().Rows.Cast<System.Data.DataRow>().Select(r => r["vBatchName"].ToString()).ToArray());
+            }
+        }
+
+        [Fact]
         public void BatchExpiryReportFiltersByThePickedProductsCategoriesGroupsAndBatches()
         {
             SelectionHoster hoster = Screen("<ExCheck Name=\"unitChk\" Text=\"Primary unit\" Value=\"Checked\"/>"
