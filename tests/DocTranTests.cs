@@ -38,7 +38,7 @@ namespace WELMERIO.Tests
         }
     }
 
-    /// <summary>Documents saved through DocDBOperation (011) on the SQL Server stand-in, as the document forms save them.</summary>
+    /// <summary>Documents saved through DocDBOperation (WELMERIO.Core.DocTran) on the SQL Server stand-in, as the document forms save them.</summary>
     public class DocTranTests : IClassFixture<DocTranFixture>
     {
         readonly DocTranFixture fx;

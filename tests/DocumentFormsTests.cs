@@ -59,7 +59,7 @@ namespace WELMERIO.Tests
         }
     }
 
-    /// <summary>The transaction document windows (008 Transaction) driven through their own handlers, as a user's picks call them.</summary>
+    /// <summary>The transaction document windows (WELMERIO Transaction) driven through their own handlers, as a user's picks call them.</summary>
     public class DocumentFormsTests : IClassFixture<DocumentFormsFixture>
     {
         readonly DocumentFormsFixture fx;

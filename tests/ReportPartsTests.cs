@@ -16,7 +16,7 @@ using Xunit;
 namespace WELMERIO.Tests
 {
     /// <summary>
-    /// The report parts 020, 022-026: each report's parameter setter (the class its report window runs) on a
+    /// The report parts (cash/bank registers, GST, ledger, master, miscellaneous registers, reconciliation): each report's parameter setter (the class its report window runs) on a
     /// selection screen built from its definition, checking the parameters and conditions handed to the report.
     /// </summary>
     public class ReportPartsTests

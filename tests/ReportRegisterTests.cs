@@ -16,7 +16,7 @@ using Xunit;
 namespace WELMERIO.Tests
 {
     /// <summary>
-    /// The report parts 029-033 (batch registers, sale/purchase registers, stock, tax register, tax reports): each part's
+    /// The report parts (batch registers, sale/purchase registers, stock, tax register, tax reports): each part's
     /// report service or parameter setter, as its report window runs it, checking the layout, parameters or rows it makes.
     /// </summary>
     public class ReportRegisterTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace WELMERIO.Tests
 {
     /// <summary>
-    /// The company schema (036's scripts) on the SQL Server named in DBLibSettings.xml (the stand-in that .ci/run starts),
+    /// The company schema (WELMERIO.SQL.Script's scripts) on the SQL Server named in DBLibSettings.xml (the stand-in that .ci/run starts),
     /// made the way CreateCompanyDialog makes a company.
     /// </summary>
     public class SchemaTests
@@ -62,7 +62,7 @@ namespace WELMERIO.Tests
         /// <summary>OBJECTS.md's lines "- kind Name: ..." of one section (catalog or company).</summary>
         static List<KeyValuePair<string, DBH.DatabaseObjectType>> ListedObjects(string sSection, [CallerFilePath] string sThisFile = "")
         {
-            string sPath = Path.Combine(Path.GetDirectoryName(sThisFile), "..", "036_WELMERIOSQLScript", "src", "Scripts", "OBJECTS.md");
+            string sPath = Path.Combine(Path.GetDirectoryName(sThisFile), "..", "WELMERIO.SQL.Script", "src", "Scripts", "OBJECTS.md");
             var kinds = new Dictionary<string, DBH.DatabaseObjectType> {
                 { "table", DBH.DatabaseObjectType.U }, { "view", DBH.DatabaseObjectType.V }, { "procedure", DBH.DatabaseObjectType.P },
                 { "function", DBH.DatabaseObjectType.FN }, { "trigger", DBH.DatabaseObjectType.TR } };

@@ -11,7 +11,7 @@ using static WELMERIO.Tests.MainFormsTests;
 namespace WELMERIO.Tests
 {
     /// <summary>
-    /// The voucher, cash book, stock and job windows (008) take a line as it is typed: the picker's own selection on
+    /// The voucher, cash book, stock and job windows (WELMERIO) take a line as it is typed: the picker's own selection on
     /// the grid's new row, the amount or quantity typed into the cell's editing control; saved, and reopened by its number.
     /// </summary>
     public class VoucherFormsTests : IClassFixture<DocumentFormsFixture>

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Starts the licence service stand-in on 127.0.0.1:$LICENCE_PORT (14331), the ServiceURL in 001_Activator/App.config.
+# Starts the licence service stand-in on 127.0.0.1:$LICENCE_PORT (14331), the ServiceURL in Activator/App.config.
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 root="$(cd "$here/../.." && pwd)"

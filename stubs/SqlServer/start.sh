@@ -27,7 +27,7 @@ if [ -f "$data/standin.pid" ] && kill -0 "$(cat "$data/standin.pid")" 2>/dev/nul
 # The program makes the catalog database (DBLibSettings' Initial Catalog) itself: DBConfig's Save, offered at the
 # first start. With SQLSTANDIN_INIT_CATALOG=1 (the tests) the stand-in makes it from the same script when missing.
 init=()
-[ -n "${SQLSTANDIN_INIT_CATALOG:-}" ] && init=(--init "Master_WELMERIO=$root/036_WELMERIOSQLScript/src/Scripts/CatalogMasterDBVer13.sql")
+[ -n "${SQLSTANDIN_INIT_CATALOG:-}" ] && init=(--init "Master_WELMERIO=$root/WELMERIO.SQL.Script/src/Scripts/CatalogMasterDBVer13.sql")
 nohup dotnet "${build}sqlserver/SqlServerStandIn.dll" --port "$port" --user sa --password "welmerio-standin" \
     --pg "Host=127.0.0.1;Port=$pgport;Username=postgres;Database=postgres" "${init[@]}" >"$data/standin.log" 2>&1 &
 echo $! >"$data/standin.pid"
