@@ -121,7 +121,7 @@ namespace WELMERIO.Report.ReportCtrls
                 if ( _showProgressBar )
                 {
                     // Null unless the definition asked for a progress bar.
-                    return (ExProgressBar)(object)GetUserCtrlFromName( "EX_PBAR" );
+                    return (ExProgressBar)GetUserCtrlFromName( "EX_PBAR" );
                 }
 
                 return null;
@@ -485,7 +485,7 @@ namespace WELMERIO.Report.ReportCtrls
             {
                 if ( ctrlName == name )
                 {
-                    ctrl = (UserControl)(object)this._controlCollectionBackUp[ctrlName];
+                    ctrl = (UserControl)this._controlCollectionBackUp[ctrlName];
                     break;
                 }
             }
@@ -501,7 +501,7 @@ namespace WELMERIO.Report.ReportCtrls
                 // only by case, the first one enumerated wins.
                 if (ctrlName.ToLower() == name.ToLower())
                 {
-                    ctrl = (UserControl)(object)this._controlCollectionBackUp[ctrlName];
+                    ctrl = (UserControl)this._controlCollectionBackUp[ctrlName];
                     break;
                 }
             }
@@ -617,11 +617,11 @@ namespace WELMERIO.Report.ReportCtrls
 
         # region Control Events
 
-        private void chkBox_SelectionClosed(string obj)
+        private void chkBox_SelectionClosed(string ctrlName)
         {
-            _lastActiveControlName = obj;
+            _lastActiveControlName = ctrlName;
             
-            ExCheckBox ctrl = (ExCheckBox)(object)GetUserCtrlFromName( obj );
+            ExCheckBox ctrl = (ExCheckBox)GetUserCtrlFromName( ctrlName );
             // A cancelled multiple selection restores the "Checked" value and resets the cancel
             // flag.
             if ( ctrl.SelectionGui.IsUserCanceled && ctrl.MultipleSelection )

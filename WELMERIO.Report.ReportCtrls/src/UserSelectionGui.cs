@@ -442,19 +442,19 @@ namespace WELMERIO.Report.ReportCtrls
                     this.dgvMain.InvalidateCell(dgvMain.SelectedRows[0].Cells[0]);
                 }
             }
-            else if ((int)e.KeyCode >= 65 && (int)e.KeyCode <= 90 || (int)e.KeyCode >= 48 && (int)e.KeyCode <=57) 
+            else if ((int)e.KeyCode >= (int)Keys.A && (int)e.KeyCode <= (int)Keys.Z || (int)e.KeyCode >= (int)Keys.D0 && (int)e.KeyCode <= (int)Keys.D9) 
             {                  
                 e.SuppressKeyPress = true;
                 txtSeachData.Text = ((char)e.KeyValue).ToString();
                 txtSeachData.SelectionStart = 1;
                 txtSeachData.Select();
             }
-            else if ((int)e.KeyCode >= 96 && (int)e.KeyCode <= 105)
+            else if ((int)e.KeyCode >= (int)Keys.NumPad0 && (int)e.KeyCode <= (int)Keys.NumPad9)
             {
                 // Numpad digits have key codes 96-105, so NumPad7 (103) gives 7.
-                int ajk = e.KeyValue - 96;
+                int iDigit = e.KeyValue - (int)Keys.NumPad0;
                 e.SuppressKeyPress = true;
-                txtSeachData.Text = ajk.ToString();
+                txtSeachData.Text = iDigit.ToString();
                 txtSeachData.SelectionStart = 1;
                 txtSeachData.Select();
             }

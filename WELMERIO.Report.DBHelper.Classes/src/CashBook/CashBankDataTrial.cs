@@ -86,8 +86,8 @@ namespace WELMERIO.Report.DBHelper.Classes.CashBook
             // An empty result still returns one default row, so the report gets a row to bind.
             if (DayRegisterLst == null || DayRegisterLst.Count() < 1)
             {
-                var ddd = new DayBookCrystalData();
-                return new List<DayBookCrystalData>() { ddd };
+                var emptyRow = new DayBookCrystalData();
+                return new List<DayBookCrystalData>() { emptyRow };
             }
             return DayRegisterLst;
         }

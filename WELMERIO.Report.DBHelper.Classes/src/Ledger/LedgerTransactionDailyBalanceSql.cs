@@ -160,8 +160,8 @@ namespace WELMERIO.Report.DBHelper.Classes.Ledger
             {
                 // An empty result still yields one blank row, so the report shows no data rather
                 // than nothing at all.
-                InventoryDailyBalance dummm = new InventoryDailyBalance();
-                returnList.Add(dummm);
+                InventoryDailyBalance emptyRow = new InventoryDailyBalance();
+                returnList.Add(emptyRow);
             }
             return returnList;
         }

@@ -204,7 +204,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
 
             List<InventoryDailyBalance> results = new List<InventoryDailyBalance>();
             int counter = 0;
-            bool key = true;
+            bool isFirstRowOfItem = true;
 
             // For each item the rows are taken again from the full list in query order; the first
             // row seeds the balance and later rows chain from the previous one.
@@ -213,7 +213,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
                 List<StockDTO> varitems = queryresults.Where(ac => ac.iItemCode == it.Key.iItemCode && (!_withLocationGroup || ac.vLocationName == it.Key.Loc)).ToList();
                 foreach (var item in varitems)
                 {
-                    if (!key)
+                    if (!isFirstRowOfItem)
                     {
                         // Example: previous balance 10, inward 5, outward -3 gives opening 10 and
                         // balance 10 + 5 - 3 = 12.
@@ -226,20 +226,20 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
                         results.Add(DR);
 
                     }
-                    else if (key)
+                    else if (isFirstRowOfItem)
                     {
                         item.dBalanceQty = item.dBalanceQty;
                         // The first row of an item keeps the query's balance and shows it as its
                         // opening too.
                         item.dOpeningQty = item.dBalanceQty;
-                        key = false;
+                        isFirstRowOfItem = false;
                         InventoryDailyBalance DR = StockToCrystalObject(item);
                         results.Add(DR);
                     }
                     counter++;
                 }
                 // Reset so the next item starts a fresh chain.
-                key = true; counter = 0;
+                isFirstRowOfItem = true; counter = 0;
 
             }
             // A single blank row is returned when there is no data.

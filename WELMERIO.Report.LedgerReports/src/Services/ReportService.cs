@@ -336,19 +336,19 @@ namespace WELMERIO.Report.LedgerReports.Services
         /// </summary>
         private string GetResourceTextFile(string filename)
         {
-            string result = typeof(ReportService).Namespace;
+            string resourceName = typeof(ReportService).Namespace;
             // The resource name is the parent of this class's namespace plus the GuiXml folder.
             // For example, WELMERIO.Report.LedgerReports.Services becomes
             // WELMERIO.Report.LedgerReports.GuiXml.DebtorLedger.xml. Moving this class to another
             // namespace changes every lookup.
-            result = result.Substring(0, result.LastIndexOf('.')) 
+            resourceName = resourceName.Substring(0, resourceName.LastIndexOf('.')) 
                 + ".GuiXml." + filename;
 
             string s = string.Empty;
             // GetManifestResourceStream returns null for a name that is not embedded, and the
             // StreamReader constructor then throws ArgumentNullException. A missing XML file
             // therefore fails inside Initialize, which means it fails in the constructor.
-            using (Stream stream = this.GetType().Assembly.GetManifestResourceStream(result))
+            using (Stream stream = this.GetType().Assembly.GetManifestResourceStream(resourceName))
             {
                 using (StreamReader sr = new StreamReader(stream))
                 {

@@ -47,7 +47,7 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
         /// </summary>
         public override void SetParametters(ReportClass crReport, ReportPresenter reportPresenter, SelectionHoster hoster)
         {
-            ((TextObject)((ReportDocument)crReport).ReportDefinition.ReportObjects["txtApplication"]).Text = _settings.WELMERIOVersion;
+            ((TextObject)crReport.ReportDefinition.ReportObjects["txtApplication"]).Text = _settings.WELMERIOVersion;
         }
 
         public override void SetParametters(ReportClass crReport, ReportPresenter reportPresenter, SelectionHoster hoster,string UOM, string sumdetail, string reportTot, string showItems,string AggTotalChoice)
@@ -309,14 +309,14 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
                 }
             }
 
-            ((ReportDocument)crReport).SetParameterValue("ReportName", rptName);
+            crReport.SetParameterValue("ReportName", rptName);
             // Both dates are formatted dd/MM/yyyy with the current culture's date separator.
             String Dbetween = exFromDate.DateValue.ToString("dd/MM/yyyy");
             // The variable is reused for the Upto control, so this prints the user's own end date,
             // not the extended bound used in the query.
             exFromDate = (ExDateCtrl)hoster.GetUserCtrlFromName("Upto");
             Dbetween = Dbetween + " To " + exFromDate.DateValue.ToString("dd/MM/yyyy");
-            ((ReportDocument)crReport).SetParameterValue("FromToDate", Dbetween);
+            crReport.SetParameterValue("FromToDate", Dbetween);
 
 
         }
@@ -330,12 +330,12 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
             ExCheckBox showDocRemarts = (ExCheckBox)hoster.GetUserCtrlFromName("showDocRemarts");
 
             //Resetting Parametters
-            ((ReportDocument)crReport).SetParameterValue("Group1ValType", "");
-            ((ReportDocument)crReport).SetParameterValue("SUPPDATEHEAD", false);
-            ((ReportDocument)crReport).SetParameterValue("DATEHEADASMONTH", false);
-            ((ReportDocument)crReport).SetParameterValue("SHOWITEMDETAILS", false);
-            ((ReportDocument)crReport).SetParameterValue("SHOWDAILYTOTAL", false);
-            ((ReportDocument)crReport).SetParameterValue("SHOWDOCREMARKS", false);
+            crReport.SetParameterValue("Group1ValType", "");
+            crReport.SetParameterValue("SUPPDATEHEAD", false);
+            crReport.SetParameterValue("DATEHEADASMONTH", false);
+            crReport.SetParameterValue("SHOWITEMDETAILS", false);
+            crReport.SetParameterValue("SHOWDAILYTOTAL", false);
+            crReport.SetParameterValue("SHOWDOCREMARKS", false);
 
 
             // Group1ValType stays empty for the "c" summary type and for detail mode.
@@ -343,11 +343,11 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
             {
                 if (exSummaryType.Value.ToString().ToLower() == "d")
                 {
-                    ((ReportDocument)crReport).SetParameterValue("Group1ValType", "D-SD");
+                    crReport.SetParameterValue("Group1ValType", "D-SD");
                 }
                 else if (exSummaryType.Value.ToString().ToLower() == "m")
                 {
-                    ((ReportDocument)crReport).SetParameterValue("Group1ValType", "D-SM");
+                    crReport.SetParameterValue("Group1ValType", "D-SM");
                 }
             }
 
@@ -356,32 +356,32 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
             {
                 if (exDetailSummary.Value.ToString().ToLower() == "s")
                 {
-                    ((ReportDocument)crReport).SetParameterValue("SUPPDATEHEAD", false);
-                    ((ReportDocument)crReport).SetParameterValue("SUPPGROUP1HEAD", false);
-                    ((ReportDocument)crReport).SetParameterValue("SHOWITEMDETAILS", false);
-                    ((ReportDocument)crReport).SetParameterValue("SHOWDAILYTOTAL", true);
+                    crReport.SetParameterValue("SUPPDATEHEAD", false);
+                    crReport.SetParameterValue("SUPPGROUP1HEAD", false);
+                    crReport.SetParameterValue("SHOWITEMDETAILS", false);
+                    crReport.SetParameterValue("SHOWDAILYTOTAL", true);
 
                     // The daily summary shows daily totals. The monthly summary prints the date
                     // head as a month and turns daily totals off.
                     if (exSummaryType.Value.ToString().ToLower() == "d")
                     {
-                        ((ReportDocument)crReport).SetParameterValue("DATEHEADASMONTH", false);
-                        ((ReportDocument)crReport).SetParameterValue("SHOWDAILYTOTAL", true);
+                        crReport.SetParameterValue("DATEHEADASMONTH", false);
+                        crReport.SetParameterValue("SHOWDAILYTOTAL", true);
                     }
                     else if (exSummaryType.Value.ToString().ToLower() == "m")
                     {
-                        ((ReportDocument)crReport).SetParameterValue("DATEHEADASMONTH", true);
-                        ((ReportDocument)crReport).SetParameterValue("SHOWDAILYTOTAL", false);
+                        crReport.SetParameterValue("DATEHEADASMONTH", true);
+                        crReport.SetParameterValue("SHOWDAILYTOTAL", false);
                     }
                 }
 
                 else if (exDetailSummary.Value.ToString().ToLower() == "d")
                 {
-                    ((ReportDocument)crReport).SetParameterValue("SUPPDATEHEAD", false);
-                    ((ReportDocument)crReport).SetParameterValue("SUPPGROUP1HEAD", true);
-                    ((ReportDocument)crReport).SetParameterValue("SUPPGROUP2HEAD", false);
-                    ((ReportDocument)crReport).SetParameterValue("SHOWGROUP1SUM", false);
-                    ((ReportDocument)crReport).SetParameterValue("SHOWGROUP2SUM", false);
+                    crReport.SetParameterValue("SUPPDATEHEAD", false);
+                    crReport.SetParameterValue("SUPPGROUP1HEAD", true);
+                    crReport.SetParameterValue("SUPPGROUP2HEAD", false);
+                    crReport.SetParameterValue("SHOWGROUP1SUM", false);
+                    crReport.SetParameterValue("SHOWGROUP2SUM", false);
                 }
             }
         }
@@ -397,25 +397,25 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
             // H8.
             if (bolShowQtyRate && isItemLVLData)
             {
-                ((ReportDocument)crReport).SetParameterValue("H1", "PARTICULARS");
-                ((ReportDocument)crReport).SetParameterValue("H2", "");
-                ((ReportDocument)crReport).SetParameterValue("H3", "");
-                ((ReportDocument)crReport).SetParameterValue("H4", "QTY");
-                ((ReportDocument)crReport).SetParameterValue("H5", "RATE");
-                ((ReportDocument)crReport).SetParameterValue("H6", "WELMERIO.");
-                ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                crReport.SetParameterValue("H1", "PARTICULARS");
+                crReport.SetParameterValue("H2", "");
+                crReport.SetParameterValue("H3", "");
+                crReport.SetParameterValue("H4", "QTY");
+                crReport.SetParameterValue("H5", "RATE");
+                crReport.SetParameterValue("H6", "WELMERIO.");
+                crReport.SetParameterValue("H7", "TERM");
+                crReport.SetParameterValue("H8", "NET");
             }
             else if (isItemLVLData && !bolShowQtyRate)
             {
-                ((ReportDocument)crReport).SetParameterValue("H1", "PARTICULARS");
-                ((ReportDocument)crReport).SetParameterValue("H2", "");
-                ((ReportDocument)crReport).SetParameterValue("H3", "");
-                ((ReportDocument)crReport).SetParameterValue("H4", "");
-                ((ReportDocument)crReport).SetParameterValue("H5", "");
-                ((ReportDocument)crReport).SetParameterValue("H6", "WELMERIO.");
-                ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                crReport.SetParameterValue("H1", "PARTICULARS");
+                crReport.SetParameterValue("H2", "");
+                crReport.SetParameterValue("H3", "");
+                crReport.SetParameterValue("H4", "");
+                crReport.SetParameterValue("H5", "");
+                crReport.SetParameterValue("H6", "WELMERIO.");
+                crReport.SetParameterValue("H7", "TERM");
+                crReport.SetParameterValue("H8", "NET");
             }
             else if (exDetailSummary.Value.ToString().ToLower() == "s")
             {
@@ -426,25 +426,25 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
                     // The NET column stays in H8 either way.
                     if (!_settings.VATEnabled)
                     {
-                        ((ReportDocument)crReport).SetParameterValue("H1", "PARTICULARS");
-                        ((ReportDocument)crReport).SetParameterValue("H2", "");
-                        ((ReportDocument)crReport).SetParameterValue("H3", "");
-                        ((ReportDocument)crReport).SetParameterValue("H4", "");
-                        ((ReportDocument)crReport).SetParameterValue("H5", "WELMERIO");
-                        ((ReportDocument)crReport).SetParameterValue("H6", "DIS.");
-                        ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                        ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                        crReport.SetParameterValue("H1", "PARTICULARS");
+                        crReport.SetParameterValue("H2", "");
+                        crReport.SetParameterValue("H3", "");
+                        crReport.SetParameterValue("H4", "");
+                        crReport.SetParameterValue("H5", "WELMERIO");
+                        crReport.SetParameterValue("H6", "DIS.");
+                        crReport.SetParameterValue("H7", "TERM");
+                        crReport.SetParameterValue("H8", "NET");
                     }
                     else if (_settings.VATEnabled)
                     {
-                        ((ReportDocument)crReport).SetParameterValue("H1", "PARTICULARS");
-                        ((ReportDocument)crReport).SetParameterValue("H2", "");
-                        ((ReportDocument)crReport).SetParameterValue("H3", "");
-                        ((ReportDocument)crReport).SetParameterValue("H4", "WELMERIO");
-                        ((ReportDocument)crReport).SetParameterValue("H5", "DIS.");
-                        ((ReportDocument)crReport).SetParameterValue("H6", "TAX");
-                        ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                        ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                        crReport.SetParameterValue("H1", "PARTICULARS");
+                        crReport.SetParameterValue("H2", "");
+                        crReport.SetParameterValue("H3", "");
+                        crReport.SetParameterValue("H4", "WELMERIO");
+                        crReport.SetParameterValue("H5", "DIS.");
+                        crReport.SetParameterValue("H6", "TAX");
+                        crReport.SetParameterValue("H7", "TERM");
+                        crReport.SetParameterValue("H8", "NET");
                     }
                 }
             }
@@ -456,50 +456,50 @@ namespace WELMERIO.Report.SalePurchaseBatchRegisters.Classes
                 {
                     if (!_settings.VATEnabled)
                     {
-                        ((ReportDocument)crReport).SetParameterValue("H1", "DOC#");
-                        ((ReportDocument)crReport).SetParameterValue("H2", "");
-                        ((ReportDocument)crReport).SetParameterValue("H3", "");
-                        ((ReportDocument)crReport).SetParameterValue("H4", "");
-                        ((ReportDocument)crReport).SetParameterValue("H5", "WELMERIO");
-                        ((ReportDocument)crReport).SetParameterValue("H6", "DIS.");
-                        ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                        ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                        crReport.SetParameterValue("H1", "DOC#");
+                        crReport.SetParameterValue("H2", "");
+                        crReport.SetParameterValue("H3", "");
+                        crReport.SetParameterValue("H4", "");
+                        crReport.SetParameterValue("H5", "WELMERIO");
+                        crReport.SetParameterValue("H6", "DIS.");
+                        crReport.SetParameterValue("H7", "TERM");
+                        crReport.SetParameterValue("H8", "NET");
                     }
                     else
                     {
-                        ((ReportDocument)crReport).SetParameterValue("H1", "DOC#");
-                        ((ReportDocument)crReport).SetParameterValue("H2", "");
-                        ((ReportDocument)crReport).SetParameterValue("H3", "");
-                        ((ReportDocument)crReport).SetParameterValue("H4", "WELMERIO");
-                        ((ReportDocument)crReport).SetParameterValue("H5", "DIS.");
-                        ((ReportDocument)crReport).SetParameterValue("H6", "TAX");
-                        ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                        ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                        crReport.SetParameterValue("H1", "DOC#");
+                        crReport.SetParameterValue("H2", "");
+                        crReport.SetParameterValue("H3", "");
+                        crReport.SetParameterValue("H4", "WELMERIO");
+                        crReport.SetParameterValue("H5", "DIS.");
+                        crReport.SetParameterValue("H6", "TAX");
+                        crReport.SetParameterValue("H7", "TERM");
+                        crReport.SetParameterValue("H8", "NET");
                     }
                 }
                 else if (showItemDetail.SelectedValue == "Checked")
                 {
                     if (!_settings.VATEnabled)
                     {
-                        ((ReportDocument)crReport).SetParameterValue("H1", "DOC#");
-                        ((ReportDocument)crReport).SetParameterValue("H2", "");
-                        ((ReportDocument)crReport).SetParameterValue("H3", "");
-                        ((ReportDocument)crReport).SetParameterValue("H4", "");
-                        ((ReportDocument)crReport).SetParameterValue("H5", "WELMERIO");
-                        ((ReportDocument)crReport).SetParameterValue("H6", "DIS.");
-                        ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                        ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                        crReport.SetParameterValue("H1", "DOC#");
+                        crReport.SetParameterValue("H2", "");
+                        crReport.SetParameterValue("H3", "");
+                        crReport.SetParameterValue("H4", "");
+                        crReport.SetParameterValue("H5", "WELMERIO");
+                        crReport.SetParameterValue("H6", "DIS.");
+                        crReport.SetParameterValue("H7", "TERM");
+                        crReport.SetParameterValue("H8", "NET");
                     }
                     else if (_settings.VATEnabled)
                     {
-                        ((ReportDocument)crReport).SetParameterValue("H1", "DOC#");
-                        ((ReportDocument)crReport).SetParameterValue("H2", "");
-                        ((ReportDocument)crReport).SetParameterValue("H3", "");
-                        ((ReportDocument)crReport).SetParameterValue("H4", "WELMERIO");
-                        ((ReportDocument)crReport).SetParameterValue("H5", "DIS.");
-                        ((ReportDocument)crReport).SetParameterValue("H6", "TAX");
-                        ((ReportDocument)crReport).SetParameterValue("H7", "TERM");
-                        ((ReportDocument)crReport).SetParameterValue("H8", "NET");
+                        crReport.SetParameterValue("H1", "DOC#");
+                        crReport.SetParameterValue("H2", "");
+                        crReport.SetParameterValue("H3", "");
+                        crReport.SetParameterValue("H4", "WELMERIO");
+                        crReport.SetParameterValue("H5", "DIS.");
+                        crReport.SetParameterValue("H6", "TAX");
+                        crReport.SetParameterValue("H7", "TERM");
+                        crReport.SetParameterValue("H8", "NET");
                     }
                 }
             }

@@ -78,10 +78,10 @@ namespace WELMERIO.Report.StockReports.Classes
             dCmd= new SqlCommand(dbQuery, _dbh.GetConnection());
             dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_METHOD'";
             dCmd.CommandText = dbQuery;
-            object obj = dCmd.ExecuteScalar();
+            object settingValue = dCmd.ExecuteScalar();
             // Only the exact text "Market Price" switches to market pricing; a missing row (null)
             // or any other value keeps it off.
-            if (obj != null && obj.ToString() == "Market Price")
+            if (settingValue != null && settingValue.ToString() == "Market Price")
             {
                 priceIsMarketPrice = true;
             }
@@ -97,9 +97,9 @@ namespace WELMERIO.Report.StockReports.Classes
                 StockValuationReport svr = new StockValuationReport(_valuationType, valMethod, priceIsMarketPrice, _withLocationWise, _settings);
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_BEFORE_TAX'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
 
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.StockvaluationBeforeTax = true;
                 }
@@ -109,9 +109,9 @@ namespace WELMERIO.Report.StockReports.Classes
                 }
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_INCLUDE_RETURN'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
 
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludePurchaseReturn = true;
                 }
@@ -124,14 +124,14 @@ namespace WELMERIO.Report.StockReports.Classes
                 svr.IncludeSaleReturn = false;
                 dbQuery = "select vValue from Settings where vKey='STOCK_VALUATION_INCLUDE_PRODUCTION'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
                 // Production defaults to included: only an explicit "False" turns it off, so a
                 // missing key or an unexpected value counts as true.
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludeProduction = true;
                 }
-                else if (obj != null && obj.ToString() == "False")
+                else if (settingValue != null && settingValue.ToString() == "False")
                 {
                     svr.IncludeProduction = false;
                 }
@@ -170,8 +170,8 @@ namespace WELMERIO.Report.StockReports.Classes
                 StockFifoBased svr = new StockFifoBased(_valuationType, valMethod, priceIsMarketPrice, _withLocationWise, _settings);
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_BEFORE_TAX'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
-                if (obj != null && obj.ToString() == "True")
+                settingValue = dCmd.ExecuteScalar();
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.StockvaluationBeforeTax = true;
                 }
@@ -181,10 +181,10 @@ namespace WELMERIO.Report.StockReports.Classes
                 }
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_INCLUDE_RETURN'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
                 // For FIFO the include-return setting drives both purchase and sale returns
                 // together, unlike the non-FIFO path.
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludePurchaseReturn = true;
                     svr.IncludeSaleReturn = true;
@@ -196,12 +196,12 @@ namespace WELMERIO.Report.StockReports.Classes
                 }
                 dbQuery = "select vValue from Settings where vKey='STOCK_VALUATION_INCLUDE_PRODUCTION'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
-                if (obj != null && obj.ToString() == "True")
+                settingValue = dCmd.ExecuteScalar();
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludeProduction = true;
                 }
-                else if (obj != null && obj.ToString() == "False")
+                else if (settingValue != null && settingValue.ToString() == "False")
                 {
                     svr.IncludeProduction = false;
                 }

@@ -32,7 +32,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Agent
             // tax 18 give Term 28 before its multiplier. The query is deferred: the source is read
             // only when the result is enumerated.
             return
-                    ((object)dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName })
+                    (dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName })
                         .Select(it => new CrystalRegisterBillDTO()
                         {
                             DocDate = new DateTime(it.Key.Year, it.Key.Month, it.Key.Day),
@@ -57,7 +57,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Agent
             // Uses a month-and-agent key and the same sums as dailySummry, so each row covers one
             // month per agent, dated on the first day of that month.
             return
-                ((object)dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName })
+                (dailyDto as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName })
                     .Select(it => new CrystalRegisterBillDTO()
                     {
                         DocDate = new DateTime(it.Key.Year, it.Key.Month, 1),
@@ -80,7 +80,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Agent
         {
             // With no date in the key, DocDate is left as default(DateTime), which is
             // DateTime.MinValue, so it must not be read as a real document date.
-            return ((object)dtoObject as IEnumerable<BillItemDTO>).GroupBy(it => new { it.vAgentName })
+            return (dtoObject as IEnumerable<BillItemDTO>).GroupBy(it => new { it.vAgentName })
                                     .Select(it => new CrystalRegisterBillDTO()
                                     {
                                         DocDate = new DateTime(),
@@ -105,7 +105,7 @@ namespace WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Agent
             // document on one day collapse into one row regardless of time of day. The result is
             // ordered by agent, then document number, using the report's own comparers rather than
             // default string or number order.
-            return ((object)billDTO as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName, it.iShowID })
+            return (billDTO as IEnumerable<BillItemDTO>).GroupBy(it => new { it.dteBillDocDate.Day, it.dteBillDocDate.Month, it.dteBillDocDate.Year, it.vAgentName, it.iShowID })
                                     .Select(it => new CrystalRegisterBillDTO()
                                     {
                                         DOC = it.Key.iShowID,

@@ -149,7 +149,7 @@ namespace WELMERIO.Report.ReportCtrls.ExCtrls.Classes
         {
             outMnuObj = null;
 
-            bool flag = false;
+            bool bIsInSubMenu = false;
             if (_lstOfMenus == null)
             {
                 return false;
@@ -158,14 +158,14 @@ namespace WELMERIO.Report.ReportCtrls.ExCtrls.Classes
             {
                 if (obj.LabelNameID == sLabelID)
                 {
-                    flag = false;
+                    bIsInSubMenu = false;
                     outMnuObj = obj;
                     break;
                 }
             }
             // Always true here, so the sub-entry search also runs after a first-level match and
             // can replace outMnuObj.
-            if (flag == false)
+            if (bIsInSubMenu == false)
             {
                 foreach (MenuObj obj in _lstOfMenus)
                 {
@@ -173,14 +173,14 @@ namespace WELMERIO.Report.ReportCtrls.ExCtrls.Classes
                     {
                         if (mnuO.LabelNameID == sLabelID)
                         {
-                            flag = true;
+                            bIsInSubMenu = true;
                             outMnuObj = mnuO;
                             break;
                         }
                     }
                 }
             }
-            return flag;
+            return bIsInSubMenu;
         }
 
         public virtual void AddButtonsToLeftLayout(FlowLayoutPanel flowPanel)

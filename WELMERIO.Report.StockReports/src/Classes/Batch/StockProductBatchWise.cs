@@ -116,7 +116,7 @@ namespace WELMERIO.Report.StockReports.Classes.Batch
             string batchSummarySQL = GetBatchStockQueryForSummaryReportB(hoster,reportUnit);
             DataTable dt = _dbh.GetInitedDataTableObject(batchSummarySQL);
             crReport.SetDataSource(dt);
-            AdjustColumnCrystalReport(hoster, (ReportClass) crReport);
+            AdjustColumnCrystalReport(hoster, crReport);
             base.SetParametters(crReport, reportPresenter, hoster);
          }
          else

@@ -102,10 +102,10 @@ namespace WELMERIO.Report.StockReports.Classes.StockProfit
             // ' now set the rate type
             strSQL = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_METHOD'";
             cmd.CommandText = strSQL;
-            object ob = cmd.ExecuteScalar();
+            object settingValue = cmd.ExecuteScalar();
             // A missing row gives null, and that counts as not "Market Price". The match is exact
             // and case-sensitive.
-            if (ob != null && ob.ToString() == "Market Price")
+            if (settingValue != null && settingValue.ToString() == "Market Price")
             {
                 mktrate = true;
             }
@@ -123,8 +123,8 @@ namespace WELMERIO.Report.StockReports.Classes.StockProfit
             // valuation after tax.
             strSQL = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_BEFORE_TAX'";
             cmd.CommandText = strSQL;
-            ob = cmd.ExecuteScalar();
-            if (ob != null && ob.ToString() == "True")
+            settingValue = cmd.ExecuteScalar();
+            if (settingValue != null && settingValue.ToString() == "True")
             {
                 report.StockvaluationBeforeTax = true;
             }
@@ -135,10 +135,10 @@ namespace WELMERIO.Report.StockReports.Classes.StockProfit
 
             strSQL = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_INCLUDE_RETURN'";
             cmd.CommandText = strSQL;
-            ob = cmd.ExecuteScalar();
+            settingValue = cmd.ExecuteScalar();
             // This setting controls only purchase returns. Sale returns are always excluded here,
             // whatever the incSaleReturn box shows.
-            if (ob != null && ob.ToString() == "True")
+            if (settingValue != null && settingValue.ToString() == "True")
                 report.IncludePurchaseReturn = true;
             else
                 report.IncludePurchaseReturn = false;

@@ -74,10 +74,10 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
             dCmd = new SqlCommand(dbQuery, _dbh.GetConnection());
             dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_METHOD'";
             dCmd.CommandText = dbQuery;
-            object obj = dCmd.ExecuteScalar();
+            object settingValue = dCmd.ExecuteScalar();
             // Only the exact value "Market Price" enables market pricing; a missing row leaves it
             // off.
-            if (obj != null && obj.ToString() == "Market Price")
+            if (settingValue != null && settingValue.ToString() == "Market Price")
             {
                 priceIsMarketPrice = true;
             }
@@ -100,9 +100,9 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
                 }
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_BEFORE_TAX'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
 
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.StockvaluationBeforeTax = true;
                 }
@@ -112,11 +112,11 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
                 }
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_INCLUDE_RETURN'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
 
                 // Only purchase returns are set from this setting; the batch builder gets no
                 // sale-return or production flag here.
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludePurchaseReturn = true;
                 }

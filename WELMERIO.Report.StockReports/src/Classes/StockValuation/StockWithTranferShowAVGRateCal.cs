@@ -51,10 +51,10 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
             dCmd = new SqlCommand(dbQuery, _dbh.GetConnection());
             dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_METHOD'";
             dCmd.CommandText = dbQuery;
-            object obj = dCmd.ExecuteScalar();
+            object settingValue = dCmd.ExecuteScalar();
             // Market pricing is on only for the exact setting text "Market Price"; a missing row
             // leaves it off.
-            if (obj != null && obj.ToString() == "Market Price")
+            if (settingValue != null && settingValue.ToString() == "Market Price")
             {
                 priceIsMarketPrice = true;
             }
@@ -67,9 +67,9 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
 
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_BEFORE_TAX'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
 
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.StockvaluationBeforeTax = true;
                 }
@@ -79,9 +79,9 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
                 }
                 dbQuery = "SELECT vValue FROM Settings WHERE vKey='STOCK_VALUATION_INCLUDE_RETURN'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
 
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludePurchaseReturn = true;
                 }
@@ -94,14 +94,14 @@ namespace WELMERIO.Report.StockReports.Classes.StockValuation
                 svr.IncludeSaleReturn = false;
                 dbQuery = "select vValue from Settings where vKey='STOCK_VALUATION_INCLUDE_PRODUCTION'";
                 dCmd.CommandText = dbQuery;
-                obj = dCmd.ExecuteScalar();
+                settingValue = dCmd.ExecuteScalar();
                 // Production is included unless the setting is exactly "False"; a missing key
                 // counts as included.
-                if (obj != null && obj.ToString() == "True")
+                if (settingValue != null && settingValue.ToString() == "True")
                 {
                     svr.IncludeProduction = true;
                 }
-                else if (obj != null && obj.ToString() == "False")
+                else if (settingValue != null && settingValue.ToString() == "False")
                 {
                     svr.IncludeProduction = false;
                 }

@@ -136,7 +136,7 @@ namespace WELMERIO.Report.StockReports.CrystalRpt.StockLedger.Batch
             {
                 // Sections run from 0 to 13, one more than the batch summary report because of the
                 // detail band at 8. Page headers are again in reverse name order.
-                return ((ReportDocument)this).ReportDefinition.Sections[0];
+                return this.ReportDefinition.Sections[0];
             }
         }
 
