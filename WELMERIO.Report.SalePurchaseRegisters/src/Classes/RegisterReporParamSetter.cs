@@ -1,161 +1,114 @@
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Ledger;
-using WELMERIO.Report.DBHelper.Classes;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Category;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_Product_Group;
-using WELMERIO.Report.DBHelper.Classes.DayRegister.Date_User;
-
-
-using WELMERIO.Report.ReportCtrls.ExCtrls;
+using WELMERIO.Shared.SQLClient;
 using WELMERIO.Report.ReportingBase.Classes;
 using WELMERIO.Report.ReportingBase.Interfaces;
+using WELMERIO.Report.ReportCtrls;
+using WELMERIO.Report.ReportCtrls.ExCtrls;
+using WELMERIO.Report.DBHelper.Classes;
+using WELMERIO.Report.DBHelper.Classes.DayRegister;
+using WELMERIO.Report.DBHelper.Classes.DayRegister.DocNo;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace WELMERIO.Report.SalePurchaseRegisters.Classes
 {
     /// <summary>
-    /// Each setter pairs one day-wise register with the shared base routine; only the register type
-    /// and the last flag passed to parpreCrystalReport differ between them.
+    /// This Class is used to Set common Parameters For all Register.
     /// </summary>
-    class DateWiseLedgerParamSetter : RegisterReporParamSetter
+    internal class RegisterReporParamSetter:RegisterReport_Base
     {
+        #region  member variables
+        /// <summary>
+        /// Left null for sale return and purchase return registers, and for any main type
+        /// InitializeBills does not list.
+        /// </summary>
+        protected DayRegisterBase _bill;
+        /// <summary>
+        /// Set for all four register types that InitializeBills handles.
+        /// </summary>
+        protected DayRegisterBase _returnBill;
+        #endregion //member variables
+        #region constructors
+        /// <summary>
+        /// Initialize the instance of RegisterReporParamSetter.
+        /// </summary>
+        /// <param name="emainReportType"></param>
+        /// <param name="settings"></param>
+        public RegisterReporParamSetter(eMainReportType emainReportType, ICompanySettings settings) 
+            : base(emainReportType, settings)
+        {
+            // Runs after the base constructor, so _mainReportType is already set.
+            InitializeBills();
+        }
+        /// <summary>
+        /// Initialize the instance of RegisterReporParamSetter.
+        /// </summary>
+        /// <param name="emainReportType"></param>
+        /// <param name="settings"></param>
+        public RegisterReporParamSetter(eMainReportType emainReportType, ICompanySettings settings, WELMERIO.Shared.SQLClient.DBH dbh) 
+            : base(emainReportType, settings, dbh)
+        {
+            // Runs after the base constructor, so _mainReportType is already set.
+            InitializeBills();
+        }
+        #endregion //constructors
+        #region protected methods
+        /// <summary>
+        /// Sale and purchase registers build both a bill and its return bill, while return
+        /// registers build only the return bill. Any other main type leaves both null.
+        /// </summary>
+        protected void InitializeBills()
+        {
+            if (_mainReportType == eMainReportType.eSaleRegister)
+            {
+                _bill = new SaleRegisterBillData(eMainReportType.Sale);
+                _returnBill = new SaleReturnRegisterBillData(eMainReportType.eSaleReturnRegister);
+            }
+            else if (_mainReportType == eMainReportType.eSaleReturnRegister)
+            {
+                _returnBill = new SaleReturnRegisterBillData(eMainReportType.eSaleReturnRegister);
+            }
+            else if (_mainReportType == eMainReportType.ePurchaseRegister)
+            {
+                _bill = new PurchaseRegisterBillData(eMainReportType.Purchase);
+                _returnBill = new PurchaseReturnRegisterBillData(eMainReportType.ePurchaseReturnRegister);
+            }
+            else if (_mainReportType == eMainReportType.ePurchaseReturnRegister)
+            {
+                _returnBill = new PurchaseReturnRegisterBillData(eMainReportType.ePurchaseReturnRegister);
+            }
+        }
 
         /// <summary>
-        /// Sub-report type chosen by the caller; it is passed both to the register and to
-        /// parpreCrystalReport, so both work on the same report layout.
+        /// Must run after InitializeBills: sale and purchase registers fill both bills, other types
+        /// only the return bill, which stays null for unknown types.
         /// </summary>
-        eReportType _subreportType;
-
-        public DateWiseLedgerParamSetter(eMainReportType type, eReportType report,ICompanySettings settings,WELMERIO.Shared.SQLClient.DBH dbh):base(type,settings,dbh)
+        protected void SetRegisterUserParametters(SelectionHoster hoster)
         {
-            _subreportType = report;
+            // Only these two types have a _bill object, so the other branch must not touch _bill.
+            if(_mainReportType == eMainReportType.eSaleRegister || _mainReportType == eMainReportType.ePurchaseRegister)
+            {
+                 SetRegisterUserParametters(hoster, _bill);
+                 SetRegisterUserParametters(hoster, _returnBill);
+            }
+            else
+            {
+                // Return registers have no _bill, so only the return bill receives the user
+                // selections.
+                SetRegisterUserParametters(hoster, _returnBill);
+            }
         }
-
+        #endregion //protected methods
         /// <summary>
-        /// Builds a fresh register on every call, so each report fill queries with the current bill
-        /// and return settings rather than a cached result.
+        /// Does nothing here; each concrete setter overrides it.
         /// </summary>
-        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster)
+        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, SelectionHoster hoster)
         {
-
-            // _bill and _returnBill come from the base class; the register is built from both, so
-            // bills and returns appear together day by day for the chosen ledger breakdown.
-            var dayReg = new Day_BillLedgerRegister(_mainReportType, _subreportType, _bill, _returnBill, _dbh);
-            parpreCrystalReport(hoster, crReport, dayReg, reportPresenter, _subreportType, false);
-
         }
-    }
-    
-    /// <summary>
-    /// Day-wise register broken down by party, without product detail.
-    /// </summary>
-    class DateWisePartyWiseParamSetter : RegisterReporParamSetter
-    {
-        eReportType _subReportType;
-
-        public DateWisePartyWiseParamSetter(eMainReportType type, eReportType subReportType, ICompanySettings settings, WELMERIO.Shared.SQLClient.DBH dbh)
-            : base(type, settings, dbh)
+        /// <summary>
+        /// Does nothing here; no shown setter overrides this form.
+        /// </summary>
+        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, WELMERIO.Report.ReportCtrls.ExCtrls.ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster, string UOM, string sumdetail, string reportTot, string showItems, string AggTotalChoice)
         {
-            // The base constructor already receives dbh; this assignment sets _dbh to the same
-            // instance and leaves the result unchanged.
-            _dbh = dbh;
-            _subReportType = subReportType;
-        }
-
-        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster)
-        {
-            var dayWiseParty = new Day_PartyRegister(_mainReportType, _subReportType, _bill, _returnBill, _dbh);
-            parpreCrystalReport(hoster, crReport, dayWiseParty, reportPresenter, _subReportType, false);
-        }
-    }
-
-    /// <summary>
-    /// Day-wise register broken down by product category; it takes the product-level path in the
-    /// shared routine.
-    /// </summary>
-    class DateWiseProductCategoryParamSetter : RegisterReporParamSetter
-    {
-
-        eReportType _subReportType;
-
-        public DateWiseProductCategoryParamSetter(eMainReportType type, eReportType reportType, ICompanySettings settings, WELMERIO.Shared.SQLClient.DBH dbh)
-            : base(type, settings, dbh)
-        {
-            _subReportType = reportType;
-        }
-
-        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster)
-        {
-            var dayWiseParty = new Day_ProductCategoryRegister(_mainReportType, _subReportType, _bill, _returnBill, _dbh);
-            // The final true marks this as a product-level breakdown; product, product category
-            // and product group setters pass true, while ledger, party and user setters pass
-            // false.
-            parpreCrystalReport(hoster, crReport, dayWiseParty, reportPresenter, _subReportType, true);
-        }
-    }
-
-    /// <summary>
-    /// Day-wise register broken down by product group; it takes the product-level path like the
-    /// category and product setters.
-    /// </summary>
-    class DateWiseProductGroupParamSetter : RegisterReporParamSetter
-    {
-        eReportType _subReportType;
-
-        public DateWiseProductGroupParamSetter(eMainReportType type, eReportType subreport, ICompanySettings settings, WELMERIO.Shared.SQLClient.DBH dbh)
-            : base(type, settings, dbh)
-        {
-            _subReportType = subreport;
-        }
-
-        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster)
-        {
-            var dayWise = new Day_ProductGroupRegister(_mainReportType, _subReportType, _bill, _returnBill, _dbh);
-
-            parpreCrystalReport(hoster, crReport, dayWise, reportPresenter, _subReportType, true);
-        }
-    }
-
-    /// <summary>
-    /// Day-wise register broken down by individual product.
-    /// </summary>
-    class DateWiseProductParamSetter : RegisterReporParamSetter
-    {
-        eReportType _subReportType;
-
-        public DateWiseProductParamSetter(eMainReportType type, eReportType subReportType, ICompanySettings settings, WELMERIO.Shared.SQLClient.DBH dbh)
-            : base(type, settings, dbh)
-        {
-            _subReportType = subReportType;
-        }
-
-        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster)
-        {
-            var dayWise = new Day_ProductRegister(_mainReportType, _subReportType, _bill, _returnBill, _dbh);
-
-            parpreCrystalReport(hoster, crReport, dayWise, reportPresenter, _subReportType, true);
-
-        }
-    }
-
-    /// <summary>
-    /// Day-wise register broken down by the user who entered the bills, without product detail.
-    /// </summary>
-    class DateWiseUserWiseParamSetter : RegisterReporParamSetter
-    {
-        eReportType _subReportType;
-
-        public DateWiseUserWiseParamSetter(eMainReportType type, eReportType report, ICompanySettings settings, WELMERIO.Shared.SQLClient.DBH dbh)
-            : base(type, settings, dbh)
-        {
-            _subReportType = report;
-        }
-
-        public override void SetParametters(CrystalDecisions.CrystalReports.Engine.ReportClass crReport, ReportPresenter reportPresenter, WELMERIO.Report.ReportCtrls.SelectionHoster hoster)
-        {
-            var dayWiseUser = new Date_UserRegister(_mainReportType, _subReportType, _bill, _returnBill, _dbh);
-
-            parpreCrystalReport(hoster, crReport, dayWiseUser, reportPresenter, _subReportType, false);
+            
         }
     }
 }
