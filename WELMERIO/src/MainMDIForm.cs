@@ -8,7 +8,7 @@ namespace WELMERIO.Forms
 {
   public partial class MainMDIForm : WELMERIO.Core.Util.Forms.FormExtended
   {
-    // Primary screen background, read from the user's preference setting (see MainMDIForm.5.cs).
+    // Primary screen background, read from the user's preference setting (see MainMDIForm.MenusAndStartupChecks.cs).
     private WELMERIO.Data.Structure.BackgroundMode _primaryScreenBackgroundMode;
     private System.Drawing.Color _colrBackground1;
     private System.Drawing.Color _colrBackground2;
