@@ -179,9 +179,9 @@ namespace WELMERIO.Module.FrontDesk
                 // Repeats the menu-opening test because the selection can change between opening
                 // the menu and clicking the item. Cancelling is allowed only for exactly one
                 // selected cell whose row shows the CheckedOut status.
-                bool condition = rdgvCKOutReservedRooms.SelectedCells.Count == 1 &&
+                bool canCancelCkOut = rdgvCKOutReservedRooms.SelectedCells.Count == 1 &&
                 rdgvCKOutReservedRooms[colCKOutStatus.Index, rdgvCKOutReservedRooms.SelectedCells[0].RowIndex].FormattedValue.ToString() == RoomBookingStatus.CheckedOut.ToString();
-                if (condition == false)
+                if (canCancelCkOut == false)
                     return;
 
                 int rowIndex = rdgvCKOutReservedRooms.SelectedCells[0].RowIndex;
@@ -410,8 +410,7 @@ namespace WELMERIO.Module.FrontDesk
             Control seneder = (Control)sender;
             // The key press is suppressed only when focus actually moved, so Enter still reaches
             // the control at the end of the tab order.
-            bool condition = seneder.Parent.SelectNextControl(seneder, true, true, false, false);
-            e.SuppressKeyPress = condition;
+            e.SuppressKeyPress = seneder.Parent.SelectNextControl(seneder, true, true, false, false);
         }
         private void cmbResvGuestProvince_KeyDown(object sender, KeyEventArgs e)
         {

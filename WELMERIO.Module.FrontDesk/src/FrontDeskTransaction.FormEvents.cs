@@ -168,7 +168,7 @@ namespace WELMERIO.Module.FrontDesk
                 StringBuilder sbInfo = new StringBuilder();
                 // Only a stored value of "Normal" restores a normal window; a missing or any other
                 // value gives Maximized.
-                this.WindowState = (FormWindowState)(RegHandler.GetAppSetting(this.Name, "WinState", FormWindowState.Maximized).ToString().Equals("Normal") ? FormWindowState.Normal : FormWindowState.Maximized);
+                this.WindowState = RegHandler.GetAppSetting(this.Name, "WinState", FormWindowState.Maximized).ToString().Equals("Normal") ? FormWindowState.Normal : FormWindowState.Maximized;
                 _bolInclusiveTaxDocument = CachedCompanySetting.Default.IsSaleVATInclusive;
                 rdgvCheckedInRoomStatus.AutoGenerateColumns = false;
                 dgvGuestDetailsByRegistration.AutoGenerateColumns = false;
@@ -306,8 +306,7 @@ namespace WELMERIO.Module.FrontDesk
                 sbInfo.AppendLine(") AS RSV ON RM.iRoomNo = RSV.iRoomNo");
                 // Rooms are listed from the top floor down, and by room number within a floor.
                 sbInfo.AppendLine("ORDER BY Floor DESC, [Room-No];");
-                string s = sbInfo.ToString();
-                _paramInfoGrid.SqlCmd.CommandText = s;
+                _paramInfoGrid.SqlCmd.CommandText = sbInfo.ToString();
                 // The room status grid loads on a background worker after a 1000 ms pause, so the
                 // form is not blocked while it loads.
                 _paramInfoGrid.ThreadSleepMillSec = 1000;

@@ -259,10 +259,10 @@ namespace WELMERIO.Module.FrontDesk
         /// </summary>
         private void ValidateVersionWithSettings(DBH dbh)
         {
-            if (3 != CachedCompanySetting.Default.FrontDeskDatabaseVersion.Major)
+            if (FRONTDESK_DATABASE_VERSION_MAJOR_SUPPORTED != CachedCompanySetting.Default.FrontDeskDatabaseVersion.Major)
             {
                 throw new Exception("FrontDesk database version is incompitable" +
-                    "\r\n\r\nRequired : " + 3.ToString() + " \r\nFound : " +
+                    "\r\n\r\nRequired : " + FRONTDESK_DATABASE_VERSION_MAJOR_SUPPORTED.ToString() + " \r\nFound : " +
                     CachedCompanySetting.Default.FrontDeskDatabaseVersion.Major + "  Actual (" +
                     CachedCompanySetting.Default.FrontDeskDatabaseVersion.ToString() + ")");
             }

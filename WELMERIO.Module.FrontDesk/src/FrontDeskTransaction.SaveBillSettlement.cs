@@ -228,7 +228,7 @@ namespace WELMERIO.Module.FrontDesk
                 cmd.Parameters.Clear();
 
                 /* Bill Daily Table into RoomBillDetail where front desk details has been updated */
-                DataTable dtbl = ((DataGridView)rdgvBSRoomRent).DataSource as DataTable;
+                DataTable dtbl = rdgvBSRoomRent.DataSource as DataTable;
 
                 // AC and non-AC rooms are numbered in separate series, and a number is drawn only
                 // for a series that has rooms on this bill. With only AC rooms, iNonACBillNo stays
@@ -492,8 +492,8 @@ namespace WELMERIO.Module.FrontDesk
             iPartyLedgerID = 0;
             sReservationNo = string.Empty;
             Dictionary<long, long> dicDocSeriveIDs = new Dictionary<long, long>();
-            long iJVSeriesDocID = 0;
             long iJVDocID = 0;
+            long iJVShowDocID = 0;
 
             if (!ValidateSettlementSave())
             {
@@ -606,38 +606,38 @@ namespace WELMERIO.Module.FrontDesk
                 }
 
                 /* Lookup GST/USTGIN details from party ledger if GST is enabled */
-                string strReceivableGSTorTINorUN = string.Empty;
-                string strReceivableGSTorTINTypeSlug = string.Empty;
-                bool bolReceivableGSTorTINinUINFormat = false;
+                string strGSTInvoiceType = string.Empty;
+                string strGSTPoS = string.Empty;
+                bool bolGSTRegisteredParty = false;
 
                 // The GST details stay empty when GST is disabled, and empty strings are then
                 // passed to every voucher.
                 if (CachedCompanySetting.Default.IsGSTEnabled)
                 {
                     this.InitPartyGSTInfo(iPartyLedgerID,
-                        out strReceivableGSTorTINorUN,
-                        out strReceivableGSTorTINTypeSlug,
-                        out bolReceivableGSTorTINinUINFormat);
+                        out strGSTInvoiceType,
+                        out strGSTPoS,
+                        out bolGSTRegisteredParty);
                 }
 
                 /* Post all vouchers stored in list */
                 foreach (BasicVoucherRow bvr in oBasicRows)
                 {
-                    long ID;
-                    long DocSeriesID;
-                    long DocID;
+                    long iDocID;
+                    long iShowDocID;
+                    long iPartyAdjTranID;
 
                     DocDBOperation.SaveNewSingleRowCashBookTran(cmdG, dteSettle,
                         0, bvr.TranLedgerID, iPartyLedgerID, "Receive", bvr.Amount,
                         bvr.Description, bvr.Description, null, string.Empty,
                         string.Empty, this._upCurrentUser.UserID,
-                        out ID, out DocSeriesID, out DocID,
-                        strReceivableGSTorTINorUN, strReceivableGSTorTINTypeSlug,
-                        bolReceivableGSTorTINinUINFormat);
+                        out iDocID, out iShowDocID, out iPartyAdjTranID,
+                        strGSTInvoiceType, strGSTPoS,
+                        bolGSTRegisteredParty);
 
                     // Adding a key that is already present would throw, which rolls back the whole
                     // settlement.
-                    dicDocSeriveIDs.Add(ID, DocSeriesID);
+                    dicDocSeriveIDs.Add(iDocID, iShowDocID);
                 }
 
                 /* Save JV voucher */
@@ -655,8 +655,8 @@ namespace WELMERIO.Module.FrontDesk
                     // strQuery is reused here as the narration text of the voucher.
                     DocDBOperation.SaveNewJournalVoucherTran(cmdG, dteSettle, strQuery,
                         oJVVoucherRows, this._upCurrentUser.UserID,
-                        out iJVSeriesDocID, out iJVDocID, strReceivableGSTorTINorUN,
-                        strReceivableGSTorTINTypeSlug, bolReceivableGSTorTINinUINFormat);
+                        out iJVDocID, out iJVShowDocID, strGSTInvoiceType,
+                        strGSTPoS, bolGSTRegisteredParty);
                 }
 
                 /* Update FrontDesk database's reservation table */

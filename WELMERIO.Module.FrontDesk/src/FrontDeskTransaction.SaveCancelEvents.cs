@@ -266,8 +266,8 @@ namespace WELMERIO.Module.FrontDesk
         {
             long txnID;
             long runningNo;
-            string runningNoName;
-            if (SaveRoomRentBillTransaction(out runningNoName, out txnID, out runningNo))
+            string sReservationNo;
+            if (SaveRoomRentBillTransaction(out sReservationNo, out txnID, out runningNo))
             {
                 Msg.ShowInfo("The transaction is saved succesfully");
                 this.ResetBillingForm();
@@ -278,8 +278,8 @@ namespace WELMERIO.Module.FrontDesk
         {
             long txnID;
             long runningNo;
-            string runningNoName;
-            if (!SaveRoomRentBillTransaction(out runningNoName, out txnID, out runningNo))
+            string sReservationNo;
+            if (!SaveRoomRentBillTransaction(out sReservationNo, out txnID, out runningNo))
             {
                 return;
             }
@@ -298,7 +298,7 @@ namespace WELMERIO.Module.FrontDesk
                 Keys printPreviewModifier = Keys.Shift | Keys.Control;
 
                 this.PrintOrPreviewBill(
-                    runningNoName,
+                    sReservationNo,
                     FrontDeskSettings.Default.BillPrintCopy,
                     modifierKeys == printPreviewModifier
                     );
@@ -341,9 +341,9 @@ namespace WELMERIO.Module.FrontDesk
         #region --Eventhandlers: Settlement
         private void cmdSMSave_Click(object sender, EventArgs e)
         {
-            long txnID;
-            string runningNo;
-            if (SaveSettlementTransaction(out txnID, out runningNo))
+            long iPartyLedgerID;
+            string sReservationNo;
+            if (SaveSettlementTransaction(out iPartyLedgerID, out sReservationNo))
             {
                 Msg.ShowInfo("The transaction is saved succesfully");
                 this.ResetSettlementForm();
@@ -352,9 +352,9 @@ namespace WELMERIO.Module.FrontDesk
 
         private void cmdSMSavePrint_Click(object sender, EventArgs e)
         {
-            long txnID;
-            string runningNo;
-            if (!SaveSettlementTransaction(out txnID, out runningNo))
+            long iPartyLedgerID;
+            string sReservationNo;
+            if (!SaveSettlementTransaction(out iPartyLedgerID, out sReservationNo))
             {
                 return;
             }
@@ -368,8 +368,8 @@ namespace WELMERIO.Module.FrontDesk
                 Keys modifierKeys = Control.ModifierKeys;
                 Keys printPreviewModifier = Keys.Shift | Keys.Control;
                 this.PrintOrPreviewSettlement(
-                    txnID,
-                    runningNo,
+                    iPartyLedgerID,
+                    sReservationNo,
                     FrontDeskSettings.Default.SettlementPrintCopy,
                     modifierKeys == printPreviewModifier);
             }

@@ -185,9 +185,7 @@ namespace WELMERIO.Module.FrontDesk
                     sqlTranEnabledCmd.Parameters.Add("@iGuestID", SqlDbType.BigInt).Value = iGuestID;
                 }
 
-                sGuestName = sbQuery.ToString();
-
-                sqlTranEnabledCmd.CommandText = sGuestName;
+                sqlTranEnabledCmd.CommandText = sbQuery.ToString();
                 sqlTranEnabledCmd.Parameters.Add("@vGRCNo", SqlDbType.NVarChar, 20).Value = this.txtResvGuestGRCNo.Text;
                 sqlTranEnabledCmd.Parameters.Add("@vSalutation", SqlDbType.NVarChar, 10).Value = this.txtResvGuestSalutation.Text;
                 sqlTranEnabledCmd.Parameters.Add("@vFirstName", SqlDbType.NVarChar, 30).Value = sFirstName;
@@ -252,9 +250,7 @@ namespace WELMERIO.Module.FrontDesk
                 sbQuery.AppendLine("   @vUserID");
                 sbQuery.AppendLine("   )");
 
-                sGuestName = sbQuery.ToString();
-
-                sqlTranEnabledCmd.CommandText = sGuestName;
+                sqlTranEnabledCmd.CommandText = sbQuery.ToString();
 
                 MyItem mi = (MyItem)this.cmbResvAgent.SelectedItem;
 
@@ -295,10 +291,8 @@ namespace WELMERIO.Module.FrontDesk
                     }
                     sbQuery.AppendLine(")");
 
-                    sGuestName = sbQuery.ToString();
-
                     sqlTranEnabledCmd.Parameters.Clear();
-                    sqlTranEnabledCmd.CommandText = sGuestName;
+                    sqlTranEnabledCmd.CommandText = sbQuery.ToString();
 
                     sqlTranEnabledCmd.ExecuteNonQuery();
                 }
@@ -329,9 +323,7 @@ namespace WELMERIO.Module.FrontDesk
                     sbQuery.AppendLine("   @iHeadCountChild");
                     sbQuery.AppendLine("   )");
 
-                    sGuestName = sbQuery.ToString();
-
-                    sqlTranEnabledCmd.CommandText = sGuestName;
+                    sqlTranEnabledCmd.CommandText = sbQuery.ToString();
 
                     sqlTranEnabledCmd.Parameters.Clear();
                     sqlTranEnabledCmd.Parameters.Add("@iRoomCategoryID", SqlDbType.BigInt);

@@ -584,8 +584,7 @@ namespace WELMERIO.Module.FrontDesk
                 sbBuilder.AppendLine("   RV.dteTranDate");
                 sbBuilder.AppendLine("ORDER BY [Book-From] DESC");
 
-                strSearchParam = sbBuilder.ToString();
-                sqlCmd.CommandText = strSearchParam;
+                sqlCmd.CommandText = sbBuilder.ToString();
 
                 DataTable dtSearchResult = dbh.GetInitedDataTableObject(sqlCmd, true);
                 rdgvCKOutReservationSearch.DataSource = dtSearchResult;
@@ -669,8 +668,7 @@ namespace WELMERIO.Module.FrontDesk
                 sbBuilder.AppendLine("   RTRIM(LTRIM(GM.vSalutation + N' ' + GM.vFirstName) + N' ' + GM.vLastName),");
                 sbBuilder.AppendLine("   RV.dteTranDate");
                 sbBuilder.AppendLine("ORDER BY [Check-In-From] DESC");
-                strSearchParam = sbBuilder.ToString();
-                sqlCmd.CommandText = strSearchParam;
+                sqlCmd.CommandText = sbBuilder.ToString();
 
                 DataTable dtSearchResult = dbh.GetInitedDataTableObject(sqlCmd, true);
                 rdgvBSReservationSearch.DataSource = dtSearchResult;
@@ -765,8 +763,7 @@ namespace WELMERIO.Module.FrontDesk
                 sbBuilder.AppendLine("   RV.dteSettled");
                 sbBuilder.AppendLine("ORDER BY [Bill-Date] DESC");
 
-                strSearchParam = sbBuilder.ToString();
-                sqlCmd.CommandText = strSearchParam;
+                sqlCmd.CommandText = sbBuilder.ToString();
 
                 DataTable dtSearchResult = dbh.GetInitedDataTableObject(sqlCmd, true);
                 rdgvSMReservationSearch.DataSource = dtSearchResult;

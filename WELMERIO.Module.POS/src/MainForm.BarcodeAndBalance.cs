@@ -265,8 +265,8 @@ namespace WELMERIO.Module.POS
 
                     // A negative result is the shortfall in primary units. It is shown against
                     // every row of that product.
-                    double dblNona = Convert.ToDouble(objValue) - dtscp.BalancePU;
-                    if (dblNona >= 0)
+                    double dblBalanceAfterSale = Convert.ToDouble(objValue) - dtscp.BalancePU;
+                    if (dblBalanceAfterSale >= 0)
                         continue;
                     else
                     {
@@ -277,7 +277,7 @@ namespace WELMERIO.Module.POS
                             dtDataTable.Rows.Add(new object[]{
                                  iRowIndex + 1,
                                  dgvItems[colProduct.Index, iRowIndex].FormattedValue.ToString(),
-                                 dblNona,
+                                 dblBalanceAfterSale,
                                  strUnit});
                         }
                     }
@@ -446,9 +446,9 @@ namespace WELMERIO.Module.POS
 
                 string strCmd = sbCmd.ToString();
 
-                object obj;
-                dbh.ExecuteScalar(new SqlCommand(strCmd), true, out obj);
-                return MyCore.GetDouble(obj);
+                object objStockPU;
+                dbh.ExecuteScalar(new SqlCommand(strCmd), true, out objStockPU);
+                return MyCore.GetDouble(objStockPU);
             }
             finally
             {
@@ -792,7 +792,7 @@ namespace WELMERIO.Module.POS
         /// </summary>
         private int AddProductToGrid(DataTable dtProduct, DataGridView dgvItemOrExchange, DBH dbh)
         {
-            int iRowCount = dgvItemOrExchange.Rows.Add();
+            int iRowIndex = dgvItemOrExchange.Rows.Add();
 
             try
             {
@@ -813,25 +813,25 @@ namespace WELMERIO.Module.POS
 
                 // The serial number is one-based and matches the iSL that the save check turns
                 // back into a row index.
-                dgvItemOrExchange[GridIndex.SL,      iRowCount].Value = iRowCount + 1;
-                dgvItemOrExchange[GridIndex.Barcode, iRowCount].Value = dtProduct.Rows[0]["vBarcode"];
-                dgvItemOrExchange[GridIndex.Product, iRowCount].Value = dtProduct.Rows[0]["vItemFullName"];
-                dgvItemOrExchange[GridIndex.Qty,     iRowCount].Value = dtProduct.Rows[0]["dDefaultSaleTranQty"];
-                dgvItemOrExchange[GridIndex.Unit,    iRowCount].Value = strUnit;
-                dgvItemOrExchange[GridIndex.Rate,    iRowCount].Value = dtProduct.Rows[0]["dItemRate"];
-                dgvItemOrExchange[GridIndex.Amount,  iRowCount].Value = dAmount;
+                dgvItemOrExchange[GridIndex.SL,      iRowIndex].Value = iRowIndex + 1;
+                dgvItemOrExchange[GridIndex.Barcode, iRowIndex].Value = dtProduct.Rows[0]["vBarcode"];
+                dgvItemOrExchange[GridIndex.Product, iRowIndex].Value = dtProduct.Rows[0]["vItemFullName"];
+                dgvItemOrExchange[GridIndex.Qty,     iRowIndex].Value = dtProduct.Rows[0]["dDefaultSaleTranQty"];
+                dgvItemOrExchange[GridIndex.Unit,    iRowIndex].Value = strUnit;
+                dgvItemOrExchange[GridIndex.Rate,    iRowIndex].Value = dtProduct.Rows[0]["dItemRate"];
+                dgvItemOrExchange[GridIndex.Amount,  iRowIndex].Value = dAmount;
 
                 //Add to row's TAG
                 ProductAdditionalDetails productAdditionalDetails = new ProductAdditionalDetails(iProductId, slPUnit, slSUnit, slPGroup, slSGroup, slAgent, dMRP, dConvFactor, bolPUnitSaleDefaultUnitPrimary, strItemDescription, bolStockableItem);
-                dgvItemOrExchange[GridIndex.Barcode, iRowCount].Tag = productAdditionalDetails;
+                dgvItemOrExchange[GridIndex.Barcode, iRowIndex].Tag = productAdditionalDetails;
 
-                return iRowCount;
+                return iRowIndex;
             }
             catch (Exception ex)
             {
                 try
                 {
-                    dgvItemOrExchange.Rows.RemoveAt(iRowCount);
+                    dgvItemOrExchange.Rows.RemoveAt(iRowIndex);
                 }
                 catch { }
                 // `throw ex` resets the stack trace. A bare `throw` would keep it.

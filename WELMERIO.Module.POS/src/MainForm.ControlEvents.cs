@@ -693,12 +693,12 @@ namespace WELMERIO.Module.POS
 			_frmChangeAgentDialog.SetFormData(pad.Agent);
 
 			if (_frmChangeAgentDialog.ShowDialog(this) != DialogResult.OK) return;
-			StringLong selType = (StringLong)_frmChangeAgentDialog.SelectedAgent;
+			StringLong selAgent = (StringLong)_frmChangeAgentDialog.SelectedAgent;
 
 			// Picking the agent the row already has changes nothing.
-			if (pad.Agent.Lng == selType.Lng) return;// Unchanged
+			if (pad.Agent.Lng == selAgent.Lng) return;// Unchanged
 
-			pad.Agent = selType;
+			pad.Agent = selAgent;
 
 			// The details panel is redrawn so the new agent is shown.
 			this.DisplayProductDetails(iGridRowIndex, dgvItems);

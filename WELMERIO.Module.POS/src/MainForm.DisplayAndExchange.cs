@@ -351,19 +351,19 @@ namespace WELMERIO.Module.POS
 			// about 100.00 or 100.01 depending on double precision.
 			double dActTotal = Math.Round((dQty * dItemRate), 2);
 			// SL is the grid position plus one, so it follows the grid's own row order.
-			this.dgvExchange[(int)GridIndex.SL, iRowIndex].Value = (iRowIndex + 1);
-			this.dgvExchange[(int)GridIndex.Barcode, iRowIndex].Value = sBarcode;
-			this.dgvExchange[(int)GridIndex.Product, iRowIndex].Value = sItemFullName;
-			this.dgvExchange[(int)GridIndex.Qty, iRowIndex].Value = dQty;
-			this.dgvExchange[(int)GridIndex.Unit, iRowIndex].Value = sUnit;
-			this.dgvExchange[(int)GridIndex.Rate, iRowIndex].Value = dItemRate;
-			this.dgvExchange[(int)GridIndex.Amount, iRowIndex].Value = dActTotal;
+			this.dgvExchange[GridIndex.SL, iRowIndex].Value = (iRowIndex + 1);
+			this.dgvExchange[GridIndex.Barcode, iRowIndex].Value = sBarcode;
+			this.dgvExchange[GridIndex.Product, iRowIndex].Value = sItemFullName;
+			this.dgvExchange[GridIndex.Qty, iRowIndex].Value = dQty;
+			this.dgvExchange[GridIndex.Unit, iRowIndex].Value = sUnit;
+			this.dgvExchange[GridIndex.Rate, iRowIndex].Value = dItemRate;
+			this.dgvExchange[GridIndex.Amount, iRowIndex].Value = dActTotal;
 
 			ProductAdditionalDetails pADetails = new ProductAdditionalDetails(
 				lProductID, slPrimaryUnit, slSecondaryUnit, slGroup,
 				slCategory, slAgent, dMRP, dConvF, bolSaleUnitPrimary, sItemDescription, bolStockable
 				);
-			this.dgvExchange[(int)GridIndex.Barcode, iRowIndex].Tag = pADetails;
+			this.dgvExchange[GridIndex.Barcode, iRowIndex].Tag = pADetails;
 			ProductExchangeBillDetails pEBDetails = new ProductExchangeBillDetails(
 				iDocNo, iShowDocNo, iItemSL, dteDocDate, iPartyLedgerID, sPartyLedgerName, bolInclusiveTax
 				);

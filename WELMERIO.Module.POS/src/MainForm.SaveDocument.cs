@@ -583,21 +583,21 @@ namespace WELMERIO.Module.POS
             DataTable dt = dbh.GetInitedDataTableObject(sCmd, true);
             for (int r = 0; r < dt.Rows.Count; r++)
             {
-                string s1, s2;
-                s1 = dt.Rows[r]["iTaxTypeID"].ToString();
+                string sTaxTypeID, sLedgerID;
+                sTaxTypeID = dt.Rows[r]["iTaxTypeID"].ToString();
                 // NULL database values turn into empty strings through ToString, and those are
                 // mapped to 0 before parsing.
-                if (string.IsNullOrEmpty(s1)) s1 = "0";
+                if (string.IsNullOrEmpty(sTaxTypeID)) sTaxTypeID = "0";
 
-                s2 = dt.Rows[r]["iLedgerID"].ToString();
-                if (string.IsNullOrEmpty(s2)) s2 = "0";
+                sLedgerID = dt.Rows[r]["iLedgerID"].ToString();
+                if (string.IsNullOrEmpty(sLedgerID)) sLedgerID = "0";
 
                 lstLIDR.Add(new WELMERIO.Data.Structure.LIDataRow(
                                                                System.Convert.ToInt32(dt.Rows[r]["iSL"]),
                                                                System.Convert.ToDouble(dt.Rows[r]["dPercent"]),
                                                                System.Convert.ToDouble(dt.Rows[r]["dAmount"]),
-                                                               System.Convert.ToInt64(s1),
-                                                               System.Convert.ToInt64(s2),
+                                                               System.Convert.ToInt64(sTaxTypeID),
+                                                               System.Convert.ToInt64(sLedgerID),
                                                                dt.Rows[r]["vBasedOn"].ToString()
                                                             )
                            );
@@ -766,16 +766,16 @@ namespace WELMERIO.Module.POS
         /// </summary>
         private void RefreshQtyTotal()
         {
-            double dDone = 0;
+            double dQtyTotal = 0;
             
             for (int iRow = 0; iRow < dgvItems.RowCount; iRow++)
             {
-                dDone += WELMERIO.Core.RUtil.MyCore.GetDouble(dgvItems[GridIndex.Qty, iRow].FormattedValue);
+                dQtyTotal += WELMERIO.Core.RUtil.MyCore.GetDouble(dgvItems[GridIndex.Qty, iRow].FormattedValue);
             }
             
             // The total uses default double formatting, so fractional quantities can show many
             // decimal places.
-            lblItemCount.Text = dDone.ToString();
+            lblItemCount.Text = dQtyTotal.ToString();
         }
 
         /// <summary>
@@ -784,19 +784,19 @@ namespace WELMERIO.Module.POS
         /// </summary>
         private void RefreshAmountTotal()
         {
-            double dDone = 0;
+            double dAmountTotal = 0;
             
             for (int iRow = 0; iRow < dgvItems.RowCount; iRow++)
             {
-                dDone += WELMERIO.Core.RUtil.MyCore.GetDouble(dgvItems[GridIndex.Amount, iRow].FormattedValue);
+                dAmountTotal += WELMERIO.Core.RUtil.MyCore.GetDouble(dgvItems[GridIndex.Amount, iRow].FormattedValue);
             }
 
             for (int iRow = 0; iRow < dgvExchange.RowCount; iRow++)
             {
-                dDone -= WELMERIO.Core.RUtil.MyCore.GetDouble(dgvExchange[GridIndex.Amount, iRow].FormattedValue);
+                dAmountTotal -= WELMERIO.Core.RUtil.MyCore.GetDouble(dgvExchange[GridIndex.Amount, iRow].FormattedValue);
             }
 
-            lblWelmerioTotalFigure.Text = dDone.ToString("0.00");
+            lblWelmerioTotalFigure.Text = dAmountTotal.ToString("0.00");
         }
 
         private void PerformConfiguration()

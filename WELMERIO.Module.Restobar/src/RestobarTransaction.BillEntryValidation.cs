@@ -236,11 +236,11 @@ namespace WELMERIO.Module.Restobar
 
 				if (_iStoreLocationID > 0) objSaleDocLedgerRef = _iStoreLocationID; else objSaleDocLedgerRef = DBNull.Value;
 
-                string sTable = lblKBOTListCaption.Tag.ToString();
+                string sKBOTListCaptionTag = lblKBOTListCaption.Tag.ToString();
                 long iKBOTListCaptionTag = 0;
 				// Only a positive numeric tag counts as a KBOT id. Anything else, including the
 				// reset value "0", is stored as DBNull.
-				if(long.TryParse(sTable, out iKBOTListCaptionTag) && iKBOTListCaptionTag > 0) objKBOTIds = iKBOTListCaptionTag; else objKBOTIds = DBNull.Value;
+				if(long.TryParse(sKBOTListCaptionTag, out iKBOTListCaptionTag) && iKBOTListCaptionTag > 0) objKBOTIds = iKBOTListCaptionTag; else objKBOTIds = DBNull.Value;
 
 				/*Additional Data*/
 				object objPartyName, objPartyPhone, objPartyAddress;
@@ -313,8 +313,7 @@ namespace WELMERIO.Module.Restobar
 						return null;
 					}
 
-					dRate = Convert.ToDouble(dgvBillGenData.Rows[i].Cells[colQtyBillGenerate.Index].FormattedValue);
-					productGridRowData.dMainQuantityValue = dRate;
+					productGridRowData.dMainQuantityValue = Convert.ToDouble(dgvBillGenData.Rows[i].Cells[colQtyBillGenerate.Index].FormattedValue);
 					productGridRowData.pbt = null;
 
 					productGridRowData.dAdjustmentValue = 0;
@@ -325,8 +324,7 @@ namespace WELMERIO.Module.Restobar
 
 					dRate = Convert.ToDouble(dgvBillGenData.Rows[i].Cells[colRateBillGenerate.Index].FormattedValue);
 					productGridRowData.dRate = Math.Round(dRate, 2);
-					dRate = Convert.ToDouble(dgvBillGenData.Rows[i].Cells[colProdValBillGenerate.Index].FormattedValue);
-					productGridRowData.dProductValue = Math.Round(dRate, 2);
+					productGridRowData.dProductValue = Math.Round(Convert.ToDouble(dgvBillGenData.Rows[i].Cells[colProdValBillGenerate.Index].FormattedValue), 2);
 					if (_bolDiscountEnabled)
 					{
 						productGridRowData.dDiscount = Math.Round(Convert.ToDouble(dgvBillGenData.Rows[i].Cells[colDiscBillGenerate.Index].FormattedValue), 2);
@@ -697,22 +695,22 @@ namespace WELMERIO.Module.Restobar
 				dNetTotalAmount -= dTermTotalAmount;
 				dTermTotalAmount = 0.0;
 
-				double dNetTotalAmountForSizingCheck;
+				double dTermRowAmount;
 				try
 				{
 					for (int i = 0; i < dgvTermDetails.Rows.Count; i++)
 					{
 						// Blank or unparsable amounts count as 0 or are skipped, so a row still
 						// being typed does not stop the total.
-						if (double.TryParse(MyCore.Trim(dgvTermDetails.Rows[i].Cells[_TDC.Amount].FormattedValue, "0"), out dNetTotalAmountForSizingCheck))
+						if (double.TryParse(MyCore.Trim(dgvTermDetails.Rows[i].Cells[_TDC.Amount].FormattedValue, "0"), out dTermRowAmount))
 						{
 							if (dgvTermDetails.Rows[i].Cells[_TDC.Sign].FormattedValue.ToString().StartsWith("-"))
 							{
-								dTermTotalAmount -= dNetTotalAmountForSizingCheck;
+								dTermTotalAmount -= dTermRowAmount;
 							}
 							else
 							{
-								dTermTotalAmount += dNetTotalAmountForSizingCheck;
+								dTermTotalAmount += dTermRowAmount;
 							}
 						}
 

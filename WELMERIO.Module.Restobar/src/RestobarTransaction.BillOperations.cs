@@ -315,9 +315,9 @@ namespace WELMERIO.Module.Restobar
 
             string sSourceRefValue = dgvTableStatus.SelectedRows[0].
                             Cells[colTableStatusTableRef.Index].FormattedValue.ToString();
-            string sWaiter = dgvTableStatus.SelectedRows[0].
+            string sServicePlaceName = dgvTableStatus.SelectedRows[0].
                             Cells[colTableStatusServicePlace.Index].Value.ToString();
-            long iWaiterID = Convert.ToInt64(dgvTableStatus.SelectedRows[0].
+            long iServicePlaceID = Convert.ToInt64(dgvTableStatus.SelectedRows[0].
                             Cells[colTableStatusServicePlaceID.Index].Value);
 
             // The dialog is created once, from the table list at that moment. Tables added to the
@@ -329,7 +329,7 @@ namespace WELMERIO.Module.Restobar
                 _frmTableTransfer = new TableTransferDialog(oTableList, _restobarMode);
             }
 
-            _frmTableTransfer.SetTableTransferMergeData(sSourceRefValue, sWaiter, iWaiterID, bolPerformTransferElseMerge);
+            _frmTableTransfer.SetTableTransferMergeData(sSourceRefValue, sServicePlaceName, iServicePlaceID, bolPerformTransferElseMerge);
             if (_frmTableTransfer.ShowDialog() == DialogResult.OK)
             {
                 // The short delay gives the transfer time to be reflected before the grid reloads.

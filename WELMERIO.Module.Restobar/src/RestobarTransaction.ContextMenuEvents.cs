@@ -212,7 +212,7 @@ namespace WELMERIO.Module.Restobar
                 tabControl.SelectTab(tbpBillGen);
                 // The previous billing selection is cleared so that the table ref text set below
                 // drives the bill load.
-                cmbTableRefBilling.Tag = (int)0;
+                cmbTableRefBilling.Tag = 0;
                 cmbTableRefBilling.SelectedIndex = -1;
                 // Errors from setting the table ref or loading the billing data are ignored. The
                 // billing tab stays open with whatever was loaded.

@@ -504,8 +504,7 @@ namespace WELMERIO.Module.Restobar
                         strCmd.AppendLine("WHERE (Adjusted < Amount)");
                     }
                     strCmd.AppendLine("ORDER BY Bill DESC;");
-                    strBillFilter = strCmd.ToString();
-                    _paramRecentBills.SqlCmd.CommandText = strBillFilter;
+                    _paramRecentBills.SqlCmd.CommandText = strCmd.ToString();
                     _paramRecentBills.ThreadSleepMillSec = 1000;
                     // The recent bills query runs on a background worker so it does not block
                     // loading.

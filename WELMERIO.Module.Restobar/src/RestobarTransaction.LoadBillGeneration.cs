@@ -62,11 +62,11 @@ namespace WELMERIO.Module.Restobar
                 #region ' Section for Front Desk Enabled and Guest Ledger found get that ledger '
                 if (CachedCompanySetting.Default.IsFrontDeskModuleEnabled)
                 {
-                    String sRoomNo;
-                    Int64 iDFBillID;
+                    String sReservationNo;
+                    Int64 iRoomNo;
                     // This branch runs only when the table reference parses as a front-desk room
                     // booking; other tables fall through to the Debtor/Creditor check below.
-                    if (FrontDeskShared.ParseTableRefForFrontDeskSupport(sTableRef, out sRoomNo, out iDFBillID))
+                    if (FrontDeskShared.ParseTableRefForFrontDeskSupport(sTableRef, out sReservationNo, out iRoomNo))
                     {
 
                         strBuilder.Length = 0;
@@ -87,7 +87,7 @@ namespace WELMERIO.Module.Restobar
                         sqlCmd.Parameters.Clear();
                         // A null room number is sent as an empty string, so the parameter is never
                         // DBNull.
-                        sqlCmd.Parameters.Add("@vRoomNo", SqlDbType.NVarChar).Value = sRoomNo ?? String.Empty;
+                        sqlCmd.Parameters.Add("@vRoomNo", SqlDbType.NVarChar).Value = sReservationNo ?? String.Empty;
                         sqlCmd.CommandText = strSQL;
                         var guestLedger = myDBH.GetInitedDataTableObject(sqlCmd, true);
                         if (guestLedger.Rows.Count > 0)
@@ -142,7 +142,7 @@ namespace WELMERIO.Module.Restobar
                 Double dblProductValueTotal = 0;
                 Double dblDiscountTotal = 0;
                 Double dblTaxTotal = 0;
-                Double dblNetTotal = 0;
+                Double dblTermTotal = 0;
                 
                 // The bill date from the picker is the date used to find effective discount
                 // schemes and tax rules.
@@ -388,10 +388,10 @@ namespace WELMERIO.Module.Restobar
                         dgvTermDetails[_TDC.Sign, 0].Value = ((DataGridViewComboBoxCell)dgvTermDetails[_TDC.Sign, 0]).Items[0];
 
                         dgvTermDetails[_TDC.Percent, 0].Value = dblServiceCharge;
-                        // dblNetTotal holds the term amount from here on. For example, 10% of
+                        // dblTermTotal holds the term amount from here on. For example, 10% of
                         // 1234.50 = 123.45.
-                        dblNetTotal = Math.Round(dblServiceCharge * dblProductValueTotal / 100, 2);
-                        dgvTermDetails[_TDC.Amount, 0].Value = dblNetTotal.ToString("0.00");
+                        dblTermTotal = Math.Round(dblServiceCharge * dblProductValueTotal / 100, 2);
+                        dgvTermDetails[_TDC.Amount, 0].Value = dblTermTotal.ToString("0.00");
 
 
                         MyItem myiData = new MyItem(dtbServPlace.Rows[0]["vLedgerName"].ToString(),
@@ -402,7 +402,7 @@ namespace WELMERIO.Module.Restobar
                 }
                 //Add Round Off for DGV net amount total
                 Double dblNetAmountTotal = DGVUtil.GetDGVColumnSum(dgvBillGenData, colNetAmountBillGenerate.Index);
-                dblNetAmountTotal = dblNetAmountTotal + dblNetTotal; //Term amount
+                dblNetAmountTotal = dblNetAmountTotal + dblTermTotal; //Term amount
                 dblNetAmountTotal = Math.Round(dblNetAmountTotal, 2);
 
                 Double dblRoundOffAmount = 0;
@@ -417,8 +417,8 @@ namespace WELMERIO.Module.Restobar
                     numRoundOffAmount.Text = dblRoundOffAmount.ToString("0.00");
                 }
                 // The term total shown includes the round-off along with the service charge.
-                dblNetTotal = Math.Round(dblNetTotal + dblRoundOffAmount, 2);
-                lblTermTotalAmount.Text = dblNetTotal.ToString("0.00");
+                dblTermTotal = Math.Round(dblTermTotal + dblRoundOffAmount, 2);
+                lblTermTotalAmount.Text = dblTermTotal.ToString("0.00");
                 
                 lblNetTotalAmount.Text = dblNetAmountTotal.ToString("0.00");
 

@@ -207,18 +207,15 @@ namespace WELMERIO.Module.Restobar
                         sbSql.Append(sTableRef);
                     }
 
-                    sTableRef = sbSql.ToString();
-                    Msg.ShowWarning(sTableRef);
+                    Msg.ShowWarning(sbSql.ToString());
 
                     return;
                 }
 
                 // Only the first matching guest is shown, even if the room has several checked-in
                 // rows.
-                sTableRef = string.Format("{0} | Registration No. {1} | GRC No. {2} | Room No. {3}",
+                lblRoomGuestIdentityValue.Text = string.Format("{0} | Registration No. {1} | GRC No. {2} | Room No. {3}",
                     dTable.Rows[0]["vGuest"], dTable.Rows[0]["vReservationNo"], dTable.Rows[0]["vGRCNo"], dTable.Rows[0]["iRoomNo"]);
-
-                lblRoomGuestIdentityValue.Text = sTableRef;
                 lblRoomGuestIdentityValue.ForeColor = Color.Green;
                 
                 // The front desk reference in the Tag is what identifies the guest; the label text
@@ -393,10 +390,10 @@ namespace WELMERIO.Module.Restobar
 
                 cmbUnit.Items.Clear();
 
-                sSql = dTable.Rows[0]["vPUnitName"].ToString();
+                string sUnitName = dTable.Rows[0]["vPUnitName"].ToString();
                 long iUnitCode = Convert.ToInt64(dTable.Rows[0]["iPUnitCode"]);
                 // The primary unit always has a conversion factor of 1.
-                MyItem mpUnit = GetProductUnit(iUnitCode, sSql, 1);
+                MyItem mpUnit = GetProductUnit(iUnitCode, sUnitName, 1);
 
                 cmbUnit.Items.Add(mpUnit);
 
@@ -405,8 +402,8 @@ namespace WELMERIO.Module.Restobar
                 // conversion factor then decides which unit is selected by default.
                 if (mpUnit.MyLong != iUnitCode)
                 {
-                    sSql = dTable.Rows[0]["vSUnitName"].ToString();
-                    mpUnit = GetProductUnit(iUnitCode, sSql, dConvF);
+                    sUnitName = dTable.Rows[0]["vSUnitName"].ToString();
+                    mpUnit = GetProductUnit(iUnitCode, sUnitName, dConvF);
                     cmbUnit.Items.Add(mpUnit);
 
                     if (bolDefaultUnitPrimary)
@@ -434,7 +431,7 @@ namespace WELMERIO.Module.Restobar
                 numRate.Text = dRate.ToString("0.00");
                 // The amount is the default quantity times the rate, for example 2 * 45.50 =
                 // 91.00.
-                numAmount.Text = ((double)(dDefaultSaleTranQty * dRate)).ToString("0.00");
+                numAmount.Text = (dDefaultSaleTranQty * dRate).ToString("0.00");
 
                 dTable.Dispose();
 
@@ -772,14 +769,14 @@ namespace WELMERIO.Module.Restobar
         
         private bool InitNextShowSaleBillNo(DBH dbh)
         {
-            long iLastBillNo = DocDBOperation.GetNextPossibleShowDocNo(dbh, "SaleBill");
+            long iNextBillNo = DocDBOperation.GetNextPossibleShowDocNo(dbh, "SaleBill");
 
             // A result of zero or less counts as a failure to get a number.
-            if (iLastBillNo > 0)
+            if (iNextBillNo > 0)
             {
                 // The bill number is padded to six digits, so 42 becomes "000042". Larger numbers
                 // keep all their digits.
-                this.txtSaleDocShowNo.Text = iLastBillNo.ToString("000000");
+                this.txtSaleDocShowNo.Text = iNextBillNo.ToString("000000");
                 return true;
             }
             else

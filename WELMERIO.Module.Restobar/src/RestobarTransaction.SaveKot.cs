@@ -173,13 +173,13 @@ namespace WELMERIO.Module.Restobar
                     // entry, so each product gets one ItemTransaction row per ticket.
                     if ((RestobarSetting.Default.DeductStockOnOrder) && (Convert.ToBoolean(dgvSelectedKBOTItems[colKBOTQty.Index, i].Tag)))
                     {
-                        if (dicKOTProduct.ContainsKey((long)iProductID))
+                        if (dicKOTProduct.ContainsKey(iProductID))
                         {
                             dicKOTProduct[iProductID] += dQtyPU;
                         }
                         else
                         {
-                            dicKOTProduct.Add((long)iProductID, dQtyPU);
+                            dicKOTProduct.Add(iProductID, dQtyPU);
                         }
                     }
 

@@ -298,14 +298,14 @@ namespace WELMERIO.Module.Restobar
             {
                 // If a calculator process is already running, it is brought to the front instead
                 // of starting another one.
-                var localByName = System.Diagnostics.Process.GetProcessesByName("calc");
-                if (localByName.Length != 0)
+                var proc = System.Diagnostics.Process.GetProcessesByName("calc");
+                if (proc.Length != 0)
                 {
-                    WELMERIO.Windows.Native.NativeMethods.ActivateProcess(localByName[0].MainWindowHandle);
+                    WELMERIO.Windows.Native.NativeMethods.ActivateProcess(proc[0].MainWindowHandle);
                     return;
                 }
 
-                var p1 = new System.Diagnostics.Process
+                var process = new System.Diagnostics.Process
                 {
                     StartInfo =
                     {
@@ -314,7 +314,7 @@ namespace WELMERIO.Module.Restobar
                         WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal
                     }
                 };
-                p1.Start();
+                process.Start();
             }
             catch (Exception ex)
             {
@@ -410,14 +410,14 @@ namespace WELMERIO.Module.Restobar
             }
             catch (Exception ex)
             {
-                var oEx = new StringBuilder(ex.Message);
+                var sbErr = new StringBuilder(ex.Message);
                 if (ex.InnerException != null)
                 {
-                    oEx.AppendLine();
-                    oEx.AppendLine(ex.InnerException.Message);
+                    sbErr.AppendLine();
+                    sbErr.AppendLine(ex.InnerException.Message);
                 }
 
-                Msg.ShowError(oEx);
+                Msg.ShowError(sbErr);
             }
             finally
             {
