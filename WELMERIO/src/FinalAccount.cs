@@ -281,7 +281,7 @@ namespace WELMERIO.Forms
         public static double GetPLAccountBalance(DBH dbh, DateTime dteValuationDate)
         {
             double nFunctionReturnValue = 0;
-            double ClosingStock;
+            double dTradingPLBalance;
             string sSQL;
 
             //Step - 2: Get Trading and PL Balance
@@ -293,13 +293,13 @@ namespace WELMERIO.Forms
             sSQL = sSQL + "WHERE (cFinalAccountID='T' OR cFinalAccountID='P') AND "  + "";
             sSQL = sSQL + "      ((dteTranDate IS NULL) OR (dteTranDate <= @PL_DATE))";
 
-            object result2;
+            object result;
             var cmd = new SqlCommand(sSQL);
             cmd.Parameters.Add("@PL_DATE", SqlDbType.SmallDateTime).Value = dteValuationDate;
-            if (dbh.ExecuteScalar(cmd, true, out result2))
+            if (dbh.ExecuteScalar(cmd, true, out result))
             {
-                ClosingStock = MyCore.GetDouble(result2);
-                nFunctionReturnValue = ClosingStock;
+                dTradingPLBalance = MyCore.GetDouble(result);
+                nFunctionReturnValue = dTradingPLBalance;
             }
 
             //Step - 3: Add Openning Stock Balances
@@ -317,7 +317,7 @@ namespace WELMERIO.Forms
         public static double GetPLAccountBalance(DBH dbh, DateTime dteValuationDate,double dblClosingStock)
         {
             double nFunctionReturnValue = 0;
-            double ClosingStock;
+            double dTradingPLBalance;
             string sSQL;
 
             //Step - 2: Get Trading and PL Balance
@@ -327,13 +327,13 @@ namespace WELMERIO.Forms
             sSQL = sSQL + "WHERE (cFinalAccountID='T' OR cFinalAccountID='P') AND " + "";
             sSQL = sSQL + "      ((dteTranDate IS NULL) OR (dteTranDate <= @PL_DATE))";
 
-            object result2;
+            object result;
             var cmd = new SqlCommand(sSQL);
             cmd.Parameters.Add("@PL_DATE", SqlDbType.SmallDateTime).Value = dteValuationDate;
-            if (dbh.ExecuteScalar(cmd, true, out result2))
+            if (dbh.ExecuteScalar(cmd, true, out result))
             {
-                ClosingStock = MyCore.GetDouble(result2);
-                nFunctionReturnValue = ClosingStock;
+                dTradingPLBalance = MyCore.GetDouble(result);
+                nFunctionReturnValue = dTradingPLBalance;
             }
 
             //Step - 3: Add Openning Stock Balances

@@ -277,8 +277,8 @@ namespace WELMERIO.Forms
 			value = sqlCommand.ExecuteScalar();
 			if (value != null)
 			{
-				byte[] bytes2 = (byte[])value;
-				DataPrinting.OrderDocTermCondition = Encoding.Unicode.GetString(bytes2);
+				byte[] bytes = (byte[])value;
+				DataPrinting.OrderDocTermCondition = Encoding.Unicode.GetString(bytes);
 			}
 			SMSHelper.LoadSMSSetting(this._dbh);
 			this.SleepCurrentThreadThenCheckCancelAction(200);
@@ -306,16 +306,16 @@ namespace WELMERIO.Forms
 				}
 			}
 			this.bgwLoadSettings.ReportProgress(90, "Initilizing report settings...");
-			string text = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + Application.CompanyName + "\\WELMERIO\\Report Settings\\";
-			DirectoryInfo directoryInfo = new DirectoryInfo(text);
+			string reportSettingsPath = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + Application.CompanyName + "\\WELMERIO\\Report Settings\\";
+			DirectoryInfo directoryInfo = new DirectoryInfo(reportSettingsPath);
 			if (!directoryInfo.Exists)
 			{
 				directoryInfo.Create();
 			}
 			// The report settings file is one per database, e.g. database Books01 uses
 			// Books01_RptSettings.xml in the shared Report Settings folder.
-			text = Path.Combine(directoryInfo.FullName, this._dbh.Database + "_RptSettings.xml");
-			ConfigrationSettings.Default.SetConfigFile(text);
+			reportSettingsPath = Path.Combine(directoryInfo.FullName, this._dbh.Database + "_RptSettings.xml");
+			ConfigrationSettings.Default.SetConfigFile(reportSettingsPath);
 			this.SleepCurrentThreadThenCheckCancelAction(200);
 			this.bgwLoadSettings.ReportProgress(100, "Loading Finished");
 		}
@@ -453,8 +453,8 @@ namespace WELMERIO.Forms
 			Thread.Sleep(500);
 			// BACKUP DATABASE accepts variables for the name and path, so here the name goes in as
 			// a parameter rather than quoted text.
-			string text = "BACKUP DATABASE @DATABASE_NAME TO DISK = @BACKUP_PATH WITH DESCRIPTION = @BACKUP_DESCRIPTION, FORMAT, INIT, NAME = @DATABASE_BACKUP_NAME, SKIP, NOREWIND, NOUNLOAD, STATS = 10";
-			sqlCommand.CommandText = text;
+			string cmdText = "BACKUP DATABASE @DATABASE_NAME TO DISK = @BACKUP_PATH WITH DESCRIPTION = @BACKUP_DESCRIPTION, FORMAT, INIT, NAME = @DATABASE_BACKUP_NAME, SKIP, NOREWIND, NOUNLOAD, STATS = 10";
+			sqlCommand.CommandText = cmdText;
 			sqlCommand.Parameters.Add("@DATABASE_NAME", SqlDbType.NVarChar).Value = this._sDatabaseNameToOperate;
 			sqlCommand.Parameters.Add("@DATABASE_BACKUP_NAME", SqlDbType.NVarChar).Value = this._sDatabaseNameToOperate + " Full Database Backup before Drop";
 			sqlCommand.Parameters.Add("@BACKUP_DESCRIPTION", SqlDbType.NVarChar).Value = "Backup taken by WELMERIO before drop database attempt";
@@ -499,15 +499,15 @@ namespace WELMERIO.Forms
 				}
 				else
 				{
-					StringBuilder stringBuilder2 = new StringBuilder(e.Error.Message);
+					StringBuilder sb = new StringBuilder(e.Error.Message);
 					if (e.Error.InnerException != null)
 					{
-						stringBuilder2.AppendLine();
-						stringBuilder2.AppendLine();
-						stringBuilder2.AppendLine(e.Error.InnerException.Message);
+						sb.AppendLine();
+						sb.AppendLine();
+						sb.AppendLine(e.Error.InnerException.Message);
 					}
-					Msg.ShowError(stringBuilder2);
-					Program.LogEvent(stringBuilder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+					Msg.ShowError(sb);
+					Program.LogEvent(sb.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
 				}
 				base.DialogResult = DialogResult.Cancel;
 			}
@@ -529,17 +529,17 @@ namespace WELMERIO.Forms
 			stringBuilder.AppendFormat("FROM [{0}].[dbo].[Settings] \r\n", QuoteIdentifier(this._sDatabaseNameToOperate));
 			stringBuilder.AppendLine("WHERE vKey ");
 			stringBuilder.AppendLine("IN (N'COMPANY_NAME', N'COMPANY_ALIAS', N'COMPANY_ID', N'DB_VER')");
-			DataTable initedDataTableObject = this._dbh.GetInitedDataTableObject(stringBuilder.ToString(), true);
-            DataRow[] array = initedDataTableObject.Select("vKey = 'DB_VER'");
+			DataTable settingsTable = this._dbh.GetInitedDataTableObject(stringBuilder.ToString(), true);
+            DataRow[] settingRows = settingsTable.Select("vKey = 'DB_VER'");
             // DB_VER must exist and be non-empty, or the database is rejected. Column index 1 is
             // vValue.
-            if (array.Length == 0 || array[0][1].ToString().Length == 0)
+            if (settingRows.Length == 0 || settingRows[0][1].ToString().Length == 0)
             {
                 throw new Exception("The source database is invalid it does not contain required settings");
             }
             // A non-numeric DB_VER throws here and is reported like any other error. The version
             // must lie within the Min..Max of SupportedDBVersions.
-            int dbVersion = Convert.ToInt32(array[0][1].ToString());
+            int dbVersion = Convert.ToInt32(settingRows[0][1].ToString());
             if (dbVersion > Program.SupportedDBVersions.Max())
             {
                 throw new Exception("The source database is of higher version than supported\r\nYou may require to upgrade the software");
@@ -551,28 +551,28 @@ namespace WELMERIO.Forms
             // The other keys are optional and fall back to placeholder text. On failure the fields
             // may be only partly set, so callers should rely on them only after DialogResult.OK.
             this._companyInfo.DBVersion = dbVersion;
-            array = initedDataTableObject.Select("vKey = 'COMPANY_NAME'");
-            if (array.Length != 0)
+            settingRows = settingsTable.Select("vKey = 'COMPANY_NAME'");
+            if (settingRows.Length != 0)
             {
-                this._companyInfo.Name = array[0][1].ToString();
+                this._companyInfo.Name = settingRows[0][1].ToString();
             }
             else
             {
                 this._companyInfo.Name = "Unknown Company Name";
             }
-            array = initedDataTableObject.Select("vKey = 'COMPANY_ALIAS'");
-            if (array.Length != 0)
+            settingRows = settingsTable.Select("vKey = 'COMPANY_ALIAS'");
+            if (settingRows.Length != 0)
             {
-                this._companyInfo.Alias = array[0][1].ToString();
+                this._companyInfo.Alias = settingRows[0][1].ToString();
             }
             else
             {
                 this._companyInfo.Alias = "Unknown";
             }
-            array = initedDataTableObject.Select("vKey = 'COMPANY_ID'");
-            if (array.Length != 0)
+            settingRows = settingsTable.Select("vKey = 'COMPANY_ID'");
+            if (settingRows.Length != 0)
             {
-                this._companyInfo.ID = array[0][1].ToString();
+                this._companyInfo.ID = settingRows[0][1].ToString();
                 return;
             }
             this._companyInfo.ID = "UNKNOWN-COMPANY";

@@ -477,15 +477,15 @@ namespace WELMERIO.Forms
       }
       catch (System.Exception ex)
       {
-        System.Text.StringBuilder sb2 = new System.Text.StringBuilder(ex.Message);
+        System.Text.StringBuilder sbErrMsg = new System.Text.StringBuilder(ex.Message);
 
-        WELMERIO.Core.Util.Msg.ShowWarning(sb2);
+        WELMERIO.Core.Util.Msg.ShowWarning(sbErrMsg);
         if (ex.InnerException != null)
         {
-          sb2.AppendLine();
-          sb2.AppendLine(ex.InnerException.Message);
+          sbErrMsg.AppendLine();
+          sbErrMsg.AppendLine(ex.InnerException.Message);
         }
-        Program.LogEvent(sb2.ToString(), Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name,
+        Program.LogEvent(sbErrMsg.ToString(), Core.RUtil.REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name,
                       System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
       }
       finally

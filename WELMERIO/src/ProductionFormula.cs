@@ -453,13 +453,13 @@ namespace WELMERIO.Forms
             catch (Exception exception)
             {
                 Msg.ShowError(exception.Message);
-                StringBuilder builder2 = new StringBuilder(exception.Message);
+                StringBuilder builder = new StringBuilder(exception.Message);
                 if (exception.InnerException != null)
                 {
-                    builder2.AppendLine();
-                    builder2.AppendLine(exception.InnerException.Message);
+                    builder.AppendLine();
+                    builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
                 return false;
             }
@@ -981,32 +981,32 @@ namespace WELMERIO.Forms
                 {
                     // A foreign key violation means other data still refers to these lines. Its
                     // message is turned into readable table names for the user.
-                    string str = DBH.GetReferenceViolationUserFriendlyTableNames(
+                    string tableNames = DBH.GetReferenceViolationUserFriendlyTableNames(
                         exception.InnerException.Message, "ProductionFormula", "");
                     StringBuilder builder = new StringBuilder("Cannot delete Production Formula when it is in use");
-                    if (str.Length > 0)
+                    if (tableNames.Length > 0)
                     {
                         builder.AppendLine();
                         builder.AppendLine();
                         builder.Append("You may check ");
-                        builder.AppendLine(str);
+                        builder.AppendLine(tableNames);
                     }
                     Msg.ShowError(builder.ToString());
-                    StringBuilder builder2 = new StringBuilder(builder.ToString());
+                    StringBuilder logBuilder = new StringBuilder(builder.ToString());
                     if (exception.InnerException != null)
                     {
-                        builder2.AppendLine();
-                        builder2.AppendLine(exception.InnerException.Message);
+                        logBuilder.AppendLine();
+                        logBuilder.AppendLine(exception.InnerException.Message);
                     }
-                    Program.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                    Program.LogEvent(logBuilder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
                     Msg.ShowError("Could not delete formula due to the following error\n\n");
                     Program.LogEvent(
-                        "An exception of type " + exception2.GetType() + " was encountered while inserting the data.\r\n" +
-                        exception2.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                        "An exception of type " + exception.GetType() + " was encountered while inserting the data.\r\n" +
+                        exception.Message, REventType.iTError, MethodBase.GetCurrentMethod().Name,
                         MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
             }
@@ -1206,13 +1206,13 @@ namespace WELMERIO.Forms
             catch (Exception exception)
             {
                 Msg.ShowError(exception.Message);
-                StringBuilder builder2 = new StringBuilder(exception.Message);
+                StringBuilder builder = new StringBuilder(exception.Message);
                 if (exception.InnerException != null)
                 {
-                    builder2.AppendLine();
-                    builder2.AppendLine(exception.InnerException.Message);
+                    builder.AppendLine();
+                    builder.AppendLine(exception.InnerException.Message);
                 }
-                Program.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
+                Program.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name,
                     MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
         }

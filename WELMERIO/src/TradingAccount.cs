@@ -710,7 +710,7 @@ namespace WELMERIO.Forms
         /// </summary>
         private void LoadTradingAccountByLedgerGroup()
         {
-            double iValue1, iValue3, dWelmerioProfitLoss = 0;
+            double iValue1, iResultTotalCreditSide, dWelmerioProfitLoss = 0;
             currentPhase = DrillPhase.TradingAccount;
             this.Init4ColumnPL();
 
@@ -742,20 +742,20 @@ namespace WELMERIO.Forms
 
                 #endregion Data Binding
 
-                double iResultTotalDebitSide = iValue1 = iValue3 = 0.0;
+                double iResultTotalDebitSide = iValue1 = iResultTotalCreditSide = 0.0;
                 // Only data rows are summed; the last two rows are still empty at this point.
                 // FormattedValue is read, so each amount is taken as displayed in the column's
                 // 0.00 format.
                 for (int iRow = 0; iRow < dgvResult.RowCount - 2; iRow++)
                 {
                     iResultTotalDebitSide += MyCore.GetDouble(dgvResult[1, iRow].FormattedValue);
-                    iValue3 += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
+                    iResultTotalCreditSide += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
                 }
                 // A positive difference means the debit side is larger. With debit 1000 and credit
                 // 800, 200 goes on the credit side under the loss label and both totals read 1000.
                 // With debit 800 and credit 1000, the difference is -200: 200 goes on the debit
                 // side under the profit label and both totals read 1000.
-                dWelmerioProfitLoss = iResultTotalDebitSide - iValue3;
+                dWelmerioProfitLoss = iResultTotalDebitSide - iResultTotalCreditSide;
 
                 #region Welmerio Profit: Debit Side by Balance
 
@@ -775,8 +775,8 @@ namespace WELMERIO.Forms
                 {
                     dgvResult[0, dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
                     dgvResult[1, dgvResult.RowCount - 2].Value = (dWelmerioProfitLoss * -1); // as welmerio profit
-                    dgvResult[1, dgvResult.RowCount - 1].Value = iValue3;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
 
                 #endregion Welmerio Loss: Credit Side by Balance
@@ -788,7 +788,7 @@ namespace WELMERIO.Forms
                     // When the sides are already equal, no balancing row is written and each total
                     // is that side's own sum.
                     dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
                 #endregion Equal at Self: Both Side by Balance
 
@@ -805,7 +805,7 @@ namespace WELMERIO.Forms
         /// </summary>
         private void LoadTradingAccountByLedgerNature()
         {
-            double iValue1, iValue3, dWelmerioProfitLoss = 0;
+            double iValue1, iResultTotalCreditSide, dWelmerioProfitLoss = 0;
             DateTime dteDate = this.dtpDate.ValueASDateOnly.AddDays(1);
             currentPhase = DrillPhase.TradingAccount;
             this.Init4ColumnPL();
@@ -836,13 +836,13 @@ namespace WELMERIO.Forms
 
                 #endregion Data Binding
 
-                double iResultTotalDebitSide = iValue1 = iValue3 = 0.0;
+                double iResultTotalDebitSide = iValue1 = iResultTotalCreditSide = 0.0;
                 for (int iRow = 0; iRow < dgvResult.RowCount - 2; iRow++)
                 {
                     iResultTotalDebitSide += MyCore.GetDouble(dgvResult[1, iRow].FormattedValue);
-                    iValue3 += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
+                    iResultTotalCreditSide += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
                 }
-                dWelmerioProfitLoss = iResultTotalDebitSide - iValue3;
+                dWelmerioProfitLoss = iResultTotalDebitSide - iResultTotalCreditSide;
 
                 #region Welmerio Profit: Debit Side by Balance
 
@@ -862,8 +862,8 @@ namespace WELMERIO.Forms
                 {
                     dgvResult[0, dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
                     dgvResult[1, dgvResult.RowCount - 2].Value = (dWelmerioProfitLoss * -1); // as welmerio profit
-                    dgvResult[1, dgvResult.RowCount - 1].Value = iValue3;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
 
                 #endregion Welmerio Loss: Credit Side by Balance
@@ -873,7 +873,7 @@ namespace WELMERIO.Forms
                 else
                 {
                     dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
                 #endregion Equal at Self: Both Side by Balance
 
@@ -890,7 +890,7 @@ namespace WELMERIO.Forms
         /// </summary>
         private void LoadTradingAccountByLedgerType()
         {
-            double iValue1, iValue3, dWelmerioProfitLoss = 0;
+            double iValue1, iResultTotalCreditSide, dWelmerioProfitLoss = 0;
             DateTime dteDate = this.dtpDate.ValueASDateOnly.AddDays(1);
             currentPhase = DrillPhase.TradingAccount;
             this.Init4ColumnPL();
@@ -921,13 +921,13 @@ namespace WELMERIO.Forms
 
                 #endregion Data Binding
 
-                double iResultTotalDebitSide = iValue1 = iValue3 = 0.0;
+                double iResultTotalDebitSide = iValue1 = iResultTotalCreditSide = 0.0;
                 for (int iRow = 0; iRow < dgvResult.RowCount - 2; iRow++)
                 {
                     iResultTotalDebitSide += MyCore.GetDouble(dgvResult[1, iRow].FormattedValue);
-                    iValue3 += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
+                    iResultTotalCreditSide += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
                 }
-                dWelmerioProfitLoss = iResultTotalDebitSide - iValue3;
+                dWelmerioProfitLoss = iResultTotalDebitSide - iResultTotalCreditSide;
 
                 #region Welmerio Profit: Debit Side by Balance
 
@@ -947,8 +947,8 @@ namespace WELMERIO.Forms
                 {
                     dgvResult[0, dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
                     dgvResult[1, dgvResult.RowCount - 2].Value = (dWelmerioProfitLoss * -1); // as welmerio profit
-                    dgvResult[1, dgvResult.RowCount - 1].Value = iValue3;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
 
                 #endregion Welmerio Loss: Credit Side by Balance
@@ -958,7 +958,7 @@ namespace WELMERIO.Forms
                 else
                 {
                     dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
                 #endregion Equal at Self: Both Side by Balance
 
@@ -979,7 +979,7 @@ namespace WELMERIO.Forms
         {
             int iRowCount;
             string sPrevGroup, sDataSelected;
-            double iValue1, iValue3, dWelmerioProfitLoss = 0;
+            double iResultTotalDebitSide, iResultTotalCreditSide, dWelmerioProfitLoss = 0;
             DateTime dteDate = this.dtpDate.ValueASDateOnly.AddDays(1);
             currentPhase = DrillPhase.TradingAccount;
 
@@ -1089,14 +1089,14 @@ namespace WELMERIO.Forms
 
                 #endregion Data Binding
 
-                iValue1 = iValue3 = 0.0;
+                iResultTotalDebitSide = iResultTotalCreditSide = 0.0;
                 // Sums columns 2 and 5 over the data rows only, as in the four-column views.
                 for (int iRow = 0; iRow < dgvResult.RowCount - 2; iRow++)
                 {
-                    iValue1 += MyCore.GetDouble(dgvResult[2, iRow].FormattedValue);
-                    iValue3 += MyCore.GetDouble(dgvResult[5, iRow].FormattedValue);
+                    iResultTotalDebitSide += MyCore.GetDouble(dgvResult[2, iRow].FormattedValue);
+                    iResultTotalCreditSide += MyCore.GetDouble(dgvResult[5, iRow].FormattedValue);
                 }
-                dWelmerioProfitLoss = iValue1 - iValue3;
+                dWelmerioProfitLoss = iResultTotalDebitSide - iResultTotalCreditSide;
 
                 #region Welmerio Profit: Debit Side by Balance
 
@@ -1104,8 +1104,8 @@ namespace WELMERIO.Forms
                 {
                     dgvResult[3, dgvResult.RowCount - 2].Value = _sWelmerioLossString + " c/d";
                     dgvResult[5, dgvResult.RowCount - 2].Value = dWelmerioProfitLoss;
-                    dgvResult[2, dgvResult.RowCount - 1].Value = iValue1;
-                    dgvResult[5, dgvResult.RowCount - 1].Value = iValue1;
+                    dgvResult[2, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
+                    dgvResult[5, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
                 }
 
                 #endregion Welmerio Profit: Debit Side by Balance
@@ -1116,8 +1116,8 @@ namespace WELMERIO.Forms
                 {
                     dgvResult[0, dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
                     dgvResult[2, dgvResult.RowCount - 2].Value = (dWelmerioProfitLoss * -1); // as welmerio profit
-                    dgvResult[2, dgvResult.RowCount - 1].Value = iValue3;
-                    dgvResult[5, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[2, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
+                    dgvResult[5, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
 
                 #endregion Welmerio Loss: Credit Side by Balance
@@ -1126,8 +1126,8 @@ namespace WELMERIO.Forms
 
                 else
                 {
-                    dgvResult[2, dgvResult.RowCount - 1].Value = iValue1;
-                    dgvResult[5, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[2, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
+                    dgvResult[5, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
                 #endregion Equal at Self: Both Side by Balance
 
@@ -1144,7 +1144,7 @@ namespace WELMERIO.Forms
         /// </summary>
         private void LoadTradingAccountByLedger()
         {
-            double iValue1, iValue3, dWelmerioProfitLoss = 0;
+            double iValue1, iResultTotalCreditSide, dWelmerioProfitLoss = 0;
             DateTime dteDate = this.dtpDate.ValueASDateOnly.AddDays(1);
             currentPhase = DrillPhase.TradingAccount;
             this.Init4ColumnPL();
@@ -1175,13 +1175,13 @@ namespace WELMERIO.Forms
 
                 #endregion Data Binding
 
-                double iResultTotalDebitSide = iValue1 = iValue3 = 0.0;
+                double iResultTotalDebitSide = iValue1 = iResultTotalCreditSide = 0.0;
                 for (int iRow = 0; iRow < dgvResult.RowCount - 2; iRow++)
                 {
                     iResultTotalDebitSide += MyCore.GetDouble(dgvResult[1, iRow].FormattedValue);
-                    iValue3 += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
+                    iResultTotalCreditSide += MyCore.GetDouble(dgvResult[3, iRow].FormattedValue);
                 }
-                dWelmerioProfitLoss = iResultTotalDebitSide - iValue3;
+                dWelmerioProfitLoss = iResultTotalDebitSide - iResultTotalCreditSide;
 
                 #region Welmerio Profit: Debit Side by Balance
 
@@ -1201,8 +1201,8 @@ namespace WELMERIO.Forms
                 {
                     dgvResult[0, dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
                     dgvResult[1, dgvResult.RowCount - 2].Value = (dWelmerioProfitLoss * -1); // as welmerio profit
-                    dgvResult[1, dgvResult.RowCount - 1].Value = iValue3;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
 
                 #endregion Welmerio Loss: Credit Side by Balance
@@ -1212,7 +1212,7 @@ namespace WELMERIO.Forms
                 else
                 {
                     dgvResult[1, dgvResult.RowCount - 1].Value = iResultTotalDebitSide;
-                    dgvResult[3, dgvResult.RowCount - 1].Value = iValue3;
+                    dgvResult[3, dgvResult.RowCount - 1].Value = iResultTotalCreditSide;
                 }
                 #endregion Equal at Self: Both Side by Balance
 

@@ -290,11 +290,11 @@ namespace WELMERIO.Forms.Transaction
                         // asked for.
                         if (lSelectedShowID > 0)
                         {
-                            Msg.ShowWarning((object)"No more record found to navigate in the current direction");
+                            Msg.ShowWarning("No more record found to navigate in the current direction");
                         }
                         else
                         {
-                            Msg.ShowWarning((object)"No record found to navigate");
+                            Msg.ShowWarning("No record found to navigate");
                         }
                     }
                     return;
@@ -309,11 +309,11 @@ namespace WELMERIO.Forms.Transaction
                     {
                         if (lSelectedShowID > 0)
                         {
-                            Msg.ShowWarning((object)"No more record found to navigate in the current direction");
+                            Msg.ShowWarning("No more record found to navigate in the current direction");
                         }
                         else
                         {
-                            Msg.ShowWarning((object)"No record found to navigate");
+                            Msg.ShowWarning("No record found to navigate");
                         }
                     }
                     return;
@@ -328,7 +328,7 @@ namespace WELMERIO.Forms.Transaction
                 // in every case.
                 if (bolShowMessageBox == true)
                 {
-                    Msg.ShowError((object)ex.Message);
+                    Msg.ShowError(ex.Message);
                 }
                 StringBuilder sbErrMsg = new StringBuilder(ex.Message);
                 if (ex.InnerException != null)

@@ -808,7 +808,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 if (dbh != null)
                 {
-                    ((IDisposable)dbh).Dispose();
+                    dbh.Dispose();
                 }
             }
         }
