@@ -183,8 +183,7 @@ namespace WELMERIO.Module.FrontDesk
             if (txtRoomCategoryName.Text.Length > 0 &&
                 !_bolAddOneRecordOnly)
             {
-                DialogResult result = Msg.AskQuestion("Are you sure to close the form?");
-                if (result != DialogResult.Yes)
+                if (Msg.AskQuestion("Are you sure to close the form?") != DialogResult.Yes)
                 {
                     e.Cancel = true;
                     return;

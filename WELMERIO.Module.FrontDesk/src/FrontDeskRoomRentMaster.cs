@@ -154,16 +154,16 @@ namespace WELMERIO.Module.FrontDesk {
                 // Plans are listed in start-date order.
                 sbSql.AppendLine("ORDER BY dteStartsFrom;");
                 string strSql = sbSql.ToString();
-                DataTable dtUserGroups = dbhFrontDesk.GetInitedDataTableObject(strSql, true);
-                int iMax = dtUserGroups.Rows.Count;
+                DataTable dtRentPlans = dbhFrontDesk.GetInitedDataTableObject(strSql, true);
+                int iMax = dtRentPlans.Rows.Count;
                 if (iMax > 0) {
                     dgvInputGrid.Rows.Add(iMax);
                     for (int iRow = 0; iRow < iMax; iRow++) {
-                        dgvInputGrid[colPlanDate.Index, iRow].Value = dtUserGroups.Rows[iRow]["vStartFrom"].ToString();
-                        dgvInputGrid[colRent.Index, iRow].Value = Convert.ToDouble(dtUserGroups.Rows[iRow]["mRoomRent"]).ToString("0.00");
-                        dgvInputGrid[colExAdult.Index, iRow].Value = Convert.ToDouble(dtUserGroups.Rows[iRow]["mExtraAdult"]).ToString("0.00");
-                        dgvInputGrid[colExChild.Index, iRow].Value = Convert.ToDouble(dtUserGroups.Rows[iRow]["mExtraChild"]).ToString("0.00");
-                        dgvInputGrid[colEnabled.Index, iRow].Value = Convert.ToBoolean(dtUserGroups.Rows[iRow]["bolEnabled"]);
+                        dgvInputGrid[colPlanDate.Index, iRow].Value = dtRentPlans.Rows[iRow]["vStartFrom"].ToString();
+                        dgvInputGrid[colRent.Index, iRow].Value = Convert.ToDouble(dtRentPlans.Rows[iRow]["mRoomRent"]).ToString("0.00");
+                        dgvInputGrid[colExAdult.Index, iRow].Value = Convert.ToDouble(dtRentPlans.Rows[iRow]["mExtraAdult"]).ToString("0.00");
+                        dgvInputGrid[colExChild.Index, iRow].Value = Convert.ToDouble(dtRentPlans.Rows[iRow]["mExtraChild"]).ToString("0.00");
+                        dgvInputGrid[colEnabled.Index, iRow].Value = Convert.ToBoolean(dtRentPlans.Rows[iRow]["bolEnabled"]);
                     }
                 }
                 // Rows.Clear, Rows.Add and the cell writes above fire RowsRemoved and
@@ -497,8 +497,8 @@ namespace WELMERIO.Module.FrontDesk {
                 sbSql.AppendLine("ORDER BY [Room-Category];");
                 string strSql = sbSql.ToString();
 
-                DataTable dtUserGroups = dbhFrontDesk.GetInitedDataTableObject(strSql, true);
-                e.Result = dtUserGroups;
+                DataTable dtRoomCategories = dbhFrontDesk.GetInitedDataTableObject(strSql, true);
+                e.Result = dtRoomCategories;
             }
             finally {
                 if (dbhFrontDesk != null) {

@@ -138,7 +138,7 @@ namespace WELMERIO.Module.FrontDesk
             for(int i=0;i<drows.Length;i++)
             {
                 // Index 3 is the Doc-ID column.
-                szIDList[i] = drows[i][3].ToString();
+                szIDList[i] = drows[i][GuestDocDetails.DocID].ToString();
             }
             return szIDList;
         }

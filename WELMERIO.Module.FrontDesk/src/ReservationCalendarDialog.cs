@@ -237,12 +237,12 @@ namespace WELMERIO.Module.FrontDesk
                 // Columns run Monday to Sunday, twice per row, but DayOfWeek numbers Sunday as 0.
                 // So Monday..Saturday map to 0..5 and Sunday to 6. A Wednesday start gives index
                 // 2, so the first date sits under the first "Wed" header.
-                var v1 = dteStartDate.DayOfWeek;
-                if (v1 >= DayOfWeek.Monday && v1 <= DayOfWeek.Saturday)
+                var dowStart = dteStartDate.DayOfWeek;
+                if (dowStart >= DayOfWeek.Monday && dowStart <= DayOfWeek.Saturday)
                 {
-                    iIndex = ((int)v1) - 1;
+                    iIndex = ((int)dowStart) - 1;
                 }
-                else // (v1 == DayOfWeek.Sunday)
+                else // (dowStart == DayOfWeek.Sunday)
                 {
                     iIndex = 6;
                 }

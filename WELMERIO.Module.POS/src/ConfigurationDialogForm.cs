@@ -154,7 +154,7 @@ namespace WELMERIO.Module.POS
                 dlg.Font = POSRegSetting.Default.DefaultFont;
                 if (dlg.ShowDialog(this) == DialogResult.OK)
                 {
-                    txtFont.Text = (string)System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font)).ConvertToString(dlg.Font);
+                    txtFont.Text = System.ComponentModel.TypeDescriptor.GetConverter(typeof(Font)).ConvertToString(dlg.Font);
                 }
             }
         }

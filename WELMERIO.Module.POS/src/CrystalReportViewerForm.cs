@@ -86,11 +86,11 @@ namespace WELMERIO.Module.POS
 
             // The form owns the report document and releases it on close, so callers must not use
             // it after the window closes.
-            var c = crystalRptViewer.ReportSource as ReportDocument;
-            if (c != null)
+            var doc = crystalRptViewer.ReportSource as ReportDocument;
+            if (doc != null)
             {
-                c.Close();
-                c.Dispose();
+                doc.Close();
+                doc.Dispose();
             }
         }
 

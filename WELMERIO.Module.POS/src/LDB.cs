@@ -188,7 +188,7 @@ namespace WELMERIO.Module.POS
             SqlCeTransaction sqlTrans = null;
             SqlCeConnection connObj = GetConnection();
 
-            bool bolFlag = false;
+            bool bolCommitted = false;
             try
             {
                 sqlTrans = connObj.BeginTransaction();
@@ -204,7 +204,7 @@ namespace WELMERIO.Module.POS
                 // Clearing the reference stops the finally block from rolling back a transaction
                 // that has already been committed.
                 sqlTrans = null;
-                bolFlag = true;
+                bolCommitted = true;
             }
             finally
             {
@@ -214,7 +214,7 @@ namespace WELMERIO.Module.POS
                 }
                 catch { }
             }
-            return bolFlag;
+            return bolCommitted;
         }
         public DataTable GetInitedDataTableObject(SqlCeCommand sqlCmd)
         {
@@ -224,8 +224,8 @@ namespace WELMERIO.Module.POS
             dtbl = new DataTable();
             // The connection stays open after the fill and is shared with later calls.
             sqlCmd.Connection = connObj;
-            SqlCeDataAdapter cmd = new SqlCeDataAdapter(sqlCmd);
-            cmd.Fill(dtbl);
+            SqlCeDataAdapter sqlAdapter = new SqlCeDataAdapter(sqlCmd);
+            sqlAdapter.Fill(dtbl);
             
             return dtbl;
         }

@@ -96,12 +96,12 @@ namespace WELMERIO.Module.POS
 					return;
 				}
 
-				int c = dtRawDocItems.Rows.Count;
+				int iItemCount = dtRawDocItems.Rows.Count;
 				// One row more than the item count is added. The extra last row is styled below as
 				// a 5-pixel separator in the grid colour.
-				dgvPreview.Rows.Add(c + 1);
+				dgvPreview.Rows.Add(iItemCount + 1);
 
-				for (int k = 0; k < c; k++)
+				for (int k = 0; k < iItemCount; k++)
 				{
 					dgvPreview[colViewSL.Index, k].Value = dtRawDocItems.Rows[k]["iSL"].ToString();
 					dgvPreview[colViewProduct.Index, k].Value = dtRawDocItems.Rows[k]["vItemFullName"].ToString();
@@ -115,9 +115,9 @@ namespace WELMERIO.Module.POS
 				}
 
 				// For Version (+1)
-				dgvPreview.Rows[c].DefaultCellStyle.BackColor = dgvPreview.GridColor;
+				dgvPreview.Rows[iItemCount].DefaultCellStyle.BackColor = dgvPreview.GridColor;
 				// A height of 5 makes the extra row a thin band instead of an empty line.
-				dgvPreview.Rows[c].Height = 5;
+				dgvPreview.Rows[iItemCount].Height = 5;
 
 				// Bill Preview Mode ------------------
 				SwitchBetweenInputPreview(true);
@@ -277,12 +277,12 @@ namespace WELMERIO.Module.POS
 		{
 			ClearBillPreviewDisplay();
 			// A null result means validation failed. The preview is then left cleared.
-			TranDocData cl = ValidateFormData();
-			if (cl == null)
+			TranDocData docData = ValidateFormData();
+			if (docData == null)
 			{
 				return;
 			}
-			SetPreviewData(cl);
+			SetPreviewData(docData);
 			SwitchBetweenInputPreview(true);
 		}
 
@@ -565,18 +565,18 @@ namespace WELMERIO.Module.POS
 					cmd.Parameters["@vDescription"].Value = item.ItemDescription;
 
 					// Exchanging Cases
-					ProductExchangeBillDetails c2 = item.ExchangeBillDetails;
+					ProductExchangeBillDetails pebd = item.ExchangeBillDetails;
 					// An exchange row may carry no source bill details. It then gets the same
 					// filler values as a sale row.
-					if (c2 != null)
+					if (pebd != null)
 					{
-						cmd.Parameters["@iDocNo"].Value = c2.iDocNo;
-						cmd.Parameters["@iShowDocID"].Value = c2.iShowDocID;
-						cmd.Parameters["@iItemSL"].Value = c2.iItemSL;
-						cmd.Parameters["@dteDocDate"].Value = c2.dteDocDate;
-						cmd.Parameters["@iPartyLedgerID"].Value = c2.iPartyLedgerID;
-						cmd.Parameters["@vPartyLedgerName"].Value = c2.sPartyLedgerName;
-						cmd.Parameters["@bolInclusiveTax"].Value = c2.bolInclusiveTax;
+						cmd.Parameters["@iDocNo"].Value = pebd.iDocNo;
+						cmd.Parameters["@iShowDocID"].Value = pebd.iShowDocID;
+						cmd.Parameters["@iItemSL"].Value = pebd.iItemSL;
+						cmd.Parameters["@dteDocDate"].Value = pebd.dteDocDate;
+						cmd.Parameters["@iPartyLedgerID"].Value = pebd.iPartyLedgerID;
+						cmd.Parameters["@vPartyLedgerName"].Value = pebd.sPartyLedgerName;
+						cmd.Parameters["@bolInclusiveTax"].Value = pebd.bolInclusiveTax;
 					}
 					else
 					{

@@ -266,13 +266,13 @@ namespace WELMERIO.Module.POS
 
 			// Hides columns 1, 2 and 4–8 of the product picker by index. These indexes must stay
 			// in step with the column order of the ProductCache table.
-			rcmbProducts.DefaultInvisibleColumns.Add(1);
-			rcmbProducts.DefaultInvisibleColumns.Add(2);
-			rcmbProducts.DefaultInvisibleColumns.Add(4);
-			rcmbProducts.DefaultInvisibleColumns.Add(5);
-			rcmbProducts.DefaultInvisibleColumns.Add(6);
-			rcmbProducts.DefaultInvisibleColumns.Add(7);
-			rcmbProducts.DefaultInvisibleColumns.Add(8);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.Alias);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.Code);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.Group);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.Category);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.MRP);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.PID);
+			rcmbProducts.DefaultInvisibleColumns.Add(ProductCache.SL);
 
 			rcmbProducts.SelectionFormObject.Size = new Size(405, 390);
 

@@ -240,31 +240,31 @@ namespace WELMERIO.Module.POS
 
                 // GetWindowRect fills a native RECT of left, top, right, bottom; marshalled into a
                 // Rectangle, X and Y hold left and top, Width holds right and Height holds bottom.
-                Rectangle pnt = new Rectangle();
-                GetWindowRect(hwnd, out pnt);
+                Rectangle rectBox = new Rectangle();
+                GetWindowRect(hwnd, out rectBox);
                 // The size is therefore right minus left, for example a RECT of 100, 50, 400, 250
                 // gives width 300 and height 200.
-                int width = pnt.Width - pnt.X;
-                int height = pnt.Height - pnt.Y;
+                int width = rectBox.Width - rectBox.X;
+                int height = rectBox.Height - rectBox.Y;
                 // The owner's size is derived the same way, because its rectangle also came from
                 // GetWindowRect.
-                int width1 = c.Width - c.X;
-                int height1 = c.Height - c.Y;
+                int ownerWidth = c.Width - c.X;
+                int ownerHeight = c.Height - c.Y;
                 int dx;
 
                 // Centres horizontally: owner at X 0 and width 800 with a 300 wide box gives dx =
                 // 0 + (800 - 300) / 2 = 250; a wider box starts left of the owner.
-                if (width1 >= width)
-                    dx = c.X + ((width1 - width) / 2);
+                if (ownerWidth >= width)
+                    dx = c.X + ((ownerWidth - width) / 2);
                 else
-                    dx = c.X - ((width - width1) / 2);
+                    dx = c.X - ((width - ownerWidth) / 2);
 
                 int dy;
                 // Same rule vertically, so a taller box extends above and below the owner evenly.
-                if (height1 >= height)
-                    dy = c.Y + ((height1 - height) / 2);
+                if (ownerHeight >= height)
+                    dy = c.Y + ((ownerHeight - height) / 2);
                 else
-                    dy = c.Y - ((height - height1) / 2);
+                    dy = c.Y - ((height - ownerHeight) / 2);
 
                 // Only the position changes; passing the measured width and height keeps the box's
                 // own size.
@@ -296,12 +296,12 @@ namespace WELMERIO.Module.POS
                 }
                 while (hwnd == new IntPtr(0));
 
-                Rectangle pnt = new Rectangle();
-                GetWindowRect(hwnd, out pnt);
+                Rectangle rectBox = new Rectangle();
+                GetWindowRect(hwnd, out rectBox);
                 // Width and height come from right minus left and bottom minus top, as in the
                 // centring overload.
-                int width = pnt.Width - pnt.X;
-                int height = pnt.Height - pnt.Y;
+                int width = rectBox.Width - rectBox.X;
+                int height = rectBox.Height - rectBox.Y;
 
                 MoveWindow(hwnd, x, y, width, height, repaint);
 

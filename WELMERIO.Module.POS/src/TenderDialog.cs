@@ -765,15 +765,15 @@ namespace WELMERIO.Module.POS
             // and 2 already exceed the bill, ledger 1 shrinks to cover ledger 2 instead. Example:
             // bill 500, ledger 1 at 300, ledger 2 at 250 gives -50, so ledger 1 becomes 250 and
             // ledger 3 becomes 0.00.
-            double dOpposed = _dBillAmount - d1 - d2;
+            double dRemainder = _dBillAmount - d1 - d2;
 
             numLedgerAmount4.Text = "0.00";
             numLedgerAmount5.Text = "0.00";
 
             numLedgerAmount2.Text = d2.ToString("0.00");
 
-            if (dOpposed >= 0)
-                numLedgerAmount3.Text = dOpposed.ToString("0.00");
+            if (dRemainder >= 0)
+                numLedgerAmount3.Text = dRemainder.ToString("0.00");
             else
             {
                 numLedgerAmount1.Text = (_dBillAmount - d2).ToString("0.00");
@@ -789,13 +789,13 @@ namespace WELMERIO.Module.POS
             double d3 = Convert.ToDouble(numLedgerAmount3.Text);
             // Same cascade one row lower: the remainder fills ledger 4 and ledger 5 is cleared. On
             // overshoot, ledger 1 is reset to bill minus ledgers 2 and 3.
-            double dOpposed = _dBillAmount - d1 - d2 - d3;
+            double dRemainder = _dBillAmount - d1 - d2 - d3;
 
             numLedgerAmount3.Text = d3.ToString("0.00");
             numLedgerAmount5.Text = "0.00";
 
-            if (dOpposed >= 0)
-                numLedgerAmount4.Text = dOpposed.ToString("0.00");
+            if (dRemainder >= 0)
+                numLedgerAmount4.Text = dRemainder.ToString("0.00");
             else
             {
                 numLedgerAmount1.Text = (_dBillAmount - d2 - d3).ToString("0.00");
@@ -812,12 +812,12 @@ namespace WELMERIO.Module.POS
             double d4 = Convert.ToDouble(numLedgerAmount4.Text);
             // The remainder fills ledger 5. On overshoot, ledger 1 absorbs it and becomes bill
             // minus ledgers 2 to 4.
-            double dOpposed = _dBillAmount - d1 - d2 - d3 - d4;
+            double dRemainder = _dBillAmount - d1 - d2 - d3 - d4;
 
             numLedgerAmount4.Text = d4.ToString("0.00");
 
-            if (dOpposed >= 0)
-                numLedgerAmount5.Text = dOpposed.ToString("0.00");
+            if (dRemainder >= 0)
+                numLedgerAmount5.Text = dRemainder.ToString("0.00");
             else
             {
                 numLedgerAmount1.Text = (_dBillAmount - d2 - d3 - d4).ToString("0.00");

@@ -127,17 +127,17 @@ namespace WELMERIO.Module.Restobar
                     this.InitDefaultTermLedgerForRestroFromDB();
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
                 this.tlpProfileParam.Enabled = false;
-                Msg.ShowError(exception2.Message);
-                StringBuilder builder2 = new StringBuilder(exception2.Message);
-                if (exception2.InnerException != null)
+                Msg.ShowError(exception.Message);
+                StringBuilder builder = new StringBuilder(exception.Message);
+                if (exception.InnerException != null)
                 {
-                    builder2.AppendLine();
-                    builder2.AppendLine(exception2.InnerException.Message);
+                    builder.AppendLine();
+                    builder.AppendLine(exception.InnerException.Message);
                 }
-                this._logHandler.LogEvent(builder2.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+                this._logHandler.LogEvent(builder.ToString(), REventType.iTError, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
             }
             finally
             {
@@ -211,13 +211,13 @@ namespace WELMERIO.Module.Restobar
             {
                 column.ReadOnly = true;
             }
-            DataGridViewButtonColumn column2 = new DataGridViewButtonColumn();
-            column2.HeaderText = "";
-            column2.Name = "dgvbc";
-            column2.Resizable = DataGridViewTriState.False;
-            column2.Text = "Edit Profile";
-            column2.UseColumnTextForButtonValue = true;
-            this.rdgvUsers.Columns.Add(column2);
+            DataGridViewButtonColumn dgvbcEditProfile = new DataGridViewButtonColumn();
+            dgvbcEditProfile.HeaderText = "";
+            dgvbcEditProfile.Name = "dgvbc";
+            dgvbcEditProfile.Resizable = DataGridViewTriState.False;
+            dgvbcEditProfile.Text = "Edit Profile";
+            dgvbcEditProfile.UseColumnTextForButtonValue = true;
+            this.rdgvUsers.Columns.Add(dgvbcEditProfile);
             this.rdgvUsers.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             // Column 1 is User-Name from the query order. It takes the remaining width and never
             // shrinks below 100.
@@ -248,8 +248,8 @@ namespace WELMERIO.Module.Restobar
             DataTable table = this._dbh.GetInitedDataTableObject(commandText, true);
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                long myLong = Convert.ToInt64(table.Rows[i]["iLedgerID"]);
-                item = new MyItem(table.Rows[i]["vLedgerName"].ToString(), myLong);
+                long iLedgerID = Convert.ToInt64(table.Rows[i]["iLedgerID"]);
+                item = new MyItem(table.Rows[i]["vLedgerName"].ToString(), iLedgerID);
                 this.cmbDefaultSaleLedgerRestaurant.Items.Add(item);
                 this.cmbDefaultSaleLedgerBar.Items.Add(item);
             }
@@ -275,8 +275,8 @@ namespace WELMERIO.Module.Restobar
             DataTable table = this._dbh.GetInitedDataTableObject(commandText, true);
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                long myLong = Convert.ToInt64(table.Rows[i]["iLedgerID"]);
-                item = new MyItem(table.Rows[i]["vLedgerName"].ToString(), myLong);
+                long iLedgerID = Convert.ToInt64(table.Rows[i]["iLedgerID"]);
+                item = new MyItem(table.Rows[i]["vLedgerName"].ToString(), iLedgerID);
                 this.cmbDefaultCashLedgerRestaurant.Items.Add(item);
                 this.cmbDefaultCashLedgerBar.Items.Add(item);
             }
@@ -299,8 +299,8 @@ namespace WELMERIO.Module.Restobar
             DataTable table = this._dbh.GetInitedDataTableObject(commandText, true);
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                long myLong = Convert.ToInt64(table.Rows[i]["iLocationID"]);
-                item = new MyItem(table.Rows[i]["vLocationName"].ToString(), myLong);
+                long iLocationID = Convert.ToInt64(table.Rows[i]["iLocationID"]);
+                item = new MyItem(table.Rows[i]["vLocationName"].ToString(), iLocationID);
                 this.cmbDefaultLocationRestaurant.Items.Add(item);
                 this.cmbDefaultLocationBar.Items.Add(item);
             }
@@ -316,8 +316,8 @@ namespace WELMERIO.Module.Restobar
             DataTable table = this._dbh.GetInitedDataTableObject(commandText, true);
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                long myLong = Convert.ToInt64(table.Rows[i]["iID"]);
-                item = new MyItem(table.Rows[i]["vPlace"].ToString(), myLong);
+                long iServicePlaceID = Convert.ToInt64(table.Rows[i]["iID"]);
+                item = new MyItem(table.Rows[i]["vPlace"].ToString(), iServicePlaceID);
                 this.cmbDefaultServicePlace.Items.Add(item);
             }
         }
@@ -344,8 +344,8 @@ namespace WELMERIO.Module.Restobar
             DataTable table = this._dbh.GetInitedDataTableObject(commandText, true);
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                long myLong = Convert.ToInt64(table.Rows[i]["iLedgerID"]);
-                item = new MyItem(table.Rows[i]["vLedgerName"].ToString(), myLong);
+                long iLedgerID = Convert.ToInt64(table.Rows[i]["iLedgerID"]);
+                item = new MyItem(table.Rows[i]["vLedgerName"].ToString(), iLedgerID);
                 this.cmbDefaultRestobarParty.Items.Add(item);
             }
         }
@@ -362,8 +362,8 @@ namespace WELMERIO.Module.Restobar
             DataTable table = this._dbh.GetInitedDataTableObject(commandText, true);
             for (int i = 0; i < table.Rows.Count; i++)
             {
-                long myLong = Convert.ToInt64(table.Rows[i][0]);
-                item = new MyItem(table.Rows[i][1].ToString(), myLong);
+                long iLedgerID = Convert.ToInt64(table.Rows[i][0]);
+                item = new MyItem(table.Rows[i][1].ToString(), iLedgerID);
                 this.cmbDefaultRestobarTermLedger.Items.Add(item);
             }
         }
@@ -462,72 +462,72 @@ namespace WELMERIO.Module.Restobar
                 else if (this.ValidateForm() && (Msg.AskQuestion("Are you sure to save the changes made?", MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button1) == DialogResult.Yes))
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    long num = 0L;
+                    long iSelectedID = 0L;
                     MyItem selectedItem = this.cmbDefaultSaleLedgerRestaurant.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.SaleLedgerIDModeRestaurant = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.SaleLedgerIDModeRestaurant = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultSaleLedgerBar.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.SaleLedgerIDModeBar = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.SaleLedgerIDModeBar = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultCashLedgerRestaurant.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.CashLedgerIDModeRestaurant = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.CashLedgerIDModeRestaurant = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultCashLedgerBar.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.CashLedgerIDModeBar = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.CashLedgerIDModeBar = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultLocationRestaurant.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.LocationIDModeRestaurant = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.LocationIDModeRestaurant = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultLocationBar.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.LocationIDModeBar = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.LocationIDModeBar = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultServicePlace.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.DefaultServicePlaceID = num;
+                    this._rpsCurrentlyLoadedRestobarProfile.DefaultServicePlaceID = iSelectedID;
                     // Index 1 is "Allowed". Any other index, including -1, saves as not allowed.
                     this._rpsCurrentlyLoadedRestobarProfile.AllowChangeServicePlace = this.cmbAllowChangeServicePlace.SelectedIndex == 1;
                     this._rpsCurrentlyLoadedRestobarProfile.AllowRoomService = this.chkAllowRoomService.Checked;
-                    num = 0L;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultRestobarParty.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.DefaultPartyLedgerID = num;
-                    num = 0L;
+                    this._rpsCurrentlyLoadedRestobarProfile.DefaultPartyLedgerID = iSelectedID;
+                    iSelectedID = 0L;
                     selectedItem = this.cmbDefaultRestobarTermLedger.SelectedItem as MyItem;
                     if (selectedItem != null)
                     {
-                        num = selectedItem.MyLong;
+                        iSelectedID = selectedItem.MyLong;
                     }
-                    this._rpsCurrentlyLoadedRestobarProfile.DefaultTermLedgerID = num;
+                    this._rpsCurrentlyLoadedRestobarProfile.DefaultTermLedgerID = iSelectedID;
                     // The sign is stored as its display text, "+ Cr" or "- Dr".
                     this._rpsCurrentlyLoadedRestobarProfile.DefaultTermSign = this.cmbRestobarDefaultTermSign.Text;
                     // The count is parsed from the combo text, which comes from the list "0" to

@@ -357,12 +357,12 @@ namespace WELMERIO.Module.Restobar
                 scmd.Parameters.Add("@dCharge", System.Data.SqlDbType.Float).Value = this.numServiceChargePercent.Text;
                 scmd.Parameters.Add("@iLedgerID", System.Data.SqlDbType.BigInt).Value = ((MyItem)this.cmbServiceChargeLedger.SelectedItem).MyLong;
 
-                object obj;
-                bool bolTranSuccess = _dbh.ExecuteScalar(scmd, true, out obj);
+                object objIdentity;
+                bool bolTranSuccess = _dbh.ExecuteScalar(scmd, true, out objIdentity);
 
                 // Convert.ToInt64 of a null result gives 0. In quick-add mode the caller reads
                 // this value through LastSavedID.
-                _iLastProcessedID = Convert.ToInt64(obj);
+                _iLastProcessedID = Convert.ToInt64(objIdentity);
                 return bolTranSuccess;
             }
             catch (DBLibPrimaryIndexUniqueIndexViolation)
@@ -661,15 +661,15 @@ namespace WELMERIO.Module.Restobar
                     }
                     _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }
-                catch (Exception ex1)
+                catch (Exception ex)
                 {
-                    Msg.ShowError(ex1.Message);
+                    Msg.ShowError(ex.Message);
 
-                    StringBuilder sb = new StringBuilder(ex1.Message);
-                    if (ex1.InnerException != null)
+                    StringBuilder sb = new StringBuilder(ex.Message);
+                    if (ex.InnerException != null)
                     {
                         sb.AppendLine();
-                        sb.AppendLine(ex1.InnerException.Message);
+                        sb.AppendLine(ex.InnerException.Message);
                     }
                     _logHandler.LogEvent(sb.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
                 }

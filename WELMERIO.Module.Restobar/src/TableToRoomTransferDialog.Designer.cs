@@ -87,7 +87,7 @@ namespace WELMERIO.Module.Restobar
             try
             {
                 objHoteldata = new DBH(true, CachedCompanySetting.Default.FrontDeskDatabaseName);
-                bool RoomID = MyCore.IsLong(key);
+                bool bIsRoomNo = MyCore.IsLong(key);
 
                 SqlCommand objCommand = new SqlCommand();
                 StringBuilder sbSQL = new StringBuilder();
@@ -103,7 +103,7 @@ namespace WELMERIO.Module.Restobar
                 sbSQL.AppendLine("WHERE BCIO.dteCheckIn IS NOT NULL");
                 sbSQL.AppendLine("      AND BCIO.dteCheckOut IS NULL");
 
-                if (RoomID)
+                if (bIsRoomNo)
                 {
                     sbSQL.AppendLine("      AND RM.iRoomNo = @iRoomNo");
                     objCommand.Parameters.Add("@iRoomNo", SqlDbType.BigInt).Value = key;
@@ -123,7 +123,7 @@ namespace WELMERIO.Module.Restobar
                     sbSQL.Length = 0;
                     sbSQL.Append("No checked-in guest found for the ");
 
-                    if (RoomID)
+                    if (bIsRoomNo)
                     {
                         sbSQL.Append("Room No. ");
                         sbSQL.Append(key);
