@@ -535,12 +535,12 @@ namespace WELMERIO.Forms
 
             // This is the starting index of the "@T" fields, not a flag. It is 2 when "@QT" sits
             // at index 1, otherwise 1.
-            int iIncludeThirdQtyField = (fieldTemplateList[1].FieldLabelTagObject.ToString() == "@QT" ? 2 : 1);
+            int iFirstTranFieldIndex = (fieldTemplateList[1].FieldLabelTagObject.ToString() == "@QT" ? 2 : 1);
 
             // i walks the "@T" entries of the formula list while j is the 1-based tran field
             // number. The loop stops at whichever list runs out first, so a count mismatch between
             // the two lists only leaves extra entries unrelabelled.
-            for (int i = iIncludeThirdQtyField, j = 1; (i < fieldTemplateList.Count) && (j <= additionalTranNumFieldTemplateList.Count); i++, j++)
+            for (int i = iFirstTranFieldIndex, j = 1; (i < fieldTemplateList.Count) && (j <= additionalTranNumFieldTemplateList.Count); i++, j++)
             {
                 fieldTemplateList[i].FieldLabelText = GetAdditionalTranNumFormulaFieldLabel(j);
             }

@@ -178,14 +178,14 @@ namespace WELMERIO.Forms
             Font fontBold = new Font(Font, FontStyle.Bold);
             // This is a 7-point italic face of the form font, not a scaled copy. It is used for
             // hint labels and the template path.
-            Font fontBoldItalic = new Font(Font.FontFamily, 7, FontStyle.Italic);
+            Font fontSmallItalic = new Font(Font.FontFamily, 7, FontStyle.Italic);
 
-            lblProductNamingTemplate.Font = fontBoldItalic;
-            lblCustomizeFieldLable.Font = fontBoldItalic;
-            lblHintProductShowHideImput.Font = fontBoldItalic;
-            lblHintProductSkipInput.Font = fontBoldItalic;
-            txtDraftTemplatePath.Font = fontBoldItalic;
-            lblBillPrintTotalLineHint.Font = fontBoldItalic;
+            lblProductNamingTemplate.Font = fontSmallItalic;
+            lblCustomizeFieldLable.Font = fontSmallItalic;
+            lblHintProductShowHideImput.Font = fontSmallItalic;
+            lblHintProductSkipInput.Font = fontSmallItalic;
+            txtDraftTemplatePath.Font = fontSmallItalic;
+            lblBillPrintTotalLineHint.Font = fontSmallItalic;
 
             lblCurrentFA.Font = fontBold;
             lblFinancialPeriod.Font = fontBold;
@@ -286,7 +286,7 @@ namespace WELMERIO.Forms
             // other index means lock by a date. With the lock off, both inputs are hidden.
             if (bolLockEnabled)
             {
-                if (cmbTranPeriodLockType.SelectedIndex == 1)
+                if (cmbTranPeriodLockType.SelectedIndex == (int)TranPeriodLockType.Day)
                 {
                     lblLockPeriodDate.Visible = false;
                     dteTranPeriodLockDate.Visible = false;
@@ -469,41 +469,41 @@ namespace WELMERIO.Forms
 
         private void UpdateBarcodeTabControlVisibility()
         {
-            // Despite the name, this flag is true for every mode except the custom assembly mode.
+            // This flag is true for every mode except the custom assembly mode.
             // With no mode selected, all three flags are true.
-            bool boolCustomCommandMode = cmbBarcodePrinterMode.SelectedItem == null || (BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem != BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE;
+            bool boolNotCustomAssemblyMode = cmbBarcodePrinterMode.SelectedItem == null || (BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem != BarcodePrinterMode.CUSTOM_ASSEMBLY_MODE;
             bool boolDraftCommandMode = cmbBarcodePrinterMode.SelectedItem == null || ((BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem).ToString().Contains("DRAFT");
             bool boolCustomModeAssembly = cmbBarcodePrinterMode.SelectedItem == null || ((BarcodePrinterMode)cmbBarcodePrinterMode.SelectedItem).ToString().Contains("CUSTOM_ASSEMBLY_MODE");
 
             // Column settings and draft data fields appear only outside the custom assembly mode.
             // With no selection they are hidden, because the assembly flag is also true.
-            lblBarcodeLabelColumn.Visible = boolCustomCommandMode && !boolCustomModeAssembly;
-            cmbBarcodeLabelColumns.Visible = boolCustomCommandMode && !boolCustomModeAssembly;
+            lblBarcodeLabelColumn.Visible = boolNotCustomAssemblyMode && !boolCustomModeAssembly;
+            cmbBarcodeLabelColumns.Visible = boolNotCustomAssemblyMode && !boolCustomModeAssembly;
 
             // The command file picker shows for the custom assembly mode, and for draft modes that
             // are not the custom assembly mode.
-            lblBarcodePrintCmd.Visible = boolCustomModeAssembly || (boolDraftCommandMode && boolCustomCommandMode);
-            txtProdBarcodeCommandFile.Visible = boolCustomModeAssembly || (boolDraftCommandMode && boolCustomCommandMode);
-            cmdBrowseBarcodeCommand.Visible = boolCustomModeAssembly || (boolDraftCommandMode && boolCustomCommandMode);
+            lblBarcodePrintCmd.Visible = boolCustomModeAssembly || (boolDraftCommandMode && boolNotCustomAssemblyMode);
+            txtProdBarcodeCommandFile.Visible = boolCustomModeAssembly || (boolDraftCommandMode && boolNotCustomAssemblyMode);
+            cmdBrowseBarcodeCommand.Visible = boolCustomModeAssembly || (boolDraftCommandMode && boolNotCustomAssemblyMode);
 
-            tlpDraftBarcodeDataParam.Visible = boolCustomCommandMode && !boolCustomModeAssembly;
+            tlpDraftBarcodeDataParam.Visible = boolNotCustomAssemblyMode && !boolCustomModeAssembly;
 
             // The column help panels matter only for the modes above, so they are left as they are
             // in any other mode.
-            if (!boolCustomCommandMode || boolCustomModeAssembly)
+            if (!boolNotCustomAssemblyMode || boolCustomModeAssembly)
             {
                 return;
             }
 
             // Index 1 shows the help for columns 1 and 2. Index 2 adds the single third-column
             // help. Any other index shows only the default help for column 1.
-            if (cmbBarcodeLabelColumns.SelectedIndex == 1)
+            if (cmbBarcodeLabelColumns.SelectedIndex == (int)BarcodeLabelColumn.Col2)
             {
                 tlpBarcodeHelpCol1Default.Visible = false;
                 tlpBarcodeHelpCol1and2.Visible = true;
                 tlpBarcodeHelpCol3Single.Visible = false;
             }
-            else if (cmbBarcodeLabelColumns.SelectedIndex == 2)
+            else if (cmbBarcodeLabelColumns.SelectedIndex == (int)BarcodeLabelColumn.Col3)
             {
                 tlpBarcodeHelpCol1Default.Visible = false;
                 tlpBarcodeHelpCol1and2.Visible = true;

@@ -22,35 +22,35 @@ namespace WELMERIO.Forms
         private void UpdateProductFieldSkip()
         {
             // get the tag
-            FieldSelectionDialog.FieldData ttag = lnkSetSkipInputField.Tag as FieldSelectionDialog.FieldData;
+            FieldSelectionDialog.FieldData dataSelection = lnkSetSkipInputField.Tag as FieldSelectionDialog.FieldData;
             // The tag is missing, or is not a FieldData, until the field-selection dialog has been
             // used. In that case the cached settings keep their current values.
-            if (ttag == null)
+            if (dataSelection == null)
             {
                 return;
             }
 
             // update
-            CachedCompanySetting.Default.ProductSkipNameField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipNameField);
-            CachedCompanySetting.Default.ProductSkipAliasField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipAliasField);
-            CachedCompanySetting.Default.ProductSkipCodeField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipCodeField);
-            CachedCompanySetting.Default.ProductSkipGroupField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipGroupField);
-            CachedCompanySetting.Default.ProductSkipCategoryField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipCategoryField);
-            CachedCompanySetting.Default.ProductSkipTypeField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipTypeField);
-            CachedCompanySetting.Default.ProductSkipUnit1Field = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipUnit1Field);
-            CachedCompanySetting.Default.ProductSkipUnit2Field = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipUnit2Field);
-            CachedCompanySetting.Default.ProductSkipSizeField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipSizeField);
-            CachedCompanySetting.Default.ProductSkipBarcodeField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipBarcodeField);
-            CachedCompanySetting.Default.ProductSkipNoteField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipNoteField);
-            CachedCompanySetting.Default.ProductSkipPurcRateField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipPurcRateField);
-            CachedCompanySetting.Default.ProductSkipPurcUnitField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipPurcUnitField);
-            CachedCompanySetting.Default.ProductSkipPurcQtyField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipPurcQtyField);
-            CachedCompanySetting.Default.ProductSkipPurcCashDiscField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipPurcCashDiscField);
-            CachedCompanySetting.Default.ProductSkipSaleRateField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipSaleRateField);
-            CachedCompanySetting.Default.ProductSkipMRPField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipMRPField);
-            CachedCompanySetting.Default.ProductSkipSaleUnitField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipSaleUnitField);
-            CachedCompanySetting.Default.ProductSkipSaleQtyField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipSaleQtyField);
-            CachedCompanySetting.Default.ProductSkipSaleCashDiscField = ttag.GetCheck1ValueByID((int)ProductSkipFieldIndexProvider.ProductSkipSaleCashDiscField);
+            CachedCompanySetting.Default.ProductSkipNameField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipNameField);
+            CachedCompanySetting.Default.ProductSkipAliasField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipAliasField);
+            CachedCompanySetting.Default.ProductSkipCodeField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipCodeField);
+            CachedCompanySetting.Default.ProductSkipGroupField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipGroupField);
+            CachedCompanySetting.Default.ProductSkipCategoryField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipCategoryField);
+            CachedCompanySetting.Default.ProductSkipTypeField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipTypeField);
+            CachedCompanySetting.Default.ProductSkipUnit1Field = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipUnit1Field);
+            CachedCompanySetting.Default.ProductSkipUnit2Field = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipUnit2Field);
+            CachedCompanySetting.Default.ProductSkipSizeField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipSizeField);
+            CachedCompanySetting.Default.ProductSkipBarcodeField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipBarcodeField);
+            CachedCompanySetting.Default.ProductSkipNoteField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipNoteField);
+            CachedCompanySetting.Default.ProductSkipPurcRateField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipPurcRateField);
+            CachedCompanySetting.Default.ProductSkipPurcUnitField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipPurcUnitField);
+            CachedCompanySetting.Default.ProductSkipPurcQtyField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipPurcQtyField);
+            CachedCompanySetting.Default.ProductSkipPurcCashDiscField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipPurcCashDiscField);
+            CachedCompanySetting.Default.ProductSkipSaleRateField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipSaleRateField);
+            CachedCompanySetting.Default.ProductSkipMRPField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipMRPField);
+            CachedCompanySetting.Default.ProductSkipSaleUnitField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipSaleUnitField);
+            CachedCompanySetting.Default.ProductSkipSaleQtyField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipSaleQtyField);
+            CachedCompanySetting.Default.ProductSkipSaleCashDiscField = dataSelection.GetCheck1ValueByID(ProductSkipFieldIndexProvider.ProductSkipSaleCashDiscField);
         }
         #endregion
 
@@ -171,8 +171,8 @@ namespace WELMERIO.Forms
             FieldAlise alias = (FieldAlise)cmbDocLedgerBalance.SelectedItem;
             // Enum.Parse needs FieldValue to be an exact LedgerBalanceDisplayMode member name,
             // because the parse is case-sensitive.
-            LedgerBalanceDisplayMode DocTypeToBeChanged = (LedgerBalanceDisplayMode)Enum.Parse(typeof(LedgerBalanceDisplayMode), alias.FieldValue);
-            return DocTypeToBeChanged;
+            LedgerBalanceDisplayMode selectedDisplayMode = (LedgerBalanceDisplayMode)Enum.Parse(typeof(LedgerBalanceDisplayMode), alias.FieldValue);
+            return selectedDisplayMode;
         }
         #endregion
 
@@ -203,8 +203,8 @@ namespace WELMERIO.Forms
             // have a selected FieldAlise before this is called.
             FieldAlise alias = (FieldAlise)cmbDocSource.SelectedItem;
             // FieldValue must be an exact DocumentType member name.
-            DocumentType DocTypeToBeChanged = (DocumentType)Enum.Parse(typeof(DocumentType), alias.FieldValue);
-            return DocTypeToBeChanged;
+            DocumentType selectedDocType = (DocumentType)Enum.Parse(typeof(DocumentType), alias.FieldValue);
+            return selectedDocType;
         }
         #endregion
 

@@ -20,7 +20,7 @@ namespace WELMERIO.Forms
         {
             try
             {
-                ((ToolStripDropDownItem)mnuAddOnTools).DropDownItems.Clear();
+                mnuAddOnTools.DropDownItems.Clear();
                 DirectoryInfo objDI = new DirectoryInfo(Program.Path);
                 var files = objDI.GetFiles("Tool.WELMERIO.*.exe", SearchOption.TopDirectoryOnly);
                 if (files.Length == 0)
@@ -81,7 +81,7 @@ namespace WELMERIO.Forms
                         // The click handler reads the full path from the Tag, followed by the
                         // "#Modal" suffix when one is added.
                         sbMenuItem.Tag = files[i].FullName + (bolHasModalWord ? "" : "#Modal");
-                        ((ToolStripDropDownItem)mnuAddOnTools).DropDownItems.Add(sbMenuItem);
+                        mnuAddOnTools.DropDownItems.Add(sbMenuItem);
                     }
                 }
             }

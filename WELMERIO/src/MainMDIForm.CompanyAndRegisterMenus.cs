@@ -87,29 +87,29 @@ namespace WELMERIO.Forms
         private void mnuDeleteCompany_Click(object sender, EventArgs e)
         {
             //Ask to confirm
-            StringBuilder debugMsg = new StringBuilder();
-            debugMsg.Append("You are attempting to DELETE a company from the database Server where ");
-            debugMsg.AppendLine("no undo possible unless you keep a full backup of the selected company");
-            debugMsg.AppendLine();
-            debugMsg.AppendLine("Note: You may take a backup using Backup / Restore option under Company menu");
-            debugMsg.AppendLine();
-            debugMsg.AppendLine("Are you sure to proceed with the delete operation?");
+            StringBuilder sbMsg = new StringBuilder();
+            sbMsg.Append("You are attempting to DELETE a company from the database Server where ");
+            sbMsg.AppendLine("no undo possible unless you keep a full backup of the selected company");
+            sbMsg.AppendLine();
+            sbMsg.AppendLine("Note: You may take a backup using Backup / Restore option under Company menu");
+            sbMsg.AppendLine();
+            sbMsg.AppendLine("Are you sure to proceed with the delete operation?");
 
             // Both confirmations default to the second button, so pressing Enter does not confirm
             // the delete. Anything other than "Yes" aborts.
-            if(Msg.AskQuestion(debugMsg, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+            if(Msg.AskQuestion(sbMsg, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
                 return;
 
             string companyName = PrivateUtility.GetSelectedCompanyDatabaseName("Please select the company to delete");
             if(companyName.Length == 0) return;
 
             //Second confirmation
-            debugMsg.Length = 0;
-            debugMsg.AppendLine("WARNING!");
-            debugMsg.AppendLine("You are attempting to DELETE a company database for a selected financial year");
-            debugMsg.AppendLine();
-            debugMsg.AppendLine("Are you sure to delete the database?");
-            if(Msg.AskQuestion(debugMsg, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2, MessageBoxIcon.Exclamation) != DialogResult.Yes)
+            sbMsg.Length = 0;
+            sbMsg.AppendLine("WARNING!");
+            sbMsg.AppendLine("You are attempting to DELETE a company database for a selected financial year");
+            sbMsg.AppendLine();
+            sbMsg.AppendLine("Are you sure to delete the database?");
+            if(Msg.AskQuestion(sbMsg, MessageBoxButtons.YesNoCancel, MessageBoxDefaultButton.Button2, MessageBoxIcon.Exclamation) != DialogResult.Yes)
                 return;
             DBH connection = null;
             try
@@ -512,8 +512,8 @@ namespace WELMERIO.Forms
                 // Each recent entry keeps the menu item it launches in its Tag. Entries with no
                 // such item, or whose item is now disabled after the privilege refresh, are
                 // dropped.
-                ToolStripItem preference = mnuRecent.DropDownItems[i].Tag as ToolStripItem;
-                if(preference == null || !preference.Enabled)
+                ToolStripItem sourceMenuItem = mnuRecent.DropDownItems[i].Tag as ToolStripItem;
+                if(sourceMenuItem == null || !sourceMenuItem.Enabled)
                 {
                     mnuRecent.DropDownItems.RemoveAt(i);
                     // Steps back because RemoveAt shifts the next item into index i. Without this,

@@ -167,13 +167,13 @@ namespace WELMERIO.Forms
                 lstDiscTypes.Add("10. Product Category-wise");
                 lstDiscTypes.Add("11. Overall Setting");
 
-                OptionSelectionDialog diagRateType = new OptionSelectionDialog(
+                OptionSelectionDialog diagDiscType = new OptionSelectionDialog(
                     "Please select " + discOperation.ToString() + " Discount option", lstDiscTypes);
 
-                if (diagRateType.ShowDialog() != DialogResult.OK)
+                if (diagDiscType.ShowDialog() != DialogResult.OK)
                     return;
 
-                string strDiscType = diagRateType.RetultOption;
+                string strDiscType = diagDiscType.RetultOption;
 
                 string strTitle = string.Format("{0} [{1} Discount Master]", strDiscType, discOperation.ToString());
 
@@ -276,13 +276,13 @@ namespace WELMERIO.Forms
                 lstDiscTypes.Add("10. Product Category-wise");
                 lstDiscTypes.Add("11. Overall Setting");
 
-                OptionSelectionDialog diagRateType = new OptionSelectionDialog(
+                OptionSelectionDialog diagDiscType = new OptionSelectionDialog(
                     "Please select Sale Discount Scheme option", lstDiscTypes);
 
-                if (diagRateType.ShowDialog() != DialogResult.OK)
+                if (diagDiscType.ShowDialog() != DialogResult.OK)
                     return;
 
-                string strDiscType = diagRateType.RetultOption;
+                string strDiscType = diagDiscType.RetultOption;
 
                 // Unlike the rate, discount and tax screens, no title is built here. ShowChild
                 // therefore finds duplicates by the form's own Text, which is set by the form
@@ -745,7 +745,7 @@ namespace WELMERIO.Forms
 
             SplashScreenForm sFormSplash = new SplashScreenForm();
             DialogResult diagResult = sFormSplash.ShowDialog(this);
-            (sFormSplash as Component).Dispose();
+            sFormSplash.Dispose();
 
             return diagResult == DialogResult.OK;
         }

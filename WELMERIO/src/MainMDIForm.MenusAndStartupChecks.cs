@@ -84,8 +84,8 @@ namespace WELMERIO.Forms
 
 		private void mnuOptions_Click(object sender, EventArgs e)
 		{
-			AppOptionsDialog m = new AppOptionsDialog();
-			m.ShowDialog(this);
+			AppOptionsDialog dlgOptions = new AppOptionsDialog();
+			dlgOptions.ShowDialog(this);
 		}
 
         private void mnuAddOnToolItems_Click(object sender, EventArgs e)

@@ -220,8 +220,8 @@ namespace WELMERIO.Forms
             mnuPOS.Enabled = false;
             mnuPOS.Visible = false;
             // Every entry under Tools is hidden while no company is open.
-            foreach (ToolStripItem mnuExchange in mnuTools.DropDownItems)
-                mnuExchange.Visible = false;
+            foreach (ToolStripItem mnuToolsItem in mnuTools.DropDownItems)
+                mnuToolsItem.Visible = false;
 
             mnuSelectCompany.Enabled = true;
             mnuCreateCompany.Enabled = bAllowCreateCompany;mnuCreateCompany.Visible = bAllowCreateCompany;

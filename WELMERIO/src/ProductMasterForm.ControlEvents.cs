@@ -735,13 +735,13 @@ namespace WELMERIO.Forms
                 if (_openFileDialogProductImage.ShowDialog() == DialogResult.OK)
                 {
                     fStreamTemp = new FileStream(_openFileDialogProductImage.FileName, FileMode.Open, FileAccess.Read);
-                    Image iTemp = Image.FromStream(fStreamTemp);
+                    Image imgTemp = Image.FromStream(fStreamTemp);
                     // The picture is stored as a thumbnail at the box size, so the full image and
                     // the stream can be released at once. Tag true marks the picture as changed
                     // for the save.
-                    picProduct.Image = iTemp.GetThumbnailImage(picProduct.Width, picProduct.Height, null, (IntPtr)0);
+                    picProduct.Image = imgTemp.GetThumbnailImage(picProduct.Width, picProduct.Height, null, IntPtr.Zero);
                     picProduct.Tag = true;
-                    iTemp.Dispose();
+                    imgTemp.Dispose();
                 }
             }
             catch (Exception ex)

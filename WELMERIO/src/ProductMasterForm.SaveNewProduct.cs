@@ -29,7 +29,7 @@ namespace WELMERIO.Forms
             object objTag, objTemplateID, objHSNCode;
             string strCode;
             string strProduct, strAlias, strNumCode, strBarcode, strProductSize, strProductNote;
-            double numMaxQty, numReorderQty, numMinQty, numUnitConvFactor;
+            double dblMaxQty, dblReorderQty, dblMinQty, dblUnitConversionFactor;
             long lngProductGroupID, lngProductCategoryID, lngUnitID, lngSecondUnitID, lngUserCode;
             byte stockable;
 
@@ -52,28 +52,28 @@ namespace WELMERIO.Forms
                 if (_bolFieldPresentSecondUnit == true)
                 {
                     lngSecondUnitID = ((MyItem)this.cmbSecondaryUnit.SelectedItem).MyLong;
-                    numUnitConvFactor = System.Convert.ToDouble(this.numUnitConvFactor.Text);
+                    dblUnitConversionFactor = System.Convert.ToDouble(this.numUnitConvFactor.Text);
                 }
                 else
                 {
                     lngSecondUnitID = lngUnitID;
-                    numUnitConvFactor = 1;
+                    dblUnitConversionFactor = 1;
                 }
 
                 //Get form input into local variables for performance
                 if (this.chkStockable.Checked == true)
                 {
                     stockable = 1;
-                    numMaxQty = System.Convert.ToDouble(this.numMaxQty.Text);
-                    numReorderQty = System.Convert.ToDouble(this.numReorderQty.Text);
-                    numMinQty = System.Convert.ToDouble(this.numMinQty.Text);
+                    dblMaxQty = System.Convert.ToDouble(this.numMaxQty.Text);
+                    dblReorderQty = System.Convert.ToDouble(this.numReorderQty.Text);
+                    dblMinQty = System.Convert.ToDouble(this.numMinQty.Text);
                 }
                 else
                 {
                     stockable = 0;
-                    numMaxQty = 0;
-                    numReorderQty = 0;
-                    numMinQty = 0;
+                    dblMaxQty = 0;
+                    dblReorderQty = 0;
+                    dblMinQty = 0;
                 }
 
                 if (_bolProductAdditionalInfoEnabled == true && this.cmbProductTemplate.SelectedIndex > 0)
@@ -260,11 +260,11 @@ namespace WELMERIO.Forms
                     cmd.Parameters.Add("@iSGroupCode", SqlDbType.BigInt).Value = lngProductCategoryID;
                     cmd.Parameters.Add("@vHSNCode", SqlDbType.NVarChar, 15).Value = objHSNCode;
                     cmd.Parameters.Add("@iSUnitCode", SqlDbType.BigInt).Value = lngSecondUnitID;
-                    cmd.Parameters.Add("@dUnitConvFactor", SqlDbType.Float).Value = numUnitConvFactor;
+                    cmd.Parameters.Add("@dUnitConvFactor", SqlDbType.Float).Value = dblUnitConversionFactor;
                     cmd.Parameters.Add("@bolStockable", SqlDbType.Bit).Value = stockable;
-                    cmd.Parameters.Add("@dMaxQty", SqlDbType.Float).Value = numMaxQty;
-                    cmd.Parameters.Add("@dReorderLevel", SqlDbType.Float).Value = numReorderQty;
-                    cmd.Parameters.Add("@dMinQty", SqlDbType.Float).Value = numMinQty;
+                    cmd.Parameters.Add("@dMaxQty", SqlDbType.Float).Value = dblMaxQty;
+                    cmd.Parameters.Add("@dReorderLevel", SqlDbType.Float).Value = dblReorderQty;
+                    cmd.Parameters.Add("@dMinQty", SqlDbType.Float).Value = dblMinQty;
                     //Default Opening and Balance Value
                     double dOpeningQty = 0;
                     double dBalanceQty = 0;
@@ -457,10 +457,10 @@ namespace WELMERIO.Forms
                                 double dRQty;
                                 for (int iRowIndex = 0; iRowIndex < this.dgvProductOpening.RowCount; iRowIndex++)
                                 {
-                                    MyItem locationIndex = (MyItem)this.dgvProductOpening[this.colLocation.Index, iRowIndex].Value;
+                                    MyItem myLocation = (MyItem)this.dgvProductOpening[this.colLocation.Index, iRowIndex].Value;
 
                                     // A location ID of zero or less is stored as NULL.
-                                    cmd.Parameters["@iLocationID"].Value = MyCore.GetObjectIf((locationIndex.MyLong > 0), locationIndex.MyLong, DBNull.Value);
+                                    cmd.Parameters["@iLocationID"].Value = MyCore.GetObjectIf((myLocation.MyLong > 0), myLocation.MyLong, DBNull.Value);
 
                                     // The quantity is converted to dQtyPU. For example, 5 entered
                                     // in a unit with factor 12 stores 60. The running total feeds

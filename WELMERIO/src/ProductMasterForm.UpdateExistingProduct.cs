@@ -62,14 +62,14 @@ namespace WELMERIO.Forms
 				}
 				string strProductDescription, strProductSize, strProductNote;
 				double dblMaxQty, dblReorderQty, dblMinQty, dblUnitConversionFactor;
-				long lngPhysicalLocationCode;
+				long lngUserGivenCode;
 				// An empty user code defaults to the internal product code and is written back
 				// into the box so the form shows what was saved.
 				if(this.numCode.Text.Trim().Length == 0) {
 					this.numCode.Text = lngProductCode.ToString();
-					lngPhysicalLocationCode = lngProductCode;
+					lngUserGivenCode = lngProductCode;
 				} else {
-					lngPhysicalLocationCode = Convert.ToInt64(this.numCode.Text.Trim());
+					lngUserGivenCode = Convert.ToInt64(this.numCode.Text.Trim());
 				}
 				strProductDescription = this.txtDescription.Text;
 				strProductSize = this.cmbProductSize.Text;
@@ -184,7 +184,7 @@ namespace WELMERIO.Forms
 					sbrSQL.AppendLine("WHERE iItemCode = @iItemCode");
 					string strSQL = sbrSQL.ToString();
 					sCmd.CommandText = strSQL;
-					sCmd.Parameters.Add("@iItemUserGivenCode", SqlDbType.BigInt).Value = lngPhysicalLocationCode;
+					sCmd.Parameters.Add("@iItemUserGivenCode", SqlDbType.BigInt).Value = lngUserGivenCode;
 					// The parameter sizes follow the column widths. Text longer than a column is
 					// rejected by the server as a SqlException and the whole save rolls back.
 					sCmd.Parameters.Add("@vItemShortName", SqlDbType.NVarChar, 30).Value = strProductShortName;

@@ -107,8 +107,8 @@ namespace WELMERIO.Forms
             DataView dvProd = new DataView(dtItemData, "cAddLess = '+'", "iSL", DataViewRowState.CurrentRows);
             DataView dvConsm = new DataView(dtItemData, "cAddLess = '-'", "iSL", DataViewRowState.CurrentRows);
             MyItem myItem;
-            string itemFullName, saleUnitName;
-            long itemCode, puItemCode, suItemCode;
+            string itemFullName, secondaryUnitName;
+            long itemCode, puUnitCode, suUnitCode;
             DataGridViewComboBoxCell dgvCBoxCell;
             DataGridViewButtonCell dgvBtnCell;
 
@@ -119,7 +119,7 @@ namespace WELMERIO.Forms
                 dgvProduction.Rows.Add(rowCount);
                 for (int i = 0; i < rowCount; i++)
                 {
-                    saleUnitName = "";
+                    secondaryUnitName = "";
                     dgvProduction[PDC.SL, i].Value = dvProd[i]["iSL"];
                     dgvProduction.Rows[i].Cells[PDC.BarcodeSearch].Value = dvProd[i]["vBarcode"];
                     itemCode = Convert.ToInt64(dvProd[i]["iItemCode"]);
@@ -134,27 +134,27 @@ namespace WELMERIO.Forms
                     dgvCBoxCell = dgvProduction[PDC.Unit, i] as DataGridViewComboBoxCell;
 
                     itemFullName = dvProd[i]["vPUnitName"].ToString();
-                    puItemCode = Convert.ToInt64(dvProd[i]["iPUnitCode"]);
-                    myItem = new MyItem(itemFullName, puItemCode);
+                    puUnitCode = Convert.ToInt64(dvProd[i]["iPUnitCode"]);
+                    myItem = new MyItem(itemFullName, puUnitCode);
                     myItem.SetDictionaryValue("ConvF", 1);
                     dgvCBoxCell.Items.Add(myItem);
-                    suItemCode = Convert.ToInt64(dvProd[i]["iSUnitCode"]);
+                    suUnitCode = Convert.ToInt64(dvProd[i]["iSUnitCode"]);
                     // The secondary unit is offered only when its code differs from the primary
                     // one; the primary always carries a conversion factor of 1 and the secondary
                     // carries dUnitConvFactor.
-                    if (myItem.MyLong != suItemCode)
+                    if (myItem.MyLong != suUnitCode)
                     {
-                        saleUnitName = dvProd[i]["vSUnitName"].ToString();
-                        myItem = new MyItem(saleUnitName, suItemCode);
+                        secondaryUnitName = dvProd[i]["vSUnitName"].ToString();
+                        myItem = new MyItem(secondaryUnitName, suUnitCode);
                         myItem.SetDictionaryValue("ConvF", dvProd[i]["dUnitConvFactor"]);
                         dgvCBoxCell.Items.Add(myItem);
                     }
                     itemFullName = dvProd[i]["vUnitName"].ToString();
                     // The stored unit name is compared with the secondary unit name only; when
-                    // primary and secondary share a code, saleUnitName stays empty and the primary
+                    // primary and secondary share a code, secondaryUnitName stays empty and the primary
                     // entry (Items[0]) is chosen, so Items[1] is only read when the second entry
                     // was added.
-                    if (itemFullName.Equals(saleUnitName))
+                    if (itemFullName.Equals(secondaryUnitName))
                     {
                         dgvCBoxCell.Value = dgvCBoxCell.Items[1];
                     }
@@ -199,7 +199,7 @@ namespace WELMERIO.Forms
                 dgvConsumption.Rows.Add(rowCount);
                 for (int i = 0; i < rowCount; i++)
                 {
-                    saleUnitName = "";
+                    secondaryUnitName = "";
                     dgvConsumption[PDC.SL, i].Value = dvConsm[i]["iSL"];
                     dgvConsumption.Rows[i].Cells[PDC.BarcodeSearch].Value = dvConsm[i]["vBarcode"];
                     itemCode = Convert.ToInt64(dvConsm[i]["iItemCode"]);
@@ -212,20 +212,20 @@ namespace WELMERIO.Forms
                     dgvConsumption[PDC.QuantityValue, i].Value = dvConsm[i]["dQty"];
                     dgvCBoxCell = dgvConsumption[PDC.Unit, i] as DataGridViewComboBoxCell;
                     itemFullName = dvConsm[i]["vPUnitName"].ToString();
-                    puItemCode = Convert.ToInt64(dvConsm[i]["iPUnitCode"]);
-                    myItem = new MyItem(itemFullName, puItemCode);
+                    puUnitCode = Convert.ToInt64(dvConsm[i]["iPUnitCode"]);
+                    myItem = new MyItem(itemFullName, puUnitCode);
                     myItem.SetDictionaryValue("ConvF", 1);
                     dgvCBoxCell.Items.Add(myItem);
-                    suItemCode = Convert.ToInt64(dvConsm[i]["iSUnitCode"]);
-                    if (myItem.MyLong != suItemCode)
+                    suUnitCode = Convert.ToInt64(dvConsm[i]["iSUnitCode"]);
+                    if (myItem.MyLong != suUnitCode)
                     {
-                        saleUnitName = dvConsm[i]["vSUnitName"].ToString();
-                        myItem = new MyItem(saleUnitName, suItemCode);
+                        secondaryUnitName = dvConsm[i]["vSUnitName"].ToString();
+                        myItem = new MyItem(secondaryUnitName, suUnitCode);
                         myItem.SetDictionaryValue("ConvF", dvConsm[i]["dUnitConvFactor"]);
                         dgvCBoxCell.Items.Add(myItem);
                     }
                     itemFullName = dvConsm[i]["vUnitName"].ToString();
-                    if (itemFullName.Equals(saleUnitName))
+                    if (itemFullName.Equals(secondaryUnitName))
                     {
                         dgvCBoxCell.Value = dgvCBoxCell.Items[1];
                     }
@@ -262,8 +262,8 @@ namespace WELMERIO.Forms
             DataGridViewComboBoxCell dgvCBoxCell;
             MyItem myUnitItem;
             long iLocation = ((MyItem)cmbLocation.SelectedItem).MyLong;
-            double iPUConvF;
-            double iDUConvF;
+            double dPUConvF;
+            double dDUConvF;
             int iDRCR;
             // The batch serial runs on across both grids and counts every row, batched or not, so
             // it matches the row's overall position: with 3 production rows, the first consumption
@@ -280,23 +280,23 @@ namespace WELMERIO.Forms
                 {
                     dgvCBoxCell = (DataGridViewComboBoxCell)dgvProduction[PDC.Unit, i];
                     myUnitItem = dgvCBoxCell.Value as MyItem;
-                    iPUConvF = myUnitItem.GetDicDoubleValue("ConvF");
+                    dPUConvF = myUnitItem.GetDicDoubleValue("ConvF");
                     // The second unit entry, when present, supplies the secondary conversion
                     // factor; a single-unit item uses 1.
                     if (dgvCBoxCell.Items.Count > 1)
                     {
-                        iDUConvF = ((MyItem)dgvCBoxCell.Items[1]).GetDicDoubleValue("ConvF");
+                        dDUConvF = ((MyItem)dgvCBoxCell.Items[1]).GetDicDoubleValue("ConvF");
                     }
                     else
                     {
-                        iDUConvF = 1;
+                        dDUConvF = 1;
                     }
                     iDRCR = 1;
                     prodBatchData = new ProductGridRowData(iBatchSL, iLocation,
                                     ((MyItem)dgvProduction[PDC.Product, i].Value).MyLong,
                                     prodBatchTran,
-                                    myUnitItem.MyLong, iPUConvF,
-                                    myUnitItem.MyLong, iPUConvF, iDUConvF);
+                                    myUnitItem.MyLong, dPUConvF,
+                                    myUnitItem.MyLong, dPUConvF, dDUConvF);
                     DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd, DocumentType.StockAdjustment, iDocNo,
                             iDocNo, dtpDocDate.Value, iDRCR, prodBatchData, _iMasterTxtCount,
                             _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
@@ -311,21 +311,21 @@ namespace WELMERIO.Forms
                 {
                     dgvCBoxCell = (DataGridViewComboBoxCell)dgvConsumption[PDC.Unit, i];
                     myUnitItem = dgvCBoxCell.Value as MyItem;
-                    iPUConvF = myUnitItem.GetDicDoubleValue("ConvF");
+                    dPUConvF = myUnitItem.GetDicDoubleValue("ConvF");
                     if (dgvCBoxCell.Items.Count > 1)
                     {
-                        iDUConvF = ((MyItem)dgvCBoxCell.Items[1]).GetDicDoubleValue("ConvF");
+                        dDUConvF = ((MyItem)dgvCBoxCell.Items[1]).GetDicDoubleValue("ConvF");
                     }
                     else
                     {
-                        iDUConvF = 1;
+                        dDUConvF = 1;
                     }
                     iDRCR = -1;
                     prodBatchData = new ProductGridRowData(iBatchSL, iLocation,
                                     ((MyItem)dgvConsumption[PDC.Product, i].Value).MyLong,
                                     prodBatchTran,
-                                    myUnitItem.MyLong, iPUConvF,
-                                    myUnitItem.MyLong, iPUConvF, iDUConvF);
+                                    myUnitItem.MyLong, dPUConvF,
+                                    myUnitItem.MyLong, dPUConvF, dDUConvF);
                     DocDBOperation.AddProductBatchWithTransaction(sqlTranEnabledCmd, DocumentType.StockAdjustment, iDocNo,
                             iDocNo, dtpDocDate.Value, iDRCR, prodBatchData, _iMasterTxtCount,
                             _iMasterNumCount, _iTranTxtCount, _iTranNumCount);

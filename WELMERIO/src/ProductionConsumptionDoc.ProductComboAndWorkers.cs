@@ -33,7 +33,7 @@ namespace WELMERIO.Forms
                 // queued.
                 if (bgwLoadControlData.IsBusy) return;
                 RDataGridView dgv = (RDataGridView)rcmbProducts.Parent;
-                bool isDocDGV = (dgv == dgvConsumption);
+                bool isConsumptionDGV = (dgv == dgvConsumption);
 
                 DataGridView dgvPop = rcmbProducts.DataGridsObject;
                 // The row is captured before CurrentCell is moved, since later steps refer to it.
@@ -50,7 +50,7 @@ namespace WELMERIO.Forms
                     rcmbProducts.Visible = false;
                     // From the production grid, entry continues at the consumption grid's new row.
                     // From the consumption grid, focus goes to the default save action.
-                    if (!isDocDGV)
+                    if (!isConsumptionDGV)
                     {
                         dgvConsumption.Focus();
                         dgvConsumption.MoveFocusNextValidCell(0, dgvConsumption.NewRowIndex);
@@ -75,7 +75,7 @@ namespace WELMERIO.Forms
                     return;
                 }
 
-                LoadProductRowDataByWorker(iSelectedProductID, iDOCRow, PDC.Product, isDocDGV);
+                LoadProductRowDataByWorker(iSelectedProductID, iDOCRow, PDC.Product, isConsumptionDGV);
             }
             catch (Exception ex)
             {

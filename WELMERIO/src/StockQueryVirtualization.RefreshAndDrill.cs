@@ -595,12 +595,12 @@ namespace WELMERIO.Forms
         {
             // The location selector is hidden for the product, group and category listings and
             // shown for batch, month and voucher phases.
-            bool bol = _currentPhase != DrillPhase.ProductListing &&
+            bool bolShowLocation = _currentPhase != DrillPhase.ProductListing &&
                        _currentPhase != DrillPhase.GroupListing &&
                        _currentPhase != DrillPhase.CategoryListing;
 
-            lblTitleLocation.Visible = bol;
-            cmbLocation.Visible = bol;
+            lblTitleLocation.Visible = bolShowLocation;
+            cmbLocation.Visible = bolShowLocation;
         }
 
 
@@ -646,9 +646,9 @@ namespace WELMERIO.Forms
             // cannot be parsed leaves the checkbox unchecked.
             string strZeroPreference = RawCompanySetting.Setting.GetSetting("[STOCK_QUERY]SUPRESS_ZERO_BALANCE",
                                                                             chkSuppressZeros.Checked.ToString());
-            bool bol = false;
-            bool.TryParse(strZeroPreference, out bol);
-            chkSuppressZeros.Checked = bol;
+            bool bolSuppressZeros = false;
+            bool.TryParse(strZeroPreference, out bolSuppressZeros);
+            chkSuppressZeros.Checked = bolSuppressZeros;
         }
 
         void UpdateInputControlPreferencesToPreferenceCache()
@@ -746,14 +746,14 @@ namespace WELMERIO.Forms
                 }
                 // LoadCachePage maps the grid's absolute row index to a row inside the currently
                 // cached page, loading the page first if needed. The returned value is used as a
-                // row index into CacheDataTable, even though it is named colIndex.
-                int colIndex = _productCache.LoadCachePage(e.RowIndex);
+                // row index into CacheDataTable.
+                int cacheRowIndex = _productCache.LoadCachePage(e.RowIndex);
                 DataTable dt = _productCache.CacheDataTable;
 
                 // An empty cache table yields empty cells instead of an index error.
                 if (dt.Rows.Count > 0)
                 {
-                    e.Value = dt.Rows[colIndex][e.ColumnIndex];
+                    e.Value = dt.Rows[cacheRowIndex][e.ColumnIndex];
                 }
                 else
                 {
@@ -1035,12 +1035,12 @@ namespace WELMERIO.Forms
                 }
                 // This uses the same page mapping as the product grid. The returned value is a row
                 // index within the cached page.
-                int colIndex = _groupCache.LoadCachePage(e.RowIndex);
+                int cacheRowIndex = _groupCache.LoadCachePage(e.RowIndex);
                 DataTable dt = _groupCache.CacheDataTable;
 
                 if (dt.Rows.Count > 0)
                 {
-                    e.Value = dt.Rows[colIndex][e.ColumnIndex];
+                    e.Value = dt.Rows[cacheRowIndex][e.ColumnIndex];
                 }
                 else
                 {

@@ -229,50 +229,50 @@ namespace WELMERIO.Forms
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.CashBookDoc))
                     {
-                        CashBookDocument cbk = new CashBookDocument(iActualDocID);
+                        CashBookDocument frmDoc = new CashBookDocument(iActualDocID);
                         // The return passes through finally, so the cursor is reset once the
                         // dialog has closed.
-                        return (cbk.ShowDialog() == DialogResult.OK);
+                        return (frmDoc.ShowDialog() == DialogResult.OK);
                     }
                 }
                 else if (dcDocType == DocumentType.Purchase)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseDoc))
                     {
-                        PurchaseDoc cbk = new PurchaseDoc(iActualDocID);
-                        return (cbk.ShowDialog() == DialogResult.OK);
+                        PurchaseDoc frmDoc = new PurchaseDoc(iActualDocID);
+                        return (frmDoc.ShowDialog() == DialogResult.OK);
                     }
                 }
                 else if (dcDocType == DocumentType.PurchaseReturn)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.PurchaseReturnDoc))
                     {
-                        PurchaseReturnDoc cbk = new PurchaseReturnDoc(iActualDocID);
-                        return (cbk.ShowDialog() == DialogResult.OK);
+                        PurchaseReturnDoc frmDoc = new PurchaseReturnDoc(iActualDocID);
+                        return (frmDoc.ShowDialog() == DialogResult.OK);
                     }
                 }
                 else if (dcDocType == DocumentType.Sale)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleDoc))
                     {
-                        SaleDoc cbk = new SaleDoc(iActualDocID);
-                        return (cbk.ShowDialog() == DialogResult.OK);
+                        SaleDoc frmDoc = new SaleDoc(iActualDocID);
+                        return (frmDoc.ShowDialog() == DialogResult.OK);
                     }
                 }
                 else if (dcDocType == DocumentType.SaleReturn)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.SaleReturnDoc))
                     {
-                        SaleReturnDoc cbk = new SaleReturnDoc(iActualDocID);
-                        return (cbk.ShowDialog() == DialogResult.OK);
+                        SaleReturnDoc frmDoc = new SaleReturnDoc(iActualDocID);
+                        return (frmDoc.ShowDialog() == DialogResult.OK);
                     }
                 }
                 else if (dcDocType == DocumentType.JournalVoucher)
                 {
                     if (Program.CurrentUser.GetPrivilege(UserPrivilege.PrivilegeEnum.JournalVoucherDoc))
                     {
-                        JournalVoucher cbk = new JournalVoucher(iActualDocID);
-                        return (cbk.ShowDialog() == DialogResult.OK);
+                        JournalVoucher frmDoc = new JournalVoucher(iActualDocID);
+                        return (frmDoc.ShowDialog() == DialogResult.OK);
                     }
                 }
                 return false;

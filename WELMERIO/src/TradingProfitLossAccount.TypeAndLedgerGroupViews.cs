@@ -12,8 +12,8 @@ namespace WELMERIO.Forms
     {
         private void LoadFinalAccountByLedgerType()
         {
-            int rCount, h;
-            double sumDr, sumCr, openBalance = 0;
+            int rCount, plStartRow;
+            double sumDr, sumCr, tradingBalance = 0;
             DateTime dayAfterBalance = this.dtpDate.ValueASDateOnly.AddDays(1);
 
             this.currentPhase = DrillPhase.FinalAccount;
@@ -56,22 +56,22 @@ namespace WELMERIO.Forms
                 // and is placed on the credit side to balance. Example: debits 1200 and credits
                 // 900 give 300, shown as the loss c/d on the credit side, with 1200 as the total
                 // on both sides.
-                openBalance = sumDr - sumCr;
-                if (openBalance > 0)
+                tradingBalance = sumDr - sumCr;
+                if (tradingBalance > 0)
                 {
                     this.dgvResult[2, this.dgvResult.RowCount - 2].Value = _sWelmerioLossString + " c/d";
-                    this.dgvResult[3, this.dgvResult.RowCount - 2].Value = openBalance;
+                    this.dgvResult[3, this.dgvResult.RowCount - 2].Value = tradingBalance;
 
                     this.dgvResult[1, this.dgvResult.RowCount - 1].Value = sumDr;
                     this.dgvResult[3, this.dgvResult.RowCount - 1].Value = sumDr;
                 }
-                else if (openBalance < 0)
+                else if (tradingBalance < 0)
                 {
                     this.dgvResult[0, this.dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
                     // A negative difference is a welmerio profit; it is negated so that it shows as a
                     // positive amount on the debit side. Example: -250 is shown as 250, and the
                     // credit sum becomes the total on both sides.
-                    this.dgvResult[1, this.dgvResult.RowCount - 2].Value = (openBalance) * -1;
+                    this.dgvResult[1, this.dgvResult.RowCount - 2].Value = (tradingBalance) * -1;
                     this.dgvResult[1, this.dgvResult.RowCount - 1].Value = sumCr;
                     this.dgvResult[3, this.dgvResult.RowCount - 1].Value = sumCr;
                 }
@@ -85,49 +85,49 @@ namespace WELMERIO.Forms
                 WELMERIO.Core.RUtil.DGVUtil.SetDataGridViewLastRowStyle(this.dgvResult, PreferenceSetting.Default.DGVTotalRowColor);
             }
             // The welmerio result is brought down to the opposite side of profit and loss, always as
-            // the first row. This reads openBalance after the trading block, so when trading had
+            // the first row. This reads tradingBalance after the trading block, so when trading had
             // no rows it stays 0 and nothing is brought down.
-            if (openBalance > 0)
+            if (tradingBalance > 0)
             {
                 DataRow newRow = dtPLDr.NewRow();
                 newRow["vTypeName"] = _sWelmerioLossString + " b/d";
-                newRow["dBalance"] = openBalance;
+                newRow["dBalance"] = tradingBalance;
 
                 dtPLDr.Rows.InsertAt(newRow, 0);
             }
-            else if (openBalance < 0)
+            else if (tradingBalance < 0)
             {
                 DataRow newRow = dtPLCr.NewRow();
                 newRow["vTypeName"] = _sWelmerioProfitString + " b/d";
-                newRow["dBalance"] = (openBalance) * -1;
+                newRow["dBalance"] = (tradingBalance) * -1;
 
                 dtPLCr.Rows.InsertAt(newRow, 0);
             }
-            // Profit and loss rows are appended below the trading block; h marks where they start,
-            // so every index in this block is offset by h.
+            // Profit and loss rows are appended below the trading block; plStartRow marks where they start,
+            // so every index in this block is offset by plStartRow.
             rCount = dtPLCr.Rows.Count > dtPLDr.Rows.Count ? dtPLCr.Rows.Count : dtPLDr.Rows.Count;
             if (rCount > 0)
             {
-                h = this.dgvResult.RowCount;
+                plStartRow = this.dgvResult.RowCount;
                 rCount = rCount + 2;
 
                 this.dgvResult.Rows.Add(rCount);
 
                 for (int i = 0; i < dtPLDr.Rows.Count; i++)
                 {
-                    this.dgvResult[0, i + h].Value = dtPLDr.Rows[i]["vTypeName"];
-                    this.dgvResult[1, i + h].Value = dtPLDr.Rows[i]["dBalance"];
+                    this.dgvResult[0, i + plStartRow].Value = dtPLDr.Rows[i]["vTypeName"];
+                    this.dgvResult[1, i + plStartRow].Value = dtPLDr.Rows[i]["dBalance"];
                 }
                 for (int i = 0; i < dtPLCr.Rows.Count; i++)
                 {
-                    this.dgvResult[2, i + h].Value = dtPLCr.Rows[i]["vTypeName"];
-                    this.dgvResult[3, i + h].Value = dtPLCr.Rows[i]["dBalance"];
+                    this.dgvResult[2, i + plStartRow].Value = dtPLCr.Rows[i]["vTypeName"];
+                    this.dgvResult[3, i + plStartRow].Value = dtPLCr.Rows[i]["dBalance"];
                 }
 
                 sumDr = sumCr = 0;
-                // Starts at h so that trading rows and their totals are not counted again in the
+                // Starts at plStartRow so that trading rows and their totals are not counted again in the
                 // net result.
-                for (int r = h; r < this.dgvResult.RowCount - 2; r++)
+                for (int r = plStartRow; r < this.dgvResult.RowCount - 2; r++)
                 {
                     sumDr += MyCore.GetDouble(this.dgvResult[1, r].FormattedValue);
                     sumCr += MyCore.GetDouble(this.dgvResult[3, r].FormattedValue);
@@ -169,7 +169,7 @@ namespace WELMERIO.Forms
         private void InitDTFinalAccountByLedgerType(out DataTable dtTradingDr, out DataTable dtTradingCr, out DataTable dtPLDr, out DataTable dtPLCr)
         {
             string cmdText;
-            double amount, totalAmount;
+            double amount, closingStockAmount;
             DateTime dayAfterBalance = this.dtpDate.ValueASDateOnly.AddDays(1);
 
             // The inner query nets debits against credits per type and direction. The outer query
@@ -248,7 +248,7 @@ namespace WELMERIO.Forms
             // The stock balances come from outside the ledger queries. Opening stock is shown
             // first on the debit side and closing stock last on the credit side.
             amount = FinalAccount.GetOpeningStockBalances(dbh);
-            totalAmount = FinalAccount.GetClosingStockBalances(dbh, dayAfterBalance);
+            closingStockAmount = FinalAccount.GetClosingStockBalances(dbh, dayAfterBalance);
             ////Insert Opening Stock
             if (!chkSuppressZeros.Checked || amount != 0)
             {
@@ -258,11 +258,11 @@ namespace WELMERIO.Forms
                 dtTradingDr.Rows.InsertAt(item, 0);
             }
             ////Insert Closing Stock
-            if (!chkSuppressZeros.Checked || totalAmount != 0)
+            if (!chkSuppressZeros.Checked || closingStockAmount != 0)
             {
                 DataRow item = dtTradingCr.NewRow();
                 item["vTypeName"] = "Closing Stock";
-                item["dBalance"] = totalAmount;
+                item["dBalance"] = closingStockAmount;
                 dtTradingCr.Rows.Add(item);
             }
 
@@ -347,9 +347,9 @@ namespace WELMERIO.Forms
         /// </summary>
         private void LoadFinalAccountByLedgerGroupWithLedger()
         {
-            int rCount, h;
-            string itemGroup, itemLedger;
-            double sumDr, sumCr, openBalance = 0;
+            int rCount, plStartRow;
+            string previousGroup, currentGroup;
+            double sumDr, sumCr, tradingBalance = 0;
             DateTime dayAfterBalance = this.dtpDate.ValueASDateOnly.AddDays(1);
 
             this.currentPhase = DrillPhase.FinalAccount;
@@ -423,36 +423,36 @@ namespace WELMERIO.Forms
                 // A group name is printed only on its first consecutive row and left blank on the
                 // rows after it. This relies on rows arriving sorted by group, and the comparison
                 // resets for each side.
-                itemGroup = "";
+                previousGroup = "";
                 for (int i = 0; i < dtTradingDr.Rows.Count; i++)
                 {
-                    itemLedger = dtTradingDr.Rows[i]["vGroupName"].ToString();
-                    if (itemLedger == itemGroup)
+                    currentGroup = dtTradingDr.Rows[i]["vGroupName"].ToString();
+                    if (currentGroup == previousGroup)
                     {
                         this.dgvResult[0, i].Value = "";
                     }
                     else
                     {
-                        this.dgvResult[0, i].Value = itemLedger;
-                        itemGroup = itemLedger;
+                        this.dgvResult[0, i].Value = currentGroup;
+                        previousGroup = currentGroup;
                     }
 
                     this.dgvResult[1, i].Value = dtTradingDr.Rows[i]["vLedgerName"];
                     this.dgvResult[2, i].Value = dtTradingDr.Rows[i]["dBalance"];
                 }
 
-                itemGroup = "";
+                previousGroup = "";
                 for (int i = 0; i < dtTradingCr.Rows.Count; i++)
                 {
-                    itemLedger = dtTradingCr.Rows[i]["vGroupName"].ToString();
-                    if (itemLedger == itemGroup)
+                    currentGroup = dtTradingCr.Rows[i]["vGroupName"].ToString();
+                    if (currentGroup == previousGroup)
                     {
                         this.dgvResult[3, i].Value = "";
                     }
                     else
                     {
-                        this.dgvResult[3, i].Value = itemLedger;
-                        itemGroup = itemLedger;
+                        this.dgvResult[3, i].Value = currentGroup;
+                        previousGroup = currentGroup;
                     }
 
                     this.dgvResult[4, i].Value = dtTradingCr.Rows[i]["vLedgerName"];
@@ -465,21 +465,21 @@ namespace WELMERIO.Forms
                     sumDr += MyCore.GetDouble(this.dgvResult[2, r].FormattedValue);
                     sumCr += MyCore.GetDouble(this.dgvResult[5, r].FormattedValue);
                 }
-                openBalance = sumDr - sumCr;
-                if (openBalance > 0)
+                tradingBalance = sumDr - sumCr;
+                if (tradingBalance > 0)
                 {
                     this.dgvResult[3, this.dgvResult.RowCount - 2].Value = _sWelmerioLossString + " c/d";
-                    this.dgvResult[5, this.dgvResult.RowCount - 2].Value = openBalance;
+                    this.dgvResult[5, this.dgvResult.RowCount - 2].Value = tradingBalance;
 
                     this.dgvResult[2, this.dgvResult.RowCount - 1].Value = sumDr;
                     this.dgvResult[5, this.dgvResult.RowCount - 1].Value = sumDr;
                 }
-                else if (openBalance < 0)
+                else if (tradingBalance < 0)
                 {
                     // The welmerio profit label goes in the debit group column, beside its amount in
                     // column 2.
                     this.dgvResult[0, this.dgvResult.RowCount - 2].Value = _sWelmerioProfitString + " c/d";
-                    this.dgvResult[2, this.dgvResult.RowCount - 2].Value = (openBalance) * -1;
+                    this.dgvResult[2, this.dgvResult.RowCount - 2].Value = (tradingBalance) * -1;
                     this.dgvResult[2, this.dgvResult.RowCount - 1].Value = sumCr;
                     this.dgvResult[5, this.dgvResult.RowCount - 1].Value = sumCr;
                 }
@@ -493,19 +493,19 @@ namespace WELMERIO.Forms
             // The brought-down row sets only the group name and balance; its ledger column stays
             // empty. Because it is inserted first, it also starts a new group for the blanking
             // below.
-            if (openBalance > 0)
+            if (tradingBalance > 0)
             {
                 DataRow newRow = dtPLDr.NewRow();
                 newRow["vGroupName"] = _sWelmerioLossString + " b/d";
-                newRow["dBalance"] = openBalance;
+                newRow["dBalance"] = tradingBalance;
 
                 dtPLDr.Rows.InsertAt(newRow, 0);
             }
-            else if (openBalance < 0)
+            else if (tradingBalance < 0)
             {
                 DataRow newRow = dtPLCr.NewRow();
                 newRow["vGroupName"] = _sWelmerioProfitString + " b/d";
-                newRow["dBalance"] = (openBalance) * -1;
+                newRow["dBalance"] = (tradingBalance) * -1;
 
                 dtPLCr.Rows.InsertAt(newRow, 0);
             }
@@ -513,52 +513,52 @@ namespace WELMERIO.Forms
             rCount = dtPLCr.Rows.Count > dtPLDr.Rows.Count ? dtPLCr.Rows.Count : dtPLDr.Rows.Count;
             if (rCount > 0)
             {
-                // As in the ledger-type view, profit and loss rows start at h, below the trading
+                // As in the ledger-type view, profit and loss rows start at plStartRow, below the trading
                 // totals row.
-                h = this.dgvResult.RowCount;
+                plStartRow = this.dgvResult.RowCount;
                 rCount = rCount + 2;
 
                 this.dgvResult.Rows.Add(rCount);
 
-                itemGroup = "";
+                previousGroup = "";
                 for (int i = 0; i < dtPLDr.Rows.Count; i++)
                 {
-                    itemLedger = dtPLDr.Rows[i]["vGroupName"].ToString();
-                    if (itemLedger == itemGroup)
+                    currentGroup = dtPLDr.Rows[i]["vGroupName"].ToString();
+                    if (currentGroup == previousGroup)
                     {
-                        this.dgvResult[0, i + h].Value = "";
+                        this.dgvResult[0, i + plStartRow].Value = "";
                     }
                     else
                     {
-                        this.dgvResult[0, i + h].Value = itemLedger;
-                        itemGroup = itemLedger;
+                        this.dgvResult[0, i + plStartRow].Value = currentGroup;
+                        previousGroup = currentGroup;
                     }
 
-                    this.dgvResult[1, i + h].Value = dtPLDr.Rows[i]["vLedgerName"];
-                    this.dgvResult[2, i + h].Value = dtPLDr.Rows[i]["dBalance"];
+                    this.dgvResult[1, i + plStartRow].Value = dtPLDr.Rows[i]["vLedgerName"];
+                    this.dgvResult[2, i + plStartRow].Value = dtPLDr.Rows[i]["dBalance"];
                 }
 
-                itemGroup = "";
+                previousGroup = "";
                 for (int i = 0; i < dtPLCr.Rows.Count; i++)
                 {
-                    itemLedger = dtPLCr.Rows[i]["vGroupName"].ToString();
-                    if (itemLedger == itemGroup)
+                    currentGroup = dtPLCr.Rows[i]["vGroupName"].ToString();
+                    if (currentGroup == previousGroup)
                     {
-                        this.dgvResult[3, i + h].Value = "";
+                        this.dgvResult[3, i + plStartRow].Value = "";
                     }
                     else
                     {
-                        this.dgvResult[3, i + h].Value = itemLedger;
-                        itemGroup = itemLedger;
+                        this.dgvResult[3, i + plStartRow].Value = currentGroup;
+                        previousGroup = currentGroup;
                     }
 
-                    this.dgvResult[4, i + h].Value = dtPLCr.Rows[i]["vLedgerName"];
-                    this.dgvResult[5, i + h].Value = dtPLCr.Rows[i]["dBalance"];
+                    this.dgvResult[4, i + plStartRow].Value = dtPLCr.Rows[i]["vLedgerName"];
+                    this.dgvResult[5, i + plStartRow].Value = dtPLCr.Rows[i]["dBalance"];
                 }
 
                 sumDr = sumCr = 0;
                 // Sums only profit and loss item rows, including the brought-down welmerio amount.
-                for (int r = h; r < this.dgvResult.RowCount - 2; r++)
+                for (int r = plStartRow; r < this.dgvResult.RowCount - 2; r++)
                 {
                     sumDr += MyCore.GetDouble(this.dgvResult[2, r].FormattedValue);
                     sumCr += MyCore.GetDouble(this.dgvResult[5, r].FormattedValue);

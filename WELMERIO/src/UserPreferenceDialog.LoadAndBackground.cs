@@ -310,7 +310,7 @@ namespace WELMERIO.Forms
             // Index 1 is gradient and needs the second colour; index 2 is image and needs the
             // path, browse and layout controls. Any other index, including -1, is treated as
             // plain.
-            if (cmbBackgroundMode.SelectedIndex == 1)
+            if (cmbBackgroundMode.SelectedIndex == (int)WELMERIO.Data.Structure.BackgroundMode.GradientColor)
             {
                 // gradient mode
                 ccmbPrimaryScreenBGColor2.Enabled = true;
@@ -319,7 +319,7 @@ namespace WELMERIO.Forms
                 cmdPrimaryScreenBrowseBackImage.Enabled = false;
                 cmbImageLayout.Enabled = false;
             }
-            else if (cmbBackgroundMode.SelectedIndex == 2)
+            else if (cmbBackgroundMode.SelectedIndex == (int)WELMERIO.Data.Structure.BackgroundMode.Image)
             {
                 // image mode
                 ccmbPrimaryScreenBGColor2.Enabled = false;
