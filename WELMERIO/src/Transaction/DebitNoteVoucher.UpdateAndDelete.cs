@@ -355,8 +355,8 @@ namespace WELMERIO.Forms.Transaction
             }
 
             long lngPLID = 0;
-            bool b1 = long.TryParse(rcmbPartyLedger.Text3, out lngPLID);
-            if (!b1 || lngPLID <= 0)
+            bool bolPLIDParsed = long.TryParse(rcmbPartyLedger.Text3, out lngPLID);
+            if (!bolPLIDParsed || lngPLID <= 0)
             {
                 // Inform and return without saving
                 Msg.ShowWarning("Party Ledger must be selected");

@@ -358,11 +358,11 @@ namespace WELMERIO.Forms.Transaction
                     return;
                 }
 
-                MyItem mi1 = new MyItem(tblProdDetails.Rows[0]["vItemFullName"].ToString(), selProd.ProductID);
-                mi1.SetDictionaryValue("Stockable", tblProdDetails.Rows[0]["bolStockable"]);
-                mi1.SetDictionaryValue("PurchaseDefaultUnitPrimary", tblProdDetails.Rows[0]["bolPurDefaultUnitPrimary"]);
-                this.dgvProducts[(int)PDC.Product, rowIndex].Value = mi1;
-                this.dgvProducts[(int)PDC.BarcodeSearch, rowIndex].Value = tblProdDetails.Rows[0]["vBarcode"];
+                MyItem miProduct = new MyItem(tblProdDetails.Rows[0]["vItemFullName"].ToString(), selProd.ProductID);
+                miProduct.SetDictionaryValue("Stockable", tblProdDetails.Rows[0]["bolStockable"]);
+                miProduct.SetDictionaryValue("PurchaseDefaultUnitPrimary", tblProdDetails.Rows[0]["bolPurDefaultUnitPrimary"]);
+                this.dgvProducts[PDC.Product, rowIndex].Value = miProduct;
+                this.dgvProducts[PDC.BarcodeSearch, rowIndex].Value = tblProdDetails.Rows[0]["vBarcode"];
 
                 // Setting the dirty flag on and then off makes the grid commit the new row, so
                 // later cell writes go to a real row and not to the placeholder row.
@@ -372,7 +372,7 @@ namespace WELMERIO.Forms.Transaction
                     this.dgvProducts.NotifyCurrentCellDirty(false);
                 }
 
-                DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)this.dgvProducts[(int)PDC.Unit, rowIndex];
+                DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)this.dgvProducts[PDC.Unit, rowIndex];
                 cell.Items.Clear();
 
                 string vUnitName = tblProdDetails.Rows[0]["vPUnitName"].ToString();
@@ -394,7 +394,7 @@ namespace WELMERIO.Forms.Transaction
                     // When both units exist, the product's purchase setting picks the default:
                     // true selects the primary unit at index 0, false selects the secondary unit
                     // at index 1.
-                    if (mi1.GetDicBoolValue("PurchaseDefaultUnitPrimary"))
+                    if (miProduct.GetDicBoolValue("PurchaseDefaultUnitPrimary"))
                     {
                         cell.Value = cell.Items[0];
                     }
@@ -435,11 +435,11 @@ namespace WELMERIO.Forms.Transaction
             // Clicks do nothing in reading mode, on the header, outside the Select column, or on
             // rows whose Select cell has no Tag. The Tag holds how many times this formula has
             // been added.
-            if (this._fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0 || e.ColumnIndex != (int)OPC.Select || this.dgvOrderItems[e.ColumnIndex, e.RowIndex].Tag == null)
+            if (this._fmCurrentFormMode == FormMode.ReadRecord || e.RowIndex < 0 || e.ColumnIndex != OPC.Select || this.dgvOrderItems[e.ColumnIndex, e.RowIndex].Tag == null)
             {
                 return;
             }
-            MyItem mi = (MyItem)this.dgvOrderItems.Rows[e.RowIndex].Cells[(int)OPC.Product].Value;
+            MyItem mi = (MyItem)this.dgvOrderItems.Rows[e.RowIndex].Cells[OPC.Product].Value;
             if (mi == null)
             {
                 return;
@@ -467,10 +467,10 @@ namespace WELMERIO.Forms.Transaction
             }
 
             // The quantity is read from the Qty cell's Tag, not from its displayed value.
-            double dQty = Convert.ToDouble(this.dgvOrderItems.Rows[e.RowIndex].Cells[(int)OPC.Qty].Tag);
-            Color xmlBC = this.dgvOrderItems.Rows[e.RowIndex].DefaultCellStyle.BackColor;
+            double dQty = Convert.ToDouble(this.dgvOrderItems.Rows[e.RowIndex].Cells[OPC.Qty].Tag);
+            Color clrBackColor = this.dgvOrderItems.Rows[e.RowIndex].DefaultCellStyle.BackColor;
 
-            if (AddProductionFormulaItems(pid, dQty, xmlBC))
+            if (AddProductionFormulaItems(pid, dQty, clrBackColor))
             {
                 // The count goes up only when AddProductionFormulaItems reports success, so
                 // cancelled or failed additions are not counted.

@@ -369,17 +369,17 @@ namespace WELMERIO.Forms.Transaction
         {
             if (e.ColumnIndex == colCBRChequeDate.Index)
             {
-                DataGridViewCell curCell1 = dgvCashBookReceive[e.ColumnIndex, e.RowIndex];
-                string strDate = MyCore.Trim(curCell1.Value);
+                DataGridViewCell curCell = dgvCashBookReceive[e.ColumnIndex, e.RowIndex];
+                string strDate = MyCore.Trim(curCell.Value);
                 if (strDate.Length > 0)
                 {
                     // Free-text dates are normalised into the short date format, and a blank entry
                     // is stored as null rather than an empty string.
-                    curCell1.Value = RUtility.GetValidDate(strDate).ToShortDateString();
+                    curCell.Value = RUtility.GetValidDate(strDate).ToShortDateString();
                 }
                 else
                 {
-                    curCell1.Value = null;
+                    curCell.Value = null;
                 }
             }
         }

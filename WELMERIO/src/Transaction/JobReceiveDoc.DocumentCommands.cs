@@ -254,7 +254,7 @@ namespace WELMERIO.Forms.Transaction {
 
         private void rcmbParty_Enter(object sender, EventArgs e) {
             // The grid row matching the stored party ID is preselected before the popup opens.
-            DGVUtil.SetSelectedDGVRow(rcmbParty.DataGridsObject, rcmbParty.Text3, (Int32)DGVPARTYLList.ID);
+            DGVUtil.SetSelectedDGVRow(rcmbParty.DataGridsObject, rcmbParty.Text3, DGVPARTYLList.ID);
             rcmbParty.ShowSelectionPopup();
         }
 
@@ -266,7 +266,7 @@ namespace WELMERIO.Forms.Transaction {
                 // The list is reloaded first so the newly saved party exists as a row to select.
                 this.InitPartyList();
                 String strPartyID = frmParty.LastSavedID.ToString();
-                DGVUtil.SetSelectedDGVRow(rcmbParty.DataGridsObject, strPartyID, (Int32)DGVPARTYLList.ID);
+                DGVUtil.SetSelectedDGVRow(rcmbParty.DataGridsObject, strPartyID, DGVPARTYLList.ID);
             }
             rcmbParty.ShowSelectionPopup();
             rcmbParty.DataGridsObject.Focus();
@@ -282,12 +282,12 @@ namespace WELMERIO.Forms.Transaction {
                 if (rcmbParty.DataGridsObject.RowCount >= 1) {
                     String strText;
 
-                    strText = MyCore.Trim(rcmbParty.DataGridsObject.SelectedRows[0].Cells[(Int32)DGVPARTYLList.PartyName].FormattedValue);
+                    strText = MyCore.Trim(rcmbParty.DataGridsObject.SelectedRows[0].Cells[DGVPARTYLList.PartyName].FormattedValue);
                     if (strText.Length != 0) {
                         rcmbParty.Text1 = strText;
-                        strText = MyCore.Trim(rcmbParty.DataGridsObject.SelectedRows[0].Cells[(Int32)DGVPARTYLList.Type].FormattedValue);
+                        strText = MyCore.Trim(rcmbParty.DataGridsObject.SelectedRows[0].Cells[DGVPARTYLList.Type].FormattedValue);
                         rcmbParty.Text2 = strText;
-                        strText = MyCore.Trim(rcmbParty.DataGridsObject.SelectedRows[0].Cells[(Int32)DGVPARTYLList.ID].FormattedValue);
+                        strText = MyCore.Trim(rcmbParty.DataGridsObject.SelectedRows[0].Cells[DGVPARTYLList.ID].FormattedValue);
                         rcmbParty.Text3 = strText;
                         txtReference.Select();
                     } else {
@@ -354,8 +354,8 @@ namespace WELMERIO.Forms.Transaction {
 
             if (dgvProducts.CurrentCell == null) { return; }
             // Focus returns to the barcode search cell of the same row.
-            dgvProducts.CurrentCell = dgvProducts[(Int32)PDC.BarcodeSearch, dgvProducts.CurrentCell.RowIndex];
-            dgvProducts.CurrentCell.Style.BackColor = dgvProducts[(Int32)PDC.BarcodeSearch, dgvProducts.NewRowIndex].Style.BackColor;
+            dgvProducts.CurrentCell = dgvProducts[PDC.BarcodeSearch, dgvProducts.CurrentCell.RowIndex];
+            dgvProducts.CurrentCell.Style.BackColor = dgvProducts[PDC.BarcodeSearch, dgvProducts.NewRowIndex].Style.BackColor;
         }
         #endregion
 

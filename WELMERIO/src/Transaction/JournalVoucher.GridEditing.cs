@@ -36,11 +36,11 @@ namespace WELMERIO.Forms.Transaction
                     rcmbLedger.Location = dgvTransaction.GetCellDisplayRectangle(colLedger.Index, e.RowIndex, false).Location;
                     rcmbLedger.Visible = true;
 
-                    MyItem localItem = dgvTransaction.CurrentCell.Value as MyItem;
-                    if (localItem != null)
+                    MyItem miLedger = dgvTransaction.CurrentCell.Value as MyItem;
+                    if (miLedger != null)
                     {
-                        rcmbLedger.Text1 = localItem.MyString;
-                        DGVUtil.SetSelectedDGVRow(rcmbLedger.DataGridsObject, localItem.MyLong.ToString(), JournalVoucher.DGVLedger.ID);
+                        rcmbLedger.Text1 = miLedger.MyString;
+                        DGVUtil.SetSelectedDGVRow(rcmbLedger.DataGridsObject, miLedger.MyLong.ToString(), JournalVoucher.DGVLedger.ID);
                     }
                     else
                     {
@@ -57,11 +57,11 @@ namespace WELMERIO.Forms.Transaction
                 // COST CENTER
                 if (!CachedCompanySetting.Default.FeatureEnabledCostCenter) return;
 
-                MyItem localItem = dgvTransaction[colLedger.Index, e.RowIndex].Value as MyItem;
+                MyItem miLedger = dgvTransaction[colLedger.Index, e.RowIndex].Value as MyItem;
                 // A cost centre is allowed only under a ledger whose stored flag says so.
                 // Otherwise any value is wiped and no popup opens, including for a row with no
                 // ledger yet.
-                if (localItem == null || localItem.GetDicBoolValue("CostCenterEnabled") == false)
+                if (miLedger == null || miLedger.GetDicBoolValue("CostCenterEnabled") == false)
                 {
                     dgvTransaction.CurrentCell.Value = null;
                     return;
@@ -74,11 +74,11 @@ namespace WELMERIO.Forms.Transaction
                     rcmbCostCenter.Location = dgvTransaction.GetCellDisplayRectangle(colCostCenter.Index, e.RowIndex, false).Location;
                     rcmbCostCenter.Visible = true;
 
-                    MyItem localItem1 = dgvTransaction.CurrentCell.Value as MyItem;
-                    if (localItem1 != null)
+                    MyItem miCostCenter = dgvTransaction.CurrentCell.Value as MyItem;
+                    if (miCostCenter != null)
                     {
-                        rcmbCostCenter.Text1 = localItem1.MyString;
-                        DGVUtil.SetSelectedDGVRow(rcmbCostCenter.DataGridsObject, localItem1.MyLong.ToString(), JournalVoucher.DGVCostCenter.ID);
+                        rcmbCostCenter.Text1 = miCostCenter.MyString;
+                        DGVUtil.SetSelectedDGVRow(rcmbCostCenter.DataGridsObject, miCostCenter.MyLong.ToString(), JournalVoucher.DGVCostCenter.ID);
                     }
                     else
                     {
@@ -194,9 +194,9 @@ namespace WELMERIO.Forms.Transaction
                     // before its value is read or replaced.
                     dgvTransaction.CurrentCell = dgvTransaction.Rows[rowIndex].Cells[colLedger.Index];
 
-                    MyItem localItem = dgvTransaction.CurrentCell.Value as MyItem;
+                    MyItem miLedger = dgvTransaction.CurrentCell.Value as MyItem;
                     // Re-picking the same ledger changes nothing and goes on to Dr/Cr.
-                    if (localItem != null && localItem.MyLong == ledgerID)
+                    if (miLedger != null && miLedger.MyLong == ledgerID)
                     {
                         rcmbLedger.Visible = false;
                         dgvTransaction[colDrCr.Index, rowIndex].Selected = true;
@@ -244,18 +244,18 @@ namespace WELMERIO.Forms.Transaction
 
                     // From here the variable holds the ledger's display name, not its type.
                     ledgerType = MyCore.Trim(rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.Ledger].Value);
-                    localItem = new MyItem(ledgerType, ledgerID);
+                    miLedger = new MyItem(ledgerType, ledgerID);
                     bool bolCostCenterEnabled = Convert.ToBoolean(rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.CostCenter].Value);
                     // The new ledger has no cost centres, so a cost centre left from the previous
                     // ledger is cleared.
                     if (!bolCostCenterEnabled) dgvTransaction[colCostCenter.Index, rowIndex].Value = null;
                     // These flags travel with the cell value. The cost centre cell reads
                     // "CostCenterEnabled" on entry to decide whether it may hold a value.
-                    localItem.SetDictionaryValue("CostCenterEnabled", bolCostCenterEnabled);
-                    localItem.SetDictionaryValue("Type", rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.Type].Value);
+                    miLedger.SetDictionaryValue("CostCenterEnabled", bolCostCenterEnabled);
+                    miLedger.SetDictionaryValue("Type", rcmbLedger.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVLedger.Type].Value);
 
                     rcmbLedger.Text1 = ledgerType;
-                    dgvTransaction.CurrentCell.Value = localItem;
+                    dgvTransaction.CurrentCell.Value = miLedger;
 
                     // A value set from code on the grid's new row is not yet committed. Marking
                     // the cell dirty and then clean turns it into a real row, so the grid adds a
@@ -371,8 +371,8 @@ namespace WELMERIO.Forms.Transaction
                     long costCenterID = Convert.ToInt64(rcmbCostCenter.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVCostCenter.ID].Value);
                     rowIndex = dgvTransaction.CurrentCell.RowIndex;
                     dgvTransaction.CurrentCell = dgvTransaction.Rows[rowIndex].Cells[colCostCenter.Index];
-                    MyItem localItem = dgvTransaction.CurrentCell.Value as MyItem;
-                    if (localItem != null && localItem.MyLong == costCenterID)
+                    MyItem miCostCenter = dgvTransaction.CurrentCell.Value as MyItem;
+                    if (miCostCenter != null && miCostCenter.MyLong == costCenterID)
                     {
                         rcmbCostCenter.Visible = false;
                         dgvTransaction[colDescription.Index, rowIndex].Selected = true;
@@ -380,9 +380,9 @@ namespace WELMERIO.Forms.Transaction
                     }
 
                     string strLedgerName = MyCore.Trim(rcmbCostCenter.DataGridsObject.SelectedRows[0].Cells[JournalVoucher.DGVCostCenter.Name].Value);
-                    localItem = new MyItem(strLedgerName, costCenterID);
+                    miCostCenter = new MyItem(strLedgerName, costCenterID);
                     rcmbCostCenter.Text1 = strLedgerName;
-                    dgvTransaction.CurrentCell.Value = localItem;
+                    dgvTransaction.CurrentCell.Value = miCostCenter;
 
                     if (dgvTransaction.CurrentRow.IsNewRow)
                     {

@@ -429,7 +429,7 @@ namespace WELMERIO.Forms.Transaction
                                         SelectedProductDetails prodDetails = new
                                             SelectedProductDetails(
                                             discDDC, taxDDC, prodID,
-                                            (long)sbopd.PartyID, PartyType.DebtorsCredits,
+                                            sbopd.PartyID, PartyType.DebtorsCredits,
                                             sbopd.DocDate, sbopd.DiscountTableName, sbopd.TaxTableName,
                                             -1, -1);
 
@@ -496,7 +496,7 @@ namespace WELMERIO.Forms.Transaction
                                         SelectedProductDetails prodDetails = new
                                                     SelectedProductDetails(
                                                     discDDC, taxDDC, prodID,
-                                                    (long)sbpd.PartyID, sbpd.DocPartyType,
+                                                    sbpd.PartyID, sbpd.DocPartyType,
                                                     sbpd.DocDate, sbpd.DiscountTableName, sbpd.TaxTableName,
                                                     -1, -1);
 
@@ -640,8 +640,8 @@ namespace WELMERIO.Forms.Transaction
 
                                     // The discount and tax collections are attached to their cells
                                     // before LoadSelectedProductDetails runs for that row.
-                                    dgvProducts.Rows[currRowIndex].Cells[(int)PDC.Discount].Tag = selectionSummary.DiscountDataCollection;
-                                    dgvProducts.Rows[currRowIndex].Cells[(int)PDC.Tax].Tag = selectionSummary.TaxDataCollection;
+                                    dgvProducts.Rows[currRowIndex].Cells[PDC.Discount].Tag = selectionSummary.DiscountDataCollection;
+                                    dgvProducts.Rows[currRowIndex].Cells[PDC.Tax].Tag = selectionSummary.TaxDataCollection;
 
                                     LoadSelectedProductDetails(selectionSummary);
                                     currRowIndex++;
@@ -649,7 +649,7 @@ namespace WELMERIO.Forms.Transaction
 
                                 // The empty new row shows the next serial number. For example, 3
                                 // item rows plus the new row gives RowCount 4.
-                                this.dgvProducts.Rows[this.dgvProducts.NewRowIndex].Cells[(int)PDC.SL].Value = this.dgvProducts.RowCount;
+                                this.dgvProducts.Rows[this.dgvProducts.NewRowIndex].Cells[PDC.SL].Value = this.dgvProducts.RowCount;
                             }
                             break;
                         case TranDocControl.BulkProductDetailsCache:
@@ -661,14 +661,14 @@ namespace WELMERIO.Forms.Transaction
                                     this.dgvProducts.Rows.Add();
                                     selectionSummary.DGVRowIndex = currRowIndex;
 
-                                    dgvProducts.Rows[currRowIndex].Cells[(int)PDC.Discount].Tag = selectionSummary.DiscountDataCollection;
-                                    dgvProducts.Rows[currRowIndex].Cells[(int)PDC.Tax].Tag = selectionSummary.TaxDataCollection;
+                                    dgvProducts.Rows[currRowIndex].Cells[PDC.Discount].Tag = selectionSummary.DiscountDataCollection;
+                                    dgvProducts.Rows[currRowIndex].Cells[PDC.Tax].Tag = selectionSummary.TaxDataCollection;
 
                                     LoadSelectedProductDetails(selectionSummary);
                                     currRowIndex++;
                                 }
 
-                                this.dgvProducts.Rows[this.dgvProducts.NewRowIndex].Cells[(int)PDC.SL].Value = this.dgvProducts.RowCount;
+                                this.dgvProducts.Rows[this.dgvProducts.NewRowIndex].Cells[PDC.SL].Value = this.dgvProducts.RowCount;
                             }
                             break;
                         case TranDocControl.ProductCacheAfterSave:

@@ -30,7 +30,7 @@ namespace WELMERIO.Forms.Transaction
 				System.Data.DataTable dtbPrdDtls = selectedProdDetails.ProductDetailsCache;
 				int iRowIndex = selectedProdDetails.DGVRowIndex;
 				long lProdCode = selectedProdDetails.ProductID;
-				long temp;
+				long lUnitCode;
 				bool bolBatchLevel = false;
 
 				if (dtbPrdDtls == null || dtbPrdDtls.Rows.Count == 0)
@@ -48,7 +48,7 @@ namespace WELMERIO.Forms.Transaction
 
 				double dRate, dMultiplyFactor;
 				bool bolPrimaryPurUnit, bolPrimarySaleUnit;
-				DataGridViewComboBoxCell victainer, victainer2;
+				DataGridViewComboBoxCell dgcMainUnit, dgcAdjustmentUnit;
 				MyItem myitem;
 
 				if (_bolDocumentBatchEnabled)
@@ -205,46 +205,46 @@ namespace WELMERIO.Forms.Transaction
 				dgvProducts[PDC.Rate, iRowIndex].Tag = new ProductRates(Convert.ToDouble(dtbPrdDtls.Rows[0]["dPurchaseRate"]), dRate);
 
 				double dFactoredQty = Convert.ToDouble(dtbPrdDtls.Rows[0]["dDefaultPurchaseTranQty"]);
-				victainer = ((DataGridViewComboBoxCell)dgvProducts[PDC.MainUnit, iRowIndex]);
-				victainer2 = ((DataGridViewComboBoxCell)dgvProducts[PDC.AdjustmentUnit, iRowIndex]);
+				dgcMainUnit = ((DataGridViewComboBoxCell)dgvProducts[PDC.MainUnit, iRowIndex]);
+				dgcAdjustmentUnit = ((DataGridViewComboBoxCell)dgvProducts[PDC.AdjustmentUnit, iRowIndex]);
 
-				victainer.Items.Clear();
-				victainer2.Items.Clear();
+				dgcMainUnit.Items.Clear();
+				dgcAdjustmentUnit.Items.Clear();
 
 				string sUnitName = dtbPrdDtls.Rows[0]["vPUnitName"].ToString();
-				temp = Convert.ToInt64(dtbPrdDtls.Rows[0]["iPUnitCode"]);
-				myitem = new MyItem(sUnitName, temp);
+				lUnitCode = Convert.ToInt64(dtbPrdDtls.Rows[0]["iPUnitCode"]);
+				myitem = new MyItem(sUnitName, lUnitCode);
 				myitem.SetDictionaryValue("ConvF", 1);
 
-				victainer.Items.Add(myitem);
-				victainer2.Items.Add(myitem);
+				dgcMainUnit.Items.Add(myitem);
+				dgcAdjustmentUnit.Items.Add(myitem);
 
-				temp = Convert.ToInt64(dtbPrdDtls.Rows[0]["iSUnitCode"]);
+				lUnitCode = Convert.ToInt64(dtbPrdDtls.Rows[0]["iSUnitCode"]);
 
-				if (myitem.MyLong != temp)
+				if (myitem.MyLong != lUnitCode)
 				{
-					myitem = new MyItem(dtbPrdDtls.Rows[0]["vSUnitName"].ToString(), temp);
+					myitem = new MyItem(dtbPrdDtls.Rows[0]["vSUnitName"].ToString(), lUnitCode);
 					myitem.SetDictionaryValue("ConvF", dtbPrdDtls.Rows[0]["dUnitConvFactor"]);
 
-					victainer.Items.Add(myitem);
-					victainer2.Items.Add(myitem);
+					dgcMainUnit.Items.Add(myitem);
+					dgcAdjustmentUnit.Items.Add(myitem);
 
 					if (Convert.ToBoolean(dtbPrdDtls.Rows[0]["bolPurDefaultUnitPrimary"]))
 					{
-						victainer.Value = victainer.Items[0];
-						victainer2.Value = victainer2.Items[0];
+						dgcMainUnit.Value = dgcMainUnit.Items[0];
+						dgcAdjustmentUnit.Value = dgcAdjustmentUnit.Items[0];
 					}
 					else
 					{
-						victainer.Value = victainer.Items[1];
-						victainer2.Value = victainer2.Items[1];
+						dgcMainUnit.Value = dgcMainUnit.Items[1];
+						dgcAdjustmentUnit.Value = dgcAdjustmentUnit.Items[1];
 						dFactoredQty *= Convert.ToDouble(dtbPrdDtls.Rows[0]["dUnitConvFactor"]);
 					}
 				}
 				else
 				{
-					victainer.Value = victainer.Items[0];
-					victainer2.Value = victainer2.Items[0];
+					dgcMainUnit.Value = dgcMainUnit.Items[0];
+					dgcAdjustmentUnit.Value = dgcAdjustmentUnit.Items[0];
 				}
 				dgvProducts.Rows[iRowIndex].Cells[PDC.BarcodeQuantity].Value = dFactoredQty;
 

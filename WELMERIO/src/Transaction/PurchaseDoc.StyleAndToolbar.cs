@@ -49,20 +49,20 @@ namespace WELMERIO.Forms.Transaction
 
             // top level navigation buttons
 
-            ((Control)this.cmdGoFirst).Font
-                = ((Control)this.cmdGoPrev).Font
-                = ((Control)this.cmdGoNext).Font
-                = ((Control)this.cmdGoLast).Font
-                = ((Control)this.cmdFindTran).Font
-                = ((Control)this.cmdExportAsExcelDoc).Font
-                = ((Control)this.cmdReprintVoucher).Font
-                = ((Control)this.cmdVoucherPrintPreview).Font
-                = new Font(((Control)this.cmdGoPrev).Font.FontFamily, fntDefault.Size + 3);
+            this.cmdGoFirst.Font
+                = this.cmdGoPrev.Font
+                = this.cmdGoNext.Font
+                = this.cmdGoLast.Font
+                = this.cmdFindTran.Font
+                = this.cmdExportAsExcelDoc.Font
+                = this.cmdReprintVoucher.Font
+                = this.cmdVoucherPrintPreview.Font
+                = new Font(this.cmdGoPrev.Font.FontFamily, fntDefault.Size + 3);
 
             // Quantity, rate and tax cells, the store value and the document number use the bold
             // default font so they stand out.
             Font fntBold = new Font(fntDefault, FontStyle.Bold);
-            ((Control)this.txtDocNo).Font = fntBold;
+            this.txtDocNo.Font = fntBold;
             this.colQty.DefaultCellStyle.Font
               = this.colRate.DefaultCellStyle.Font
               = this.colTax.DefaultCellStyle.Font
@@ -70,15 +70,15 @@ namespace WELMERIO.Forms.Transaction
 
             // Totals captions are three points larger than the default font. Their amounts below
             // use the same size in bold.
-            Font fntBote = new Font(fntDefault.FontFamily, fntDefault.Size + 3);
+            Font fntLarge = new Font(fntDefault.FontFamily, fntDefault.Size + 3);
 
             this.lblQtyTotalCaption.Font
                 = this.lblProdValueTotalCaption.Font
                 = this.lblDiscountTotal.Font
                 = this.lblTaxTotal.Font = this.lblTermTotal.Font
-                = fntBote;
+                = fntLarge;
 
-            Font fntBoteBold = new Font(fntDefault.FontFamily, fntDefault.Size + 3, FontStyle.Bold);
+            Font fntLargeBold = new Font(fntDefault.FontFamily, fntDefault.Size + 3, FontStyle.Bold);
             this.lblUpdatePartyGSTIN.Font
                 = this.lblInvoiceType.Font
                 = this.lblPointOfSupply.Font
@@ -90,7 +90,7 @@ namespace WELMERIO.Forms.Transaction
                 = this.lblTaxTotalAmount.Font
                 = this.lblTermTotalAmount.Font
                 = this.lblNetBalanceAmount.Font
-                = fntBoteBold;
+                = fntLargeBold;
 
             // Color Theming
             ThemeClassInfo tclfPreferenceTheme

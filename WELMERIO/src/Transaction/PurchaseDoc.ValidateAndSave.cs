@@ -21,7 +21,7 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
     /// </summary>
     private TranDocData ValidateFormData(FormMode fmFormMode, DocumentType docType, bool bolPrintRequested, bool bolDocAllowZeroOrNegativeValues)
     {
-        TranDocData result;
+        TranDocData docData;
         try
         {
             long docID;
@@ -35,9 +35,9 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             {
                 if (fmFormMode != FormMode.UpdateRecord)
                 {
-                    result = null;
+                    docData = null;
                     Msg.ShowError("Current form mode is not valid");
-                    return result;
+                    return docData;
                 }
                 docID = Convert.ToInt64(txtDocNo.Tag);
                 docNo = Convert.ToInt64(txtDocNo.Text);
@@ -47,8 +47,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             {
                 Msg.ShowWarning("Transaction date in Locked Period\r\n\r\nDocument cannot be saved without a valid date");
                 dtpDocDate.Select();
-                result = null;
-                return result;
+                docData = null;
+                return docData;
             }
 
             // Whole days are compared, so a due date on the same day as the document date passes
@@ -57,8 +57,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             {
                 Msg.ShowWarning("Due date cannot be a date before document date");
                 dtpDueDate.Select();
-                result = null;
-                return result;
+                docData = null;
+                return docData;
             }
 
             long documentLedgerID = -1L;
@@ -70,8 +70,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                 {
                     Msg.ShowWarning("Document Ledger must be selected");
                     rcmbDocumentLedger.Select();
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
             }
 
@@ -80,8 +80,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             {
                 Msg.ShowWarning("Party Ledger must be selected");
                 rcmbPartyLedger.Select();
-                result = null;
-                return result;
+                docData = null;
+                return docData;
             }
 
             object locationID = null;
@@ -93,8 +93,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                 {
                     Msg.ShowWarning("Document level location must be selected");
                     cmbLocation.Select();
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 // A selected location whose ID is zero or less is stored as DBNull so the header
@@ -130,8 +130,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                 Msg.ShowWarning("No valid Product entry found");
                 tabControl.SelectTab(tbpProductDetails);
                 dgvProducts.Focus();
-                result = null;
-                return result;
+                docData = null;
+                return docData;
             }
 
             int lastRowIndex = rowCount - 1;
@@ -146,8 +146,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     Msg.ShowWarning("No valid Product entry found");
                     tabControl.SelectTab(tbpProductDetails);
                     dgvProducts.Focus();
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
             }
 
@@ -193,8 +193,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         dgvProducts.Focus();
                         comboCell.Selected = true;
                         Msg.ShowWarning("Product level location cannot be empty");
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
                 }
 
@@ -211,8 +211,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     tabControl.SelectTab(tbpProductDetails);
                     dgvProducts.Focus();
                     dgvProducts.Rows[rowIndex].Cells[PDC.Product].Selected = true;
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 rowData.dMRP = Math.Round(Convert.ToDouble(dgvProducts.Rows[rowIndex].Cells[PDC.MRP].FormattedValue), 2);
@@ -241,8 +241,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     dgvProducts.Focus();
                     unitCell.Selected = true;
                     Msg.ShowWarning("Please select a valid unit for main quantity");
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 double cellValue = Convert.ToDouble(dgvProducts.Rows[rowIndex].Cells[PDC.QuantityValue].FormattedValue);
@@ -255,8 +255,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     tabControl.SelectTab(tbpProductDetails);
                     dgvProducts.Focus();
                     dgvProducts.Rows[rowIndex].Cells[PDC.QuantityValue].Selected = true;
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 rowData.dMainQuantityValue = cellValue;
@@ -277,8 +277,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     dgvProducts.Focus();
                     unitCell.Selected = true;
                     Msg.ShowWarning("Please select a valid unit for adjustment quantity");
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 decimal barcodeQuantity = Convert.ToDecimal(dgvProducts.Rows[rowIndex].Cells[PDC.BarcodeQuantity].FormattedValue);
@@ -294,8 +294,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     tabControl.SelectTab(tbpProductDetails);
                     dgvProducts.Focus();
                     dgvProducts.Rows[rowIndex].Cells[PDC.Rate].Selected = true;
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 rowData.dRate = Math.Round(cellValue, 2);
@@ -306,8 +306,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                     tabControl.SelectTab(tbpProductDetails);
                     dgvProducts.Focus();
                     dgvProducts.Rows[rowIndex].Cells[PDC.QuantityValue].Selected = true;
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
 
                 rowData.dProductValue = Math.Round(cellValue, 2);
@@ -343,8 +343,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         dgvProducts.Focus();
                         comboCell.Selected = true;
                         Msg.ShowWarning("Product level agent cannot be empty");
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
                 }
 
@@ -373,8 +373,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         dgvProducts.Focus();
                         comboCell.Selected = true;
                         Msg.ShowWarning("Product level transaction ledger cannot be empty");
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
                 }
 
@@ -387,8 +387,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                 // the rebuild fails, saving stops with no further message from this method.
                 if (!DocumentMethods.RefreshDiscountTaxGrid(dgvProducts, dgvDiscountTax, PDC, DTC, dbh))
                 {
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
             }
 
@@ -467,8 +467,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         tabControl.SelectTab(tbpTermDetails);
                         dgvTermDetails.Focus();
                         dgvTermDetails.Rows[termIndex].Cells[TDC.Percent].Selected = true;
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
 
                     if (!MyCore.IsDouble(dgvTermDetails.Rows[termIndex].Cells[TDC.Amount].FormattedValue))
@@ -477,8 +477,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         tabControl.SelectTab(tbpTermDetails);
                         dgvTermDetails.Focus();
                         dgvTermDetails.Rows[termIndex].Cells[TDC.Amount].Selected = true;
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
 
                     double termAmount = Convert.ToDouble(dgvTermDetails.Rows[termIndex].Cells[TDC.Amount].FormattedValue);
@@ -488,8 +488,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         tabControl.SelectTab(tbpTermDetails);
                         dgvTermDetails.Focus();
                         dgvTermDetails.Rows[termIndex].Cells[TDC.Amount].Selected = true;
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
 
                     // A sign starting with "-" negates both amount and percent. For example, 50
@@ -517,8 +517,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
                         tabControl.SelectTab(tbpTermDetails);
                         dgvTermDetails.Focus();
                         dgvTermDetails.Rows[termIndex].Cells[TDC.Ledger].Selected = true;
-                        result = null;
-                        return result;
+                        docData = null;
+                        return docData;
                     }
 
                     termRow.Description = dgvTermDetails.Rows[termIndex].Cells[TDC.Description].FormattedValue.ToString();
@@ -540,8 +540,8 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             if (netTotal <= 0.0 && !bolDocAllowZeroOrNegativeValues)
             {
                 Msg.ShowWarning("Document value cannot be zero or negative");
-                result = null;
-                return result;
+                docData = null;
+                return docData;
             }
 
             // A negative or zero net total that the setting allows still asks for confirmation
@@ -550,14 +550,14 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             {
                 if (DialogResult.Yes != Msg.AskQuestion("The net total amount for the document become negative\n\nAre you sure to proceed?"))
                 {
-                    result = null;
-                    return result;
+                    docData = null;
+                    return docData;
                 }
             }
             else if (netTotal == 0.0 && chkConfirmation.Checked && DialogResult.Yes != Msg.AskQuestion("The net total amount for the document become zero\n\nAre you sure to proceed?"))
             {
-                result = null;
-                return result;
+                docData = null;
+                return docData;
             }
 
             List<MyItem> additionalData = new List<MyItem>();
@@ -601,27 +601,27 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
             }
 
             // A party tag of "0", or a disabled party tag, is stored as DBNull.
-            result = new TranDocData(new DBH(), docID, docNo, documentLedgerID, currentPartyLedgerID, docType, fmFormMode, dtpDocDate.Value, dtpDueDate.Value, txtTaxFormType.Text.Trim(), txtRemarks.Text.Trim(), txtRefNo.Text.Trim(), dtpRefDate.Value, MyCore.GetObjectIf(!_bolPartyTagEnabled || rcmbPartyTag.Text3 == "0", DBNull.Value, rcmbPartyTag.Text3), locationID, agentID, null, null, null, null, null, welmerioTotal, discountTotal, taxTotal, termTotal, netTotal, _bolInclusiveTaxDocument, _bolDocumentBatchEnabled, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount, bolTotalsChanged, bolPrintRequested, productRows, discTaxRows, termRows, additionalData, Program.CurrentUser.UserID, gstInvoiceType, gstPointOfSupply, isGSTPartyNew, chkRCMApplicable.Checked)
+            docData = new TranDocData(new DBH(), docID, docNo, documentLedgerID, currentPartyLedgerID, docType, fmFormMode, dtpDocDate.Value, dtpDueDate.Value, txtTaxFormType.Text.Trim(), txtRemarks.Text.Trim(), txtRefNo.Text.Trim(), dtpRefDate.Value, MyCore.GetObjectIf(!_bolPartyTagEnabled || rcmbPartyTag.Text3 == "0", DBNull.Value, rcmbPartyTag.Text3), locationID, agentID, null, null, null, null, null, welmerioTotal, discountTotal, taxTotal, termTotal, netTotal, _bolInclusiveTaxDocument, _bolDocumentBatchEnabled, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount, bolTotalsChanged, bolPrintRequested, productRows, discTaxRows, termRows, additionalData, Program.CurrentUser.UserID, gstInvoiceType, gstPointOfSupply, isGSTPartyNew, chkRCMApplicable.Checked)
             {
                 GSTCompositeParty = lblTaxSchemeComposite.Visible
             };
-            return result;
+            return docData;
         }
         catch (Exception ex)
         {
             // Any exception is shown to the user and logged with the inner message, and the method
             // returns null, so a caller treats it like a failed check.
             Msg.ShowError(ex.Message);
-            StringBuilder text = new StringBuilder(ex.Message);
+            StringBuilder sbLog = new StringBuilder(ex.Message);
             if (ex.InnerException != null)
             {
-                text.AppendLine();
-                text.AppendLine(ex.InnerException.Message);
+                sbLog.AppendLine();
+                sbLog.AppendLine(ex.InnerException.Message);
             }
 
-            Program.LogEvent(text.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
-            result = null;
-            return result;
+            Program.LogEvent(sbLog.ToString(), REventType.iTError, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+            docData = null;
+            return docData;
         }
     }
 
@@ -647,14 +647,14 @@ public partial class PurchaseDoc : WELMERIO.Core.Util.Forms.FormExtended
         else if (_fmCurrentFormMode == FormMode.UpdateRecord && !bgwUpdateDoc.IsBusy)
         {
             Program.MDI.SetProgressMsg("Validating document...", true);
-            TranDocData tdd2 = ValidateFormData(_fmCurrentFormMode, DocumentType.Purchase, bolPrint, WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.PurchaseBillAllowZeroOrNegativeValues);
-            if (tdd2 == null)
+            TranDocData tdd = ValidateFormData(_fmCurrentFormMode, DocumentType.Purchase, bolPrint, WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.PurchaseBillAllowZeroOrNegativeValues);
+            if (tdd == null)
             {
                 Program.MDI.SetProgressMsg("Ready", false);
                 return;
             }
 
-            RunBackgroundWorker("Updating document changes...", true, true, bgwUpdateDoc, tdd2);
+            RunBackgroundWorker("Updating document changes...", true, true, bgwUpdateDoc, tdd);
         }
     }
 }

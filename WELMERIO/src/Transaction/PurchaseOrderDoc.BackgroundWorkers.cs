@@ -82,10 +82,10 @@ namespace WELMERIO.Forms.Transaction
                         // An empty cell 6 sets the transaction mode flag to true; cells 7 and 8
                         // give the state and country numbers used for the tax links.
                         bool bTranMode = dgvSelectStock.SelectedRows[0].Cells[6].FormattedValue.ToString().Length == 0 ? true : false;
-                        long iSateNo = MyCore.GetLong(dgvSelectStock.SelectedRows[0].Cells[7].FormattedValue);
+                        long iStateNo = MyCore.GetLong(dgvSelectStock.SelectedRows[0].Cells[7].FormattedValue);
                         long iCountryNo = MyCore.GetLong(dgvSelectStock.SelectedRows[0].Cells[8].FormattedValue);
                         //to update the gst info link with the new inserted data.
-                        DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bTranMode, iSateNo, iCountryNo, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
+                        DocumentMethods.UpdateGSTInfoLinks(PartyType.DebtorsCredits, bTranMode, iStateNo, iCountryNo, lblUpdatePartyGSTIN, lblInvoiceType, lblPointOfSupply);
                     }
                     SelectNextTopInuptControl(rcmbPartyLedger); //select the next control
                 }

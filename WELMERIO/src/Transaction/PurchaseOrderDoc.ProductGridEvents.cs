@@ -511,7 +511,7 @@ namespace WELMERIO.Forms.Transaction
                 MyItem miRateCalBasis = dgvProducts[PDC.MainUnit, e.RowIndex].Value as MyItem;
 
                 if (miRateCalBasis != null)
-                    dgvProducts[PDC.MainUnit, e.RowIndex].Tag = (double)miRateCalBasis.GetDicDoubleValue("ConvF");
+                    dgvProducts[PDC.MainUnit, e.RowIndex].Tag = miRateCalBasis.GetDicDoubleValue("ConvF");
             }
         }
 

@@ -541,19 +541,19 @@ namespace WELMERIO.Forms.Transaction
 					}
 
 					// Purchase Quantity and Unit
-					DataGridViewComboBoxCell dgvfiasMainUnit = (DataGridViewComboBoxCell)dgvProducts.Rows[iIndex].Cells[PDC.MainUnit];
-					dpItemProduct = dgvfiasMainUnit.Value as MyItem;
+					DataGridViewComboBoxCell dgvMainUnitCell = (DataGridViewComboBoxCell)dgvProducts.Rows[iIndex].Cells[PDC.MainUnit];
+					dpItemProduct = dgvMainUnitCell.Value as MyItem;
 					if (dpItemProduct != null)
 					{
 						gData.iMainUnitID = dpItemProduct.MyLong;
 						gData.dMainUnitConvFactor = dpItemProduct.GetDicDoubleValue("ConvF");
 
 						// item unit conversion factor
-						if (dgvfiasMainUnit.Items.Count > 1)
+						if (dgvMainUnitCell.Items.Count > 1)
 						{
 							// The item conversion factor is always the stock unit's factor
 							// (Items[1]), whatever unit is selected. With a single unit it is 1.
-							gData.dItemUnitConvFactor = (dgvfiasMainUnit.Items[1] as MyItem).GetDicDoubleValue("ConvF");
+							gData.dItemUnitConvFactor = (dgvMainUnitCell.Items[1] as MyItem).GetDicDoubleValue("ConvF");
 						}
 						else
 						{
@@ -567,7 +567,7 @@ namespace WELMERIO.Forms.Transaction
 						colUnitQty.Visible = true;
 						tabControl.SelectTab(tbpProductDetails);
 						dgvProducts.Focus();
-						dgvfiasMainUnit.Selected = true;
+						dgvMainUnitCell.Selected = true;
 						Msg.ShowWarning("Please select a valid unit for main quantity");
 						return null;
 					}
@@ -712,25 +712,25 @@ namespace WELMERIO.Forms.Transaction
 				// A save is started only when the matching worker is idle. Otherwise the press is
 				// ignored, which prevents duplicate inserts or updates.
 				Program.MDI.SetProgressMsg("Validating document...", true);
-				PurchaseSaleOrderTranDocData potpnPODocData = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseOrder, bolPrint);
+				PurchaseSaleOrderTranDocData poDocData = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseOrder, bolPrint);
 				// On a validation failure, the progress message is reset before returning, so the
 				// status bar does not stay at "Validating".
-				if (potpnPODocData == null)
+				if (poDocData == null)
 				{ Program.MDI.SetProgressMsg("Ready", false); return; }
 
 				// background loading enabled
-				RunBackgroundWorker("Saving new document...", true, true, bgwSaveNewDoc, potpnPODocData);
+				RunBackgroundWorker("Saving new document...", true, true, bgwSaveNewDoc, poDocData);
 			}
 			// if modify mode and your not busy with other update
 			else if (_fmCurrentFormMode == FormMode.UpdateRecord && bgwUpdateDoc.IsBusy == false)
 			{
 				Program.MDI.SetProgressMsg("Validating document...", true);
-				PurchaseSaleOrderTranDocData potpnPODocData = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseOrder, bolPrint);
-				if (potpnPODocData == null)
+				PurchaseSaleOrderTranDocData poDocData = ValidateFormData(_fmCurrentFormMode, DocumentType.PurchaseOrder, bolPrint);
+				if (poDocData == null)
 				{ Program.MDI.SetProgressMsg("Ready", false); return; }
 
 				// background loading enabled
-				RunBackgroundWorker("Updating document changes...", true, true, bgwUpdateDoc, potpnPODocData);
+				RunBackgroundWorker("Updating document changes...", true, true, bgwUpdateDoc, poDocData);
 			}
 		}
 
@@ -744,14 +744,14 @@ namespace WELMERIO.Forms.Transaction
 			this.Font = fontNormal;
 
 			// set larger font for navigation buttons
-			Font font230 = new Font(cmdGoPrev.Font.FontFamily, fontNormal.Size + 3);
-			cmdGoFirst.Font = font230;
-			cmdGoPrev.Font = font230;
-			cmdGoNext.Font = font230;
-			cmdGoLast.Font = font230;
-			cmdFindTran.Font = font230;
-			cmdReprintVoucher.Font = font230;
-			cmdVoucherPrintPreview.Font = font230;
+			Font fontNavigation = new Font(cmdGoPrev.Font.FontFamily, fontNormal.Size + 3);
+			cmdGoFirst.Font = fontNavigation;
+			cmdGoPrev.Font = fontNavigation;
+			cmdGoNext.Font = fontNavigation;
+			cmdGoLast.Font = fontNavigation;
+			cmdFindTran.Font = fontNavigation;
+			cmdReprintVoucher.Font = fontNavigation;
+			cmdVoucherPrintPreview.Font = fontNavigation;
 
 			// bold fonts
 			Font fontBoldNormal = new Font(fontNormal, FontStyle.Bold);
