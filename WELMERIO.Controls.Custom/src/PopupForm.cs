@@ -773,7 +773,7 @@ namespace WELMERIO.Controls.Custom
             try
             {
                 //Validation Process#1 DateTime.TryParse();
-                bool bol = DateTime.TryParse(sDateToValidate, out dt);
+                bool bolParsed = DateTime.TryParse(sDateToValidate, out dt);
 
                 //Validation Process#2
                 //Set all '-' / '.' / '\\' to '/'
@@ -787,7 +787,7 @@ namespace WELMERIO.Controls.Custom
                 int indx = 0;
                 int tempIndex = 0;
 
-                if (bol)
+                if (bolParsed)
                 {
                     indx = sDateToValidate.IndexOf('/');
                     // A value that parsed with a day of 12 or less may have read the day as the

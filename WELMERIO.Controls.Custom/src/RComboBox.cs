@@ -1539,11 +1539,10 @@ namespace WELMERIO.Controls.Custom
                     RegHandler.saveAppSetting(_sRegSettingHive + "\\PopupWindow\\" + sScreenSize, "Height", _frmSel.Height, RegistryHive.CurrentUser);
                 }
 
-                int loopTo = targetDGV.ColumnCount - 1;
+                int iLastColIndex = targetDGV.ColumnCount - 1;
                 if (SaveGridColumnWidth)
                 {
-                    var loopTo1 = loopTo;
-                    for (int i = 0; i <= loopTo1; i++)
+                    for (int i = 0; i <= iLastColIndex; i++)
                     {
                         // Columns are keyed by physical index, so reordering or inserting columns
                         // in the data source shifts which stored values apply to which column.
@@ -1553,8 +1552,7 @@ namespace WELMERIO.Controls.Custom
                 // save columns visibility state into the registry
                 if (SaveGridColumnVisibility)
                 {
-                    var loopTo2 = loopTo;
-                    for (int i = 0; i <= loopTo2; i++)
+                    for (int i = 0; i <= iLastColIndex; i++)
                     {
                         RegHandler.saveAppSetting(_sRegSettingHive + "\\Col-" + i.ToString(), "Visible", targetDGV.Columns[i].Visible, RegistryHive.CurrentUser);
                     }
@@ -1600,7 +1598,7 @@ namespace WELMERIO.Controls.Custom
                 _frmSel.Size = _popupLastReadSize;
 
                 DataGridView targetDGV = _frmSel.dgvList;
-                int iColCount = targetDGV.ColumnCount - 1;
+                int iLastColIndex = targetDGV.ColumnCount - 1;
 
                 Dictionary<int, int> dicWidth = _frmSel._dictWidth;
                 Dictionary<int, bool> dicVisibility = _frmSel._dictVisibility;
@@ -1614,10 +1612,9 @@ namespace WELMERIO.Controls.Custom
                 // object loses its zeros too.
                 _lstDefaultInvisibleCols.RemoveAll(item => item == 0);
 
-                var loopTo = iColCount;
                 // Runs over every column index from 0 to ColumnCount - 1; with no columns nothing
                 // is read and both dictionaries stay empty.
-                for (int i = 0; i <= loopTo; i++)
+                for (int i = 0; i <= iLastColIndex; i++)
                 {
                     iWidth = Conversions.ToInteger(RegHandler.getAppSetting(_sRegSettingHive + "\\Col-" + i.ToString(), "Width", targetDGV.Columns[i].Width, RegistryHive.CurrentUser));
                     // Columns listed in DefaultInvisibleColumns start hidden unless a stored
@@ -1660,15 +1657,14 @@ namespace WELMERIO.Controls.Custom
                     _frmSel.Size = _popupLastReadSize;
                 }
 
-                int iColCount = targetDGV.ColumnCount - 1;
+                int iLastColIndex = targetDGV.ColumnCount - 1;
 
                 Dictionary<int, int> dicWidth = _frmSel._dictWidth;
                 Dictionary<int, bool> dicVisibility = _frmSel._dictVisibility;
 
                 if (LoadGridColumnWidth)
                 {
-                    var loopTo = iColCount;
-                    for (int i = 0; i <= loopTo; i++)
+                    for (int i = 0; i <= iLastColIndex; i++)
                     {
                         if (dicWidth.ContainsKey(i))
                             // change the width of the columns stored in this dictionary
@@ -1680,8 +1676,7 @@ namespace WELMERIO.Controls.Custom
                 }
                 if (LoadGridColumnVisibility)
                 {
-                    var loopTo1 = iColCount;
-                    for (int i = 0; i <= loopTo1; i++)
+                    for (int i = 0; i <= iLastColIndex; i++)
                     {
                         if (dicVisibility.ContainsKey(i))
                             // change the visibility of the columns stored in this dictionary

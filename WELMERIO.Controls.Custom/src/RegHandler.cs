@@ -115,7 +115,7 @@ namespace WELMERIO.Controls.Custom
         {
             object functionReturnValue;
             Microsoft.Win32.RegistryKey setting = null;
-            object result = null;
+            object oValue = null;
             try
             {
                 switch (eRegHive)
@@ -172,10 +172,10 @@ namespace WELMERIO.Controls.Custom
 
                 // GetValue hands back sDefault when the name is absent, and that is not counted as
                 // an error.
-                result = setting.GetValue(sKey, sDefault);
+                oValue = setting.GetValue(sKey, sDefault);
                 setting.Close();
                 iErrorCode = 0;
-                functionReturnValue = result;
+                functionReturnValue = oValue;
             }
             catch (Exception ex)
             {

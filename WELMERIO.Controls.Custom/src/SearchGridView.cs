@@ -771,7 +771,7 @@ namespace WELMERIO.Controls.Custom
         /// <param name="ctxmnuAutoSearchColSelection"></param>
         private void InitAutoSearchColSelContextMenu(ContextMenuStrip ctxmnuAutoSearchColSelection)
         {
-            int iCount = dgvList.ColumnCount - 1;
+            int iLastColIndex = dgvList.ColumnCount - 1;
             ToolStripMenuItem ToolMenuItem;
             ToolMenuItem = new ToolStripMenuItem("Choose Column to Search");
             // The title row is disabled and tagged -1, so it can never be picked as a search
@@ -781,7 +781,7 @@ namespace WELMERIO.Controls.Custom
 
             ctxmnuAutoSearchColSelection.Items.Add(ToolMenuItem);
 
-            for (int i = 0; i <= iCount; i++)
+            for (int i = 0; i <= iLastColIndex; i++)
             {
                 ToolMenuItem = new ToolStripMenuItem(dgvList.Columns[i].HeaderText, null, menuItemAutoSearchIndexColSel_Click);
                 ToolMenuItem.CheckOnClick = true;
@@ -831,9 +831,9 @@ namespace WELMERIO.Controls.Custom
                 {
                     return false;
                 }
-                int iCount = dgv.ColumnCount - 1;
+                int iLastColIndex = dgv.ColumnCount - 1;
                 int i = 0;
-                for (i = 0; i <= iCount; i += 1)
+                for (i = 0; i <= iLastColIndex; i += 1)
                 {
                     // Each column gets its own key under the control path, holding its width and
                     // visibility; InitPersistedColumnStates reads these back by the same index.
@@ -907,9 +907,9 @@ namespace WELMERIO.Controls.Custom
                 {
                     return false;
                 }
-                int iCount = dgv.ColumnCount - 1;
+                int iLastColIndex = dgv.ColumnCount - 1;
                 int i = 0;
-                for (i = 0; i <= iCount; i += 1)
+                for (i = 0; i <= iLastColIndex; i += 1)
                 {
                     if (_dicWidth.ContainsKey(i))
                     {
@@ -948,21 +948,21 @@ namespace WELMERIO.Controls.Custom
                 return @"\Unknown Form\" + this.Name;
             }
 
-            string sApp = null;
+            string sFormName = null;
             string sCompany = null;
-            string sVer = null;
-            sApp = F.Name;
+            string sProductName = null;
+            sFormName = F.Name;
             sCompany = F.CompanyName;
-            sVer = F.ProductName;
+            sProductName = F.ProductName;
             // The company and product names are only checked for presence; the path uses just the
             // form name and the control name.
-            if (sApp == null || sApp.Length == 0 || sCompany == null || sCompany.Length == 0 || sVer == null || sVer.Length == 0)
+            if (sFormName == null || sFormName.Length == 0 || sCompany == null || sCompany.Length == 0 || sProductName == null || sProductName.Length == 0)
             {
                 return @"\Unknown Form\" + this.Name;
             }
             // A form with a blank name, company or product falls back to "Unknown Form", so all
             // such controls with the same Name share settings.
-            return @"\" + sApp + @"\" + this.Name; ;
+            return @"\" + sFormName + @"\" + this.Name; ;
         }
 
         /// <summary>
@@ -1076,7 +1076,7 @@ namespace WELMERIO.Controls.Custom
             {
                 return;
             }
-            int iCount = dgvList.ColumnCount - 1;
+            int iLastColIndex = dgvList.ColumnCount - 1;
 
             ToolStripMenuItem ToolMenuItem;
             // Column 0 is listed but disabled, so the user cannot hide it.
@@ -1087,7 +1087,7 @@ namespace WELMERIO.Controls.Custom
 
             ctxmnuColumnControl.Items.Add(ToolMenuItem);
 
-            for (int i = 1; i <= iCount; i++)
+            for (int i = 1; i <= iLastColIndex; i++)
             {
                 ToolMenuItem = new ToolStripMenuItem(dgvList.Columns[i].HeaderText, null, menuItemColControl_Click);
                 ToolMenuItem.CheckOnClick = true;

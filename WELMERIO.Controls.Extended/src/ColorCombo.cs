@@ -87,19 +87,19 @@ namespace WELMERIO.Controls.Extended
 
         private void InitSystemNWebColorItemList()
         {
-            Type type = typeof(SystemColors);
-            Type type2 = typeof(Color);
-            PropertyInfo[] infoArray = type.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            PropertyInfo[] infoArray2 = type2.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            Type systemColorsType = typeof(SystemColors);
+            Type colorType = typeof(Color);
+            PropertyInfo[] systemColorProperties = systemColorsType.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            PropertyInfo[] webColorProperties = colorType.GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly);
             base.Items.Clear();
-            foreach (PropertyInfo info in infoArray)
+            foreach (PropertyInfo info in systemColorProperties)
             {
                 base.Items.Add(info.Name);
             }
             // Starts at 1, so the first public static property of Color is left out of the list.
-            for (int i = 1; i < infoArray2.Length; i++)
+            for (int i = 1; i < webColorProperties.Length; i++)
             {
-                base.Items.Add(infoArray2[i].Name);
+                base.Items.Add(webColorProperties[i].Name);
             }
         }
 
@@ -163,19 +163,19 @@ namespace WELMERIO.Controls.Extended
                 // name and selects it.
                 if (((base.SelectedIndex < 0) || (base.SelectedItem == null)) || (base.SelectedItem.ToString().Length == 0))
                 {
-                    Color window;
+                    Color defaultColor;
                     if (this._colorCategory == ColorCategory.SystemColor)
                     {
                         // SystemColor mode falls back to the Window system colour; the other modes
                         // fall back to White.
-                        window = SystemColors.Window;
+                        defaultColor = SystemColors.Window;
                     }
                     else
                     {
-                        window = Color.White;
+                        defaultColor = Color.White;
                     }
-                    base.SelectedIndex = base.Items.Add(window.Name);
-                    return window;
+                    base.SelectedIndex = base.Items.Add(defaultColor.Name);
+                    return defaultColor;
                 }
                 return Color.FromName(base.SelectedItem.ToString());
             }

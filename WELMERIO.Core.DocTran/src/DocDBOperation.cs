@@ -225,7 +225,7 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Add("@iLedgerID", SqlDbType.BigInt);
             sqlTranEnabledCmd.Parameters.Add("@vBasedOn", SqlDbType.NVarChar, 20);
 
-            double bRowSignFactor;
+            double dRowSignFactor;
             LIDataCollection lidcDiscount;
             foreach (ProductGridRowData row in ndsp.lstProductGridData)
             {
@@ -240,14 +240,14 @@ namespace WELMERIO.Core.DocTran
 
                 // For exchange rows discount entry must be considered
                 // negetively...
-                bRowSignFactor = row.bolExchangeRow ? (-1) : 1;
+                dRowSignFactor = row.bolExchangeRow ? (-1) : 1;
 
                 foreach (LIDataRow lirow in lidcDiscount.LIDataList)
                 {
                     sqlTranEnabledCmd.Parameters["@iItemSL"].Value = row.iSL;
                     sqlTranEnabledCmd.Parameters["@iSL"].Value = lirow.SL;
                     sqlTranEnabledCmd.Parameters["@dPercent"].Value = lirow.Percent;
-                    sqlTranEnabledCmd.Parameters["@dAmount"].Value = Math.Round(lirow.Amount, 2) * bRowSignFactor;
+                    sqlTranEnabledCmd.Parameters["@dAmount"].Value = Math.Round(lirow.Amount, 2) * dRowSignFactor;
                     sqlTranEnabledCmd.Parameters["@iLedgerID"].Value = MyCore.GetObjectIf(
                                                                             (lirow.LedgerID == 0),
                                                                             DBNull.Value,
@@ -311,14 +311,14 @@ namespace WELMERIO.Core.DocTran
 
                 // For exchange rows tax entry must be considered
                 // negetively...
-                bRowSignFactor = row.bolExchangeRow ? (-1) : 1;
+                dRowSignFactor = row.bolExchangeRow ? (-1) : 1;
 
                 foreach (LIDataRow lirow in lidcTax.LIDataList)
                 {
                     sqlTranEnabledCmd.Parameters["@iItemSL"].Value = row.iSL;
                     sqlTranEnabledCmd.Parameters["@iSL"].Value = lirow.SL;
                     sqlTranEnabledCmd.Parameters["@dPercent"].Value = lirow.Percent;
-                    sqlTranEnabledCmd.Parameters["@dAmount"].Value = Math.Round(lirow.Amount, 2) * bRowSignFactor;
+                    sqlTranEnabledCmd.Parameters["@dAmount"].Value = Math.Round(lirow.Amount, 2) * dRowSignFactor;
                     sqlTranEnabledCmd.Parameters["@iTaxTypeID"].Value = MyCore.GetObjectIf(
                                                                             lirow.TypeID <= 0,
                                                                             DBNull.Value,

@@ -297,11 +297,11 @@ namespace WELMERIO.Core.DocTran
                 cm.Parameters.Add("@dNetBalance", System.Data.SqlDbType.Float).Value = ndsp.dTotalNetAmount;
                 // The Administrator user is stored as NULL in vUserID. Any other user ID is stored
                 // as given.
-                cm.Parameters.Add("@vUserID", System.Data.SqlDbType.NVarChar, 15).Value = MyCore.GetObjectIf(ndsp.UserID != "Administrator", (object)ndsp.UserID, DBNull.Value);
+                cm.Parameters.Add("@vUserID", System.Data.SqlDbType.NVarChar, 15).Value = MyCore.GetObjectIf(ndsp.UserID != "Administrator", ndsp.UserID, DBNull.Value);
                 // Empty GST invoice type or place of supply is written as NULL, not as an empty
                 // string.
-                cm.Parameters.Add("@vGSTInvoiceType", System.Data.SqlDbType.NVarChar, 10).Value = MyCore.GetObjectIf(string.IsNullOrEmpty(ndsp.GSTInvoiceType), DBNull.Value, (object)ndsp.GSTInvoiceType);
-                cm.Parameters.Add("@vGSTPoS", System.Data.SqlDbType.NVarChar, 20).Value = MyCore.GetObjectIf(string.IsNullOrEmpty(ndsp.GSTPoS), DBNull.Value, (object)ndsp.GSTPoS);
+                cm.Parameters.Add("@vGSTInvoiceType", System.Data.SqlDbType.NVarChar, 10).Value = MyCore.GetObjectIf(string.IsNullOrEmpty(ndsp.GSTInvoiceType), DBNull.Value, ndsp.GSTInvoiceType);
+                cm.Parameters.Add("@vGSTPoS", System.Data.SqlDbType.NVarChar, 20).Value = MyCore.GetObjectIf(string.IsNullOrEmpty(ndsp.GSTPoS), DBNull.Value, ndsp.GSTPoS);
                 cm.Parameters.Add("@bolRegisteredParty", System.Data.SqlDbType.Bit).Value = ndsp.GSTRegisteredParty;
                 cm.Parameters.Add("@vFormType", System.Data.SqlDbType.NVarChar, 10).Value = ndsp.sTaxFormType;
 
@@ -344,7 +344,7 @@ namespace WELMERIO.Core.DocTran
                     dNetBalAmount = ndsp.dTotalNetAmount;
                 }
 
-                bool bolPartyAdjInsertingNewRecord = false;
+                bool bolPartyAdjRecordUpdated = false;
                 if (dtbl.Rows.Count > 0)
                 {
                     // The old PartyAdjustable row is dropped with its adjustments when the party
@@ -375,16 +375,16 @@ namespace WELMERIO.Core.DocTran
                         PartyAdjustment.UpdatePartyAdjustable(cm, partyTranID, dNetBalAmount, partyUnAdjAmt, sRefNo);
                         if (partyUnAdjAmt > 0)
                             ndsp.PartyAdjustableTranID = MyCore.GetLong(dtbl.Rows[0]["iPartyTranID"]);
-                        // Despite its name, this flag marks that the existing row was kept and
-                        // updated, which suppresses the insert below.
-                        bolPartyAdjInsertingNewRecord = true;
+                        // This flag marks that the existing row was kept and updated, which
+                        // suppresses the insert below.
+                        bolPartyAdjRecordUpdated = true;
                     }
                 }
 
                 // Reached when there was no previous row or it was just deleted. A new row is
                 // inserted only for Sundry Debtors or Sundry Creditors parties, because
                 // lPartyLedID stays 0 otherwise.
-                if (!bolPartyAdjInsertingNewRecord)
+                if (!bolPartyAdjRecordUpdated)
                 {
                     if (lPartyLedID > 0)
                         ndsp.PartyAdjustableTranID = PartyAdjustment.InsertPartyAdjustableRecord(cm, lPartyLedID, ndsp.docType, ndsp.iActualDocID, ndsp.dteDocDate, ndsp.dteDueDate, ndsp.iShowDocID, sRefNo, sPartyNature, dNetBalAmount);

@@ -481,14 +481,14 @@ namespace WELMERIO.Core.RUtil
             // == > We are in June, 2008.  But the user enters 07/17/08
             // So, it won't be ToDateTime (MMDDYY format).  Try converting
             // as MMYY format.
-            DateTime dteE9;
+            DateTime dteFullDate;
             // Inputs of six or more characters are first tried as a full date. When one parses, it
             // is returned unchanged, with its real day and not the month end.
             if (iPos >= 6)
             {
-                if (DateTime.TryParse(sValToConvert, out dteE9))
+                if (DateTime.TryParse(sValToConvert, out dteFullDate))
                 {
-                    return dteE9;
+                    return dteFullDate;
                 }
             }
 

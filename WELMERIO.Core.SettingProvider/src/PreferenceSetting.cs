@@ -208,17 +208,17 @@ namespace WELMERIO.Core.SettingProvider
                 string sColor2Name = UserSetting.Setting.GetSetting("BACKGROUND_COLOR_SECOND", PrimaryScreenBackgroundColor2_Default.Name);
                 _colorPrimaryScreenBackgroundSecond = GetColorFromName(sColor2Name);
 
-                ImageLayout iLayoutDefault = this.PrimaryScreenBackgroundImageLayout_Default;
-                string sPrimaryScreenBackgroundImageLayout = UserSetting.Setting.GetSetting("BACKGROUND_IMAGE_LAYOUT", iLayoutDefault.ToString());
+                ImageLayout ilImageLayout = this.PrimaryScreenBackgroundImageLayout_Default;
+                string sPrimaryScreenBackgroundImageLayout = UserSetting.Setting.GetSetting("BACKGROUND_IMAGE_LAYOUT", ilImageLayout.ToString());
 
                 // Enum.IsDefined with a string is case-sensitive, so the ignoreCase flag on the
                 // Parse below only ever sees exact member names. "Stretch" is accepted; "stretch"
                 // falls back to Center.
                 if (Enum.IsDefined(typeof(ImageLayout), sPrimaryScreenBackgroundImageLayout))
                 {
-                    iLayoutDefault = (ImageLayout)Enum.Parse(typeof(ImageLayout), sPrimaryScreenBackgroundImageLayout, true);
+                    ilImageLayout = (ImageLayout)Enum.Parse(typeof(ImageLayout), sPrimaryScreenBackgroundImageLayout, true);
                 }
-                _ilPrimaryScreenBackgroundImageLayout = iLayoutDefault;
+                _ilPrimaryScreenBackgroundImageLayout = ilImageLayout;
                 //PRIMARY_SCREEN_SETTINGS--
 
                 //DATAGRID_VIEW_SETTINGS--
@@ -348,10 +348,10 @@ namespace WELMERIO.Core.SettingProvider
                 return 0;
             }
 
-            int iPlanIndex;
-            if (int.TryParse(obj.ToString(), out iPlanIndex))
+            int iValue;
+            if (int.TryParse(obj.ToString(), out iValue))
             {
-                return iPlanIndex;
+                return iValue;
             }
             else
             {

@@ -211,7 +211,7 @@ namespace WELMERIO.Core.SettingProvider {
                     // Writing an unchanged value leaves the flags alone, so it causes no database
                     // write.
                     if (sbVal.Str != sValue) {
-                        sbVal.Str = (string)sValue;
+                        sbVal.Str = sValue;
                         sbVal.Bool = true;
                         _bolSettingChanged = true;
                     }

@@ -62,7 +62,7 @@ namespace WELMERIO.Core.SettingProvider
                 // When the connected database name does not start with "WELMERIO", loading stops here
                 // and the dictionary stays empty, so every getter returns its default and
                 // SaveSetting never writes because the count is zero.
-                if (!dbh.Database.StartsWith("WELMERIO", StringComparison.CurrentCultureIgnoreCase)) return; //#15531
+                if (!dbh.Database.StartsWith("WELMERIO", StringComparison.CurrentCultureIgnoreCase)) return;
                 SqlConnection conn = dbh.GetConnection();
 
                 string sqlstr = "SELECT vKey, vValue FROM Settings WHERE vUserID=@vUserID ORDER BY vKey";
@@ -188,7 +188,7 @@ namespace WELMERIO.Core.SettingProvider
             if (bolUseNewThread)
             {
                 try
-                { //#6943 - avoid too many threads created; Crash Detector informs 284 threads
+                { // avoid too many threads created
                     // The checks run before a thread is created so that repeated calls with
                     // nothing to save, or while a save is running, start no thread at all.
                     if (_bolSaveOperationInProgress || !_bolSettingChanged || _dicSetting.Count == 0 || _sUserID.Length == 0) return;

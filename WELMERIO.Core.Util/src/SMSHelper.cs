@@ -260,8 +260,8 @@ namespace WELMERIO.Core.Util
 
                                 mycol.Add(key, sMessage);
                             }
-                            byte[] sResPostData = client.UploadValues(_myUri, mycol);
-                            string sResponse = Encoding.UTF8.GetString(sResPostData);
+                            byte[] bytResPostData = client.UploadValues(_myUri, mycol);
+                            string sResponse = Encoding.UTF8.GetString(bytResPostData);
 
                             _logHandler.AppendLogToDebugWindow(sResponse);
                         }

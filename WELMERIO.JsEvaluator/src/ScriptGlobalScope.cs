@@ -1,6 +1,5 @@
 using Microsoft.JScript;
 using System.Runtime.CompilerServices;
-using Microsoft;
 using Microsoft.JScript.Vsa;
  
  

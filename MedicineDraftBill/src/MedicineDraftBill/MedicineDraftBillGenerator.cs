@@ -149,11 +149,11 @@ namespace MedicineDraftBill
             _iBillID = iDocNo;
             // Sent before the company header on every page: ESC 'j' n with n = 0x31 (49) feeds the
             // paper back by n/216 inch on Epson ESC/P printers, pulling the first line up.
-            REVERSE_LINE_FEED = ((char)27).ToString() + ((char)0x6a).ToString() + ((char)0x31).ToString();
+            REVERSE_LINE_FEED = C27.ToString() + c106.ToString() + RL.ToString();
             // ESC W 1 turns on double-width print and ESC W 0 below turns it off, so a field
             // printed between them takes twice its character count in columns.
-            DOUBLE_WIDTH_START = ((char)(27)).ToString() + ((char)(87)).ToString() + ((char)(49)).ToString();
-            DOUBLE_WIDTH_END = ((char)(27)).ToString() + ((char)(87)).ToString() + ((char)(48)).ToString();
+            DOUBLE_WIDTH_START = C27.ToString() + ((char)(87)).ToString() + ((char)(49)).ToString();
+            DOUBLE_WIDTH_END = C27.ToString() + ((char)(87)).ToString() + ((char)(48)).ToString();
         }
         #endregion
 
@@ -251,17 +251,17 @@ namespace MedicineDraftBill
             sbHeader.Append(REVERSE_LINE_FEED);
             //Header
             sLine = DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned(_billInformation.CompanyName, 24, _billInformation.CompanyNameAlign) + DraftUtil._B + DOUBLE_WIDTH_END;
-            sLine = sLine + (((char)SEPARATOR[0])).ToString() +
+            sLine = sLine + SEPARATOR[0].ToString() +
                 _startCondensedCode + CustomBillUtil.getAligned("Ph :" + _billInformation.CompanyPhone, 51, CBAlign.Right) + _endCondensedCode;
             sbHeader.AppendLine(sLine);
             //Address
             sLine = CustomBillUtil.getAligned(_billInformation.CompanyAddressLine1, _iCompanyInfoWidth, _billInformation.CompanyAddressLine1Align);
-            sLine = sLine + ((char)SEPARATOR[0]).ToString() +
+            sLine = sLine + SEPARATOR[0].ToString() +
                 _startCondensedCode + CustomBillUtil.getAligned(_billInformation.CompanyDrugLicenseNo, _iCompanyExtraInfoWidth, CBAlign.Right) + _endCondensedCode;
             sbHeader.AppendLine(sLine);
             //Appli
             sLine = CustomBillUtil.getAligned(_billInformation.CompanyAddressLine2, _iCompanyInfoWidth, _billInformation.CompanyAddressLine2Align);
-            sLine = sLine + ((char)SEPARATOR[0]).ToString() +
+            sLine = sLine + SEPARATOR[0].ToString() +
                 _startCondensedCode + CustomBillUtil.getAligned("BCDA MEM NO :        ", _iCompanyExtraInfoWidth, CBAlign.Right) + _endCondensedCode;
             sbHeader.AppendLine(sLine);
             return sbHeader;
@@ -308,21 +308,21 @@ namespace MedicineDraftBill
                 sLine = CustomBillUtil.getAligned(_dtBillInformation.Rows[0]["vContactName"], _i1StPartyColWidth, CBAlign.Left);
             }
             sPartyType = "DL NO. :" + _dtBillInformation.Rows[0]["vDLC"].ToString();
-            sLine = sLine + ((char)SEPARATOR[0]).ToString() +
+            sLine = sLine + SEPARATOR[0].ToString() +
                 _startCondensedCode + CustomBillUtil.getAligned(sPartyType, _i2StPartyColWidth, CBAlign.Left) + _endCondensedCode;
             if (bCashParty)
             {
-                sLine = sLine + ((char)SEPARATOR[0]).ToString() + DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned("CASH", _i3StPartyColWidth, CBAlign.Center) + DraftUtil._B + DOUBLE_WIDTH_END;
+                sLine = sLine + SEPARATOR[0].ToString() + DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned("CASH", _i3StPartyColWidth, CBAlign.Center) + DraftUtil._B + DOUBLE_WIDTH_END;
             }
             else
             {
-                sLine = sLine + ((char)SEPARATOR[0]).ToString() + DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned("CREDIT", _i3StPartyColWidth, CBAlign.Center) + DraftUtil._B + DOUBLE_WIDTH_END;
+                sLine = sLine + SEPARATOR[0].ToString() + DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned("CREDIT", _i3StPartyColWidth, CBAlign.Center) + DraftUtil._B + DOUBLE_WIDTH_END;
             }
 
             //do Invoice No. Here
             sPartyType = "INV. NO:" + Convert.ToInt32(_dtBillInformation.Rows[0]["iShowID"]).ToString("00000");
             sPartyType = CustomBillUtil.getAligned(sPartyType, _i4StPartyColWidth, CBAlign.Right);
-            sLine = sLine + ((char)SEPARATOR[0]).ToString() +
+            sLine = sLine + SEPARATOR[0].ToString() +
                 _startCondensedCode + sPartyType + _endCondensedCode;
             sbParty.AppendLine(sLine);
 
@@ -335,7 +335,7 @@ namespace MedicineDraftBill
             {
                 for (Int32 iCtr1 = 0; iCtr1 < _i1StPartyColWidth; iCtr1++)
                 {
-                    sPartyType = sPartyType + ((char)SEPARATOR[0]).ToString();
+                    sPartyType = sPartyType + SEPARATOR[0].ToString();
                 }
             }
             else
@@ -345,7 +345,7 @@ namespace MedicineDraftBill
                 {
                     for (Int32 iCtr1 = 0; iCtr1 < _i1StPartyColWidth; iCtr1++)
                     {
-                        sPartyType = sPartyType + ((char)SEPARATOR[0]).ToString();
+                        sPartyType = sPartyType + SEPARATOR[0].ToString();
                     }
                 }
                 else
@@ -354,17 +354,17 @@ namespace MedicineDraftBill
                 }
             }
 
-            sLine = sLine + sPartyType + ((char)SEPARATOR[0]).ToString();
+            sLine = sLine + sPartyType + SEPARATOR[0].ToString();
             sPartyType = "";
             int iCtr = 0;
             for ( iCtr = 0; iCtr < _i2StPartyColWidth; iCtr++)
             {
-                sPartyType = sPartyType + ((char)SEPARATOR[0]).ToString();
+                sPartyType = sPartyType + SEPARATOR[0].ToString();
             }
-            sLine = sLine + _startCondensedCode + sPartyType + _endCondensedCode + ((char)SEPARATOR[0]).ToString();
+            sLine = sLine + _startCondensedCode + sPartyType + _endCondensedCode + SEPARATOR[0].ToString();
 
             sPartyType = "()";
-            sLine = sLine + DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned(sPartyType, _i3StPartyColWidth, CBAlign.Center) + DraftUtil._B + DOUBLE_WIDTH_END + ((char)SEPARATOR[0]).ToString();
+            sLine = sLine + DraftUtil.B + DOUBLE_WIDTH_START + CustomBillUtil.getAligned(sPartyType, _i3StPartyColWidth, CBAlign.Center) + DraftUtil._B + DOUBLE_WIDTH_END + SEPARATOR[0].ToString();
 
             //Do invoice date here.
             sPartyType = "DT.: " + Convert.ToDateTime(_dtBillInformation.Rows[0]["dteDocDate"]).ToString("dd/MM/yyyy");
@@ -492,7 +492,7 @@ namespace MedicineDraftBill
             StringBuilder sbBillFontHeading = new StringBuilder();
             String sLine = "-------------------------------------------------------------------------------";
             sbBillFontHeading.AppendLine(sLine);
-            sLine = CustomBillUtil.getBillItemHeader(billFields,((char)SEPARATOR[0]));
+            sLine = CustomBillUtil.getBillItemHeader(billFields,SEPARATOR[0]);
             sbBillFontHeading.AppendLine(sLine);
             sLine = "-------------------------------------------------------------------------------";
             sbBillFontHeading.AppendLine(sLine);

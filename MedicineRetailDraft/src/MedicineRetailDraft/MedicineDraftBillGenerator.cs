@@ -23,9 +23,9 @@ namespace MedicineRetailDraft
         long _iBillID = -1;
         
         const char _escChar = (char)27;
-        const char _lineFeedChar = (char)106;
-        const char _reverseFeedChar = (char)49;
-        readonly string REVERSE_LINE_FEED = new string(new char[] { _escChar, _lineFeedChar, _reverseFeedChar });
+        const char _reverseFeedCommandChar = (char)106;
+        const char _reverseFeedAmountChar = (char)49;
+        readonly string REVERSE_LINE_FEED = new string(new char[] { _escChar, _reverseFeedCommandChar, _reverseFeedAmountChar });
        
         const int _totalColWidthinCondencedMode = 136;
         const int _TotalColWidthInNormalMode = 79;

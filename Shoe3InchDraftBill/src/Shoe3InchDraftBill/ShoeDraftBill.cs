@@ -49,10 +49,9 @@ namespace Shoe3InchDraftBill
         const char RL = (char)49;
 
         /// <summary>
-        /// Despite its name this is character 10, a line feed, appended as the very last character
-        /// after the cut command.
+        /// Character 10, a line feed, appended as the very last character after the cut command.
         /// </summary>
-        const char FORMFEED = (char)10;
+        const char LINEFEED = (char)10;
 
         /// <summary>
         /// Built in the constructor from ESC (27) followed by "d2"; GenerateBillFooter appends it
@@ -136,9 +135,9 @@ namespace Shoe3InchDraftBill
             _dictTaxStar = new Dictionary<string, string>();
 
             // ESC followed by "d2", appended near the end of the footer.
-            CUTTCOMMAND = System.Convert.ToChar(27).ToString() + "" + "d2";
-            DOUBLE_WIDTH_START = ((char)27).ToString() + ((char)87).ToString() + ((char)49).ToString();
-            DOUBLE_WIDTH_END = ((char)27).ToString() + ((char)87).ToString() + ((char)48).ToString();
+            CUTTCOMMAND = C27.ToString() + "" + "d2";
+            DOUBLE_WIDTH_START = C27.ToString() + ((char)87).ToString() + ((char)49).ToString();
+            DOUBLE_WIDTH_END = C27.ToString() + ((char)87).ToString() + ((char)48).ToString();
         }
 
 
@@ -761,7 +760,7 @@ namespace Shoe3InchDraftBill
 
             sbBillFooter.AppendLine(CUTTCOMMAND);
 
-            sbBillFooter.Append(FORMFEED);
+            sbBillFooter.Append(LINEFEED);
             return sbBillFooter;
         }
 

@@ -1236,16 +1236,15 @@ namespace WELMERIO.Core.Util.Forms
 
 		private void numLedgerAmount5_Leave(object sender, EventArgs e)
 		{
-			// These four locals hold rows 2 to 5, not rows 1 to 4. Row 1 takes whatever is left of
-			// the bill and is not clamped at zero. Bill 100 with rows 2–5 at 10, 20, 0 and 5 gives
-			// row 1 = 65.00; rows summing to 120 give -20.00.
-			double dBA1 = Convert.ToDouble(numLedgerAmount2.Text);
-			double dBA2 = Convert.ToDouble(numLedgerAmount3.Text);
-			double dBA3 = Convert.ToDouble(numLedgerAmount4.Text);
-			double dBA4 = Convert.ToDouble(numLedgerAmount5.Text);
+			// Row 1 takes whatever is left of the bill and is not clamped at zero. Bill 100 with rows
+			// 2–5 at 10, 20, 0 and 5 gives row 1 = 65.00; rows summing to 120 give -20.00.
+			double dBA2 = Convert.ToDouble(numLedgerAmount2.Text);
+			double dBA3 = Convert.ToDouble(numLedgerAmount3.Text);
+			double dBA4 = Convert.ToDouble(numLedgerAmount4.Text);
+			double dBA5 = Convert.ToDouble(numLedgerAmount5.Text);
 
-			double dFrac = _dBillAmount - dBA1 - dBA2 - dBA3 - dBA4;
-            numLedgerAmount5.Text = dBA4.ToString("0.00");
+			double dFrac = _dBillAmount - dBA2 - dBA3 - dBA4 - dBA5;
+            numLedgerAmount5.Text = dBA5.ToString("0.00");
             numLedgerAmount1.Text = dFrac.ToString("0.00");
 
 			SetTotalFigures();

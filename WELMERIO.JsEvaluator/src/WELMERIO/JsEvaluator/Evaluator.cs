@@ -6,7 +6,7 @@ namespace WELMERIO.JsEvaluator;
 public class Evaluator : INeedEngine
 {
     [System.NonSerialized]
-    private global::Microsoft.JScript.Vsa.VsaEngine c;
+    private global::Microsoft.JScript.Vsa.VsaEngine _engine;
 
     public Evaluator()
     {
@@ -21,7 +21,7 @@ public class Evaluator : INeedEngine
     public virtual string Eval(string expr)
     {
         string text = null;
-        StackFrame.PushStackFrameForMethod((object)this, new JSLocalField[2]
+        StackFrame.PushStackFrameForMethod(this, new JSLocalField[2]
         {
             new JSLocalField("expr", typeof(string).TypeHandle,
                 0),
@@ -33,7 +33,7 @@ public class Evaluator : INeedEngine
             object[] localVars = ((StackFrame)((INeedEngine)this).GetEngine().ScriptObjectStackTop()).localVars;
             localVars[0] = expr;
             localVars[1] = text;
-            string result = Convert.ToString(global::Microsoft.JScript.Eval.JScriptEvaluate((object)expr, null, ((INeedEngine)this).GetEngine()), true);
+            string result = Convert.ToString(global::Microsoft.JScript.Eval.JScriptEvaluate(expr, null, ((INeedEngine)this).GetEngine()), true);
             localVars = ((StackFrame)((INeedEngine)this).GetEngine().ScriptObjectStackTop()).localVars;
             expr = Convert.ToString(localVars[0], true);
             text = Convert.ToString(localVars[1], true);
@@ -52,16 +52,16 @@ public class Evaluator : INeedEngine
 
     global::Microsoft.JScript.Vsa.VsaEngine INeedEngine.GetEngine()
     {
-        if (c == null)
+        if (_engine == null)
         {
-            c = global::Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(Evaluator).TypeHandle);
+            _engine = global::Microsoft.JScript.Vsa.VsaEngine.CreateEngineWithType(typeof(Evaluator).TypeHandle);
         }
 
-        return c;
+        return _engine;
     }
 
     void INeedEngine.SetEngine(global::Microsoft.JScript.Vsa.VsaEngine e)
     {
-        c = e;
+        _engine = e;
     }
 }
