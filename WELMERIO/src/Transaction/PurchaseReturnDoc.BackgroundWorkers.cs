@@ -129,7 +129,7 @@ namespace WELMERIO.Forms.Transaction
                             lResult = Convert.ToInt64(dicControlPair[tdc]);
                             if (_bolDocLevelLedgerEnabled && lResult > 0)
                             {
-                                DGVUtil.SetSelectedDGVRow(rcmbDocumentLedger.DataGridsObject, lResult.ToString(), 3);
+                                DGVUtil.SetSelectedDGVRow(rcmbDocumentLedger.DataGridsObject, lResult.ToString(), MLCC.GLedgerID);
                                 rcmbDocumentLedger.ShowSelectionPopup();
                             }
                             break;
@@ -157,7 +157,7 @@ namespace WELMERIO.Forms.Transaction
                             lResult = Convert.ToInt64(dicControlPair[tdc]);
                             if (lResult > 0)
                             {
-                                DGVUtil.SetSelectedDGVRow(rcmbTDLedger.DataGridsObject, lResult.ToString(), 3);
+                                DGVUtil.SetSelectedDGVRow(rcmbTDLedger.DataGridsObject, lResult.ToString(), MLCC.GLedgerID);
                                 rcmbTDLedger.ShowSelectionPopup();
                             }
                             break;

@@ -193,7 +193,7 @@ public partial class PurchaseReturnDoc : FormExtended
           {
             rcmbTDLedger.Text1 = mi.MyString;
             // Column 3 of the picker grid holds the ledger ID used to preselect the current entry.
-            DGVUtil.SetSelectedDGVRow(rcmbTDLedger.DataGridsObject, mi.MyLong.ToString(), 3);
+            DGVUtil.SetSelectedDGVRow(rcmbTDLedger.DataGridsObject, mi.MyLong.ToString(), MLCC.GLedgerID);
           }
           else
           {

@@ -102,12 +102,12 @@ namespace WELMERIO.Forms.Transaction
 
                         // Column 3 holds the ledger ID, and it is copied into Text3. Text3 must
                         // stay numeric, because it is converted to Int64 just below.
-                        rowIndex = DGVUtil.DataGridViewSearch(grid, _iLastUsedDocLedgerID.ToString(), 3, SearchMatchType.CompleteMatch);
+                        rowIndex = DGVUtil.DataGridViewSearch(grid, _iLastUsedDocLedgerID.ToString(), MLCC.GLedgerID, SearchMatchType.CompleteMatch);
                         if (rowIndex >= 0)
                         {
-                            rcmbDocumentLedger.Text1 = grid.Rows[rowIndex].Cells[0].FormattedValue.ToString();
-                            rcmbDocumentLedger.Text2 = grid.Rows[rowIndex].Cells[2].FormattedValue.ToString();
-                            rcmbDocumentLedger.Text3 = grid.Rows[rowIndex].Cells[3].FormattedValue.ToString();
+                            rcmbDocumentLedger.Text1 = grid.Rows[rowIndex].Cells[MLCC.LedgerName].FormattedValue.ToString();
+                            rcmbDocumentLedger.Text2 = grid.Rows[rowIndex].Cells[MLCC.BalHeading].FormattedValue.ToString();
+                            rcmbDocumentLedger.Text3 = grid.Rows[rowIndex].Cells[MLCC.GLedgerID].FormattedValue.ToString();
                             grid.Rows[rowIndex].Cells[0].Selected = true;
 
                             DocumentMethods.ChangeAllRowLevelDocLedger(dgvProducts, PDC.Ledger, Convert.ToInt64(rcmbDocumentLedger.Text3));

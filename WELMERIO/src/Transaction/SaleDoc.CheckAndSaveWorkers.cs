@@ -32,30 +32,30 @@ namespace WELMERIO.Forms.Transaction
 				Program.LogEvent(e.Error.Message, REventType.iTError, MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().DeclaringType.Name);
 				return;
 			}
-			MyItem result = (MyItem)e.Result;
-			DataTable dataTable = result.GetDicObjectValue("Result") as DataTable;
+			MyItem miLastTranInfo = (MyItem)e.Result;
+			DataTable dataTable = miLastTranInfo.GetDicObjectValue("Result") as DataTable;
 			// No earlier sale for this party and product leaves the labels as they are.
 			if (dataTable == null || dataTable.Rows.Count == 0)
 			{
 				return;
 			}
-			if (this.GetCurrentPartyLedgerID() != result.MyLong)
+			if (this.GetCurrentPartyLedgerID() != miLastTranInfo.MyLong)
 			{
 				return;
 			}
 			// The request records which grid asked, so the row check runs against that grid and
 			// not always the main one.
-			RDataGridView rDataGridView = result.GetDicBoolValue("IsSecondGrid") ? this.dgvProductsEx : this.dgvProducts;
+			RDataGridView rDataGridView = miLastTranInfo.GetDicBoolValue("IsSecondGrid") ? this.dgvProductsEx : this.dgvProducts;
 			if (rDataGridView.CurrentRow == null)
 			{
 				return;
 			}
 			MyItem myItem = rDataGridView.CurrentRow.Cells[this.PDC.Product].Value as MyItem;
-			if (myItem == null || myItem.MyLong != result.GetDicLongValue("ProductID"))
+			if (myItem == null || myItem.MyLong != miLastTranInfo.GetDicLongValue("ProductID"))
 			{
 				return;
 			}
-			this.lblInfoLastTranInfo.Text = "Last Sale to " + result.MyString;
+			this.lblInfoLastTranInfo.Text = "Last Sale to " + miLastTranInfo.MyString;
 			this.lblInfoLastTranInfo.Visible = true;
 			// Only the first row is shown, taking its first three columns in order for the rate,
 			// unit and date slots.
@@ -76,7 +76,7 @@ namespace WELMERIO.Forms.Transaction
 				return;
 			}
 			// With no DocDate supplied, today is used for the overdue cut-off.
-			DateTime dateTime = Convert.ToDateTime(myItem.GetDicObjectValue("DocDate", DateTime.Today));
+			DateTime dteDocDate = Convert.ToDateTime(myItem.GetDicObjectValue("DocDate", DateTime.Today));
 			using (DBH dBH = new DBH(true))
 			{
 				StringBuilder stringBuilder = new StringBuilder();
@@ -95,21 +95,21 @@ namespace WELMERIO.Forms.Transaction
 				string commandText = stringBuilder.ToString();
 				SqlCommand sqlCommand = new SqlCommand(commandText);
 				sqlCommand.Parameters.Add("@iLedgerID", SqlDbType.BigInt).Value = myItem.MyLong;
-				DataTable initedDataTableObject = dBH.GetInitedDataTableObject(sqlCommand, true);
-				if (initedDataTableObject.Rows.Count == 0)
+				DataTable dtLedger = dBH.GetInitedDataTableObject(sqlCommand, true);
+				if (dtLedger.Rows.Count == 0)
 				{
 					return;
 				}
-				myItem.MyString = initedDataTableObject.Rows[0]["vLedgerName"].ToString();
-				myItem.SetDictionaryValue("vLedgerNature", initedDataTableObject.Rows[0]["vLedgerNature"]);
-				myItem.SetDictionaryValue("bolSuspend", initedDataTableObject.Rows[0]["bolSuspend"]);
-				myItem.SetDictionaryValue("iCreditLimitDay", initedDataTableObject.Rows[0]["iCreditLimitDay"]);
-				myItem.SetDictionaryValue("dCreditLimitAmount", initedDataTableObject.Rows[0]["dCreditLimitAmount"]);
+				myItem.MyString = dtLedger.Rows[0]["vLedgerName"].ToString();
+				myItem.SetDictionaryValue("vLedgerNature", dtLedger.Rows[0]["vLedgerNature"]);
+				myItem.SetDictionaryValue("bolSuspend", dtLedger.Rows[0]["bolSuspend"]);
+				myItem.SetDictionaryValue("iCreditLimitDay", dtLedger.Rows[0]["iCreditLimitDay"]);
+				myItem.SetDictionaryValue("dCreditLimitAmount", dtLedger.Rows[0]["dCreditLimitAmount"]);
 				// With no amount limit, dPartyBalance is never set, so the completed handler reads
 				// its default.
-				if (MyCore.GetDouble(initedDataTableObject.Rows[0]["dCreditLimitAmount"]) > 0.0)
+				if (MyCore.GetDouble(dtLedger.Rows[0]["dCreditLimitAmount"]) > 0.0)
 				{
-					double @double = MyCore.GetDouble(initedDataTableObject.Rows[0]["dOpening"]);
+					double dOpening = MyCore.GetDouble(dtLedger.Rows[0]["dOpening"]);
 					stringBuilder.Length = 0;
 					stringBuilder.AppendLine("SELECT ISNULL(SUM(dTranAmount), 0) AS dAmount");
 					stringBuilder.AppendLine("FROM LedgerTransaction");
@@ -117,7 +117,7 @@ namespace WELMERIO.Forms.Transaction
 					stringBuilder.AppendLine("  AND vDrCr = N'Dr';");
 					commandText = stringBuilder.ToString();
 					sqlCommand.CommandText = commandText;
-					double num = dBH.ExecuteScalarDouble(sqlCommand);
+					double dDrTotal = dBH.ExecuteScalarDouble(sqlCommand);
 					stringBuilder.Length = 0;
 					stringBuilder.AppendLine("SELECT ISNULL(SUM(dTranAmount), 0) AS dAmount");
 					stringBuilder.AppendLine("FROM LedgerTransaction");
@@ -125,23 +125,23 @@ namespace WELMERIO.Forms.Transaction
 					stringBuilder.AppendLine("  AND vDrCr = N'Cr';");
 					commandText = stringBuilder.ToString();
 					sqlCommand.CommandText = commandText;
-					double num2 = dBH.ExecuteScalarDouble(sqlCommand);
-					double num3 = 0.0;
+					double dCrTotal = dBH.ExecuteScalarDouble(sqlCommand);
+					double dBalance = 0.0;
 					// The balance is signed toward the ledger type's own side. With opening 100,
 					// Dr total 500 and Cr total 200, a Dr-type ledger gives 100 + 500 - 200 = 400,
 					// and a Cr-type ledger gives 100 + 200 - 500 = -200.
-					if (initedDataTableObject.Rows[0]["vDrCr"].ToString() == "Cr")
+					if (dtLedger.Rows[0]["vDrCr"].ToString() == "Cr")
 					{
-						num3 = @double + num2 - num;
+						dBalance = dOpening + dCrTotal - dDrTotal;
 					}
 					else
 					{
-						num3 = @double + num - num2;
+						dBalance = dOpening + dDrTotal - dCrTotal;
 					}
-					num3 = Math.Round(num3, 2);
-					myItem.SetDictionaryValue("dPartyBalance", num3);
+					dBalance = Math.Round(dBalance, 2);
+					myItem.SetDictionaryValue("dPartyBalance", dBalance);
 				}
-				if (MyCore.GetDouble(initedDataTableObject.Rows[0]["iCreditLimitDay"]) > 0.0)
+				if (MyCore.GetDouble(dtLedger.Rows[0]["iCreditLimitDay"]) > 0.0)
 				{
 					stringBuilder.Length = 0;
 					stringBuilder.AppendLine("SELECT COUNT(*) AS iDueBillCount");
@@ -156,9 +156,9 @@ namespace WELMERIO.Forms.Transaction
 					sqlCommand.CommandText = commandText;
 					// The same command is reused for every query, so @iLedgerID is still bound.
 					// @DOCDATE is added only here because only this query uses it.
-					sqlCommand.Parameters.Add("@DOCDATE", SqlDbType.Date).Value = dateTime;
-					int num4 = dBH.ExecuteScalarInt(sqlCommand);
-					myItem.SetDictionaryValue("iDueBillCount", num4);
+					sqlCommand.Parameters.Add("@DOCDATE", SqlDbType.Date).Value = dteDocDate;
+					int iDueBillCount = dBH.ExecuteScalarInt(sqlCommand);
+					myItem.SetDictionaryValue("iDueBillCount", iDueBillCount);
 				}
 				e.Result = myItem;
 			}
@@ -183,38 +183,38 @@ namespace WELMERIO.Forms.Transaction
 			{
 				return;
 			}
-			string dicStringValue = myItem.GetDicStringValue("vLedgerNature");
-			bool dicBoolValue = myItem.GetDicBoolValue("bolSuspend");
-			double dicDoubleValue = myItem.GetDicDoubleValue("dCreditLimitAmount");
-			double dicDoubleValue2 = myItem.GetDicDoubleValue("dPartyBalance");
-			double num = 0.0;
+			string sLedgerNature = myItem.GetDicStringValue("vLedgerNature");
+			bool bolSuspend = myItem.GetDicBoolValue("bolSuspend");
+			double dCreditLimitAmount = myItem.GetDicDoubleValue("dCreditLimitAmount");
+			double dBalance = myItem.GetDicDoubleValue("dPartyBalance");
+			double dAvailableLimit = 0.0;
 			// Works out the credit still available. For a debtor with limit 1000 and balance 400
 			// it is 600. For a creditor the balance is added instead. A negative result is clamped
 			// to 0, which counts as no credit left.
-			if (dicDoubleValue > 0.0)
+			if (dCreditLimitAmount > 0.0)
 			{
-				if (dicStringValue == "Sundry Creditors")
+				if (sLedgerNature == "Sundry Creditors")
 				{
-					num = dicDoubleValue + dicDoubleValue2;
+					dAvailableLimit = dCreditLimitAmount + dBalance;
 				}
 				else
 				{
-					num = dicDoubleValue - dicDoubleValue2;
+					dAvailableLimit = dCreditLimitAmount - dBalance;
 				}
-				if (num < 0.0)
+				if (dAvailableLimit < 0.0)
 				{
-					num = 0.0;
+					dAvailableLimit = 0.0;
 				}
 			}
-			long dicLongValue = myItem.GetDicLongValue("iCreditLimitDay");
-			long dicLongValue2 = myItem.GetDicLongValue("iDueBillCount");
+			long iCreditLimitDay = myItem.GetDicLongValue("iCreditLimitDay");
+			long iDueBillCount = myItem.GetDicLongValue("iDueBillCount");
 			// Stays silent only when the party is active, the amount limit is either unset or not
 			// used up, and the day limit is unset or has no overdue bills.
-			if (!dicBoolValue)
+			if (!bolSuspend)
 			{
-				if (dicDoubleValue <= 0.0 || num > 0.0)
+				if (dCreditLimitAmount <= 0.0 || dAvailableLimit > 0.0)
 				{
-					if (dicLongValue <= 0L || dicLongValue2 <= 0L)
+					if (iCreditLimitDay <= 0L || iDueBillCount <= 0L)
 					{
 						return;
 					}
@@ -225,9 +225,9 @@ namespace WELMERIO.Forms.Transaction
 			{
 				this._frmPartyDetailsDialog = new PartyLimitDialog();
 			}
-			DateTime value = Convert.ToDateTime(myItem.GetDicObjectValue("DocDate", DateTime.Today));
-			string partyTypeValue = string.Format("{0} ({1})", dicStringValue, dicBoolValue ? "SUSPENDED" : "ACTIVE");
-			this._frmPartyDetailsDialog.SetPartyDetails(myItem.MyString, myItem.MyLong, partyTypeValue, dicDoubleValue, dicDoubleValue2, num, dicLongValue, value, dicLongValue2);
+			DateTime dteDocDate = Convert.ToDateTime(myItem.GetDicObjectValue("DocDate", DateTime.Today));
+			string partyTypeValue = string.Format("{0} ({1})", sLedgerNature, bolSuspend ? "SUSPENDED" : "ACTIVE");
+			this._frmPartyDetailsDialog.SetPartyDetails(myItem.MyString, myItem.MyLong, partyTypeValue, dCreditLimitAmount, dBalance, dAvailableLimit, iCreditLimitDay, dteDocDate, iDueBillCount);
 			this._frmPartyDetailsDialog.ShowDialog(this);
 		}
 		/// <summary>
@@ -273,10 +273,10 @@ namespace WELMERIO.Forms.Transaction
 				{
 					return;
 				}
-				double num = 0.0;
-				double num2 = 0.0;
-				double num4 = 0.0;
-				double num5 = 0.0;
+				double dQtyPU = 0.0;
+				double dLocationUsage = 0.0;
+				double dDocumentUsage = 0.0;
+				double dConvF = 0.0;
 				long locationID = rowLevelStockCheckParam.LocationID;
 				long productID = rowLevelStockCheckParam.ProductID;
 				// The row may have been given another product or location since the check was
@@ -292,7 +292,7 @@ namespace WELMERIO.Forms.Transaction
 					return;
 				}
 				// Adds up this product's quantity over every row, converted to the primary unit.
-				// num4 is the total across all locations, and num2 counts only rows at the checked
+				// dDocumentUsage is the total across all locations, and dLocationUsage counts only rows at the checked
 				// location. For example, 2 boxes with ConvF 12 plus an adjustment of 5 gives 29.
 				for (int i = 0; i < this.dgvProducts.Rows.Count; i++)
 				{
@@ -304,36 +304,36 @@ namespace WELMERIO.Forms.Transaction
 							myItem = this.dgvProducts[this.PDC.MainUnit, i].Value as MyItem;
 							if (myItem != null)
 							{
-								num5 = myItem.GetDicDoubleValue("ConvF");
-								num = Convert.ToDouble(this.dgvProducts[this.PDC.QuantityValue, i].FormattedValue);
+								dConvF = myItem.GetDicDoubleValue("ConvF");
+								dQtyPU = Convert.ToDouble(this.dgvProducts[this.PDC.QuantityValue, i].FormattedValue);
 								// A ConvF of 1 or less is taken to mean the entered unit is
 								// already the primary unit.
-								if (num5 > 1.0)
+								if (dConvF > 1.0)
 								{
-									num *= num5;
+									dQtyPU *= dConvF;
 								}
 								myItem = this.dgvProducts[this.PDC.AdjustmentUnit, i].Value as MyItem;
-								double num6;
+								double dAdjQtyPU;
 								if (myItem == null)
 								{
-									num6 = 0.0;
+									dAdjQtyPU = 0.0;
 								}
 								else
 								{
-									num5 = myItem.GetDicDoubleValue("ConvF");
-									num6 = Convert.ToDouble(this.dgvProducts[this.PDC.AdjustmentValue, i].FormattedValue);
-									if (num5 > 1.0)
+									dConvF = myItem.GetDicDoubleValue("ConvF");
+									dAdjQtyPU = Convert.ToDouble(this.dgvProducts[this.PDC.AdjustmentValue, i].FormattedValue);
+									if (dConvF > 1.0)
 									{
-										num6 *= num5;
+										dAdjQtyPU *= dConvF;
 									}
 								}
-								num4 += num;
-								num4 += num6;
+								dDocumentUsage += dQtyPU;
+								dDocumentUsage += dAdjQtyPU;
 								myItem = this.dgvProducts[this.PDC.Location, i].Value as MyItem;
 								if (myItem != null && myItem.MyLong == locationID)
 								{
-									num2 += num;
-									num2 += num6;
+									dLocationUsage += dQtyPU;
+									dLocationUsage += dAdjQtyPU;
 								}
 							}
 						}
@@ -346,8 +346,8 @@ namespace WELMERIO.Forms.Transaction
 					// and 29 used, the result is -9, so the quantity cells are marked and a
 					// warning is built. Rounding to 3 places stops float noise from showing a tiny
 					// negative.
-					double num7 = Math.Round(rowLevelStockCheckParam.AvailableBalancePUByLocation - num2, 3);
-					if (num7 < 0.0)
+					double dLocationBalance = Math.Round(rowLevelStockCheckParam.AvailableBalancePUByLocation - dLocationUsage, 3);
+					if (dLocationBalance < 0.0)
 					{
 						if (Convert.ToDouble(this.dgvProducts[this.PDC.QuantityValue, rowLevelStockCheckParam.RowIndex].FormattedValue) > 0.0)
 						{
@@ -357,11 +357,11 @@ namespace WELMERIO.Forms.Transaction
 						{
 							DGVUtil.ApplyWarningCellColor(this.dgvProducts[this.PDC.AdjustmentValue, rowLevelStockCheckParam.RowIndex]);
 						}
-						stringBuilder.AppendFormat("Balance getting Negative by    {0} {1}\r\n\r\n", num7, rowLevelStockCheckParam.PrimaryUnitName);
+						stringBuilder.AppendFormat("Balance getting Negative by    {0} {1}\r\n\r\n", dLocationBalance, rowLevelStockCheckParam.PrimaryUnitName);
 						stringBuilder.AppendFormat("Product: {0}\r\n", rowLevelStockCheckParam.ProductName);
 						stringBuilder.AppendFormat("Location: {0}\r\n", rowLevelStockCheckParam.LocationName);
 						stringBuilder.AppendFormat("Location Available: {0} {1}\r\n", rowLevelStockCheckParam.AvailableBalancePUByLocation, rowLevelStockCheckParam.PrimaryUnitName);
-						stringBuilder.AppendFormat("Document Usage by Location: {0} {1}\r\n", num2, rowLevelStockCheckParam.PrimaryUnitName);
+						stringBuilder.AppendFormat("Document Usage by Location: {0} {1}\r\n", dLocationUsage, rowLevelStockCheckParam.PrimaryUnitName);
 					}
 				}
 				// The stock level warning appears only when no negative-stock warning was raised.
@@ -371,30 +371,30 @@ namespace WELMERIO.Forms.Transaction
 				{
 					// With a business balance of 100 and usage 29, the result is 71. With a
 					// minimum level of 80, the deficit shown is 80 - 71 = 9.
-					double num8 = Math.Round(rowLevelStockCheckParam.StockLevelValues.BusinessBalance - num4, 3);
-					if (rowLevelStockCheckParam.StockLevelValues.MinLevel != 0.0 && num8 <= rowLevelStockCheckParam.StockLevelValues.MinLevel)
+					double dNetBalance = Math.Round(rowLevelStockCheckParam.StockLevelValues.BusinessBalance - dDocumentUsage, 3);
+					if (rowLevelStockCheckParam.StockLevelValues.MinLevel != 0.0 && dNetBalance <= rowLevelStockCheckParam.StockLevelValues.MinLevel)
 					{
 						stringBuilder.AppendLine("Balance getting below or on Minimum Level\r\n");
 						stringBuilder.AppendFormat("Product: {0}\r\n", rowLevelStockCheckParam.ProductName);
 						stringBuilder.AppendFormat("Available Net Balance: {0} {1}\r\n", rowLevelStockCheckParam.StockLevelValues.BusinessBalance, rowLevelStockCheckParam.PrimaryUnitName);
-						stringBuilder.AppendFormat("Document Usage: {0} {1}\r\n", num4, rowLevelStockCheckParam.PrimaryUnitName);
-						stringBuilder.AppendFormat("Deficit on Minimum Level of {0} {2} by {1} {2}\r\n", rowLevelStockCheckParam.StockLevelValues.MinLevel, rowLevelStockCheckParam.StockLevelValues.MinLevel - num8, rowLevelStockCheckParam.PrimaryUnitName);
+						stringBuilder.AppendFormat("Document Usage: {0} {1}\r\n", dDocumentUsage, rowLevelStockCheckParam.PrimaryUnitName);
+						stringBuilder.AppendFormat("Deficit on Minimum Level of {0} {2} by {1} {2}\r\n", rowLevelStockCheckParam.StockLevelValues.MinLevel, rowLevelStockCheckParam.StockLevelValues.MinLevel - dNetBalance, rowLevelStockCheckParam.PrimaryUnitName);
 					}
-					else if (rowLevelStockCheckParam.StockLevelValues.ReorderLevel != 0.0 && num8 <= rowLevelStockCheckParam.StockLevelValues.ReorderLevel)
+					else if (rowLevelStockCheckParam.StockLevelValues.ReorderLevel != 0.0 && dNetBalance <= rowLevelStockCheckParam.StockLevelValues.ReorderLevel)
 					{
 						stringBuilder.AppendLine("Balance getting below or on Reorder Level\r\n");
 						stringBuilder.AppendFormat("Product: {0}\r\n", rowLevelStockCheckParam.ProductName);
 						stringBuilder.AppendFormat("Available Net Balance: {0} {1}\r\n", rowLevelStockCheckParam.StockLevelValues.BusinessBalance, rowLevelStockCheckParam.PrimaryUnitName);
-						stringBuilder.AppendFormat("Document Usage: {0} {1}\r\n", num4, rowLevelStockCheckParam.PrimaryUnitName);
-						stringBuilder.AppendFormat("Deficit on Reorder Level of {0} {2} by {1} {2}\r\n", rowLevelStockCheckParam.StockLevelValues.ReorderLevel, rowLevelStockCheckParam.StockLevelValues.ReorderLevel - num8, rowLevelStockCheckParam.PrimaryUnitName);
+						stringBuilder.AppendFormat("Document Usage: {0} {1}\r\n", dDocumentUsage, rowLevelStockCheckParam.PrimaryUnitName);
+						stringBuilder.AppendFormat("Deficit on Reorder Level of {0} {2} by {1} {2}\r\n", rowLevelStockCheckParam.StockLevelValues.ReorderLevel, rowLevelStockCheckParam.StockLevelValues.ReorderLevel - dNetBalance, rowLevelStockCheckParam.PrimaryUnitName);
 					}
 				}
-				string text = stringBuilder.ToString();
-				if (text.Length == 0)
+				string sWarning = stringBuilder.ToString();
+				if (sWarning.Length == 0)
 				{
 					return;
 				}
-				Msg.ShowWarning(text);
+				Msg.ShowWarning(sWarning);
 				if (this.dgvProducts.CurrentCell == null)
 				{
 					return;
@@ -415,12 +415,12 @@ namespace WELMERIO.Forms.Transaction
 		}
 		private void bgwDocNoExistenceCheck_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-			// array[0] is the number to test and array[1] is this bill's own iDocNo. The bill is
+			// arrDocNo[0] is the number to test and arrDocNo[1] is this bill's own iDocNo. The bill is
 			// excluded so that editing it does not find itself.
-			long[] array = (long[])e.Argument;
+			long[] arrDocNo = (long[])e.Argument;
 			using (DBH dBH = new DBH(true))
 			{
-				e.Result = dBH.IsTupleExist(string.Format("SELECT * FROM SaleBill WHERE iShowID = {0} AND iDocNo <> {1}", array[0], array[1]));
+				e.Result = dBH.IsTupleExist(string.Format("SELECT * FROM SaleBill WHERE iShowID = {0} AND iDocNo <> {1}", arrDocNo[0], arrDocNo[1]));
 			}
 		}
 		private void bgwDocNoExistenceCheck_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
@@ -458,50 +458,50 @@ namespace WELMERIO.Forms.Transaction
 					// worker and UI errors.
 					throw e.Error;
 				}
-				TranDocData result = e.Result as TranDocData;
+				TranDocData tranDocData = e.Result as TranDocData;
 				// A null result means the save returned false. Only the status text is reset, and
 				// the form is kept as it is.
-				if (result == null)
+				if (tranDocData == null)
 				{
 					Program.MDI.SetProgressMsg("Ready", false);
 				}
 				else
 				{
-					string text = string.Empty;
+					string sAdjustmentMsg = string.Empty;
 					// Adjustment against open bills is offered only when the save created an
 					// adjustable entry and the setting allows it.
-					if (result.PartyAdjustableTranID > 0L && CachedCompanySetting.Default.SaleEnablePartyAdjustment)
+					if (tranDocData.PartyAdjustableTranID > 0L && CachedCompanySetting.Default.SaleEnablePartyAdjustment)
 					{
 						if (this._frmPartyAdj == null)
 						{
 							this._frmPartyAdj = new PartyAdjustmentDialog();
 						}
-						this._frmPartyAdj.SetPartyAdjustmentData(result.PartyAdjustableTranID, result.dteDocDate, this.chkConfirmation.Checked);
+						this._frmPartyAdj.SetPartyAdjustmentData(tranDocData.PartyAdjustableTranID, tranDocData.dteDocDate, this.chkConfirmation.Checked);
 						if (this._frmPartyAdj.ShowDialog(this) == DialogResult.OK && this._frmPartyAdj.TotalAdjustedAmount > 0.0)
 						{
-							text = string.Format(" and \r\n{0} document adjusted with total value {1:0.00} excluding auto adjustments", this._frmPartyAdj.TotalDocAdjusted, this._frmPartyAdj.TotalAdjustedAmount);
+							sAdjustmentMsg = string.Format(" and \r\n{0} document adjusted with total value {1:0.00} excluding auto adjustments", this._frmPartyAdj.TotalDocAdjusted, this._frmPartyAdj.TotalAdjustedAmount);
 						}
 					}
-					if (result.bolPrintRequested)
+					if (tranDocData.bolPrintRequested)
 					{
 						Cursor.Current = Cursors.Default;
 						// Printing goes ahead only if the copy setting step returns true.
-						if (this.UpdatePrintCopySetting(result))
+						if (this.UpdatePrintCopySetting(tranDocData))
 						{
-							this.PrintOrDisplayBill(result.iActualDocID, result.PrintCopyNumber);
+							this.PrintOrDisplayBill(tranDocData.iActualDocID, tranDocData.PrintCopyNumber);
 						}
 					}
 					this.UpdateAutoCompleteSources();
 					if (this.chkConfirmation.Checked)
 					{
 						Program.MDI.SetProgressMsg("Ready", false);
-						Msg.ShowInfo("The Document No. " + string.Format("{0:000000}", result.iShowDocID) + " is saved" + text);
+						Msg.ShowInfo("The Document No. " + string.Format("{0:000000}", tranDocData.iShowDocID) + " is saved" + sAdjustmentMsg);
 					}
 					// With confirmations off, the PDF is emailed without asking. With them on, the
 					// user is asked first.
-					if (CachedCompanySetting.Default.SaleDocEmailEnabled && !string.IsNullOrEmpty(result.PartyEmailID) && CachedCompanySetting.Default.SaleDocEmailSubject.Length > 0 && (!this.chkConfirmation.Checked || Msg.AskQuestion("Would you like to Email the bill as PDF?") == DialogResult.Yes))
+					if (CachedCompanySetting.Default.SaleDocEmailEnabled && !string.IsNullOrEmpty(tranDocData.PartyEmailID) && CachedCompanySetting.Default.SaleDocEmailSubject.Length > 0 && (!this.chkConfirmation.Checked || Msg.AskQuestion("Would you like to Email the bill as PDF?") == DialogResult.Yes))
 					{
-						this.EmailPDFSaleBill(result.iActualDocID, result.PartyEmailID);
+						this.EmailPDFSaleBill(tranDocData.iActualDocID, tranDocData.PartyEmailID);
 					}
 					// In single-document mode the form closes with OK after one save and is not
 					// reset for a new bill.
@@ -515,11 +515,11 @@ namespace WELMERIO.Forms.Transaction
 						// The settlement dialog is skipped for cash or bank sales and when the
 						// tender dialog is in use. A failure in it is reported but does not undo
 						// the save.
-						if (CachedCompanySetting.Default.SaleShowSettlementDialog && !result.IsSaleDocInCashBank && !this._bolTenderDialogEnabled)
+						if (CachedCompanySetting.Default.SaleShowSettlementDialog && !tranDocData.IsSaleDocInCashBank && !this._bolTenderDialogEnabled)
 						{
 							try
 							{
-								new PartySettlementDialog(Program.Logger, result.iPartyLedgerID, true, result.dteDocDate, result.UserID)
+								new PartySettlementDialog(Program.Logger, tranDocData.iPartyLedgerID, true, tranDocData.dteDocDate, tranDocData.UserID)
 								{
 									Font = base.Font
 								}.ShowDialog(this);
@@ -608,39 +608,39 @@ namespace WELMERIO.Forms.Transaction
 				{
 					throw e.Error;
 				}
-				TranDocData result = e.Result as TranDocData;
-				if (result == null)
+				TranDocData tranDocData = e.Result as TranDocData;
+				if (tranDocData == null)
 				{
 					Program.MDI.SetProgressMsg("Ready", false);
 				}
 				else
 				{
-					string text = string.Empty;
-					if (result.PartyAdjustableTranID > 0L && CachedCompanySetting.Default.PurchaseEnablePartyAdjustment)
+					string sAdjustmentMsg = string.Empty;
+					if (tranDocData.PartyAdjustableTranID > 0L && CachedCompanySetting.Default.PurchaseEnablePartyAdjustment)
 					{
 						if (this._frmPartyAdj == null)
 						{
 							this._frmPartyAdj = new PartyAdjustmentDialog();
 						}
-						this._frmPartyAdj.SetPartyAdjustmentData(result.PartyAdjustableTranID, result.dteDocDate, this.chkConfirmation.Checked);
+						this._frmPartyAdj.SetPartyAdjustmentData(tranDocData.PartyAdjustableTranID, tranDocData.dteDocDate, this.chkConfirmation.Checked);
 						if (this._frmPartyAdj.ShowDialog(this) == DialogResult.OK && this._frmPartyAdj.TotalAdjustedAmount > 0.0)
 						{
-							text = string.Format(" and \r\n{0} document adjusted with total value {1:0.00}", this._frmPartyAdj.TotalDocAdjusted, this._frmPartyAdj.TotalAdjustedAmount);
+							sAdjustmentMsg = string.Format(" and \r\n{0} document adjusted with total value {1:0.00}", this._frmPartyAdj.TotalDocAdjusted, this._frmPartyAdj.TotalAdjustedAmount);
 						}
 					}
-					if (result.bolPrintRequested)
+					if (tranDocData.bolPrintRequested)
 					{
 						Cursor.Current = Cursors.Default;
-						if (this.UpdatePrintCopySetting(result))
+						if (this.UpdatePrintCopySetting(tranDocData))
 						{
-							this.PrintOrDisplayBill(result.iActualDocID, result.PrintCopyNumber);
+							this.PrintOrDisplayBill(tranDocData.iActualDocID, tranDocData.PrintCopyNumber);
 						}
 					}
 					this.UpdateAutoCompleteSources();
 					if (this.chkConfirmation.Checked)
 					{
 						Program.MDI.SetProgressMsg("Ready", false);
-						Msg.ShowInfo("The Document No. " + string.Format("{0:000000}", result.iShowDocID) + " is updated" + text);
+						Msg.ShowInfo("The Document No. " + string.Format("{0:000000}", tranDocData.iShowDocID) + " is updated" + sAdjustmentMsg);
 					}
 					if (this._bolSingleDocMode)
 					{
@@ -665,7 +665,7 @@ namespace WELMERIO.Forms.Transaction
 						// instead of clearing for a new one.
 						this._fmCurrentFormMode = FormMode.ReadRecord;
 						this.PrepareComponentsCurrentMode();
-						this.LoadDocumentByDocumentID(result.iActualDocID, true);
+						this.LoadDocumentByDocumentID(tranDocData.iActualDocID, true);
 						this.tabControl.SelectTab(this.tbpProductDetails);
 						Dictionary<TranDocControl, object> dictionary = new Dictionary<TranDocControl, object>();
 						if (this._lbdmLedgerBalance != LedgerBalanceDisplayMode.NoDisplay)

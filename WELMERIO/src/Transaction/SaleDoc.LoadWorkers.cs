@@ -122,16 +122,16 @@ namespace WELMERIO.Forms.Transaction
                 //==========================================================
                 // 40. Returns the result.
                 //==========================================================
-                DataSet result = new DataSet();
-                result.Tables.Add(dtAgent);
-                result.Tables.Add(dtLocation);
-                result.Tables.Add(dtDisc);
-                result.Tables.Add(dtVAT);
-                result.Tables.Add(dtTax);
+                DataSet dsTransactionCache = new DataSet();
+                dsTransactionCache.Tables.Add(dtAgent);
+                dsTransactionCache.Tables.Add(dtLocation);
+                dsTransactionCache.Tables.Add(dtDisc);
+                dsTransactionCache.Tables.Add(dtVAT);
+                dsTransactionCache.Tables.Add(dtTax);
                 // The sleep is taken while the connection is still held, just before the result is
                 // handed back.
                 System.Threading.Thread.Sleep(Program.ThreadSleepTime);
-                e.Result = result;
+                e.Result = dsTransactionCache;
             }
         }
 
@@ -734,7 +734,7 @@ namespace WELMERIO.Forms.Transaction
             {
                 return;
             }
-            MyItem myUnit = dgv[(int)PDC.MainUnit,
+            MyItem myUnit = dgv[PDC.MainUnit,
                     pbl.GridRowIndex].Value as MyItem;
             if (myUnit == null)
             {
@@ -744,7 +744,7 @@ namespace WELMERIO.Forms.Transaction
             // balance of 25 with ConvF 12 shows 2.083.
             double balQty = Math.Round((pbl.Balance / myUnit.GetDicDoubleValue("ConvF")), 3);
             lblInfoStoreLevel.Text =
-                dgv[(int)PDC.Location, pbl.GridRowIndex].FormattedValue + " b/d";
+                dgv[PDC.Location, pbl.GridRowIndex].FormattedValue + " b/d";
             lblInfoStoreLevel.Visible = true;
             lblInfoStoreVal.Text = string.Format("{0} {1}",
                 balQty, myUnit.MyString);

@@ -555,7 +555,7 @@ namespace WELMERIO.Forms.Transaction
                     return;
                 }
 
-                RDataGridView dgvParent = (RDataGridView)((Control)vcmbProducts).Parent;
+                RDataGridView dgvParent = (RDataGridView)vcmbProducts.Parent;
                 int iRowIndex = dgvParent.CurrentCell.RowIndex;
 
                 string[] sSelectedRowData = e.SelectedRowData;

@@ -470,7 +470,7 @@ namespace WELMERIO.Forms.Transaction
                 iRowCount = dgvTermDetails.RowCount - 1;
                 int iTermAutoSL = 0;
                 TermGridData tgd = null;
-                double dRoundOffAmount = (double)numRoundOffAmount.Value;
+                double dRoundOffAmount = numRoundOffAmount.Value;
                 if (_iRoundOffLedgerID > 0 && dRoundOffAmount != 0)
                 {
                     tgd = new TermGridData();

@@ -239,8 +239,8 @@ namespace WELMERIO.Forms.Transaction
         {
             // The quantity sum is rounded to five decimals to hide floating point residue from
             // summing many fractional quantities.
-            double dblQuantity = Math.Round(DGVUtil.GetDGVColumnSum(dgvProducts, (int)PDC.QuantityValue), 5);
-            double dblAmount = DGVUtil.GetDGVColumnSum(dgvProducts, (int)PDC.Amount);
+            double dblQuantity = Math.Round(DGVUtil.GetDGVColumnSum(dgvProducts, PDC.QuantityValue), 5);
+            double dblAmount = DGVUtil.GetDGVColumnSum(dgvProducts, PDC.Amount);
 
             lblQtyTotal.Text = dblQuantity.ToString();
             // The amount total is not rounded beforehand; the format string gives two decimals.
@@ -513,7 +513,7 @@ namespace WELMERIO.Forms.Transaction
                 dgvProducts.Select();
                 // Enter in remarks moves into the grid at the first row's product cell; the key
                 // press is suppressed so no newline is added.
-                dgvProducts.Rows[0].Cells[(int)PDC.Product].Selected = true;
+                dgvProducts.Rows[0].Cells[PDC.Product].Selected = true;
 
                 e.SuppressKeyPress = true;
             }
@@ -523,7 +523,7 @@ namespace WELMERIO.Forms.Transaction
         {
             // As in the stock transfer and production windows, the product picker laid over the
             // product cell goes as soon as another column is entered, so the picked name shows.
-            if (rcmbProducts.Visible && e.ColumnIndex != (int)PDC.Product)
+            if (rcmbProducts.Visible && e.ColumnIndex != PDC.Product)
             {
                 rcmbProducts.SelectionFormObject.Visible = false;
                 rcmbProducts.Visible = false;
@@ -534,7 +534,7 @@ namespace WELMERIO.Forms.Transaction
             if (_fmCurrentFormMode == FormMode.ReadRecord || !dgvProducts.Focused)
                 return;
 
-            if (e.ColumnIndex == (int)PDC.Product)
+            if (e.ColumnIndex == PDC.Product)
             {
                 // Load Product Virtual Cache
                 if (_bolShowProductBalance)
@@ -553,7 +553,7 @@ namespace WELMERIO.Forms.Transaction
 
                 // Arranging Search criteria selection box 
                 rcmbProducts.Height = dgvProducts.CurrentRow.Height;
-                rcmbProducts.Width = dgvProducts.Columns[(int)PDC.Product].Width;
+                rcmbProducts.Width = dgvProducts.Columns[PDC.Product].Width;
                 rcmbProducts.Location = dgvProducts.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).Location;
                 rcmbProducts.Visible = true;
 
@@ -602,7 +602,7 @@ namespace WELMERIO.Forms.Transaction
 
                 rcmbProducts.ShowSelectionPopup();
             }
-            else if (e.ColumnIndex == (int)PDC.Ledger)
+            else if (e.ColumnIndex == PDC.Ledger)
             {
                 // The ledger pop-up is shown only when at least one ledger is loaded.
                 if (rcmbLedger.DataGridsObject.Rows.Count >= 1)
@@ -610,8 +610,8 @@ namespace WELMERIO.Forms.Transaction
 
                     // Arranging Search criteria selection box 
                     rcmbLedger.Height = dgvProducts.CurrentRow.Height;
-                    rcmbLedger.Width = dgvProducts.Columns[(int)PDC.Ledger].Width;
-                    rcmbLedger.Location = dgvProducts.GetCellDisplayRectangle((int)PDC.Ledger, e.RowIndex, false).Location;
+                    rcmbLedger.Width = dgvProducts.Columns[PDC.Ledger].Width;
+                    rcmbLedger.Location = dgvProducts.GetCellDisplayRectangle(PDC.Ledger, e.RowIndex, false).Location;
                     rcmbLedger.Visible = true;
 
                     // Setting row index for combo box selection
@@ -619,19 +619,19 @@ namespace WELMERIO.Forms.Transaction
                     if (mi != null)
                     {
                         rcmbLedger.Text1 = mi.MyString;
-                        DGVUtil.SetSelectedDGVRow(rcmbLedger.DataGridsObject, mi.MyLong.ToString(), (int)DGVLedger.ID);
+                        DGVUtil.SetSelectedDGVRow(rcmbLedger.DataGridsObject, mi.MyLong.ToString(), DGVLedger.ID);
                     }
                     else
                     {
                         rcmbLedger.Text1 = "";
                         // With no ledger in the cell, selection is looked up by ID "0".
-                        DGVUtil.SetSelectedDGVRow(rcmbLedger.DataGridsObject, "0", (int)DGVLedger.ID);
+                        DGVUtil.SetSelectedDGVRow(rcmbLedger.DataGridsObject, "0", DGVLedger.ID);
                     }
 
                     rcmbLedger.ShowSelectionPopup();
                 }
             }
-            else if (e.ColumnIndex == (int)PDC.CostCenter)
+            else if (e.ColumnIndex == PDC.CostCenter)
             {
                 // With the cost centre feature off, the cell is left untouched and no pop-up
                 // opens.
@@ -640,7 +640,7 @@ namespace WELMERIO.Forms.Transaction
                     return;
                 }
 
-                MyItem ledger = dgvProducts.Rows[e.RowIndex].Cells[(int)PDC.Ledger].Value as MyItem;
+                MyItem ledger = dgvProducts.Rows[e.RowIndex].Cells[PDC.Ledger].Value as MyItem;
                 // A cost centre is allowed only under a ledger that has cost centres enabled;
                 // otherwise any value in the cell is cleared.
                 if (ledger == null || !ledger.GetDicBoolValue("CostCenterEnabled"))
@@ -654,8 +654,8 @@ namespace WELMERIO.Forms.Transaction
                 {
                     // Arranging Search criteria selection box 
                     rcmbCostCenter.Height = dgvProducts.CurrentRow.Height;
-                    rcmbCostCenter.Width = dgvProducts.Columns[(int)PDC.CostCenter].Width;
-                    rcmbCostCenter.Location = dgvProducts.GetCellDisplayRectangle((int)PDC.CostCenter, e.RowIndex, false).Location;
+                    rcmbCostCenter.Width = dgvProducts.Columns[PDC.CostCenter].Width;
+                    rcmbCostCenter.Location = dgvProducts.GetCellDisplayRectangle(PDC.CostCenter, e.RowIndex, false).Location;
                     rcmbCostCenter.Visible = true;
 
                     // Setting row index for combo box selection
@@ -663,12 +663,12 @@ namespace WELMERIO.Forms.Transaction
                     if (mi != null)
                     {
                         rcmbCostCenter.Text1 = mi.MyString;
-                        DGVUtil.SetSelectedDGVRow(rcmbCostCenter.DataGridsObject, mi.MyLong.ToString(), (int)DGVCostCenter.ID);
+                        DGVUtil.SetSelectedDGVRow(rcmbCostCenter.DataGridsObject, mi.MyLong.ToString(), DGVCostCenter.ID);
                     }
                     else
                     {
                         rcmbCostCenter.Text1 = "";
-                        DGVUtil.SetSelectedDGVRow(rcmbCostCenter.DataGridsObject, "0", (int)DGVCostCenter.ID);
+                        DGVUtil.SetSelectedDGVRow(rcmbCostCenter.DataGridsObject, "0", DGVCostCenter.ID);
                     }
 
                     rcmbCostCenter.ShowSelectionPopup();
@@ -693,7 +693,7 @@ namespace WELMERIO.Forms.Transaction
 
         private void dgvProducts_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            if (e.ColumnIndex == (int)PDC.QuantityValue)
+            if (e.ColumnIndex == PDC.QuantityValue)
             {
                 // Quantity cell colour is reset only when negative balance checks are on, since
                 // only those checks colour the cell.
@@ -701,18 +701,18 @@ namespace WELMERIO.Forms.Transaction
                     return;
 
                 int rowID = e.RowIndex;
-                DGVUtil.ResetCellColor(dgvProducts[(int)PDC.QuantityValue, rowID]);
+                DGVUtil.ResetCellColor(dgvProducts[PDC.QuantityValue, rowID]);
             }
 
-            if (e.ColumnIndex == (int)PDC.Unit)
+            if (e.ColumnIndex == PDC.Unit)
             {
-                MyItem mi = dgvProducts[(int)PDC.Unit, e.RowIndex].Value as MyItem;
+                MyItem mi = dgvProducts[PDC.Unit, e.RowIndex].Value as MyItem;
                 if (mi != null)
                 {
                     // The conversion factor of the unit selected before editing is kept in the
                     // cell Tag, so that after the unit changes the old and new factors are both at
                     // hand.
-                    dgvProducts[(int)PDC.Unit, e.RowIndex].Tag = mi.GetDicDoubleValue("ConvF");
+                    dgvProducts[PDC.Unit, e.RowIndex].Tag = mi.GetDicDoubleValue("ConvF");
                 }
             }
         }

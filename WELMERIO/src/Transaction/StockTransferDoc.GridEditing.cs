@@ -65,7 +65,7 @@ namespace WELMERIO.Forms.Transaction
                 txtBarcode.Text = "";
                 tabControl.SelectTab(tbpProductDetails);
                 dgvProducts.Focus();
-                dgvProducts.Rows[0].Cells[1].Selected = true;
+                dgvProducts.Rows[0].Cells[PDC.BarcodeSearch].Selected = true;
                 e.SuppressKeyPress = true;
                 return;
             }
@@ -78,14 +78,14 @@ namespace WELMERIO.Forms.Transaction
                 // gives a value of 37.5.
                 for (int row = 0; row < dgvProducts.NewRowIndex; row++)
                 {
-                    if (dgvProducts[(int)PDC.BarcodeSearch, row].FormattedValue.ToString() == enteredBarcode)
+                    if (dgvProducts[PDC.BarcodeSearch, row].FormattedValue.ToString() == enteredBarcode)
                     {
-                        double qty = MyCore.GetDouble(dgvProducts[(int)PDC.QuantityValue, row].FormattedValue) + 1;
-                        dgvProducts[(int)PDC.QuantityValue, row].Value = qty;
+                        double qty = MyCore.GetDouble(dgvProducts[PDC.QuantityValue, row].FormattedValue) + 1;
+                        dgvProducts[PDC.QuantityValue, row].Value = qty;
 
-                        double rate = MyCore.GetDouble(dgvProducts[(int)PDC.Rate, row].FormattedValue);
+                        double rate = MyCore.GetDouble(dgvProducts[PDC.Rate, row].FormattedValue);
                         double val = Math.Round(rate * qty, 2);
-                        dgvProducts[(int)PDC.ProductValue, row].Value = val;
+                        dgvProducts[PDC.ProductValue, row].Value = val;
                         txtBarcode.Text = "";
                         CheckRowBalanceNegative(row);
                         return;

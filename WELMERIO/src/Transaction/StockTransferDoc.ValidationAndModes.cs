@@ -301,7 +301,7 @@ namespace WELMERIO.Forms.Transaction
                 cmbDestinationLocation.Select();
                 return false;
             }
-            if ((object)sourceLocation == (object)destinationLocation)
+            if (sourceLocation == destinationLocation)
             {
                 Msg.ShowWarning("Source and Destination location cannot be same");
                 cmbDestinationLocation.Select();
