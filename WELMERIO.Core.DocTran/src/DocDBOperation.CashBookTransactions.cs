@@ -199,9 +199,9 @@ namespace WELMERIO.Core.DocTran
             // Both postings use the same document type, ids, number, date and amount. Only the
             // ledger, the opposite ledger, the description and the Dr/Cr side change between the
             // two executions below.
-            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CashBook.ToString() as object;
-            sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID as object;
-            sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iNextPossibleNo as object;
+            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CashBook.ToString();
+            sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID;
+            sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iNextPossibleNo;
             sqlTranEnabledCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = vDocNo;
             sqlTranEnabledCmd.Parameters.Add("@vRefNo", SqlDbType.NVarChar, 50).Value = vRefNo;
             sqlTranEnabledCmd.Parameters.Add("@vUserID", SqlDbType.NVarChar, 15).Value = objUserID;
@@ -413,13 +413,13 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Add("@bolRegisteredParty", SqlDbType.Bit).Value = bolGSTRegisteredParty;
             sqlTranEnabledCmd.Parameters.Add("@vUserID", SqlDbType.NVarChar, 15).Value = objUserID;
 
-            long iDocID1 = 0;
+            long iInsertedDocID = 0;
             oCmdResult = sqlTranEnabledCmd.ExecuteScalar();
             if (oCmdResult != DBNull.Value)
             {
-                iDocID1 = Convert.ToInt64(oCmdResult);
+                iInsertedDocID = Convert.ToInt64(oCmdResult);
             }
-            if (iDocID1 <= 0)
+            if (iInsertedDocID <= 0)
             {
                 throw new Exception("Could not find last inserted Document number for Cash Book");
             }
@@ -452,7 +452,7 @@ namespace WELMERIO.Core.DocTran
             sqlCmd = sb.ToString();
             sqlTranEnabledCmd.CommandText = sqlCmd;
             sqlTranEnabledCmd.Parameters.Clear();
-            sqlTranEnabledCmd.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iDocID1;
+            sqlTranEnabledCmd.Parameters.Add("@iDocNo", SqlDbType.BigInt).Value = iInsertedDocID;
             sqlTranEnabledCmd.Parameters.Add("@iSL", SqlDbType.Int).Value = 1;
             sqlTranEnabledCmd.Parameters.Add("@vFlow", SqlDbType.NVarChar, 10).Value = sCashFlow;
             sqlTranEnabledCmd.Parameters.Add("@iLedgerID", SqlDbType.BigInt).Value = iTranLedgerID;
@@ -460,8 +460,8 @@ namespace WELMERIO.Core.DocTran
             // The cheque date, cheque number and bank are each stored as NULL when they are not
             // supplied, so a cash entry carries no cheque details.
             sqlTranEnabledCmd.Parameters.Add("@dteCheque", SqlDbType.SmallDateTime).Value = (dteCHDate.HasValue ? dteCHDate : DBNull.Value as object);
-            sqlTranEnabledCmd.Parameters.Add("@vChequeNo", SqlDbType.NVarChar, 100).Value = (string.IsNullOrEmpty(sCHNumber) ? DBNull.Value as object : sCHNumber as object);
-            sqlTranEnabledCmd.Parameters.Add("@vBank", SqlDbType.NVarChar, 255).Value = (string.IsNullOrEmpty(sBankName) ? DBNull.Value as object : sBankName as object);
+            sqlTranEnabledCmd.Parameters.Add("@vChequeNo", SqlDbType.NVarChar, 100).Value = (string.IsNullOrEmpty(sCHNumber) ? DBNull.Value as object : sCHNumber);
+            sqlTranEnabledCmd.Parameters.Add("@vBank", SqlDbType.NVarChar, 255).Value = (string.IsNullOrEmpty(sBankName) ? DBNull.Value as object : sBankName);
             sqlTranEnabledCmd.Parameters.Add("@vDescription", SqlDbType.NVarChar, 255).Value = sRowLevelDescription;
 
             sqlTranEnabledCmd.ExecuteNonQuery();
@@ -501,9 +501,9 @@ namespace WELMERIO.Core.DocTran
             sqlTranEnabledCmd.Parameters.Clear();
             sqlTranEnabledCmd.CommandText = sqlCmd;
             // The document type is CashBook for both receipts and payments on this path.
-            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CashBook.ToString() as object;
-            sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID1 as object;
-            sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iNextPossibleNo as object;
+            sqlTranEnabledCmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = DocumentType.CashBook.ToString();
+            sqlTranEnabledCmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iInsertedDocID;
+            sqlTranEnabledCmd.Parameters.Add("@iShowDocID", SqlDbType.BigInt).Value = iNextPossibleNo;
             sqlTranEnabledCmd.Parameters.Add("@vDocNo", SqlDbType.NVarChar, 16).Value = vDocNo;
             sqlTranEnabledCmd.Parameters.Add("@vRefNo", SqlDbType.NVarChar, 50).Value = vRefNo;
             sqlTranEnabledCmd.Parameters.Add("@vUserID", SqlDbType.NVarChar, 15).Value = objUserID;
@@ -573,7 +573,7 @@ namespace WELMERIO.Core.DocTran
                 sqlTranEnabledCmd.Parameters.Clear();
                 long iPartyLedgerID = iTranLedgerID;
                 DocumentType enmPartyAdjDocType = DocumentType.CashBook;
-                long iPartyAdjDocID = iDocID1;
+                long iPartyAdjDocID = iInsertedDocID;
                 DateTime dtePartyAdjDocDate = dteDocDate;
                 string sPartyAdjDocRefNo = string.Empty;
                 // A receipt from a party is recorded as a credit adjustable entry, and a payment
@@ -588,7 +588,7 @@ namespace WELMERIO.Core.DocTran
             // Parameters are cleared on exit so the shared command reaches the caller with no
             // leftover parameters.
             sqlTranEnabledCmd.Parameters.Clear();
-            iDocID = iDocID1;
+            iDocID = iInsertedDocID;
             // iShowDocID is the user-facing number, while iDocID is the identity key that the rows
             // and postings reference.
             iShowDocID = iNextPossibleNo;

@@ -23,11 +23,11 @@ namespace WELMERIO.Core.DocTran
         private static void InsertLedgerTransactionPurcSaleWithReturnDocs(SqlCommand sqlTranEnabledCmd, TranDocData ndsp, string sFormattedDocNo, string sRefNo)
         {
             bool hasPartyLedgerDistribution;
-            bool sAccDocDrContainsPartyLedger;
-            bool ItemsInLines;
-            bool ExpensesInLines;
-            bool QuotesInLines;
-            bool SchemeInLines;
+            bool bolPartyLedgerOnDr;
+            bool bolMainLedgersOnDr;
+            bool bolTaxLedgersOnDr;
+            bool bolTermLedgersOnDr;
+            bool bolDiscountLedgersOnDr;
             object oPartyLedgerIDIfPossible;
             // With no distribution list the whole net amount goes to the party ledger. With one
             // entry the party ledger is still the opposite ledger of the other rows. With several
@@ -49,27 +49,27 @@ namespace WELMERIO.Core.DocTran
             }
             string sQuer = " INSERT INTO LedgerTransaction\r\n             ( \r\n              iLedgerID, \r\n              dteTranDate, \r\n              vTranDescription, \r\n              dTranAmount, \r\n              vDrCr, \r\n              vDocType,\r\n              iDocIDRef, \r\n              iShowDocID, \r\n              vDocNo, \r\n              vRefNo,\r\n              vUserID,\r\n              iOppLedgerID     ) \r\n                 VALUES \r\n            ( \r\n                 @iLedgerID, \r\n                 @dteTranDate, \r\n                 @vTranDescription, \r\n                 @dTranAmount, \r\n                 @vDrCr, \r\n                 @vDocType,\r\n                 @iDocIDRef, \r\n                 @iShowDocID, \r\n                 @vDocNo,\r\n                 @vRefNo,\r\n                 @vUserID,\r\n                 @iOppLedgerID )";
             Dictionary<long, double> LedgersToPost = null;
-            Dictionary<string, double> ItemsToPost = null;
-            Dictionary<long, double> ExtraLedgersToPost = null;
-            Dictionary<long, double> RoundingLedgersToPost = null;
+            Dictionary<string, double> DiscountLedgersToPost = null;
+            Dictionary<long, double> TaxLedgersToPost = null;
+            Dictionary<long, double> TermLedgersToPost = null;
             // Purchase and sale return debit the item, expense and rounding ledgers and credit the
             // party. Sale and purchase return do the reverse and debit the party. Any other
             // document type is rejected before anything is posted.
             if ((ndsp.docType == DocumentType.Purchase) || (ndsp.docType == DocumentType.SaleReturn))
             {
-                ItemsInLines = true;
-                ExpensesInLines = true;
-                QuotesInLines = true;
-                SchemeInLines = false;
-                sAccDocDrContainsPartyLedger = false;
+                bolMainLedgersOnDr = true;
+                bolTaxLedgersOnDr = true;
+                bolTermLedgersOnDr = true;
+                bolDiscountLedgersOnDr = false;
+                bolPartyLedgerOnDr = false;
             }
             else if ((ndsp.docType == DocumentType.Sale) || (ndsp.docType == DocumentType.PurchaseReturn))
             {
-                ItemsInLines = false;
-                ExpensesInLines = false;
-                QuotesInLines = false;
-                SchemeInLines = true;
-                sAccDocDrContainsPartyLedger = true;
+                bolMainLedgersOnDr = false;
+                bolTaxLedgersOnDr = false;
+                bolTermLedgersOnDr = false;
+                bolDiscountLedgersOnDr = true;
+                bolPartyLedgerOnDr = true;
             }
             else
             {
@@ -77,10 +77,10 @@ namespace WELMERIO.Core.DocTran
             }
             // Fills the four ledger maps from the document. Their positive values lie on the side
             // chosen above, and negative values are posted to the other side.
-            InitLedgerBalancesToPost(out LedgersToPost, out ItemsToPost, out ExtraLedgersToPost, out RoundingLedgersToPost, ndsp);
+            InitLedgerBalancesToPost(out LedgersToPost, out DiscountLedgersToPost, out TaxLedgersToPost, out TermLedgersToPost, ndsp);
             double qDebit = 0.0;
             double qCredit = 0.0;
-            if (ItemsInLines)
+            if (bolMainLedgersOnDr)
             {
                 qDebit += LedgersToPost.Values.Sum();
             }
@@ -88,31 +88,31 @@ namespace WELMERIO.Core.DocTran
             {
                 qCredit += LedgersToPost.Values.Sum();
             }
-            if (ExpensesInLines)
+            if (bolTaxLedgersOnDr)
             {
-                qDebit += ExtraLedgersToPost.Values.Sum();
+                qDebit += TaxLedgersToPost.Values.Sum();
             }
             else
             {
-                qCredit += ExtraLedgersToPost.Values.Sum();
+                qCredit += TaxLedgersToPost.Values.Sum();
             }
-            if (QuotesInLines)
+            if (bolTermLedgersOnDr)
             {
-                qDebit += RoundingLedgersToPost.Values.Sum();
+                qDebit += TermLedgersToPost.Values.Sum();
             }
             else
             {
-                qCredit += RoundingLedgersToPost.Values.Sum();
+                qCredit += TermLedgersToPost.Values.Sum();
             }
-            if (SchemeInLines)
+            if (bolDiscountLedgersOnDr)
             {
-                qDebit += ItemsToPost.Values.Sum();
+                qDebit += DiscountLedgersToPost.Values.Sum();
             }
             else
             {
-                qCredit = ItemsToPost.Values.Sum();
+                qCredit = DiscountLedgersToPost.Values.Sum();
             }
-            if (sAccDocDrContainsPartyLedger)
+            if (bolPartyLedgerOnDr)
             {
                 qDebit += ndsp.dTotalNetAmount;
             }
@@ -136,19 +136,19 @@ namespace WELMERIO.Core.DocTran
                 // The round-off ledger must be set in company settings and already be one of the
                 // document's rounding ledgers. Otherwise even a small difference aborts the
                 // posting.
-                if ((rndLdgID > 0L) && RoundingLedgersToPost.Keys.Contains<long>(rndLdgID))
+                if ((rndLdgID > 0L) && TermLedgersToPost.Keys.Contains<long>(rndLdgID))
                 {
                     // This keeps the debit total equal to the credit total. For example, with
                     // debit 100.30 and credit 100.00 the difference is 0.30. If rounding sits on
                     // the debit side, the round-off amount drops by 0.30. If it sits on the credit
                     // side, it rises by 0.30.
-                    if (QuotesInLines)
+                    if (bolTermLedgersOnDr)
                     {
-                        RoundingLedgersToPost[rndLdgID] -= qDiff;
+                        TermLedgersToPost[rndLdgID] -= qDiff;
                     }
                     else
                     {
-                        RoundingLedgersToPost[rndLdgID] += qDiff;
+                        TermLedgersToPost[rndLdgID] += qDiff;
                     }
                 }
                 else
@@ -181,67 +181,67 @@ namespace WELMERIO.Core.DocTran
                 // stored amount is never negative.
                 if (dVal >= 0.0)
                 {
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = ItemsInLines ? "Dr" : "Cr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolMainLedgersOnDr ? "Dr" : "Cr";
                 }
                 else
                 {
                     dVal = Math.Abs(dVal);
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = ItemsInLines ? "Cr" : "Dr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolMainLedgersOnDr ? "Cr" : "Dr";
                 }
                 sqlTranEnabledCmd.Parameters["@dTranAmount"].Value = dVal;
                 sqlTranEnabledCmd.Parameters["@iOppLedgerID"].Value = oPartyLedgerIDIfPossible;
                 sqlTranEnabledCmd.ExecuteNonQuery();
             }
             char[] cTokenSeparator = new char[] { '#' };
-            foreach (string sCode in ItemsToPost.Keys)
+            foreach (string sCode in DiscountLedgersToPost.Keys)
             {
                 // Keys have the form ledger#oppositeLedger. They are split at the first '#' only,
                 // so the second part is the opposite ledger of this row.
                 string[] itemSchemeLedgers = sCode.Split(cTokenSeparator, 2);
                 sqlTranEnabledCmd.Parameters["@iLedgerID"].Value = itemSchemeLedgers[0];
-                double dVal = ItemsToPost[sCode];
+                double dVal = DiscountLedgersToPost[sCode];
                 if (dVal >= 0.0)
                 {
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = SchemeInLines ? "Dr" : "Cr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolDiscountLedgersOnDr ? "Dr" : "Cr";
                 }
                 else
                 {
                     dVal = Math.Abs(dVal);
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = SchemeInLines ? "Cr" : "Dr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolDiscountLedgersOnDr ? "Cr" : "Dr";
                 }
                 sqlTranEnabledCmd.Parameters["@dTranAmount"].Value = dVal;
                 sqlTranEnabledCmd.Parameters["@iOppLedgerID"].Value = itemSchemeLedgers[1];
                 sqlTranEnabledCmd.ExecuteNonQuery();
             }
-            foreach (long iLId in ExtraLedgersToPost.Keys)
+            foreach (long iLId in TaxLedgersToPost.Keys)
             {
                 sqlTranEnabledCmd.Parameters["@iLedgerID"].Value = iLId;
-                double dVal = ExtraLedgersToPost[iLId];
+                double dVal = TaxLedgersToPost[iLId];
                 if (dVal >= 0.0)
                 {
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = ExpensesInLines ? "Dr" : "Cr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolTaxLedgersOnDr ? "Dr" : "Cr";
                 }
                 else
                 {
                     dVal = Math.Abs(dVal);
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = ExpensesInLines ? "Cr" : "Dr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolTaxLedgersOnDr ? "Cr" : "Dr";
                 }
                 sqlTranEnabledCmd.Parameters["@dTranAmount"].Value = dVal;
                 sqlTranEnabledCmd.Parameters["@iOppLedgerID"].Value = oPartyLedgerIDIfPossible;
                 sqlTranEnabledCmd.ExecuteNonQuery();
             }
-            foreach (long iLId in RoundingLedgersToPost.Keys)
+            foreach (long iLId in TermLedgersToPost.Keys)
             {
                 sqlTranEnabledCmd.Parameters["@iLedgerID"].Value = iLId;
-                double dVal = RoundingLedgersToPost[iLId];
+                double dVal = TermLedgersToPost[iLId];
                 if (dVal >= 0.0)
                 {
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = QuotesInLines ? "Dr" : "Cr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolTermLedgersOnDr ? "Dr" : "Cr";
                 }
                 else
                 {
                     dVal = Math.Abs(dVal);
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = QuotesInLines ? "Cr" : "Dr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolTermLedgersOnDr ? "Cr" : "Dr";
                 }
                 sqlTranEnabledCmd.Parameters["@dTranAmount"].Value = dVal;
                 sqlTranEnabledCmd.Parameters["@iOppLedgerID"].Value = oPartyLedgerIDIfPossible;
@@ -269,12 +269,12 @@ namespace WELMERIO.Core.DocTran
                     double dVal = partyLedger.Amount;
                     if (dVal >= 0.0)
                     {
-                        sqlTranEnabledCmd.Parameters["@vDrCr"].Value = sAccDocDrContainsPartyLedger ? "Dr" : "Cr";
+                        sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolPartyLedgerOnDr ? "Dr" : "Cr";
                     }
                     else
                     {
                         dVal = Math.Abs(dVal);
-                        sqlTranEnabledCmd.Parameters["@vDrCr"].Value = sAccDocDrContainsPartyLedger ? "Cr" : "Dr";
+                        sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolPartyLedgerOnDr ? "Cr" : "Dr";
                     }
                     sqlTranEnabledCmd.Parameters["@dTranAmount"].Value = dVal;
                     // The description is replaced per entry. These rows come last, so no later row
@@ -291,12 +291,12 @@ namespace WELMERIO.Core.DocTran
                 double dVal = ndsp.dTotalNetAmount;
                 if (dVal >= 0.0)
                 {
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = sAccDocDrContainsPartyLedger ? "Dr" : "Cr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolPartyLedgerOnDr ? "Dr" : "Cr";
                 }
                 else
                 {
                     dVal = Math.Abs(dVal);
-                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = sAccDocDrContainsPartyLedger ? "Cr" : "Dr";
+                    sqlTranEnabledCmd.Parameters["@vDrCr"].Value = bolPartyLedgerOnDr ? "Cr" : "Dr";
                 }
                 sqlTranEnabledCmd.Parameters["@dTranAmount"].Value = dVal;
                 sqlTranEnabledCmd.ExecuteNonQuery();
@@ -434,36 +434,36 @@ namespace WELMERIO.Core.DocTran
         /// </summary>
         public static string GetTranDocumentAdditionalTableName(DocumentType docType)
         {
-            string str;
+            string sTableName;
             if (docType == DocumentType.Purchase)
             {
-                str = "PurchaseTemplateData";
+                sTableName = "PurchaseTemplateData";
             }
             else if (docType == DocumentType.PurchaseReturn)
             {
-                str = "PurchaseReturnTemplateData";
+                sTableName = "PurchaseReturnTemplateData";
             }
             else if (docType == DocumentType.Sale)
             {
-                str = "SaleTemplateData";
+                sTableName = "SaleTemplateData";
             }
             else if (docType == DocumentType.SaleReturn)
             {
-                str = "SaleReturnTemplateData";
+                sTableName = "SaleReturnTemplateData";
             }
             else if (docType == DocumentType.PurchaseOrder)
             {
-                str = "PurchaseOrderTemplateData";
+                sTableName = "PurchaseOrderTemplateData";
             }
             else if (docType == DocumentType.SaleOrder)
             {
-                str = "SaleOrderTemplateData";
+                sTableName = "SaleOrderTemplateData";
             }
             else
             {
                 throw new ArgumentException("Invalid document type in the context");
             }
-            return str;
+            return sTableName;
         }
 
         /// <summary>

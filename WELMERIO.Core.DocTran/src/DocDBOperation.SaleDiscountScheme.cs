@@ -551,7 +551,7 @@ namespace WELMERIO.Core.DocTran
             StringBuilder sbSQL = new StringBuilder();
             // Starts as true, so cash and bank parties, who skip the province check, always get the CGST/SGST
             // split.
-            bool bolIsReverseGSTApplicable = true;
+            bool bolIsCGSTSGSTApplicable = true;
             SqlCommand cmmd = new SqlCommand();
             if (ptPartyType != PartyType.CashBank)
             {
@@ -569,7 +569,7 @@ namespace WELMERIO.Core.DocTran
                 // The company province is read from cached settings, so the check uses whatever
                 // value was cached at the time of the call.
                 cmmd.Parameters.Add("@iProvinceID", SqlDbType.BigInt).Value = CachedCompanySetting.Default.CompanyProvinceID;
-                bolIsReverseGSTApplicable = dbh.IsTupleExist(cmmd);
+                bolIsCGSTSGSTApplicable = dbh.IsTupleExist(cmmd);
             }
             sbSQL.Length = 0;
             sbSQL.AppendLine(";WITH GSTRule AS");
@@ -611,22 +611,22 @@ namespace WELMERIO.Core.DocTran
             // changed.
             if (dtTax.Rows.Count == 0) { return; }
 
-            long iCessLedgerID, iIGSTLedgerID, iCGSTLedgerID, iSGSTLedgerID;
+            long iCessTypeID, iIGSTTypeID, iCGSTTypeID, iSGSTTypeID;
             // The input/output flag chooses the tax type IDs for each line, kept apart from the
             // posting ledgers chosen below.
             if (bolInputElseOutputTax)
             {
-                iCessLedgerID = CachedCompanySetting.Default.CessInputTypeID;
-                iIGSTLedgerID = CachedCompanySetting.Default.IGSTInputTypeID;
-                iCGSTLedgerID = CachedCompanySetting.Default.CGSTInputTypeID;
-                iSGSTLedgerID = CachedCompanySetting.Default.SGSTInputTypeID;
+                iCessTypeID = CachedCompanySetting.Default.CessInputTypeID;
+                iIGSTTypeID = CachedCompanySetting.Default.IGSTInputTypeID;
+                iCGSTTypeID = CachedCompanySetting.Default.CGSTInputTypeID;
+                iSGSTTypeID = CachedCompanySetting.Default.SGSTInputTypeID;
             }
             else
             {
-                iCessLedgerID = CachedCompanySetting.Default.CessOutputTypeID;
-                iIGSTLedgerID = CachedCompanySetting.Default.IGSTOutputTypeID;
-                iCGSTLedgerID = CachedCompanySetting.Default.CGSTOutputTypeID;
-                iSGSTLedgerID = CachedCompanySetting.Default.SGSTOutputTypeID;
+                iCessTypeID = CachedCompanySetting.Default.CessOutputTypeID;
+                iIGSTTypeID = CachedCompanySetting.Default.IGSTOutputTypeID;
+                iCGSTTypeID = CachedCompanySetting.Default.CGSTOutputTypeID;
+                iSGSTTypeID = CachedCompanySetting.Default.SGSTOutputTypeID;
             }
             long iCessPostingID, iIGSTPostingID, iCGSTPostingID, iSGSTPostingID;
             // Reverse charge changes only the posting ledgers. The tax type IDs chosen above stay
@@ -658,18 +658,18 @@ namespace WELMERIO.Core.DocTran
                 {
                     LIDataRow liDR = new LIDataRow(++iSlNo,
                         Convert.ToDouble(dtTax.Rows[roww]["dTaxPercent"]), 0,
-                        iCessLedgerID, iCessPostingID, strBasedOn);
+                        iCessTypeID, iCessPostingID, strBasedOn);
                     liDC.LIDataList.Add(liDR);
                 }
                 else
                 {
                     // A party outside the company's province gets the whole percent on one IGST
                     // line.
-                    if (!bolIsReverseGSTApplicable)
+                    if (!bolIsCGSTSGSTApplicable)
                     {
                         LIDataRow liDR = new LIDataRow(++iSlNo,
                             Convert.ToDouble(dtTax.Rows[roww]["dTaxPercent"]), 0,
-                            iIGSTLedgerID, iIGSTPostingID, strBasedOn);
+                            iIGSTTypeID, iIGSTPostingID, strBasedOn);
                         liDC.LIDataList.Add(liDR);
                     }
                     else
@@ -678,14 +678,14 @@ namespace WELMERIO.Core.DocTran
                         // SGST, e.g. 18 gives 9 and 9, and 5 gives 2.5 and 2.5.
                         LIDataRow liDRCGST = new LIDataRow(++iSlNo,
                             Math.Round(Convert.ToDouble(dtTax.Rows[roww]["dTaxPercent"]) / 2, 2), 0,
-                            iCGSTLedgerID, iCGSTPostingID, strBasedOn);
+                            iCGSTTypeID, iCGSTPostingID, strBasedOn);
                         liDC.LIDataList.Add(liDRCGST);
 
                         // SGST uses the same halved percent as CGST, so the two lines always carry
                         // equal rates.
                         LIDataRow liDRSGST = new LIDataRow(++iSlNo,
                             Math.Round(Convert.ToDouble(dtTax.Rows[roww]["dTaxPercent"]) / 2, 2), 0,
-                            iSGSTLedgerID, iSGSTPostingID, strBasedOn);
+                            iSGSTTypeID, iSGSTPostingID, strBasedOn);
                         liDC.LIDataList.Add(liDRSGST);
                     }
                 }

@@ -29,9 +29,9 @@ namespace WELMERIO.Core.DocTran
             SqlCommand Command;
             SqlTransaction trans = null;
 
-            // Holds the identity of the inserted document header, not a ledger id. It stays 0
+            // Holds the identity of the inserted document header. It stays 0
             // until the header insert succeeds.
-            Int64 tMainLedgerID = 0;
+            Int64 tActualDocID = 0;
             string tSQL;
             object FuncRes;
 
@@ -43,7 +43,7 @@ namespace WELMERIO.Core.DocTran
                 string tSeries;
                 Int64 tSL;
                 string tDocNo;
-                Int64 tDocID = 0;
+                Int64 tNextShowDocID = 0;
 
                 string tPartyLedgerNature;
                 string CrDr;
@@ -87,20 +87,20 @@ namespace WELMERIO.Core.DocTran
                     tSQL = "SELECT ISNULL(MAX(iShowID), 0)+1 AS iNextPossibleID FROM " + ndsp.DocTableName + " WITH (UPDLOCK, HOLDLOCK)";
                     Command.CommandText = tSQL;
 
-                    tDocID = 0;
+                    tNextShowDocID = 0;
                     FuncRes = Command.ExecuteScalar();
                     // ISNULL means the query returns 1 on an empty table, so the DBNull and <=0
                     // checks only guard against an unexpected result.
                     if (FuncRes != DBNull.Value)
                     {
-                        tDocID = Convert.ToInt64(FuncRes);
+                        tNextShowDocID = Convert.ToInt64(FuncRes);
                     }
 
-                    if (tDocID <= 0)
+                    if (tNextShowDocID <= 0)
                     {
                         throw new Exception("Could not generate next Document number");
                     }
-                    ndsp.iShowDocID = tDocID;
+                    ndsp.iShowDocID = tNextShowDocID;
                 }
 
 
@@ -469,23 +469,23 @@ namespace WELMERIO.Core.DocTran
 
 
                 //Reset Documet Master ID
-                tMainLedgerID = 0;
+                tActualDocID = 0;
                 // Runs the INSERT and the trailing SELECT SCOPE_IDENTITY() together, so the
                 // returned value is the new header's identity within this scope.
                 FuncRes = Command.ExecuteScalar();
                 if (FuncRes != DBNull.Value)
                 {
-                    tMainLedgerID = Convert.ToInt64(FuncRes);
+                    tActualDocID = Convert.ToInt64(FuncRes);
                 }
 
-                if (tMainLedgerID <= 0)
+                if (tActualDocID <= 0)
                 {
                     throw new Exception("Could not find last inserted Document number");
                 }
 
                 // This must be set before the row-level, additional-data, ledger and stock steps,
                 // because they receive ndsp and key their rows to the actual id.
-                ndsp.iActualDocID = tMainLedgerID;
+                ndsp.iActualDocID = tActualDocID;
 
                 //Save Doc Row-Level Data
                 AddRowLevelData(Command, ndsp);
@@ -508,11 +508,11 @@ namespace WELMERIO.Core.DocTran
                 {
                     if (ndsp.lstPartyLedgerDistribution != null)
                     {
-                        PartyTenderLedgerData tClsLedgerDetail = new PartyTenderLedgerData(ndsp.iPartyLedgerID, ndsp.dTotalNetAmount, ndsp.sDocRemarks);
+                        PartyTenderLedgerData tPartyLedgerDetail = new PartyTenderLedgerData(ndsp.iPartyLedgerID, ndsp.dTotalNetAmount, ndsp.sDocRemarks);
                         for (int i = 0; i < ndsp.lstPartyLedgerDistribution.Count; i++)
                         {
                             PartyTenderLedgerData pCasLedgerDtl = ndsp.lstPartyLedgerDistribution[i];
-                            if (pCasLedgerDtl.LedgerID != tClsLedgerDetail.LedgerID)
+                            if (pCasLedgerDtl.LedgerID != tPartyLedgerDetail.LedgerID)
                             {
                                 string tSaleDocBillPrefix = pCasLedgerDtl.Description;
                                 // The prefix is the description text before the last '»'. With no
@@ -524,13 +524,13 @@ namespace WELMERIO.Core.DocTran
                                 }
                                 string tSaleDocRemarks = string.Format("Advance received against Sale Document No. {0:000000}.", ndsp.iShowDocID);
 
-                                SaveCashReceiveAgainstSaleWithPartyAdjustment(Command, ndsp.dteDocDate, ndsp.iActualDocID, pCasLedgerDtl.LedgerID, tClsLedgerDetail.LedgerID, pCasLedgerDtl.Amount, tSaleDocRemarks, tSaleDocBillPrefix, ndsp.UserID);
+                                SaveCashReceiveAgainstSaleWithPartyAdjustment(Command, ndsp.dteDocDate, ndsp.iActualDocID, pCasLedgerDtl.LedgerID, tPartyLedgerDetail.LedgerID, pCasLedgerDtl.Amount, tSaleDocRemarks, tSaleDocBillPrefix, ndsp.UserID);
                             }
                         }
                         //Add Net Sale Bill
-                        tClsLedgerDetail.Amount = ndsp.dTotalNetAmount;
+                        tPartyLedgerDetail.Amount = ndsp.dTotalNetAmount;
                         ndsp.lstPartyLedgerDistribution.Clear();
-                        ndsp.lstPartyLedgerDistribution.Add(tClsLedgerDetail);
+                        ndsp.lstPartyLedgerDistribution.Add(tPartyLedgerDetail);
                     }
                 }
 

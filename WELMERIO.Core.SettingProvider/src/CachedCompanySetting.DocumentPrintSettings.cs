@@ -1212,7 +1212,7 @@ namespace WELMERIO.Core.SettingProvider
             }
             get
             {
-                return _sFrontDeskDatabaseVersion;
+                return _verFrontDeskDatabaseVersion;
             }
         }
         public System.String WELMERIODemoLicenseKey

@@ -603,7 +603,7 @@ namespace WELMERIO.Core.SettingProvider
             // The Version constructor throws on text that is not a version, such as a single
             // number like "1" or letters. This read is outside the try/catch, so a bad stored
             // value ends the load here.
-            _sFrontDeskDatabaseVersion = new Version(RawCompanySetting.Setting.GetSetting("FRONTDESK_DATABASE_VERSION", "1.0").ToString());
+            _verFrontDeskDatabaseVersion = new Version(RawCompanySetting.Setting.GetSetting("FRONTDESK_DATABASE_VERSION", "1.0").ToString());
 
             // The two bank slots are independent. Either slot can be partly filled, and nothing
             // here checks that the fields in a slot agree with each other.

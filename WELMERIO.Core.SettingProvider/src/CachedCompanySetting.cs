@@ -489,10 +489,10 @@ namespace WELMERIO.Core.SettingProvider
 
         private static string _sFrontDeskDatabaseName = null;
         /// <summary>
-        /// This is a Version object, not a string, despite the field prefix. It stays null until a
+        /// This is a Version object, not a string. It stays null until a
         /// version is assigned, so it must be checked before comparing.
         /// </summary>
-        private static Version _sFrontDeskDatabaseVersion = null;
+        private static Version _verFrontDeskDatabaseVersion = null;
         private static string _sWELMERIODemoLicenseKey = null;
         /// <summary>
         /// This flag starts false, so any check that reads it before a value is loaded sees false.
