@@ -320,6 +320,51 @@ namespace WELMERIO.Tests
             }
         }
 
+        // Reports > Balance Sheet, every view: entries dated the day after the picked date (a balance sheet ledger and a
+        // profit and loss one) are left out of that date's balances, and counted from the day after on.
+        [Fact]
+        public void BalanceSheetLeavesOutTheNextDaysEntries()
+        {
+            DateTime dteDate = CachedCompanySetting.Default.GetFirstDateOfFinancialYear().AddDays(9);
+            string sInsert = "INSERT INTO LedgerTransaction (dteTranDate, dTranAmount, iLedgerID, vDrCr, vDocType, vTranDescription) " +
+                "SELECT TOP 1 '" + dteDate.AddDays(1).ToString("yyyy-MM-dd") + "', 4321, G.iLedgerID, N'Dr', N'Journal', N'NEXT DAY TEST' FROM GLedger AS G " +
+                "INNER JOIN LedgerType AS T ON G.iLedgerTypeID = T.iLedgerTypeID WHERE T.cFinalAccountID = '{0}' ORDER BY G.iLedgerID";
+            using (BalanceSheet frm = new BalanceSheet())
+            {
+                Func<DateTime, string> show = d =>
+                {
+                    F<WELMERIO.Controls.Custom.DateTimeWriterPicker>(frm, "dtpDate").Value = d;
+                    F<Button>(frm, "cmdRefresh").PerformClick();
+                    return string.Join("|", F<DataGridView>(frm, "dgvResult").Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => Convert.ToString(c.Value)));
+                };
+                List<string> before = new List<string>(), after = new List<string>();
+                string sNextDay = null;
+                List<string> seen = WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    Pump(300);
+                    ComboBox cmbView = F<ComboBox>(frm, "cmbBSView");
+                    for (int i = 0; i < cmbView.Items.Count; i++) { cmbView.SelectedIndex = i; before.Add(show(dteDate)); }
+                    using (DBH dbh = new DBH(true, MainFormsFixture.DbName))
+                        dbh.ExecuteNonQuery(string.Format(sInsert, "B") + "; " + string.Format(sInsert, "P"), true);
+                    try
+                    {
+                        for (int i = 0; i < cmbView.Items.Count; i++) { cmbView.SelectedIndex = i; after.Add(show(dteDate)); }
+                        cmbView.SelectedIndex = 0;
+                        sNextDay = show(dteDate.AddDays(1));
+                    }
+                    finally
+                    {
+                        using (DBH dbh = new DBH(true, MainFormsFixture.DbName))
+                            dbh.ExecuteNonQuery("DELETE FROM LedgerTransaction WHERE vTranDescription = N'NEXT DAY TEST'", true);
+                    }
+                });
+                Assert.Empty(seen);
+                Assert.Equal(before, after);
+                Assert.NotEqual(after[0], sNextDay);
+            }
+        }
+
         // Theme customizer: a colour changed in the property grid is applied to the preview, and OK reports the theme changed.
         [Fact]
         public void ThemeCustomizerAppliesAChangedColourAndAcceptsIt()

@@ -722,7 +722,7 @@ namespace WELMERIO.Forms
         {
             string sQuery;
             double dStockpl, dClosingStock;
-            // The queries keep rows dated on or before this moment, one day after the picked date,
+            // The queries keep rows dated before this moment, one day after the picked date,
             // so entries stamped at any time on the picked date are counted. Rows with no date are
             // counted for every date.
             DateTime BSDate = this.dtpDate.Value.AddDays(1.0);
@@ -743,7 +743,7 @@ namespace WELMERIO.Forms
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Cr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vGroupName, vDrCr, iShortIndex) IT 
 GROUP BY vGroupName 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 " : "") + "ORDER BY MAX(iShortIndex)";
@@ -782,7 +782,7 @@ GROUP BY vGroupName
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
          vLedgerNature <> N'Stock' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vGroupName, vDrCr, iShortIndex 
    UNION 
    SELECT N'Current Assets' AS vGroupName, @CLOSING_STOCK AS dAmount, 2 AS iShortIndex  
@@ -806,7 +806,7 @@ GROUP BY vGroupName
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vGroupName, vDrCr, iShortIndex) IT 
 GROUP BY vGroupName 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 \r\n" : "") + "ORDER BY MAX(iShortIndex)";
@@ -964,7 +964,7 @@ GROUP BY vGroupName
         {
             string sQuery;
             double dStockpl, dClosingStock;
-            // Counts rows dated up to this moment, one day after the picked date, and rows with no
+            // Counts rows dated before this moment, one day after the picked date, and rows with no
             // date.
             DateTime BSDate = this.dtpDate.Value.AddDays(1.0);
             DataTable dtTemp = new DataTable();
@@ -980,7 +980,7 @@ GROUP BY vGroupName
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Cr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vLedgerNature, vDrCr, iShortIndex) IT 
 GROUP BY vLedgerNature 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 " : "") + "ORDER BY MAX(iShortIndex)";
@@ -1015,7 +1015,7 @@ GROUP BY vLedgerNature
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
          vLedgerNature <> N'Stock' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vLedgerNature, vDrCr, iShortIndex 
    UNION 
    SELECT N'Current Assets' AS vLedgerNature, @CLOSING_STOCK AS dAmount, 2 AS iShortIndex  
@@ -1038,7 +1038,7 @@ GROUP BY vLedgerNature
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vLedgerNature, vDrCr, iShortIndex) IT 
 GROUP BY vLedgerNature 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 \r\n" : "") + "ORDER BY MAX(iShortIndex)";
@@ -1190,7 +1190,7 @@ GROUP BY vLedgerNature
         {
             string sQuery;
             double dStockpl, dClosingStock;
-            // Counts rows dated up to this moment, one day after the picked date, and rows with no
+            // Counts rows dated before this moment, one day after the picked date, and rows with no
             // date.
             DateTime BSDate = this.dtpDate.Value.AddDays(1.0);
             DataTable dtTemp = new DataTable();
@@ -1206,7 +1206,7 @@ GROUP BY vLedgerNature
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Cr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vTypeName, vDrCr, iShortIndex) IT 
 GROUP BY vTypeName 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 " : "") + "ORDER BY MAX(iShortIndex)";
@@ -1242,7 +1242,7 @@ GROUP BY vTypeName
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
          vTypeName <> N'Stock' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vTypeName, vDrCr, iShortIndex 
    UNION 
    SELECT N'Current Asset' AS vTypeName, @CLOSING_STOCK AS dAmount, 2 AS iShortIndex  
@@ -1265,7 +1265,7 @@ GROUP BY vTypeName
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vTypeName, vDrCr, iShortIndex) IT 
 GROUP BY vTypeName 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 \r\n" : "") + "ORDER BY MAX(iShortIndex)";
@@ -1448,7 +1448,7 @@ GROUP BY vTypeName
         {
             string sQuery;
             double dStockpl, dClosingStock;
-            // Counts rows dated up to this moment, one day after the picked date, and rows with no
+            // Counts rows dated before this moment, one day after the picked date, and rows with no
             // date.
             DateTime BSDate = this.dtpDate.Value.AddDays(1.0);
             DataTable dtTemp = new DataTable();
@@ -1465,7 +1465,7 @@ GROUP BY vTypeName
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Cr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vGroupName, vLedgerName, iLedgerTypeID, vDrCr, iShortIndex) IT 
 GROUP BY vGroupName, vLedgerName, iLedgerTypeID 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 " : "") + "ORDER BY MAX(iShortIndex), iLedgerTypeID, vLedgerName";
@@ -1501,7 +1501,7 @@ GROUP BY vGroupName, vLedgerName, iLedgerTypeID
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
          vLedgerNature <> N'Stock' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vGroupName, vLedgerName, iLedgerTypeID, vDrCr, iShortIndex 
    UNION 
    SELECT N'Current Assets' AS vGroupName, N'Closing Stock' AS vLedgerName, 0 AS iLedgerTypeID, @CLOSING_STOCK AS dAmount, 2 AS iShortIndex  
@@ -1523,7 +1523,7 @@ GROUP BY vGroupName, vLedgerName, iLedgerTypeID
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vGroupName, vLedgerName, iLedgerTypeID, vDrCr, iShortIndex) IT 
 GROUP BY vGroupName, vLedgerName, iLedgerTypeID 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 \r\n" : "") + "ORDER BY MAX(iShortIndex), iLedgerTypeID, vLedgerName";
@@ -1675,7 +1675,7 @@ GROUP BY vGroupName, vLedgerName, iLedgerTypeID
         {
             string sQuery;
             double dStockpl, dClosingStock;
-            // Counts rows dated up to this moment, one day after the picked date, and rows with no
+            // Counts rows dated before this moment, one day after the picked date, and rows with no
             // date.
             DateTime BSDate = this.dtpDate.Value.AddDays(1.0);
             DataTable dtTemp = new DataTable();
@@ -1691,7 +1691,7 @@ GROUP BY vGroupName, vLedgerName, iLedgerTypeID
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Cr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vLedgerName, iLedgerTypeID, vDrCr, iShortIndex) IT 
 GROUP BY vLedgerName, iLedgerTypeID 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 " : "") + "ORDER BY MAX(iShortIndex), iLedgerTypeID";
@@ -1725,7 +1725,7 @@ GROUP BY vLedgerName, iLedgerTypeID
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
          vLedgerNature <> N'Stock' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vLedgerName, iLedgerTypeID, vDrCr, iShortIndex 
    UNION 
    SELECT N'Closing Stock' AS vLedgerName, 0 AS iLedgerTypeID, @CLOSING_STOCK AS dAmount, 2 AS iShortIndex  
@@ -1747,7 +1747,7 @@ GROUP BY vLedgerName, iLedgerTypeID
    FROM VW_LedgerTransaction 
    WHERE cFinalAccountID='B' AND 
          vTypeDrCr = N'Dr' AND 
-         ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+         ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
    GROUP BY vLedgerName, iLedgerTypeID, vDrCr, iShortIndex) IT 
 GROUP BY vLedgerName, iLedgerTypeID 
 " + (this.chkSuppressZeros.Checked ? "HAVING SUM(dAmount) <> 0 \r\n" : "") + "ORDER BY MAX(iShortIndex), iLedgerTypeID";
@@ -1878,7 +1878,7 @@ GROUP BY vLedgerName, iLedgerTypeID
 	          CASE WHEN vDrCr = N'Dr' THEN SUM(dTranAmount) ELSE 0 END AS dDRAmount, 
 	          CASE WHEN vDrCr = N'Cr' THEN SUM(dTranAmount) ELSE 0 END AS dCRAmount 
     FROM   VW_LedgerTransaction AS LT 
-    WHERE  (vGroupName = @FILTER) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) \r\n" +
+    WHERE  (vGroupName = @FILTER) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) \r\n" +
     "    GROUP BY vLedgerName, vDrCr\r\n" +
     (bolIsClosingStockRequired ? "    UNION \r\n    SELECT N'Closing Stock' AS vLedgerName, @CLOSING_STOCK AS dDRAmount, 0 AS dCRAmount " : "") +
     "  ) AS LTRN \r\n" +
@@ -2066,7 +2066,7 @@ GROUP BY vLedgerName, iLedgerTypeID
 	          CASE WHEN vDrCr = N'Dr' THEN SUM(dTranAmount) ELSE 0 END AS dDRAmount, 
 	          CASE WHEN vDrCr = N'Cr' THEN SUM(dTranAmount) ELSE 0 END AS dCRAmount 
     FROM   VW_LedgerTransaction AS LT 
-    WHERE  (vLedgerNature = @FILTER) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) \r\n" +
+    WHERE  (vLedgerNature = @FILTER) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) \r\n" +
     "    GROUP BY vLedgerName, vDrCr\r\n" +
     (bolIsClosingStockRequired ? "    UNION \r\n    SELECT N'Closing Stock' AS vLedgerName, @CLOSING_STOCK AS dDRAmount, 0 AS dCRAmount " : "") +
     "  ) AS LTRN \r\n" +
@@ -2246,7 +2246,7 @@ GROUP BY vLedgerName, iLedgerTypeID
 	          CASE WHEN vDrCr = N'Dr' THEN SUM(dTranAmount) ELSE 0 END AS dDRAmount, 
 	          CASE WHEN vDrCr = N'Cr' THEN SUM(dTranAmount) ELSE 0 END AS dCRAmount 
     FROM   VW_LedgerTransaction AS LT 
-    WHERE  (vTypeName = @FILTER) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) \r\n" +
+    WHERE  (vTypeName = @FILTER) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) \r\n" +
     "    GROUP BY vLedgerName, vDrCr\r\n" +
     (bolIsClosingStockRequired ? "    UNION \r\n    SELECT N'Closing Stock' AS vLedgerName, @CLOSING_STOCK AS dDRAmount, 0 AS dCRAmount " : "") +
     "  ) AS LTRN \r\n" +
@@ -2419,7 +2419,7 @@ GROUP BY vLedgerName, iLedgerTypeID
             // The closing stock row fills every column of the first SELECT with NULL or a constant
             // so that the UNION lines up. ORDER BY applies to the whole UNION, and SQL Server
             // sorts NULL dates first in ascending order, so that row leads the list.
-            sQuery = "SELECT vOppLedgerName Particulars,        dteTranDate AS [Date],        vDocType AS [Tran-Type],        vLedgerNature AS Nature,        iShowDocID AS [Doc. No.],        vTranDescription AS Narration,        dTranAmount AS Amount,        vDrCr AS [ ],        iDocIDRef AS ID FROM   VW_LedgerTransaction WHERE  (vLedgerName = @LEDGER_NAME) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) " +
+            sQuery = "SELECT vOppLedgerName Particulars,        dteTranDate AS [Date],        vDocType AS [Tran-Type],        vLedgerNature AS Nature,        iShowDocID AS [Doc. No.],        vTranDescription AS Narration,        dTranAmount AS Amount,        vDrCr AS [ ],        iDocIDRef AS ID FROM   VW_LedgerTransaction WHERE  (vLedgerName = @LEDGER_NAME) " + stockCondtn + " AND ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) " +
 (chkSuppressZeros.Checked ? "AND (dTranAmount <> 0) " : "") +
 (bolIsClosingStockRequired ? "    UNION \r\n    SELECT N'Closing Stock' AS Particulars, NULL AS [Date], NULL AS [Tran-Type], @STOCK_NATURE AS Nature, NULL AS [Doc. No.], 'Auto calculated stock' AS Narration, @CLOSING_STOCK AS Amount, N'Dr' AS [ ], NULL AS ID " : "") +
 "ORDER BY [Date]";
@@ -2551,7 +2551,7 @@ GROUP BY vLedgerName, iLedgerTypeID
        vDrCr AS [ ], 
        iDocIDRef AS ID 
 FROM   VW_LedgerTransaction 
-WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate <= @BS_DATE)) 
+WHERE  (vLedgerName = @LEDGER_NAME) AND ((dteTranDate IS NULL) OR (dteTranDate < @BS_DATE)) 
 " +
 (chkSuppressZeros.Checked ? "AND (dTranAmount <> 0) " : "") +
 "ORDER BY dteTranDate";

@@ -102,7 +102,7 @@ namespace WELMERIO.Forms
                     // A null transaction date marks an opening entry, which is always counted
                     // whatever the valuation date.
                     sbSQL.AppendLine("    WHERE(dteTranDate IS NULL)");
-                    sbSQL.AppendLine("      OR (dteTranDate <= @PL_DATE)");
+                    sbSQL.AppendLine("      OR (dteTranDate < @PL_DATE)");
                     sbSQL.AppendLine("    GROUP BY iItemCode");
                     // Only items with a positive balance are valued; negative stock never reduces
                     // the total.
@@ -126,7 +126,7 @@ namespace WELMERIO.Forms
                     sbSQL.AppendLine("        ROUND(SUM(dQtyPU), 3) AS dBalance  ");
                     sbSQL.AppendLine(" FROM VW_StockTranLocation  ");
                     sbSQL.AppendLine(" WHERE ((dteTranDate IS NULL) OR  ");
-                    sbSQL.AppendLine("        (dteTranDate <= @PL_DATE))  ");
+                    sbSQL.AppendLine("        (dteTranDate < @PL_DATE))  ");
                     sbSQL.AppendLine(" GROUP BY iItemCode  ");
                     sbSQL.AppendLine(" HAVING (SUM(dQtyPU) > 0)  ");
                     sbSQL.AppendLine(")BAL  ");
@@ -144,7 +144,7 @@ namespace WELMERIO.Forms
                     sbSQL.AppendLine("       SELECT PI.iItemCode, PI.dMainQtyPU, PI.dTaxableValue  ");
                     sbSQL.AppendLine("       FROM   PurchaseItems AS PI INNER JOIN  ");
                     sbSQL.AppendLine("              PurchaseBill AS PB ON PI.iDocNo = PB.iDocNo  ");
-                    sbSQL.AppendLine("       WHERE  (PB.dteDocDate <= @PL_DATE)  ");
+                    sbSQL.AppendLine("       WHERE  (PB.dteDocDate < @PL_DATE)  ");
                     if (CachedCompanySetting.Default.StockValuationIncludeReturns)
                     {
                         sbSQL.AppendLine("       UNION ALL  ");
@@ -153,7 +153,7 @@ namespace WELMERIO.Forms
                         sbSQL.AppendLine("       SELECT RI.iItemCode, RI.dMainQtyPU * (- 1) AS dMainQtyPU, RI.dTaxableValue * (- 1) AS dTaxableValue  ");
                         sbSQL.AppendLine("       FROM   PurchaseReturnItems AS RI INNER JOIN  ");
                         sbSQL.AppendLine("              PurchaseReturnBill AS PB ON RI.iDocNo = PB.iDocNo  ");
-                        sbSQL.AppendLine("       WHERE  (PB.dteDocDate <= @PL_DATE)  ");
+                        sbSQL.AppendLine("       WHERE  (PB.dteDocDate < @PL_DATE)  ");
                     }
                     if (CachedCompanySetting.Default.StockValuationIncludeProduction)
                     {
@@ -161,7 +161,7 @@ namespace WELMERIO.Forms
                         sbSQL.AppendLine("       SELECT PI.iItemCode, PI.dNetQtyPU AS dMainQtyPU, PI.dAmount AS dTaxableValue");
                         sbSQL.AppendLine("       FROM   StockAdjustmentItems AS PI INNER JOIN");
                         sbSQL.AppendLine("              StockAdjustmentDoc AS PD ON PI.iDocNo = PD.iDocNo");
-                        sbSQL.AppendLine("       WHERE  (PD.dteDocDate <= @PL_DATE)");
+                        sbSQL.AppendLine("       WHERE  (PD.dteDocDate < @PL_DATE)");
                         // Only additions ('+') count as production; reductions must not lower the
                         // average purchase cost.
                         sbSQL.AppendLine("         AND  (PI.cAddLess = '+')");
@@ -188,7 +188,7 @@ namespace WELMERIO.Forms
                     sbSQL.AppendLine("        ROUND(SUM(dQtyPU), 3) AS dBalance  ");
                     sbSQL.AppendLine(" FROM VW_StockTranLocation  ");
                     sbSQL.AppendLine(" WHERE ((dteTranDate IS NULL) OR  ");
-                    sbSQL.AppendLine("        (dteTranDate <= @PL_DATE))  ");
+                    sbSQL.AppendLine("        (dteTranDate < @PL_DATE))  ");
                     sbSQL.AppendLine(" GROUP BY iItemCode  ");
                     sbSQL.AppendLine(" HAVING (SUM(dQtyPU) > 0)  ");
                     sbSQL.AppendLine(")BAL  ");
@@ -205,15 +205,15 @@ namespace WELMERIO.Forms
                     sbSQL.AppendLine("       FROM   PurchaseItems AS PI INNER JOIN  ");
                     sbSQL.AppendLine("              PurchaseBill AS PB ON PI.iDocNo = PB.iDocNo  ");
                     // This branch also takes undated purchase bills, unlike the pre-tax branch,
-                    // which only takes bills dated on or before the valuation date.
-                    sbSQL.AppendLine("       WHERE  (PB.dteDocDate IS NULL) OR (PB.dteDocDate <= @PL_DATE)  ");
+                    // which only takes bills dated before the valuation date.
+                    sbSQL.AppendLine("       WHERE  (PB.dteDocDate IS NULL) OR (PB.dteDocDate < @PL_DATE)  ");
                     if (CachedCompanySetting.Default.StockValuationIncludeReturns)
                     {
                         sbSQL.AppendLine("       UNION ALL  ");
                         sbSQL.AppendLine("       SELECT RI.iItemCode, RI.dMainQtyPU * (- 1) AS dMainQtyPU, RI.dNetTotal * (- 1) AS dNetTotal  ");
                         sbSQL.AppendLine("       FROM   PurchaseReturnItems AS RI INNER JOIN  ");
                         sbSQL.AppendLine("              PurchaseReturnBill AS PB ON RI.iDocNo = PB.iDocNo  ");
-                        sbSQL.AppendLine("       WHERE  (PB.dteDocDate IS NULL) OR (PB.dteDocDate <= @PL_DATE)  ");
+                        sbSQL.AppendLine("       WHERE  (PB.dteDocDate IS NULL) OR (PB.dteDocDate < @PL_DATE)  ");
                     }
                     if (CachedCompanySetting.Default.StockValuationIncludeProduction)
                     {
@@ -224,7 +224,7 @@ namespace WELMERIO.Forms
                         sbSQL.AppendLine("       SELECT PI.iItemCode, PI.dNetQtyPU AS dMainQtyPU, PI.dAmount AS dTaxableValue");
                         sbSQL.AppendLine("       FROM   StockAdjustmentItems AS PI INNER JOIN");
                         sbSQL.AppendLine("              StockAdjustmentDoc AS PD ON PI.iDocNo = PD.iDocNo");
-                        sbSQL.AppendLine("       WHERE  (PD.dteDocDate <= @PL_DATE)");
+                        sbSQL.AppendLine("       WHERE  (PD.dteDocDate < @PL_DATE)");
                         sbSQL.AppendLine("         AND  (PI.cAddLess = '+')");
                     }
                     sbSQL.AppendLine(") AS DT ON I.iItemCode = DT.iItemCode  ");
@@ -258,7 +258,7 @@ namespace WELMERIO.Forms
                 // value.
                 sbSQL.AppendLine("SELECT ISNULL(SUM(CASE WHEN vDrCr = N'Dr' THEN dTranAmount ELSE (dTranAmount * (-1)) END), 0) AS Stock ");
                 sbSQL.AppendLine("FROM   VW_LedgerTransaction ");
-                sbSQL.AppendLine("WHERE  ((dteTranDate IS NULL) OR (dteTranDate <= @PL_DATE)) AND (vLedgerNature = N'Stock')");
+                sbSQL.AppendLine("WHERE  ((dteTranDate IS NULL) OR (dteTranDate < @PL_DATE)) AND (vLedgerNature = N'Stock')");
                 sSQL = sbSQL.ToString();
 
                 oSQLcmd.CommandText = sSQL;
@@ -291,7 +291,7 @@ namespace WELMERIO.Forms
             sSQL = sSQL + "SELECT SUM(CASE WHEN vDrCr = N'Dr' THEN dTranAmount ELSE (dTranAmount * (-1)) END) AS dAmount "  + "";
             sSQL = sSQL + "FROM VW_LedgerTransaction "  + "";
             sSQL = sSQL + "WHERE (cFinalAccountID='T' OR cFinalAccountID='P') AND "  + "";
-            sSQL = sSQL + "      ((dteTranDate IS NULL) OR (dteTranDate <= @PL_DATE))";
+            sSQL = sSQL + "      ((dteTranDate IS NULL) OR (dteTranDate < @PL_DATE))";
 
             object result;
             var cmd = new SqlCommand(sSQL);
@@ -325,7 +325,7 @@ namespace WELMERIO.Forms
             sSQL = sSQL + "SELECT SUM(CASE WHEN vDrCr = N'Dr' THEN dTranAmount ELSE (dTranAmount * (-1)) END) AS dAmount " + "";
             sSQL = sSQL + "FROM VW_LedgerTransaction " + "";
             sSQL = sSQL + "WHERE (cFinalAccountID='T' OR cFinalAccountID='P') AND " + "";
-            sSQL = sSQL + "      ((dteTranDate IS NULL) OR (dteTranDate <= @PL_DATE))";
+            sSQL = sSQL + "      ((dteTranDate IS NULL) OR (dteTranDate < @PL_DATE))";
 
             object result;
             var cmd = new SqlCommand(sSQL);
