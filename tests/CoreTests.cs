@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using WELMERIO.Core.DocTran;
 using WELMERIO.Core.License;
+using WELMERIO.Core.RUtil;
+using WELMERIO.Core.Util;
 using WELMERIO.Core.SettingProvider;
 using WELMERIO.Data.Structure;
 using Xunit;
@@ -232,6 +237,43 @@ namespace WELMERIO.Tests
             Assert.Equal(5, cs.TransactionPeriodLockDays);
             Assert.True(cs.IsDocDateInLockPeriod(DateTime.Today.AddDays(-5).AddHours(23)));
             Assert.False(cs.IsDocDateInLockPeriod(DateTime.Today.AddDays(-4)));
+        }
+
+        // ---- Sale SMS: what the gateway receives ----
+
+        [Theory]
+        [InlineData("HTTP GET")]
+        [InlineData("HTTP POST")]
+        public void SaleSmsReachesTheGatewayByItsMethodWithAReadableMessage(string sApiType)
+        {
+            // A gateway on loopback stands in for the configured SMS server.
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string sURL = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/sms/";
+            probe.Stop();
+            var gateway = new HttpListener();
+            gateway.Prefixes.Add(sURL);
+            gateway.Start();
+            try
+            {
+                LoadSettings("SALE_DOC_SEND_SMS_ADD_BILL", "True", "SMS_BASE_URL", sURL, "SMS_API_TYPE", sApiType,
+                    "SALE_DOC_SMS_MESSAGE", "Bill @BILLNO of Rs. @AMOUNT, thanks!");
+                SMSHelper.SetSMSParameters(new Dictionary<string, string> { { "to", "@PHONE" }, { "msg", "@MESSAGE" } });
+                IAsyncResult ar = gateway.BeginGetContext(null, null);
+                SMSHelper.SendSMSOnSale(new RLogHandler(Path.Combine(Path.GetTempPath(), "CoreTests.rvs"), "WELMERIO", "1.0"), "000017", "05/06/2024", "250.00", "9876543210");
+                Assert.True(ar.AsyncWaitHandle.WaitOne(10000));
+                HttpListenerContext ctx = gateway.EndGetContext(ar);
+                string sSent = sApiType == "HTTP GET" ? ctx.Request.Url.Query.TrimStart('?') : new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                ctx.Response.Close();
+
+                Assert.Equal(sApiType.Substring(5), ctx.Request.HttpMethod);
+                Assert.Equal("to=9876543210&msg=Bill 000017 of Rs. 250.00, thanks!", Uri.UnescapeDataString(sSent.Replace('+', ' ')));
+            }
+            finally
+            {
+                gateway.Close();
+                SMSHelper.SetSMSParameters(new Dictionary<string, string>());
+            }
         }
 
         // ---- Licence: nothing passes ----

@@ -179,5 +179,30 @@ namespace WELMERIO.Tests
             Assert.Equal(1, Scalar("SELECT COUNT(*) FROM ItemsBatch WHERE iItemCode = " + fx.lBatchItem));
             Assert.Equal(10, Scalar("SELECT CAST(SUM(dQtyPU) AS bigint) FROM ItemTransaction WHERE iItemCode = " + fx.lBatchItem));
         }
+
+        [Fact]
+        public void AFullDateBatchIsFoundAgainByTheNextBill()
+        {
+            // With full batch dates the batch is stored on its date alone, so a bill saved at another minute finds it
+            Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolBatchEnabled, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Drops', N'DRP', 4, 1, 1, 1, 1, 1, 1, 1, 1, 1)");
+            long lDatedItem = Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'DRP'");
+            RawCompanySetting.Setting.SetSetting("BATCH_DATE_FORMAT_MM_YY", "False");
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var pbt = new ProductBatchTransaction(null, lDatedItem, "Drops", 0);
+                    pbt.BatchRows.Add(new BatchRow(0, 0, 1, "D1", "", new DateTime(2025, 3, 10), 5, 0, 0, 5, 8, 25, 9, new string[0], new double[0], new string[0], new double[0]));
+                    Assert.True(SaveBill(DocumentType.Purchase, lDatedItem, 5, pbt));
+                }
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM ItemsBatch WHERE dteDate = '2025-03-10' AND iItemCode = " + lDatedItem));
+            }
+            finally
+            {
+                RawCompanySetting.Setting.SetSetting("BATCH_DATE_FORMAT_MM_YY", "True");
+                CachedCompanySetting.Default.InitSettings();
+            }
+        }
     }
 }

@@ -209,7 +209,7 @@ namespace WELMERIO.Core.DocTran
             if (CachedCompanySetting.Default.BatchDateFormatMMYY)
                 sqlTranEnabledCmd.Parameters.Add("@dteDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateFromMMYYDate(batchRow.BatchDate);
             else
-                sqlTranEnabledCmd.Parameters.Add("@dteDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(batchRow.BatchDate, TimeUpdate.UpdateToCurrent);
+                sqlTranEnabledCmd.Parameters.Add("@dteDate", SqlDbType.SmallDateTime).Value = RUtility.GetDBNullOrDateTime(batchRow.BatchDate, TimeUpdate.UpdateToZero);
 
             // Rates are stored in both units. When the batch rate is entered in the primary unit,
             // the secondary rate is the rate times the conversion factor: 12.50 with factor 10

@@ -204,35 +204,9 @@ namespace WELMERIO.Core.Util
                             sQuery = sQuery.Substring(0, sQuery.Length - 1);
                         }
                         
-                        StreamWriter requestWriter = null;
- 
                         // prepare the web page we will be asking for
                         HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sQuery);
-                        request.Method = "POST";
-                        // The length is the UTF-8 byte count, which matches the ASCII-only text
-                        // after URL encoding.
-                        request.ContentLength = Encoding.UTF8.GetByteCount(sQuery);
-                        request.ContentType = "application/x-www-form-urlencoded";
- 
-                        try
-                        {
-                            requestWriter = new StreamWriter(request.GetRequestStream());
-                            requestWriter.Write(sQuery);
-                        }
-                        catch (Exception ex)
-                        {
-                            _logHandler.AppendLogToDebugWindow(ex);
-                            // If the request body cannot be written, the send ends here and no
-                            // response is read.
-                            return;
-                        }
-                        finally
-                        {
-                            if (requestWriter != null)
-                            {
-                                requestWriter.Close();
-                            }
-                        }
+                        request.Method = "GET";
  
                         // execute the request
                         using (StreamReader sr = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()))
@@ -248,10 +222,8 @@ namespace WELMERIO.Core.Util
                         {
                             NameValueCollection mycol = new NameValueCollection();
                             
-                            // The message is encoded before it is placed in the values.
-                            // UploadValues then form-encodes them again, so the gateway receives
-                            // it encoded twice.
-                            sReplacedMessage = HttpUtility.UrlEncode(sReplacedMessage);
+                            // The message is placed in the values as it is; UploadValues
+                            // form-encodes them.
                             foreach (string key in dicParams.Keys)
                             {
                                 sMessage = dicParams[key];
