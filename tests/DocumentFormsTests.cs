@@ -475,6 +475,42 @@ namespace WELMERIO.Tests
             Assert.Equal(1, DocumentFormsFixture.Scalar("SELECT COUNT(*) FROM ProductionFormula WHERE iItemCode = " + lB));
         }
 
+        /// <summary>Job orders on, a new sale bill: Down in the order picker before any order is picked opens it; Trader A's
+        /// job order picked brings its item into the grid, and the bill stays open for editing.</summary>
+        [Fact]
+        public void AJobOrderPickedOnASaleBringsItsItems()
+        {
+            DocumentFormsFixture.Exec("INSERT INTO JobOrder (dteDocDate, iPartyID) VALUES ('2026-12-01', " + fx.lPartyA + ")");
+            long lOrder = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM JobOrder");
+            DocumentFormsFixture.Exec("INSERT INTO JobOrderItems (iDocNo, iSL, iItemCode, iUnitCode, dQty, dRate, dAmount) VALUES (" + lOrder + ", 1, " + fx.lItem + ", 1, 4, 10, 40);"
+                + " INSERT INTO JobOrderProcess (dteDocDate, iJODocNo) VALUES ('2026-12-02', " + lOrder + ")");
+            CachedCompanySetting.Default.JobOrderEnabled = true;
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open("SaleDoc");
+                    ((Button)Get(frm, "cmdAdd")).PerformClick();
+                    Pump(300);
+                    Call(frm, "rcmbOrderRef_KeyDown", Get(frm, "rcmbOrderRef"), new KeyEventArgs(Keys.Down));
+                    Pick(frm, "rcmbPartyLedger", 4, fx.lPartyA.ToString());
+                    Pick(frm, "rcmbOrderRef", 0, lOrder.ToString("00000"));
+                    Assert.Equal("AddRecord", Get(frm, "_fmCurrentFormMode").ToString());
+                    DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+                    Assert.Equal("Widget", dgv.Rows[0].Cells[new StructProviderIndex(Get(frm, "PDC")).Product].FormattedValue);
+                    frm.Close();
+                }
+            }
+            finally
+            {
+                CachedCompanySetting.Default.JobOrderEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+                DocumentFormsFixture.Exec("DELETE FROM JobOrderProcess WHERE iJODocNo = " + lOrder + "; DELETE FROM JobOrderItems WHERE iDocNo = " + lOrder + "; DELETE FROM JobOrder WHERE iDocNo = " + lOrder);
+            }
+            Assert.Empty(lstDialogs);
+        }
+
         /// <summary>The column positions of a document's product grid (StructProvider.ProductDetailsGridColIndex).</summary>
         sealed class StructProviderIndex
         {

@@ -325,6 +325,8 @@ namespace WELMERIO.Forms.Transaction
                 sbQry.AppendLine("   I.bolStockable,");
                 sbQry.AppendLine("   I.bolBatchEnabled,");
                 sbQry.AppendLine("   I.vBarcode,");
+                sbQry.AppendLine("   I.vHSNCode,");
+                sbQry.AppendLine("   I.vItemSize,");
                 sbQry.AppendLine("   0 AS dCashDiscPercent,");
                 sbQry.AppendLine("   0 AS dCashDiscAmount");
                 sbQry.AppendLine("FROM JobOrderItems AS JOI");
@@ -350,12 +352,18 @@ namespace WELMERIO.Forms.Transaction
 
                 // SetDGVProductRows is run with the form mode forced to view so handlers that
                 // return early in fmView (term recalculation, default cell values on RowsAdded)
-                // stay idle while the rows are filled. The saved mode is put back right after, so
-                // an exception inside leaves the form in view mode.
+                // stay idle while the rows are filled. The saved mode is put back in finally, also
+                // when filling the rows throws.
                 FormMode curFormMode = _fmCurrentFormMode;
                 _fmCurrentFormMode = FormMode.ReadRecord;
-                SetDGVProductRows(dgvProducts, dtOrderRefItems, true);
-                _fmCurrentFormMode = curFormMode;
+                try
+                {
+                    SetDGVProductRows(dgvProducts, dtOrderRefItems, true);
+                }
+                finally
+                {
+                    _fmCurrentFormMode = curFormMode;
+                }
                 DGVUtil.ResetSLNoColumeValue(dgvProducts, PDC.SL);
 
                 // Product, discount and tax totals are rebuilt from both product grids after
@@ -405,9 +413,10 @@ namespace WELMERIO.Forms.Transaction
             if (e.KeyCode == Keys.Down)
             {
                 e.SuppressKeyPress = true;
-                // The popup reopens on the order currently loaded. Tag is set in the list-selected
-                // handler, and a null Tag here would throw.
-                DGVUtil.SetSelectedDGVRow(rcmbOrderRef.DataGridsObject, rcmbOrderRef.Tag.ToString(), 0);
+                // The popup reopens on the order currently loaded. Before an order or a party is
+                // picked Tag is null, and the popup opens with no row preselected, as on Enter.
+                if (rcmbOrderRef.Tag != null)
+                    DGVUtil.SetSelectedDGVRow(rcmbOrderRef.DataGridsObject, rcmbOrderRef.Tag.ToString(), 0);
                 rcmbOrderRef.ShowSelectionPopup();
                 return;
             }
