@@ -293,6 +293,33 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void GstExchangeRegisterDateWiseHsnTakesTheExchangedLinesOnly()
+        {
+            new ReportDatabaseFixture();
+            using (DBH dbh = new DBH(true, ReportDatabaseFixture.DbName))
+            {
+                try
+                {
+                    // bill 101 also takes back one soap bar in exchange
+                    Assert.True(dbh.ExecuteNonQuery("INSERT INTO SaleItems VALUES (1, 3, 1, 1, -1, 10, -10, 0, -10, -10)", true));
+                    IReportService service = Service("WELMERIO.Report.GSTReports", "WELMERIO.Report.GSTReports.Services.ReportService");
+                    SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.SaleBill, eReportType.GSTExchangeDateHSNRegister);
+                    SetDates(hoster, "From", "Upto");
+                    ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value = "s";
+
+                    ReportClass report = Run(service, eMainReportType.SaleBill, eReportType.GSTExchangeDateHSNRegister, hoster, "Sale Bill HSN Register", dbh);
+
+                    var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
+                    Assert.Equal("2024-04-05 3401 -10", ((DateTime)row["DocDate"]).ToString("yyyy-MM-dd") + " " + row["Group1"] + " " + Convert.ToDouble(row["Net"]));
+                }
+                finally
+                {
+                    dbh.ExecuteNonQuery("DELETE FROM SaleItems WHERE dMainQty < 0", true);
+                }
+            }
+        }
+
+        [Fact]
         public void CollectionRegisterTakesReceiptsOnlyAndTheWholeUptoDay()
         {
             SelectionHoster hoster = Screen("<ExCheck Name=\"userChk\" Text=\"All users\" Value=\"Checked\"/>"
@@ -471,7 +498,7 @@ namespace WELMERIO.Tests
                     ReportClass report = Run(service, eMainReportType.MasterReport, type, hoster, "Party Product Category", dbh);
 
                     var row = Assert.Single(Table(report).Rows.Cast<System.Data.DataRow>());
-                    Assert.Equal("Ajay Stores 5", row["Group1"] + " " + Convert.ToDouble(row[type == eReportType.PartyProductCategoryMaster ? "Percentage" : "PercentAmount"]));
+                    Assert.Equal("Ajay Stores Stationery 5", row["Group1"] + " " + row["Group2"] + " " + Convert.ToDouble(row[type == eReportType.PartyProductCategoryMaster ? "Percentage" : "PercentAmount"]));
                 }
             }
         }

@@ -143,6 +143,11 @@ namespace WELMERIO.Report.GSTReports.Classes
         public override void SetParametters(ReportClass crReport, ReportPresenter reportPresenter, SelectionHoster hoster)
         {
             InitializeGSTRegisters();
+            // The exchange register's date-wise HSN report takes the exchanged lines only.
+            if (_reportType == eReportType.GSTExchangeDateHSNRegister)
+            {
+                this._gstBill = new GSTSaleExchange();
+            }
             SetUserParametters(hoster);
 
             Date_DocNoRegisterWithGSTHSN date_DocNoRegisterWithGSTHSN = new Date_DocNoRegisterWithGSTHSN(this._gstBill, this._dbh);

@@ -201,7 +201,7 @@ namespace WELMERIO.Report.GSTReports.Services
                     break;
                 case eReportType.GSTDateHSNRegister:
                 case eReportType.GSTExchangeDateHSNRegister:
-                    paramObj = new GSTHSNDateDocNo(mainReportType, eReportType.GSTDateHSNRegister, settings, dbh);
+                    paramObj = new GSTHSNDateDocNo(mainReportType, reportType, settings, dbh);
                     break;
                 case eReportType.GSTHSNPurchaseSale:
                     paramObj = new GSTPurchaseSaleComparison(mainReportType, eReportType.GSTHSNPurchaseSale, settings, dbh);

@@ -181,7 +181,7 @@ namespace WELMERIO.Report.MasterReports.Classes
             }
             else if (_subReportType == eReportType.PartyProductCategoryMaster)
             {
-                strQuery = strQuery + "SELECT  PL.vContactName AS Group1,   IT.vItemFullName AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
+                strQuery = strQuery + "SELECT  PL.vContactName AS Group1,   ISG.vSGroupName AS Group2,  PTM.dPercent AS Percentage,  PTM.vBasedOn AS Base,  TT.vTaxType AS TaxType,"+ 
                                   "  CASE" +
                                   "  WHEN" +
                                   "  TL.vLedgerName IS NULL THEN 'Not Applicable'" +

@@ -15,7 +15,7 @@ namespace WELMERIO.Report.MasterReports.Classes
     class UnitMasterParam : MasterReportParamSetterBase
     {
         public UnitMasterParam(ICompanySettings settings) 
-            :base(eMainReportType.Report_Masters_TaxMasters, eReportType.Report_Masters_UnitMaster, settings)
+            :base(eMainReportType.MasterReport, eReportType.Report_Masters_UnitMaster, settings)
         {
 
         }
