@@ -98,15 +98,24 @@ namespace WELMERIO.Tests
         public void DBCommandOpensItsWindowOnTheConnectionItIsGiven()
         {
             SqlConnectionStringBuilder csb = DBH.GetSettingConStringBuilder();
-            string[] args = { "-Host=" + csb.DataSource, "-Database=master", "-UserID=" + csb.UserID, "-Password=" + csb.Password };
+            // As the main program starts it: the password in the environment, not on the command line.
+            string[] args = { "-Host=" + csb.DataSource, "-Database=master", "-UserID=" + csb.UserID };
             string sShown, sHost = null, sUser = null;
-            RunProgram("DBCommand", args, f =>
+            Environment.SetEnvironmentVariable("DBCOMMAND_PASSWORD", csb.Password);
+            try
             {
-                if (f.GetType().Name != "CommandWindow" || !f.Text.Contains(" ~ ")) return false;
-                sHost = f.Controls.Find("lblHostName", true)[0].Text;
-                sUser = f.Controls.Find("lblUserName", true)[0].Text;
-                return true;
-            }, out sShown);
+                RunProgram("DBCommand", args, f =>
+                {
+                    if (f.GetType().Name != "CommandWindow" || !f.Text.Contains(" ~ ")) return false;
+                    sHost = f.Controls.Find("lblHostName", true)[0].Text;
+                    sUser = f.Controls.Find("lblUserName", true)[0].Text;
+                    return true;
+                }, out sShown);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("DBCOMMAND_PASSWORD", null);
+            }
 
             Assert.Equal("CommandWindow: WELMERIO DB Command ~ master", sShown);
             Assert.Equal(csb.DataSource, sHost);

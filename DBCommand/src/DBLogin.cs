@@ -53,12 +53,13 @@ namespace DBCommand
             AcceptButton = cmdOK;
             CancelButton = cmdCancel;
 
-            // The main program passes the user and password only for SQL Server authentication.
+            // The main program passes the user, and the password in the environment, only for SQL
+            // Server authentication.
             Arguments args = Program.Args;
             txtHost.Text = args["Host"] ?? "";
             txtDatabase.Text = args["Database"] ?? "";
             txtUserID.Text = args["UserID"] ?? "";
-            txtPassword.Text = args["Password"] ?? "";
+            txtPassword.Text = args["Password"] ?? Environment.GetEnvironmentVariable("DBCOMMAND_PASSWORD") ?? "";
             chkWindowsAuthentication.Checked = txtHost.Text.Length > 0 && args["UserID"] == null;
 
             Shown += delegate

@@ -8,7 +8,8 @@ namespace DBCommand
         private static Arguments _args;
 
         /// <summary>
-        /// Started by the main program as: DBCommand -Host="..." -Database="..." [-UserID="..." -Password="..."]
+        /// Started by the main program as: DBCommand -Host="..." -Database="..." [-UserID="..."], with the password, if any, in
+        /// the environment variable DBCOMMAND_PASSWORD
         /// </summary>
         [STAThread]
         static void Main(string[] args)

@@ -837,14 +837,23 @@ namespace WELMERIO.Forms
       {
         System.Data.SqlClient.SqlConnectionStringBuilder csb = Shared.SQLClient.DBH.GetSettingConStringBuilder();
         string sArgument = string.Format("-Host=\"{0}\" -Database=\"{1}\"", csb.DataSource, csb.InitialCatalog);
-        // Credentials are added to the arguments only for SQL authentication. Windows
-        // authentication needs just the host and database.
+        // Credentials are handed on only for SQL authentication. Windows authentication needs
+        // just the host and database. The password goes in the tool's environment, which it
+        // inherits at its start, as other local processes can read a command line.
         if (!csb.IntegratedSecurity)
         {
-          sArgument += string.Format(" -UserID=\"{0}\" -Password=\"{1}\"", csb.UserID, csb.Password);
+          sArgument += string.Format(" -UserID=\"{0}\"", csb.UserID);
+          Environment.SetEnvironmentVariable("DBCOMMAND_PASSWORD", csb.Password);
         }
 
-        Core.Util.OSUtil.ExecuteFile(System.IO.Path.Combine(Program.Path, "DBCommand.exe"), sArgument, true, Program.Path, true, System.Diagnostics.ProcessWindowStyle.Normal);
+        try
+        {
+          Core.Util.OSUtil.ExecuteFile(System.IO.Path.Combine(Program.Path, "DBCommand.exe"), sArgument, true, Program.Path, true, System.Diagnostics.ProcessWindowStyle.Normal);
+        }
+        finally
+        {
+          Environment.SetEnvironmentVariable("DBCOMMAND_PASSWORD", null);
+        }
       }
       catch (Exception ex)
       {
