@@ -150,7 +150,7 @@ namespace WELMERIO.Tests
             Assert.Contains("WHERE (dteTranDate <= '04/01/2024' OR dteTranDate IS NULL) AND (iLocationID IS NULL OR iLocationID IN ( 0,-1,2 ))", parts[0]);
             Assert.Contains("WHERE (dteTranDate > '04/01/2024') AND (dteTranDate <= '04/30/2024') AND (dQtyPU > 0) AND (iLocationID IS NULL", parts[1]);
             Assert.Contains("ABS(SUM(dQtyPU)) AS dOutwardQty", parts[2]);
-            Assert.Contains("(dQtyPU <= 0)", parts[2]);
+            Assert.Contains("(dQtyPU < 0)", parts[2]);
             Assert.EndsWith("HAVING (ROUND(SUM(dOpeningQty),3) + ROUND(SUM(dInwardQty),3) - ROUND(SUM(dOutwardQty),3) >= 0)", parts[2]);
 
             stock.OnlyOpeningBalance = true;

@@ -268,6 +268,127 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void BatchValuationAndDetailReportLeaveOutSoldOutBatchesAndUntouchedBatches()
+        {
+            const string db = "WELMERIO_StockBatchValue";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // Opened as Product Opening by Batch saves it (no date): B-1 with 3, B-2 with 2; the sale of 9 April
+                    // sells B-2 out, the sale of 12 April takes 1 from B-1 and none from B-2.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolBatchEnabled, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName, dSalRatePU) SELECT iItemCode, N'B-1', 5 FROM Items",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName, dSalRatePU) SELECT iItemCode, N'B-2', 5 FROM Items",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, vDocType, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, N'ProductBatchOpen', 3 FROM ItemsBatch WHERE vBatchName = N'B-1'",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, vDocType, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, N'ProductBatchOpen', 2 FROM ItemsBatch WHERE vBatchName = N'B-2'",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, '2024-04-09', N'Sale', 1, 1, -2 FROM ItemsBatch WHERE vBatchName = N'B-2'",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dTotalQtyPU) SELECT iItemCode, iBatchID, 1, '2024-04-12', N'Sale', 2, 2, CASE vBatchName WHEN N'B-1' THEN -1 ELSE 0 END FROM ItemsBatch",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+
+                // The batch valuation at sale rate as on 30 April values only the batch still in stock.
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.StockBatchValuationOne);
+                ((ExDateCtrl)hoster.GetUserCtrlFromName("AsOn")).DateValue = new DateTime(2024, 4, 30);
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("ValMethod")).Value = "s";
+                Assert.Equal(new[] { "B-1 2 10" }, Tables(service.GetReportWorkerObj(eMainReportType.Stock, eReportType.StockBatchValuationOne, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Batch Valuation" }, hoster))[0].Rows.Cast<System.Data.DataRow>()
+                    .Select(r => r["BatchName"] + " " + r["BalanceQty"] + " " + r["BalanceValue"]).ToArray());
+
+                // The batch stock in detail lists each batch's documents: the sale of 12 April did not touch B-2.
+                hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.Stock_ProductBatchWise);
+                SetDates(hoster);
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("DSummary")).Value = "d";
+                Assert.Equal(new[] { "B-1 ProductBatchOpen 0", "B-1 Sale 2", "B-2 ProductBatchOpen 0", "B-2 Sale 1" }, Tables(service.GetReportWorkerObj(eMainReportType.Stock, eReportType.Stock_ProductBatchWise, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Batch Stock" }, hoster))[0].Rows.Cast<System.Data.DataRow>()
+                    .Select(r => r["vBatchName"] + " " + r["vDocType"] + " " + r["iShowDocID"]).OrderBy(x => x).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LocationStockValuationLeavesOutAnItemThatOnlyHadALineOfNoQuantityThere()
+        {
+            const string db = "WELMERIO_StockValueLoc";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // 5 Widgets bought at North on 3 April; a sale there on 9 April has 1 Widget and a Gadget line of quantity 0.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1), (N'Gadget', N'GAD', 2, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    "INSERT INTO Location (vLocationName) VALUES (N'North')",
+                    "INSERT INTO ItemTransaction (iItemCode, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, (SELECT iLocationID FROM Location), '2024-04-03', N'Purchase', 1, 1, 5 FROM Items WHERE vItemShortName = N'WID'",
+                    "INSERT INTO ItemTransaction (iItemCode, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT iItemCode, (SELECT iLocationID FROM Location), '2024-04-09', N'Sale', 1, 1, iItemUserGivenCode - 2 FROM Items",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.LocValuationOne);
+                ((ExDateCtrl)hoster.GetUserCtrlFromName("AsOn")).DateValue = new DateTime(2024, 4, 30);
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("ValMethod")).Value = "s";
+                Assert.Equal(new[] { "North Widget 4" }, Tables(service.GetReportWorkerObj(eMainReportType.Stock, eReportType.LocValuationOne, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Valuation" }, hoster))[0].Rows.Cast<System.Data.DataRow>()
+                    .Where(r => r["Location"].ToString() == "North").Select(r => r["Location"] + " " + r["ItemFullName"] + " " + r["BalanceQty"]).ToArray());
+            }
+        }
+
+        [Fact]
+        public void StockBatchAdjustmentLinesCarryOnlyTheirOwnBatches()
+        {
+            const string db = "WELMERIO_StockBatchAdjust";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // One production entry: line 1 makes 3 Widgets in batch W-1, line 2 makes 2 Gadgets in batch G-1.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolBatchEnabled, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1), (N'Gadget', N'GAD', 2, 1, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName) SELECT iItemCode, CASE vItemShortName WHEN N'WID' THEN N'W-1' ELSE N'G-1' END FROM Items",
+                    "INSERT INTO StockAdjustmentDoc (dteDocDate, vRemarks) VALUES ('2024-04-10', N'')",
+                    "INSERT INTO StockAdjustmentItems (iDocNo, iSL, iItemCode, cAddLess, dQty, iUnitCode, vDescription, dNetQtyPU, dRate, dAmount) SELECT D.iDocNo, I.iItemUserGivenCode, I.iItemCode, N'+', 4 - I.iItemUserGivenCode, 1, N'', 4 - I.iItemUserGivenCode, 10, 10 * (4 - I.iItemUserGivenCode) FROM StockAdjustmentDoc AS D, Items AS I",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iDocIDRef, iDocRowSL, dteTranDate, vDocType, dTotalQtyPU) SELECT I.iItemCode, B.iBatchID, D.iDocNo, I.iItemUserGivenCode, D.dteDocDate, N'StockAdjustment', 4 - I.iItemUserGivenCode FROM StockAdjustmentDoc AS D, Items AS I INNER JOIN ItemsBatch AS B ON B.iItemCode = I.iItemCode",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                object query = Make("WELMERIO.Report.DBHelper.Classes", "WELMERIO.Report.DBHelper.Classes.StockAdjustment.StockBatchAdjustmentTranSQL", false);
+                Func<object, string, object> get = (o, name) => o.GetType().GetProperty(name).GetValue(o, null);
+                Assert.Equal(new[] { "1 W-1 3", "2 G-1 2" }, ((System.Collections.IEnumerable)query.GetType().GetMethod("GetTransactionBillItemsData").Invoke(query, new object[] { dbh }))
+                    .Cast<object>().Select(r => get(r, "iSL") + " " + get(r, "vBatchName") + " " + get(r, "dBatchTotalQtyPU")).OrderBy(x => x).ToArray());
+            }
+        }
+
+        [Fact]
+        public void GSTItemRegisterShowsTheUnitRateOfAnItemBilledOnTwoLines()
+        {
+            const string db = "WELMERIO_GSTItemRate";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // A cash bill of 5 April with the Widget at 50 on two lines: 2 and 1 pieces.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    "INSERT INTO SaleBill (iShowID, dteDocDate, iDRLedgerID, iCRLedgerID, dTotalProductValue, dNetBalance) VALUES (1, '2024-04-05', 2, 5, 150, 150)",
+                    "INSERT INTO SaleItems (iDocNo, iSL, iItemCode, iUnitCode, dMainQty, dRate, dProductValue, dTaxableValue, dNetTotal) SELECT iDocNo, 1, (SELECT iItemCode FROM Items), 1, 2, 50, 100, 100, 100 FROM SaleBill",
+                    "INSERT INTO SaleItems (iDocNo, iSL, iItemCode, iUnitCode, dMainQty, dRate, dProductValue, dTaxableValue, dNetTotal) SELECT iDocNo, 2, (SELECT iItemCode FROM Items), 1, 1, 50, 50, 50, 50 FROM SaleBill",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                var register = new WELMERIO.Report.DBHelper.Classes.DayRegister.GST.DocNo.Date_ProductCategoryRegisterWithGST(
+                    new WELMERIO.Report.DBHelper.Classes.GSTSaleBill { From = new DateTime(2024, 4, 1), Upto = new DateTime(2024, 4, 30) }, dbh);
+                var row = Assert.Single(register.DetailsWithItems());
+                Assert.Equal(new[] { 3.0, 50.0, 150.0 }, new[] { row.Qty, row.Rate, row.Welmerio });
+            }
+        }
+
+        [Fact]
         public void BatchExpiryReportFiltersByThePickedProductsCategoriesGroupsAndBatches()
         {
             SelectionHoster hoster = Screen("<ExCheck Name=\"unitChk\" Text=\"Primary unit\" Value=\"Checked\"/>"

@@ -138,11 +138,11 @@ namespace WELMERIO.Report.DBHelper.Classes
             // either gives 19. A line with no tax rows shows 0.
             sbResult.AppendLine("       ISNULL(TaxPercent.dGSTTaxPercent, 0) AS dGSTRate,");
             // Quantities and amounts are summed because the outer GROUP BY can merge several lines
-            // of one bill that share item, unit and tax percents. dRate is summed the same way, so
-            // merged lines add their rates together.
+            // of one bill that share item, unit and tax percents. dRate is averaged instead, so
+            // merged lines at 50 each still show 50.
             sbResult.AppendLine("       SUM(BILIT.dMainQty) AS dQty,");
             sbResult.AppendLine("       U.vUnitName,");
-            sbResult.AppendLine("       SUM(BILIT.dRate) AS dRate,");
+            sbResult.AppendLine("       AVG(BILIT.dRate) AS dRate,");
             sbResult.AppendLine("       SUM(BILIT.dProductValue) AS dProductValue,");
             sbResult.AppendLine("       SUM(BILIT.dDiscountTotal) AS dDiscountTotal,");
             sbResult.AppendLine("       SUM(BILIT.dTaxableValue) AS dTaxableValue,");
@@ -392,7 +392,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             sbResult.AppendLine("       ISNULL(TaxPercent.dGSTTaxPercent, 0) AS dGSTRate,");
             sbResult.AppendLine("       SUM(BILIT.dMainQty) AS dQty,");
             sbResult.AppendLine("       U.vUnitName,");
-            sbResult.AppendLine("       SUM(BILIT.dRate) AS dRate,");
+            sbResult.AppendLine("       AVG(BILIT.dRate) AS dRate,");
             sbResult.AppendLine("       SUM(BILIT.dProductValue) AS dProductValue,");
             sbResult.AppendLine("       SUM(BILIT.dDiscountTotal) AS dDiscountTotal,");
             sbResult.AppendLine("       SUM(BILIT.dTaxableValue) AS dTaxableValue,");
@@ -627,7 +627,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             sbResult.AppendLine("       ISNULL(TaxPercent.dGSTTaxPercent,0) AS dGSTRate,");
             sbResult.AppendLine("       SUM(BILIT.dMainQty) AS dQty,");
             sbResult.AppendLine("       U.vUnitName,");
-            sbResult.AppendLine("       SUM(BILIT.dRate) AS dRate,");
+            sbResult.AppendLine("       AVG(BILIT.dRate) AS dRate,");
             sbResult.AppendLine("       SUM(BILIT.dProductValue) AS dProductValue,");
             sbResult.AppendLine("       SUM(BILIT.dDiscountTotal) AS dDiscountTotal,");
             sbResult.AppendLine("       SUM(BILIT.dTaxableValue) AS dTaxableValue,");
@@ -855,7 +855,7 @@ namespace WELMERIO.Report.DBHelper.Classes
             sbResult.AppendLine("       ISNULL(TaxPercent.dGSTTaxPercent,0) AS dGSTRate,");
             sbResult.AppendLine("       SUM(BILIT.dMainQty) AS dQty,");
             sbResult.AppendLine("       U.vUnitName,");
-            sbResult.AppendLine("       SUM(BILIT.dRate) AS dRate,");
+            sbResult.AppendLine("       AVG(BILIT.dRate) AS dRate,");
             sbResult.AppendLine("       SUM(BILIT.dProductValue) AS dProductValue,");
             sbResult.AppendLine("       SUM(BILIT.dDiscountTotal) AS dDiscountTotal,");
             sbResult.AppendLine("       SUM(BILIT.dTaxableValue) AS dTaxableValue,");

@@ -80,7 +80,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
             }
 
             // Keeps only rows where dTotalQtyPU compares below zero, i.e. outward movements.
-            _tableQuery.AddWhere("dTotalQtyPU", Comparison.Lessdatediv, 0);
+            _tableQuery.AddWhere("dTotalQtyPU", Comparison.LessThan, 0);
 
 
             base.AddWhereClasues();

@@ -49,7 +49,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
             }
 
             // Keeps only rows where dQtyPU compares below zero, i.e. outward movements.
-            _tableQuery.AddWhere("dQtyPU", Comparison.Lessdatediv, 0);
+            _tableQuery.AddWhere("dQtyPU", Comparison.LessThan, 0);
 
 
             base.AddWhereClasues();

@@ -27,7 +27,7 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
         
         /// <summary>
         /// This overload leaves cost price and negative stock off, so AddHavingClasues keeps only
-        /// non-negative balances.
+        /// balances above zero.
         /// </summary>
         public StockWithBatchBalWithOutZeroBalance(Boolean withLocationgroup, Boolean pidBatchNameUnique, Boolean withDetails)
             : base()
@@ -199,12 +199,12 @@ namespace WELMERIO.Report.DBHelper.Classes.Stock
 
         protected override void AddHavingClasues()
         {
-            // When negative stock is not allowed, keeps rows whose balance is 0 or more. Otherwise
+            // When negative stock is not allowed, keeps rows whose balance is above 0. Otherwise
             // keeps any non-zero balance, so 0 drops and -2 stays.
             if(!_allowNegtiveStock)
          
                   // Added for StockReport & StockValueReport without Location & with LocationWise - 11-11-2012
-                  _tableQuery.AddHaving("( SUM(dOpeningQty) + SUM(dInwardQty) )  - SUM(dOutwardQty)  ", Comparison.GreaterThanOrEquals, 0); 
+                  _tableQuery.AddHaving("( SUM(dOpeningQty) + SUM(dInwardQty) )  - SUM(dOutwardQty)  ", Comparison.GreaterThan, 0); 
             else
                  // Added for StockReport & StockValueReport without Location & with LocationWise - 11-11-2012
                  _tableQuery.AddHaving("( SUM(dOpeningQty) + SUM(dInwardQty) )  - SUM(dOutwardQty)", Comparison.NotEquals, 0, 1);

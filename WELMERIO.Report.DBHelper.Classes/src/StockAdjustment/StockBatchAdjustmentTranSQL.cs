@@ -63,9 +63,9 @@ namespace WELMERIO.Report.DBHelper.Classes.StockAdjustment
             _tableItemsQuery.AddJoin(JoinType.Left, "StockAdjustmentDoc", "SADD", "iDocNo", Comparison.Equals, "SADDIT", "iDocNo");
             _tableItemsQuery.AddJoin(JoinType.Left, "Items", "IT", "iItemCode", Comparison.Equals, "SADDIT", "iItemCode");
             _tableItemsQuery.AddJoin(JoinType.Left, "Location", "LO", "iLocationID", Comparison.Equals, "SADD", "iLocationID");
-            // Batch transactions are matched on document number only, so an item line repeats once
-            // for every batch row of its document.
-            _tableItemsQuery.AddJoin(JoinType.Left, "itembatchtransaction", "IBT", "iDocIDRef", Comparison.Equals, "SADDIT", "iDocNo");
+            // Batch transactions are matched on document number and line, so an item line repeats
+            // once for every batch row of that line.
+            _tableItemsQuery.AddJoin(" LEFT OUTER JOIN itembatchtransaction AS IBT ON IBT.iDocIDRef = SADDIT.iDocNo AND IBT.iDocRowSL = SADDIT.iSL");
             _tableItemsQuery.AddJoin(JoinType.Left, "ItemsBatch", "IB", "iBatchID", Comparison.Equals, "IBT", "iBatchID");
 
             query.AppendLine("      [iDocNo]");
