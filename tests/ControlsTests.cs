@@ -128,6 +128,17 @@ namespace WELMERIO.Tests
                 // the user leaves the date box
                 typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(txtDate, new object[] { EventArgs.Empty });
                 Assert.Equal(new DateTime(2024, 4, 3), dtwp.Value.Date);
+
+                // Month-first settings: a day-first date with a day above 12 keeps its typed year.
+                System.Globalization.CultureInfo ciBefore = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                try
+                {
+                    txtDate.Text = "25/03/2020";
+                    typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(txtDate, new object[] { EventArgs.Empty });
+                    Assert.Equal(new DateTime(2020, 3, 25), dtwp.Value.Date);
+                }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = ciBefore; }
             }
         }
 
@@ -255,6 +266,37 @@ namespace WELMERIO.Tests
                 Assert.Equal(new[] { "Grey Stores", "30", "3" }, sarrChosen);
                 Assert.True(bolClosed);
                 Assert.False(frmPopup.Visible);
+            }
+        }
+
+        [Fact]
+        public void VComboBoxPagesFollowTheSearchColumnPickedWithAnEmptySearchBox()
+        {
+            using (Form frm = new Form())
+            using (VComboBox vcmb = new VComboBox())
+            {
+                frm.Controls.Add(vcmb);
+                frm.Show();
+                // One row a page: two pages are cached, the other rows are read as they are shown.
+                vcmb.InitVirtualDataQuery(_db.ConnectionString, LedgerQuery, "Ledger", "ID", 1);
+                vcmb.ShowSelectionPopup();
+                Form frmPopup = Application.OpenForms.Cast<Form>().Single(f => f.Owner == frm);
+                DataGridView dgvPopup = frmPopup.Controls.OfType<DataGridView>().Single();
+                WaitFor(() => dgvPopup.ColumnCount == 3 && dgvPopup.RowCount == 4);
+                Func<string[]> names = () => dgvPopup.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
+                Assert.Equal(new[] { "Bank", "Cash", "Green Traders", "Grey Stores" }, names());
+                // Back at the top: the two top rows are the cached pages.
+                Assert.Equal(new object[] { "Bank", "Cash" }, new[] { dgvPopup[0, 0].Value, dgvPopup[0, 1].Value });
+
+                // The user picks Opening as the search column from its menu, the search box empty.
+                System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                frmPopup.GetType().GetMethod("cmdSearchColumn_Click", bf).Invoke(frmPopup, new object[] { frmPopup, EventArgs.Empty });
+                ContextMenuStrip mnuColumns = (ContextMenuStrip)frmPopup.GetType().GetField("mnuCtxSearchColumn", bf).GetValue(frmPopup);
+                mnuColumns.Items.Cast<ToolStripItem>().Single(i => i.Text == "Opening").PerformClick();
+                mnuColumns.Close();
+
+                Assert.Equal(new[] { "Cash", "Green Traders", "Grey Stores", "Bank" }, names());
+                frmPopup.Hide();
             }
         }
 

@@ -145,6 +145,44 @@ namespace WELMERIO.Tests
             }
         }
 
+        // ---- Reservation: guest documents deleted in the dialog go at once only for a new reservation guest ----
+
+        [Fact]
+        public void ReservationGuestDocsMarkedDeletedFollowTheReservationGuestNotTheCheckInGuest()
+        {
+            MakeAndLinkFrontDeskDatabase();
+            UserPrivilege up = new UserPrivilege();
+            using (DBH dbh = new DBH(true, MainFormsFixture.DbName)) up.InitUserPrivilege("Administrator", dbh);
+            using (FrontDeskTransaction frm = new FrontDeskTransaction(new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "FrontDeskTests.rvs"), "WELMERIO", "1.0"), up, false, false, false))
+            {
+                MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.Show();
+                    GuestDocDetails docs = MainFormsTests.F<GuestDocDetails>(frm, "_docDetailsResvLoaded");
+                    Label lblResvGuestID = MainFormsTests.F<Label>(frm, "lblResvGuestID");
+                    TextBox txtCKInGuestID = MainFormsTests.F<TextBox>(frm, "txtCKInGuestID");
+                    MethodInfo miLinkClicked = typeof(FrontDeskTransaction).GetMethod("lnkResvGuestDoc_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+                    Action<string, string> editDocs = (sResvGuest, sCKInGuest) =>
+                    {
+                        docs.ClearLoadedDocument();
+                        docs.AddDocument("D1", "P123", "Passport", DateTime.Today, DateTime.Now, RecordState.Available);
+                        docs.MarkDeleteRecord("D1");
+                        lblResvGuestID.Text = sResvGuest;
+                        txtCKInGuestID.Text = sCKInGuest;
+                        // the documents dialog, opened from the link, is closed
+                        miLinkClicked.Invoke(frm, new object[] { frm, null });
+                    };
+
+                    // A new reservation guest: the deleted document has no saved guest and goes at once.
+                    editDocs("", "7");
+                    Assert.Equal(0, docs.Details.Rows.Count);
+                    // A saved reservation guest: it is kept, so that saving deletes it from the guest.
+                    editDocs("3", "");
+                    Assert.Equal(1, docs.Details.Rows.Count);
+                });
+            }
+        }
+
         // ---- Billing: a room of an AC category is billed in the AC series of bill numbers (GetNextBillNumber(1)) ----
 
         [Fact]

@@ -65,5 +65,30 @@ namespace WELMERIO.Tests
                 Assert.Equal(DialogResult.None, dlg.DialogResult);
             }
         }
+
+        [Fact]
+        public void ServicePlaceMasterDeletesNothingForAUserWhoIsNotAnAdministrator()
+        {
+            using (ServicePlaceMaster frm = new ServicePlaceMaster(new RLogHandler(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RestobarTests.rvs"), "WELMERIO", "1.0"), new WELMERIO.Core.SettingProvider.UserPrivilege()))
+            {
+                System.Data.DataTable dt = new System.Data.DataTable();
+                foreach (string sCol in new[] { "Place", "Charge", "Ledger", "LID", "SID" }) dt.Columns.Add(sCol);
+                dt.Rows.Add("Hall", "0.00", "Service Charge", "1", "1");
+                Button cmdDelete = (Button)frm.GetType().GetField("cmdDelete", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+                List<string> seen = MainFormsTests.WithDialogsClosed(frm, () =>
+                {
+                    frm.CreateControl();
+                    DataGridView grid = ((WELMERIO.Controls.Custom.SearchGridView)frm.GetType().GetField("searchView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm)).DataGridViewControl;
+                    grid.BindingContext = new BindingContext();
+                    grid.DataSource = dt;
+                    grid.Rows[0].Selected = true;
+                    // F3 on the selected row
+                    frm.GetType().GetMethod("Form_KeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { frm, new KeyEventArgs(Keys.F3) });
+                });
+                // No "Are you sure to delete" question: the delete never starts, and the Delete button that F2 shows is off.
+                Assert.Empty(seen);
+                Assert.False(cmdDelete.Enabled);
+            }
+        }
     }
 }

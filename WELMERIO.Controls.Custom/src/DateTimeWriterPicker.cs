@@ -185,8 +185,8 @@ namespace WELMERIO.Controls.Custom
         /// <summary>
         /// Turns typed text into a date and never throws: text it can't read yields today. Partial
         /// input is completed from today's date, so "5" gives the 5th of the current month and
-        /// "5/3" gives 5 March of the current year. A year typed after a second separator is not
-        /// read on this path.
+        /// "5/3" gives 5 March of the current year. A year typed after a second separator is read
+        /// as the culture reads a two-digit or four-digit year.
         /// </summary>
         private DateTime GetValidDate(string sDateToValidate)
         {
@@ -228,6 +228,7 @@ namespace WELMERIO.Controls.Custom
                     dtmRet = System.DateTime.Today;
                     int iDay = dtmRet.Day;
                     int iMonth = dtmRet.Month;
+                    int iYear = dtmRet.Year;
                     // Blank or all-space text gives today.
                     if (sDateToValidate.Length == 0)
                         return dtmRet;
@@ -269,6 +270,9 @@ namespace WELMERIO.Controls.Custom
                                 //get the month
                                 if (!int.TryParse(sDateToValidate.Substring(iIndex + 1, iLastIndex - iIndex - 1), out iMonth))
                                     iMonth = dtmRet.Month;
+                                //get the year
+                                if (int.TryParse(sDateToValidate.Substring(iLastIndex + 1), out intConvert))
+                                    iYear = System.Globalization.CultureInfo.CurrentCulture.Calendar.ToFourDigitYear(intConvert);
                             }
                             // The day is only checked against 1..31. An impossible date such as
                             // 31/02 makes the constructor throw, and today is kept.
@@ -277,7 +281,7 @@ namespace WELMERIO.Controls.Custom
                                 try
                                 {
                                     //valid date
-                                    dtmRet = new DateTime(dtmRet.Year, iMonth, iDay);//valid date value
+                                    dtmRet = new DateTime(iYear, iMonth, iDay);//valid date value
                                 }
                                 catch { }
                             }

@@ -820,6 +820,7 @@ namespace WELMERIO.Controls.Custom
                     dt = DateTime.Today;
                     int dd = dt.Day;
                     int mm = dt.Month;
+                    int yy = dt.Year;
 
                     //If no input -> Return current date
                     if (sDateToValidate.Length == 0)
@@ -870,13 +871,17 @@ namespace WELMERIO.Controls.Custom
                                     {
                                         mm = dt.Month;
                                     }
+                                    if (int.TryParse(sDateToValidate.Substring(n + 1), out tempIndex))
+                                    {
+                                        yy = CultureInfo.CurrentCulture.Calendar.ToFourDigitYear(tempIndex);
+                                    }
                                 }
 
                                 if (mm >= 1 && mm <= 12 && dd >= 1 && dd <= 31)
                                 {
                                     try
                                     {
-                                        dt = new DateTime(dt.Year, mm, dd);
+                                        dt = new DateTime(yy, mm, dd);
                                     }
                                     catch { }
                                 }
@@ -965,7 +970,8 @@ namespace WELMERIO.Controls.Custom
 
         /// <summary>
         /// The search column is always moved to the first display position, made visible, and used
-        /// as the sort column, so paging order follows the searched column.
+        /// as the sort column, so paging order follows the searched column. Once the grid is
+        /// shown, the two cached pages are read again in the new order.
         /// </summary>
         private void SetSearchColIndexAsFirstDisplayedColumn()
         {
@@ -981,6 +987,11 @@ namespace WELMERIO.Controls.Custom
             if (_dataRetriever != null)
             {
                 _dataRetriever.UpdateColumnToShortBy(_sColumnNameToSortBy);
+                if (!_bolGridDisplayInitPending && !bgwSearch.IsBusy)
+                {
+                    _memoryCache.ResetCache();
+                    vdgvex.Invalidate();
+                }
             }
         }
 

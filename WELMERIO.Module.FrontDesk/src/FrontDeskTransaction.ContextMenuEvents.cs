@@ -697,9 +697,9 @@ namespace WELMERIO.Module.FrontDesk
             GuestDocMaster docMaster = new GuestDocMaster(this._logHandler, this._docDetailsResvLoaded);
             docMaster.ShowDialog(this);
 
-            // With no guest ID loaded, documents marked for deletion are removed physically once
-            // the dialog closes.
-            if (this.txtCKInGuestID.TextLength == 0) // New Guest or No Guest Selected, Delete all SPA-Marked Docs
+            // With no reservation guest ID loaded, documents marked for deletion are removed
+            // physically once the dialog closes.
+            if (this.lblResvGuestID.Text.Length == 0) // New Guest or No Guest Selected, Delete all SPA-Marked Docs
                 this._docDetailsResvLoaded.DeletePhysicallyMarkedRecord();
 
             this.LoadFirstValidGuestDocToResvInput();

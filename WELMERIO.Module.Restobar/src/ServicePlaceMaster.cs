@@ -36,9 +36,10 @@ namespace WELMERIO.Module.Restobar
             this.InitializeComponent();
 
             _upCurrentUser = upCurrentUser;
-            // Only administrators can type in the entry form. Form_Load may disable it again if
-            // loading fails.
+            // Only administrators can type in the entry form or delete. Form_Load may disable the
+            // form again if loading fails.
             this.gbEntryForm.Enabled = _upCurrentUser.IsAdminUser;
+            this.cmdDelete.Enabled = _upCurrentUser.IsAdminUser;
 
             _bolAddOneRecordOnly = bolAddOneRecordOnly;
             _logHandler = logHandler;
@@ -690,7 +691,7 @@ namespace WELMERIO.Module.Restobar
         }
         private void searchView_OnDeleteMenuClick(object sender, SearchGridViewEvent e)
         {
-            if (searchView.DataGridViewControl.Rows.Count > 0 && !_bolAddOneRecordOnly)
+            if (searchView.DataGridViewControl.Rows.Count > 0 && !_bolAddOneRecordOnly && _upCurrentUser.IsAdminUser)
             {
                 // cmdDelete_Click ends with cmdClose_Click, which resets the form only while the
                 // button reads "Cancel" and closes it otherwise. Setting "Cancel" here keeps a
