@@ -29,6 +29,7 @@ namespace WELMERIO.Tests
         [InlineData("Order_Date", "Order Date")]
         [InlineData("XMLFile", "XML File")]
         [InlineData("Tax12Amount", "Tax 12 Amount")]
+        [InlineData("mybill.dll", "mybill.dll")]
         public void GetUserFriendlyDBColNameSplitsAColumnName(string sCol, string sExpected)
         {
             Assert.Equal(sExpected, DBH.GetUserFriendlyDBColName(sCol));

@@ -1466,6 +1466,11 @@ namespace WELMERIO.Shared.SQLClient
                 // underscores included.
                 return sDBColName;
             }
+            //... A name without a capital has no lowercase prefix to drop, so it is kept whole
+            if (sTempDBColName.ToLower() == sTempDBColName)
+            {
+                return sTempDBColName;
+            }
             // j1 and j2 are the last indexes of a capital and of a digit. j2 starts at -2 so that
             // the run test j2 == i - 1 fails at i = 0. j1 starting at -1 passes that test, which
             // only means no space is added, and nothing precedes index 0 anyway.
