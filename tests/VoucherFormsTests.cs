@@ -42,7 +42,9 @@ namespace WELMERIO.Tests
                 {
                     if (frm.GetType().Name != "MessageBoxForm" && !frm.Modal) continue;
                     FieldInfo fi = frm.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                    lstDialogs.Add(frm.Text + ": " + (fi == null ? "" : fi.GetValue(frm)));
+                    string sText = fi == null ? "" : Convert.ToString(fi.GetValue(frm));
+                    if (sText.StartsWith("Are you sure to delete")) { frm.DialogResult = DialogResult.Yes; continue; }   // the delete a test asks for
+                    lstDialogs.Add(frm.Text + ": " + sText);
                     frm.Close();
                 }
             };
@@ -312,6 +314,69 @@ namespace WELMERIO.Tests
                 cs.InitSettings();
                 DocumentFormsFixture.Exec("DELETE FROM " + sDocTable + " WHERE vDocNo LIKE N'LOCK-%'");
             }
+        }
+
+        /// <summary>A job process line begun on the new row and left with its quantity cleared and no product is dropped on save.</summary>
+        [Fact]
+        public void AJobProcessLineLeftWithItsQuantityClearedIsDroppedOnSave()
+        {
+            DocumentFormsFixture.Exec("INSERT INTO JobOrder (dteDocDate, dteDeliveryDate, iPartyID, dAmount) VALUES (GETDATE(), GETDATE(), " + fx.lPartyA + ", 10)");
+            long lOrder = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM JobOrder");
+            DocumentFormsFixture.Exec("INSERT INTO JobOrderItems (iDocNo, iSL, iItemCode, dQty, iUnitCode, dRate, dAmount, dNetQtyPU) VALUES (" + lOrder + ", 1, " + fx.lItem + ", 1, 1, 10, 10, 1)");
+            using (StartDialogWatch())
+            {
+                Form frm = Open(typeof(JobProcessDoc));
+                ((Button)Get(frm, "cmdAdd")).PerformClick();
+                Pump(300);
+                DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+                int iQty = Col(frm, "colQty");
+                Pick(frm, "rcmbOrderNo", 0, string.Format("{0:'J'00000}", lOrder));
+                dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[Col(frm, "colProduct")];
+                Pick(frm, "rcmbProducts", 0, "Widget");
+                WaitIdle(frm, "bgwLoadSelectedProduct");
+                Type(dgv, 0, iQty, "2");
+                Type(dgv, dgv.NewRowIndex, iQty, "");
+                Assert.Equal(3, dgv.RowCount);
+                ((Button)Get(frm, "cmdSave")).PerformClick();
+                Pump(500);
+                frm.Close();
+            }
+            Assert.Empty(lstDialogs);
+            long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM JobOrderProcess WHERE iJODocNo = " + lOrder);
+            Assert.Equal(1, DocumentFormsFixture.Scalar("SELECT COUNT(*) FROM JobOrderProcessItems WHERE iDocNo = " + lDocNo));
+        }
+
+        /// <summary>Delete pressed on a voucher another user has removed meanwhile only warns that it does not exist; the window
+        /// then goes on to the one before and deletes that.</summary>
+        [Theory]
+        [InlineData("StockIssueVoucher", "IssueVoucherDoc", "iShowID")]
+        [InlineData("JobProcessDoc", "JobOrderProcess", "iDocNo")]
+        public void ADeleteOfAVoucherRemovedMeanwhileLeavesTheWindowWorking(string sDocType, string sDocTable, string sOrder)
+        {
+            DocumentFormsFixture.Exec("INSERT INTO JobOrder (dteDocDate, dteDeliveryDate, iPartyID, dAmount) VALUES (GETDATE(), GETDATE(), " + fx.lPartyA + ", 10)");
+            long lOrder = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM JobOrder");
+            for (int i = 1; i <= 2; i++)
+                DocumentFormsFixture.Exec(sDocType == "StockIssueVoucher"
+                    ? "INSERT INTO IssueVoucherDoc (iShowID, vDocNo, dteDocDate) VALUES (" + (9100 + i) + ", N'GONE-" + i + "', GETDATE())"
+                    : "INSERT INTO JobOrderProcess (dteDocDate, iJODocNo) VALUES (GETDATE(), " + lOrder + ")");
+            long lLast = DocumentFormsFixture.Scalar("SELECT MAX(" + sOrder + ") FROM " + sDocTable);
+            long lBefore = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sDocTable + " WHERE " + sOrder + " < " + lLast);
+            using (StartDialogWatch())
+            {
+                Form frm = Open(Array.Find(typeof(MainMDIForm).Assembly.GetTypes(), t => t.Name == sDocType && typeof(Form).IsAssignableFrom(t)));
+                DocumentFormsFixture.Exec("DELETE FROM " + sDocTable + " WHERE " + sOrder + " = " + lLast);
+                ((Button)Get(frm, "cmdDelete")).PerformClick();
+                Pump(500);
+                Assert.EndsWith(" does not exist", Assert.Single(lstDialogs));
+                ((Button)Get(frm, "cmdGoPrev")).PerformClick();
+                Pump(500);
+                Assert.Equal(lBefore, Convert.ToInt64(((TextBox)Get(frm, "txtDocNo")).Tag));
+                ((Button)Get(frm, "cmdDelete")).PerformClick();
+                Pump(500);
+                frm.Close();
+            }
+            Assert.Single(lstDialogs);
+            Assert.Equal(0, DocumentFormsFixture.Scalar("SELECT COUNT(*) FROM " + sDocTable + " WHERE iDocNo = " + lBefore));
         }
 
         /// <summary>Multiple Party Receipts: an amount typed on the new row and the party chosen in its own combo make one cash book voucher.</summary>

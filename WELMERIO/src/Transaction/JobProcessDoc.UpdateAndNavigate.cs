@@ -296,13 +296,14 @@ namespace WELMERIO.Forms.Transaction
                 String strCommand = "SELECT * FROM JobOrderProcess WHERE iDocNo = " + iDocNo.ToString() + ";";
                 cmdSQL.CommandText = strCommand;
                 SqlDataReader sqlReader = cmdSQL.ExecuteReader();
-                // Exiting here leaves the transaction open and uncommitted, and nothing has been
-                // changed yet.
+                // Nothing has been changed yet, so the transaction is rolled back before exiting,
+                // leaving the connection free for the next command.
                 if (!sqlReader.HasRows)
                 {
                     // The number is shown as 'P' plus five digits, so 12 becomes P00012.
                     Msg.ShowWarning("Job Process Document Number " + String.Format("{0:'P'00000}", iDocNo) + " does not exist");
                     sqlReader.Close();
+                    tranSQL.Rollback();
                     return false;
                 }
                 // The reader must be closed before the same connection can run the DELETE commands
@@ -416,11 +417,12 @@ namespace WELMERIO.Forms.Transaction
                 return false;
             }
 
-            // A last line with neither a product nor a quantity is treated as an abandoned entry.
-            // It is deleted instead of failing validation, but only if another line remains.
+            // A last line with neither a product nor a quantity (zero or cleared) is treated as an
+            // abandoned entry. It is deleted instead of failing validation, but only if another
+            // line remains.
             iRowIndex = iDGVProductCount - 1;
             if (dgvProducts[PDC.Product, iRowIndex].Value == null)
-                if (Convert.ToDouble(dgvProducts[PDC.Qty, iRowIndex].FormattedValue) == 0)
+                if (MyCore.GetDouble(dgvProducts[PDC.Qty, iRowIndex].FormattedValue) == 0)
                 {
                     iDGVProductCount--;
 

@@ -363,6 +363,7 @@ namespace WELMERIO.Forms.Transaction {
         if(dr.HasRows == false) {
           Msg.ShowWarning("Stock Issue Voucher Number " + sShowID + " does not exist");
           dr.Close();
+          sqlTran.Rollback();
           return false;
         }
         dr.Close();
