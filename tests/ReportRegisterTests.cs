@@ -364,6 +364,107 @@ namespace WELMERIO.Tests
         }
 
         [Fact]
+        public void StockBatchTransferLinesCarryOnlyTheirOwnBatchAsItCameIn()
+        {
+            const string db = "WELMERIO_StockBatchTransfer";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // One transfer North -> South: line 1 takes 3 Widgets (15), line 2 takes 2 Gadgets (14), each from its
+                    // item's batch B-1; the save writes each line's batch out of North and into South.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolBatchEnabled, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1), (N'Gadget', N'GAD', 2, 1, 1, 1, 1, 1, 1, 1, 1, 1)",
+                    "INSERT INTO Location (vLocationName) VALUES (N'North'), (N'South')",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName) SELECT iItemCode, N'B-1' FROM Items",
+                    "INSERT INTO InterStockTransferDoc (dteDocDate, iSourceLocationID, iDestinationLocationID, vRemarks) SELECT '2024-04-10', (SELECT iLocationID FROM Location WHERE vLocationName = N'North'), (SELECT iLocationID FROM Location WHERE vLocationName = N'South'), N''",
+                    "INSERT INTO InterStockTransferItems (iDocNo, iSL, iItemCode, dQty, iUnitCode, vDescription, dNetQtyPU, dRate, dAmount) SELECT D.iDocNo, I.iItemUserGivenCode, I.iItemCode, 4 - I.iItemUserGivenCode, 1, N'', 4 - I.iItemUserGivenCode, 3 + 2 * I.iItemUserGivenCode, (4 - I.iItemUserGivenCode) * (3 + 2 * I.iItemUserGivenCode) FROM InterStockTransferDoc AS D, Items AS I",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, iDocIDRef, iShowDocID, iDocRowSL, dteTranDate, vDocType, dTotalQtyPU, dAmount) SELECT T.iItemCode, B.iBatchID, L.iLocationID, D.iDocNo, D.iDocNo, T.iSL, D.dteDocDate, N'InterStockTransfer', CASE WHEN L.iLocationID = D.iSourceLocationID THEN -T.dNetQtyPU ELSE T.dNetQtyPU END, T.dAmount FROM InterStockTransferDoc AS D INNER JOIN InterStockTransferItems AS T ON T.iDocNo = D.iDocNo INNER JOIN ItemsBatch AS B ON B.iItemCode = T.iItemCode, Location AS L",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                object query = Make("WELMERIO.Report.DBHelper.Classes", "WELMERIO.Report.DBHelper.Classes.StockTransferData.StockBatchTransferSQL");
+                Func<object, string, object> get = (o, name) => o.GetType().GetProperty(name).GetValue(o, null);
+                Assert.Equal(new[] { "1 B-1 3 15", "2 B-1 2 14" }, ((System.Collections.IEnumerable)query.GetType().GetMethod("GetTransactionBillItemData").Invoke(query, new object[] { dbh }))
+                    .Cast<object>().Select(r => get(r, "iSL") + " " + get(r, "vBatchName") + " " + get(r, "dBatchTotalQtyPU") + " " + get(r, "dBatchAmount")).OrderBy(x => x).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LocationBatchAverageRateTakesEachBatchsOwnAmountOfATransferLine()
+        {
+            const string db = "WELMERIO_StockBatchTransferRate";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // The bill views the registers make in the open company (DayRegisterBase) are made here in the test's own.
+                    "CREATE VIEW PurchaseBill_VW AS SELECT PB.*, (SELECT SUM(dTaxableValue) FROM PurchaseItems AS PIT WHERE PIT.iDocNo = PB.iDocNo) AS dTaxableTotal FROM PurchaseBill AS PB",
+                    "CREATE VIEW SaleBill_VW AS SELECT SB.*, (SELECT SUM(dTaxableValue) FROM SaleItems AS SIT WHERE SIT.iDocNo = SB.iDocNo) AS dTaxableTotal FROM SaleBill AS SB",
+                    // Widgets at 5 opened in batches B-1 and B-2: 10 each at North, 1 each at South. One transfer line sends
+                    // 5 of them (25) North -> South: 3 from B-1 (15) and 2 from B-2 (10).
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, dOpeningRate, bolStockable, bolBatchEnabled, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 5, 1, 1, 1, 1)",
+                    "INSERT INTO Location (vLocationName) VALUES (N'North'), (N'South')",
+                    "INSERT INTO ItemsBatch (iItemCode, vBatchName) SELECT iItemCode, N'B-1' FROM Items UNION ALL SELECT iItemCode, N'B-2' FROM Items",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, vDocType, dTotalQtyPU) SELECT B.iItemCode, B.iBatchID, L.iLocationID, N'ProductBatchOpen', CASE L.vLocationName WHEN N'North' THEN 10 ELSE 1 END FROM ItemsBatch AS B, Location AS L",
+                    "INSERT INTO InterStockTransferDoc (dteDocDate, iSourceLocationID, iDestinationLocationID, vRemarks) SELECT '2024-04-10', (SELECT iLocationID FROM Location WHERE vLocationName = N'North'), (SELECT iLocationID FROM Location WHERE vLocationName = N'South'), N''",
+                    "INSERT INTO InterStockTransferItems (iDocNo, iSL, iItemCode, dQty, iUnitCode, vDescription, dNetQtyPU, dRate, dAmount) SELECT D.iDocNo, 1, I.iItemCode, 5, 1, N'', 5, 5, 25 FROM InterStockTransferDoc AS D, Items AS I",
+                    "INSERT INTO ItemBatchTransaction (iItemCode, iBatchID, iLocationID, iDocIDRef, iShowDocID, iDocRowSL, dteTranDate, vDocType, dTotalQtyPU, dAmount) SELECT B.iItemCode, B.iBatchID, L.iLocationID, D.iDocNo, D.iDocNo, 1, D.dteDocDate, N'InterStockTransfer', CASE WHEN B.vBatchName = N'B-1' THEN 3 ELSE 2 END * CASE WHEN L.iLocationID = D.iSourceLocationID THEN -1 ELSE 1 END, CASE WHEN B.vBatchName = N'B-1' THEN 15 ELSE 10 END FROM InterStockTransferDoc AS D, ItemsBatch AS B, Location AS L",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.LocStockBatchValuationOne);
+                ((ExDateCtrl)hoster.GetUserCtrlFromName("AsOn")).DateValue = new DateTime(2024, 4, 30);
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("ValMethod")).Value = "a";
+
+                // At South both batches keep the average rate 5: each batch brings in its own amount, not the line's.
+                Assert.Equal(new[] { "B-1 5", "B-2 5" }, Tables(service.GetReportWorkerObj(eMainReportType.Stock, eReportType.LocStockBatchValuationOne, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Batch Valuation" }, hoster))[0].Rows.Cast<System.Data.DataRow>()
+                    .Where(r => r["Location"].ToString() == "South").Select(r => r["BatchName"] + " " + r["Rate"]).OrderBy(x => x).ToArray());
+            }
+        }
+
+        [Fact]
+        public void FifoLocationValuationOfOneLocationTakesOutWhatItTransferredAway()
+        {
+            const string db = "WELMERIO_StockFifoTransfer";
+            SchemaTests.CreateCompany(db, WELMERIO.SQL.Script.CompanyTemplate.GetScript(WELMERIO.SQL.Script.CompanyTemplate.GetTemplateList(16)[0], 16));
+            using (var dbh = new DBH(true, db))
+            {
+                foreach (string sql in new[]
+                {
+                    // The bill views the registers make in the open company (DayRegisterBase) are made here in the test's own.
+                    "CREATE VIEW PurchaseBill_VW AS SELECT PB.*, (SELECT SUM(dTaxableValue) FROM PurchaseItems AS PIT WHERE PIT.iDocNo = PB.iDocNo) AS dTaxableTotal FROM PurchaseBill AS PB",
+                    "CREATE VIEW SaleBill_VW AS SELECT SB.*, (SELECT SUM(dTaxableValue) FROM SaleItems AS SIT WHERE SIT.iDocNo = SB.iDocNo) AS dTaxableTotal FROM SaleBill AS SB",
+                    // 10 Widgets opened at North at 5; 4 of them transferred North -> South on 10 April.
+                    "INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, dOpeningRate, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary) VALUES (N'Widget', N'WID', 1, 1, 1, 1, 1, 1, 5, 1, 1, 1)",
+                    "INSERT INTO Location (vLocationName) VALUES (N'North'), (N'South')",
+                    "INSERT INTO ItemOpening (iItemCode, iLocationID, dQtyPU) SELECT iItemCode, (SELECT iLocationID FROM Location WHERE vLocationName = N'North'), 10 FROM Items",
+                    "INSERT INTO InterStockTransferDoc (dteDocDate, iSourceLocationID, iDestinationLocationID, vRemarks) SELECT '2024-04-10', (SELECT iLocationID FROM Location WHERE vLocationName = N'North'), (SELECT iLocationID FROM Location WHERE vLocationName = N'South'), N''",
+                    "INSERT INTO InterStockTransferItems (iDocNo, iSL, iItemCode, dQty, iUnitCode, vDescription, dNetQtyPU, dRate, dAmount) SELECT D.iDocNo, 1, I.iItemCode, 4, 1, N'', 4, 5, 20 FROM InterStockTransferDoc AS D, Items AS I",
+                    "INSERT INTO ItemTransaction (iItemCode, iLocationID, dteTranDate, vDocType, iDocIDRef, iShowDocID, dQtyPU) SELECT I.iItemCode, L.iLocationID, '2024-04-10', N'InterStockTransfer', 1, 1, CASE L.vLocationName WHEN N'North' THEN -4 ELSE 4 END FROM Items AS I, Location AS L",
+                })
+                {
+                    Assert.True(dbh.ExecuteNonQuery(sql, true), sql);
+                }
+                IReportService service = Service("WELMERIO.Report.StockReports", "WELMERIO.Report.StockReports.Services.ReportService");
+                SelectionHoster hoster = service.GetSelectionHoster(eMainReportType.Stock, eReportType.LocValuationOne);
+                ((ExDateCtrl)hoster.GetUserCtrlFromName("AsOn")).DateValue = new DateTime(2024, 4, 30);
+                ((ExMultipleChoiceBox)hoster.GetUserCtrlFromName("ValMethod")).Value = "f";
+                Pick(hoster, "LocationChk", dbh.GetInitedDataTableObject("SELECT iLocationID FROM Location WHERE vLocationName = N'North'").Rows[0][0]);
+
+                // North alone, first in first out: the 6 left of the 10 opened at 5.
+                Assert.Equal(new[] { "North Widget 6 30" }, Tables(service.GetReportWorkerObj(eMainReportType.Stock, eReportType.LocValuationOne, Company(), dbh, hoster)
+                    .CreateCrystalObjFromParam(new ReportPresenter { ReportHeading = "Valuation" }, hoster))[0].Rows.Cast<System.Data.DataRow>()
+                    .Select(r => r["Location"] + " " + r["ItemFullName"] + " " + r["BalanceQty"] + " " + r["BalanceValue"]).ToArray());
+            }
+        }
+
+        [Fact]
         public void GSTItemRegisterShowsTheUnitRateOfAnItemBilledOnTwoLines()
         {
             const string db = "WELMERIO_GSTItemRate";

@@ -80,9 +80,10 @@ namespace WELMERIO.Report.DBHelper.Classes.StockTransferData
             this._tableItemsQuery.AddJoin(JoinType.LeftOuter, "Items", "IT", "iItemCode", Comparison.Equals, "IST", "iItemCode");
             this._tableItemsQuery.AddJoin(JoinType.LeftOuter, "Location", "LOS", "iLocationID", Comparison.Equals, "ISDOC", "iSourceLocationID");
             this._tableItemsQuery.AddJoin(JoinType.LeftOuter, "Location", "LOD", "iLocationID", Comparison.Equals, "ISDOC", "iDestinationLocationID");
-            // Batch rows are matched by document number only. A document with several items and
-            // batches can repeat each item once per batch row of that document.
-            this._tableItemsQuery.AddJoin(JoinType.LeftOuter, "itembatchtransaction", "IBT", "iDocIDRef", Comparison.Equals, "IST", "iDocNo");
+            // Each line's batch rows are matched by document, line and destination location: the
+            // save writes every batch row twice, out of the source and into the destination, and
+            // only the row coming in is taken. A NULL location is the default store on both sides.
+            this._tableItemsQuery.AddJoin(" LEFT OUTER JOIN itembatchtransaction AS IBT ON IBT.iDocIDRef = IST.iDocNo AND IBT.iDocRowSL = IST.iSL AND ISNULL(IBT.iLocationID,-1) = ISNULL(ISDOC.iDestinationLocationID,-1)");
             this._tableItemsQuery.AddJoin(JoinType.LeftOuter, "ItemsBatch", "IB", "iBatchID", Comparison.Equals, "IBT", "iBatchID");
 
         }

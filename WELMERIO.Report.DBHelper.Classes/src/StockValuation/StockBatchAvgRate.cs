@@ -201,7 +201,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
                     s.BatchName = k.Key.vBatchName;
                     s.iLocationID = k.Key.iDestinationLocationID;
                     s.dQtyPU = k.Sum(ac => ac.dBatchTotalQtyPU);
-                    s.dAmountValue = k.Sum(it => it.dAmount);
+                    s.dAmountValue = k.Sum(it => it.dBatchAmount);
                     returnData.Add(s);
                 }
             }

@@ -41,6 +41,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
             List<BillItemDTO> saleReturnList = null;
             List<BillItemDTO> purchaseReturnList = null;
             IEnumerable<StockTransferDocItemDTO> sourceLocationList = null;
+            IEnumerable<StockTransferDocItemDTO> outgoingTransferList = null;
 
             List<StockValuationDTO> aMainList = new List<StockValuationDTO>();
             List<StockValuationDTO> SaleReturnList = new List<StockValuationDTO>();
@@ -94,6 +95,13 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
             sourceLocSel.ItemCategorySelected = ProductCategorySel;
             sourceLocSel.Upto = Upto;
 
+            StockTransferSQL outgoingTransferSel = new StockTransferSQL();
+            outgoingTransferSel.SourceLocationID = LocationSel;
+            outgoingTransferSel.ItemSelected = ItemsSelected;
+            outgoingTransferSel.ItemGroupSelected = ProductGroupSel;
+            outgoingTransferSel.ItemCategorySelected = ProductCategorySel;
+            outgoingTransferSel.Upto = Upto;
+
             StockIssueSQL StockIssueSel = new StockIssueSQL();
             StockIssueSel.ItemGroupSelected = ProductGroupSel;
             StockIssueSel.ItemCategorySelected = ProductCategorySel;
@@ -127,12 +135,13 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
 
             IEnumerable<StockAdjustmentDocItemDTO> stockAdjustmentList = stockAdjSel.GetTransactionBillItemsData(dbh);
 
-            // Transfers are fetched only when valuing per location. Each transfer row counts both
-            // as a receipt at the destination and as an issue at the source, so for a single item
-            // across all locations the two would cancel.
+            // Transfers are fetched only when valuing per location; across all locations a
+            // transfer's receipt and issue would cancel. Transfers into the selected locations are
+            // receipts at their destination, transfers out of them issues at their source.
             if (_withLocationGroup)
             {
                 sourceLocationList = sourceLocSel.GetTransactionBillItemData(dbh);
+                outgoingTransferList = outgoingTransferSel.GetTransactionBillItemData(dbh);
             }
 
             IEnumerable<StockIssueDocItemDTO> StockIssueAdjustmentList = StockIssueSel.GetTransactionBillItemData(dbh);
@@ -337,7 +346,7 @@ namespace WELMERIO.Report.DBHelper.Classes.StockValuation
             // Source Location
             if (_withLocationGroup)
             {
-                foreach (var gp in from it in sourceLocationList
+                foreach (var gp in from it in outgoingTransferList
                                    group it by new { it.iItemCode, it.iSourceLocationID, it.vSourceLOC, it.dRatePU, it.dteDocDate.Day, it.dteDocDate.Month, it.dteDocDate.Year } into allGroup
                                    select allGroup)
                 {
