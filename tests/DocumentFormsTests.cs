@@ -511,6 +511,67 @@ namespace WELMERIO.Tests
             Assert.Empty(lstDialogs);
         }
 
+        /// <summary>Batches on, Trader A's sale (Supplier C's purchase) of 2 of a batchable product in batch B1, its line at the default
+        /// store or at a store since deleted from the location master: picked as a return's reference, the line comes with B1's 2,
+        /// and the sale return is saved so.</summary>
+        [Theory]
+        [InlineData("Sale", false)]
+        [InlineData("Sale", true)]
+        [InlineData("Purchase", true)]
+        public void ABillPickedOnAReturnBringsItsBatches(string sRef, bool bolLocationDeleted)
+        {
+            bool bolSale = sRef == "Sale";
+            int iShowID = (bolSale ? 9301 : 9303) + (bolLocationDeleted ? 1 : 0);
+            DocumentFormsFixture.Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary, bolBatchEnabled)"
+                + " VALUES (N'Batched " + iShowID + "', N'BT" + iShowID + "', " + iShowID + ", 1, 1, 1, 1, 1, 1, 1, 1, 1); INSERT INTO Location (vLocationName) VALUES (N'Godown 93')");
+            long lItem = DocumentFormsFixture.Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'BT" + iShowID + "'");
+            string sLocation = bolLocationDeleted ? DocumentFormsFixture.Scalar("SELECT iLocationID FROM Location WHERE vLocationName = N'Godown 93'").ToString() : "NULL";
+            DocumentFormsFixture.Exec("DELETE FROM Location WHERE vLocationName = N'Godown 93'; INSERT INTO ItemsBatch (iItemCode, vBatchName, vBarcode) VALUES (" + lItem + ", N'B1', N'B1');"
+                + " INSERT INTO " + sRef + "Bill (iShowID, vDocNo, dteDocDate, iDRLedgerID, iCRLedgerID, dTotalProductValue, dNetBalance) VALUES (" + iShowID + ", N'00" + iShowID + "', '2026-12-01', "
+                + (bolSale ? fx.lPartyA + ", 5" : "4, " + fx.lSupplierC) + ", 20, 20)");
+            long lDoc = DocumentFormsFixture.Scalar("SELECT iDocNo FROM " + sRef + "Bill WHERE iShowID = " + iShowID);
+            long lBatch = DocumentFormsFixture.Scalar("SELECT iBatchID FROM ItemsBatch WHERE iItemCode = " + lItem);
+            DocumentFormsFixture.Exec("INSERT INTO " + sRef + "Items (iDocNo, iSL, iItemCode, dMainQty, dMainQtyPU, iUnitCode, iUnitCodeAdj, dRate, dProductValue, dTaxableValue, dNetTotal, "
+                + (bolSale ? "iSaleCRLedgerID" : "iPurchaseDRLedgerID") + ", iLocationID) VALUES (" + lDoc + ", 1, " + lItem + ", 2, 2, 1, 1, 10, 20, 20, 20, " + (bolSale ? 5 : 4) + ", " + sLocation + ");"
+                + " INSERT INTO ItemBatchTransaction (iSL, iBatchID, iDocRowSL, dMainQty, iMainUnitCode, iAdjUnitCode, dTotalQtyPU, dRatePU, dRateSU, dAmount, vDocType, iDocIDRef, iShowDocID, iLocationID)"
+                + " VALUES (1, " + lBatch + ", 1, 2, 1, 1, " + (bolSale ? -2 : 2) + ", 10, 10, 20, N'" + sRef + "', " + lDoc + ", " + iShowID + ", " + sLocation + ")");
+            CachedCompanySetting.Default.ProductBatchEnabled = true;
+            CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open(sRef + "ReturnDoc");
+                    ((Button)Get(frm, "cmdAdd")).PerformClick();
+                    Pump(300);
+                    // The bill's row picked in the reference popup: its number shown, its iDocNo in column 7 (a purchase's in 6).
+                    string[] sarrRow = { "00" + iShowID, "", "", "", "", "", "", "" };
+                    sarrRow[bolSale ? 7 : 6] = lDoc.ToString();
+                    Call(frm, "vcmbRefDoc_RowSelected", Get(frm, "vcmbRefDoc"), new WELMERIO.Controls.Custom.VCBDGVRowSelectedEvent(sarrRow));
+                    Pump(300);
+                    DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+                    WELMERIO.Core.DocTran.ProductBatchTransaction pbt = dgv.Rows[0].Cells[new StructProviderIndex(Get(frm, "PDC")).Qty].Tag as WELMERIO.Core.DocTran.ProductBatchTransaction;
+                    Assert.NotNull(pbt);
+                    Assert.Equal(new[] { "B1 2" }, pbt.BatchRows.ConvertAll(br => br.BatchName + " " + br.TranQuantityTotal).ToArray());
+                    if (!bolLocationDeleted)
+                    {
+                        ((Button)Get(frm, "cmdSave")).PerformClick();
+                        WaitIdle(frm, "bgwSaveNewDoc");
+                    }
+                    frm.Close();
+                }
+                Assert.Empty(lstDialogs);
+                if (!bolLocationDeleted)
+                    Assert.Equal(2, DocumentFormsFixture.Scalar("SELECT CAST(SUM(BT.dTotalQtyPU) AS bigint) FROM ItemBatchTransaction AS BT INNER JOIN SaleReturnBill AS SRB ON BT.iDocIDRef = SRB.iDocNo"
+                        + " WHERE BT.vDocType = N'SaleReturn' AND BT.iBatchID = " + lBatch + " AND SRB.iSDocNo = " + lDoc));
+            }
+            finally
+            {
+                CachedCompanySetting.Default.ProductBatchEnabled = false;
+                CachedCompanySetting.Default.InitSettings();
+            }
+        }
+
         /// <summary>The column positions of a document's product grid (StructProvider.ProductDetailsGridColIndex).</summary>
         sealed class StructProviderIndex
         {

@@ -275,8 +275,8 @@ namespace WELMERIO.Forms.Transaction
                   DataGridViewCell val = dgvProducts.Rows[r].Cells[PDC.ProductValue];
 
                   // This reads the location cell that was set just above, so that lookup must stay
-                  // before this line. If no location item matched, myAccount is null and the
-                  // MyLong access throws.
+                  // before this line. If no location item matched (the location was deleted),
+                  // myAccount is null and the batches are read with location 0, no location.
                   myAccount = location.Value as MyItem;
 
                   // The row counts as same-unit when the primary unit name equals the main unit
@@ -287,7 +287,7 @@ namespace WELMERIO.Forms.Transaction
                   // The sequence argument is r + 1, the 1-based grid row. The batch rows read here
                   // belong to the original purchase document.
                   ProductBatchTransaction batchGridData = DocumentMethods.GetProductBatchTransaction(
-                    dbh, iDocNo, DocumentType.Purchase, itm.MyLong, itm.MyString, myAccount.MyLong, _bolBatchLevelRate,
+                    dbh, iDocNo, DocumentType.Purchase, itm.MyLong, itm.MyString, myAccount == null ? 0 : myAccount.MyLong, _bolBatchLevelRate,
                     _bolBatchLevelMRP, (r + 1), qty, Convert.ToDouble(dt.Rows[r]["dMainQty"]), Convert.ToDouble(dt.Rows[r]["dAdjQty"]),
                     Convert.ToDouble(dt.Rows[r]["dProductValue"]), Convert.ToDouble(dt.Rows[r]["dRate"]), bolSameUnit, 1,
                     _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount);

@@ -302,15 +302,16 @@ namespace WELMERIO.Forms.Transaction
                                     DataGridViewCell dgvCRate = dgvProducts.Rows[i].Cells[PDC.Rate];
                                     DataGridViewCell dgvCProductValue = dgvProducts.Rows[i].Cells[PDC.ProductValue];
 
-                                    // As the inline note says, the location cell may hold null. In
-                                    // that case miLedger.MyLong on the next call throws, and the
-                                    // catch block reports it.
+                                    // The location cell holds null when the sale's location is no
+                                    // longer in the list (deleted); the batches are then read with
+                                    // location 0, no location.
                                     miLedger = dgvCLocation.Value as MyItem; //null value also can be received
                                     // The main unit counts as primary when the main unit name
                                     // equals the primary unit name. The batch quantities are read
                                     // on that basis.
                                     bolMainUnitIsPrimary = dt.Rows[i]["vPUnitName"].ToString() == dt.Rows[i]["vMUnitName"].ToString();
-                                    prbt = DocumentMethods.GetProductBatchTransaction(dbh, iDocNo, DocumentType.SaleReturn, oMyItem.MyLong, oMyItem.MyString, miLedger.MyLong, _bolBatchLevelRate, _bolBatchLevelMRP, i + 1, dgvCQuantityMain, Convert.ToDouble(dt.Rows[i]["dMainQty"]), Convert.ToDouble(dt.Rows[i]["dAdjQty"]), Convert.ToDouble(dt.Rows[i]["dProductValue"]), Convert.ToDouble(dt.Rows[i]["dRate"]), bolMainUnitIsPrimary, -1, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
+                                    // The batch rows read are the referenced sale's own.
+                                    prbt = DocumentMethods.GetProductBatchTransaction(dbh, iDocNo, DocumentType.Sale, oMyItem.MyLong, oMyItem.MyString, miLedger == null ? 0 : miLedger.MyLong, _bolBatchLevelRate, _bolBatchLevelMRP, i + 1, dgvCQuantityMain, Convert.ToDouble(dt.Rows[i]["dMainQty"]), Convert.ToDouble(dt.Rows[i]["dAdjQty"]), Convert.ToDouble(dt.Rows[i]["dProductValue"]), Convert.ToDouble(dt.Rows[i]["dRate"]), bolMainUnitIsPrimary, -1, _iMasterTxtCount, _iMasterNumCount, _iTranTxtCount, _iTranNumCount);
 
                                     foreach (BatchRow br in prbt.BatchRows)
                                     {
