@@ -87,6 +87,29 @@ namespace WELMERIO.Tests
             }
         }
 
+        /// <summary>Opens vcmb's popup on sQuery (four rows, ID last) and waits until the rows are listed.</summary>
+        private Form ShowPopup(Form frm, VComboBox vcmb, string sQuery, string sColumnToSortBy, int iRowPerPage)
+        {
+            frm.Controls.Add(vcmb);
+            frm.Show();
+            vcmb.InitVirtualDataQuery(_db.ConnectionString, sQuery, sColumnToSortBy, "ID", iRowPerPage);
+            vcmb.ShowSelectionPopup();
+            Form frmPopup = Application.OpenForms.Cast<Form>().Single(f => f.Owner == frm);
+            DataGridView dgvPopup = frmPopup.Controls.OfType<DataGridView>().Single();
+            WaitFor(() => dgvPopup.ColumnCount == 3 && dgvPopup.RowCount == 4);
+            return frmPopup;
+        }
+
+        /// <summary>Clicks the item of the popup's search mode menu that the user reads as sText.</summary>
+        private static void PickSearchMode(Form frmPopup, string sText)
+        {
+            System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            frmPopup.GetType().GetMethod("cmdSearchMode_Click", bf).Invoke(frmPopup, new object[] { frmPopup, EventArgs.Empty });
+            ContextMenuStrip mnuModes = (ContextMenuStrip)frmPopup.GetType().GetField("mnuCtxSearchMode", bf).GetValue(frmPopup);
+            mnuModes.Items.Cast<ToolStripItem>().Single(i => i.Text == sText).PerformClick();
+            mnuModes.Close();
+        }
+
         [Fact]
         public void NumberBoxTakesOnlyANumberAndFormatsItOnLeave()
         {
@@ -296,6 +319,117 @@ namespace WELMERIO.Tests
                 mnuColumns.Close();
 
                 Assert.Equal(new[] { "Cash", "Green Traders", "Grey Stores", "Bank" }, names());
+                frmPopup.Hide();
+            }
+        }
+
+        [Fact]
+        public void VComboBoxSearchesAFractionalNumberTypedWithADecimalComma()
+        {
+            System.Globalization.CultureInfo ciBefore = System.Threading.Thread.CurrentThread.CurrentCulture;
+            using (Form frm = new Form())
+            using (VComboBox vcmb = new VComboBox())
+            {
+                Form frmPopup = ShowPopup(frm, vcmb, "SELECT dOpening AS Opening, vLedgerName AS Ledger, iLedgerID AS ID FROM GLedger", "Opening", 50);
+                DataGridView dgvPopup = frmPopup.Controls.OfType<DataGridView>().Single();
+                frmPopup.GetType().GetField("_bolShowErrorDialog", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(frmPopup, false);
+                PickSearchMode(frmPopup, "Greater than [ > ]");
+                // German settings: the user types 19,5 for nineteen and a half.
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    vcmb.ShowSelectionPopup("19,5", true);
+                    WaitFor(() => dgvPopup.RowCount == 3);
+                    Assert.Equal(3, dgvPopup.RowCount);
+                }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = ciBefore; }
+                frmPopup.Hide();
+            }
+        }
+
+        [Fact]
+        public void VComboBoxSearchesADateTypedYearFirst()
+        {
+            System.Globalization.CultureInfo ciBefore = System.Threading.Thread.CurrentThread.CurrentCulture;
+            using (Form frm = new Form())
+            using (VComboBox vcmb = new VComboBox())
+            {
+                // Cash is dated 4 March 2024, Green Traders 5 March, Grey Stores 6 March, Bank 7 March.
+                Form frmPopup = ShowPopup(frm, vcmb, "SELECT DATEADD(day, iLedgerID, CONVERT(date, '2024-03-03')) AS Dated, vLedgerName AS Ledger, iLedgerID AS ID FROM GLedger", "Dated", 50);
+                DataGridView dgvPopup = frmPopup.Controls.OfType<DataGridView>().Single();
+                vcmb.ShowSelectionPopup("2024/03/05", true);
+                WaitFor(() => dgvPopup.RowCount == 1);
+                Assert.Equal(1, dgvPopup.RowCount);
+                Assert.Equal("Green Traders", dgvPopup[1, 0].Value);
+
+                try
+                {
+                    // Month-first settings read 06/03/2024 as 3 June; the box takes it day-first.
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+                    vcmb.ShowSelectionPopup("", true);
+                    WaitFor(() => dgvPopup.RowCount == 4);
+                    vcmb.ShowSelectionPopup("06/03/2024", true);
+                    WaitFor(() => dgvPopup.RowCount == 1);
+                    Assert.Equal(1, dgvPopup.RowCount);
+                    Assert.Equal("Grey Stores", dgvPopup[1, 0].Value);
+
+                    // Thai settings count years from 543 BC: 07/03/2567 is 7 March 2024.
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+                    vcmb.ShowSelectionPopup("", true);
+                    WaitFor(() => dgvPopup.RowCount == 4);
+                    vcmb.ShowSelectionPopup("07/03/2567", true);
+                    WaitFor(() => dgvPopup.RowCount == 1);
+                    Assert.Equal(1, dgvPopup.RowCount);
+                    Assert.Equal("Bank", dgvPopup[1, 0].Value);
+                }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = ciBefore; }
+                frmPopup.Hide();
+            }
+        }
+
+        [Fact]
+        public void VComboBoxPopupsKeepTheirOwnRowsPerPage()
+        {
+            using (Form frm1 = new Form())
+            using (Form frm2 = new Form())
+            using (VComboBox vcmb1 = new VComboBox())
+            using (VComboBox vcmb2 = new VComboBox())
+            {
+                Form frmPopup1 = ShowPopup(frm1, vcmb1, LedgerQuery, "Ledger", 50);
+                // A picker opened later, after the cache size setting changed.
+                Form frmPopup2 = ShowPopup(frm2, vcmb2, LedgerQuery, "Ledger", 1);
+                DataGridView dgvPopup1 = frmPopup1.Controls.OfType<DataGridView>().Single();
+                Assert.Equal(new[] { "Bank", "Cash", "Green Traders", "Grey Stores" },
+                    dgvPopup1.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray());
+                frmPopup1.Hide();
+                frmPopup2.Hide();
+            }
+        }
+
+        [Fact]
+        public void VComboBoxGoesBackToTheCheckedSearchModeAfterAnF9PatternSearch()
+        {
+            using (Form frm = new Form())
+            using (VComboBox vcmb = new VComboBox())
+            {
+                Form frmPopup = ShowPopup(frm, vcmb, LedgerQuery, "Ledger", 50);
+                DataGridView dgvPopup = frmPopup.Controls.OfType<DataGridView>().Single();
+                PickSearchMode(frmPopup, "Ends With");
+                vcmb.ShowSelectionPopup("s", true);
+                WaitFor(() => dgvPopup.RowCount == 2);
+                Assert.Equal(2, dgvPopup.RowCount);
+
+                // F9 searches "s" anywhere in the name once: Cash joins Green Traders and Grey Stores.
+                System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                frmPopup.GetType().GetMethod("txtSearch_KeyDown", bf).Invoke(frmPopup, new object[] { frmPopup.GetType().GetField("txtSearch", bf).GetValue(frmPopup), new KeyEventArgs(Keys.F9) });
+                WaitFor(() => dgvPopup.RowCount == 3);
+                Assert.Equal(3, dgvPopup.RowCount);
+
+                // The next search ends with the text again.
+                vcmb.ShowSelectionPopup("rs", true);
+                WaitFor(() => dgvPopup.RowCount == 1);
+                Assert.Equal(1, dgvPopup.RowCount);
+                Assert.Equal("Green Traders", dgvPopup[0, 0].Value);
                 frmPopup.Hide();
             }
         }

@@ -791,11 +791,11 @@ namespace WELMERIO.Controls.Custom
                 {
                     indx = sDateToValidate.IndexOf('/');
                     // A value that parsed with a day of 12 or less may have read the day as the
-                    // month. If the first number typed differs from the parsed day, day and month
-                    // are swapped. Example: "03/04/2024" parsed as March 4 becomes April 3. A
-                    // parsed value with no separator makes Substring throw, and the outer catch
-                    // then returns the parsed date unchanged.
-                    if (dt.Day <= 12 && int.TryParse(sDateToValidate.Substring(0, indx), out tempIndex) && tempIndex != dt.Day)
+                    // month. If the first number typed is the parsed month, day and month are
+                    // swapped. Example: "03/04/2024" parsed as March 4 becomes April 3, while
+                    // "2024/03/05" stays March 5. A parsed value with no separator makes Substring
+                    // throw, and the outer catch then returns the parsed date unchanged.
+                    if (dt.Day <= 12 && int.TryParse(sDateToValidate.Substring(0, indx), out tempIndex) && tempIndex == dt.Month)
                     {
                         //Its inverted
                         try
@@ -1317,12 +1317,12 @@ namespace WELMERIO.Controls.Custom
                 // a search is running.
                 _bolDisbaleSearchTriggerByTextChange = false;
 
-                // Pattern mode set by F9 applies to one search only. It falls back to Starts With
-                // unless Pattern was picked from the menu, which sets the button text to
-                // "Pattern".
+                // Pattern mode set by F9 applies to one search only. It falls back to the mode
+                // checked in the menu, which the button shows, unless Pattern was picked from the
+                // menu, which sets the button text to "Pattern".
                 if (_smSearchMode == VCBSearchMode.Pattern && cmdSearchMode.Text != "Pattern")
                 {
-                    _smSearchMode = VCBSearchMode.StartWith;
+                    _smSearchMode = (VCBSearchMode)Convert.ToInt32(_mnuLastCheckedSearchType.Tag);
                 }
             }
         }
@@ -1380,23 +1380,23 @@ namespace WELMERIO.Controls.Custom
                                 {
                                     if (_smSearchMode == VCBSearchMode.GreaterThan)
                                     {
-                                        sWhereClauseOnAliseField = string.Format("[{0}] > {1}", dcValidated.ColumnName, dbl);
+                                        sWhereClauseOnAliseField = string.Format(CultureInfo.InvariantCulture, "[{0}] > {1}", dcValidated.ColumnName, dbl);
                                     }
                                     else if (_smSearchMode == VCBSearchMode.GreaterThanEqualTo)
                                     {
-                                        sWhereClauseOnAliseField = string.Format("[{0}] >= {1}", dcValidated.ColumnName, dbl);
+                                        sWhereClauseOnAliseField = string.Format(CultureInfo.InvariantCulture, "[{0}] >= {1}", dcValidated.ColumnName, dbl);
                                     }
                                     else if (_smSearchMode == VCBSearchMode.LessThan)
                                     {
-                                        sWhereClauseOnAliseField = string.Format("[{0}] < {1}", dcValidated.ColumnName, dbl);
+                                        sWhereClauseOnAliseField = string.Format(CultureInfo.InvariantCulture, "[{0}] < {1}", dcValidated.ColumnName, dbl);
                                     }
                                     else if (_smSearchMode == VCBSearchMode.LessThanEqualTo)
                                     {
-                                        sWhereClauseOnAliseField = string.Format("[{0}] <= {1}", dcValidated.ColumnName, dbl);
+                                        sWhereClauseOnAliseField = string.Format(CultureInfo.InvariantCulture, "[{0}] <= {1}", dcValidated.ColumnName, dbl);
                                     }
                                     else
                                     {
-                                        sWhereClauseOnAliseField = string.Format("[{0}] = {1}", dcValidated.ColumnName, dbl);
+                                        sWhereClauseOnAliseField = string.Format(CultureInfo.InvariantCulture, "[{0}] = {1}", dcValidated.ColumnName, dbl);
                                     }
                                 }
                                 else
@@ -1415,23 +1415,23 @@ namespace WELMERIO.Controls.Custom
                             // that cannot be read becomes today.
                             if (_smSearchMode == VCBSearchMode.GreaterThan)
                             {
-                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) > CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd"));
+                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) > CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                             }
                             else if (_smSearchMode == VCBSearchMode.GreaterThanEqualTo)
                             {
-                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) >= CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd"));
+                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) >= CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                             }
                             else if (_smSearchMode == VCBSearchMode.LessThan)
                             {
-                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) < CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd"));
+                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) < CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                             }
                             else if (_smSearchMode == VCBSearchMode.LessThanEqualTo)
                             {
-                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) <= CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd"));
+                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) <= CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                             }
                             else
                             {
-                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) = CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd"));
+                                sWhereClauseOnAliseField = string.Format("CONVERT(DATE, [{0}]) = CONVERT(DATE, '{1}')", dcValidated.ColumnName, GetValidDate(txtSearch.Text).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture));
                             }
                         }
                         else
@@ -2081,11 +2081,11 @@ namespace WELMERIO.Controls.Custom
                 #endregion Member Data
 
                 #region Construction
-                internal DataPage(DataTable dtData, int rowIndex)
+                internal DataPage(DataTable dtData, int rowIndex, int rowsPerPage)
                 {
                     this.dtData = dtData;
-                    lowestIndexValue = MapToLowerBoundary(rowIndex);
-                    highestIndexValue = MapToUpperBoundary(rowIndex);
+                    lowestIndexValue = MapToLowerBoundary(rowIndex, rowsPerPage);
+                    highestIndexValue = MapToUpperBoundary(rowIndex, rowsPerPage);
                 }
                 #endregion Construction
 
@@ -2112,22 +2112,22 @@ namespace WELMERIO.Controls.Custom
                 /// Rounds a row index down to the first row of its page. Example with 50 rows per
                 /// page: row 137 maps to 100, and MapToUpperBoundary gives 149.
                 /// </summary>
-                internal static int MapToLowerBoundary(int rowIndex)
+                internal static int MapToLowerBoundary(int rowIndex, int rowsPerPage)
                 {
-                    return (rowIndex / Cache.RowsPerPage) * Cache.RowsPerPage;
+                    return (rowIndex / rowsPerPage) * rowsPerPage;
                 }
-                private static int MapToUpperBoundary(int rowIndex)
+                private static int MapToUpperBoundary(int rowIndex, int rowsPerPage)
                 {
-                    return MapToLowerBoundary(rowIndex) + Cache.RowsPerPage - 1;
+                    return MapToLowerBoundary(rowIndex, rowsPerPage) + rowsPerPage - 1;
                 }
                 #endregion Private Functions
             }
             #region Member Data
             /// <summary>
-            /// This is static, so every Cache in the process pages by the value passed to the most
-            /// recently constructed Cache. DataPage reads it too, when it computes its bounds.
+            /// Each Cache pages by the value it was constructed with and passes it to DataPage,
+            /// so popups made with different page sizes do not disturb each other.
             /// </summary>
-            private static int RowsPerPage;
+            private int RowsPerPage;
             private DataPage[] cachePages;
             private IDataPageRetriever dataSupply;
             #endregion Member Data
@@ -2164,8 +2164,8 @@ namespace WELMERIO.Controls.Custom
 
             private string RetrieveData_CacheIt_ThenReturnElement(int rowIndex, int columnIndex)
             {
-                DataTable dtPageData = dataSupply.SupplyPageOfData(DataPage.MapToLowerBoundary(rowIndex), RowsPerPage);
-                cachePages[GetIndexToUnusedPage(rowIndex)] = new DataPage(dtPageData, rowIndex);
+                DataTable dtPageData = dataSupply.SupplyPageOfData(DataPage.MapToLowerBoundary(rowIndex, RowsPerPage), RowsPerPage);
+                cachePages[GetIndexToUnusedPage(rowIndex)] = new DataPage(dtPageData, rowIndex, RowsPerPage);
                 return RetrieveElement(rowIndex, columnIndex);
             }
 
@@ -2193,8 +2193,8 @@ namespace WELMERIO.Controls.Custom
             {
                 cachePages = new DataPage[2] 
                 {
-                    new DataPage(dataSupply.SupplyPageOfData(DataPage.MapToLowerBoundary(0), RowsPerPage), 0),
-                    new DataPage(dataSupply.SupplyPageOfData(DataPage.MapToLowerBoundary(RowsPerPage), RowsPerPage), RowsPerPage)
+                    new DataPage(dataSupply.SupplyPageOfData(DataPage.MapToLowerBoundary(0, RowsPerPage), RowsPerPage), 0, RowsPerPage),
+                    new DataPage(dataSupply.SupplyPageOfData(DataPage.MapToLowerBoundary(RowsPerPage, RowsPerPage), RowsPerPage), RowsPerPage, RowsPerPage)
                 };
             }
 
