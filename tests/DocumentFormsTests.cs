@@ -572,6 +572,51 @@ namespace WELMERIO.Tests
             }
         }
 
+        /// <summary>Trader E's two sales (Supplier F's two purchases): a new return's Ref. Doc. popup lists them after Not Applicable;
+        /// the second picked there brings its line into the grid, and the return saved refers to it when reopened.</summary>
+        [Theory]
+        [InlineData("Sale", "Trader E|4")]
+        [InlineData("Purchase", "Supplier F|5")]
+        public void AReturnsRefDocPopupListsTheBillsToPick(string sRef, string sParty)
+        {
+            bool bolSale = sRef == "Sale";
+            DocumentFormsFixture.Exec("INSERT INTO GLedger (vLedgerName, iLedgerTypeID, dOpening, dBalance, bolSuspend, bolIsAgent, bolCostCenterEnabled) VALUES (N'" + sParty.Replace("|", "', ") + ", 0, 0, 0, 0, 0)");
+            long lParty = DocumentFormsFixture.Scalar("SELECT iLedgerID FROM GLedger WHERE vLedgerName = N'" + sParty.Split('|')[0] + "'");
+            string sLedgers = bolSale ? lParty + ", 5" : "4, " + lParty;
+            DocumentFormsFixture.Exec("INSERT INTO " + sRef + "Bill (iShowID, vDocNo, dteDocDate, iDRLedgerID, iCRLedgerID, dTotalProductValue, dNetBalance) VALUES "
+                + "(9401, N'009401', '2026-12-01', " + sLedgers + ", 20, 20), (9402, N'009402', '2026-12-02', " + sLedgers + ", 20, 20)");
+            long lDoc = DocumentFormsFixture.Scalar("SELECT iDocNo FROM " + sRef + "Bill WHERE iShowID = 9402");
+            DocumentFormsFixture.Exec("INSERT INTO " + sRef + "Items (iDocNo, iSL, iItemCode, dMainQty, dMainQtyPU, iUnitCode, iUnitCodeAdj, dRate, dProductValue, dTaxableValue, dNetTotal, "
+                + (bolSale ? "iSaleCRLedgerID" : "iPurchaseDRLedgerID") + ") VALUES (" + lDoc + ", 1, " + fx.lItem + ", 2, 2, 1, 1, 10, 20, 20, 20, " + (bolSale ? 5 : 4) + ")");
+            string sReturnTable = sRef + "ReturnBill";
+            using (StartDialogWatch())
+            {
+                Form frm = Open(sRef + "ReturnDoc");
+                ((Button)Get(frm, "cmdAdd")).PerformClick();
+                Pump(300);
+                Control vcmb = (Control)Get(frm, "vcmbRefDoc");
+                Call(vcmb, "ShowSelectionPopup");
+                DataGridView dgvPopup = (DataGridView)Get(Get(vcmb, "_frmPopup"), "vdgvex");
+                for (int i = 0; i < 200 && dgvPopup.RowCount < 3; i++) Pump(50);
+                List<string> lstBills = new List<string>();
+                foreach (DataGridViewRow row in dgvPopup.Rows) lstBills.Add(Convert.ToString(row.Cells[0].FormattedValue));
+                Assert.Equal(" Not Applicable", lstBills[0]);
+                Assert.Subset(new HashSet<string>(lstBills), new HashSet<string> { "009401", "009402" });
+                PickInPopup(vcmb, lDoc);
+                Assert.Equal("009402", vcmb.Text);
+                DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+                Assert.Equal("Widget", dgv.Rows[0].Cells[new StructProviderIndex(Get(frm, "PDC")).Product].FormattedValue);
+                ((Button)Get(frm, "cmdSave")).PerformClick();
+                WaitIdle(frm, "bgwSaveNewDoc");
+                frm.Close();
+                long lReturn = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM " + sReturnTable + " WHERE " + (bolSale ? "iSDocNo" : "iPDocNo") + " = " + lDoc);
+                Form frmRead = Open(sRef + "ReturnDoc", lReturn);
+                Assert.Equal("009402", ((Control)Get(frmRead, "vcmbRefDoc")).Text);
+                frmRead.Close();
+            }
+            Assert.Empty(lstDialogs);
+        }
+
         /// <summary>The column positions of a document's product grid (StructProvider.ProductDetailsGridColIndex).</summary>
         sealed class StructProviderIndex
         {

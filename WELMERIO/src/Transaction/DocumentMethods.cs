@@ -1274,6 +1274,25 @@ namespace WELMERIO.Forms.Transaction
         }
 
         /// <summary>
+        /// Lists the bills a return can refer to: a purchase return's purchase bills, a sale
+        /// return's sale bills, of every party (the reference is picked before the party and sets
+        /// it). Columns: the bill's number, its date, a sale's ref. no, party, customer name and
+        /// phone (a purchase's supplier invoice no and date, party), the net amount and, last,
+        /// iDocNo (7 for a sale, 6 for a purchase); the first row, Not Applicable, is no reference.
+        /// </summary>
+        public static void InitReturnRefDocQuery(VComboBox vcmbRefDoc, bool bolPurchase)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            sb.AppendLine(bolPurchase ? "SELECT N' Not Applicable' AS [Bill-No], NULL AS [Bill-Date], N'' AS [Supplier-Invoice-No], NULL AS [Invoice-Date], N'' AS [Party], NULL AS [Net-Amount], CAST(0 AS bigint) AS iDocNo"
+                : "SELECT N' Not Applicable' AS [Bill-No], NULL AS [Bill-Date], N'' AS [Ref-No], N'' AS [Party], N'' AS [Customer-Name], N'' AS [Phone], NULL AS [Net-Amount], CAST(0 AS bigint) AS iDocNo");
+            sb.AppendLine("UNION ALL");
+            sb.AppendLine(bolPurchase ? "SELECT B.vDocNo, B.dteDocDate, ISNULL(B.vRefNo, N''), B.dteRefDate, ISNULL(GL.vLedgerName, N''), B.dNetBalance, B.iDocNo FROM PurchaseBill AS B LEFT OUTER JOIN GLedger AS GL ON B.iCRLedgerID = GL.iLedgerID"
+                : "SELECT B.vDocNo, B.dteDocDate, ISNULL(B.vRefNo, N''), ISNULL(GL.vLedgerName, N''), ISNULL(B.vName, N''), ISNULL(B.vPhone, N''), B.dNetBalance, B.iDocNo FROM SaleBill AS B LEFT OUTER JOIN GLedger AS GL ON B.iDRLedgerID = GL.iLedgerID");
+            vcmbRefDoc.InitVirtualDataQuery(DBH.GetSettingConnectionString(), sb.ToString(), "Bill-No", "iDocNo",
+                Program.CacheSize, new int[] { bolPurchase ? 6 : 7 }, new int[] { bolPurchase ? 4 : 3 });
+        }
+
+        /// <summary>
         /// Starts the row-level negative stock check of one grid row on bgw: the row's product,
         /// the location chosen in cmbLocation and the product's primary unit (the unit with
         /// conversion factor 1). The worker's completion warns when the document's usage of the

@@ -318,6 +318,7 @@ namespace WELMERIO.Forms.Transaction
 
                 rcmbPartyLedger.ReadOnlyMode = false;
                 vcmbRefDoc.ReadOnlyMode = false;
+                DocumentMethods.InitReturnRefDocQuery(vcmbRefDoc, true);
                 txtRefNo.ReadOnly = false;                
                 txtTaxFormType.ReadOnly = false;
                 txtRemarks.ReadOnly = false;

@@ -338,6 +338,7 @@ namespace WELMERIO.Forms.Transaction
 
                 rcmbPartyLedger.ReadOnlyMode = false;
                 vcmbRefDoc.ReadOnlyMode = false;
+                DocumentMethods.InitReturnRefDocQuery(vcmbRefDoc, false);
                 txtRefNo.ReadOnly = false;                // 1.8.4.1010
 
                 // 2013-10-00 TAX_FROM_TYPE                                              // 1.9.3
