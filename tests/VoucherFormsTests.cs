@@ -277,6 +277,62 @@ namespace WELMERIO.Tests
             frmRead.Close();
         }
 
+        /// <summary>Batches on, a transfer of 3 of a batchable product saved, then edited: the batch dialog's B1 3 on its line
+        /// is saved as 3 out of the default store and 3 into the destination, both on the line's SL.</summary>
+        [Fact]
+        public void ABatchSplitOfAStockTransferIsSavedOutOfTheSourceAndIntoTheDestination()
+        {
+            DocumentFormsFixture.Exec("INSERT INTO Items (vItemFullName, vItemShortName, iItemUserGivenCode, iPGroupCode, iSGroupCode, iPUnitCode, iSUnitCode, dUnitConvFactor, bolStockable, bolPurDefaultUnitPrimary, bolSaleDefaultUnitPrimary, bolBatchEnabled)"
+                + " VALUES (N'Batched Transfer', N'BTR', 9401, 1, 1, 1, 1, 1, 1, 1, 1, 1); IF NOT EXISTS (SELECT * FROM Location) INSERT INTO Location (vLocationName) VALUES (N'Godown')");
+            long lItem = DocumentFormsFixture.Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'BTR'");
+            DocumentFormsFixture.Exec("INSERT INTO ItemOpening (iItemCode, iLocationID, dQtyPU) VALUES (" + lItem + ", NULL, 10); INSERT INTO ItemsBatch (iItemCode, vBatchName, vBarcode) VALUES (" + lItem + ", N'B1', N'BTR1')");
+            long lBatch = DocumentFormsFixture.Scalar("SELECT iBatchID FROM ItemsBatch WHERE iItemCode = " + lItem);
+            WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.ProductBatchEnabled = true;
+            WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.InitSettings();
+            try
+            {
+                using (StartDialogWatch())
+                {
+                    Form frm = Open(typeof(StockTransferDoc));
+                    ((Button)Get(frm, "cmdAdd")).PerformClick();
+                    Pump(300);
+                    DataGridView dgv = (DataGridView)Get(frm, "dgvProducts");
+                    int iQty = Col(frm, "colQty");
+                    ((ComboBox)Get(frm, "cmbDestinationLocation")).SelectedIndex = 1;
+                    dgv.CurrentCell = dgv.Rows[dgv.NewRowIndex].Cells[Col(frm, "colProduct")];
+                    Pick(frm, "rcmbProducts", 0, "Batched Transfer");
+                    WaitIdle(frm, "bgwLoadControlData");
+                    Type(dgv, 0, iQty, "3");
+                    ((Button)Get(frm, "cmdSave")).PerformClick();
+                    Pump(500);
+                    frm.Close();
+
+                    // Reopened on the last transfer and edited: the line's quantity cell holds its (empty) batch split, which the
+                    // batch dialog's OK fills.
+                    frm = Open(typeof(StockTransferDoc));
+                    ((Button)Get(frm, "cmdEdit")).PerformClick();
+                    Pump(300);
+                    dgv = (DataGridView)Get(frm, "dgvProducts");
+                    WELMERIO.Core.DocTran.ProductBatchTransaction pbt = dgv.Rows[0].Cells[iQty].Tag as WELMERIO.Core.DocTran.ProductBatchTransaction;
+                    Assert.NotNull(pbt);
+                    pbt.BatchRows.Add(new WELMERIO.Data.Structure.BatchRow(0, lBatch, 1, "B1", "BTR1", "", 3, 0, 0, 5, 0, 15, 0, new string[0], new double[0], new string[0], new double[0]));
+                    ((Button)Get(frm, "cmdSave")).PerformClick();
+                    Pump(500);
+                    frm.Close();
+                }
+                Assert.Empty(lstDialogs);
+                long lDocNo = DocumentFormsFixture.Scalar("SELECT MAX(iDocNo) FROM InterStockTransferItems WHERE iItemCode = " + lItem);
+                string sRows = "SELECT CAST(SUM(dTotalQtyPU) AS bigint) FROM ItemBatchTransaction WHERE vDocType = N'InterStockTransfer' AND iDocIDRef = " + lDocNo + " AND iDocRowSL = 1 AND iBatchID = " + lBatch;
+                Assert.Equal(-3, DocumentFormsFixture.Scalar(sRows + " AND iLocationID IS NULL"));
+                Assert.Equal(3, DocumentFormsFixture.Scalar(sRows + " AND iLocationID = (SELECT iDestinationLocationID FROM InterStockTransferDoc WHERE iDocNo = " + lDocNo + ")"));
+            }
+            finally
+            {
+                WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.ProductBatchEnabled = false;
+                WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.InitSettings();
+            }
+        }
+
         /// <summary>With the transaction period locked up to 30 June 2024, a document of April 2024 shows without Edit and Delete;
         /// moving on to one of March 2025 shows Edit again.</summary>
         [Theory]

@@ -283,15 +283,17 @@ namespace WELMERIO.Core.DocTran
             int iTranTxtCount, int iTranNumCount, double dExchangeFactor)
         {
             bool bolPurchaseRateSpecified;
-            // Purchase and production type documents carry their batch rate in PurchaseRate and
-            // sales type documents in SaleRate; any other document type is refused before anything
-            // is written.
+            // Purchase, production, stock transfer and stock adjustment documents carry their batch
+            // rate in PurchaseRate and sales type documents in SaleRate; any other document type is
+            // refused before anything is written.
             switch (docType)
             {
                 case DocumentType.Purchase:
                 case DocumentType.PurchaseReturn:
                 case DocumentType.OrderReceive:
                 case DocumentType.OrderProcess:
+                case DocumentType.InterStockTransfer:
+                case DocumentType.StockAdjustment:
                     bolPurchaseRateSpecified = true;
                     break;
                 case DocumentType.Sale:
