@@ -513,7 +513,7 @@ namespace WELMERIO.Tests
 
         /// <summary>Batches on, Trader A's sale (Supplier C's purchase) of 2 of a batchable product in batch B1, its line at the default
         /// store or at a store since deleted from the location master: picked as a return's reference, the line comes with B1's 2,
-        /// and the sale return is saved so.</summary>
+        /// and the sale return is saved so; the sale taken into Edit comes with its batch too.</summary>
         [Theory]
         [InlineData("Sale", false)]
         [InlineData("Sale", true)]
@@ -559,6 +559,17 @@ namespace WELMERIO.Tests
                         WaitIdle(frm, "bgwSaveNewDoc");
                     }
                     frm.Close();
+                    if (bolSale && bolLocationDeleted)   // the bill itself taken into Edit comes with its batches too
+                    {
+                        frm = Open("SaleDoc");
+                        Call(frm, "LoadDocumentByDocumentID", lDoc, true);
+                        Pump(300);
+                        ((Button)Get(frm, "cmdEdit")).PerformClick();
+                        Pump(500);
+                        dgv = (DataGridView)Get(frm, "dgvProducts");
+                        Assert.NotNull(dgv.Rows[0].Cells[new StructProviderIndex(Get(frm, "PDC")).Qty].Tag as WELMERIO.Core.DocTran.ProductBatchTransaction);
+                        frm.Close();
+                    }
                 }
                 Assert.Empty(lstDialogs);
                 if (!bolLocationDeleted)

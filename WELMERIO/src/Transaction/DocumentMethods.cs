@@ -1889,7 +1889,7 @@ namespace WELMERIO.Forms.Transaction
                             // The batch split for this line is kept on the quantity cell's Tag;
                             // later code reads it from there.
                             dgvcQuantity.Tag = DocumentMethods.GetProductBatchTransaction(dhbObj, iCurrDocNo, docType, mitProduct.MyLong, mitProduct.MyString,
-                                mitLocation.MyLong, bolBatchLevelRate, bolBatchLevelMRP, iItemSL, dgvcQuantity,
+                                mitLocation == null ? 0 : mitLocation.MyLong, bolBatchLevelRate, bolBatchLevelMRP, iItemSL, dgvcQuantity,
                                 Convert.ToDouble(dgvcQuantity.FormattedValue),
                                 Convert.ToDouble(dgvcAdjValue.FormattedValue), Convert.ToDouble(dgvcAmount.FormattedValue),
                                 Convert.ToDouble(dgvcRate.FormattedValue),

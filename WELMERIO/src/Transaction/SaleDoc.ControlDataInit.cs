@@ -215,7 +215,7 @@ namespace WELMERIO.Forms.Transaction
                             // The batch split for this line is kept on the quantity cell's Tag;
                             // later code reads it from there.
                             dgvcQuantity.Tag = DocumentMethods.GetProductBatchTransaction(dhbObj, iCurrDocNo, DocumentType.Sale, mitProduct.MyLong, mitProduct.MyString,
-                                mitLocation.MyLong, this._bolBatchLevelRate, this._bolBatchLevelMRP, iItemSL, dgvcQuantity,
+                                mitLocation == null ? 0 : mitLocation.MyLong, this._bolBatchLevelRate, this._bolBatchLevelMRP, iItemSL, dgvcQuantity,
                                 Convert.ToDouble(dgvcQuantity.FormattedValue),
                                 Convert.ToDouble(dgvcAdjValue.FormattedValue), Convert.ToDouble(dgvcAmount.FormattedValue),
                                 Convert.ToDouble(dgvcRate.FormattedValue),
@@ -357,7 +357,7 @@ namespace WELMERIO.Forms.Transaction
                             // in the main grid, so both places must change together.
                             Int32 iItemSL = Convert.ToInt32(rdrCurrentRow.Cells[PDC.SL].Tag);
                             ProductBatchTransaction pbtFlatBatch = DocumentMethods.GetProductBatchTransaction(dhbObj, iCurrDocNo, DocumentType.Sale, mitProduct.MyLong, mitProduct.MyString,
-                                mitLocation.MyLong, this._bolBatchLevelRate, this._bolBatchLevelMRP, iItemSL, dgvcQuantity,
+                                mitLocation == null ? 0 : mitLocation.MyLong, this._bolBatchLevelRate, this._bolBatchLevelMRP, iItemSL, dgvcQuantity,
                                 Convert.ToDouble(dgvcQuantity.FormattedValue),
                                 Convert.ToDouble(dgvcAdjValue.FormattedValue), Convert.ToDouble(dgvcAmount.FormattedValue),
                                 Convert.ToDouble(dgvcRate.FormattedValue),
