@@ -278,7 +278,7 @@ namespace WELMERIO.Tests
         }
 
         /// <summary>Batches on, a transfer of 3 of a batchable product saved, then edited: the batch dialog's B1 3 on its line
-        /// is saved as 3 out of the default store and 3 into the destination, both on the line's SL.</summary>
+        /// is saved as 3 out of the default store and 3 into the destination, both on the line's SL, and stays so when edited again.</summary>
         [Fact]
         public void ABatchSplitOfAStockTransferIsSavedOutOfTheSourceAndIntoTheDestination()
         {
@@ -287,6 +287,8 @@ namespace WELMERIO.Tests
             long lItem = DocumentFormsFixture.Scalar("SELECT iItemCode FROM Items WHERE vItemShortName = N'BTR'");
             DocumentFormsFixture.Exec("INSERT INTO ItemOpening (iItemCode, iLocationID, dQtyPU) VALUES (" + lItem + ", NULL, 10); INSERT INTO ItemsBatch (iItemCode, vBatchName, vBarcode) VALUES (" + lItem + ", N'B1', N'BTR1')");
             long lBatch = DocumentFormsFixture.Scalar("SELECT iBatchID FROM ItemsBatch WHERE iItemCode = " + lItem);
+            DocumentFormsFixture.Exec("INSERT INTO ItemBatchTransaction (iSL, iBatchID, iDocRowSL, dMainQty, iMainUnitCode, iAdjUnitCode, dTotalQtyPU, dRatePU, dRateSU, dAmount, vDocType, iDocIDRef, iShowDocID)"
+                + " VALUES (1, " + lBatch + ", 1, 10, 1, 1, 10, 5, 5, 50, N'ProductBatchOpen', 0, 0)");   // B1's opening 10 at the default store
             WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.ProductBatchEnabled = true;
             WELMERIO.Core.SettingProvider.CachedCompanySetting.Default.InitSettings();
             try
@@ -316,6 +318,14 @@ namespace WELMERIO.Tests
                     WELMERIO.Core.DocTran.ProductBatchTransaction pbt = dgv.Rows[0].Cells[iQty].Tag as WELMERIO.Core.DocTran.ProductBatchTransaction;
                     Assert.NotNull(pbt);
                     pbt.BatchRows.Add(new WELMERIO.Data.Structure.BatchRow(0, lBatch, 1, "B1", "BTR1", "", 3, 0, 0, 5, 0, 15, 0, new string[0], new double[0], new string[0], new double[0]));
+                    ((Button)Get(frm, "cmdSave")).PerformClick();
+                    Pump(500);
+                    frm.Close();
+
+                    // Edited and saved once more as it is: the line is read back with its source's batch rows only.
+                    frm = Open(typeof(StockTransferDoc));
+                    ((Button)Get(frm, "cmdEdit")).PerformClick();
+                    Pump(300);
                     ((Button)Get(frm, "cmdSave")).PerformClick();
                     Pump(500);
                     frm.Close();

@@ -1218,12 +1218,15 @@ namespace WELMERIO.Forms.Transaction
             for (int i = 1; i <= iMasterNumCount; i++) sbSql.AppendFormat(", B.dNum{0} AS dMasterNum{0}", i);
             sbSql.Append(" FROM ItemBatchTransaction AS BT INNER JOIN ItemsBatch AS B ON BT.iBatchID = B.iBatchID");
             sbSql.Append(" WHERE BT.vDocType = @vDocType AND BT.iDocIDRef = @iDocIDRef AND BT.iDocRowSL = @iDocRowSL AND B.iItemCode = @iItemCode");
+            // A transfer's line has its batch rows twice, out of the source and into the destination; the source's (iLocationID) are its split.
+            if (docType == DocumentType.InterStockTransfer) sbSql.Append(" AND ISNULL(BT.iLocationID, 0) = @iLocationID");
             sbSql.Append(" ORDER BY BT.iSL");
             SqlCommand cmd = new SqlCommand(sbSql.ToString());
             cmd.Parameters.Add("@vDocType", SqlDbType.NVarChar, 50).Value = docType.ToString();
             cmd.Parameters.Add("@iDocIDRef", SqlDbType.BigInt).Value = iDocID;
             cmd.Parameters.Add("@iDocRowSL", SqlDbType.BigInt).Value = iDocRowSL;
             cmd.Parameters.Add("@iItemCode", SqlDbType.BigInt).Value = iProductID;
+            cmd.Parameters.Add("@iLocationID", SqlDbType.BigInt).Value = iLocationID;
             DataTable dt = dbh.GetInitedDataTableObject(cmd, true);
             bool bolPurchaseRate = docType != DocumentType.Sale && docType != DocumentType.SaleReturn;
             foreach (DataRow dr in dt.Rows)
